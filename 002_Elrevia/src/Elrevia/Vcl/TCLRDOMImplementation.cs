@@ -1,0 +1,48 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Xml;
+using System.Windows.Forms;
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+using Elrevia.Delphi.Units;
+
+namespace Elrevia.Vcl
+{
+	[TUnitNameAttribute("Elrevia.Vcl.ClrXmlDom")]
+	public partial class TCLRDOMImplementation : TCLRDOMInterface, IDOMImplementation
+	{
+		/// <summary>
+		/// Metaclass for TCLRDOMImplementation: it records the instance type and its parent
+		/// metaclass.
+		/// </summary>
+		[ComVisible(false)]
+		[CLSCompliant(false)]
+		public class MetaTCLRDOMImplementation : TCLRDOMInterface.d
+		{
+			public MetaTCLRDOMImplementation()
+			{
+				FInstanceTypeHandle = typeof(TCLRDOMImplementation).TypeHandle;
+				FClassParent = TCLRDOMInterface.d.bc;
+			}
+
+			/// <summary>
+			/// Runs once, and also forces the outer class's static constructor before any instance
+			/// is made.
+			/// </summary>
+			static MetaTCLRDOMImplementation()
+			{
+				bk = new TCLRDOMImplementation.MetaTCLRDOMImplementation();
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCLRDOMImplementation).TypeHandle);
+			}
+
+			/// <summary>
+			/// Creates a TCLRDOMImplementation around the given XmlImplementation.
+			/// </summary>
+			public virtual object __n44d8890f883820620ec58307(XmlImplementation DOMImpl)
+			{
+				System.Object Result = new TCLRDOMImplementation(DOMImpl);
+				return Result;
+			}
+		}
+	}
+}

@@ -1,0 +1,84 @@
+namespace AuditBasicUnit
+{
+    using System;
+    using System.ComponentModel;
+    using System.Reflection;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+    using Elrevia.Delphi;
+    using Elrevia.Vcl;
+
+    [TUnitName("AuditBasicUnit")]
+    public partial class TEnumControls
+    {
+        /// <summary>
+        /// Flat snapshot of the control tree, taken once in the constructor; controls added or
+        /// removed later are not reflected.
+        /// </summary>
+        internal TObjectList FList;
+
+        internal TControl GetControl(int I) => FList.get_Items(I) as TControl;
+
+        internal int GetControlCount() => FList.Count;
+
+        /// <summary>
+        /// Depth-first, parent before children. For a form holding a panel with two buttons, the
+        /// order is form, panel, button, button, giving a count of 4.
+        /// </summary>
+        internal void AddControls(TControl Control)
+        {
+            FList.Add(Control);
+            // Only TWinControl can own child controls; other controls are leaves.
+            if (Control is TWinControl)
+            {
+                int index, lastIndex;
+                TWinControl winControl = (TWinControl)Control;
+                for (index = 0, lastIndex = winControl.ControlCount - 1; index <= lastIndex; index++)
+                {
+                    AddControls(winControl.get_Controls(index));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The root window itself is always item 0, so ControlCount is at least 1.
+        /// </summary>
+        public TEnumControls(TWinControl WinControl) : base()
+        {
+            FList = new TObjectList();
+            // The list only references the controls. Freeing it must not free the controls, which
+            // belong to their owners.
+            FList.OwnsObjects = false;
+            AddControls(WinControl);
+        }
+
+        [Browsable(false)]
+        public int ControlCount
+        {
+            get => GetControlCount();
+        }
+
+        [IndexerName("Controls")]
+        [Browsable(false)]
+        public TControl this[int I]
+        {
+            get => GetControl(I);
+        }
+
+        public void Free() => TObjectHelper.Free(this);
+        [return: TAliasType(typeof(ObjectClassRef))]
+        public ObjectClassRef ClassType() => TObjectHelper.ClassType(this);
+        [TMethod(4)] public static string ClassName(TEnumControls.yb Self) => TObjectHelper.ClassName(Self);
+        [TMethod(4)] public static bool ClassNameIs(TEnumControls.yb Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+        [TMethod(4)]
+        [return: TAliasType(typeof(ObjectClassRef))]
+        public static ObjectClassRef ClassParent(TEnumControls.yb Self) => TObjectHelper.ClassParent(Self);
+        [TMethod(4)] public static Type ClassInfo(TEnumControls.yb Self) => TObjectHelper.ClassInfo(Self);
+        [TMethod(4)] public static bool InheritsFrom(TEnumControls.yb Self, ObjectClassRef AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+        [TMethod(4)] public static MemberInfo MethodAddress(TEnumControls.yb Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+        [TMethod(4)] public static string MethodName(TEnumControls.yb Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+        public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
+        public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
+        static TEnumControls() { RuntimeHelpers.RunClassConstructor(typeof(AuditBasicUnit.Units.AuditBasicUnit).TypeHandle); }
+    }
+}

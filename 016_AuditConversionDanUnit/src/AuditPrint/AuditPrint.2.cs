@@ -1,0 +1,99 @@
+using System;
+using System.Runtime.InteropServices;
+using MvPrintoutUnit;
+using CyveviaRowFrameUnit;
+using Elrevia.Vcl;
+using CyveviaPrintoutUnit;
+using CyveviaRowPrintoutUnit;
+
+namespace AuditPrint
+{
+	#region AuditPrint.TAuditFontAlias
+	/// <summary>
+	/// Names font roles used in printouts so the actual fonts can be set in one place.
+	/// </summary>
+	[Elrevia.Delphi.TUnitName("AuditPrint")]
+	public enum TAuditFontAlias : byte
+	{
+		faNormal,
+		faLargeHeadline,
+		faHeadline,
+		faSubHeadline,
+		faHelpText,
+		faCompanyName,
+		faHeaderSmall,
+		faHeaderSmallNoneStatic,
+		faNormalBold,
+		faFooter
+	}
+	
+	#endregion
+	
+	#region AuditPrint.TAuditPrintOption
+	/// <summary>
+	/// Each option has a bit in TAuditPrintOptions given by 1 shifted left by its ordinal.
+	/// </summary>
+	[Elrevia.Delphi.TUnitName("AuditPrint")]
+	public enum TAuditPrintOption : byte
+	{
+		apoPrintHelpAtTop,
+		apoPrintHeader,
+		apoPrintFooter,
+		apoPrintAttachmentList,
+		apoPrintEmptyAttachmentList,
+		apoPrintEmptyHeadlines,
+		apoPrintApprovedAndSignature
+	}
+	
+	#endregion
+	
+	#region AuditPrint.TAuditPrintOptions
+	/// <summary>
+	/// Bits follow TAuditPrintOption ordinals, so apoPrintApprovedAndSignature at ordinal 6 is 64;
+	/// seven flags fit in a byte.
+	/// </summary>
+	[Elrevia.Delphi.TSetElementType(typeof(TAuditPrintOption))]
+	[Elrevia.Delphi.TUnitName("AuditPrint")]
+	[System.Flags]
+	[System.Serializable]
+	public enum TAuditPrintOptions : byte
+	{
+		apoPrintHelpAtTop = 1,
+		apoPrintHeader = 2,
+		apoPrintFooter = 4,
+		apoPrintAttachmentList = 8,
+		apoPrintEmptyAttachmentList = 16,
+		apoPrintEmptyHeadlines = 32,
+		apoPrintApprovedAndSignature = 64
+	}
+	
+	#endregion
+	
+	#region AuditPrint.TPageLayout
+	[Elrevia.Delphi.TUnitName("AuditPrint")]
+	public enum TPageLayout : byte
+	{
+		plPortrait,
+		plLandscape
+	}
+	
+	#endregion
+	
+	#region AuditPrint.IAuditPrintSettings
+	/// <summary>
+	/// InitFonts sets up the fonts for the TAuditFontAlias roles.
+	/// </summary>
+	[Elrevia.Delphi.TUnitName("AuditPrint")]
+	public interface IAuditPrintSettings
+	{
+		void InitFonts();
+	}
+	
+	#endregion
+	[StructLayout(LayoutKind.Auto)]
+	internal struct PrintRowFrame
+	{
+		public CyveviaRowFrameUnit.TCyveviaRowFrame RowFrame;
+	}
+	
+} /* namespace AuditPrint */

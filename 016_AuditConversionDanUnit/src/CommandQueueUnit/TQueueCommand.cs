@@ -1,0 +1,77 @@
+using Elrevia.Delphi;
+using System.Runtime.InteropServices;
+
+namespace CommandQueueUnit
+{
+	/// <summary>Interface for the commands to be used in the queue</summary>
+	[TUnitNameAttribute("CommandQueueUnit")]
+	public abstract partial class TQueueCommand
+	{
+		/// <summary>
+		/// Called when the queue processes the command.
+		/// </summary>
+		public abstract void Execute();
+		public void Free()
+		{
+			TObjectHelper.Free(this);
+		}
+
+		public ObjectClassRef ClassType()
+		{
+			return (ObjectClassRef)TObjectHelper.ClassType(this);
+		}
+
+		public static string ClassName(TQueueCommand.QueueCommandMeta Self)
+		{
+			return TObjectHelper.ClassName((ObjectClassRef) Self);
+		}
+
+		public static bool ClassNameIs(TQueueCommand.QueueCommandMeta Self, [In] string Name)
+		{
+			return TObjectHelper.ClassNameIs((ObjectClassRef) Self, Name);
+		}
+
+		public static ObjectClassRef ClassParent(TQueueCommand.QueueCommandMeta Self)
+		{
+			return (ObjectClassRef)TObjectHelper.ClassParent((ObjectClassRef) Self);
+		}
+
+		public static System.Type ClassInfo(TQueueCommand.QueueCommandMeta Self)
+		{
+			return TObjectHelper.ClassInfo((ObjectClassRef) Self);
+		}
+
+		public static bool InheritsFrom(TQueueCommand.QueueCommandMeta Self, ObjectClassRef AClass)
+		{
+			return TObjectHelper.InheritsFrom((ObjectClassRef) Self, AClass);
+		}
+
+		public static System.Reflection.MemberInfo MethodAddress(TQueueCommand.QueueCommandMeta Self, [In] string AName)
+		{
+			return TObjectHelper.MethodAddress((ObjectClassRef) Self, AName);
+		}
+
+		public static string MethodName(TQueueCommand.QueueCommandMeta Self, System.Reflection.MemberInfo ACode)
+		{
+			return TObjectHelper.MethodName((ObjectClassRef) Self, ACode);
+		}
+
+		public object FieldAddress([In] string AName)
+		{
+			return TObjectHelper.FieldAddress(this, AName);
+		}
+
+		public void Dispatch(ref object Message)
+		{
+			TObjectHelper.Dispatch(this, ref Message);
+		}
+
+		static TQueueCommand()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (CommandQueueUnit.Units.CommandQueueUnit).TypeHandle);
+		}
+
+		public TQueueCommand()
+		{}
+	}
+}

@@ -1,0 +1,132 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Drawing;
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+using Elrevia.Delphi.Classes;
+using Elrevia.Vcl.Samples.Spin;
+using Elrevia.Delphi.Classes.Generics;
+using Elrevia.Delphi.Generics;
+using Elrevia.Delphi.Exceptions;
+using MvControls1_0_R_Assembly.KeyBoardScrollUnit;
+using MvControls1_0_R_Assembly.NewMaskEditUnit;
+using CyveviaSystemUtils;
+using CyveviaGuiUtils;
+using CyveviaGuiAssembly.RoundDoubleUnit;
+using Cyvevia.Utils.Exchange;
+using Cyvevia.Gui.ValidationMessageBoxUnit;
+using Cyvevia.Localization;
+using AuditDelphiAssembly.AppRes;
+using AuditAppRes.Properties;
+using MvModelUnit;
+using MvModelViewControlsUnit;
+using MvViewUnit;
+using CompDataUnit;
+using MvOtherInformationTopUnit;
+using MvNavigationTreeUnit;
+
+using MvDialogsUnit;
+using BaseStructsUnit;
+using MvControls1_0_R_Assembly.ArraysUnit;
+using MepgrafDelphiAssembly;
+using ReportTypesUnit;
+using CyveviaGrafModelInterface;
+using StorageUnit;
+using MvUtilsUnit;
+using AuditStorageUnit;
+using ColorStyleUnit;
+using AppResourceStrings.Properties;
+using Bc.MvControls1_1_0_R.MvControl.MvSplitPanelUnit;
+using FormCheckListFrameUnit;
+using MvControls1_0_R_Assembly.AddNumberUnit;
+using MvGuiUtilsUnit;
+using MvGuiUtilsAssembly.IndicatorTimerUnit;
+using MvSystemUtilsUnit;
+using SimpleCheckoutUnit;
+
+namespace MvOtherInformationTopFrameUnit
+{
+	[TUnitNameAttribute("MvOtherInformationTopFrameUnit")]
+	public partial class TMvOtherInformationTopFrame : TFrame, AuditMvViewUnit.IAuditViewGui
+	{
+		public TPanel BasePanel;
+		public TPanel FormCheckList_Panel;
+		public TScrollBox BottomScrollBox;
+		public TPanel Description_Panel;
+		public TPanel DescriptionMemo_Panel;
+		public TShape Shape1;
+		public TLabel Label1;
+		public TMvMemo DescriptionTextMvMemo;
+		public TView OtherInformationTopView;
+		public TPanel MainTopPanel;
+		public TMvCheckBox AddToModifiedMvCheckBox;
+		public TMvCheckBox AddToLetterMvCheckBox;
+		public TMvCheckBox Print_to_PM_Conclusion_MvCheckBox;
+
+		internal BaseAppStorageUnit.TBaseAppStorageUnit FAppStorageUnit;
+		internal MvOtherInformationTopUnit.TMvOtherInformationTopModel FFormData;
+		internal TopPanelFrameUnit.TTopPanel_Frame TopPanel_Frame;
+		internal FormCheckListFrameUnit.TFormCheckList_Frame FormCheckList_Frame;
+		
+		/// <summary>
+		/// Must run before the frame is shown: it links the view to the model manager and the
+		/// form's address, builds the child frames and sets captions. AuditFormMd must be a
+		/// TMvOtherInformationTopModel, or the cast throws.
+		/// </summary>
+		public void InitGui(TWinControl ParentGui, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, AuditFormMdUnit.TAuditFormMd AuditFormMd)
+		{       // Her fikser vi litt preparatiffer for det som kommer
+			FAppStorageUnit = AppStorageUnit;
+			FFormData = (MvOtherInformationTopUnit.TMvOtherInformationTopModel)AuditFormMd;
+			OtherInformationTopView.ModelManager = (FAppStorageUnit as AuditStorageUnit.TAuditStorageUnit).ModelManager;
+			OtherInformationTopView.BaseAddress = FFormData.GetAddress().GetAsString();
+			
+			// Create frames
+			TopPanel_Frame = new TopPanelFrameUnit.TTopPanel_Frame(MainTopPanel);
+			FormCheckList_Frame = new FormCheckListFrameUnit.TFormCheckList_Frame(FormCheckList_Panel);
+			
+			// Set color
+			BasePanel.ParentBackground = false;//Avoid Windows Xp transparency (!)
+			BasePanel.Color = ColorStyleUnit.TColorStyle.GetMainPanelColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
+			MainTopPanel.Color = ColorStyleUnit.TColorStyle.GetTopPanelColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
+			
+			// Init frames
+			MainTopPanel.Height = TopPanel_Frame.Init(FAppStorageUnit, OtherInformationTopView.GetModel(""), true);
+			TopPanel_Frame.Align = TAlign.alClient;
+			FormCheckList_Frame.Init(FAppStorageUnit, FFormData.ItemMd);
+			
+			TCompData.SetCbCaption(Print_to_PM_Conclusion_MvCheckBox, AddToLetterMvCheckBox, AddToModifiedMvCheckBox);
+			TCompData.SetConclusionMemoCaption(Label1);
+			
+			// The third checkbox is shown only when the shared setting asks for it.
+			AddToModifiedMvCheckBox.Visible = TCompData.GetShowThirdCBAddToModified();
+		}
+		
+		
+		/// <summary>
+		/// Frees the child frames created in InitGui; only call it after InitGui.
+		/// </summary>
+		public void DoneGui()
+		{
+			TopPanel_Frame.Free();
+			FormCheckList_Frame.Free();
+		}
+		
+		/// <summary>
+		/// Uses the country-specific help id for this form and frame class when there is one,
+		/// otherwise a fixed fallback id.
+		/// </summary>
+		public string GetHelpId()
+		{
+			string helpText;
+			if(((FAppStorageUnit as AuditStorageUnit.TAuditStorageUnit).CountrySpecific.GetFormHelpId(FFormData, TControl.ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FrameClassNameKey), 0, out helpText) == true)) return helpText; else return "Startplanninghead_MONITOR";
+		}
+		static TMvOtherInformationTopFrame()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Units.MvOtherInformationTopFrameUnit).TypeHandle);
+		}
+		
+		public TMvOtherInformationTopFrame(System.ComponentModel.Component AOwner) : base(AOwner)
+		{
+		}
+	}
+}

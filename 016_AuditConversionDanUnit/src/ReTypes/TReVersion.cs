@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+
+namespace ReTypes
+{
+	#region TReVersion
+
+	/// <summary>
+	/// Wraps a raw byte array as a version value, and converts implicitly both ways so it can stand
+	/// in for byte[] without copying the array reference.
+	/// </summary>
+	[StructLayout(LayoutKind.Auto)]
+	[TUnitName("ReTypes")]
+	[TShortString(10)]
+	public struct TReVersion : IFormattable
+	{
+		public byte[] Data;
+		public static implicit operator TReVersion(byte[] Value) {
+			TReVersion result;
+			result.Data = Value;
+			return result;
+		}
+		public static implicit operator byte[](TReVersion Value) { return Value.Data; }
+		public TReVersion(byte[] Value) {
+			Data = Value;
+		}
+		/// <summary>
+		/// Both ToString overloads delegate formatting of the raw bytes to the runtime library.
+		/// </summary>
+		public override string ToString() {
+			return Elrevia.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Data);
+		}
+		public string ToString(string AFormat, IFormatProvider AProvider) {
+			return Elrevia.Delphi.Units.System.__nfec5edf5bb838e1b1db4365e(Data, AFormat, AProvider);
+		}
+	}
+
+	#endregion
+}

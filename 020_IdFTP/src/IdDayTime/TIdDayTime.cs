@@ -1,0 +1,65 @@
+using System;
+using System.ComponentModel;
+
+namespace IdDayTime
+{
+    using Elrevia.Delphi;
+    using IdGlobal;
+    using IdGlobalCoreTurbo;
+    using IdResourceStringsCore;
+    using IdTCPClient;
+    using System.Runtime.InteropServices;
+
+    [Elrevia.Delphi.TUnitNameAttribute("IdDayTime")]
+    public partial class TIdDayTime : IdTCPClient.TIdTCPClientCustom
+    {
+
+        [CLSCompliant(false), ComVisible(false)]
+        public partial class MetaTIdDayTime : IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be
+        {
+
+            /// <summary>
+            /// Places the daytime client in the custom TCP client metaclass chain.
+            /// </summary>
+            public MetaTIdDayTime()
+            {
+                FInstanceTypeHandle = typeof(TIdDayTime).TypeHandle;
+                FClassParent = IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be.__nb235c1e93c71e7796b98d39c;
+            }
+
+            /// <summary>
+            /// Publishes Instance, then runs the daytime client's class constructor.
+            /// </summary>
+            static MetaTIdDayTime()
+            {
+                Instance = new TIdDayTime.MetaTIdDayTime();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdDayTime).TypeHandle);
+            }
+
+            /// <summary>
+            /// Returns an unowned daytime client.
+            /// </summary>
+            public override object __n44d8890f883820620ec58307()
+            {
+                object Result;
+                Result = new TIdDayTime();
+                return Result;
+            }
+
+            /// <summary>
+            /// Returns a daytime client owned by AOwner.
+            /// </summary>
+            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            {
+                object Result;
+                Result = new TIdDayTime(AOwner);
+                return Result;
+            }
+
+
+        }
+
+    }
+
+
+}

@@ -1,0 +1,67 @@
+using System;
+using System.ComponentModel;
+
+namespace IdDiscardServer
+{
+    using Elrevia.Delphi;
+    using Elrevia.Vcl;
+    using IdGlobal;
+    using IdGlobalCoreTurbo;
+    using IdResourceStringsCore;
+    using IdSocketHandle;
+    using IdTCPServer;
+    using System.Runtime.InteropServices;
+
+    [Elrevia.Delphi.TUnitNameAttribute("IdDiscardServer")]
+    public partial class TIdDISCARDServer : IdTCPServer.TIdTCPServer
+    {
+
+        [CLSCompliant(false), ComVisible(false)]
+        public partial class MetaTIdDISCARDServer : IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d
+        {
+
+            /// <summary>
+            /// Places the discard server in the TCP server metaclass chain.
+            /// </summary>
+            public MetaTIdDISCARDServer()
+            {
+                FInstanceTypeHandle = typeof(TIdDISCARDServer).TypeHandle;
+                FClassParent = IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d.__nb235c1e93c71e7796b98d39c;
+            }
+
+            /// <summary>
+            /// Instance is set before the discard server's class constructor runs.
+            /// </summary>
+            static MetaTIdDISCARDServer()
+            {
+                Instance = new TIdDISCARDServer.MetaTIdDISCARDServer();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdDISCARDServer).TypeHandle);
+            }
+
+            /// <summary>
+            /// Unowned discard server.
+            /// </summary>
+            public override object __n44d8890f883820620ec58307()
+            {
+                object Result;
+                Result = new TIdDISCARDServer();
+                return Result;
+            }
+
+            /// <summary>
+            /// Discard server owned by AOwner.
+            /// </summary>
+            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            {
+                object Result;
+                Result = new TIdDISCARDServer(AOwner);
+                return Result;
+            }
+
+
+        }
+
+    }
+
+
+}

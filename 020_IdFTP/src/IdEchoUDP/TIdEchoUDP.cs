@@ -1,0 +1,67 @@
+using System;
+using System.ComponentModel;
+
+namespace IdEchoUDP
+{
+    using Elrevia.Delphi;
+    using Elrevia.Vcl;
+    using IdGlobal;
+    using IdGlobalCoreTurbo;
+    using IdResourceStringsCore;
+    using IdSocketHandle;
+    using IdUDPClient;
+    using System.Runtime.InteropServices;
+
+    [Elrevia.Delphi.TUnitNameAttribute("IdEchoUDP")]
+    public partial class TIdEchoUDP : IdUDPClient.TIdUDPClient
+    {
+
+        [CLSCompliant(false), ComVisible(false)]
+        public partial class MetaTIdEchoUDP : IdUDPClient.TIdUDPClient.__n7ff271c89652d57718ce1c81
+        {
+
+            /// <summary>
+            /// Places the UDP echo client in the UDP client metaclass chain.
+            /// </summary>
+            public MetaTIdEchoUDP()
+            {
+                FInstanceTypeHandle = typeof(TIdEchoUDP).TypeHandle;
+                FClassParent = IdUDPClient.TIdUDPClient.__n7ff271c89652d57718ce1c81.__nb235c1e93c71e7796b98d39c;
+            }
+
+            /// <summary>
+            /// Instance is set before the class constructor is forced.
+            /// </summary>
+            static MetaTIdEchoUDP()
+            {
+                Instance = new TIdEchoUDP.MetaTIdEchoUDP();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdEchoUDP).TypeHandle);
+            }
+
+            /// <summary>
+            /// Unowned UDP echo client.
+            /// </summary>
+            public override object __n44d8890f883820620ec58307()
+            {
+                object Result;
+                Result = new TIdEchoUDP();
+                return Result;
+            }
+
+            /// <summary>
+            /// UDP echo client owned by AOwner.
+            /// </summary>
+            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            {
+                object Result;
+                Result = new TIdEchoUDP(AOwner);
+                return Result;
+            }
+
+
+        }
+
+    }
+
+
+}

@@ -1,0 +1,66 @@
+using System;
+using System.ComponentModel;
+
+namespace IdEchoUDPServer
+{
+    using Elrevia.Delphi;
+    using IdGlobal;
+    using IdGlobalCoreTurbo;
+    using IdResourceStringsCore;
+    using IdSocketHandle;
+    using IdUDPServer;
+    using System.Runtime.InteropServices;
+
+    [Elrevia.Delphi.TUnitNameAttribute("IdEchoUDPServer")]
+    public partial class TIdEchoUDPServer : IdUDPServer.TIdUDPServer
+    {
+
+        [CLSCompliant(false), ComVisible(false)]
+        public partial class MetaTIdEchoUDPServer : IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437
+        {
+
+            /// <summary>
+            /// Places the UDP echo server in the UDP server metaclass chain.
+            /// </summary>
+            public MetaTIdEchoUDPServer()
+            {
+                FInstanceTypeHandle = typeof(TIdEchoUDPServer).TypeHandle;
+                FClassParent = IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437.__nb235c1e93c71e7796b98d39c;
+            }
+
+            /// <summary>
+            /// Instance is published first, then the server's class constructor is run.
+            /// </summary>
+            static MetaTIdEchoUDPServer()
+            {
+                Instance = new TIdEchoUDPServer.MetaTIdEchoUDPServer();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdEchoUDPServer).TypeHandle);
+            }
+
+            /// <summary>
+            /// Unowned UDP echo server.
+            /// </summary>
+            public override object __n44d8890f883820620ec58307()
+            {
+                object Result;
+                Result = new TIdEchoUDPServer();
+                return Result;
+            }
+
+            /// <summary>
+            /// UDP echo server owned by AOwner.
+            /// </summary>
+            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            {
+                object Result;
+                Result = new TIdEchoUDPServer(AOwner);
+                return Result;
+            }
+
+
+        }
+
+    }
+
+
+}

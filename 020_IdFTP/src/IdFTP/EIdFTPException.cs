@@ -1,0 +1,50 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+using IdException;
+
+namespace IdFTP {
+	[Elrevia.Delphi.TUnitNameAttribute("IdFTP")]
+	public partial class EIdFTPException : IdException.EIdException {
+		[ComVisible(false), CLSCompliant(false)]
+		public partial class MetaEIdFTPException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e {
+			/// <summary>
+			/// This is the base of the FTP error tree. The parent comes from the EIdException
+			/// helper, so every FTP error below chains back to it.
+			/// </summary>
+			public MetaEIdFTPException() {
+				FInstanceTypeHandle = typeof(EIdFTPException).TypeHandle;
+				FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+			}
+
+			/// <summary>
+			/// Builds the single helper instance, then forces EIdFTPException's static constructor
+			/// to run so its static state is ready.
+			/// </summary>
+			static MetaEIdFTPException() {
+				Instance = new EIdFTPException.MetaEIdFTPException();
+				RuntimeHelpers.RunClassConstructor(typeof(EIdFTPException).TypeHandle);
+			}
+
+			/// <summary>
+			/// Overrides the inherited message-only factory, so the base helper returns this type
+			/// and not the parent type.
+			/// </summary>
+			public override object __n44d8890f883820620ec58307(string AMsg) {
+				object result = new EIdFTPException(AMsg);
+				return result;
+			}
+
+			public virtual object __n44d8890f883820620ec58307() {
+				object result = new EIdFTPException();
+				return result;
+			}
+
+			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+				object result = new EIdFTPException(message, innerException);
+				return result;
+			}
+		}
+	}
+}

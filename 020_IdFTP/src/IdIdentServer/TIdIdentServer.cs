@@ -1,0 +1,45 @@
+using Elrevia.Delphi;
+namespace IdIdentServer
+{
+	[Elrevia.Delphi.TUnitNameAttribute("IdIdentServer")]
+	public partial class TIdIdentServer : IdCustomTCPServer.TIdCustomTCPServer
+	{
+		[System.CLSCompliant(false)]
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public partial class MetaTIdIdentServer : IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87 {
+			/// <summary>
+			/// Links TIdIdentServer to the class reference of TIdCustomTCPServer as its parent.
+			/// </summary>
+			public MetaTIdIdentServer()
+			{
+				FInstanceTypeHandle = typeof(TIdIdentServer).TypeHandle;
+				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87.__nb235c1e93c71e7796b98d39c;
+			}
+			
+			/// <summary>
+			/// Instance is assigned before the server's class constructor is forced to run.
+			/// </summary>
+			static MetaTIdIdentServer()
+			{
+				Instance = new TIdIdentServer.MetaTIdIdentServer();
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdIdentServer).TypeHandle);
+			}
+			/// <summary>
+			/// Creates an unowned TIdIdentServer; the owner overload below ties it to a component.
+			/// </summary>
+			public override object __n44d8890f883820620ec58307()
+			{
+				object result = new TIdIdentServer();
+				return result;
+			}
+			
+			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			{
+				object result = new TIdIdentServer(AOwner);
+				return result;
+			}
+		}
+		
+	}
+	
+}

@@ -1,0 +1,95 @@
+using Elrevia.Delphi;
+namespace IdLPR
+{
+	
+	[Elrevia.Delphi.TUnitNameAttribute("IdLPR")]
+	public partial class TIdLPR : IdTCPClient.TIdTCPClientCustom
+	{
+		[System.CLSCompliant(false)]
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public partial class MetaTIdLPR : IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be {
+			/// <summary>
+			/// Like the ident client, TIdLPR hangs under the class reference of TIdTCPClientCustom.
+			/// </summary>
+			public MetaTIdLPR()
+			{
+				FInstanceTypeHandle = typeof(TIdLPR).TypeHandle;
+				FClassParent = IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be.__nb235c1e93c71e7796b98d39c;
+			}
+			
+			/// <summary>
+			/// Instance is set first, then the TIdLPR class constructor is forced to run.
+			/// </summary>
+			static MetaTIdLPR()
+			{
+				Instance = new TIdLPR.MetaTIdLPR();
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdLPR).TypeHandle);
+			}
+			public override object __n44d8890f883820620ec58307()
+			{
+				object result = new TIdLPR();
+				return result;
+			}
+			
+			/// <summary>
+			/// Creates a TIdLPR owned by AOwner.
+			/// </summary>
+			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			{
+				object result = new TIdLPR(AOwner);
+				return result;
+			}
+		}
+		
+	}
+	
+	[Elrevia.Delphi.TUnitNameAttribute("IdLPR")]
+	public partial class EIdLPRErrorException : IdException.EIdException
+	{
+		[System.Runtime.InteropServices.ComVisible(false)]
+		[System.CLSCompliant(false)]
+		public partial class MetaEIdLPRErrorException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e {
+			/// <summary>
+			/// The parent is the class reference of EIdException, so this error type sits directly
+			/// below the suite's base exception.
+			/// </summary>
+			public MetaEIdLPRErrorException()
+			{
+				FInstanceTypeHandle = typeof(EIdLPRErrorException).TypeHandle;
+				FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+			}
+			
+			/// <summary>
+			/// Sets Instance, then runs the class constructor of EIdLPRErrorException.
+			/// </summary>
+			static MetaEIdLPRErrorException()
+			{
+				Instance = new EIdLPRErrorException.MetaEIdLPRErrorException();
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EIdLPRErrorException).TypeHandle);
+			}
+			/// <summary>
+			/// The message, parameterless and message-plus-inner overloads follow the exception's
+			/// constructors.
+			/// </summary>
+			public override object __n44d8890f883820620ec58307(string AMsg)
+			{
+				object result = new EIdLPRErrorException(AMsg);
+				return result;
+			}
+			
+			public virtual object __n44d8890f883820620ec58307()
+			{
+				object result = new EIdLPRErrorException();
+				return result;
+			}
+			
+			public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+			{
+				object result = new EIdLPRErrorException(message, innerException);
+				return result;
+			}
+		}
+		
+	}
+	
+}

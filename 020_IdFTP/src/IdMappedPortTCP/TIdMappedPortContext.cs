@@ -1,0 +1,41 @@
+using Elrevia.Delphi;
+namespace IdMappedPortTCP
+{
+	[Elrevia.Delphi.TUnitNameAttribute("IdMappedPortTCP")]
+	public partial class TIdMappedPortContext : IdContext.TIdContext
+	{
+		[System.CLSCompliant(false)]
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public partial class MetaTIdMappedPortContext : IdContext.TIdContext.__nd7fba01ea2fa4a09c598ade7 {
+			/// <summary>
+			/// The per-connection context type for mapped ports; the parent is the class reference
+			/// of TIdContext.
+			/// </summary>
+			public MetaTIdMappedPortContext()
+			{
+				FInstanceTypeHandle = typeof(TIdMappedPortContext).TypeHandle;
+				FClassParent = IdContext.TIdContext.__nd7fba01ea2fa4a09c598ade7.__nb235c1e93c71e7796b98d39c;
+			}
+			
+			/// <summary>
+			/// Instance is assigned before the context's class constructor is forced to run.
+			/// </summary>
+			static MetaTIdMappedPortContext()
+			{
+				Instance = new TIdMappedPortContext.MetaTIdMappedPortContext();
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdMappedPortContext).TypeHandle);
+			}
+			/// <summary>
+			/// Contexts are built per connection from the connection, its yarn and an optional
+			/// list; AList defaults to null.
+			/// </summary>
+			public override object __n44d8890f883820620ec58307(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TThreadList AList)
+			{
+				object result = new TIdMappedPortContext(AConnection, AYarn, AList);
+				return result;
+			}
+		}
+		
+	}
+	
+}

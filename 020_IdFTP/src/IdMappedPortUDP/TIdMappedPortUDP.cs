@@ -1,0 +1,46 @@
+using Elrevia.Delphi;
+using System;
+namespace IdMappedPortUDP
+{
+	[Elrevia.Delphi.TUnitNameAttribute("IdMappedPortUDP")]
+	public partial class TIdMappedPortUDP : IdUDPServer.TIdUDPServer
+	{
+		[System.CLSCompliant(false)]
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public partial class MetaTIdMappedPortUDP : IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437 {
+			/// <summary>
+			/// UDP mapping derives from the TIdUDPServer class reference, not from the TCP mapper.
+			/// </summary>
+			public MetaTIdMappedPortUDP()
+			{
+				FInstanceTypeHandle = typeof(TIdMappedPortUDP).TypeHandle;
+				FClassParent = IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437.__nb235c1e93c71e7796b98d39c;
+			}
+			
+			/// <summary>
+			/// Sets Instance, then runs the class constructor of TIdMappedPortUDP.
+			/// </summary>
+			static MetaTIdMappedPortUDP()
+			{
+				Instance = new TIdMappedPortUDP.MetaTIdMappedPortUDP();
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdMappedPortUDP).TypeHandle);
+			}
+			/// <summary>
+			/// The overloads with no owner and with an owner match the component constructors.
+			/// </summary>
+			public override object __n44d8890f883820620ec58307()
+			{
+				object result = new TIdMappedPortUDP();
+				return result;
+			}
+			
+			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			{
+				object result = new TIdMappedPortUDP(AOwner);
+				return result;
+			}
+		}
+		
+	}
+	
+}

@@ -1,0 +1,69 @@
+namespace IdServerInterceptLogBase {
+  using System;
+  using System.ComponentModel;
+  using Elrevia.Delphi;
+  using Elrevia.Delphi.System;
+  using Elrevia.Vcl;
+  using IdExceptionCore;
+  using IdIntercept;
+  using IdLogBase;
+  using IdTCPConnection;
+  
+  [Elrevia.Delphi.TUnitNameAttribute("IdServerInterceptLogBase")] public abstract partial class TIdServerInterceptLogBase : IdIntercept.TIdServerIntercept, System.IDisposable {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdIntercept.TIdServerIntercept.__n3d33bdbb2d138e97f3a49df1 {
+      /// <summary>
+      /// Abstract logging base. The event and file loggers name this reference as their parent.
+      /// </summary>
+      public Meta() {
+        this.FInstanceTypeHandle = typeof(TIdServerInterceptLogBase).TypeHandle;
+        this.FClassParent = IdIntercept.TIdServerIntercept.__n3d33bdbb2d138e97f3a49df1.__nb235c1e93c71e7796b98d39c;
+      }
+      static Meta() {
+        // Must be assigned before the derived loggers read it.
+        bgf = new TIdServerInterceptLogBase.Meta();
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdServerInterceptLogBase).TypeHandle);
+      }
+      /// <summary>
+      /// The type is abstract, so both creation paths always return null. Callers must not expect
+      /// an instance.
+      /// </summary>
+      public override object __n44d8890f883820620ec58307() {
+        object result = null;
+        return result;
+      }
+      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+        object result = null;
+        return result;
+      }
+    }
+  }
+  
+  [Elrevia.Delphi.TUnitNameAttribute("IdServerInterceptLogBase")] public partial class TIdServerInterceptLogFileConnection : IdLogBase.TIdLogBase {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdLogBase.TIdLogBase.__nf7db027ef52143e34fd0d568 {
+      /// <summary>
+      /// Descends from the general log base rather than the server intercept base, so its parent is
+      /// that log base's reference.
+      /// </summary>
+      public Meta() {
+        this.FInstanceTypeHandle = typeof(TIdServerInterceptLogFileConnection).TypeHandle;
+        this.FClassParent = IdLogBase.TIdLogBase.__nf7db027ef52143e34fd0d568.__nb235c1e93c71e7796b98d39c;
+      }
+      static Meta() {
+        // Shared reference set before the static constructor runs.
+        bgg = new TIdServerInterceptLogFileConnection.Meta();
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdServerInterceptLogFileConnection).TypeHandle);
+      }
+      /// <summary>
+      /// Creates the logger with or without an owner component.
+      /// </summary>
+      public override object __n44d8890f883820620ec58307() {
+        object result = new TIdServerInterceptLogFileConnection();
+        return result;
+      }
+      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+        object result = new TIdServerInterceptLogFileConnection(AOwner);
+        return result;
+      }
+    }
+  }
+}

@@ -1,0 +1,39 @@
+namespace IdServerInterceptLogFile {
+  using System;
+  using System.ComponentModel;
+  using Elrevia.Delphi;
+  using Elrevia.Delphi.System;
+  using Elrevia.Vcl;
+  using IdGlobal;
+  using IdServerInterceptLogBase;
+  using IdTrivialFTPBase;
+  
+  [Elrevia.Delphi.TUnitNameAttribute("IdServerInterceptLogFile")] public partial class TIdServerInterceptLogFile : IdServerInterceptLogBase.TIdServerInterceptLogBase {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdServerInterceptLogBase.TIdServerInterceptLogBase.Meta {
+      /// <summary>
+      /// Parent is the abstract logging base's reference. These overrides replace its
+      /// null-returning creation paths.
+      /// </summary>
+      public Meta() {
+        this.FInstanceTypeHandle = typeof(TIdServerInterceptLogFile).TypeHandle;
+        this.FClassParent = IdServerInterceptLogBase.TIdServerInterceptLogBase.Meta.bgf;
+      }
+      static Meta() {
+        // Shared reference set before the static constructor runs.
+        bgi = new TIdServerInterceptLogFile.Meta();
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdServerInterceptLogFile).TypeHandle);
+      }
+      /// <summary>
+      /// Creates the logger with or without an owner component.
+      /// </summary>
+      public override object __n44d8890f883820620ec58307() {
+        object result = new TIdServerInterceptLogFile();
+        return result;
+      }
+      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+        object result = new TIdServerInterceptLogFile(AOwner);
+        return result;
+      }
+    }
+  }
+}

@@ -1,0 +1,40 @@
+namespace IdSysLogMessage {
+  using System;
+  using System.ComponentModel;
+  using Elrevia.Delphi;
+  using Elrevia.Delphi.System;
+  using Elrevia.Vcl;
+  using IdBaseComponent;
+  using IdComponent;
+  using IdGlobal;
+  using IdTrivialFTPBase;
+  using SysUtils;
+  
+  [Elrevia.Delphi.TUnitNameAttribute("IdSysLogMessage")] public partial class TIdSysLogMessage : IdBaseComponent.TIdBaseComponent, System.IDisposable {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270 {
+      /// <summary>
+      /// Parent is the base component's shared class reference.
+      /// </summary>
+      public Meta() {
+        this.FInstanceTypeHandle = typeof(TIdSysLogMessage).TypeHandle;
+        this.FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+      }
+      static Meta() {
+        // Shared reference set before the static constructor runs.
+        bgk = new TIdSysLogMessage.Meta();
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSysLogMessage).TypeHandle);
+      }
+      /// <summary>
+      /// Creates the message with or without an owner component.
+      /// </summary>
+      public override object __n44d8890f883820620ec58307() {
+        object result = new TIdSysLogMessage();
+        return result;
+      }
+      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+        object result = new TIdSysLogMessage(AOwner);
+        return result;
+      }
+    }
+  }
+}

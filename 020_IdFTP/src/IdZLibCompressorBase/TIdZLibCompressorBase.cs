@@ -1,0 +1,55 @@
+using System;
+using System.ComponentModel;
+
+namespace IdZLibCompressorBase
+{
+    using Elrevia.Delphi;
+    using Elrevia.Vcl;
+    using IdBaseComponent;
+    using IdCompressorZLibEx;
+    using IdCustomHTTPServer;
+    using IdException;
+    using IdResourceStringsProtocols;
+    using System.Runtime.InteropServices;
+
+    [Elrevia.Delphi.TUnitNameAttribute("IdZLibCompressorBase")]
+    public abstract partial class TIdZLibCompressorBase : IdBaseComponent.TIdBaseComponent
+    {
+
+        [CLSCompliant(false), ComVisible(false)]
+        public partial class MetaTIdZLibCompressorBase : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+        {
+
+            public MetaTIdZLibCompressorBase()
+            {
+                FInstanceTypeHandle = typeof(TIdZLibCompressorBase).TypeHandle;
+                FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+            }
+
+            static MetaTIdZLibCompressorBase()
+            {
+                Instance = new TIdZLibCompressorBase.MetaTIdZLibCompressorBase();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdZLibCompressorBase).TypeHandle);
+            }
+
+            public override object __n44d8890f883820620ec58307()
+            {
+                object Result;
+                Result = new TIdZLibCompressorBase();
+                return Result;
+            }
+
+            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            {
+                object Result;
+                Result = new TIdZLibCompressorBase(AOwner);
+                return Result;
+            }
+
+
+        }
+
+    }
+
+
+}

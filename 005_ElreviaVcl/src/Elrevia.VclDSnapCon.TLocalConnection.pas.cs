@@ -10,7 +10,7 @@ namespace Elrevia.Vcl
     /// no COM server or network link involved.
     /// </summary>
     [TUnitName(@"Elrevia.Vcl.TConnect")]
-    public class TLocalConnection : TCustomRemoteServer, IAppServer, ISupportErrorInfo
+    public partial class TLocalConnection : TCustomRemoteServer, IAppServer, ISupportErrorInfo
     {
         /// <summary>
         /// Set to this object in the constructor, so AppServer and GetServer both return this

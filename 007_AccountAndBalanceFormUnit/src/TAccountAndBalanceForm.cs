@@ -17,11 +17,12 @@ using AccountsManagerUIStrings.Units;
 using AccountsManagerStringsUnit.Units;
 using AccountAndBalanceFormUnit.Units;
 using CYVEVIAMessagesUnit;
+using MvModelViewControlsUnit;
 
 namespace AccountAndBalanceFormUnit
 {
 	[TUnitName("AccountAndBalanceFormUnit")]
-	public class TAccountAndBalanceForm : TForm
+	public partial class TAccountAndBalanceForm : TForm
 	{
 		public TPanel Panel2;
 		public TButton SaveButton;

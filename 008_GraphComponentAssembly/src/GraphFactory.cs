@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using C1.WPF.C1Chart;
-using GraphAssembly;
 
 namespace GraphComponentAssembly
 {

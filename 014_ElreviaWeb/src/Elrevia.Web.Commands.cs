@@ -948,12 +948,12 @@ namespace Elrevia.Web
                 int PasswordAttemptWindow = (int)Command.Parameters["@PasswordAttemptWindow"].Value;
                 DateTime CurrentTimeUtc = (DateTime)Command.Parameters["@CurrentTimeUtc"].Value;
                 String PasswordAnswer = Command.Parameters["@PasswordAnswer"].Value as String;
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  u.UserId, m.Password, m.PasswordAnswer, m.PasswordFormat, "
+                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  u.UserId, m.[PASSWORD], m.PasswordAnswer, m.PasswordFormat, "
                                    + "m.IsLockedOut, m.LastLockoutDate, m.FailedPasswordAttemptCount, "
                                    + "m.FailedPasswordAttemptWindowStart, m.FailedPasswordAnswerAttemptCount, m.FailedPasswordAnswerAttemptWindowStart "
                                    + "FROM    aspnet_Applications a, aspnet_Users u, aspnet_Membership m"
                                    + " WHERE   @ApplicationName = a.LoweredApplicationName AND u.ApplicationId = a.ApplicationId"
-                                   + " AND u.UserId = m.UserId AND @UserName = u.LoweredUserName", Command);
+                                   + " AND u.UserId = m.UserId AND @UserName = u.LoweredUserName", true, Command);
                 CommandHelper.CopyParams(Command, LCmd, new String[]{"@ApplicationName", "@UserName"}, true);
                 Object ReturnUserId;
                 String Password;
@@ -1071,7 +1071,11 @@ namespace Elrevia.Web
                         LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT @PasswordStr, @PasswordFormat", Command);
                         CommandHelper.AddInputParam(LCmd, "@PasswordStr", Password);
                         CommandHelper.AddInputParam(LCmd, "@PasswordFormat", PasswordFormat);
-                        MResult = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                        // Loaded into a table, so the reader handed back is not still open on the
+                        // connection when the transaction around this procedure is committed.
+                        System.Data.DataTable LTable = new System.Data.DataTable();
+                        LTable.Load(CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default));
+                        MResult = LTable.CreateDataReader();
                     }
                 }
             }

@@ -156,14 +156,16 @@ namespace Elrevia.Web
 					IDisposable LImp;
 					// Runs the open under the process identity instead of any request
 					// impersonation. Disposing the returned object restores the previous identity.
-					LImp = HostingEnvironment.Impersonate();
+					// Outside a web host there is no request identity to revert (and Mono does not
+					// implement Impersonate there).
+					LImp = HostingEnvironment.IsHosted ? HostingEnvironment.Impersonate() : null;
 					try
 					{
 						Connection.Open();
 					}
 					finally
 					{
-						LImp.Dispose();
+						LImp?.Dispose();
 					}
 				}
 				else

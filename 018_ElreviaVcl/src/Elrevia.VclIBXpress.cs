@@ -729,7 +729,8 @@ public enum TIBClientError : byte
     ibxeEventAlreadyRegistered,
     ibxeStringTooLarge,
     ibxeIB65feature,
-    ibxeIB70Feature
+    ibxeIB70Feature,
+    ibxeUserNameExpected
 }
 
 [Elrevia.Delphi.TUnitNameAttribute("Elrevia.Vcl.IB")]

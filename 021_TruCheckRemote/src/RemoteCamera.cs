@@ -10,7 +10,7 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 namespace TruCheckRemote
 {
-	public sealed class RemoteCamera : TruCheckUSBRemote
+	public sealed partial class RemoteCamera : TruCheckUSBRemote
 	{
 		/// <summary>
 		/// Required designer variable.
@@ -127,7 +127,7 @@ namespace TruCheckRemote
 				InitializeComponent();
 					 
 
-				usbIO.DeviceEvent += new TruCheckRemote.TruCheckUSBCamera.DeviceEventHandler(usbIO_DeviceChanged);
+				usbIO.DeviceEvent += new TruCheckRemote.DeviceEventHandler(usbIO_DeviceChanged);
 				usbIO.TriggerEvent += new EventHandler(usbIO_StartButton);
 			}
 			catch (Exception)
@@ -303,7 +303,7 @@ namespace TruCheckRemote
 				else
 					transparentPanel.DrawTarget = false;
 
-				if (remoteConfig.activeContext == Context.Translations.QUALITY)
+				if (remoteConfig.activeContext == SystemSettings.ContextType.Context1D)
 					transparentPanel.mEnableLiveModeSelect(value);
 				else
 					transparentPanel.mEnableLiveModeSelect(false);
@@ -951,7 +951,7 @@ namespace TruCheckRemote
 			raise_StartButton(this, StartButtonEvent.Trigger);
 		}
 		
-		private void usbIO_DeviceChanged(TruCheckRemote.TruCheckUSBCamera.DeviceMessage m)
+		private void usbIO_DeviceChanged(TruCheckRemote.DeviceMessage m)
 		{
 			raise_DeviceChanged(m);
 		}

@@ -310,9 +310,9 @@ namespace TruCheckRemote
             this._csArray = new ContextSettings[2];
 
             this._csArray[(int)ContextType.Context1D] = new ContextSettings();
-            this._csArray[(int)ContextType.Context1D].contextType = ContextType.Context1D;
+            this._csArray[(int)ContextType.Context1D].contextType = (int)ContextType.Context1D;
             this._csArray[(int)ContextType.Context2D] = new ContextSettings();
-            this._csArray[(int)ContextType.Context2D].contextType = ContextType.Context2D;
+            this._csArray[(int)ContextType.Context2D].contextType = (int)ContextType.Context2D;
 
             // NFI is static, so this line changes the format shared by every SystemSettings
             // instance and by any code that reads NFI. Each new instance sets it to 8 again.
@@ -429,7 +429,7 @@ namespace TruCheckRemote
                 // A rebuilt 1D context also turns on the grid and traditional-parameter report
                 // options. These do not match the constructor's 1D defaults.
                 _csArray[0] = new ContextSettings();
-                _csArray[0].contextType = ContextType.Context1D;
+                _csArray[0].contextType = (int)ContextType.Context1D;
                 _csArray[0].verifyRss = true;
                 _csArray[0].printGrid = true;
                 _csArray[0].printTrad = true;
@@ -437,7 +437,7 @@ namespace TruCheckRemote
             if (_csArray[1] == null)
             {
                 _csArray[1] = new ContextSettings();
-                _csArray[1].contextType = ContextType.Context2D;
+                _csArray[1].contextType = (int)ContextType.Context2D;
                 _csArray[1].verifyDmx = true;
             }
             // Each context validates itself first. Then its uccMode is overwritten with the single

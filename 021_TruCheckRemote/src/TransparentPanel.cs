@@ -9,17 +9,17 @@ using System.Runtime.InteropServices;
 namespace TruCheckRemote
 {
 	/// <summary>
-	/// Raised by a double click while the code-area selection is off; the argument is the raw
-	/// client Y of the click.
-	/// </summary>
-	public delegate void DoubleClickHandler(int value);
-
-	/// <summary>
 	/// Overlay drawn on top of the live image. Drawing uses image coordinates; OnPaint scales them
 	/// to the control through scaleFactorX/Y.
 	/// </summary>
 	public class TransparentPanel : System.Windows.Forms.UserControl
 	{
+	/// <summary>
+	/// Raised by a double click while the code-area selection is off; the argument is the raw
+	/// client Y of the click.
+	/// </summary>
+	public delegate void DoubleClickHandler(int value);
+
 		/// <summary> 
 		/// Required designer variable.
 		/// </summary>

@@ -17,7 +17,7 @@ public partial class TCommandParser
 	internal IntPtr HStdIn;
 	internal IntPtr HStdOut;
 	internal IntPtr HStdErr;
-	internal TorbeRo.TRalmevioWrapper RalmevioWrapper;
+	internal TorbeRo.TWebscanWrapper RalmevioWrapper;
 	internal bool StdInIsPipe;
 	/// <summary>
 	/// Returns -1 when the text after the first space is missing or not an integer; callers pass

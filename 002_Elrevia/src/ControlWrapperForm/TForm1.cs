@@ -9,7 +9,7 @@ using Dalsa.WebScan.Wrapper;
 
 namespace ControlWrapperForm
 {
-   public class TForm1 : Elrevia.Vcl.TForm
+   public partial class TForm1 : Elrevia.Vcl.TForm
    {
       public TButton ShowForm;
       public TButton GetScan;

@@ -23,6 +23,7 @@ namespace ParseDecodeResults
 		ImageIs = 0xa,
 		NominalXDim = 0xb,
 		ContrastUniformity = 0xc,
-		MinReflectanceDiff = 0xd
+		MinReflectanceDiff = 0xd,
+		NoItem = 0xe
 	}
 }

@@ -345,9 +345,9 @@ namespace TorbeRo
       // Settings are read, changed and written back as a whole; any field not set here keeps the
       // value the control loaded.
       Settings = TCControl.GetSystemSettings();
-      TCControl.SetSettingsContext(TruCheckRemote.SystemSettings.ContextType.ContextCode);
+      TCControl.SetSettingsContext(TruCheckRemote.SystemSettings.ContextType.Context2D);
 
-      Settings.uccMode = TruCheckRemote.UccMode.uccNone;
+      Settings.uccMode = (int)TruCheckRemote.UccMode.uccNone;
       Settings.metricSystem = true;
       Settings.verifyDmx = true;
       Settings.verifyRss = false;
@@ -359,7 +359,7 @@ namespace TorbeRo
       Settings.printAim = false;
       Settings.printAs9132 = false;
       Settings.printMil130Grade = false;
-      Settings.lastMilSpec = TruCheckRemote.MilStandardSpec.milSpecNone;
+      Settings.lastMilSpec = TruCheckRemote.MilStandardSpec.None;
       Settings.saveReport = false;
       Settings.enableDotPeen = false;
       Settings.enableDpmGrade = false;
@@ -380,7 +380,7 @@ namespace TorbeRo
       TCControl.ScanResults += new global::TruCheckUSB.ResultsEventHandler(global::TorbeRo.Units.TorbeRo.OnScanResults);
       TCControl.OnComponentMessage += new global::TruCheckUSB.MessageBoxEventHandler(global::TorbeRo.Units.TorbeRo.ComponentMessage);
 
-      TCControl.SetLighting(TruCheckRemote.SelectedLighting.externalLight);
+      TCControl.SetLighting(TruCheckRemote.SelectedLighting.None);
       TCControl.AddImagerFrameEvent(global::TorbeRo.Units.TorbeRo.NewImageHandler);
 
       ShowForm();
@@ -389,7 +389,7 @@ namespace TorbeRo
 
       // These globals are how the static event handlers reach this wrapper; Dispose sets the
       // handle to -1 so later events can tell the wrapper is gone.
-      global::TorbeRo.Units.TorbeRo.TheWebscanWrapperHandle = Handle;
+      global::TorbeRo.Units.TorbeRo.TheRalmevioWrapperHandle = Handle;
       global::TorbeRo.Units.TorbeRo.TheGlobalControl = TCControl;
     }
 
@@ -398,7 +398,7 @@ namespace TorbeRo
     {
       if (!Disposed_)
       {
-        global::TorbeRo.Units.TorbeRo.TheWebscanWrapperHandle = THandleHelper.op_Implicit(-1);
+        global::TorbeRo.Units.TorbeRo.TheRalmevioWrapperHandle = THandleHelper.op_Implicit(-1);
         Disposed_ = true;
       }
     }
@@ -481,7 +481,7 @@ namespace DecodeResultTypes
 {
   [StructLayout(LayoutKind.Auto)]
   [Elrevia.Delphi.TUnitName("DecodeResultTypes")]
-  public struct TParsedDecodeResults
+  public partial struct TParsedDecodeResults
   {
     public int NumberAveraged;
     public string Code;

@@ -8,32 +8,25 @@ namespace Elrevia.Vcl.Units {
 /// </summary>
 internal sealed class ActiveX
 {
-[DllImport("ole32.dll", EntryPoint="IsEqualGUID", CharSet=CharSet.Unicode)]
-[System.Security.SuppressUnmanagedCodeSecurity]
-internal static extern Boolean IsEqualGUID([In, MarshalAs(UnmanagedType.LPStruct)] Guid guid1, Guid guid2);
+// ole32 is not on this machine: these COM calls go to the runtime's stand-in (COMStandIn).
+internal static Boolean IsEqualGUID([In, MarshalAs(UnmanagedType.LPStruct)] Guid guid1, Guid guid2) { return COMStandIn.IsEqualGUID(guid1, guid2); }
 
 /// <summary>
 /// The result is an HRESULT, so any negative value means failure. Callers test hr &gt;= 0 rather
 /// than hr == 0.
 /// </summary>
-[DllImport("ole32.dll", EntryPoint="CoCreateInstance", CharSet=CharSet.Unicode)]
-[System.Security.SuppressUnmanagedCodeSecurity]
 [return: HRESULT]
-internal static extern int CoCreateInstance([MarshalAs(UnmanagedType.LPStruct)] Guid clsid, [MarshalAs(UnmanagedType.IUnknown)] Object unkOuter, int dwClsContext, [MarshalAs(UnmanagedType.LPStruct)] Guid iid, [MarshalAs(UnmanagedType.Interface)] out Object pv);
+internal static int CoCreateInstance([MarshalAs(UnmanagedType.LPStruct)] Guid clsid, [MarshalAs(UnmanagedType.IUnknown)] Object unkOuter, int dwClsContext, [MarshalAs(UnmanagedType.LPStruct)] Guid iid, [MarshalAs(UnmanagedType.Interface)] out Object pv) { return COMStandIn.CoCreateInstance(clsid, unkOuter, dwClsContext, iid, out pv); }
 
 /// <summary>
 /// COM allocates the returned string. Under the COM memory rules the caller frees it with
 /// CoTaskMemFree.
 /// </summary>
-[DllImport("ole32.dll", EntryPoint="ProgIDFromCLSID", CharSet=CharSet.Unicode)]
-[System.Security.SuppressUnmanagedCodeSecurity]
 [return: HRESULT]
-internal static extern int ProgIDFromCLSID([MarshalAs(UnmanagedType.LPStruct)] Guid clsid, out IntPtr pszProgID);
+internal static int ProgIDFromCLSID([MarshalAs(UnmanagedType.LPStruct)] Guid clsid, out IntPtr pszProgID) { return COMStandIn.ProgIDFromCLSID(clsid, out pszProgID); }
 
-[DllImport("ole32.dll", EntryPoint="CLSIDFromProgID", CharSet=CharSet.Unicode)]
-[System.Security.SuppressUnmanagedCodeSecurity]
 [return: HRESULT]
-internal static extern int CLSIDFromProgID(IntPtr pszProgID, out Guid clsid);
+internal static int CLSIDFromProgID(IntPtr pszProgID, out Guid clsid) { return COMStandIn.CLSIDFromProgID(pszProgID, out clsid); }
 
 /// <summary>
 /// Dependent units are initialized first, in this order, before this unit's own initializer.

@@ -11,7 +11,7 @@ namespace SieChartOfAccountsTypeFormUnit
     /// Dialog that shows how the chart-of-accounts type declared in the file compares with the type
     /// its content suggests, and lets the user pick old or new.
     /// </summary>
-    public class TSieChartOfAccountsTypeForm : TForm
+    public partial class TSieChartOfAccountsTypeForm : TForm
 	{
 		
 		

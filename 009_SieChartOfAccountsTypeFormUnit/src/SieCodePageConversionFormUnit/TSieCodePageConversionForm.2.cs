@@ -9,7 +9,7 @@ namespace SieCodePageConversionFormUnit
     /// <summary>
     /// Dialog asking whether to convert the file's character encoding, with Yes, No and Cancel.
     /// </summary>
-    public class TSieCodePageConversionForm : TForm
+    public partial class TSieCodePageConversionForm : TForm
     {
         public TShape EmbeddedHelpShape;
         public TBevel EmbeddedHelpBevel;

@@ -124,7 +124,7 @@ namespace SieReaderPart2Unit {
         LChartOfAccountsTypeAccordingToChartOfAccountsTypeRecord,
         LChartOfAccountsTypeItSeemsToBe, LHelpContext,
         LLDisplayHelpButtonBasedOnHelpContext, Self.FUse16ColorIcons,
-        TSieChartOfAccountsTypeForm.FormOptions.general);
+        TSieChartOfAccountsTypeForm.FormOptions.None);
       // The new form is stored in the unit-level variable, and ShowModal and Free below go through
       // that variable.
       SieChartOfAccountsTypeFormUnit.Units.SieChartOfAccountsTypeFormUnit.SieChartOfAccountsTypeForm =

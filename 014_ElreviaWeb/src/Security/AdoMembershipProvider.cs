@@ -429,6 +429,12 @@ namespace Elrevia.Web.Security
 						status = CommandHelper.GetReturnValue(P);
 					}
 				}
+				else
+				{
+					// The emulated procedure hands back no reader when it fails; its status is
+					// still in the return parameter.
+					status = CommandHelper.GetReturnValue(P);
+				}
 			}
 			finally
 			{
@@ -504,6 +510,12 @@ namespace Elrevia.Web.Security
 						// provider fills the return parameter at that point.
 						status = CommandHelper.GetReturnValue(P);
 					}
+				}
+				else
+				{
+					// The emulated procedure hands back no reader when it fails; its status is
+					// still in the return parameter.
+					status = CommandHelper.GetReturnValue(P);
 				}
 			}
 			finally

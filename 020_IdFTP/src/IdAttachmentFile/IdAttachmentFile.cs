@@ -49,7 +49,7 @@ using IdGlobal;
             }
 
             //constructor Create(ACollection: TCollection; const AFileName: TFileName = '');
-            public override object __n44d8890f883820620ec58307(IdMessageParts.TIdMessageParts Collection, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue("")] [Elrevia.Vcl.TFileName] string AFileName)
+            public virtual object __n44d8890f883820620ec58307(IdMessageParts.TIdMessageParts Collection, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue("")] [Elrevia.Vcl.TFileName] string AFileName)
             {
                 // The collection and file name pass straight through to the constructor. When the
                 // caller omits AFileName, the default parameter value declared on this overload is
@@ -100,7 +100,7 @@ namespace IdText
             }
 
             //constructor Create(ACollection: TIdMessageParts; ABody: TStrings = nil);
-            public override object __n44d8890f883820620ec58307(IdMessageParts.TIdMessageParts Collection, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TStrings ABody)
+            public virtual object __n44d8890f883820620ec58307(IdMessageParts.TIdMessageParts Collection, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TStrings ABody)
             {
                 // ABody defaults to null. The TIdText constructor receives null when no body lines
                 // are given, so it must accept a missing body.
@@ -512,13 +512,13 @@ namespace IdMessageCoderMIME
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class gr : IdMessageCoder.TIdMessageDecoder.ez
+        new public partial class gr : IdMessageCoder.TIdMessageDecoder.MetaTIdMessageDecoder
         {
             public gr()
             {
                 FInstanceTypeHandle = typeof(TIdMessageDecoderMIME).TypeHandle;
                 // Links the MIME message decoder factory to the generic message decoder factory.
-                FClassParent = IdMessageCoder.TIdMessageDecoder.ez.amh;
+                FClassParent = IdMessageCoder.TIdMessageDecoder.MetaTIdMessageDecoder.Instance;
             }
 
             static gr()
@@ -1004,13 +1004,13 @@ using IdMessageCoderMIME;
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class ha : IdMessageCoder.TIdMessageDecoderInfo.ey
+        new public partial class ha : IdMessageCoder.TIdMessageDecoderInfo.MetaTIdMessageDecoderInfo
         {
             public ha()
             {
                 FInstanceTypeHandle = typeof(TIdMessageDecoderInfoMIME).TypeHandle;
                 // Links the MIME decoder-info factory to the generic decoder-info factory.
-                FClassParent = IdMessageCoder.TIdMessageDecoderInfo.ey.amg;
+                FClassParent = IdMessageCoder.TIdMessageDecoderInfo.MetaTIdMessageDecoderInfo.Instance;
             }
             static ha()
             {

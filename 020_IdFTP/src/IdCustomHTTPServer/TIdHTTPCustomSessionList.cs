@@ -11,11 +11,11 @@ namespace IdCustomHTTPServer
 	///  Base class for HTTP session lists.
 	/// </summary>
 	[TUnitName("IdCustomHTTPServer")]
-	public abstract partial class TIdHTTPCustomSessionList : Component, __nee4b568280f14116b953c323, __n529e580687b6b2426e710764
+	public partial class TIdHTTPCustomSessionList : Component, __nee4b568280f14116b953c323, __n529e580687b6b2426e710764
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class ix : __na21253d601aa31a4612b438b
+		public partial class ix : __na21253d601aa31a4612b438b
 		{
 			/// <summary>
 			/// Each class-reference object records the type handle of the class it stands for.

@@ -9,14 +9,14 @@ namespace IdFTP {
 	[Elrevia.Delphi.TUnitNameAttribute("IdFTP")]
 	public partial class TIdFTP : TIdExplicitTLSClient {
 		[ComVisible(false), CLSCompliant(false)]
-		public partial class MetaTIdFTP : TIdExplicitTLSClient.hd {
+		public partial class MetaTIdFTP : TIdExplicitTLSClient.gl {
 			/// <summary>
-			/// The helper for the client itself. Its parent comes from TIdExplicitTLSClient.hd, not
+			/// The helper for the client itself. Its parent comes from TIdExplicitTLSClient.gl, not
 			/// from the exception helpers.
 			/// </summary>
 			public MetaTIdFTP() {
 				FInstanceTypeHandle = typeof(TIdFTP).TypeHandle;
-				FClassParent = IdExplicitTLSClientServerBase.TIdExplicitTLSClient.hd.arj;
+				FClassParent = IdExplicitTLSClientServerBase.TIdExplicitTLSClient.gl.anu;
 			}
 
 			/// <summary>

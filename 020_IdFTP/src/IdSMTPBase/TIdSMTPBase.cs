@@ -14,14 +14,14 @@ namespace IdSMTPBase {
   using IdSSLOpenSSL;
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSMTPBase")] public abstract partial class TIdSMTPBase : IdMessageClient.TIdMessageClient {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdMessageClient.TIdMessageClient.hc {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdMessageClient.TIdMessageClient.gk {
       /// <summary>
       /// Base class reference for the mail sending and relaying clients, whose own references point
       /// here as their parent.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSMTPBase).TypeHandle;
-        this.FClassParent = IdMessageClient.TIdMessageClient.hc.ari;
+        this.FClassParent = IdMessageClient.TIdMessageClient.gk.ant;
       }
       static Meta() {
         // This shared reference must exist before subclasses read it as their parent.

@@ -132,13 +132,13 @@ namespace IdSMTPServer {
   }
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSMTPServer")] public partial class TIdSMTPServer : IdExplicitTLSClientServerBase.TIdExplicitTLSServer {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdExplicitTLSClientServerBase.TIdExplicitTLSServer.hw {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdExplicitTLSClientServerBase.TIdExplicitTLSServer.hd {
       /// <summary>
       /// Parent is the explicit-TLS server's shared class reference.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSMTPServer).TypeHandle;
-        this.FClassParent = IdExplicitTLSClientServerBase.TIdExplicitTLSServer.hw.asc;
+        this.FClassParent = IdExplicitTLSClientServerBase.TIdExplicitTLSServer.hd.aom;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.

@@ -92,7 +92,7 @@ namespace IdTrivialFTPServer
 			/// override it with the same parameter list so callers need not know the concrete
 			/// class.
 			/// </summary>
-			public override Object __n44d8890f883820620ec58307(TIdTrivialFTPServer AnOwner, [In] TIdTFTPMode Mode, [In] TPeerInfo PeerInfo, TStream AStream, [In] bool FreeStreamOnTerminate, [In] [DefaultParameterValue(0)] int RequestedBlockSize)
+			public virtual Object __n44d8890f883820620ec58307(TIdTrivialFTPServer AnOwner, [In] TIdTFTPMode Mode, [In] TPeerInfo PeerInfo, TStream AStream, [In] bool FreeStreamOnTerminate, [In] [DefaultParameterValue(0)] int RequestedBlockSize)
 			{
 				Object c;
 				c = new TIdTFTPServerThread(AnOwner, Mode, PeerInfo, AStream, FreeStreamOnTerminate, RequestedBlockSize);

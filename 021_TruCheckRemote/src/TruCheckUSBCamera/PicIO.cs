@@ -11,7 +11,7 @@ namespace TruCheckRemote.TruCheckUSBCamera
 	/// Talks to the remote as a USB HID device, using 65-byte reports where byte 0 is the report ID
 	/// (always 0) and byte 1 is the command.
 	/// </summary>
-	public class PicIO : UsbIO
+	public partial class PicIO : UsbIO
 	{
 		/// <summary>
 		/// Static, so every instance shares one lock and one report exchange at a time; the thread

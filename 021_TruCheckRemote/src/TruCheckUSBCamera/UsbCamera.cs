@@ -11,7 +11,7 @@ namespace TruCheckRemote.TruCheckUSBCamera {
     /// Base control for every camera vendor: subclasses open the device and supply the raw 8-bit
     /// frame buffer, and this class flips, shading-corrects, displays and publishes it.
     /// </summary>
-    public abstract class UsbCamera : PictureBox {
+    public abstract partial class UsbCamera : PictureBox {
         
         private System.Drawing.Bitmap tmpBitmap;
         

@@ -12,6 +12,6 @@ namespace ControlWrapperForm.Units
         /// </summary>
         public static System.Threading.Mutex InstanceMutex;
         public static TForm1 Form1;
-        internal static TorbeRo.TRalmevioWrapper RalmevioWrapper;
+        internal static TorbeRo.TWebscanWrapper WebscanWrapper;
     }
 }

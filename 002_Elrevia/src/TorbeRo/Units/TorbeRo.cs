@@ -14,7 +14,7 @@ namespace TorbeRo.Units
 	/// what happened: 0 valid scan, 1 invalid scan, 2 button press, 3 new image, 4 valid scan of a
 	/// known label, 5 component message.
 	/// </summary>
-	public sealed class TorbeRo
+	public sealed partial class TorbeRo
 	{
 
 		internal static TScanMode ScanMode;

@@ -1,0 +1,55 @@
+// The program's global values (CyveviaSystemTypes.TMEPGlobal): program and start paths, user, locale,
+// application id and the customer information the program loads at start.
+using System;
+using System.Globalization;
+using System.IO;
+
+namespace CyveviaSystemTypes
+{
+	/// <summary>The two-letter id of an application, e.g. "BK" for the bookkeeping program.</summary>
+	public struct TMEPApplicationId
+	{
+		public char[] Data;
+
+		public TMEPApplicationId(string AId)
+		{
+			Data = (AId ?? "").ToCharArray();
+		}
+	}
+
+	public partial class TMEPGlobal
+	{
+		private static TMEPGlobal FInstance;
+
+		public string ProgramPath = AppDomain.CurrentDomain.BaseDirectory;
+		public string StartPath = Directory.GetCurrentDirectory();
+		public string UserName = Environment.UserName;
+		public int LocaleId = CultureInfo.CurrentCulture.LCID;
+		public TMEPApplicationId ApplicationId = new TMEPApplicationId("");
+		public CustomerInfoUnit.TCustomerInfo CustomerInfo;
+
+		public static TMEPGlobal GetInstance()
+		{
+			if (FInstance == null)
+				FInstance = new TMEPGlobal();
+			return FInstance;
+		}
+	}
+}
+
+namespace CustomerInfoUnit
+{
+	/// <summary>The customer's licence information as the program reads it; the kinds of licence derive from it.</summary>
+	public partial class TCustomerInfo
+	{
+		public string ID = "";
+		public bool DemoActive;
+		public bool NetWorkActive;
+		protected string[] FInfo = new string[0];
+
+		public virtual string get_Info(int AIndex)
+		{
+			return AIndex >= 0 && AIndex < FInfo.Length ? FInfo[AIndex] : "";
+		}
+	}
+}

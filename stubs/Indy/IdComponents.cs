@@ -1,0 +1,635 @@
+// Replacement of the Indy 10 core component classes (IdComponent, IdTCPConnection, IdTCPClient, IdUDPBase,
+// IdUDPClient, IdUDPServer, IdCustomTCPServer, IdTCPServer, IdCmdTCPServer, IdMappedPortTCP, IdIOHandler,
+// IdIOHandlerStream, IdIntercept, IdLogBase, IdCoder, IdCoder3to4, IdMessageCoder, IdSASLUserPass, IdContainers,
+// IdHash) with their class references: the constructors the protocol units call.
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+using IdBaseComponent;
+
+namespace IdComponent
+{
+	[TUnitName("IdComponent")]
+	public partial class TIdComponent : IdBaseComponent.TIdBaseComponent
+	{
+		public TIdComponent() { }
+		public TIdComponent(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n117c7a9495425aca355909b8 : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		{
+			public static new __n117c7a9495425aca355909b8 __nb235c1e93c71e7796b98d39c;
+
+			public __n117c7a9495425aca355909b8()
+			{
+				FInstanceTypeHandle = typeof(TIdComponent).TypeHandle;
+				FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static __n117c7a9495425aca355909b8()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdComponent.__n117c7a9495425aca355909b8();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdComponent).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdTCPConnection
+{
+	[TUnitName("IdTCPConnection")]
+	public partial class TIdTCPConnection : IdComponent.TIdComponent
+	{
+		public TIdTCPConnection() { }
+		public TIdTCPConnection(Component AOwner) : base(AOwner) { }
+	}
+}
+
+namespace IdTCPClient
+{
+	[TUnitName("IdTCPClient")]
+	public partial class TIdTCPClientCustom : IdTCPConnection.TIdTCPConnection
+	{
+		public TIdTCPClientCustom() { }
+		public TIdTCPClientCustom(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n4c7ed0fde00753496ee568be : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		{
+			public static new __n4c7ed0fde00753496ee568be __nb235c1e93c71e7796b98d39c;
+
+			public __n4c7ed0fde00753496ee568be()
+			{
+				FInstanceTypeHandle = typeof(TIdTCPClientCustom).TypeHandle;
+				FClassParent = null;
+			}
+
+			static __n4c7ed0fde00753496ee568be()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdTCPClientCustom.__n4c7ed0fde00753496ee568be();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdTCPClientCustom).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdUDPBase
+{
+	[TUnitName("IdUDPBase")]
+	public partial class TIdUDPBase : IdComponent.TIdComponent
+	{
+		public TIdUDPBase() { }
+		public TIdUDPBase(Component AOwner) : base(AOwner) { }
+	}
+}
+
+namespace IdUDPClient
+{
+	[TUnitName("IdUDPClient")]
+	public partial class TIdUDPClient : IdUDPBase.TIdUDPBase
+	{
+		public TIdUDPClient() { }
+		public TIdUDPClient(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n7ff271c89652d57718ce1c81 : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		{
+			public static new __n7ff271c89652d57718ce1c81 __nb235c1e93c71e7796b98d39c;
+
+			public __n7ff271c89652d57718ce1c81()
+			{
+				FInstanceTypeHandle = typeof(TIdUDPClient).TypeHandle;
+				FClassParent = null;
+			}
+
+			static __n7ff271c89652d57718ce1c81()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdUDPClient.__n7ff271c89652d57718ce1c81();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdUDPClient).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdUDPServer
+{
+	[TUnitName("IdUDPServer")]
+	public partial class TIdUDPServer : IdUDPBase.TIdUDPBase
+	{
+		public TIdUDPServer() { }
+		public TIdUDPServer(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n20f17ffab59c3a12097ac437 : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		{
+			public static new __n20f17ffab59c3a12097ac437 __nb235c1e93c71e7796b98d39c;
+
+			public __n20f17ffab59c3a12097ac437()
+			{
+				FInstanceTypeHandle = typeof(TIdUDPServer).TypeHandle;
+				FClassParent = null;
+			}
+
+			static __n20f17ffab59c3a12097ac437()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdUDPServer.__n20f17ffab59c3a12097ac437();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdUDPServer).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdCustomTCPServer
+{
+	[TUnitName("IdCustomTCPServer")]
+	public partial class TIdCustomTCPServer : IdComponent.TIdComponent
+	{
+		public TIdCustomTCPServer() { }
+		public TIdCustomTCPServer(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n08c4c22f835c6f06a94e6d87 : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		{
+			public static new __n08c4c22f835c6f06a94e6d87 __nb235c1e93c71e7796b98d39c;
+
+			public __n08c4c22f835c6f06a94e6d87()
+			{
+				FInstanceTypeHandle = typeof(TIdCustomTCPServer).TypeHandle;
+				FClassParent = IdComponent.TIdComponent.__n117c7a9495425aca355909b8.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static __n08c4c22f835c6f06a94e6d87()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdCustomTCPServer).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdTCPServer
+{
+	[TUnitName("IdTCPServer")]
+	public partial class TIdTCPServer : IdCustomTCPServer.TIdCustomTCPServer
+	{
+		public TIdTCPServer() { }
+		public TIdTCPServer(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __nedd0d4511d3e27df75200a5d : IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87
+		{
+			public static new __nedd0d4511d3e27df75200a5d __nb235c1e93c71e7796b98d39c;
+
+			public __nedd0d4511d3e27df75200a5d()
+			{
+				FInstanceTypeHandle = typeof(TIdTCPServer).TypeHandle;
+				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static __nedd0d4511d3e27df75200a5d()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdTCPServer.__nedd0d4511d3e27df75200a5d();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdTCPServer).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdCmdTCPServer
+{
+	[TUnitName("IdCmdTCPServer")]
+	public partial class TIdCmdTCPServer : IdTCPServer.TIdTCPServer
+	{
+		public TIdCmdTCPServer() { }
+		public TIdCmdTCPServer(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n6d9b523508e4889f7e946cbf : IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d
+		{
+			public static new __n6d9b523508e4889f7e946cbf __nb235c1e93c71e7796b98d39c;
+
+			public __n6d9b523508e4889f7e946cbf()
+			{
+				FInstanceTypeHandle = typeof(TIdCmdTCPServer).TypeHandle;
+				FClassParent = IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static __n6d9b523508e4889f7e946cbf()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdCmdTCPServer.__n6d9b523508e4889f7e946cbf();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdCmdTCPServer).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdMappedPortTCP
+{
+	[TUnitName("IdMappedPortTCP")]
+	public partial class TIdMappedPortTCP : IdCustomTCPServer.TIdCustomTCPServer
+	{
+		public TIdMappedPortTCP() { }
+		public TIdMappedPortTCP(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class MetaTIdMappedPortTCP : IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87
+		{
+			public static MetaTIdMappedPortTCP Instance;
+
+			public MetaTIdMappedPortTCP()
+			{
+				FInstanceTypeHandle = typeof(TIdMappedPortTCP).TypeHandle;
+				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static MetaTIdMappedPortTCP()
+			{
+				Instance = new TIdMappedPortTCP.MetaTIdMappedPortTCP();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdMappedPortTCP).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdIOHandler
+{
+	[TUnitName("IdIOHandler")]
+	public partial class TIdIOHandler : IdComponent.TIdComponent
+	{
+		public TIdIOHandler() { }
+		public TIdIOHandler(Component AOwner) : base(AOwner) { }
+	}
+}
+
+namespace IdIOHandlerStream
+{
+	[TUnitName("IdIOHandlerStream")]
+	public partial class TIdIOHandlerStream : IdIOHandler.TIdIOHandler
+	{
+		public TIdIOHandlerStream() { }
+		public TIdIOHandlerStream(Component AOwner) : base(AOwner) { }
+		public TIdIOHandlerStream(Component AOwner, TStream AReceiveStream, TStream ASendStream) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n0086b5b47d917b8a614148c0 : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		{
+			public static new __n0086b5b47d917b8a614148c0 __nb235c1e93c71e7796b98d39c;
+
+			public __n0086b5b47d917b8a614148c0()
+			{
+				FInstanceTypeHandle = typeof(TIdIOHandlerStream).TypeHandle;
+				FClassParent = null;
+			}
+
+			static __n0086b5b47d917b8a614148c0()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdIOHandlerStream.__n0086b5b47d917b8a614148c0();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdIOHandlerStream).TypeHandle);
+			}
+
+			//constructor Create(AOwner: TComponent; AReceiveStream: TStream; ASendStream: TStream = nil);
+			public virtual object __n44d8890f883820620ec58307(Component AOwner, TStream AReceiveStream, [DefaultParameterValue(null)] TStream ASendStream)
+			{
+				return IdClassFactory.Create(this, AOwner, AReceiveStream, ASendStream);
+			}
+		}
+	}
+}
+
+namespace IdIntercept
+{
+	[TUnitName("IdIntercept")]
+	public partial class TIdConnectionIntercept : IdBaseComponent.TIdBaseComponent
+	{
+		public TIdConnectionIntercept() { }
+		public TIdConnectionIntercept(Component AOwner) : base(AOwner) { }
+	}
+
+	[TUnitName("IdIntercept")]
+	public partial class TIdServerIntercept : IdBaseComponent.TIdBaseComponent
+	{
+		public TIdServerIntercept() { }
+		public TIdServerIntercept(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n3d33bdbb2d138e97f3a49df1 : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		{
+			public static new __n3d33bdbb2d138e97f3a49df1 __nb235c1e93c71e7796b98d39c;
+
+			public __n3d33bdbb2d138e97f3a49df1()
+			{
+				FInstanceTypeHandle = typeof(TIdServerIntercept).TypeHandle;
+				FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static __n3d33bdbb2d138e97f3a49df1()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdServerIntercept.__n3d33bdbb2d138e97f3a49df1();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdServerIntercept).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdLogBase
+{
+	[TUnitName("IdLogBase")]
+	public partial class TIdLogBase : IdIntercept.TIdConnectionIntercept
+	{
+		public TIdLogBase() { }
+		public TIdLogBase(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __nf7db027ef52143e34fd0d568 : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		{
+			public static new __nf7db027ef52143e34fd0d568 __nb235c1e93c71e7796b98d39c;
+
+			public __nf7db027ef52143e34fd0d568()
+			{
+				FInstanceTypeHandle = typeof(TIdLogBase).TypeHandle;
+				FClassParent = null;
+			}
+
+			static __nf7db027ef52143e34fd0d568()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdLogBase.__nf7db027ef52143e34fd0d568();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdLogBase).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdCoder
+{
+	[TUnitName("IdCoder")]
+	public partial class TIdDecoder : IdBaseComponent.TIdBaseComponent
+	{
+		public TIdDecoder() { }
+		public TIdDecoder(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class fp : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		{
+			public static fp amx;
+
+			public fp()
+			{
+				FInstanceTypeHandle = typeof(TIdDecoder).TypeHandle;
+				FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static fp()
+			{
+				amx = new TIdDecoder.fp();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdDecoder).TypeHandle);
+			}
+		}
+	}
+
+	[TUnitName("IdCoder")]
+	public partial class TIdEncoder : IdBaseComponent.TIdBaseComponent
+	{
+		public TIdEncoder() { }
+		public TIdEncoder(Component AOwner) : base(AOwner) { }
+	}
+}
+
+namespace IdCoder3to4
+{
+	[TUnitName("IdCoder3to4")]
+	public partial class TIdDecoder4to3 : IdCoder.TIdDecoder
+	{
+		public TIdDecoder4to3() { }
+		public TIdDecoder4to3(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class fo : IdCoder.TIdDecoder.fp
+		{
+			public static fo amw;
+
+			public fo()
+			{
+				FInstanceTypeHandle = typeof(TIdDecoder4to3).TypeHandle;
+				FClassParent = IdCoder.TIdDecoder.fp.amx;
+			}
+
+			static fo()
+			{
+				amw = new TIdDecoder4to3.fo();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdDecoder4to3).TypeHandle);
+			}
+		}
+	}
+
+	[TUnitName("IdCoder3to4")]
+	public partial class TIdEncoder3to4 : IdCoder.TIdEncoder
+	{
+		public TIdEncoder3to4() { }
+		public TIdEncoder3to4(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class gc : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		{
+			public static gc anl;
+
+			public gc()
+			{
+				FInstanceTypeHandle = typeof(TIdEncoder3to4).TypeHandle;
+				FClassParent = null;
+			}
+
+			static gc()
+			{
+				anl = new TIdEncoder3to4.gc();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdEncoder3to4).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdMessageCoder
+{
+	[TUnitName("IdMessageCoder")]
+	public partial class TIdMessageDecoder : IdComponent.TIdComponent
+	{
+		public TIdMessageDecoder() { }
+		public TIdMessageDecoder(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class MetaTIdMessageDecoder : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		{
+			public static MetaTIdMessageDecoder Instance;
+
+			public MetaTIdMessageDecoder()
+			{
+				FInstanceTypeHandle = typeof(TIdMessageDecoder).TypeHandle;
+				FClassParent = IdComponent.TIdComponent.__n117c7a9495425aca355909b8.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static MetaTIdMessageDecoder()
+			{
+				Instance = new TIdMessageDecoder.MetaTIdMessageDecoder();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdMessageDecoder).TypeHandle);
+			}
+		}
+	}
+
+	[TUnitName("IdMessageCoder")]
+	public partial class TIdMessageEncoder : IdComponent.TIdComponent
+	{
+		public TIdMessageEncoder() { }
+		public TIdMessageEncoder(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class fg : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		{
+			public static fg amo;
+
+			public fg()
+			{
+				FInstanceTypeHandle = typeof(TIdMessageEncoder).TypeHandle;
+				FClassParent = IdComponent.TIdComponent.__n117c7a9495425aca355909b8.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static fg()
+			{
+				amo = new TIdMessageEncoder.fg();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdMessageEncoder).TypeHandle);
+			}
+		}
+	}
+
+	[TUnitName("IdMessageCoder")]
+	public partial class TIdMessageDecoderInfo : object
+	{
+		public TIdMessageDecoderInfo() { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class MetaTIdMessageDecoderInfo : __na21253d601aa31a4612b438b
+		{
+			public static MetaTIdMessageDecoderInfo Instance;
+
+			public MetaTIdMessageDecoderInfo()
+			{
+				FInstanceTypeHandle = typeof(TIdMessageDecoderInfo).TypeHandle;
+			}
+
+			static MetaTIdMessageDecoderInfo()
+			{
+				Instance = new TIdMessageDecoderInfo.MetaTIdMessageDecoderInfo();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdMessageDecoderInfo).TypeHandle);
+			}
+		}
+	}
+
+	[TUnitName("IdMessageCoder")]
+	public partial class TIdMessageEncoderInfo : object
+	{
+		public TIdMessageEncoderInfo() { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class ff : __na21253d601aa31a4612b438b
+		{
+			public static ff amn;
+
+			public ff()
+			{
+				FInstanceTypeHandle = typeof(TIdMessageEncoderInfo).TypeHandle;
+			}
+
+			static ff()
+			{
+				amn = new TIdMessageEncoderInfo.ff();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdMessageEncoderInfo).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdSASLUserPass
+{
+	[TUnitName("IdSASLUserPass")]
+	public partial class TIdSASLUserPass : IdSASL.TIdSASL
+	{
+		public TIdSASLUserPass() { }
+		public TIdSASLUserPass(Component AOwner) : base(AOwner) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class vf : IdSASL.TIdSASL.MetaTIdSASL
+		{
+			public static vf bff;
+
+			public vf()
+			{
+				FInstanceTypeHandle = typeof(TIdSASLUserPass).TypeHandle;
+				FClassParent = IdSASL.TIdSASL.MetaTIdSASL.Instance;
+			}
+
+			static vf()
+			{
+				bff = new TIdSASLUserPass.vf();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdSASLUserPass).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdContainers
+{
+	[TUnitName("IdContainers")]
+	public partial class TIdObjectList : Elrevia.Vcl.TObjectList
+	{
+		public TIdObjectList() { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class MetaTIdObjectList : __na21253d601aa31a4612b438b
+		{
+			public static MetaTIdObjectList Instance;
+
+			public MetaTIdObjectList()
+			{
+				FInstanceTypeHandle = typeof(TIdObjectList).TypeHandle;
+			}
+
+			static MetaTIdObjectList()
+			{
+				Instance = new TIdObjectList.MetaTIdObjectList();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdObjectList).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdHash
+{
+	[TUnitName("IdHash")]
+	public partial class TIdHash : object
+	{
+	}
+
+	[TUnitName("IdHash")]
+	public partial class TIdHash160 : IdHash.TIdHash
+	{
+		public TIdHash160() { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class MetaTIdHash160 : __na21253d601aa31a4612b438b
+		{
+			public static MetaTIdHash160 Instance;
+
+			public MetaTIdHash160()
+			{
+				FInstanceTypeHandle = typeof(TIdHash160).TypeHandle;
+			}
+
+			static MetaTIdHash160()
+			{
+				Instance = new TIdHash160.MetaTIdHash160();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdHash160).TypeHandle);
+			}
+		}
+	}
+}

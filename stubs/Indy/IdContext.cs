@@ -1,0 +1,103 @@
+// Replacement of the Indy units IdContext, IdYarn and IdThread: the server connection context, the yarn a
+// context runs on, and the Indy thread, with their class references.
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+using IdBaseComponent;
+
+namespace IdYarn
+{
+	[TUnitName("IdYarn")]
+	public abstract partial class TIdYarn
+	{
+	}
+}
+
+namespace IdContext
+{
+	[TUnitName("IdContext")]
+	public partial class TIdContext
+	{
+		public TIdContext(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, TThreadList AList) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __nd7fba01ea2fa4a09c598ade7 : __na21253d601aa31a4612b438b
+		{
+			public static __nd7fba01ea2fa4a09c598ade7 __nb235c1e93c71e7796b98d39c;
+
+			public __nd7fba01ea2fa4a09c598ade7()
+			{
+				FInstanceTypeHandle = typeof(TIdContext).TypeHandle;
+			}
+
+			static __nd7fba01ea2fa4a09c598ade7()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdContext.__nd7fba01ea2fa4a09c598ade7();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdContext).TypeHandle);
+			}
+
+			//constructor Create(AConnection: TIdTCPConnection; AYarn: TIdYarn; AList: TThreadList = nil);
+			public virtual object __n44d8890f883820620ec58307(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [DefaultParameterValue(null)] TThreadList AList)
+			{
+				return IdClassFactory.Create(this, AConnection, AYarn, AList);
+			}
+		}
+	}
+}
+
+namespace IdThread
+{
+	[TUnitName("IdThread")]
+	public partial class TIdThread : TThread
+	{
+		protected bool FLoop;
+
+		public TIdThread(bool ACreateSuspended, bool ALoop, string AName) : base(true)
+		{
+			FLoop = ALoop;
+			if (!ACreateSuspended) Start();
+		}
+
+		/// <summary>Runs Run once, or again and again while Loop is set, until the thread is terminated.</summary>
+		protected override void Execute()
+		{
+			while (!Terminated)
+			{
+				Run();
+				if (!FLoop) break;
+			}
+		}
+
+		//procedure Run; virtual; abstract;
+		protected virtual void Run()
+		{
+			throw new EAbstractError("Abstract Error");
+		}
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n1525f082462989c4a17fd353 : TThread.__n91075248e8f09c5a3bfe1d5a
+		{
+			public static new __n1525f082462989c4a17fd353 __nb235c1e93c71e7796b98d39c;
+
+			public __n1525f082462989c4a17fd353()
+			{
+				FInstanceTypeHandle = typeof(TIdThread).TypeHandle;
+				FClassParent = TThread.__n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static __n1525f082462989c4a17fd353()
+			{
+				__nb235c1e93c71e7796b98d39c = new TIdThread.__n1525f082462989c4a17fd353();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdThread).TypeHandle);
+			}
+
+			//constructor Create(ACreateSuspended: Boolean = True; ALoop: Boolean = True; AName: string = '');
+			public virtual object __n44d8890f883820620ec58307([DefaultParameterValue(true)] bool ACreateSuspended, [DefaultParameterValue(true)] bool ALoop, [DefaultParameterValue("")] string AName)
+			{
+				return IdClassFactory.Create(this, ACreateSuspended, ALoop, AName);
+			}
+		}
+	}
+}

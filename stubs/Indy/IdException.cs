@@ -1,0 +1,179 @@
+// Replacement of the Indy units IdException, IdReply and IdReplyRFC (exception part): the Indy exception
+// classes and their class references.
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+using IdBaseComponent;
+
+namespace IdException
+{
+	[TUnitName("IdException")]
+	public partial class EIdException : Exception
+	{
+		public EIdException() { }
+		public EIdException(string AMsg) : base(AMsg) { }
+		public EIdException(string message, Exception innerException) : base(message, innerException) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n5c5bc762aa38d3178ed5441e : __na21253d601aa31a4612b438b
+		{
+			public static __n5c5bc762aa38d3178ed5441e __nb235c1e93c71e7796b98d39c;
+
+			public __n5c5bc762aa38d3178ed5441e()
+			{
+				FInstanceTypeHandle = typeof(EIdException).TypeHandle;
+			}
+
+			static __n5c5bc762aa38d3178ed5441e()
+			{
+				__nb235c1e93c71e7796b98d39c = new EIdException.__n5c5bc762aa38d3178ed5441e();
+				RuntimeHelpers.RunClassConstructor(typeof(EIdException).TypeHandle);
+			}
+
+			//constructor Create(const AMsg: string);
+			public virtual object __n44d8890f883820620ec58307(string AMsg)
+			{
+				return IdClassFactory.Create(this, AMsg);
+			}
+
+			//constructor Create(const message: String; const innerException: Exception);
+			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException)
+			{
+				return IdClassFactory.Create(this, message, innerException);
+			}
+		}
+	}
+}
+
+namespace IdReply
+{
+	[TUnitName("IdReply")]
+	public partial class EIdReplyError : IdException.EIdException
+	{
+		public EIdReplyError() { }
+		public EIdReplyError(string AMsg) : base(AMsg) { }
+		public EIdReplyError(string message, Exception innerException) : base(message, innerException) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n17b7cd954d10c44e7e5bcbac : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
+		{
+			public static new __n17b7cd954d10c44e7e5bcbac __nb235c1e93c71e7796b98d39c;
+
+			public __n17b7cd954d10c44e7e5bcbac()
+			{
+				FInstanceTypeHandle = typeof(EIdReplyError).TypeHandle;
+				FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static __n17b7cd954d10c44e7e5bcbac()
+			{
+				__nb235c1e93c71e7796b98d39c = new EIdReplyError.__n17b7cd954d10c44e7e5bcbac();
+				RuntimeHelpers.RunClassConstructor(typeof(EIdReplyError).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdReplyRFC
+{
+	[TUnitName("IdReplyRFC")]
+	public partial class EIdReplyRFCError : IdReply.EIdReplyError
+	{
+		/// <summary>How the error was raised (the translator's hashed name of the option type; an Integer).</summary>
+		public partial struct __n8237f5502e21c9b92304abaa
+		{
+			public int Value;
+			public static implicit operator __n8237f5502e21c9b92304abaa(int V) { return new __n8237f5502e21c9b92304abaa { Value = V }; }
+		}
+
+		public EIdReplyRFCError() { }
+		public EIdReplyRFCError(string AMsg) : base(AMsg) { }
+		public EIdReplyRFCError(string message, Exception innerException) : base(message, innerException) { }
+
+		//constructor CreateError(const AErrorCode: Integer; const AReplyMessage: string);
+		public EIdReplyRFCError(int AErrorCode, string AReplyMessage, __n8237f5502e21c9b92304abaa c) : base(AReplyMessage) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class __n6d8f9b3d41ebd6babb578585 : IdReply.EIdReplyError.__n17b7cd954d10c44e7e5bcbac
+		{
+			public static new __n6d8f9b3d41ebd6babb578585 __nb235c1e93c71e7796b98d39c;
+
+			public __n6d8f9b3d41ebd6babb578585()
+			{
+				FInstanceTypeHandle = typeof(EIdReplyRFCError).TypeHandle;
+				FClassParent = IdReply.EIdReplyError.__n17b7cd954d10c44e7e5bcbac.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static __n6d8f9b3d41ebd6babb578585()
+			{
+				__nb235c1e93c71e7796b98d39c = new EIdReplyRFCError.__n6d8f9b3d41ebd6babb578585();
+				RuntimeHelpers.RunClassConstructor(typeof(EIdReplyRFCError).TypeHandle);
+			}
+
+			//constructor CreateError(const AErrorCode: Integer; const AReplyMessage: string);
+			public virtual object __nc50cd31e4c3bc72543aaac65(int AErrorCode, string AReplyMessage, [DefaultParameterValue(0)] __n8237f5502e21c9b92304abaa c)
+			{
+				return IdClassFactory.Create(this, AErrorCode, AReplyMessage, c);
+			}
+		}
+	}
+}
+
+namespace IdIdent
+{
+	[TUnitName("IdIdent")]
+	public partial class EIdIdentReply : IdException.EIdException
+	{
+		public EIdIdentReply() { }
+		public EIdIdentReply(string AMsg) : base(AMsg) { }
+		public EIdIdentReply(string message, Exception innerException) : base(message, innerException) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class MetaEIdIdentReply : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
+		{
+			public static MetaEIdIdentReply Instance;
+
+			public MetaEIdIdentReply()
+			{
+				FInstanceTypeHandle = typeof(EIdIdentReply).TypeHandle;
+				FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static MetaEIdIdentReply()
+			{
+				Instance = new EIdIdentReply.MetaEIdIdentReply();
+				RuntimeHelpers.RunClassConstructor(typeof(EIdIdentReply).TypeHandle);
+			}
+		}
+	}
+}
+
+namespace IdMessageCoderYenc
+{
+	[TUnitName("IdMessageCoderYenc")]
+	public partial class EIdMessageYencException : IdException.EIdException
+	{
+		public EIdMessageYencException() { }
+		public EIdMessageYencException(string AMsg) : base(AMsg) { }
+		public EIdMessageYencException(string message, Exception innerException) : base(message, innerException) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class MetaEIdMessageYencException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
+		{
+			public static MetaEIdMessageYencException Instance;
+
+			public MetaEIdMessageYencException()
+			{
+				FInstanceTypeHandle = typeof(EIdMessageYencException).TypeHandle;
+				FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static MetaEIdMessageYencException()
+			{
+				Instance = new EIdMessageYencException.MetaEIdMessageYencException();
+				RuntimeHelpers.RunClassConstructor(typeof(EIdMessageYencException).TypeHandle);
+			}
+		}
+	}
+}

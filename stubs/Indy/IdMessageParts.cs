@@ -1,0 +1,47 @@
+// Replacement of the Indy unit IdMessageParts: the message part item, its collection and the part kinds.
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+
+namespace IdMessageParts
+{
+	public enum TIdMessagePartType { mptText, mptAttachment }
+
+	[TUnitName("IdMessageParts")]
+	public abstract partial class TIdMessagePart : TCollectionItem
+	{
+		public TIdMessagePart(TCollection Collection) : base(Collection) { }
+
+		[CLSCompliant(false), ComVisible(false)]
+		public partial class fc : TCollectionItem.__n60825413b35711fca7359582
+		{
+			public static fc amk;
+
+			public fc()
+			{
+				FInstanceTypeHandle = typeof(TIdMessagePart).TypeHandle;
+				FClassParent = TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+			}
+
+			static fc()
+			{
+				amk = new TIdMessagePart.fc();
+				RuntimeHelpers.RunClassConstructor(typeof(TIdMessagePart).TypeHandle);
+			}
+
+			//class function PartType: TIdMessagePartType; virtual; abstract;
+			public virtual TIdMessagePartType PartType()
+			{
+				throw new EAbstractError("Abstract Error");
+			}
+		}
+	}
+
+	[TUnitName("IdMessageParts")]
+	public partial class TIdMessageParts : TOwnedCollection
+	{
+		public TIdMessageParts(MarshalByRefObject AOwner) : base(AOwner, TIdMessagePart.fc.amk) { }
+	}
+}

@@ -1,0 +1,87 @@
+using System.IO;
+using Elrevia.Vcl;
+using Xunit;
+
+namespace Tests018
+{
+	public class DataSetTests : IClassFixture<FirebirdFixture>
+	{
+		readonly FirebirdFixture F;
+		public DataSetTests(FirebirdFixture Fixture) { F = Fixture; }
+
+		[Fact]
+		public void OpenFetchAllAndLocate()
+		{
+			TIBDataSet DS = F.NewDataSet("SELECT ID, NAME, AMOUNT FROM " + F.Table + " ORDER BY ID");
+			try
+			{
+				DS.Open();
+				DS.FetchAll();
+				Assert.Equal(3, DS.RecordCount);
+				Assert.True(DS.Locate("NAME", "b", default(TLocateOptions)));
+				Assert.Equal(2, DS.FieldByName("ID").AsInteger);
+				Assert.Equal(3.0, DS.FieldByName("AMOUNT").AsFloat);
+				Assert.Equal("c", DS.Lookup("ID", 3, "NAME"));
+			}
+			finally
+			{
+				DS.Close();
+				F.Transaction.Commit();
+				DS.Free();
+			}
+		}
+
+		[Fact]
+		public void CachedUpdatesCancelThenApply()
+		{
+			TIBDataSet DS = F.NewDataSet("SELECT ID, NAME FROM " + F.Table + " WHERE ID = 1");
+			DS.ModifySQL.Text = "UPDATE " + F.Table + " SET NAME = :NAME WHERE ID = :OLD_ID";
+			DS.CachedUpdates = true;
+			try
+			{
+				DS.Open();
+				DS.Edit();
+				DS.FieldByName("NAME").AsString = "changed";
+				DS.Post();
+				Assert.True(DS.UpdatesPending);
+				DS.CancelUpdates();
+				Assert.Equal("a", DS.FieldByName("NAME").AsString);
+				DS.Edit();
+				DS.FieldByName("NAME").AsString = "applied";
+				DS.Post();
+				DS.ApplyUpdates();
+				F.Transaction.Commit();
+				DS.Open();
+				Assert.Equal("applied", DS.FieldByName("NAME").AsString);
+			}
+			finally
+			{
+				DS.Close();
+				if (F.Transaction.InTransaction)
+					F.Transaction.Commit();
+				DS.Free();
+				F.Exec("UPDATE " + F.Table + " SET NAME = 'a' WHERE ID = 1");
+			}
+		}
+
+		/// <summary>Firebird has no ibxml library: OutputXML raises the client error for a missing library.</summary>
+		[Fact]
+		public void OutputXMLWithoutIbxmlRaisesClientError()
+		{
+			TIBDataSet DS = F.NewDataSet("SELECT ID FROM " + F.Table);
+			TIBOutputXML Xml = new TIBOutputXML { Stream = new TMemoryStream() };
+			try
+			{
+				DS.Open();
+				EIBClientError E = Assert.Throws<EIBClientError>(() => DS.OutputXML(Xml));
+				Assert.Equal((int)TIBClientError.ibxeInterBaseMissing, E.SQLCode);
+			}
+			finally
+			{
+				DS.Close();
+				F.Transaction.Commit();
+				DS.Free();
+			}
+		}
+	}
+}

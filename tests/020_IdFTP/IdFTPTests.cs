@@ -1,0 +1,134 @@
+using System;
+using System.ComponentModel;
+using System.Text;
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+using Xunit;
+
+namespace IdFTP.Tests
+{
+	public class ClassReferenceTests
+	{
+		[Fact]
+		public void ExceptionIsCreatedThroughItsClassReferenceHeldAsTheBaseReference()
+		{
+			IdException.EIdException.__n5c5bc762aa38d3178ed5441e C = EIdFTPWrongIOHandler.MetaEIdFTPWrongIOHandler.Instance;
+
+			var E = Assert.IsType<EIdFTPWrongIOHandler>(C.__n44d8890f883820620ec58307("wrong IO handler"));
+			Assert.Equal("wrong IO handler", E.Message);
+			Assert.IsType<EIdFTPWrongIOHandler>(C.__n44d8890f883820620ec58307());
+			Assert.Same(EIdFTPException.MetaEIdFTPException.Instance, C.FClassParent);
+			Assert.Same(IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c, C.FClassParent.FClassParent);
+		}
+
+		[Fact]
+		public void ComponentIsCreatedThroughItsClassReferenceWithItsOwner()
+		{
+			var Owner = new IdSMTP.TIdSMTP();
+			IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270 C = TIdFTP.MetaTIdFTP.Instance;
+
+			var FTP = Assert.IsType<TIdFTP>(C.__n44d8890f883820620ec58307(Owner));
+			Assert.Same(Owner, TComponentHelper.get_Owner(FTP));
+			Assert.Equal(1, TComponentHelper.get_ComponentCount(Owner));
+		}
+
+		[Fact]
+		public void ClassReferencesLinkToTheParentsThatExist()
+		{
+			Assert.Same(IdExplicitTLSClientServerBase.TIdExplicitTLSClient.gl.anu, TIdFTP.MetaTIdFTP.Instance.FClassParent);
+			Assert.Same(IdMessageClient.TIdMessageClient.gk.ant, IdSMTPBase.TIdSMTPBase.Meta.bfo.FClassParent);
+			Assert.Same(IdExplicitTLSClientServerBase.TIdExplicitTLSServer.hd.aom, IdSMTPServer.TIdSMTPServer.Meta.bfz.FClassParent);
+			Assert.Equal("TIdExplicitTLSClient", TObjectHelper.ClassName(TObjectHelper.ClassParent(TIdFTP.MetaTIdFTP.Instance)));
+		}
+
+		[Fact]
+		public void AbstractClassReferenceCreatesNothing()
+		{
+			Assert.Null(IdSMTPBase.TIdSMTPBase.Meta.bfo.__n44d8890f883820620ec58307());
+		}
+	}
+
+	public class ReplyEndMarkerTests
+	{
+		[Theory]
+		[InlineData("226 Transfer complete", true)]
+		[InlineData("226", true)]
+		[InlineData("22", true)]
+		[InlineData("226-Ready for more", false)]
+		[InlineData("2x6 Transfer complete", false)]
+		[InlineData("abc", false)]
+		[InlineData("", false)]
+		[InlineData(null, false)]
+		public void FTPReplyEndsOnCodeAndSpace(string ALine, bool AEnd)
+		{
+			IdReply.TIdReply.__nfeabaeb380c750a0c66c527f C = IdReplyFTP.TIdReplyFTP.MetaTIdReplyFTP.Instance;
+			Assert.Equal(AEnd, C.IsEndMarker(ALine));
+		}
+
+		[Theory]
+		[InlineData("+OK 2 messages", true)]
+		[InlineData("+OK", true)]
+		[InlineData("-ERR no such message", true)]
+		[InlineData("-ERR", true)]
+		[InlineData("+OK-more follows", false)]
+		[InlineData("hello", false)]
+		[InlineData("", false)]
+		public void POP3ReplyEndsUnlessTheCodeIsFollowedByADash(string ALine, bool AEnd)
+		{
+			IdReply.TIdReply.__nfeabaeb380c750a0c66c527f C = IdReplyPOP3.TIdReplyPOP3.MetaTIdReplyPOP3.Instance;
+			Assert.Equal(AEnd, C.IsEndMarker(ALine));
+		}
+	}
+	}
+
+	public class SASLTests
+	{
+		static string Name(IdSASL.TIdSASL.MetaTIdSASL C)
+		{
+			byte[] Data = C.ServiceName().Data;
+			Assert.Equal(21, Data.Length);
+			return Encoding.ASCII.GetString(Data, 1, Data[0]);
+		}
+
+		[Fact]
+		public void MechanismsReportTheirServiceNames()
+		{
+			Assert.Equal("CRAM-MD5", Name(IdSASL_CRAM_MD5.TIdSASLCRAMMD5.Meta.bfn));
+			Assert.Equal("PLAIN", Name(IdSASLPlain.TIdSASLPlain.Meta.bfl));
+			Assert.Equal("SKEY", Name(IdSASLSKey.TIdSASLSKey.Meta.bfm));
+		}
+	}
+
+	public class SessionListTests
+	{
+		[Fact]
+		public void KeepsItsTimeoutAndRaisesItsStartAndEndEvents()
+		{
+			var List = Assert.IsType<IdCustomHTTPServer.TIdHTTPCustomSessionList>(IdCustomHTTPServer.TIdHTTPCustomSessionList.ix.aqd.__n44d8890f883820620ec58307((Component)null));
+			var Session = new IdCustomHTTPServer.TIdHTTPSession();
+			object Started = null, Ended = null;
+			List.SessionTimeout = 600000;
+			List.OnSessionStart += S => Started = S;
+			List.OnSessionEnd += S => Ended = S;
+
+			List.get_OnSessionStart()(Session);
+			List.get_OnSessionEnd()(Session);
+
+			Assert.Equal(600000, List.SessionTimeout);
+			Assert.Same(Session, Started);
+			Assert.Same(Session, Ended);
+		}
+
+		[Fact]
+		public void RemovingAnotherHandlerKeepsTheStoredOne()
+		{
+			var List = new IdCustomHTTPServer.TIdHTTPCustomSessionList();
+			IdCustomHTTPServer.TOnSessionEndEvent Stored = S => { }, Other = S => { };
+			List.OnSessionEnd += Stored;
+			List.OnSessionEnd -= Other;
+			Assert.Same(Stored, List.get_OnSessionEnd());
+			List.OnSessionEnd -= Stored;
+			Assert.Null(List.get_OnSessionEnd());
+		}
+	}
+}

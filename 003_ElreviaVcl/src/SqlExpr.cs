@@ -308,14 +308,14 @@ namespace Elrevia.Vcl
       // built-in tokenizer, and TableName is whatever the callback set.
       if ((this.Owner() != null) && (this.Owner() is TCustomSQLDataSet))
       {
-        if (!bDeleteQuery && (this.Owner() as TCustomSQLDataSet).ParseSelectSql != null)
+        if (!bDeleteQuery && (this.Owner() as TCustomSQLDataSet).FParseSelectSql != null)
           {
-            (this.Owner() as TCustomSQLDataSet).ParseSelectSql(ref this.FFieldName, SQL, ref TableName);
+            (this.Owner() as TCustomSQLDataSet).FParseSelectSql(ref this.FFieldName, SQL, ref TableName);
             ASTFilled = true;
           }
-        else if (bDeleteQuery && (this.Owner() as TCustomSQLDataSet).ParseDeleteSql != null)
+        else if (bDeleteQuery && (this.Owner() as TCustomSQLDataSet).FParseDeleteSql != null)
           {
-            (this.Owner() as TCustomSQLDataSet).ParseDeleteSql(ref this.FFieldName, SQL, ref TableName);
+            (this.Owner() as TCustomSQLDataSet).FParseDeleteSql(ref this.FFieldName, SQL, ref TableName);
             ASTFilled = true;
           }
       }
@@ -434,9 +434,9 @@ namespace Elrevia.Vcl
       string TableName="";
       // A parser supplied by the owning dataset takes precedence; otherwise the built-in scan runs
       // only when no " select " appears after the start.
-      if ((this.Owner() != null) && (this.Owner() is TCustomSQLDataSet) && ((this.Owner() as TCustomSQLDataSet).ParseUpdateSql != null))
+      if ((this.Owner() != null) && (this.Owner() is TCustomSQLDataSet) && ((this.Owner() as TCustomSQLDataSet).FParseUpdateSql != null))
       {
-        (this.Owner() as TCustomSQLDataSet).ParseUpdateSql(ref this.FFieldName, SQL, ref TableName);
+        (this.Owner() as TCustomSQLDataSet).FParseUpdateSql(ref this.FFieldName, SQL, ref TableName);
       }
       else if (Elrevia.Delphi.Units.System.Pos(" select ", SysUtils.LowerCase(SQL)) <= 1)
       {
@@ -505,9 +505,9 @@ namespace Elrevia.Vcl
       TSQLToken TOKEN;
       string FldName;
       string tableName="";
-      if ((this.Owner() != null) && (this.Owner() is TCustomSQLDataSet) && ((this.Owner() as TCustomSQLDataSet).ParseInsertSql != null))
+      if ((this.Owner() != null) && (this.Owner() is TCustomSQLDataSet) && ((this.Owner() as TCustomSQLDataSet).FParseInsertSql != null))
       {
-        (this.Owner() as TCustomSQLDataSet).ParseInsertSql(ref this.FFieldName, SQL, ref this.FBindAllFields, ref tableName);
+        (this.Owner() as TCustomSQLDataSet).FParseInsertSql(ref this.FFieldName, SQL, ref this.FBindAllFields, ref tableName);
       }
       else if (Elrevia.Delphi.Units.System.Pos(" select ", SysUtils.LowerCase(SQL)) <= 1)
       {
@@ -538,7 +538,7 @@ namespace Elrevia.Vcl
 
     #region class IdentifierParams Method Forwards
 
-    public IdentifierParams(System.MarshalByRefObject Owner, IDENTIFIEROption IdOption)
+    public IdentifierParams(System.MarshalByRefObject Owner, IDENTIFIEROption IdOption) : base(Owner)
     {
       this.FBindAllFields = false;
       this.FFieldName = new TStringList();

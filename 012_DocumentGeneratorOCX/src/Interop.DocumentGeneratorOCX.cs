@@ -164,14 +164,14 @@ namespace DocumentGeneratorOCX {
         /// text is passed by reference, so a handler can replace the text for this address before
         /// the control continues.
         /// </summary>
-        public void OnIterateAddressesExCallback(string address, ref string text, ref bool cancel) {
+        public void OnIterateAddressesExCallback(string address, ref string text, out bool cancel) {
             if ((this.m_OnIterateAddressesExCallbackDelegate != null)) {
                 // The delegate takes cancel as an out parameter, so any handler must assign it,
-                // and that value replaces the one the control passed in. With no handler, cancel
-                // goes back to the control unchanged.
+                // and that value goes back to the control. With no handler, cancel is false.
                 this.m_OnIterateAddressesExCallbackDelegate(address, ref text, out cancel);
             }
             else {
+                cancel = false;
                 return;
             }
         }

@@ -14,7 +14,7 @@ namespace DocumentGeneratorOCX;
 [ClassInterface(ClassInterfaceType.None)]
 [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl)]
 [ComSourceInterfaces(typeof(IWpToolFrameOCXEvents))]
-public class WpToolFrameOCXClass : IWpToolFrameOCX, WpToolFrameOCX, IWpToolFrameOCXEvents_Event {
+public partial class WpToolFrameOCXClass : IWpToolFrameOCX, WpToolFrameOCX, IWpToolFrameOCXEvents_Event {
     /// <summary>
     /// These extern methods have no managed body; each call goes to the COM object, which finds the
     /// member by its DispId, so every DispId must match the type library. DispId -512 is the
@@ -118,7 +118,7 @@ public class WpToolFrameOCXClass : IWpToolFrameOCX, WpToolFrameOCX, IWpToolFrame
 [ClassInterface(ClassInterfaceType.None)]
 [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl)]
 [ComSourceInterfaces(typeof(IXMLTableFrameOCXEvents))]
-public class XMLTableFrameOCXClass : IXMLTableFrameOCX, XMLTableFrameOCX, IXMLTableFrameOCXEvents_Event {
+public partial class XMLTableFrameOCXClass : IXMLTableFrameOCX, XMLTableFrameOCX, IXMLTableFrameOCXEvents_Event {
     [MethodImpl(MethodImplOptions.InternalCall)]
     [SpecialName]
     [DispId(-512)]

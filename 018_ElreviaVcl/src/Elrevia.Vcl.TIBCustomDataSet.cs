@@ -459,7 +459,7 @@ namespace Elrevia.Vcl
             RecordData = (TRecordData)Marshal.PtrToStructure(Buffer, typeof(TRecordData));
             RecordData.fh();
             int FieldsOffset = (int)Marshal.OffsetOf(typeof(TRecordData), "rdFields");
-            VoidPtr CacheBlobs = (IntPtr)((int)Buffer + FBlobCacheOffset);
+            VoidPtr CacheBlobs = (IntPtr)((long)Buffer + FBlobCacheOffset);
             VoidPtr SqlData;
             // A fetched row has no blob streams yet. -1 in each slot makes CreateBlobStream build
             // one on first access.
@@ -467,7 +467,7 @@ namespace Elrevia.Vcl
             {
                 for (int k = 0; k < BlobFieldCount; k++)
                 {
-                    Marshal.WriteInt32(CacheBlobs, k * Marshal.SizeOf(typeof(IntPtr)), -1);
+                    Marshal.WriteInt32(CacheBlobs, k * sizeof(int), -1);
                 }
             }
             RecordData.rdBookmarkFlag = TBookmarkFlag.bfCurrent;
@@ -495,7 +495,7 @@ namespace Elrevia.Vcl
                         break;
                     }
                     j = FQSelect.get_FieldIndex(Qry.Current()[i].Name);
-                    if (j < 1)
+                    if (j < 0)
                     {
                         continue;
                     }
@@ -529,7 +529,7 @@ namespace Elrevia.Vcl
                 {
                     // Descriptor slot j of the rdFields array; e.g. j = 3 starts 3 * FieldDataSize
                     // bytes past rdFields.
-                    VoidPtr FieldPtr = (IntPtr)((int)Buffer + FieldsOffset + j * IBCustomDataSet.FieldDataSize);
+                    VoidPtr FieldPtr = (IntPtr)((long)Buffer + FieldsOffset + j * IBCustomDataSet.FieldDataSize);
                     TFieldData FieldData = (TFieldData)Marshal.PtrToStructure(FieldPtr, typeof(TFieldData));
                     FieldData.fdDataType = Qry.Current()[i].Data.SqlDef;
                     FieldData.fdDataScale = Qry.Current()[i].Data.SqlScale;
@@ -556,7 +556,7 @@ namespace Elrevia.Vcl
                                 }
                                 else
                                 {
-                                    SqlData = (IntPtr)((int)Qry.Current()[i].Data.SqlData + 2);
+                                    SqlData = (IntPtr)((long)Qry.Current()[i].Data.SqlData + 2);
                                 }
                             }
                             break;
@@ -588,7 +588,7 @@ namespace Elrevia.Vcl
                                     Marshal.WriteInt32(SqlData, IntegerValue);
                                 }
                             }
-                            else if (FieldData.fdDataScale <= -4)
+                            else if (FieldData.fdDataScale >= -4)
                             {
                                 // Currency is stored as its OLE Automation form, the value times
                                 // 10000 in an Int64; e.g. 12.34 is stored as 123400.
@@ -627,7 +627,7 @@ namespace Elrevia.Vcl
                             FieldData.fdDataSize = (short)Marshal.SizeOf(typeof(TDateTime));
                             if (RecordNumber >= 0)
                             {
-                                long MSecs = SysUtils.TimeStampToMSecs(SysUtils.DateTimeToTimeStamp(Qry.Current()[i].AsDateTime));
+                                long MSecs = (long)SysUtils.TimeStampToMSecs(SysUtils.DateTimeToTimeStamp(Qry.Current()[i].AsDateTime));
                                 SqlData = Marshal.AllocHGlobal(8);
                                 Marshal.WriteInt64(SqlData, BitConverter.DoubleToInt64Bits((double)MSecs));
                             }
@@ -726,7 +726,7 @@ namespace Elrevia.Vcl
                         if (SqlData != IntPtr.Zero)
                         {
                             byte[] StringBytes = DelphiSystem.BytesOf(Qry.Current()[i].AsString);
-                            VoidPtr DestPtr = (IntPtr)((int)Buffer + FieldData.fdDataOfs);
+                            VoidPtr DestPtr = (IntPtr)((long)Buffer + FieldData.fdDataOfs);
                             byte[] LengthBytes = DelphiSystem.BytesOf(Qry.Current()[i].AsString);
                             int StringLength;
                             if (LengthBytes == null)
@@ -741,14 +741,14 @@ namespace Elrevia.Vcl
                         }
                         else
                         {
-                            Marshal.Copy(DelphiSystem.BytesOf(""), 0, (IntPtr)((int)Buffer + FieldData.fdDataOfs), 0);
+                            Marshal.Copy(DelphiSystem.BytesOf(""), 0, (IntPtr)((long)Buffer + FieldData.fdDataOfs), 0);
                         }
                     }
                     else
                     {
                         Array.Resize(ref DataBytes, FieldData.fdDataSize > 0 ? (int)FieldData.fdDataSize : 0);
                         Marshal.Copy(SqlData, DataBytes, 0, (int)FieldData.fdDataSize);
-                        Marshal.Copy(DataBytes, 0, (IntPtr)((int)Buffer + FieldData.fdDataOfs), (int)FieldData.fdDataSize);
+                        Marshal.Copy(DataBytes, 0, (IntPtr)((long)Buffer + FieldData.fdDataOfs), (int)FieldData.fdDataSize);
                         // These types still point into the query's own buffer. The others were
                         // allocated above and are released here.
                         if (FieldData.fdDataType != SQL_TEXT && FieldData.fdDataType != SQL_BLOB && FieldData.fdDataType != SQL_ARRAY && FieldData.fdDataType != SQL_QUAD && FieldData.fdDataType != SQL_BOOLEAN)
@@ -862,7 +862,7 @@ namespace Elrevia.Vcl
             TFieldData FieldData;
             TRecordData RecordData = default(TRecordData);
             RecordData.__Initialize__();
-            CacheBlobs = (IntPtr)((int)Buff + FBlobCacheOffset);
+            CacheBlobs = (IntPtr)((long)Buff + FBlobCacheOffset);
             RecordData = (TRecordData)Marshal.PtrToStructure(Buff, typeof(TRecordData));
             RecordData.fh();
             int FieldsOffset = (int)Marshal.OffsetOf(typeof(TRecordData), "rdFields");
@@ -873,8 +873,8 @@ namespace Elrevia.Vcl
                 {
                     // BlobNumber counts blob fields in field order; slot n of the blob area
                     // belongs to the nth blob field.
-                    BlobIndex = Marshal.ReadInt32(CacheBlobs, BlobNumber * Marshal.SizeOf(typeof(IntPtr)));
-                    VoidPtr FieldPtr = (IntPtr)((int)Buff + FieldsOffset + FMappedFieldPosition[Fields.get_Fields(i).FieldNo - 1] * IBCustomDataSet.FieldDataSize);
+                    BlobIndex = Marshal.ReadInt32(CacheBlobs, BlobNumber * sizeof(int));
+                    VoidPtr FieldPtr = (IntPtr)((long)Buff + FieldsOffset + FMappedFieldPosition[Fields.get_Fields(i).FieldNo - 1] * IBCustomDataSet.FieldDataSize);
                     FieldData = (TFieldData)Marshal.PtrToStructure(FieldPtr, typeof(TFieldData));
                     if (BlobIndex != -1)
                     {
@@ -1168,7 +1168,7 @@ namespace Elrevia.Vcl
                     RecordData.fh();
                     if (FieldIndex >= 0)
                     {
-                        TFieldData FieldData = (TFieldData)Marshal.PtrToStructure((IntPtr)((int)Data + FieldsOffset + FieldIndex * IBCustomDataSet.FieldDataSize), typeof(TFieldData));
+                        TFieldData FieldData = (TFieldData)Marshal.PtrToStructure((IntPtr)((long)Data + FieldsOffset + FieldIndex * IBCustomDataSet.FieldDataSize), typeof(TFieldData));
                         // The DB key parameter always gets the 8 stored key bytes, whatever the
                         // field holds.
                         if (SysUtils.CompareStr(Qry.Params[i].Name, "IBX_INTERNAL_DBKEY") == 0)
@@ -1185,7 +1185,7 @@ namespace Elrevia.Vcl
                         else
                         {
                             Qry.Params[i].IsNull = false;
-                            VoidPtr FieldPtr = (IntPtr)((int)Data + FieldData.fdDataOfs);
+                            VoidPtr FieldPtr = (IntPtr)((long)Data + FieldData.fdDataOfs);
                             switch (FieldData.fdDataType)
                             {
                                 case SQL_VARYING:
@@ -1207,7 +1207,7 @@ namespace Elrevia.Vcl
                                     }
                                     else if (FieldData.fdDataScale >= -4)
                                     {
-                                        Qry.Params[i].AsCurrency = (Currency)BitConverter.Int64BitsToDouble(Marshal.ReadInt64(FieldPtr));
+                                        Qry.Params[i].AsCurrency = Currency.FromOACurrency(Marshal.ReadInt64(FieldPtr));
                                     }
                                     else if (Fields.get_Fields(FieldIndex).DataType == TFieldType.ftFloat)
                                     {
@@ -1241,7 +1241,7 @@ namespace Elrevia.Vcl
                                 case SQL_TIMESTAMP:
                                     // This inverts the fetch: the double of milliseconds is
                                     // rounded to whole milliseconds.
-                                    Qry.Params[i].AsDateTime = SysUtils.TimeStampToDateTime(SysUtils.MSecsToTimeStamp((long)Math.Round(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(FieldPtr)))));
+                                    Qry.Params[i].AsDateTime = SysUtils.TimeStampToDateTime(SysUtils.MSecsToTimeStamp((long)System.Math.Round(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(FieldPtr)))));
                                     break;
                                 case SQL_INT64:
                                     if (FieldData.fdDataScale == 0)
@@ -1468,11 +1468,11 @@ namespace Elrevia.Vcl
             VoidPtr Source = (IntPtr)AdjustPosition(FCache, Offset, Origin);
             if (!IsOldCache)
             {
-                Source = (IntPtr)((int)FBufferCache + (int)Source);
+                Source = (IntPtr)((long)FBufferCache + (long)Source);
             }
             else
             {
-                Source = (IntPtr)((int)FOldBufferCache + (int)Source);
+                Source = (IntPtr)((long)FOldBufferCache + (long)Source);
             }
             CopyRecordBuffer(Source, Buffer);
             AdjustPosition(FCache, (uint)FRecordBufferSize, 1);
@@ -1528,11 +1528,11 @@ namespace Elrevia.Vcl
             VoidPtr NewBuffer = (IntPtr)AdjustPosition(FCache, Offset, Origin);
             if (!IsOldCache)
             {
-                NewBuffer = (IntPtr)((int)FBufferCache + (int)NewBuffer);
+                NewBuffer = (IntPtr)((long)FBufferCache + (long)NewBuffer);
             }
             else
             {
-                NewBuffer = (IntPtr)((int)FOldBufferCache + (int)NewBuffer);
+                NewBuffer = (IntPtr)((long)FOldBufferCache + (long)NewBuffer);
             }
             CopyRecordBuffer(Buffer, NewBuffer);
             EndPosition = (uint)AdjustPosition(FCache, (uint)FRecordBufferSize, 1);
@@ -1711,12 +1711,12 @@ namespace Elrevia.Vcl
                 // the data from FRecordSize + 9.
                 if (Field.FieldNo < 0)
                 {
-                    ActiveBuff = (IntPtr)((int)ActiveBuff + FRecordSize + Field.Offset);
+                    ActiveBuff = (IntPtr)((long)ActiveBuff + FRecordSize + Field.Offset);
                     Result = Marshal.ReadByte(ActiveBuff) != 0;
                     if (Result && Buffer != IntPtr.Zero)
                     {
                         Array.Resize(ref DataBytes, Field.DataSize > 0 ? Field.DataSize : 0);
-                        Marshal.Copy((IntPtr)((int)ActiveBuff + 1), DataBytes, 0, Field.DataSize);
+                        Marshal.Copy((IntPtr)((long)ActiveBuff + 1), DataBytes, 0, Field.DataSize);
                         Marshal.Copy(DataBytes, 0, Buffer, Field.DataSize);
                     }
                 }
@@ -1724,11 +1724,11 @@ namespace Elrevia.Vcl
                 {
                     // The mapped slot must fall within rdFieldCount; a field beyond it reads as
                     // null.
-                    TFieldData FieldData = (TFieldData)Marshal.PtrToStructure((IntPtr)((int)ActiveBuff + (int)Marshal.OffsetOf(typeof(TRecordData), "rdFields") + FMappedFieldPosition[Field.FieldNo - 1] * IBCustomDataSet.FieldDataSize), typeof(TFieldData));
+                    TFieldData FieldData = (TFieldData)Marshal.PtrToStructure((IntPtr)((long)ActiveBuff + (int)Marshal.OffsetOf(typeof(TRecordData), "rdFields") + FMappedFieldPosition[Field.FieldNo - 1] * IBCustomDataSet.FieldDataSize), typeof(TFieldData));
                     Result = !FieldData.fdIsNull;
                     if (Result && Buffer != IntPtr.Zero)
                     {
-                        VoidPtr Data = (IntPtr)((int)ActiveBuff + FieldData.fdDataOfs);
+                        VoidPtr Data = (IntPtr)((long)ActiveBuff + FieldData.fdDataOfs);
                         if (FieldData.fdDataType == SQL_VARYING || FieldData.fdDataType == SQL_TEXT)
                         {
                             // Text longer than Field.Size raises ibxeFieldSizeMismatch instead of
@@ -1797,14 +1797,14 @@ namespace Elrevia.Vcl
             byte[] DataBytes = null;
             if (Field.FieldNo < 0)
             {
-                VoidPtr DestBuffer = (IntPtr)((int)ActiveBuff + FRecordSize + Field.Offset);
+                VoidPtr DestBuffer = (IntPtr)((long)ActiveBuff + FRecordSize + Field.Offset);
                 // Flag 0 marks a null calculated value.
                 Marshal.WriteByte(DestBuffer, (byte)((Buffer != IntPtr.Zero) ? 1 : 0));
                 if (Buffer != IntPtr.Zero)
                 {
                     Array.Resize(ref DataBytes, Field.DataSize > 0 ? Field.DataSize : 0);
                     Marshal.Copy(Buffer, DataBytes, 0, Field.DataSize);
-                    Marshal.Copy(DataBytes, 0, (IntPtr)((int)DestBuffer + 1), Field.DataSize);
+                    Marshal.Copy(DataBytes, 0, (IntPtr)((long)DestBuffer + 1), Field.DataSize);
                 }
                 WriteRecordCache(Marshal.ReadInt32(ActiveBuff, (int)Marshal.OffsetOf(typeof(TRecordData), "rdRecordNumber")), ActiveBuff);
             }
@@ -1817,7 +1817,7 @@ namespace Elrevia.Vcl
                 if (FMappedFieldPosition[Field.FieldNo - 1] >= 0 && FMappedFieldPosition[Field.FieldNo - 1] < Marshal.ReadInt32(ActiveBuff, (int)Marshal.OffsetOf(typeof(TRecordData), "rdFieldCount")))
                 {
                     Field.Validate(Buffer);
-                    VoidPtr FieldPtr = (IntPtr)((int)ActiveBuff + (int)Marshal.OffsetOf(typeof(TRecordData), "rdFields") + FMappedFieldPosition[Field.FieldNo - 1] * IBCustomDataSet.FieldDataSize);
+                    VoidPtr FieldPtr = (IntPtr)((long)ActiveBuff + (int)Marshal.OffsetOf(typeof(TRecordData), "rdFields") + FMappedFieldPosition[Field.FieldNo - 1] * IBCustomDataSet.FieldDataSize);
                     FieldData = (TFieldData)Marshal.PtrToStructure(FieldPtr, typeof(TFieldData));
                     // An empty TIBStringField is stored as null, not as an empty string.
                     if (Buffer == IntPtr.Zero || (Field is TIBStringField && Marshal.ReadByte(Buffer) == 0))
@@ -1832,7 +1832,7 @@ namespace Elrevia.Vcl
                         // by 26 zeros.
                         Array.Resize(ref DataBytes, FieldData.fdDataSize > 0 ? (int)FieldData.fdDataSize : 0);
                         Marshal.Copy(Buffer, DataBytes, 0, IBUtils.Min(FieldData.fdDataSize, Field.DataSize));
-                        Marshal.Copy(DataBytes, 0, (IntPtr)((int)ActiveBuff + FieldData.fdDataOfs), (int)FieldData.fdDataSize);
+                        Marshal.Copy(DataBytes, 0, (IntPtr)((long)ActiveBuff + FieldData.fdDataOfs), (int)FieldData.fdDataSize);
                         if (FieldData.fdDataType == SQL_TEXT || FieldData.fdDataType == SQL_VARYING)
                         {
                             // Text length is taken from the null-terminated ANSI string, not from
@@ -2586,7 +2586,7 @@ namespace Elrevia.Vcl
             RecordBuffer.rdUpdateStatus = TUpdateStatus.usInserted;
             RecordBuffer.rdBookmarkFlag = TBookmarkFlag.bfInserted;
             RecordBuffer.rdRecordNumber = -1;
-            VoidPtr CacheBlobs = (IntPtr)((int)Buffer + FBlobCacheOffset);
+            VoidPtr CacheBlobs = (IntPtr)((long)Buffer + FBlobCacheOffset);
             for (int i = 0; i < BlobFieldCount; i++)
             {
                 Marshal.WriteInt32(CacheBlobs, i * Marshal.SizeOf(typeof(int)), -1);
@@ -2612,7 +2612,7 @@ namespace Elrevia.Vcl
         /// </summary>
         protected internal override void ClearCalcFields(VoidPtr Buffer)
         {
-            VoidPtr CalcBuff = (IntPtr)((int)Buffer + FRecordSize);
+            VoidPtr CalcBuff = (IntPtr)((long)Buffer + FRecordSize);
             for (int i = 0; i < CalcFieldsSize; i++)
             {
                 Marshal.WriteByte(CalcBuff, i, (byte)0);
@@ -2931,13 +2931,13 @@ namespace Elrevia.Vcl
                     FCurrentRecord = SavedRecord;
                     Marshal.StructureToPtr(RecordBuffer, ActiveBuff, false);
                 }
-                VoidPtr BlobCacheArray = (IntPtr)((int)ActiveBuff + FBlobCacheOffset);
+                VoidPtr BlobCacheArray = (IntPtr)((long)ActiveBuff + FBlobCacheOffset);
                 BlobNumber = 0;
                 for (int i = 0; i < FieldCount; i++)
                 {
                     if (Fields.get_Fields(i) is TBlobField)
                     {
-                        BlobIndex = Marshal.ReadInt32(BlobCacheArray, BlobNumber * Marshal.SizeOf(typeof(IntPtr)));
+                        BlobIndex = Marshal.ReadInt32(BlobCacheArray, BlobNumber * sizeof(int));
                         // Pending stream changes of this record's blob fields are dropped.
                         if (BlobIndex > 0)
                         {
@@ -3490,7 +3490,7 @@ namespace Elrevia.Vcl
         }
         protected internal override void SetBookmarkData(VoidPtr Buffer, [In] VoidPtr Data)
         {
-            Marshal.WriteInt32((IntPtr)((int)Buffer + (int)Marshal.OffsetOf(typeof(TRecordData), "rdRecordNumber")), Marshal.ReadInt32(Data));
+            Marshal.WriteInt32((IntPtr)((long)Buffer + (int)Marshal.OffsetOf(typeof(TRecordData), "rdRecordNumber")), Marshal.ReadInt32(Data));
         }
         /// <summary>
         /// Switching off discards pending changes through CancelUpdates. Switching on requires a
@@ -4504,7 +4504,7 @@ namespace Elrevia.Vcl
             }
             else
             {
-                BlobCache = (IntPtr)((int)ActiveBuff + FBlobCacheOffset);
+                BlobCache = (IntPtr)((long)ActiveBuff + FBlobCacheOffset);
                 if (Marshal.ReadInt32(BlobCache, Field.Offset << 2) == -1)
                 {
                     AdjustRecordOnInsert(ActiveBuff);
@@ -4517,12 +4517,12 @@ namespace Elrevia.Vcl
                     BlobStream.Mode = TBlobStreamMode.bmReadWrite;
                     BlobStream.Database = Database;
                     BlobStream.Transaction = Transaction;
-                    FieldData = (TFieldData)Marshal.PtrToStructure((IntPtr)((int)ActiveBuff + (int)Marshal.OffsetOf(typeof(TRecordData), "rdFields") + FMappedFieldPosition[Field.FieldNo - 1] * IBCustomDataSet.FieldDataSize), typeof(TFieldData));
+                    FieldData = (TFieldData)Marshal.PtrToStructure((IntPtr)((long)ActiveBuff + (int)Marshal.OffsetOf(typeof(TRecordData), "rdFields") + FMappedFieldPosition[Field.FieldNo - 1] * IBCustomDataSet.FieldDataSize), typeof(TFieldData));
                     BlobID = new TGDS_QUAD();
                     BlobID.gds_quad_high = Marshal.ReadInt32(ActiveBuff, FieldData.fdDataOfs);
                     BlobID.gds_quad_low = (uint)Marshal.ReadInt32(ActiveBuff, FieldData.fdDataOfs + 4);
                     BlobStream.DBBlobID = BlobID;
-                    Marshal.WriteInt32((IntPtr)((int)BlobCache + (Field.Offset << 2)), BlobIndex);
+                    Marshal.WriteInt32((IntPtr)((long)BlobCache + (Field.Offset << 2)), BlobIndex);
                     // With cached updates the stream is positioned at its start inside a
                     // connection and transaction opened here when needed; both are ended
                     // afterwards only if opened here.
@@ -4554,7 +4554,7 @@ namespace Elrevia.Vcl
                 }
                 else
                 {
-                    BlobStream = FBlobStreamList[Marshal.ReadInt32((IntPtr)((int)BlobCache + (Field.Offset << 2)))];
+                    BlobStream = FBlobStreamList[Marshal.ReadInt32((IntPtr)((long)BlobCache + (Field.Offset << 2)))];
                 }
                 Result = new TIBDSBlobStream(Field, BlobStream, Mode);
             }
@@ -5321,14 +5321,14 @@ namespace Elrevia.Vcl
             }
         }
         /// <summary>
-        /// Copies the image, then zeroes the blob slot area of the copy, BlobFieldCount *
-        /// IntPtr.Size bytes.
+        /// Copies the image, then zeroes the blob slot area of the copy, BlobFieldCount * 4
+        /// bytes.
         /// </summary>
         private static void CopyToOldBuffer(ref RecordBuffers Buffers, TIBCustomDataSet Self)
         {
             Self.CopyRecordBuffer(Buffers.Buffer, Buffers.OldBuffer);
-            VoidPtr BlobCache = (IntPtr)((int)Buffers.OldBuffer + Self.FBlobCacheOffset);
-            int Size = Self.BlobFieldCount * IntPtr.Size;
+            VoidPtr BlobCache = (IntPtr)((long)Buffers.OldBuffer + Self.FBlobCacheOffset);
+            int Size = Self.BlobFieldCount * sizeof(int);
             for (int i = 0; i < Size; i++)
             {
                 Marshal.WriteByte(BlobCache, i, (byte)0);

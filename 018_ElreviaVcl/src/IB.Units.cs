@@ -276,7 +276,7 @@ namespace Elrevia.Vcl.Units
 		{
 			string Msg = ClientMessage(ErrMess);
 			if (Msg.IndexOf('%') >= 0)
-				Msg = SysUtils.Format(Msg, Args);
+				Msg = Elrevia.Vcl.Units.SysUtils.Format(Msg, Args);
 			if (IBSQLMonitor.MonitorHook().GetMonitorCount() > 0)
 				IBSQLMonitor.MonitorHook().SendError(((int)ErrMess).ToString() + " " + Msg);
 			throw new EIBClientError((int)ErrMess, Msg);

@@ -72,13 +72,80 @@ namespace Elrevia.Vcl
 		internal TIBDataSetUpdateObject FUpdateObject;
 		internal TIBGeneratorField FGeneratorField;
 
+		/// <summary>CompareBookmarks' result by which bookmark is nil: [Bookmark1 nil, Bookmark2 nil]; 2 means
+		/// both are set and their record numbers decide.</summary>
+		internal static class u
+		{
+			internal static readonly int[,] RetCodes = { { 2, -1 }, { 1, 0 } };
+		}
+
+		/// <summary>Walks forward from the current row to the first whose KeyFields equal KeyValues (one value, or
+		/// an array of one per field); strings honour loCaseInsensitive and loPartialKey. Without a match the
+		/// cursor goes back where it was.</summary>
+		protected internal virtual bool InternalLocate(string KeyFields, [Variant] object KeyValues, TLocateOptions Options)
+		{
+			System.Collections.Generic.List<TField> fl = new System.Collections.Generic.List<TField>();
+			int Pos = 1;
+			while (Pos <= KeyFields.Length)
+				fl.Add(FieldByName(Db.ExtractFieldName(KeyFields, ref Pos)));
+			string CurBookmark = Bookmark;
+			bool Result = false;
+			object[] val = new object[fl.Count];
+			for (int i = 0; i < fl.Count; i++)
+			{
+				val[i] = KeyValues is Array ? ((Array)KeyValues).GetValue(i) : KeyValues;
+				if (fl[i].DataType == TFieldType.ftString && !Elrevia.Vcl.Units.Variants.VarIsNull(val[i]) && val[i] != null
+					&& (Options & TLocateOptions.loCaseInsensitive) != 0)
+					val[i] = Convert.ToString(val[i]).ToUpper();
+			}
+			while (!Result && !Eof)
+			{
+				Result = true;
+				for (int i = 0; Result && i < fl.Count; i++)
+				{
+					bool KeyNull = val[i] == null || Elrevia.Vcl.Units.Variants.VarIsNull(val[i]);
+					if (fl[i].IsNull)
+						Result = KeyNull;
+					else if (KeyNull)
+						Result = false;
+					else if (fl[i].DataType == TFieldType.ftString)
+					{
+						string fld_str = fl[i].AsString;
+						string key = Convert.ToString(val[i]);
+						if ((Options & TLocateOptions.loCaseInsensitive) != 0)
+							fld_str = fld_str.ToUpper();
+						Result = (Options & TLocateOptions.loPartialKey) != 0 ? fld_str.StartsWith(key, StringComparison.Ordinal) : fld_str == key;
+					}
+					else
+					{
+						try
+						{
+							object fld = Convert.ChangeType(fl[i].Value, val[i].GetType(), System.Globalization.CultureInfo.CurrentCulture);
+							Result = fld.Equals(val[i]);
+						}
+						catch (Exception E) when (E is InvalidCastException || E is FormatException || E is OverflowException)
+						{
+							Result = false;
+						}
+					}
+				}
+				if (!Result)
+					Next();
+			}
+			if (!Result)
+				Bookmark = CurBookmark;
+			else
+				CursorPosChanged();
+			return Result;
+		}
+
 		/// <summary>Prepares one of the live statements (when it has text) and marks its live mode; a role
 		/// error of the server leaves the mode off.</summary>
 		private static void eu(TIBCustomDataSet Self, TIBSQL iSQL, TStrings SQLText, TLiveMode lm)
 		{
 			try
 			{
-				if (SysUtils.Trim(SQLText.Text) != "")
+				if (Elrevia.Vcl.Units.SysUtils.Trim(SQLText.Text) != "")
 				{
 					if (!iSQL.Prepared)
 						iSQL.Prepare();
@@ -222,5 +289,19 @@ namespace Elrevia.Vcl.Units
 	{
 		/// <summary>Size of one TFieldData descriptor in a record image.</summary>
 		public static readonly int FieldDataSize = Marshal.SizeOf(typeof(TFieldData));
+
+		/// <summary>The field class of each field type: Db's, with IBX's own string and BCD fields.</summary>
+		public static readonly TField.__n0a334d9a714ffb93c2afa89e[] DefaultFieldClasses = MakeDefaultFieldClasses();
+
+		static TField.__n0a334d9a714ffb93c2afa89e[] MakeDefaultFieldClasses()
+		{
+			TFieldType[] Types = (TFieldType[])Enum.GetValues(typeof(TFieldType));
+			TField.__n0a334d9a714ffb93c2afa89e[] Result = new TField.__n0a334d9a714ffb93c2afa89e[(int)Types[Types.Length - 1] + 1];
+			foreach (TFieldType T in Types)
+				Result[(int)T] = TFieldDef.DefaultFieldClass(T);
+			Result[(int)TFieldType.ftString] = new TField.__n0a334d9a714ffb93c2afa89e(typeof(TIBStringField));
+			Result[(int)TFieldType.ftBCD] = new TField.__n0a334d9a714ffb93c2afa89e(typeof(TIBBCDField));
+			return Result;
+		}
 	}
 }

@@ -26,6 +26,7 @@ namespace Elrevia.Vcl
 		internal List<TIBTransaction> FTransactions = new List<TIBTransaction>();
 		internal List<TIBBase> FSQLObjects = new List<TIBBase>();
 		internal TIBDatabaseLoginEvent FOnLogin;
+		internal bool FAllowStreamedConnected = true;
 
 		public TIBDatabase(Component AOwner) : base(AOwner)
 		{
@@ -80,6 +81,8 @@ namespace Elrevia.Vcl
 		/// <summary>There is no login dialog here: with LoginPrompt the OnLogin handler may fill the parameters.</summary>
 		public bool LoginPrompt { get { return FLoginPrompt; } set { FLoginPrompt = value; } }
 		public TIBDatabaseLoginEvent OnLogin { get { return FOnLogin; } set { FOnLogin = value; } }
+		/// <summary>Whether a data set streamed as active may connect the database while loading.</summary>
+		public bool AllowStreamedConnected { get { return FAllowStreamedConnected; } set { FAllowStreamedConnected = value; } }
 		public int SQLDialect { get { return FSQLDialect; } set { FSQLDialect = value; } }
 		public int DBSQLDialect { get { return FDBSQLDialect; } }
 

@@ -535,15 +535,17 @@ namespace Elrevia.Vcl
 				Prepare();
 			if (FSQLType == TIBSQLTypes.SQLSelect)
 			{
+				bool OldGotoValue = FGoToFirstRecordOnExecute;
+				FGoToFirstRecordOnExecute = false;
 				try
 				{
-					GoToFirstRecordOnExecute = false;
 					ExecQuery();
 					OutputObject.WriteXML(this);
 				}
 				finally
 				{
 					Close();
+					FGoToFirstRecordOnExecute = OldGotoValue;
 				}
 			}
 		}

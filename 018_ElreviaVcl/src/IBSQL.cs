@@ -360,7 +360,7 @@ namespace Elrevia.Vcl
 				if (V is string)
 					return (string)V;
 				if (FXSQLVAR.SqlDef == SQL_TIMESTAMP || FXSQLVAR.SqlDef == SQL_TYPE_DATE || FXSQLVAR.SqlDef == SQL_TYPE_TIME)
-					return SysUtils.DateTimeToStr(AsDateTime);
+					return Elrevia.Vcl.Units.SysUtils.DateTimeToStr(AsDateTime);
 				if (V is bool)
 					return (bool)V ? "True" : "False";
 				if (V is TGDS_QUAD)
@@ -482,7 +482,7 @@ namespace Elrevia.Vcl
 				if (V is double && FXSQLVAR.SqlDef != SQL_DOUBLE && FXSQLVAR.SqlDef != SQL_FLOAT && FXSQLVAR.SqlDef != SQL_D_FLOAT)
 					return (double)V;
 				if (V is string)
-					return (double)SysUtils.StrToDateTime((string)V);
+					return (double)Elrevia.Vcl.Units.SysUtils.StrToDateTime((string)V);
 				IB.IBError(TIBClientError.ibxeInvalidDataConversion, new object[] { null });
 				return 0;
 			}
@@ -543,7 +543,7 @@ namespace Elrevia.Vcl
 			{
 				object V = GetValue();
 				if (V == null)
-					return Variants.Null();
+					return Elrevia.Vcl.Units.Variants.Null();
 				switch (FXSQLVAR.SqlDef)
 				{
 					case SQL_TIMESTAMP:
@@ -558,7 +558,7 @@ namespace Elrevia.Vcl
 			set
 			{
 				object V = value;
-				if (V == null || V is DBNull || Variants.VarIsNull(V))
+				if (V == null || V is DBNull || Elrevia.Vcl.Units.Variants.VarIsNull(V))
 					IsNull = true;
 				else if (V is string)
 					AsString = (string)V;

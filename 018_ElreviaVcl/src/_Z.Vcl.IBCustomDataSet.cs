@@ -29,7 +29,7 @@ public class TIBStringField : TStringField
 		string Temp = default;
     if (GetValue(ref Temp))
     {
-      Result = (Variant)Temp;
+      Result = Temp;
     }
     else
     {
@@ -110,7 +110,7 @@ public class TIBBCDField : TBCDField
 		Elrevia.Delphi.Currency Temp = default;
     if (GetValue(ref Temp))
     {
-      Result = (Variant)Temp;
+      Result = Temp;
     }
     else
     {

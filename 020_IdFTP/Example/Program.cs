@@ -21,7 +21,7 @@ namespace IdFTPExample
 			foreach (var C in Components)
 			{
 				object O = C.__n44d8890f883820620ec58307(Owner);
-				Console.WriteLine("created {0} (parent class {1})", TObjectHelper.ClassName(O), TObjectHelper.ClassName(TObjectHelper.ClassParent(C)));
+				Console.WriteLine("created {0} (parent class {1})", TObjectHelper.ClassName(O), TObjectHelper.ClassName(C.FClassParent));
 			}
 			IdException.EIdException.__n5c5bc762aa38d3178ed5441e[] Exceptions =
 			{

@@ -9,7 +9,7 @@ namespace IdBaseComponent
 	/// The constructors the Indy class references declare: a class reference creates the class it stands
 	/// for (its InstanceType), so a reference held under a parent's type still creates its own class.
 	/// </summary>
-	internal static class IdClassFactory
+	internal static partial class IdClassFactory
 	{
 		internal static object Create(__na21253d601aa31a4612b438b AClass, params object[] AArgs)
 		{

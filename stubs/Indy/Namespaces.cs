@@ -36,3 +36,7 @@ namespace IdThreadMgr { internal static partial class NamespaceMarker { } }
 namespace IdThreadMgrDefault { internal static partial class NamespaceMarker { } }
 namespace IdUri { internal static partial class NamespaceMarker { } }
 namespace IdVCardTypes { internal static partial class NamespaceMarker { } }
+// The Delphi RTL units SysUtils and Types, imported by their bare names: kept here (not in the runtime) so that only
+// the Indy users see these namespaces and no other part's SysUtils.X / Types.X lookup meets them.
+namespace SysUtils { internal static partial class NamespaceMarker { } }
+namespace Types { internal static partial class NamespaceMarker { } }

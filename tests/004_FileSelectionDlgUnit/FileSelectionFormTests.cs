@@ -38,8 +38,8 @@ namespace FileSelectionDlgUnit.Tests
 			var Timer = new Timer { Interval = 200 };
 			Timer.Tick += (s, e) =>
 			{
-				var Form = Form.ActiveForm as TFileSelectionForm;
-				if (Form == null)
+				var Form = System.Linq.Enumerable.LastOrDefault(System.Linq.Enumerable.OfType<TFileSelectionForm>(Application.OpenForms));
+				if (Form == null || !Form.Visible)
 					return;
 				Timer.Stop();
 				try { AUser(Form); }

@@ -14,8 +14,8 @@ namespace AccountAndBalanceFormUnit.Tests
 			var Timer = new Timer { Interval = 200 };
 			Timer.Tick += (s, e) =>
 			{
-				var Form = Form.ActiveForm as TAccountAndBalanceForm;
-				if (Form == null)
+				var Form = System.Linq.Enumerable.LastOrDefault(System.Linq.Enumerable.OfType<TAccountAndBalanceForm>(Application.OpenForms));
+				if (Form == null || !Form.Visible)
 					return;
 				Timer.Stop();
 				try { AUser(Form); }

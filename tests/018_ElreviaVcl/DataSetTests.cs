@@ -72,13 +72,13 @@ namespace Tests018
 			TIBOutputXML Xml = new TIBOutputXML { Stream = new TMemoryStream() };
 			try
 			{
-				DS.Open();
+				F.Transaction.StartTransaction();
+				DS.Prepare();
 				EIBClientError E = Assert.Throws<EIBClientError>(() => DS.OutputXML(Xml));
 				Assert.Equal((int)TIBClientError.ibxeInterBaseMissing, E.SQLCode);
 			}
 			finally
 			{
-				DS.Close();
 				F.Transaction.Commit();
 				DS.Free();
 			}

@@ -28,7 +28,11 @@ namespace Tests018
 			try
 			{
 				F.Exec("UPDATE " + F.Table + " SET NAME = NAME WHERE ID = 2");
-				Application.DoEvents();
+				for (int i = 0; i < 100 && !M.Texts.Exists(T => T.Contains("[Execute]")); i++)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(20);
+				}
 				Assert.Contains(M.Texts, T => T.Contains("[Execute] UPDATE " + F.Table));
 				Assert.DoesNotContain(M.Texts, T => T.Contains("[Prepare]"));
 			}

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Reflection;
 using System.Text;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
@@ -9,27 +11,48 @@ namespace IdFTP.Tests
 {
 	public class ClassReferenceTests
 	{
-		[Fact]
-		public void ExceptionIsCreatedThroughItsClassReferenceHeldAsTheBaseReference()
+		static IEnumerable<__na21253d601aa31a4612b438b> ClassReferences(Type ABase)
 		{
-			IdException.EIdException.__n5c5bc762aa38d3178ed5441e C = EIdFTPWrongIOHandler.MetaEIdFTPWrongIOHandler.Instance;
-
-			var E = Assert.IsType<EIdFTPWrongIOHandler>(C.__n44d8890f883820620ec58307("wrong IO handler"));
-			Assert.Equal("wrong IO handler", E.Message);
-			Assert.IsType<EIdFTPWrongIOHandler>(C.__n44d8890f883820620ec58307());
-			Assert.Same(EIdFTPException.MetaEIdFTPException.Instance, C.FClassParent);
-			Assert.Same(IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c, C.FClassParent.FClassParent);
+			foreach (Type T in typeof(TIdFTP).Assembly.GetTypes())
+				if (ABase.IsAssignableFrom(T) && T.IsNested)
+					foreach (FieldInfo F in T.GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly))
+						if (F.FieldType == T) yield return (__na21253d601aa31a4612b438b)F.GetValue(null);
 		}
 
 		[Fact]
-		public void ComponentIsCreatedThroughItsClassReferenceWithItsOwner()
+		public void EveryExceptionIsCreatedThroughItsClassReference()
 		{
-			var Owner = new IdSMTP.TIdSMTP();
-			IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270 C = TIdFTP.MetaTIdFTP.Instance;
+			int Count = 0;
+			foreach (IdException.EIdException.__n5c5bc762aa38d3178ed5441e C in ClassReferences(typeof(IdException.EIdException.__n5c5bc762aa38d3178ed5441e)))
+			{
+				var E = (Exception)C.__n44d8890f883820620ec58307("raised");
+				Assert.Equal(C.InstanceType, E.GetType());
+				Assert.Equal("raised", E.Message);
+				Assert.Equal(C.InstanceType, C.__n44d8890f883820620ec58307().GetType());
+				Count++;
+			}
+			Assert.Equal(49, Count);
+		}
 
-			var FTP = Assert.IsType<TIdFTP>(C.__n44d8890f883820620ec58307(Owner));
-			Assert.Same(Owner, TComponentHelper.get_Owner(FTP));
-			Assert.Equal(1, TComponentHelper.get_ComponentCount(Owner));
+		[Fact]
+		public void EveryComponentIsCreatedThroughItsClassReferenceWithItsOwner()
+		{
+			var Owner = new IdSMTPRelay.TIdSMTPRelay();
+			int Count = 0;
+			foreach (IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270 C in ClassReferences(typeof(IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270)))
+			{
+				object O = C.__n44d8890f883820620ec58307(Owner);
+				if (C.InstanceType.IsAbstract)
+				{
+					Assert.Null(O);
+					continue;
+				}
+				Assert.Equal(C.InstanceType, O.GetType());
+				Assert.Same(Owner, TComponentHelper.get_Owner((Component)O));
+				Count++;
+			}
+			Assert.Equal(Count, TComponentHelper.get_ComponentCount(Owner));
+			Assert.True(Count > 40);
 		}
 
 		[Fact]
@@ -78,7 +101,6 @@ namespace IdFTP.Tests
 			IdReply.TIdReply.__nfeabaeb380c750a0c66c527f C = IdReplyPOP3.TIdReplyPOP3.MetaTIdReplyPOP3.Instance;
 			Assert.Equal(AEnd, C.IsEndMarker(ALine));
 		}
-	}
 	}
 
 	public class SASLTests

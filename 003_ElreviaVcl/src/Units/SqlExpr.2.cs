@@ -182,7 +182,7 @@ namespace Elrevia.Vcl
   {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public class MonitorFactory : ClassReference
+    public partial class MonitorFactory : ClassReference
     {
       public MonitorFactory()
       {

@@ -87,7 +87,7 @@ namespace FileSelectionDlgUnit
 		private TButton NewButton(TAction AAction, int ALeft, int ATop, int AWidth = 96)
 		{
 			TButton Button = Place(new TButton(this), this, ALeft, ATop, AWidth, 25);
-			Button.Anchors = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+			Button.Anchors = TAnchors.akBottom | TAnchors.akLeft;
 			Button.Action = AAction;
 			return Button;
 		}
@@ -164,7 +164,7 @@ namespace FileSelectionDlgUnit
 
 			// The list and the file content beside it
 			ListView = Place(new TListView(this), this, 8, 104, 640, 380);
-			ListView.Anchors = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			ListView.Anchors = TAnchors.akTop | TAnchors.akBottom | TAnchors.akLeft | TAnchors.akRight;
 			ListView.ViewStyle = TViewStyle.vsReport;
 			ListView.RowSelect = true;
 			ListView.ReadOnly = true;
@@ -180,10 +180,10 @@ namespace FileSelectionDlgUnit
 			ListView.OnDblClick = ListViewDblClick;
 			ListView.OnSelectItem = ListViewSelectItem;
 			NumberOfFilesLabel = NewLabel(this, "", 8, 488);
-			NumberOfFilesLabel.Anchors = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+			NumberOfFilesLabel.Anchors = TAnchors.akBottom | TAnchors.akLeft;
 
 			FileContentPanel = Place(new TPanel(this), this, 656, 104, 236, 380);
-			FileContentPanel.Anchors = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+			FileContentPanel.Anchors = TAnchors.akTop | TAnchors.akBottom | TAnchors.akRight;
 			VisualVersionHeaderLabel = NewLabel(FileContentPanel, "Version:", 4, 4);
 			VisualVersionLabel = NewLabel(FileContentPanel, "", 60, 4);
 			FileContentOutline = Place(new TOutline(this), FileContentPanel, 4, 24, 228, 352);
@@ -195,7 +195,7 @@ namespace FileSelectionDlgUnit
 
 			// The button row
 			ButtonSectionSeparationBevel = Place(new TBevel(this), this, 8, 508, 884, 2);
-			ButtonSectionSeparationBevel.Anchors = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			ButtonSectionSeparationBevel.Anchors = TAnchors.akBottom | TAnchors.akLeft | TAnchors.akRight;
 			OpenButton = NewButton(OpenAction, 8, 524);
 			OpenSingleButton = NewButton(OpenSingleFormAction, 110, 524);
 			OpenSingleFormButton = NewButton(OpenSingleFormDlgAction, 212, 524);
@@ -205,9 +205,9 @@ namespace FileSelectionDlgUnit
 			EmailButton = NewButton(EmailAction, 620, 524);
 			VPAnalysReportButton = NewButton(AnalysisReportAction, 722, 524);
 			PrintButton = NewButton(PrintAction, 716, 524, 84);
-			PrintButton.Anchors = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+			PrintButton.Anchors = TAnchors.akBottom | TAnchors.akRight;
 			CloseButton = Place(new TButton(this), this, 808, 524, 84, 25);
-			CloseButton.Anchors = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+			CloseButton.Anchors = TAnchors.akBottom | TAnchors.akRight;
 			CloseButton.Caption = "Luk";
 			CloseButton.ModalResult = (TModalResult)Elrevia.Vcl.Units.Controls.mrCancel;
 			((System.Windows.Forms.Form)this).CancelButton = CloseButton;

@@ -77,6 +77,13 @@ namespace MvModelUnit
 		}
 
 		public string GetAsString() { return FAddress; }
+		public void SetPath([In] string Path) { SetAsString(Path); }
+
+		/// <summary>The parts of the address ("root", "years[1]", ...), empty parts left out.</summary>
+		internal string[] Parts() { return FAddress.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries); }
+		public int PathIndexCount() { return Parts().Length; }
+		public string GetAddressPathIndex(int Index) { return Parts()[Index]; }
+		public void Free() { }
 		public void SetAsString([In] string Value) { FAddress = Value ?? ""; }
 		public string AsString { get { return FAddress; } set { SetAsString(value); } }
 
@@ -305,7 +312,7 @@ namespace MvModelUnit
 		/// Adds Model as the last child and returns it; when SkipIfExists and a child of that id is there, the
 		/// new model is dropped and the one there returned.
 		/// </summary>
-		public ModelNode AddModel(ModelNode Model, bool SkipIfExists = false)
+		public T AddModel<T>(T Model, bool SkipIfExists = false) where T : ModelNode
 		{
 			if (SkipIfExists)
 			{
@@ -313,14 +320,14 @@ namespace MvModelUnit
 				if (Existing != null)
 				{
 					if (Existing != Model) Model.Dispose();
-					return Existing;
+					return (T)Existing;
 				}
 			}
 			return InsertModel(FModels.Count, Model, true);
 		}
 
 		/// <summary>Inserts Model as child number Index; the observers are told when Notify.</summary>
-		public ModelNode InsertModel(int Index, ModelNode Model, bool Notify = true)
+		public T InsertModel<T>(int Index, T Model, bool Notify = true) where T : ModelNode
 		{
 			if (Model.FOwner != null) Model.FOwner.FModels.Remove(Model);
 			Model.FOwner = this;
@@ -358,6 +365,22 @@ namespace MvModelUnit
 		{
 			int I = FindIndex(Id);
 			if (I >= 0) DeleteModel(I, true);
+		}
+
+		/// <summary>Deletes the child with this id (searched through the subtree when Recursive) if there is one.</summary>
+		public bool DeleteModelIfExists([In] string Id, bool Recursive = false)
+		{
+			ModelNode M = FindModel(Id, Recursive);
+			if (M == null) return false;
+			M.FOwner.DeleteModel(M.FOwner.FModels.IndexOf(M), true);
+			return true;
+		}
+
+		/// <summary>Takes the child out of the tree and gives it to the caller (it is not destroyed).</summary>
+		public ModelNode ExtractModel(ModelNode Model)
+		{
+			RemoveModel(Model);
+			return Model;
 		}
 
 		public void DeleteAllModels()
@@ -438,6 +461,12 @@ namespace MvModelUnit
 
 		public virtual string ValueAsString() { return ""; }
 		public virtual double ValueAsFloat() { return 0; }
+		public virtual bool ValueAsBoolean() { return ValueAsFloat() != 0; }
+		public virtual int ValueAsInteger() { return (int)Math.Round(ValueAsFloat()); }
+		public virtual TDateTime ValueAsDateTime() { return new TDateTime(ValueAsFloat()); }
+
+		/// <summary>The class reference of the model's class (Delphi's ClassType).</summary>
+		public __na21253d601aa31a4612b438b ClassType() { return TObjectHelper.MetaOf(GetType()); }
 
 		// ---- observers
 
@@ -519,11 +548,15 @@ namespace MvModelUnit
 
 		internal static ModelNode CreateOfType(Type T, IXMLNode ModelElement, string FileVersion, OptionalModelFlag Flag)
 		{
-			ConstructorInfo C = T.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
-				new Type[] { typeof(IXMLNode), typeof(string), typeof(OptionalModelFlag) }, null);
-			if (C == null) throw new InvalidOperationException("The model class " + T.Name + " has no XML constructor");
-			try { return (ModelNode)C.Invoke(new object[] { ModelElement, FileVersion, Flag }); }
-			catch (TargetInvocationException E) { throw E.InnerException; }
+			// The XML constructor: (IXMLNode, string, flag), the flag an OptionalModelFlag or TMd.LoadMode.
+			foreach (ConstructorInfo C in T.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				ParameterInfo[] P = C.GetParameters();
+				if (P.Length != 3 || P[0].ParameterType != typeof(IXMLNode) || P[1].ParameterType != typeof(string) || !P[2].ParameterType.IsEnum) continue;
+				try { return (ModelNode)C.Invoke(new object[] { ModelElement, FileVersion, Enum.ToObject(P[2].ParameterType, (int)Flag) }); }
+				catch (TargetInvocationException E) { throw E.InnerException; }
+			}
+			throw new InvalidOperationException("The model class " + T.Name + " has no XML constructor");
 		}
 
 		/// <summary>A copy of this model and its subtree, made by writing it as XML and reading it back.</summary>
@@ -543,7 +576,8 @@ namespace MvModelUnit
 	[TUnitName("MvModelUnit")]
 	public partial class TMd : ModelNode
 	{
-		public enum LoadMode { lmNormal, lmTemplate }
+		/// <summary>The load flag of the model classes derived from TMd (OptionalModelFlag under TMd's name).</summary>
+		public enum LoadMode { cpNone, mCopyFull, ptXML, ImEmpty, False }
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
@@ -558,7 +592,7 @@ namespace MvModelUnit
 		public TMd([In] string Id) : base(Id) { }
 		public TMd([In] string Id, [In] string Caption) : base(Id, Caption) { }
 		[TIdentifier("CreateXml")]
-		public TMd(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		public TMd(IXMLNode ModelElement, string FileVersion, [In] LoadMode Mode = default(LoadMode)) : base(ModelElement, FileVersion, (OptionalModelFlag)Mode) { }
 	}
 
 	/// <summary>An indexed list: its children are reached by index ("list[n]"), moved and counted.</summary>
@@ -569,7 +603,7 @@ namespace MvModelUnit
 		public TIndLstMd([In] string Id) : base(Id) { }
 		public TIndLstMd([In] string Id, [In] string Caption) : base(Id, Caption) { }
 		[TIdentifier("CreateXml")]
-		public TIndLstMd(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		public TIndLstMd(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, (LoadMode)Flag) { }
 
 		protected internal override bool IsIndexed { get { return true; } }
 	}
@@ -587,7 +621,7 @@ namespace MvModelUnit
 		protected TFldMd([In] string Id) : base(Id) { }
 		protected TFldMd([In] string Id, [In] string Caption) : base(Id, Caption) { }
 		[TIdentifier("CreateXml")]
-		protected TFldMd(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag)
+		protected TFldMd(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, (LoadMode)Flag)
 		{
 			SetXmlValue(ModelElement);
 		}
@@ -866,7 +900,7 @@ namespace MvModelUnit
 		public TColMd(string Id, TFldMd DefaultValue) : base(Id) { FDefaultValue = DefaultValue; }
 		public TColMd(string Id, [In] string Caption, TFldMd DefaultValue) : base(Id, Caption) { FDefaultValue = DefaultValue; }
 		[TIdentifier("CreateXml")]
-		public TColMd(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag)
+		public TColMd(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, (LoadMode)Flag)
 		{
 			IXMLNode D = ModelElement.GetChildNodes().FindNode("dv");
 			if (D != null)
@@ -882,6 +916,14 @@ namespace MvModelUnit
 
 		/// <summary>The cell of row Row (from 0).</summary>
 		public TFldMd get_Value(int Row) { return (TFldMd)FModels[Row]; }
+
+		/// <summary>The row (from 0) of the first cell whose text is Value, -1 when there is none.</summary>
+		public int FindStrValueIndex([In] string Value)
+		{
+			for (int I = 0; I < FModels.Count; I++)
+				if (FModels[I].ValueAsString() == Value) return I;
+			return -1;
+		}
 
 		/// <summary>A new cell made from the default value.</summary>
 		public TFldMd NewCell()
@@ -910,7 +952,7 @@ namespace MvModelUnit
 		public TCustomGridMd([In] string Id) : base(Id) { }
 		public TCustomGridMd([In] string Id, [In] string Caption) : base(Id, Caption) { }
 		[TIdentifier("CreateXml")]
-		public TCustomGridMd(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		public TCustomGridMd(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, (LoadMode)Flag) { }
 
 		public TColMd GetColumn(int Index) { return (TColMd)FModels[Index]; }
 
@@ -938,7 +980,7 @@ namespace MvModelUnit
 
 		public TColMd InsertColumn(int Index, TColMd Column)
 		{
-			return (TColMd)InsertModel(Index, Column, true);
+			return InsertModel(Index, Column, true);
 		}
 
 		/// <summary>Adds a row at the end and returns its index.</summary>
@@ -973,6 +1015,23 @@ namespace MvModelUnit
 			}
 			Changed = true;
 			NotifyObservers(new TObserverMessage(TObserverEvent.oeAfterDeleteModel, GetAddress(), ""));
+		}
+
+		/// <summary>True when every cell of row Row (from 0) holds the empty value.</summary>
+		public bool EmptyRow(int Row)
+		{
+			foreach (ModelNode M in FModels)
+			{
+				string S = M.FModels[Row].ValueAsString();
+				if (S != "" && S != "0") return false;
+			}
+			return true;
+		}
+
+		/// <summary>Inserts a new column (cells made from DefaultValue for the rows there are) at Index.</summary>
+		public TColMd InsertColInExistingGrid(int Index, [In] string Id, TFldMd DefaultValue)
+		{
+			return InsertColumn(Index, new TColMd(Id, DefaultValue));
 		}
 
 		public void DeleteAllRows()
@@ -1160,6 +1219,15 @@ namespace MvModelUnit
 		{
 			if (FStopCount > 0) return;
 			foreach (IObserver O in FObservers.ToArray()) O.Changed(Msg);
+		}
+
+		/// <summary>Gives the tree to the caller: the manager no longer holds it.</summary>
+		public ModelNode GetAndRemoveModel()
+		{
+			ModelNode M = FModel;
+			if (M != null) M.FManager = null;
+			FModel = null;
+			return M;
 		}
 
 		/// <summary>Writes the whole tree under ParentElement.</summary>

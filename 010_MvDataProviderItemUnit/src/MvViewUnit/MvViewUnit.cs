@@ -94,4 +94,23 @@ namespace MvViewUnit
 			base.Dispose(disposing);
 		}
 	}
+
+	/// <summary>The view and model-GUI holder interfaces (a GUI holding a model, a model holding a GUI); 016 imports
+	/// their constants, field getters and methods (`using static`), none of which it names yet.</summary>
+	public interface IView { }
+	public interface IViewGui { }
+	public interface IModelGuiHolder { }
+	public interface IGuiModelHolder { }
+	public static partial class IViewConsts { }
+	public static partial class IView_field_getters { }
+	public static partial class IView__methods { }
+	public static partial class IViewGuiConsts { }
+	public static partial class IViewGui_field_getters { }
+	public static partial class IViewGui__methods { }
+	public static partial class IModelGuiHolderConsts { }
+	public static partial class IModelGuiHolder_field_getters { }
+	public static partial class IModelGuiHolder__methods { }
+	public static partial class IGuiModelHolderConsts { }
+	public static partial class IGuiModelHolder_field_getters { }
+	public static partial class IGuiModelHolder__methods { }
 }

@@ -26,7 +26,7 @@ using GenericCheckListDocumentUnit;
 namespace AuditConversionDanUnit
 {
 	[Elrevia.Delphi.TUnitNameAttribute("AuditConversionDanUnit")]
-	public class TAuditConversionDan : AuditConversionUnit.TAuditConversion
+	public partial class TAuditConversionDan : AuditConversionUnit.TAuditConversion
 	{
 
 		/// <summary>

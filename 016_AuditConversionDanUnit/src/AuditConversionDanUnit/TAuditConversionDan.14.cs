@@ -20,7 +20,7 @@ namespace AuditConversionDanUnit
     using System.Runtime.InteropServices;
 
     [TUnitName("AuditConversionDanUnit")]
-    public class TAuditConversionDan : AuditConversionUnit.TAuditConversion
+    public partial class TAuditConversionDan : AuditConversionUnit.TAuditConversion
     {
         private static bool IsNodeVisible(
             [In] TAuditConversionDan Self,

@@ -17,7 +17,7 @@ namespace CheckListAnswer_InfoSystDan3Unit {
     
     
     [TUnitNameAttribute("CheckListAnswer_InfoSystDan3Unit")]
-    public class TChLiAnswer_InfoSysDan3 : TChLiAnswer_InfoSysBase {
+    public partial class TChLiAnswer_InfoSysDan3 : TChLiAnswer_InfoSysBase {
         
         protected internal override string GetLocalLanguage() {
             return "dan";

@@ -12,7 +12,7 @@ using MvUtilsUnit;
 /// Danish variant of the information-system checklist answer logic; only the row-disabling rules
 /// and the language code are set here.
 /// </summary>
-public class TChLiAnswer_InfoSysDan : CheckListAnswer_InfoSystBaseUnit.TChLiAnswer_InfoSysBase {
+public partial class TChLiAnswer_InfoSysDan : CheckListAnswer_InfoSystBaseUnit.TChLiAnswer_InfoSysBase {
     
     protected internal override string GetLocalLanguage() {
         return "dan";

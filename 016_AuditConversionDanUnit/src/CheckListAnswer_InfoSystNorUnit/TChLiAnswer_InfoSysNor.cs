@@ -16,7 +16,7 @@ namespace CheckListAnswer_InfoSystNorUnit
     /// with the same thresholds and UpdateIndex values, so keep both in step when either changes.
     /// </summary>
     [TUnitName("CheckListAnswer_InfoSystNorUnit")]
-    public class TChLiAnswer_InfoSysNor : TChLiAnswer_InfoSysBase
+    public partial class TChLiAnswer_InfoSysNor : TChLiAnswer_InfoSysBase
     {
         /// <summary>
         /// Returns lowercase "nor". Edition selection does not call this; it compares the storage

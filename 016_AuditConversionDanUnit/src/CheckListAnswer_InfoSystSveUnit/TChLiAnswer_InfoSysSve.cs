@@ -16,7 +16,7 @@ namespace CheckListAnswer_InfoSystSveUnit
     /// numbers match the Norwegian edition one for one, so change both together.
     /// </summary>
     [TUnitName("CheckListAnswer_InfoSystSveUnit")]
-    public class TChLiAnswer_InfoSysSve : TChLiAnswer_InfoSysBase
+    public partial class TChLiAnswer_InfoSysSve : TChLiAnswer_InfoSysBase
     {
         /// <summary>
         /// Lowercase here; choosing an edition compares the language case-insensitively and does

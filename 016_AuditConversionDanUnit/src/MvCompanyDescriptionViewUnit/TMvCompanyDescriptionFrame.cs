@@ -8,7 +8,7 @@ using MvModelUnit;
 
 namespace MvCompanyDescriptionViewUnit {
 	[Elrevia.Delphi.TUnitNameAttribute("MvCompanyDescriptionViewUnit")]
-	public class TMvCompanyDescriptionFrame : Elrevia.Vcl.TFrame, AuditMvViewUnit.IAuditViewGui {
+	public partial class TMvCompanyDescriptionFrame : Elrevia.Vcl.TFrame, AuditMvViewUnit.IAuditViewGui {
 		public Elrevia.Vcl.TScrollBox BottomScrollBox;
 		public Elrevia.Vcl.TPanel RiskPanel;
 		public Elrevia.Vcl.TPanel MultCompanyPanel;

@@ -32,7 +32,7 @@ using ReTypes;
 namespace MvPlanningUnit
 {
 	[TUnitNameAttribute("MvPlanningUnit")]
-	public class TMvEvalOfMaterialityAndRiskPlanningModel : TMvPlanningModel
+	public partial class TMvEvalOfMaterialityAndRiskPlanningModel : TMvPlanningModel
 	{
 		internal string FLastActivePost;
 		

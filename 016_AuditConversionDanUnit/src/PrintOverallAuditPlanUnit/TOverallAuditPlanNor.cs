@@ -5,7 +5,7 @@ using Elrevia.Vcl.Units;
 namespace PrintOverallAuditPlanUnit
 {
 	[Elrevia.Delphi.TUnitName("PrintOverallAuditPlanUnit")]
-	public class TOverallAuditPlanNor : CyveviaReportUnit.TCyveviaReport {
+	public partial class TOverallAuditPlanNor : CyveviaReportUnit.TCyveviaReport {
 		
 		internal Elrevia.Vcl.TObjectList FList;
 		

@@ -15,7 +15,7 @@ using System.ComponentModel;
 using static AuditAppUnit.Units.AuditAppUnit;
 
 [TUnitName("ReRowManagerDocumentUnit")]
-public class TReRowManagerModel : TMEPModel
+public partial class TReRowManagerModel : TMEPModel
 {
    internal BaseAppStorageUnit.TBaseAppStorageUnit FAppStorageUnit;
    internal int FLastSelectRowManagerComboBoxIndex;

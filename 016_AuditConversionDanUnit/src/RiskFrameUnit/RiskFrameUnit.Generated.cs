@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 namespace RiskFrameUnit
 {
 	[TUnitName("RiskFrameUnit")]
-	public class TRisk_Frame : TFrame
+	public partial class TRisk_Frame : TFrame
 	{
 		public TPanel BasePanel;
 

@@ -1070,7 +1070,7 @@ using IdGlobalProtocols;
 using IdMessageParts;
 using IdGlobal;
 [Elrevia.Delphi.TUnitNameAttribute("IdAttachment")]
-    public abstract partial class TIdAttachment : IdMessageParts.TIdMessagePart
+    public partial class TIdAttachment : IdMessageParts.TIdMessagePart
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]

@@ -13,7 +13,7 @@ namespace IdZLibCompressorBase
     using System.Runtime.InteropServices;
 
     [Elrevia.Delphi.TUnitNameAttribute("IdZLibCompressorBase")]
-    public abstract partial class TIdZLibCompressorBase : IdBaseComponent.TIdBaseComponent
+    public partial class TIdZLibCompressorBase : IdBaseComponent.TIdBaseComponent
     {
 
         [CLSCompliant(false), ComVisible(false)]

@@ -38,14 +38,6 @@ namespace Elrevia.Delphi
 		public TIdentifierAttribute(string Identifier) { this.Identifier = Identifier; }
 	}
 
-	/// <summary>Marks a value as an OLE enumeration.</summary>
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public partial class TOleEnumAttribute : Attribute { }
-
-	/// <summary>Marks a value as a Windows handle.</summary>
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public partial class THandleAttribute : Attribute { }
-
 	/// <summary>Marks a resourcestring key.</summary>
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public partial class TResourceKeyStringAttribute : Attribute { }

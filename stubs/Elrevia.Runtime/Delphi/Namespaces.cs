@@ -45,11 +45,14 @@ namespace Elrevia.Delphi.CyveviaLicense { internal static partial class Namespac
 namespace Elrevia.Delphi.CyveviaExpressions { internal static partial class NamespaceMarker { } }
 namespace Elrevia.Delphi.CyveviaContainers { internal static partial class NamespaceMarker { } }
 namespace Elrevia.Delphi.Compress { internal static partial class NamespaceMarker { } }
-namespace Elrevia.Vcl.Classes { internal static partial class NamespaceMarker { } }
-namespace Elrevia.Vcl.SysUtils { internal static partial class NamespaceMarker { } }
-namespace Elrevia.Vcl.Sysutils { internal static partial class NamespaceMarker { } }
-namespace Elrevia.Vcl.Variants { internal static partial class NamespaceMarker { } }
-namespace Elrevia.Vcl.TypInfo { internal static partial class NamespaceMarker { } }
-namespace Elrevia.Vcl.Core { internal static partial class NamespaceMarker { } }
 namespace Elrevia.VclRtl { internal static partial class NamespaceMarker { } }
 namespace Elrevia.Vcl.Admin.Registry { internal static partial class NamespaceMarker { } }
+namespace Elrevia.Delphi { /// <summary>Delphi compiler helper routines (imported with using static; none called).</summary>
+	public static partial class DelphiHelpers { }
+	/// <summary>Delphi compiler helper routines (imported with using static; none called).</summary>
+	public static partial class SysFunc { } }
+namespace Elrevia.Delphi.System { /// <summary>System unit internals (imported with using static; none called).</summary>
+	public static partial class InternalHelpers { } }
+namespace Elrevia.Vcl.Sysutils { internal static partial class NamespaceMarker { } }
+namespace Elrevia.Vcl.TypInfo { internal static partial class NamespaceMarker { } }
+namespace Elrevia.Vcl.Core { internal static partial class NamespaceMarker { } }

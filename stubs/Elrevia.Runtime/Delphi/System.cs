@@ -124,9 +124,36 @@ namespace Elrevia.Delphi.Units
 		public static string __n295aa26e710f203661a48328(byte[] Data) { return AnsiToString(Data); }
 		/// <summary>ANSI bytes to string (hashed name).</summary>
 		public static string __n16eb5097114ff07bbe98cdfa(byte[] Data) { return AnsiToString(Data); }
+		/// <summary>An ANSI character array (from Index, at most Count, up to its first #0) as a string (hashed name).</summary>
+		public static string __n73da830b7c8836a592fc22e9(byte[] Chars, int Index, int Count)
+		{
+			if (Chars == null) return "";
+			int End = global::System.Math.Min(Chars.Length, Index + Count), N = Index;
+			while (N < End && Chars[N] != 0) N++;
+			return Encoding.Default.GetString(Chars, Index, N - Index);
+		}
 		/// <summary>String to AnsiString bytes (hashed name).</summary>
 		public static byte[] __nb13b4484d67b9c3774c37499(string S) { return BytesOf(S); }
-		public static char StringToAnsiChar(string S) { return string.IsNullOrEmpty(S) ? '\0' : S[0]; }
+		/// <summary>S as a zero-terminated ANSI character array of at most MaxLen characters.</summary>
+		public static void StringToAnsiChar(ref byte[] Dest, int MaxLen, string S)
+		{
+			byte[] B = Encoding.Default.GetBytes(S ?? "");
+			int N = global::System.Math.Min(B.Length, MaxLen);
+			if (Dest == null || Dest.Length < N + 1) Dest = new byte[N + 1];
+			Array.Copy(B, Dest, N);
+			Dest[N] = 0;
+		}
+		/// <summary>Copies the zero-terminated Source, at most MaxLen characters, zero-terminated into Dest.</summary>
+		public static void StrLCopy(ref byte[] Dest, byte[] Source, int MaxLen)
+		{
+			int N = 0;
+			while (Source != null && N < MaxLen && N < Source.Length && Source[N] != 0) N++;
+			if (Dest == null || Dest.Length < N + 1) Dest = new byte[global::System.Math.Max(N + 1, MaxLen + 1)];
+			if (N > 0) Array.Copy(Source, Dest, N);
+			Dest[N] = 0;
+		}
+		/// <summary>ShortString bytes to string with a format (hashed name); the text has no format of its own.</summary>
+		public static string __nfec5edf5bb838e1b1db4365e(byte[] Data, string AFormat, IFormatProvider AProvider) { return ShortStringToString(Data); }
 
 		// ---- program ----
 
@@ -155,8 +182,8 @@ namespace Elrevia.Delphi.Units
 		/// <summary>Values of resourcestrings by key ("Unit:Ident"); a part may add its unit's values here.</summary>
 		public static readonly Dictionary<string, string> ResourceStrings = new Dictionary<string, string>();
 
-		/// <summary>The resourcestring of the key "Unit:Ident": a registered value, else the embedded
-		/// resource of the unit's assembly, else the identifier itself.</summary>
+		/// <summary>The resourcestring of the key "Unit:Ident": a registered value, else the unit's string constant Ident
+		/// (when it holds the text, not the key), else the embedded resource of the unit's assembly, else the identifier.</summary>
 		public static string LoadResourceString(Type AUnit, string Key)
 		{
 			string Value;
@@ -165,6 +192,12 @@ namespace Elrevia.Delphi.Units
 			int Colon = Key.LastIndexOf(':');
 			string Unit = Colon > 0 ? Key.Substring(0, Colon) : "";
 			string Ident = Colon >= 0 ? Key.Substring(Colon + 1) : Key;
+			FieldInfo F = AUnit != null ? AUnit.GetField(Ident, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static) : null;
+			if (F != null && F.FieldType == typeof(string))
+			{
+				string V = (string)F.GetValue(null);
+				if (V != Key) return V;
+			}
 			Assembly A = AUnit != null ? AUnit.Assembly : null;
 			if (A != null && Unit != "")
 				foreach (string Name in A.GetManifestResourceNames())
@@ -191,14 +224,19 @@ namespace Elrevia.Delphi.Units
 		public static dynamic GetMetaFromObject(object Obj) { return Elrevia.Delphi.TObjectHelper.ClassType(Obj); }
 		/// <summary>GetMetaFromObject (hashed name).</summary>
 		public static dynamic __nef0726f7190bd53527b35cfc(object Obj) { return Elrevia.Delphi.TObjectHelper.ClassType(Obj); }
+		public static dynamic ClassSource(object Obj) { return Elrevia.Delphi.TObjectHelper.ClassType(Obj); }
 		public static dynamic ClassRefOf(object Obj) { return Elrevia.Delphi.TObjectHelper.ClassType(Obj); }
 		public static dynamic GetMetaFromHandle(RuntimeTypeHandle Handle) { return Elrevia.Delphi.TObjectHelper.MetaOf(Type.GetTypeFromHandle(Handle)); }
 
 		// ---- exceptions and unit initialization ----
 
 		/// <summary>The exception being handled (ExceptObject), set by the translated try/except blocks.</summary>
-		public static global::System.Exception __n27183e02080b4dd4d85181a9;
-		public static global::System.Exception ExceptObject() { return __n27183e02080b4dd4d85181a9; }
+		public static object __n27183e02080b4dd4d85181a9;
+		public static object ExceptObject() { return __n27183e02080b4dd4d85181a9; }
+		/// <summary>The exception being handled, under the name some handlers give it.</summary>
+		public static object E { get { return __n27183e02080b4dd4d85181a9; } set { __n27183e02080b4dd4d85181a9 = value; } }
+		/// <summary>End of an exception handler: no exception is being handled any more (hashed name).</summary>
+		public static void __n59b97438b7f5db8dad1b3afd() { __n27183e02080b4dd4d85181a9 = null; }
 
 		static readonly List<Elrevia.Delphi._FinalizeHandler> Finalizers = new List<Elrevia.Delphi._FinalizeHandler>();
 		static bool FinalizersHooked;
@@ -228,5 +266,14 @@ namespace Elrevia.Delphi.Units
 
 		/// <summary>The System unit's own initialization (nothing to set up here).</summary>
 		public static void __initializer() { }
+	}
+}
+
+namespace Elrevia.Delphi.Runtime
+{
+	/// <summary>Run-time reflection helpers of the Delphi runtime: resource strings by unit type and key.</summary>
+	public static partial class RunTimeReflectionHelper
+	{
+		public static string GetResourceString(Type AUnit, string Key) { return Elrevia.Delphi.Units.System.LoadResourceString(AUnit, Key); }
 	}
 }

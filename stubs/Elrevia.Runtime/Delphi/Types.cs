@@ -101,6 +101,8 @@ namespace Elrevia.Delphi
 		public WordBool(bool B) { Value = (short)(B ? -1 : 0); }
 		public static implicit operator bool(WordBool B) { return B.Value != 0; }
 		public static implicit operator WordBool(bool B) { return new WordBool(B); }
+		public static explicit operator WordBool(int V) { return new WordBool { Value = (short)V }; }
+		public static explicit operator int(WordBool B) { return B.Value; }
 		public override string ToString() { return ((bool)this).ToString(); }
 	}
 
@@ -112,6 +114,7 @@ namespace Elrevia.Delphi
 		public LongBool(bool B) { Value = B ? -1 : 0; }
 		public static implicit operator bool(LongBool B) { return B.Value != 0; }
 		public static implicit operator LongBool(bool B) { return new LongBool(B); }
+		public static explicit operator int(LongBool B) { return B.Value; }
 		public override string ToString() { return ((bool)this).ToString(); }
 	}
 

@@ -116,6 +116,7 @@ namespace Elrevia.Vcl
 		public TList Expand() { return this; }
 		public void Pack() { FList.RemoveAll(X => X == null); }
 		public void Assign(TList ListA) { Clear(); foreach (object O in ListA.FList) Add(O); }
+		public void Free() { Clear(); }
 
 		/// <summary>QuickSort with the compare function, as Delphi's TList.Sort (not stable).</summary>
 		public void Sort(TListSortCompare Compare)
@@ -201,8 +202,8 @@ namespace Elrevia.Vcl
 	public abstract partial class TStrings : TPersistent, IEnumerable
 	{
 		protected int FUpdateCount;
-		string FDelimiter = ",";
-		string FQuoteChar = "\"";
+		char FDelimiter = ',';
+		char FQuoteChar = '"';
 		string FNameValueSeparator = "=";
 		bool FStrictDelimiter;
 
@@ -227,8 +228,8 @@ namespace Elrevia.Vcl
 		public object get_Objects(int Index) { return GetObject(Index); }
 		public void set_Objects(int Index, object Value) { PutObject(Index, Value); }
 
-		public string Delimiter { get { return FDelimiter; } set { FDelimiter = value; } }
-		public string QuoteChar { get { return FQuoteChar; } set { FQuoteChar = value; } }
+		public char Delimiter { get { return FDelimiter; } set { FDelimiter = value; } }
+		public char QuoteChar { get { return FQuoteChar; } set { FQuoteChar = value; } }
 		public string NameValueSeparator { get { return FNameValueSeparator; } set { FNameValueSeparator = value; } }
 		public bool StrictDelimiter { get { return FStrictDelimiter; } set { FStrictDelimiter = value; } }
 
@@ -380,8 +381,8 @@ namespace Elrevia.Vcl
 		{
 			get
 			{
-				char Q = FQuoteChar.Length > 0 ? FQuoteChar[0] : '"';
-				char D = FDelimiter.Length > 0 ? FDelimiter[0] : ',';
+				char Q = FQuoteChar;
+				char D = FDelimiter;
 				if (GetCount() == 1 && Get(0) == "") return Q.ToString() + Q;
 				var R = new StringBuilder();
 				for (int I = 0; I < GetCount(); I++)
@@ -397,8 +398,8 @@ namespace Elrevia.Vcl
 			}
 			set
 			{
-				char Q = FQuoteChar.Length > 0 ? FQuoteChar[0] : '"';
-				char D = FDelimiter.Length > 0 ? FDelimiter[0] : ',';
+				char Q = FQuoteChar;
+				char D = FDelimiter;
 				BeginUpdate();
 				try
 				{
@@ -440,14 +441,14 @@ namespace Elrevia.Vcl
 		{
 			get
 			{
-				string D = FDelimiter, Q = FQuoteChar; bool St = FStrictDelimiter;
-				FDelimiter = ","; FQuoteChar = "\""; FStrictDelimiter = false;
+				char D = FDelimiter, Q = FQuoteChar; bool St = FStrictDelimiter;
+				FDelimiter = ','; FQuoteChar = '"'; FStrictDelimiter = false;
 				try { return DelimitedText; } finally { FDelimiter = D; FQuoteChar = Q; FStrictDelimiter = St; }
 			}
 			set
 			{
-				string D = FDelimiter, Q = FQuoteChar; bool St = FStrictDelimiter;
-				FDelimiter = ","; FQuoteChar = "\""; FStrictDelimiter = false;
+				char D = FDelimiter, Q = FQuoteChar; bool St = FStrictDelimiter;
+				FDelimiter = ','; FQuoteChar = '"'; FStrictDelimiter = false;
 				try { DelimitedText = value; } finally { FDelimiter = D; FQuoteChar = Q; FStrictDelimiter = St; }
 			}
 		}
@@ -747,6 +748,7 @@ namespace Elrevia.Vcl
 			finally { EndUpdate(); }
 		}
 		public IEnumerator GetEnumerator() { return FItems.GetEnumerator(); }
+		public void Free() { Clear(); }
 	}
 
 	public enum TCollectionNotification { cnAdded, cnExtracting, cnDeleting }
@@ -768,18 +770,32 @@ namespace Elrevia.Vcl
 		protected internal override MarshalByRefObject GetOwner() { return FOwner; }
 	}
 
-	/// <summary>Filer base of TReader/TWriter (component streaming; the parts only pass them through).</summary>
+	public delegate void TReaderProc(TReader Reader);
+	public delegate void TWriterProc(TWriter Writer);
+	public delegate void TStreamProc(Stream Stream);
+
+	/// <summary>Filer base of TReader/TWriter: component property streaming over a stream.</summary>
 	public partial class TFiler
 	{
-		public delegate void TReaderProc(TReader Reader);
-		public delegate void TWriterProc(TWriter Writer);
-		public delegate void TStreamProc(Stream Stream);
+		protected readonly Stream FStream;
+		public MarshalByRefObject Ancestor;
+		public TFiler(Stream Stream) { FStream = Stream; }
+		public Stream Stream { get { return FStream; } }
 		public virtual void DefineProperty(string Name, TReaderProc ReadData, TWriterProc WriteData, bool HasData) { }
 		public virtual void DefineBinaryProperty(string Name, TStreamProc ReadData, TStreamProc WriteData, bool HasData) { }
-		public MarshalByRefObject Ancestor;
 	}
-	public partial class TReader : TFiler { }
-	public partial class TWriter : TFiler { }
+	/// <summary>Reads values written by TWriter.</summary>
+	public partial class TReader : TFiler
+	{
+		public TReader(Stream Stream) : base(Stream) { }
+		public string ReadString() { return new BinaryReader(FStream, Encoding.UTF8, true).ReadString(); }
+	}
+	/// <summary>Writes property values to the filer's stream.</summary>
+	public partial class TWriter : TFiler
+	{
+		public TWriter(Stream Stream) : base(Stream) { }
+		public void WriteString(string Value) { using (var W = new BinaryWriter(FStream, Encoding.UTF8, true)) W.Write(Value ?? ""); }
+	}
 }
 
 namespace Elrevia.Vcl
@@ -823,3 +839,4 @@ namespace Elrevia.Vcl
 		public IEnumerator GetEnumerator() { lock (FList) return new List<object>(FList).GetEnumerator(); }
 	}
 }
+

@@ -156,7 +156,7 @@ namespace Elrevia.Vcl
 			return L[Index];
 		}
 		public static int get_ComponentIndex(Component Self) { var O = Data(Self).Owner; return O == null ? -1 : Data(O).Components.IndexOf(Self); }
-		public static IEnumerator GetEnumerator(Component Self) { var L = Data(Self).Components; return (L == null ? new List<Component>() : new List<Component>(L)).GetEnumerator(); }
+		public static TComponentEnumerator GetEnumerator(Component Self) { return new TComponentEnumerator(Self); }
 
 		public static string GetName(Component Self) { return Self == null ? "" : Data(Self).Name; }
 		public static void SetName(Component Self, string NewName)
@@ -317,6 +317,25 @@ namespace Elrevia.Vcl
 		}
 		/// <summary>COM registration of a component class: nothing to register here.</summary>
 		public static void UpdateRegistry(object Self, bool Register, string ClassID, string ProgID) { }
+	}
+
+	/// <summary>TPersistent's methods for a component (a MarshalByRefObject that is no TPersistent).</summary>
+	public static partial class TPersistentHelper
+	{
+		/// <summary>Source assigns itself to Self (AssignTo), or the assignment is impossible.</summary>
+		public static void Assign(MarshalByRefObject Self, MarshalByRefObject Source)
+		{
+			if (Source is TPersistent) { ((TPersistent)Source).AssignTo(Self); return; }
+			if (Source is IPersistentOwner) { ((IPersistentOwner)Source).AssignTo(Self); return; }
+			if (Source is __n529e580687b6b2426e710764) { ((__n529e580687b6b2426e710764)Source).AssignTo(Self); return; }
+			AssignTo(Source, Self);
+		}
+		public static void AssignTo(MarshalByRefObject Self, MarshalByRefObject Dest)
+		{
+			throw new InvalidCastException(string.Format("Cannot assign a {0} to a {1}", Self == null ? "nil" : Self.GetType().Name, Dest == null ? "nil" : Dest.GetType().Name));
+		}
+		/// <summary>The designer of the root component: none outside the IDE.</summary>
+		public static IDesignerNotify GetRootDesigner(MarshalByRefObject Self) { return null; }
 	}
 
 	/// <summary>Delphi TComponent: a Component with owner, owned components, Name and Tag (through TComponentHelper).</summary>

@@ -226,3 +226,18 @@ namespace Elrevia.Vcl.Units
 		public static void __initializer() { }
 	}
 }
+
+namespace Elrevia.Vcl.Units
+{
+	public static partial class Classes
+	{
+		/// <summary>The IDE's hook for component registration; nil outside the IDE.</summary>
+		public static Action<string, Elrevia.Delphi.__na21253d601aa31a4612b438b[]> RegisterComponentsProc;
+
+		/// <summary>Registers components on a palette page (through RegisterComponentsProc, set by an IDE).</summary>
+		public static void RegisterComponents(string Page, Elrevia.Delphi.__na21253d601aa31a4612b438b[] ComponentClasses)
+		{
+			if (RegisterComponentsProc != null) RegisterComponentsProc(Page, ComponentClasses);
+		}
+	}
+}

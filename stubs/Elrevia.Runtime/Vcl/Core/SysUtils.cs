@@ -434,7 +434,7 @@ namespace Elrevia.Vcl.Units
 		public static string FormatDateTime(string Format, TDateTime D) { return FormatDateTime(Format, D, CurrentFormatSettings()); }
 
 		/// <summary>Delphi FormatDateTime: y yy yyyy, m mm mmm mmmm, d dd ddd dddd ddddd dddddd, h hh, n nn,
-		/// s ss, z zzz, t tt, c, am/pm, a/p, ampm, / :, "quoted" and 'quoted' text.</summary>
+		/// s ss, z zzz, t tt, c, am/pm, a/p, ampm, / :, "quoted" and 'quoted' text; m right after h (letters only count) is minutes.</summary>
 		public static string FormatDateTime(string Format, TDateTime D, TFormatSettings F)
 		{
 			if (string.IsNullOrEmpty(Format)) Format = "c";
@@ -500,7 +500,7 @@ namespace Elrevia.Vcl.Units
 					case ':': R.Append(F.TimeSeparator); break;
 					default: R.Append(C, N); break;
 				}
-				if (L != ' ' && L != 'h') LastWasHour = L == ':' ? LastWasHour : false;
+				if (char.IsLetter(C)) LastWasHour = false;
 				I += N;
 			}
 			return R.ToString();
@@ -584,17 +584,15 @@ namespace Elrevia.Vcl.Units
 			return R;
 		}
 
-		/// <summary>File handle table for FileCreate/FileOpen/FileClose.</summary>
-		static readonly Dictionary<int, FileStream> FHandles = new Dictionary<int, FileStream>();
-		static int FNextHandle = 1;
-		static int AddHandle(FileStream S) { lock (FHandles) { int H = FNextHandle++; FHandles[H] = S; return H; } }
-		public static int FileCreate(string FileName) { try { return AddHandle(new FileStream(FileName, FileMode.Create, FileAccess.ReadWrite, FileShare.Read)); } catch (Exception) { return -1; } }
-		public static int FileOpen(string FileName, int Mode)
+		/// <summary>A new file (a stream; nil when it cannot be created).</summary>
+		public static FileStream FileCreate(string FileName) { try { return new FileStream(FileName, FileMode.Create, FileAccess.ReadWrite, FileShare.Read); } catch (Exception) { return null; } }
+		/// <summary>An existing file opened with fmOpen*/fmShare* Mode (nil when it cannot be opened).</summary>
+		public static FileStream FileOpen(string FileName, int Mode)
 		{
 			FileAccess A = (Mode & 3) == fmOpenWrite ? FileAccess.Write : (Mode & 3) == fmOpenReadWrite ? FileAccess.ReadWrite : FileAccess.Read;
-			try { return AddHandle(new FileStream(FileName, FileMode.Open, A, FileShare.ReadWrite)); } catch (Exception) { return -1; }
+			try { return new FileStream(FileName, FileMode.Open, A, FileShare.ReadWrite); } catch (Exception) { return null; }
 		}
-		public static void FileClose(int Handle) { lock (FHandles) { FileStream S; if (FHandles.TryGetValue(Handle, out S)) { S.Dispose(); FHandles.Remove(Handle); } } }
+		public static void FileClose(FileStream Handle) { if (Handle != null) Handle.Dispose(); }
 
 		/// <summary>FindFirst: 0 and the first match in F, else an error code (18 = no more files).</summary>
 		public static int FindFirst(string Path, int Attr, ref Elrevia.Vcl.TSearchRec F)
@@ -659,5 +657,23 @@ namespace Elrevia.Vcl.Units
 		public static string GetEnvironmentVariable(string Name) { return Environment.GetEnvironmentVariable(Name) ?? ""; }
 		public static string SysErrorMessage(int ErrorCode) { return new global::System.ComponentModel.Win32Exception(ErrorCode).Message; }
 		public static void __initializer() { }
+	}
+}
+
+namespace Elrevia.Vcl
+{
+	/// <summary>Delphi's Exception constructors (CreateFmt, CreateHelp...) for a given exception class (class reference or Type).</summary>
+	public static partial class ExceptionHelper
+	{
+		static Exception Create(object AClass, string Msg)
+		{
+			Type T = AClass as Type ?? (AClass is Elrevia.Delphi.__na21253d601aa31a4612b438b ? ((Elrevia.Delphi.__na21253d601aa31a4612b438b)AClass).InstanceType : null) ?? typeof(Exception);
+			return (Exception)Activator.CreateInstance(T, Msg);
+		}
+		public static Exception CreateFmt(object AClass, string Msg, params object[] Args) { return Create(AClass, Elrevia.Vcl.Units.SysUtils.Format(Msg, Args)); }
+		public static Exception CreateHelp(object AClass, string Msg, int AHelpContext) { Exception E = Create(AClass, Msg); E.Data["HelpContext"] = AHelpContext; return E; }
+		public static Exception CreateFmtHelp(object AClass, string Msg, object[] Args, int AHelpContext) { return CreateHelp(AClass, Elrevia.Vcl.Units.SysUtils.Format(Msg, Args), AHelpContext); }
+		public static Exception CreateRes(object AClass, string Msg) { return Create(AClass, Msg); }
+		public static Exception CreateResFmt(object AClass, string Msg, params object[] Args) { return CreateFmt(AClass, Msg, Args); }
 	}
 }

@@ -8,6 +8,14 @@ namespace Elrevia.Vcl
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public partial class VariantAttribute : Attribute { }
 
+	/// <summary>Marks a value as an OLE enumeration.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public partial class TOleEnumAttribute : Attribute { }
+
+	/// <summary>Marks a value as a Windows handle (Delphi THandle).</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public partial class THandleAttribute : Attribute { }
+
 	/// <summary>Marks a string as a component name (Delphi TComponentName).</summary>
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public partial class TComponentNameAttribute : Attribute { }
@@ -19,7 +27,11 @@ namespace Elrevia.Vcl
 	/// <summary>Delphi's Variant helper: conversions and indexed access of variant arrays.</summary>
 	public static partial class VariantHelper
 	{
-		public static object op_Implicit(object Value) { return Value; }
+		/// <summary>A value as a Variant.</summary>
+		public static object op_Implicit(string Value) { return Value; }
+		public static object op_Implicit(int Value) { return Value; }
+		/// <summary>A Variant as a string (Null and Unassigned give '').</summary>
+		public static string op_Implicit(object Value) { return Elrevia.Vcl.Units.Variants.VarToStr(Value); }
 		public static object get_Items(object A, int[] Indices) { return ((Array)A).GetValue(Indices); }
 		public static void set_Items(object A, int[] Indices, object Value) { ((Array)A).SetValue(Value, Indices); }
 	}

@@ -126,6 +126,11 @@ namespace Elrevia.Vcl
 			FConnectEvents.Remove(Client);
 		}
 
+		/// <summary>RegisterClient / UnRegisterClient for the classes of a connection's own unit (Delphi's unit-wide access)
+		/// that live in another assembly than this class.</summary>
+		public void ConnectClient(object Client, TConnectChangeEvent Event) { RegisterClient(Client, Event); }
+		public void DisconnectClient(object Client) { UnRegisterClient(Client); }
+
 		/// <summary>Closes every data set of this connection.</summary>
 		protected internal void CloseDataSets()
 		{

@@ -108,3 +108,15 @@ namespace Elrevia.Vcl
 		public Exception OriginalException { get { return FOriginalException; } }
 	}
 }
+
+namespace Elrevia.Vcl
+{
+	/// <summary>Provider unit TPacketAttribute: an attribute a provider adds to its data packets.</summary>
+	[TUnitName("Elrevia.Vcl.Provider")]
+	public partial struct TPacketAttribute
+	{
+		public string Name;
+		public object Value;
+		public bool IncludeInDelta;
+	}
+}

@@ -30,6 +30,26 @@ namespace Elrevia.Vcl.Units
 			DatabaseError(SysUtils.Format(Message, Args), Component);
 		}
 
+		/// <summary>The field type of a variant type code (Variants.VarType).</summary>
+		public static TFieldType VarTypeToDataType(int VarType)
+		{
+			if ((VarType & Variants.varArray) != 0) return TFieldType.ftBlob;
+			switch (VarType & 0xFFF)
+			{
+				case Variants.varSmallint: case Variants.varShortInt: case Variants.varByte: return TFieldType.ftSmallint;
+				case Variants.varInteger: return TFieldType.ftInteger;
+				case Variants.varWord: return TFieldType.ftWord;
+				case Variants.varLongWord: case Variants.varInt64: return TFieldType.ftLargeint;
+				case Variants.varSingle: case Variants.varDouble: return TFieldType.ftFloat;
+				case Variants.varCurrency: return TFieldType.ftBCD;
+				case Variants.varDate: return TFieldType.ftDateTime;
+				case Variants.varBoolean: return TFieldType.ftBoolean;
+				case Variants.varOleStr: case Variants.varString: return TFieldType.ftWideString;
+				case Variants.varVariant: return TFieldType.ftVariant;
+				default: return TFieldType.ftUnknown;
+			}
+		}
+
 		/// <summary>Returns the field name that starts at 1-based Pos in a ';'-separated list and moves Pos past it.</summary>
 		public static string ExtractFieldName(string Fields, ref int Pos)
 		{
@@ -90,7 +110,10 @@ namespace Elrevia.Vcl.Units
 		public const string SLookupInfoError = "Lookup information for field '%s' is incomplete";
 		public const string SDataSetOpenInvalid = "Cannot perform this operation on an open dataset";
 	}
+}
 
+namespace Elrevia.Vcl
+{
 	/// <summary>DBPlatform: copying between managed arrays and the unmanaged value and record buffers.</summary>
 	public sealed partial class DBPlatform
 	{
@@ -100,6 +123,15 @@ namespace Elrevia.Vcl.Units
 			public static void Free(IntPtr Buffer) { if (Buffer != IntPtr.Zero) Marshal.FreeHGlobal(Buffer); }
 			public static void Copy(byte[] Source, int StartIndex, IntPtr Dest, int Length) { if (Length > 0) Marshal.Copy(Source, StartIndex, Dest, Length); }
 			public static void Copy(IntPtr Source, byte[] Dest, int StartIndex, int Length) { if (Length > 0) Marshal.Copy(Source, Dest, StartIndex, Length); }
+			/// <summary>Writes a .NET value into Buffer in the native layout of the field (false for null).</summary>
+			public static bool PutValue(TField Field, object Value, IntPtr Buffer)
+			{
+				if (Value == null || Value is DBNull) return false;
+				if (Buffer == IntPtr.Zero) return true;
+				byte[] B = Field.WriteNative(Value);
+				Marshal.Copy(B, 0, Buffer, B.Length);
+				return true;
+			}
 			internal static void Fill(IntPtr P, byte B, int Length) { for (int I = 0; I < Length; I++) Marshal.WriteByte(P, I, B); }
 		}
 
@@ -120,6 +152,23 @@ namespace Elrevia.Vcl.Units
 		public static partial class TPlatformPSResult
 		{
 			public static void SetPSResult(ref object PSResult, object DataSet) { PSResult = DataSet; }
+		}
+	}
+}
+
+namespace Elrevia.Vcl.Units
+{
+	/// <summary>The DBByteBuffer unit: a growable byte buffer values are written into.</summary>
+	public sealed partial class DBByteBuffer
+	{
+		public partial class TDBByteBuffer
+		{
+			internal byte[] FBytes;
+			public TDBByteBuffer(int Size) { FBytes = new byte[global::System.Math.Max(Size, 0)]; }
+			public byte[] GetBytes() { return FBytes; }
+			public void SetBytes(byte[] Value) { FBytes = Value ?? new byte[0]; }
+			public int Length { get { return FBytes.Length; } }
+			public void Free() { }
 		}
 	}
 }

@@ -516,6 +516,14 @@ namespace Elrevia.Vcl
 			if (B != null && B.Length > 0) Marshal.Copy(B, 0, Buffer, B.Length);
 		}
 
+		/// <summary>Writes the value into the byte buffer in its native layout.</summary>
+		public void GetData(DBByteBuffer.TDBByteBuffer Buffer)
+		{
+			byte[] B = GetNativeBytes();
+			if (B.Length > Buffer.FBytes.Length) Array.Resize(ref Buffer.FBytes, B.Length);
+			Array.Copy(B, Buffer.FBytes, B.Length);
+		}
+
 		internal byte[] GetNativeBytes()
 		{
 			if (FNull) return new byte[0];
@@ -604,11 +612,19 @@ namespace Elrevia.Vcl
 	[TUnitName("Elrevia.Vcl.Db")]
 	public partial class TParams : TCollection
 	{
+		protected internal bool Disposed_;
 		internal MarshalByRefObject FOwner;
 		public TParams() : base(typeof(TParam)) { }
 		public TParams(MarshalByRefObject Owner) : base(typeof(TParam)) { FOwner = Owner; }
 		protected TParams(MarshalByRefObject Owner, Type ItemClass) : base(ItemClass) { FOwner = Owner; }
 		protected internal override MarshalByRefObject GetOwner() { return FOwner; }
+		public MarshalByRefObject Owner() { return FOwner; }
+
+		public virtual void Destroy()
+		{
+			if (!Disposed_) { Clear(); Disposed_ = true; }
+		}
+		public void Free() { Destroy(); }
 
 		public new TParam get_Items(int Index) { return (TParam)base.get_Items(Index); }
 		public void set_Items(int Index, TParam Value) { base.set_Items(Index, Value); }

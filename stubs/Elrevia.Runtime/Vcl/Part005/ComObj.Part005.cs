@@ -270,3 +270,10 @@ namespace Elrevia.Vcl.Units
 		}
 	}
 }
+
+namespace Elrevia.Vcl
+{
+	/// <summary>Marks an object parameter, result or property as a Delphi OleVariant.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public partial class OleVariantAttribute : Attribute { }
+}

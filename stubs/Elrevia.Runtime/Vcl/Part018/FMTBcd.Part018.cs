@@ -17,3 +17,11 @@ namespace Elrevia.Delphi
 		public long ToOACurrency() { return decimal.ToOACurrency(Value); }
 	}
 }
+
+namespace Elrevia.Vcl
+{
+	public partial struct TBcd
+	{
+		public static explicit operator Elrevia.Delphi.Currency(TBcd Bcd) { return new Elrevia.Delphi.Currency(Units.FMTBcd.BcdToDecimal(Bcd)); }
+	}
+}

@@ -1,6 +1,6 @@
 // Replacement of the VCL's hidden utility windows (WinUtils.AllocateHWnd/DeallocateHWnd) and of Windows.PostMessage /
-// DefWindowProc for them: a window is a method plus the synchronization context of the thread that made it; a
-// posted message runs there when that thread pumps messages (Application.ProcessMessages / DoEvents).
+// DefWindowProc for them: a window is a method plus a WinForms synchronization context of the thread that made it;
+// a posted message runs on that thread when it pumps messages (Application.ProcessMessages / DoEvents).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -21,12 +21,9 @@ namespace Elrevia.Vcl.Units
 
 		public static IntPtr AllocateHWnd(TWndMethod Method)
 		{
-			HiddenWindow W = new HiddenWindow { Method = Method, Context = SynchronizationContext.Current };
+			HiddenWindow W = new HiddenWindow { Method = Method, Context = SynchronizationContext.Current as WindowsFormsSynchronizationContext };
 			if (W.Context == null)
-			{
 				W.Context = new WindowsFormsSynchronizationContext();
-				SynchronizationContext.SetSynchronizationContext(W.Context);
-			}
 			IntPtr H = (IntPtr)Interlocked.Increment(ref LastHandle);
 			lock (Windows_)
 				Windows_[H] = W;

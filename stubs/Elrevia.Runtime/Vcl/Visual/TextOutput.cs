@@ -1,7 +1,6 @@
 // Replacement of the pieces of the Delphi System unit that ControlWrapperAppVCL (002) names: the text file
-// Output (TextOutput), its I/O check, AnsiChar, and the conversion of a byte buffer to a string.
+// Output (TextOutput) and AnsiChar.
 using System;
-using System.Text;
 
 namespace Elrevia.Delphi
 {
@@ -36,18 +35,3 @@ namespace Elrevia.Delphi
 	}
 }
 
-namespace Elrevia.Delphi.Units
-{
-	public static partial class System
-	{
-		/// <summary>The I/O check after a Write to a text file: TextOutput raises its own errors, nothing is left to check.</summary>
-		public static void __n59b97438b7f5db8dad1b3afd() { }
-
-		/// <summary>The ANSI string held in Count bytes of Bytes from Index, up to its first NUL (as a PAnsiChar).</summary>
-		public static string __n73da830b7c8836a592fc22e9(byte[] Bytes, int Index, int Count)
-		{
-			int End = Array.IndexOf(Bytes, (byte)0, Index, Count);
-			return Encoding.Default.GetString(Bytes, Index, (End < 0 ? Index + Count : End) - Index);
-		}
-	}
-}

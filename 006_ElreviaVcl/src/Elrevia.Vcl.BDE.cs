@@ -25,7 +25,7 @@ public struct TServerDesc {
 }
 
 [TUnitNameAttribute("Elrevia.Vcl.DBTables")]
-public class TStoredProc : TDBDataSet {
+public partial class TStoredProc : TDBDataSet {
   internal String FProcName;
   internal TParams FParams;
   internal BDESPParamDesc[] FParamDescs;
@@ -403,7 +403,7 @@ public class TStoredProc : TDBDataSet {
             // buffer. With FRecBufSize 100, parameter 0 reads its status at offset 98 and
             // parameter 1 at offset 96. A status of -1 gives a Null value. A status of -2 raises a
             // truncation error that names the parameter.
-            IntPtr StatusPtr = (IntPtr)(FRecordBuffer.ToInt32() + FRecBufSize - 2 * (L + 1));
+            IntPtr StatusPtr = (IntPtr)(FRecordBuffer.ToInt64() + FRecBufSize - 2 * (L + 1));
             Int16 Status = Marshal.ReadInt16(StatusPtr);
             if (Status == -1) ParamObj . Value = Elrevia.Vcl.Units.Variants.Null();
             else if (Status == -2) Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.BDEConst), "Elrevia.Vcl.BDEConst:STruncationError"), new System.Object[]{ParamObj . Name}, (Component)null);
@@ -414,8 +414,8 @@ public class TStoredProc : TDBDataSet {
         // The pointer advances for every parameter, including input-only ones, so the offsets stay
         // aligned with the buffer layout. String and fixed-char values always take 255 bytes;
         // every other type takes its parameter data size.
-        if ((ParamObj.DataType == TFieldType.ftString) || (ParamObj.DataType == TFieldType.ftFixedChar)) ValuePtr = (IntPtr)(ValuePtr.ToInt32() + 255);
-        else  ValuePtr = (IntPtr)(ValuePtr.ToInt32() + DBTables.GetParamDataSize(Params [(int)(L)]));
+        if ((ParamObj.DataType == TFieldType.ftString) || (ParamObj.DataType == TFieldType.ftFixedChar)) ValuePtr = (IntPtr)(ValuePtr.ToInt64() + 255);
+        else  ValuePtr = (IntPtr)(ValuePtr.ToInt64() + DBTables.GetParamDataSize(Params [(int)(L)]));
       }
     }
   }

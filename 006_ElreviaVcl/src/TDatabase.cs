@@ -12,7 +12,7 @@ namespace Elrevia.Vcl
     /// Class TDatabase defined in Elrevia.Vcl.DBTables.pas
     /// </summary>
     [Elrevia.Delphi.TUnitName("Elrevia.Vcl.DBTables")]
-    public class TDatabase : TCustomConnection
+    public partial class TDatabase : TCustomConnection
     {
 
         #region Constants

@@ -13,7 +13,7 @@ using Elrevia.Vcl.Units;
 namespace Elrevia.Vcl
 {
       [TUnitName("Elrevia.Vcl.DBTables")]
-      public class TQuery : TDBDataSet
+      public partial class TQuery : TDBDataSet
       {
         private const int csReading = 2;
 

@@ -56,13 +56,6 @@ namespace Elrevia.Vcl.Units
 	public sealed partial class IBHeader
 	{
 		public const int ISC_STATUS_LENGTH = 20;
-		public const int isc_arg_end = 0;
-		public const int isc_arg_gds = 1;
-		public const int isc_arg_string = 2;
-		public const int isc_arg_cstring = 3;
-		public const int isc_arg_number = 4;
-		public const int isc_arg_interpreted = 5;
-		public const int isc_arg_sql_state = 19;
 		public const int isc_dpb_version1 = 1;
 		public const int isc_dpb_user_name = 28;
 		public const int isc_dpb_password = 29;
@@ -70,17 +63,9 @@ namespace Elrevia.Vcl.Units
 		public const int isc_dpb_sql_role_name = 60;
 		public const int isc_dpb_sql_dialect = 63;
 		public const int isc_tpb_version3 = 3;
-		public const int isc_tpb_concurrency = 2;
-		public const int isc_tpb_read_committed = 15;
-		public const int isc_tpb_rec_version = 17;
-		public const int isc_tpb_nowait = 7;
-		public const int isc_tpb_wait = 6;
-		public const int isc_tpb_write = 9;
-		public const int isc_tpb_read = 8;
 		public const int isc_spb_version = 2;
 		public const int isc_spb_current_version = 2;
 		public const int isc_info_end = 1;
-		public const int isc_info_truncated = 2;
 		public const int isc_info_sql_stmt_type = 21;
 		public const int isc_info_sql_get_plan = 22;
 		public const int isc_info_sql_records = 23;
@@ -91,19 +76,11 @@ namespace Elrevia.Vcl.Units
 		public const int isc_info_ods_version = 32;
 		public const int isc_info_ods_minor_version = 33;
 		public const int isc_info_db_sql_dialect = 62;
-		public const int isc_info_svc_timeout = 64;
-		public const int isc_info_svc_to_eof = 63;
 		public const int isc_segment = 335544366;
 		public const int isc_segstr_eof = 335544367;
-		public const int isc_login = 335544472;
 		public const int DSQL_close = 1;
 		public const int DSQL_drop = 2;
 		public const int SQLDA_VERSION1 = 1;
-		public const int isc_bpb_version1 = 1;
-		public const int isc_blob_text = 1;
-		public const int isc_info_blob_total_length = 6;
-		public const int isc_info_blob_max_segment = 5;
-		public const int isc_info_blob_num_segments = 4;
 
 		static IBHeader() { }
 	}
@@ -124,7 +101,6 @@ namespace Elrevia.Vcl.Units
 	public sealed partial class IBXConst
 	{
 		public const string SIB75feature = "%s is an InterBase 7.5 function. Please upgrade to InterBase 7.5 to use this functonality";
-		public const string SIBDatabaseEditor = "Da&tabase Editor ...";
 		public const string SInterBaseMissing = "InterBase library %s not found in the path. Please install InterBase to use this functionality";
 		public const string SUnknownError = "Unknown error";
 		public const string SNotSupported = "Unsupported feature";
@@ -167,7 +143,6 @@ namespace Elrevia.Vcl.Units
 		public const string SOutputParsingError = "Unexpected Output buffer value";
 		public const string SFieldSizeMismatch = "Size Mismatch - Field %s size is too small for data";
 		public const string SUserNameExpected = "A user name that is a valid SQL identifier is expected";
-		public const string SCannotUpdateDelete = "Cannot update or delete a record that was not read from the server";
 
 		static IBXConst() { }
 	}
@@ -181,11 +156,6 @@ namespace Elrevia.Vcl.Units
 		public static int Min(int n1, int n2)
 		{
 			return n1 < n2 ? n1 : n2;
-		}
-
-		public static int Max(int n1, int n2)
-		{
-			return n1 > n2 ? n1 : n2;
 		}
 
 		/// <summary>Dialect 1 has no quoted identifiers: the name is upper-cased instead.</summary>

@@ -84,7 +84,6 @@ namespace Elrevia.Vcl
 		/// <summary>Whether a data set streamed as active may connect the database while loading.</summary>
 		public bool AllowStreamedConnected { get { return FAllowStreamedConnected; } set { FAllowStreamedConnected = value; } }
 		public int SQLDialect { get { return FSQLDialect; } set { FSQLDialect = value; } }
-		public int DBSQLDialect { get { return FDBSQLDialect; } }
 
 		public bool Connected
 		{
@@ -134,11 +133,6 @@ namespace Elrevia.Vcl
 		{
 			if (Connected)
 				IB.IBError(TIBClientError.ibxeDatabaseOpen, new object[] { null });
-		}
-
-		public bool TestConnected()
-		{
-			return Connected;
 		}
 
 		/// <summary>The DPB from Params (user_name, password, lc_ctype, sql_role_name).</summary>
@@ -382,9 +376,6 @@ namespace Elrevia.Vcl
 		public bool Active { get { return InTransaction; } set { if (value && !InTransaction) StartTransaction(); else if (!value && InTransaction) Rollback(); } }
 		public TStrings Params { get { return FParams; } set { FParams.Assign(value); } }
 		public TIBTransactionAction DefaultAction { get { return FDefaultAction; } set { FDefaultAction = value; } }
-		public TAutoStopAction AutoStopAction { get { return FAutoStopAction; } set { FAutoStopAction = value; } }
-		public bool AllowAutoStart { get { return FAllowAutoStart; } set { FAllowAutoStart = value; } }
-		public int DatabaseCount { get { return FDatabases.Count; } }
 
 		public TIBDatabase DefaultDatabase
 		{

@@ -128,7 +128,6 @@ namespace Elrevia.Vcl
 		public bool Prepared { get { return FPrepared; } }
 		public bool Open { get { return FOpen; } }
 		public bool Eof { get { return FEOF; } }
-		public bool Bof { get { return FBOF; } }
 		public int RecordCount { get { return FRecordCount; } }
 		public TIBSQLTypes SQLType { get { return FSQLType; } }
 		public bool GoToFirstRecordOnExecute { get { return FGoToFirstRecordOnExecute; } set { FGoToFirstRecordOnExecute = value; } }
@@ -146,7 +145,6 @@ namespace Elrevia.Vcl
 		}
 
 		public TIBXSQLDA Current() { return FSQLRecord; }
-		public TIBXSQLVAR get_Fields(int Idx) { return FSQLRecord[Idx]; }
 		public int FieldCount { get { return FSQLRecord.Count; } }
 
 		public int get_FieldIndex(string FieldName)
@@ -161,11 +159,6 @@ namespace Elrevia.Vcl
 			if (V == null)
 				IB.IBError(TIBClientError.ibxeFieldNotFound, new object[] { FieldName });
 			return V;
-		}
-
-		public TIBXSQLVAR ParamByName(string Idx)
-		{
-			return Params.ByName(Idx);
 		}
 
 		internal void CheckClosed()
@@ -422,12 +415,6 @@ namespace Elrevia.Vcl
 				FSQLRecord.FreeData();
 				FSQLRecord.FXSQLVARs.Clear();
 			}
-		}
-
-		public void Unprepare()
-		{
-			CheckClosed();
-			FreeHandle();
 		}
 
 		/// <summary>Rows touched by the last insert, update or delete (select: rows fetched).</summary>

@@ -28,9 +28,6 @@ namespace Elrevia.Vcl
 		internal TTraceFlags FTraceFlags = (TTraceFlags)0x3FF;
 		internal bool FEnabled = true;
 
-		public TTraceFlags TraceFlags { get { return FTraceFlags; } set { FTraceFlags = value; } }
-		public bool Enabled { get { return FEnabled; } set { FEnabled = value; } }
-
 		public void RegisterMonitor(TIBCustomSQLMonitor SQLMonitor)
 		{
 			lock (FMonitors)
@@ -159,9 +156,5 @@ namespace Elrevia.Vcl.Units
 				FMonitorHook = new TIBSQLMonitorHook();
 			return FMonitorHook;
 		}
-
-		public static void EnableMonitoring() { MonitorHook().Enabled = true; }
-		public static void DisableMonitoring() { MonitorHook().Enabled = false; }
-		public static bool MonitoringEnabled() { return MonitorHook().Enabled; }
 	}
 }

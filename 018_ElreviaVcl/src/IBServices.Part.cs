@@ -312,6 +312,23 @@ namespace Elrevia.Vcl
 			IBSQLMonitor.MonitorHook().ServiceStart(this);
 		}
 
+		/// <summary>Whether the last started action still runs on the server (isc_info_svc_running).</summary>
+		public bool IsServiceRunning
+		{
+			get
+			{
+				ServiceQueryParams = ((char)67).ToString();
+				InternalServiceQuery();
+				if (Marshal.ReadByte(OutputBuffer) != 67)
+					IB.IBError(TIBClientError.ibxeOutputParsingError, new object[] { null });
+				bool Result = Marshal.ReadInt32(OutputBuffer, 1) == 1;
+				if (Marshal.ReadByte(OutputBuffer, 5) != IBHeader.isc_info_end)
+					IB.IBError(TIBClientError.ibxeOutputParsingError, new object[] { null });
+				ServiceQueryParams = "";
+				return Result;
+			}
+		}
+
 		public void ServiceStart()
 		{
 			CheckActive();

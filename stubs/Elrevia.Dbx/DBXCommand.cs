@@ -192,7 +192,6 @@ namespace Elrevia.Data
 		public TDBXReader GetNextReader() { return null; }
 
 		public void Dispose() { }
-		public void Free() { }
 	}
 
 	/// <summary>TDBXReader: the rows a command returned, read forward.</summary>
@@ -333,7 +332,6 @@ namespace Elrevia.Data
 
 		public void Close() { FClosed = true; }
 		public void Dispose() { Close(); }
-		public void Free() { Close(); }
 	}
 
 	/// <summary>TDBXByteReader: the current row's values as bytes in the dbExpress layouts.</summary>

@@ -58,7 +58,6 @@ namespace Elrevia.Data
 		internal int FErrorCode;
 		public TDBXError(int AErrorCode, string AMessage, Exception Inner = null) : base(AMessage, Inner) { FErrorCode = AErrorCode; }
 		public int ErrorCode { get { return FErrorCode; } }
-		public void Free() { }
 	}
 
 	/// <summary>Transaction isolation levels (TDBXIsolations).</summary>
@@ -81,7 +80,6 @@ namespace Elrevia.Data
 		public void set_Values(string Name, string Value) { FList.set_Values(Name, Value); }
 		public TStrings Properties { get { return FList; } }
 		public TDBXProperties Clone() { TDBXProperties R = new TDBXProperties(); R.FList.Assign(FList); return R; }
-		public void Free() { }
 	}
 
 	/// <summary>TDBXConnectionFactory: opens connections from named connections (dbxconnections.ini) or from properties.</summary>
@@ -108,7 +106,6 @@ namespace Elrevia.Data
 
 		public virtual void Open() { }
 		public virtual void Close() { }
-		public void Free() { Close(); }
 
 		public virtual TDBXProperties GetConnectionProperties(string Name)
 		{
@@ -196,7 +193,6 @@ namespace Elrevia.Data
 		public TDBXTransaction(TDBXConnection Connection, DbTransaction Transaction, int Isolation) { FConnection = Connection; FTransaction = Transaction; FIsolation = Isolation; }
 		public TDBXConnection Connection { get { return FConnection; } }
 		public int IsolationLevel { get { return FIsolation; } }
-		public void Free() { }
 	}
 
 	/// <summary>TDBXConnection: an open database connection.</summary>
@@ -334,7 +330,6 @@ namespace Elrevia.Data
 		}
 
 		public void Dispose() { Close(); }
-		public void Free() { Close(); }
 	}
 
 	/// <summary>TDBXConnectionEx: the connection with its product name and version.</summary>
@@ -355,7 +350,6 @@ namespace Elrevia.Data
 		public long Size, Precision;
 		public int Scale;
 		public bool Nullable = true, ReadOnly;
-		public void Free() { }
 	}
 
 	public partial class TDBXValueTypeEx : TDBXValueType
@@ -453,5 +447,21 @@ namespace Elrevia.Data
 		public void SetParameter(int Index, TDBXParameter Parameter) { while (FList.Count <= Index) FList.Add(null); FList[Index] = Parameter; }
 		public void AddParameter(TDBXParameter Parameter) { FList.Add(Parameter); }
 		public void ClearParameters() { FList.Clear(); }
+	}
+}
+
+namespace Elrevia.Data
+{
+	/// <summary>Free of the DBX objects: like Delphi's TObject.Free it accepts nil.</summary>
+	public static class TDBXObjectHelper
+	{
+		public static void Free(this TDBXReader Self) { if (Self != null) Self.Close(); }
+		public static void Free(this TDBXCommand Self) { if (Self != null) Self.Dispose(); }
+		public static void Free(this TDBXConnection Self) { if (Self != null) Self.Close(); }
+		public static void Free(this TDBXConnectionFactory Self) { if (Self != null) Self.Close(); }
+		public static void Free(this TDBXTransaction Self) { }
+		public static void Free(this TDBXError Self) { }
+		public static void Free(this TDBXProperties Self) { }
+		public static void Free(this TDBXValueType Self) { }
 	}
 }

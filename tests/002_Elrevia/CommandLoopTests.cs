@@ -17,7 +17,10 @@ namespace ControlWrapperAppVCL.Tests
 				UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
 			};
 			Info.EnvironmentVariables["MONO_IOMAP"] = "all";
-			return Process.Start(Info);
+			Process P = Process.Start(Info);
+			// A program that stops answering is ended, so the reads below fail instead of hanging.
+			System.Threading.Tasks.Task.Delay(60000).ContinueWith(T => { try { P.Kill(); } catch (Exception) { } });
+			return P;
 		}
 
 		static string ReadUntil(Process P, string Start)

@@ -53,18 +53,14 @@ namespace AuditConversionDanUnit.Tests
 			TMvUtil.SetGridCell(Grid, "name", 2, "Leasing");
 			TMvUtil.SetGridCell(Grid, "date", 2, new Elrevia.Delphi.TDateTime(new DateTime(2024, 12, 31)));
 
-			IXMLDocument Doc = new TXMLDocument((System.ComponentModel.Component)null);
-			Doc.SetActive(true);
-			Doc.SetDocumentElement(Doc.CreateElement("audit", ""));
-			Manager.ToXmlElement(Doc.GetDocumentElement());
-			string Xml = "";
-			Doc.SaveToXML(ref Xml);
-
-			IXMLDocument Read = new TXMLDocument((System.ComponentModel.Component)null);
-			Read.LoadFromXML(Xml);
-			Read.SetActive(true);
+			TMemoryStream Stream = new TMemoryStream();
+			Manager.SaveToStream("2024.1", Stream, null);
+			Stream.Position = 0;
 			TModelManager Loaded = new TModelManager(null);
-			Loaded.LoadFromXmlElement(Read.GetDocumentElement().GetChildNodes().FindNode("md"), "1.01");
+			string LoadedAppVersion = null;
+			Loaded.OnManagerLoaded = (Sender, AppVersion, FileAppVersion) => LoadedAppVersion = FileAppVersion;
+			Loaded.LoadFromStream("2025.1", Stream);
+			Assert.Equal("2024.1", LoadedAppVersion);
 
 			ModelNode C = Loaded.GetModelWithAddress("/root/years[1]/" + TMvCompanyInfoModel.cCompanyInfoModel);
 			Assert.IsType<TMvCompanyInfoModel>(C);
@@ -181,11 +177,12 @@ namespace AuditConversionDanUnit.Tests
 		[Fact]
 		public void ReadingXmlThatNamesAnUnknownModelClassFails()
 		{
-			IXMLDocument Doc = new TXMLDocument((System.ComponentModel.Component)null);
-			Doc.LoadFromXML("<audit><md><cs>TNoSuchModel</cs><id>root</id></md></audit>");
-			Doc.SetActive(true);
+			TMemoryStream Stream = new TMemoryStream();
+			byte[] Xml = System.Text.Encoding.UTF8.GetBytes("<mv-model><metadata><file-version>1.01</file-version></metadata><md><cs>TNoSuchModel</cs><id>root</id></md></mv-model>");
+			Stream.Write(Xml, 0, Xml.Length);
+			Stream.Position = 0;
 			TModelManager Manager = new TModelManager(null);
-			Assert.Throws<InvalidOperationException>(() => Manager.LoadFromXmlElement(Doc.GetDocumentElement().GetChildNodes().FindNode("md"), "1.01"));
+			Assert.Throws<InvalidOperationException>(() => Manager.LoadFromStream("", Stream));
 		}
 	}
 }

@@ -4,7 +4,8 @@ using Xunit;
 
 namespace Tests018
 {
-	public class DataSetTests : IClassFixture<FirebirdFixture>
+	[Collection("Firebird")]
+	public class DataSetTests
 	{
 		readonly FirebirdFixture F;
 		public DataSetTests(FirebirdFixture Fixture) { F = Fixture; }

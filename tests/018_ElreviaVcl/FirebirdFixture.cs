@@ -3,6 +3,11 @@ using Elrevia.Vcl;
 
 namespace Tests018
 {
+	/// <summary>The tests share one fixture and run one after another (DDL and the security database don't mix
+	/// with parallel runs).</summary>
+	[Xunit.CollectionDefinition("Firebird")]
+	public class FirebirdCollection : Xunit.ICollectionFixture<FirebirdFixture> { }
+
 	/// <summary>The Firebird test database of .ci/setup-firebird.sh; IBTEST_DATABASE / IBTEST_USER / IBTEST_PASSWORD
 	/// override it. Each run gets a fresh table of three rows.</summary>
 	public sealed class FirebirdFixture : IDisposable
@@ -11,7 +16,7 @@ namespace Tests018
 		public static readonly string Server = DatabaseName.Substring(0, Math.Max(0, DatabaseName.IndexOf(':')));
 		public static readonly string User = Environment.GetEnvironmentVariable("IBTEST_USER") ?? "SYSDBA";
 		public static readonly string Password = Environment.GetEnvironmentVariable("IBTEST_PASSWORD") ?? "masterkey";
-		public readonly string Table = "IBX_T" + DateTime.Now.Ticks.ToString().Substring(8);
+		public readonly string Table = "IBX_T" + Guid.NewGuid().ToString("N").Substring(0, 12).ToUpperInvariant();
 		public readonly TIBDatabase Database;
 		public readonly TIBTransaction Transaction;
 

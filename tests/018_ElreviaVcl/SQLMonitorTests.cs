@@ -6,7 +6,8 @@ using Xunit;
 
 namespace Tests018
 {
-	public class SQLMonitorTests : IClassFixture<FirebirdFixture>
+	[Collection("Firebird")]
+	public class SQLMonitorTests
 	{
 		readonly FirebirdFixture F;
 		public SQLMonitorTests(FirebirdFixture Fixture) { F = Fixture; }

@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Tests018
 {
+	[Collection("Firebird")]
 	public class SecurityServiceTests
 	{
 		static TIBSecurityService NewService()
@@ -17,6 +18,13 @@ namespace Tests018
 			S.LoginPrompt = false;
 			S.Active = true;
 			return S;
+		}
+
+		/// <summary>An action runs on the server after it starts; the next one waits for it.</summary>
+		static void Wait(TIBSecurityService S)
+		{
+			while (S.IsServiceRunning)
+				System.Threading.Thread.Sleep(10);
 		}
 
 		static TUserInfo Find(TIBSecurityService S, string Name)
@@ -36,17 +44,20 @@ namespace Tests018
 				S.Password = "secret";
 				S.FirstName = "First";
 				S.AddUser();
+				Wait(S);
 				Assert.Equal("First", Find(S, Name).FirstName);
 
 				S.UserName = Name;
 				S.LastName = "Last";
 				S.ModifyUser();
+				Wait(S);
 				TUserInfo U = Find(S, Name);
 				Assert.Equal("Last", U.LastName);
 				Assert.Equal("First", U.FirstName);
 
 				S.UserName = Name;
 				S.DeleteUser();
+				Wait(S);
 				Assert.Null(Find(S, Name));
 			}
 			finally

@@ -83,7 +83,6 @@ namespace MvEndlessControlUnit
 		internal string FAddress = "";
 		internal TEndlessColumns FColumns;
 		internal static readonly TRegisteredEndlessColumnHandlers FHandlers = new TRegisteredEndlessColumnHandlers();
-		public TColor ColorOddRow, ColorEvenRow, ColorActiveRow, ColorActiveCell;
 
 		static TMvEndless()
 		{

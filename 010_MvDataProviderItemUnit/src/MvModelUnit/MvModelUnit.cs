@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
@@ -381,6 +382,12 @@ namespace MvModelUnit
 		{
 			RemoveModel(Model);
 			return Model;
+		}
+
+		/// <summary>Takes all children out (destroying them when FreeModels).</summary>
+		public void RemoveModels(bool FreeModels)
+		{
+			for (int I = FModels.Count - 1; I >= 0; I--) DeleteModel(I, FreeModels);
 		}
 
 		public void DeleteAllModels()
@@ -1106,7 +1113,7 @@ namespace MvModelUnit
 				if (FModels.TryGetValue(ClassName ?? "", out R)) return R;
 				foreach (Assembly A in AppDomain.CurrentDomain.GetAssemblies())
 				{
-					if (FScanned.Contains(A)) continue;
+					if (A.IsDynamic || FScanned.Contains(A)) continue;
 					FScanned.Add(A);
 					Type[] Types;
 					try { Types = A.GetTypes(); }
@@ -1230,17 +1237,57 @@ namespace MvModelUnit
 			return M;
 		}
 
-		/// <summary>Writes the whole tree under ParentElement.</summary>
-		public IXMLNode ToXmlElement(IXMLNode ParentElement, TWriteXmlParam Param = null)
+		/// <summary>The version of the stream format SaveToStream writes (the file version of the models read back).</summary>
+		public const string cFileVersion = "1.01";
+
+		/// <summary>
+		/// Writes the tree to Stream as an XML document: a "metadata" element (the application's version and the
+		/// file version), then the root model's "md" element.
+		/// </summary>
+		public void SaveToStream([In] string AppVersion, Stream Stream, TWriteXmlParam Param)
 		{
-			return FModel.ToXmlElement(ParentElement, Param);
+			IXMLDocument Doc = new TXMLDocument((Component)null);
+			Doc.SetActive(true);
+			Doc.SetEncoding("UTF-8");
+			Doc.SetDocumentElement(Doc.CreateElement("mv-model", ""));
+			IXMLNode Meta = Doc.GetDocumentElement().AddChild("metadata");
+			Meta.AddChild("app-version").SetText(AppVersion ?? "");
+			Meta.AddChild("file-version").SetText(cFileVersion);
+			if (FModel != null) FModel.ToXmlElement(Doc.GetDocumentElement(), Param);
+			Doc.SaveToStream(Stream);
 		}
 
-		/// <summary>Makes the tree read from its "md" element the manager's model, and calls OnManagerLoaded.</summary>
-		public void LoadFromXmlElement(IXMLNode ModelElement, [In] string FileVersion, [In] string AppVersion = "", [In] string FileAppVersion = "")
+		/// <summary>
+		/// Reads a tree written by SaveToStream (from the stream's position) and returns it; FileAppVersion is the
+		/// application version the stream was written with. The manager's model is not changed.
+		/// </summary>
+		public ModelNode LoadModel([In] string AppVersion, Stream Stream, ref string FileAppVersion)
 		{
-			Model = ModelNode.CreateFromElement(ModelElement, FileVersion, default(ModelNode.OptionalModelFlag));
+			IXMLDocument Doc = new TXMLDocument((Component)null);
+			Doc.LoadFromStream(Stream, TXMLEncodingType.xetUnknown);
+			Doc.SetActive(true);
+			IXMLNode Root = Doc.GetDocumentElement();
+			IXMLNode Meta = Root.GetChildNodes().FindNode("metadata");
+			FileAppVersion = ModelNode.ChildText(Meta, "app-version");
+			string FileVersion = ModelNode.ChildText(Meta, "file-version");
+			IXMLNode E = Root.GetChildNodes().FindNode("md");
+			if (E == null) throw new InvalidOperationException("The stream holds no model");
+			return ModelNode.CreateFromElement(E, FileVersion, default(ModelNode.OptionalModelFlag));
+		}
+
+		/// <summary>Reads a tree written by SaveToStream and makes it the manager's model; then OnManagerLoaded.</summary>
+		public void LoadFromStream([In] string AppVersion, Stream Stream)
+		{
+			string FileAppVersion = "";
+			Model = LoadModel(AppVersion, Stream, ref FileAppVersion);
 			if (OnManagerLoaded != null) OnManagerLoaded(this, AppVersion, FileAppVersion);
+		}
+
+		/// <summary>Deletes the model at Address (nothing when there is none; the root stays).</summary>
+		public void DeleteModel(TAddress Address)
+		{
+			ModelNode M = GetModelWithAddress(Address);
+			if (M != null && M.FOwner != null) M.FOwner.DeleteModel(M.FOwner.FModels.IndexOf(M), true);
 		}
 
 		/// <summary>A copy of Model (through its XML), its id NewId when one is given.</summary>

@@ -29,9 +29,9 @@ namespace WeltaTix.ConvertMdbSQLiteService
             Dev_Version = CYVEVIASettingsUnit.TMEPAppSettings.Read("Dev_Version", 0, false) == 1;
 
             if (Dev_Version)
-                aBaseAdress = "https://dev-dbconversion.example/";
+                aBaseAdress = System.Configuration.ConfigurationManager.AppSettings["ConvertMdbSQLiteDevAddress"];
             else
-                aBaseAdress = "https://api.example/prod/dbconversion/";
+                aBaseAdress = System.Configuration.ConfigurationManager.AppSettings["ConvertMdbSQLiteAddress"];
 
             var access_token = AccessToken.GetToken(Dev_Version);
             var client = new HttpClient();

@@ -7,7 +7,7 @@ namespace Elrevia.Vcl
    /// Wraps a System.Xml attribute node; the node passed in must be an XmlAttribute, since every
    /// member casts it to that type.
    /// </summary>
-   public class TCLRDOMAttr : TCLRDOMNode, IDOMAttr
+   public partial class TCLRDOMAttr : TCLRDOMNode, IDOMAttr
    {
       public TCLRDOMAttr(XmlNode ANode) : base(ANode)
       {
@@ -67,7 +67,7 @@ namespace Elrevia.Vcl
    /// Wraps an XmlEntity from a document type declaration; members cast the node, so any other node
    /// kind throws.
    /// </summary>
-   public class TCLRDOMEntity : TCLRDOMNode, IDOMEntity
+   public partial class TCLRDOMEntity : TCLRDOMNode, IDOMEntity
    {
       public TCLRDOMEntity(XmlNode ANode) : base(ANode)
       {
@@ -106,7 +106,7 @@ namespace Elrevia.Vcl
    /// <summary>
    /// Wraps an XmlNotation; members cast the node, so any other node kind throws.
    /// </summary>
-   public class TCLRDOMNotation : TCLRDOMNode, IDOMNotation
+   public partial class TCLRDOMNotation : TCLRDOMNode, IDOMNotation
    {
       public TCLRDOMNotation(XmlNode ANode) : base(ANode)
       {

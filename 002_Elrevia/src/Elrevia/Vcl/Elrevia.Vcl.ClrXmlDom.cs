@@ -78,7 +78,7 @@ namespace Elrevia.Vcl
 	/// copied.
 	/// </summary>
 	[TUnitName("Elrevia.Vcl.ClrXmlDom")]
-	public class TCLRDOMNode : TCLRDOMInterface, XmlNodeRef, IDOMNode, IDOMNodeEx, IDOMNodeSelect
+	public partial class TCLRDOMNode : TCLRDOMInterface, XmlNodeRef, IDOMNode, IDOMNodeEx, IDOMNodeSelect
 	{
 		[Browsable(false)]
 		public global::System.Xml.XmlNode CLRNode
@@ -318,7 +318,7 @@ namespace Elrevia.Vcl
 		{
 			global::Elrevia.Delphi.WordBool result = default(global::Elrevia.Delphi.WordBool);
 			// WordBool follows the Delphi convention of -1 for true and 0 for false.
-			result = CLRNode.HasChildNodes ? -1 : 0;
+			result = (global::Elrevia.Delphi.WordBool)(CLRNode.HasChildNodes ? -1 : 0);
 			return result;
 		}
 
@@ -357,7 +357,7 @@ namespace Elrevia.Vcl
 		protected internal global::Elrevia.Delphi.WordBool supports([In] string feature, [In] string version)
 		{
 			global::Elrevia.Delphi.WordBool result = default(global::Elrevia.Delphi.WordBool);
-			result = CLRNode.Supports(feature, version) ? -1 : 0;
+			result = (global::Elrevia.Delphi.WordBool)(CLRNode.Supports(feature, version) ? -1 : 0);
 			return result;
 		}
 
@@ -475,7 +475,7 @@ namespace Elrevia.Vcl
 	/// Wraps an XmlNodeList; length and items are read from it on every call, never copied.
 	/// </summary>
 	[TUnitName("Elrevia.Vcl.ClrXmlDom")]
-	public class TCLRDOMNodeList : TCLRDOMInterface, IDOMNodeList
+	public partial class TCLRDOMNodeList : TCLRDOMInterface, IDOMNodeList
 	{
 		[Browsable(false)]
 		public global::System.Xml.XmlNodeList CLRNodeList

@@ -17,7 +17,7 @@ namespace Elrevia.Vcl
 		/// </summary>
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTCLRDOMDocumentType : TCLRDOMNode.c
+		public partial class MetaTCLRDOMDocumentType : TCLRDOMNode.c
 		{
 			public MetaTCLRDOMDocumentType()
 			{

@@ -17,7 +17,7 @@ namespace Elrevia.Vcl
 		/// </summary>
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTCLRDOMImplementation : TCLRDOMInterface.d
+		public partial class MetaTCLRDOMImplementation : TCLRDOMInterface.d
 		{
 			public MetaTCLRDOMImplementation()
 			{

@@ -519,7 +519,7 @@ namespace WeltaTix.Dialogs.SendToSupportDlg
             myBinding.CloseTimeout = new TimeSpan(0, 0, 3);
             myBinding.SendTimeout = new TimeSpan(0, 0, 3);
             myBinding.ReceiveTimeout = new TimeSpan(0, 0, 3);
-            System.ServiceModel.EndpointAddress myEndpoint = new System.ServiceModel.EndpointAddress("https://support-service.example/Support/SupportService.dll/soap/ISupport");
+            System.ServiceModel.EndpointAddress myEndpoint = new System.ServiceModel.EndpointAddress(System.Configuration.ConfigurationManager.AppSettings["SupportServiceAddress"]);
 #pragma warning disable CA2000 // Dispose objects before losing scope
             return new SupportClient(myBinding, myEndpoint);
 #pragma warning restore CA2000 // Dispose objects before losing scope

@@ -694,7 +694,7 @@ namespace Elrevia.Vcl
 
 namespace Elrevia.Vcl.Units
 {
-	public static partial class XMLDoc
+	public static partial class XmlDoc
 	{
 		public static IXMLDocument NewXMLDocument(string Version = "1.0")
 		{
@@ -707,5 +707,6 @@ namespace Elrevia.Vcl.Units
 		public static IXMLDocument LoadXMLData(string XMLData) { var D = new TXMLDocument((Component)null); D.LoadFromXML(XMLData); return D; }
 		public static void __initializer() { }
 	}
-	public static partial class XMLIntf { public static void __initializer() { } }
+	public static partial class XmlIntf { public static void __initializer() { } }
+	public static partial class XmlDom { public static void __initializer() { } }
 }

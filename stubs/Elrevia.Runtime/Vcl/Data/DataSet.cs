@@ -57,6 +57,8 @@ namespace Elrevia.Vcl
 			}
 		}
 
+		protected internal void Destroying() { TComponentHelper.Destroying(this); }
+
 		protected internal override void Loaded()
 		{
 			base.Loaded();
@@ -210,6 +212,17 @@ namespace Elrevia.Vcl
 		}
 
 		protected internal virtual void Disconnect() { Close(); }
+
+		/// <summary>Reads the field definitions: from the open cursor, else by opening the cursor for them only.</summary>
+		protected internal void InitFieldDefs()
+		{
+			if (IsCursorOpen()) InternalInitFieldDefs();
+			else
+			{
+				try { OpenCursor(true); }
+				finally { CloseCursor(); }
+			}
+		}
 
 		protected internal void CheckActive() { if (FState == TDataSetState.dsInactive) Db.DatabaseError(DBConsts.SDataSetClosed, this); }
 		protected internal void CheckInactive()

@@ -227,8 +227,7 @@ namespace Elrevia.Vcl
 		public void Update()
 		{
 			if (FDataSet == null || FUpdated) return;
-			if (!FDataSet.Active) { FDataSet.FieldDefs.BeginUpdate(); try { FDataSet.OpenCursor(true); } finally { FDataSet.FieldDefs.EndUpdate(); } }
-			else FDataSet.InternalInitFieldDefs();
+			FDataSet.InitFieldDefs();
 			FUpdated = true;
 		}
 		/// <summary>All definitions flattened in field-number order, ADT children as Parent.Child.</summary>
@@ -628,6 +627,8 @@ namespace Elrevia.Vcl
 
 		public new TParam get_Items(int Index) { return (TParam)base.get_Items(Index); }
 		public void set_Items(int Index, TParam Value) { base.set_Items(Index, Value); }
+		[System.Runtime.CompilerServices.IndexerName("ParamItems")]
+		public new TParam this[int Index] { get { return get_Items(Index); } set { set_Items(Index, value); } }
 
 		public TParam AddParameter() { return (TParam)Add(); }
 		public void AddParam(TParam Value) { Value.Collection = this; }

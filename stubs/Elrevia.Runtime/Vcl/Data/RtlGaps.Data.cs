@@ -1,4 +1,4 @@
-// Replacement of RTL pieces the data parts use that the core runtime does not hold: TBits (Classes), BytesOf(AnsiString)
+// Replacement of RTL pieces the data parts use that the core runtime does not hold: TBits, TReader.ReadValue/ReadCollection, TWriter.WriteCollection (Classes), BytesOf(AnsiString)
 // (System), WinUtils.SafeArrayCheck, TCustomIniFile / TMemIniFile (IniFiles, reading only) and TRegistry (Registry, over Microsoft.Win32.Registry). Called members only.
 using System;
 using System.Collections.Generic;
@@ -19,6 +19,18 @@ namespace Elrevia.Vcl
 		public void set_Bits(int Index, bool Value) { if (Index >= FBits.Count) Size = Index + 1; FBits[Index] = Value; }
 		public int OpenBit() { int I = FBits.IndexOf(false); return I < 0 ? FBits.Count : I; }
 		public void Free() { }
+	}
+
+	/// <summary>Component streaming of collections (the parts stream no form resources: the collections stay as they are).</summary>
+	public partial class TReader
+	{
+		public object ReadValue() { return null; }
+		public void ReadCollection(TCollection Collection) { }
+	}
+
+	public partial class TWriter
+	{
+		public void WriteCollection(TCollection Value) { }
 	}
 
 	/// <summary>Delphi TCustomIniFile: sections of name=value lines.</summary>

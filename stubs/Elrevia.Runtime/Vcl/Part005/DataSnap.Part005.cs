@@ -53,8 +53,6 @@ namespace Elrevia.Vcl
 
 		public abstract void SetConnectStatus(string ComputerName, bool Success);
 		public abstract string GetComputerForGUID(Guid GUID);
-		public abstract string GetComputerForProgID(string ProgID);
-		public abstract int GetPortForComputer(string ComputerName);
 	}
 
 	/// <summary>A connection to an application server (the base of TLocalConnection and the MConnect connections).</summary>

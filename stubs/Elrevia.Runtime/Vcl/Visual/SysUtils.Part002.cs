@@ -1,6 +1,6 @@
 // Pieces of the Delphi runtime (System, SysUtils, Classes) that ControlWrapperAppVCL (002) calls and the core
 // files do not hold yet: StrToFloat with format settings, TFormatSettings.__Initialize__, LongBool from an
-// integer, TStrings.Free.
+// integer, WordBool compared with an integer, TStrings.Free.
 using System.Globalization;
 
 namespace Elrevia.Vcl
@@ -40,5 +40,17 @@ namespace Elrevia.Vcl.Units
 				throw new EConvertError(string.Format("'{0}' is not a valid floating point value", S));
 			return V;
 		}
+	}
+}
+
+namespace Elrevia.Delphi
+{
+	public partial struct WordBool
+	{
+		/// <summary>Comparison with an integer (the vendor DOM of 002 tests "deep != 0").</summary>
+		public static bool operator ==(WordBool A, int B) { return A.Value == B; }
+		public static bool operator !=(WordBool A, int B) { return A.Value != B; }
+		public override bool Equals(object Obj) { return Obj is WordBool && ((WordBool)Obj).Value == Value; }
+		public override int GetHashCode() { return Value; }
 	}
 }

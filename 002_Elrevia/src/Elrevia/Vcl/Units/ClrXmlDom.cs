@@ -41,7 +41,7 @@ namespace Elrevia.Vcl.Units
     internal static IDOMNode MakeNode(XmlNode Node)
     {
       if (Node != null)
-        return NodeFactories[(int)Node.NodeType](Node) as TCLRDOMNode;
+        return NodeFactories[(int)Node.NodeType].__n44d8890f883820620ec58307(Node) as TCLRDOMNode;
       else
         return null;
     }
@@ -136,7 +136,7 @@ namespace Elrevia.Vcl.Units
       // SignificantWhitespace (13, 14) reuse the Text wrapper, EndElement reuses Element,
       // EndEntity reuses Entity, and XmlDeclaration reuses ProcessingInstruction. The order must
       // follow XmlNodeType's numbering.
-      NodeFactories = new TCLRDOMNode.c[]{null, TCLRDOMElement.u.bs, TCLRDOMAttr.v.bt, TCLRDOMText.r.bp, TCLRDOMCDATASection.q.bo, TCLRDOMEntityReference.t.br, TCLRDOMEntity.w.bu, TCLRDOMProcessingInstruction.s.bq, TCLRDOMComment.o.bm, TCLRDOMDocument.k.bi, TCLRDOMDocumentType.l.bj, TCLRDOMDocumentFragment.n.bl, TCLRDOMNotation.x.bv, TCLRDOMText.r.bp, TCLRDOMText.r.bp, TCLRDOMElement.u.bs, TCLRDOMEntity.w.bu, TCLRDOMProcessingInstruction.s.bq};
+      NodeFactories = new TCLRDOMNode.c[]{null, TCLRDOMElement.u.bs, TCLRDOMAttr.v.bt, TCLRDOMText.r.bp, TCLRDOMCDATASection.q.bo, TCLRDOMEntityReference.t.br, TCLRDOMEntity.w.bu, TCLRDOMProcessingInstruction.s.bq, TCLRDOMComment.o.bm, TCLRDOMDocument.k.bi, TCLRDOMDocumentType.MetaTCLRDOMDocumentType.bj, TCLRDOMDocumentFragment.n.bl, TCLRDOMNotation.x.bv, TCLRDOMText.r.bp, TCLRDOMText.r.bp, TCLRDOMElement.u.bs, TCLRDOMEntity.w.bu, TCLRDOMProcessingInstruction.s.bq};
       Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
       // Position 0 is ntElement, so a DOM node type of 1 is read at index 0; the order must match
       // the DOM node type enumeration.

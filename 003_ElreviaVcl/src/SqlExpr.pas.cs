@@ -420,7 +420,7 @@ namespace Elrevia.Vcl
   public class TSQLStoredProc : TCustomSQLDataSet
   {
     internal string FStoredProcName;
-    internal string FPackageName;
+    internal string FPackageName = "";
     /// <summary>
     /// Changing the name drops any procedure parameters held for the previous one.
     /// </summary>
@@ -627,10 +627,10 @@ namespace Elrevia.Vcl
   {
     internal bool FIsDetail;
     internal TList FIndexFields;
-    internal string FIndexFieldNames;
-    internal string FIndexName;
+    internal string FIndexFieldNames = "";
+    internal string FIndexName = "";
     internal TMasterDataLink FMasterLink;
-    internal string FTableName;
+    internal string FTableName = "";
     internal int FIndexFieldCount;
     /// <summary>
     /// Applied only while the native command holds no '?', so repeated prepares do not stack

@@ -123,14 +123,23 @@ namespace Elrevia.Vcl
         public void GetTableNames(string DatabaseName, string Pattern, bool Extensions, bool SystemTables, TStrings List)
         {
             TDatabase D = OpenDatabase(DatabaseName);
-            try { D.GetTableNames(List, SystemTables); }
+            try { GetNames(D, "", List); }
             finally { CloseDatabase(D); }
+        }
+
+        static void GetNames(TDatabase D, string TableName, TStrings List)
+        {
+            List<string> Names = new List<string>();
+            DBTables.Check(BDE.GetNames(D.Handle, TableName, Names));
+            List.BeginUpdate();
+            try { List.Clear(); foreach (string N in Names) List.Add(N); }
+            finally { List.EndUpdate(); }
         }
 
         public void GetFieldNames(string DatabaseName, string TableName, TStrings List)
         {
             TDatabase D = OpenDatabase(DatabaseName);
-            try { D.GetFieldNames(TableName, List); }
+            try { GetNames(D, TableName, List); }
             finally { CloseDatabase(D); }
         }
     }

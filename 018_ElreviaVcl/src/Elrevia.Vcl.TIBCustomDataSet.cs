@@ -1814,7 +1814,7 @@ namespace Elrevia.Vcl
                 AdjustRecordOnInsert(ActiveBuff);
                 RecordData = BufferAsRecordData(ActiveBuff);
                 RecordData.fh();
-                if (FMappedFieldPosition[Field.FieldNo - 1] >= 0 && FMappedFieldPosition[Field.FieldNo - 1] < Marshal.ReadInt32(ActiveBuff, (int)Marshal.OffsetOf(typeof(TRecordData), "rdFieldCount")))
+                if (FMappedFieldPosition[Field.FieldNo - 1] >= 0 && FMappedFieldPosition[Field.FieldNo - 1] < Marshal.ReadInt16(ActiveBuff, (int)Marshal.OffsetOf(typeof(TRecordData), "rdFieldCount")))
                 {
                     Field.Validate(Buffer);
                     VoidPtr FieldPtr = (IntPtr)((long)ActiveBuff + (int)Marshal.OffsetOf(typeof(TRecordData), "rdFields") + FMappedFieldPosition[Field.FieldNo - 1] * IBCustomDataSet.FieldDataSize);

@@ -34,19 +34,22 @@ namespace Elrevia.Vcl
 		public int fdDataOfs;
 	}
 
-	/// <summary>Header of a record image; rdFields is the first of rdFieldCount descriptors.</summary>
-	[StructLayout(LayoutKind.Sequential)]
+	/// <summary>Header of a record image (24 bytes); the rdFieldCount descriptors start at rdFields. The marshalled
+	/// size counts rdFields as a pointer-sized slot (CalcFieldBufferSize takes IntPtr.Size off it), but only its first
+	/// two bytes (the first descriptor's type) are marshalled: writing a header copy back never overwrites the first
+	/// descriptor's null flag, size or offset.</summary>
+	[StructLayout(LayoutKind.Explicit, Size = 32)]
 	[TUnitName("Elrevia.Vcl.IBCustomDataSet")]
 	public struct TRecordData
 	{
-		public TBookmarkFlag rdBookmarkFlag;
-		public short rdFieldCount;
-		public int rdRecordNumber;
-		public TCachedUpdateStatus rdCachedUpdateStatus;
-		public TUpdateStatus rdUpdateStatus;
-		public uint rdSavedOffset;
-		public TIBDBKey rdDBKey;
-		public TFieldData rdFields;
+		[FieldOffset(0)] public TBookmarkFlag rdBookmarkFlag;
+		[FieldOffset(2)] public short rdFieldCount;
+		[FieldOffset(4)] public int rdRecordNumber;
+		[FieldOffset(8)] public TCachedUpdateStatus rdCachedUpdateStatus;
+		[FieldOffset(9)] public TUpdateStatus rdUpdateStatus;
+		[FieldOffset(12)] public uint rdSavedOffset;
+		[FieldOffset(16)] public TIBDBKey rdDBKey;
+		[FieldOffset(24)] public short rdFields;
 
 		/// <summary>Gives the managed copy its key array before it is filled.</summary>
 		public void __Initialize__()

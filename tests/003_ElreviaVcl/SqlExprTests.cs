@@ -59,6 +59,25 @@ namespace Tests003
 		}
 
 		[Fact]
+		public void ConnectsFromIniFilesAndClones()
+		{
+			string Ini = "[PGConnection]\r\nDriverName=PostgreSQL\r\nHostName=127.0.0.1\r\nDatabase=enterprise_db\r\nUser_Name=enterprise\r\nPassword=enterprise\r\nSchemaOverride=%.public\r\n";
+			foreach (string Dir in new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetDirectoryName(Elrevia.Delphi.Units.System.ParamStr(0)) })
+				File.WriteAllText(Path.Combine(Dir, "dbxconnections.ini"), Ini);
+			TSQLConnection C = new TSQLConnection(null);
+			C.LoginPrompt = false;
+			C.LoadParamsOnConnect = true;
+			C.ConnectionName = "PGConnection";
+			C.Connected = true;
+			Assert.Equal("enterprise_db", C.Params.get_Values("Database"));
+			TSQLConnection Clone = C.CloneConnection();
+			Assert.True(Clone.Connected);
+			Assert.Equal(0, Clone.ExecuteDirect("select 1"));
+			Clone.Free();
+			C.Free();
+		}
+
+		[Fact]
 		public void ExecuteWithParamsThenQueryReadsFields()
 		{
 			TParams P = new TParams();
@@ -79,6 +98,13 @@ namespace Tests003
 			Q.Next();
 			Assert.True(Q.Eof);
 			Q.Free();
+
+			TSQLTable T = new TSQLTable(null);
+			T.SQLConnection = Conn;
+			T.TableName = "dbx_items";
+			T.Open();
+			Assert.Equal("Widget", T.FieldByName("name").AsString);
+			T.Free();
 		}
 
 		[Fact]

@@ -33,10 +33,11 @@ namespace Tests018
 		}
 
 		[Fact]
-		public void CachedUpdatesCancelThenApply()
+		public void CachedUpdatesCancelRevertUndeleteThenApply()
 		{
 			TIBDataSet DS = F.NewDataSet("SELECT ID, NAME FROM " + F.Table + " WHERE ID = 1");
 			DS.ModifySQL.Text = "UPDATE " + F.Table + " SET NAME = :NAME WHERE ID = :OLD_ID";
+			DS.DeleteSQL.Text = "DELETE FROM " + F.Table + " WHERE ID = :OLD_ID";
 			DS.CachedUpdates = true;
 			try
 			{
@@ -47,6 +48,17 @@ namespace Tests018
 				Assert.True(DS.UpdatesPending);
 				DS.CancelUpdates();
 				Assert.Equal("a", DS.FieldByName("NAME").AsString);
+				DS.Edit();
+				DS.FieldByName("NAME").AsString = "reverted";
+				DS.Post();
+				DS.RevertRecord();
+				Assert.Equal(TCachedUpdateStatus.cusUnmodified, DS.CachedUpdateStatus());
+				DS.Delete();
+				Assert.Equal(0, DS.RecordCount);
+				DS.UpdateRecordTypes = TIBUpdateRecordTypes.cusDeleted;
+				DS.Undelete();
+				DS.UpdateRecordTypes = TIBUpdateRecordTypes.cusUnmodified | TIBUpdateRecordTypes.cusModified | TIBUpdateRecordTypes.cusInserted;
+				Assert.Equal(1, DS.RecordCount);
 				DS.Edit();
 				DS.FieldByName("NAME").AsString = "applied";
 				DS.Post();

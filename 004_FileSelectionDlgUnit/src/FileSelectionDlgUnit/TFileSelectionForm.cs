@@ -161,7 +161,7 @@ namespace FileSelectionDlgUnit
 				}
 			}
 
-			ModalResult = (TModalResult)Controls.mrOk;
+			ModalResult = (TModalResult)Elrevia.Vcl.Units.Controls.mrOk;
 		}
 
 		public void SearchTextEditChange(Object Sender)
@@ -446,7 +446,7 @@ namespace FileSelectionDlgUnit
 		{
 			CyveviaFileInfoListUnit.TCyveviaFileInfo lCyveviaFileInfo = ListView.Selected.Data as CyveviaFileInfoListUnit.TCyveviaFileInfo;
 			if (FSettings.OnOpenSingleFormDlg(lCyveviaFileInfo.AbsoluteFilePath))
-				this.ModalResult = (TModalResult)Controls.mrOk;
+				this.ModalResult = (TModalResult)Elrevia.Vcl.Units.Controls.mrOk;
 		}
 
 		public void OpenSingleFormDlgActionUpdate(Object Sender)
@@ -751,7 +751,7 @@ namespace FileSelectionDlgUnit
 					int iLocalYear, iLocalMonth, iUtvecklingsAr;
 					CyveviaFileInfoListUnit.TCyveviaFileInfoQueryArgs lArgs = default(CyveviaFileInfoListUnit.TCyveviaFileInfoQueryArgs);
 
-                    ScreenCursorStackUnit.TScreenCursorStack.PushScreenCursor(Controls.crHourGlass);
+                    ScreenCursorStackUnit.TScreenCursorStack.PushScreenCursor(Elrevia.Vcl.Units.Controls.crHourGlass);
 					// The list items point into FFileList through Data, so they are cleared here,
 					// before FFileList is freed further down.
 					ListView.Clear();
@@ -922,7 +922,7 @@ namespace FileSelectionDlgUnit
 			try
 			{
 				dlg.Init(Settings);
-				if (dlg.ShowModal() == Controls.mrOk)
+				if (dlg.ShowModal() == Elrevia.Vcl.Units.Controls.mrOk)
 				{
 					// A single selection returns its path. Otherwise the ';' joined list is
 					// returned, and FileSelection stays null.

@@ -54,8 +54,7 @@ namespace SieChartOfAccountsTypeFormUnit
 		internal static void CreateEmbeddedHelp(TForm AForm, out TShape AShape, out TBevel ABevel, out TLabel AHeader, out TLabel AInfo, out TImage AImage, string AHeaderText, string AInfoText)
 		{
 			AShape = Place(new TShape(AForm), AForm, 0, 0, AForm.ClientSize.Width, 72);
-			AShape.Brush.Color = Color.White;
-			AShape.Pen.Color = Color.White;
+			AShape.BackColor = Color.White;
 			ABevel = Place(new TBevel(AForm), AForm, 0, 72, AForm.ClientSize.Width, 2);
 			AHeader = NewLabel(AForm, AHeaderText, 16, 10, AForm.ClientSize.Width - 72, 18);
 			AHeader.Font = new Font(AHeader.Font, FontStyle.Bold);

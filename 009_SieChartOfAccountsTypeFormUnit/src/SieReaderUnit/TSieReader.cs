@@ -127,7 +127,7 @@ namespace SieReaderUnit
 			{
 				if (FSieWaitForm != null)
 					FSieWaitForm.Hide();
-				var Form = new SieCodePageConversionFormUnit.TSieCodePageConversionForm(null, FHelpTopicIdForChartOfAccountsTypeForm, FShowHelpButton, FUse16ColorIcons);
+				var Form = new SieCodePageConversionFormUnit.TSieCodePageConversionForm(null, FHelpTopicIdForChartOfAccountsTypeForm, FShowHelpButton, FUse16ColorIcons, SieCodePageConversionFormUnit.TSieCodePageConversionForm.FormOptions.None);
 				try
 				{
 					int Answer = Form.ShowModal();

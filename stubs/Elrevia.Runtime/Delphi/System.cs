@@ -214,7 +214,6 @@ namespace Elrevia.Delphi.Units
 		}
 
 		public static string LoadResString(Type AUnit, string Key) { return LoadResourceString(AUnit, Key); }
-		public static string LoadResString(string Key) { return LoadResourceString(Assembly.GetCallingAssembly().GetTypes().Length > 0 ? Assembly.GetCallingAssembly().GetTypes()[0] : null, Key); }
 		/// <summary>LoadResString (hashed name).</summary>
 		public static string __n1ed976cf218efd4876055e6d(Type AUnit, string Key) { return LoadResourceString(AUnit, Key); }
 

@@ -840,3 +840,11 @@ namespace Elrevia.Vcl
 	}
 }
 
+
+namespace Elrevia.Vcl.Units
+{
+	/// <summary>The Contnrs unit (TObjectList lives in Elrevia.Vcl); its initialization only.</summary>
+	public static partial class Contnrs { public static void __initializer() { } }
+	/// <summary>The TypInfo unit; its initialization only.</summary>
+	public static partial class TypInfo { public static void __initializer() { } }
+}

@@ -53,6 +53,8 @@ namespace Elrevia.Vcl.Units
 			}
 			if (I >= SQL.Length) { p = I + 1; return TSQLToken.stEnd; }
 			char C = SQL[I];
+			// A '.' between the parts of a qualified name (schema.table) leads to the next part.
+			if (C == '.' && I + 1 < SQL.Length && (char.IsLetter(SQL[I + 1]) || SQL[I + 1] == '_' || SQL[I + 1] == '"' || SQL[I + 1] == '[' || SQL[I + 1] == '`')) C = SQL[++I];
 			TSQLToken Result;
 			if (C == '\'')
 			{
@@ -79,7 +81,6 @@ namespace Elrevia.Vcl.Units
 						Quoted = true;
 					}
 					else if (char.IsLetterOrDigit(D) || D == '_' || D == '$' || D == '#') { B.Append(D); I++; }
-					else if (D == '.') { B.Append(D); I++; }
 					else break;
 				}
 				Token = B.ToString();
@@ -188,7 +189,12 @@ namespace Elrevia.Vcl.Units
 			string Result = "";
 			if (NextToken == TSQLToken.stFrom)
 			{
-				if (NextSQLTokenEx(SQL, ref Start, out Token, TSQLToken.stFrom, IdOption) == TSQLToken.stTableName) Result = Token;
+				if (NextSQLTokenEx(SQL, ref Start, out Token, TSQLToken.stFrom, IdOption) == TSQLToken.stTableName)
+				{
+					Result = Token;
+					while (Start - 1 < SQL.Length && SQL[Start - 1] == '.' && NextSQLTokenEx(SQL, ref Start, out Token, TSQLToken.stFrom, IdOption) == TSQLToken.stTableName)
+						Result = Result + "." + Token;
+				}
 			}
 			return Result;
 		}

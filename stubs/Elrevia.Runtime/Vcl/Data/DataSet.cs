@@ -21,7 +21,7 @@ namespace Elrevia.Vcl
 		internal IntPtr FCalcBuffer;
 		internal int FCalcFieldsSize, FRecordSize;
 		internal bool FBOF = true, FEOF = true, FIsUniDirectional, FDefaultFields, FInternalOpenComplete, FFieldsChanged;
-		internal bool FStreamedActive, FObjectView, FSparseArrays, FFiltered, FAutoCalcFields = true, FModified, FBlockReadSize_;
+		internal bool FStreamedActive, FObjectView, FSparseArrays, FFiltered, FAutoCalcFields = true, FModified;
 		internal int FDisableCount;
 		internal TDataSetState FState = TDataSetState.dsInactive, FDisableState;
 		internal TDataSetNotifyEvent FBeforeOpen, FAfterOpen, FBeforeClose, FAfterClose, FBeforeInsert, FAfterInsert,

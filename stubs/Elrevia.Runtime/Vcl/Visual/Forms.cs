@@ -24,6 +24,8 @@ namespace Elrevia.Vcl
 		public TCustomForm(Component AOwner)
 		{
 			Owner = AOwner;
+			// As a VCL form (poDesigned), the window stands where Left and Top put it.
+			StartPosition = FormStartPosition.Manual;
 			KeyDown += FormKeyDown;
 			TApplication app = AOwner as TApplication;
 			if (app != null && app.MainForm == null)

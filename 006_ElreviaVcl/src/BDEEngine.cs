@@ -530,24 +530,6 @@ namespace Elrevia.Vcl.Units
             return DBIERR_NONE;
         }
 
-        /// <summary>Runs a stored procedure (function or procedure) with its input values; a cursor over its result.</summary>
-        internal static ushort ExecProc(IntPtr hDb, string SPName, bool IsProcedure, object[] Inputs, out IntPtr hCur)
-        {
-            hCur = IntPtr.Zero;
-            DbHandle H = Get<DbHandle>(hDb);
-            if (H == null) return DBIERR_INVALIDHNDL;
-            StringBuilder Args = new StringBuilder();
-            for (int I = 0; I < Inputs.Length; I++) Args.Append(I == 0 ? "?" : ", ?");
-            CursorHandle C;
-            int Affected;
-            ushort R = Run(H, (IsProcedure ? "call " : "select * from ") + SPName + "(" + Args + ")", Inputs, out C, out Affected);
-            if (C != null) hCur = NewHandle(C);
-            return R;
-        }
-
-        /// <summary>The database names of the engine's aliases (DbiOpenDatabaseList).</summary>
-        internal static List<string> AliasNames() { return new List<string>(Aliases.Keys); }
-
         /// <summary>The table names of a database, or the column names of one table.</summary>
         internal static ushort GetNames(IntPtr hDb, string TableName, List<string> Names)
         {

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using System.Text;
 using Elrevia.Delphi;
 using Elrevia.Vcl.Units;
 using Math = System.Math;
@@ -55,27 +56,35 @@ namespace Elrevia.Vcl
 
     public partial class TStoredProc
     {
-        /// <summary>The call of the procedure with a '?' per input parameter: "call" for a procedure, else a select of the
-        /// function.</summary>
+        /// <summary>The call of the procedure with a '?' per input parameter: a select of a function, "call" for a
+        /// procedure.</summary>
         string CallText()
         {
-            int Inputs = 0;
-            foreach (TParam P in FParams) if (P.ParamType == TParamType.ptInput || P.ParamType == TParamType.ptInputOutput || P.ParamType == TParamType.ptUnknown) Inputs++;
-            string Args = Inputs == 0 ? "" : "?" + new string(' ', 0);
-            for (int I = 1; I < Inputs; I++) Args += ", ?";
+            StringBuilder Args = new StringBuilder();
             bool Function = false;
-            foreach (TParam P in FParams) if (P.ParamType == TParamType.ptResult) Function = true;
+            foreach (TParam P in FParams)
+            {
+                if (P.ParamType == TParamType.ptInput || P.ParamType == TParamType.ptInputOutput || P.ParamType == TParamType.ptUnknown)
+                    Args.Append(Args.Length == 0 ? "?" : ", ?");
+                if (P.ParamType == TParamType.ptResult) Function = true;
+            }
             return (Function || !IsProcedure() ? "select * from " : "call ") + FProcName + "(" + Args + ")";
         }
 
         bool IsProcedure()
         {
-            IntPtr Cursor;
-            List<string> Dummy = new List<string>();
-            DBTables.Check(BDE.DbiQExecDirect(DBHandle, DBIQryLang.qrylangSQL, "select 1 from pg_proc where prokind = 'p' and proname = '" + FProcName.Replace("'", "''") + "'", out Cursor));
-            bool Result = BDE.Cursor(Cursor).Rows.Count > 0;
-            BDE.DbiCloseCursor(ref Cursor);
-            return Result;
+            IntPtr Stmt, Cursor;
+            DBTables.Check(BDE.DbiQAlloc(DBHandle, DBIQryLang.qrylangSQL, out Stmt));
+            try
+            {
+                DBTables.Check(BDE.DbiQPrepare(Stmt, "select 1 from pg_proc where prokind = 'p' and proname = ?"));
+                DBTables.Check(BDE.DbiQSetParams(Stmt, new object[] { FProcName }));
+                DBTables.Check(BDE.DbiQExec(Stmt, out Cursor));
+                bool Result = BDE.Cursor(Cursor).Rows.Count > 0;
+                BDE.DbiCloseCursor(ref Cursor);
+                return Result;
+            }
+            finally { BDE.DbiQFree(ref Stmt); }
         }
 
         /// <summary>Describes the parameters to the server: nothing to send for the engine stand-in.</summary>
@@ -179,5 +188,15 @@ namespace Elrevia.Vcl.Units
             if (S == null) Db.DatabaseErrorFmt("Session name %s not found", new object[] { SessionName }, null);
             return S;
         }
+    }
+}
+
+namespace Elrevia.Vcl
+{
+    public partial class TQuery
+    {
+        /// <summary>The binary SQL property's stream procedures in the form the runtime filer declares (Stream).</summary>
+        internal void ReadBinaryData(System.IO.Stream Stream) { ReadBinaryData((TStream)Stream); }
+        internal void WriteBinaryData(System.IO.Stream Stream) { WriteBinaryData((TStream)Stream); }
     }
 }

@@ -40,8 +40,6 @@ namespace Elrevia.Vcl
         public nint Locale { get { return FLocale; } }
         public IntPtr Handle { get { return FHandle; } }
         public bool Active { get { return FActive; } set { FActive = value; } }
-        public int DatabaseCount { get { return FDatabases.Count; } }
-        public TDatabase get_Databases(int Index) { return FDatabases[Index]; }
 
         internal void LockSession() { System.Threading.Monitor.Enter(FLock); }
         internal void UnlockSession() { System.Threading.Monitor.Exit(FLock); }
@@ -103,12 +101,6 @@ namespace Elrevia.Vcl
             else Db.DatabaseErrorFmt("Driver not found: %s", new object[] { DriverName }, this);
         }
 
-        public void GetDatabaseNames(TStrings List)
-        {
-            List.Clear();
-            foreach (string N in BDE.AliasNames()) List.Add(N);
-        }
-
         internal void InternalAddAlias(string Name, string Driver, TStrings List, TConfigMode CfgMode, bool RestoreMode)
         {
             TStringList P = new TStringList();
@@ -117,8 +109,6 @@ namespace Elrevia.Vcl
         }
 
         internal void InternalDeleteAlias(string Name, TConfigMode CfgMode, bool RestoreMode) { BDE.Aliases.Remove(Name); }
-
-        public void AddAlias(string Name, string Driver, TStrings List) { InternalAddAlias(Name, Driver, List, FConfigMode, true); }
 
         public void GetTableNames(string DatabaseName, string Pattern, bool Extensions, bool SystemTables, TStrings List)
         {
@@ -165,18 +155,17 @@ namespace Elrevia.Vcl
         internal TDataSetUpdateObject FUpdateObject;
         internal TUpdateMode FUpdateMode;
         internal bool FCachedUpdates;
-        internal TCheckConstraints FConstraints;
 
-        public TBDEDataSet(Component AOwner) : base(AOwner) { FConstraints = new TCheckConstraints(this); }
+        public TBDEDataSet(Component AOwner) : base(AOwner) { }
 
         public IntPtr Handle { get { return FHandle; } }
         public TDataSetUpdateObject UpdateObject { get { return FUpdateObject; } set { FUpdateObject = value; } }
         public TUpdateMode UpdateMode { get { return FUpdateMode; } set { FUpdateMode = value; } }
         public bool CachedUpdates { get { return FCachedUpdates; } set { FCachedUpdates = value; } }
-        public TCheckConstraints Constraints { get { return FConstraints; } set { FConstraints.Assign(value); } }
+        public new TCheckConstraints Constraints { get { return base.Constraints; } set { base.Constraints.Assign(value); } }
         public virtual nint Locale { get { return 1; } }
 
-        protected internal bool ConstraintsStored() { return FConstraints.Count > 0; }
+        protected internal bool ConstraintsStored() { return base.Constraints.Count > 0; }
 
         void CheckCachedUpdateMode() { if (!FCachedUpdates) Db.DatabaseError(DBTables.SNoCachedUpdates, this); }
 
@@ -378,20 +367,6 @@ namespace Elrevia.Vcl
             DBTables.Check(BDE.DbiQExecDirect(DBHandle, DBIQryLang.qrylangSQL, "select * from " + FTableName, out Cursor));
             return Cursor;
         }
-    }
-
-    /// <summary>The check constraints of a data set.</summary>
-    [TUnitName("Elrevia.Vcl.Db")]
-    public partial class TCheckConstraints : TOwnedCollection
-    {
-        public TCheckConstraints(MarshalByRefObject Owner) : base(Owner, typeof(TCheckConstraint)) { }
-    }
-
-    [TUnitName("Elrevia.Vcl.Db")]
-    public partial class TCheckConstraint : TCollectionItem
-    {
-        public TCheckConstraint(TCollection Collection) : base(Collection) { }
-        public string CustomConstraint = "", ErrorMessage = "", FromDictionary = "", ImportedConstraint = "";
     }
 }
 

@@ -17,7 +17,7 @@ namespace TruCheckRemote
     /// <summary>
     /// Laser Remote
     /// </summary>
-	public sealed class RemoteLaser : TruCheckUSBRemote
+	public sealed partial class RemoteLaser : TruCheckUSBRemote
 	{
         #region designer controls
         private System.ComponentModel.IContainer components;

@@ -187,8 +187,6 @@ namespace Elrevia.Data
 			}
 		}
 
-		public long ExecuteUpdate() { TDBXReader R = ExecuteQuery(); if (R != null) R.Free(); return FRowsAffected; }
-
 		public TDBXReader GetNextReader() { return null; }
 
 		public void Dispose() { }
@@ -454,7 +452,6 @@ namespace Elrevia.Data
 		public bool SupportsRowSetSize { get { return false; } }
 		/// <summary>0: the connection runs any number of commands at once (readers hold their rows).</summary>
 		public int MaxCommands { get { return 0; } }
-		public int DefaultTransactionIsolation { get { return TDBXIsolations.ReadCommitted; } }
 	}
 
 	/// <summary>TDBXDatabaseMetaDataEx: the dbExpress 4 metadata (collections with the DBX4 column names).</summary>

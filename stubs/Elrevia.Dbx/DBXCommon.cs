@@ -102,8 +102,6 @@ namespace Elrevia.Data
 			return FDefault;
 		}
 
-		public static void SetConnectionFactory(TDBXConnectionFactory Factory) { FDefault = Factory; }
-
 		public virtual void Open() { }
 		public virtual void Close() { }
 
@@ -124,14 +122,6 @@ namespace Elrevia.Data
 			TDBXConnectionEx C = new TDBXConnectionEx(P);
 			C.Open();
 			return C;
-		}
-
-		public TDBXConnection GetConnection(string ConnectionName, string UserName, string Password)
-		{
-			TDBXProperties P = GetConnectionProperties(ConnectionName).Clone();
-			if (!string.IsNullOrEmpty(UserName)) P.set_Values("User_Name", UserName);
-			if (!string.IsNullOrEmpty(Password)) P.set_Values("Password", Password);
-			return GetConnection(P);
 		}
 	}
 
@@ -208,7 +198,6 @@ namespace Elrevia.Data
 
 		public TDBXProperties ConnectionProperties { get { return FProperties; } }
 		public TDBXTraceEvent OnTrace { get { return FOnTrace; } set { FOnTrace = value; } }
-		public bool IsOpen { get { return FConnection != null && FConnection.State == ConnectionState.Open; } }
 
 		internal void Trace(int Flag, string Message)
 		{
@@ -285,7 +274,6 @@ namespace Elrevia.Data
 
 		public void CommitFreeAndNil(ref TDBXTransaction Transaction) { EndTransaction(ref Transaction, true); }
 		public void RollbackFreeAndNil(ref TDBXTransaction Transaction) { EndTransaction(ref Transaction, false); }
-		public void RollbackIncompleteFreeAndNil(ref TDBXTransaction Transaction) { if (Transaction != null && FTransactions.Contains(Transaction)) EndTransaction(ref Transaction, false); Transaction = null; }
 
 		void EndTransaction(ref TDBXTransaction Transaction, bool Commit)
 		{
@@ -337,7 +325,6 @@ namespace Elrevia.Data
 	{
 		public TDBXConnectionEx(TDBXProperties Properties) : base(Properties) { }
 		public string ProductName { get { return "PostgreSQL"; } }
-		public string ProductVersion { get { return FConnection == null ? "" : FConnection.ServerVersion; } }
 		/// <summary>A driver property of the vendor: PostgreSQL is SQL based.</summary>
 		public string GetVendorProperty(string Name) { return Name == "IsSQLBased" ? "true" : ""; }
 	}
@@ -374,10 +361,8 @@ namespace Elrevia.Data
 		public void SetNull() { Set(null); }
 		public void SetAnsiString(string V) { Set(V); }
 		public void SetWideString(string V) { Set(V); }
-		public void SetString(string V) { Set(V); }
 		public void SetInt16(short V) { Set(V); }
 		public void SetInt32(int V) { Set(V); }
-		public void SetInt64(long V) { Set(V); }
 		public void SetDouble(double V) { Set(V); }
 		public void SetBoolean(bool V) { Set(V); }
 		/// <summary>A date as its day number (TTimeStamp.Date: days since 0001-01-01, plus one).</summary>
@@ -395,7 +380,6 @@ namespace Elrevia.Data
 
 		public string GetAnsiString() { return FNull ? "" : Convert.ToString(FValue, CultureInfo.InvariantCulture); }
 		public string GetWideString() { return GetAnsiString(); }
-		public string GetString() { return GetAnsiString(); }
 		public short GetInt16() { return FNull ? (short)0 : FValue is bool ? (short)((bool)FValue ? -1 : 0) : Convert.ToInt16(FValue); }
 		public int GetInt32() { return FNull ? 0 : Convert.ToInt32(FValue); }
 		public long GetInt64() { return FNull ? 0 : Convert.ToInt64(FValue); }
@@ -414,7 +398,6 @@ namespace Elrevia.Data
 			Array.Copy(B, Offset, Buffer, BufferOffset, N);
 			return N;
 		}
-		public object AsObject { get { return FNull ? null : FValue; } }
 
 		internal static DateTime ToDateTime(object V)
 		{
@@ -445,8 +428,6 @@ namespace Elrevia.Data
 		}
 		public TDBXParameter get_Parameter(int Index) { return Index >= 0 && Index < FList.Count ? FList[Index] : null; }
 		public void SetParameter(int Index, TDBXParameter Parameter) { while (FList.Count <= Index) FList.Add(null); FList[Index] = Parameter; }
-		public void AddParameter(TDBXParameter Parameter) { FList.Add(Parameter); }
-		public void ClearParameters() { FList.Clear(); }
 	}
 }
 

@@ -86,7 +86,7 @@ namespace AccountAndBalanceFormUnit.Tests
 		}
 		public void AddOrModifyBalance(IBalance ABalance) { SavedBalances.Add((Balance)ABalance); }
 		public int LastFinancialYearUniqueId() { return FinancialYearUniqueId; }
-		public object GetLedgerEntryInfoArray(int APeriodOrFinancialYearUniqueId, bool AIsPeriod, int AAccountUniqueId) { return null; }
+		public object GetLedgerEntryInfoArray(int APeriodOrFinancialYearUniqueId, bool AIsPeriod, int AAccountUniqueId) { return DBNull.Value; }
 
 		public IAccountQuery NewAccountQuery() { throw new NotSupportedException(); }
 		public IAccountList GetAccountList(IAccountQuery AQuery) { throw new NotSupportedException(); }

@@ -93,6 +93,41 @@ namespace SieChartOfAccountsTypeFormUnit.Tests
 		}
 
 		[Fact]
+		public void WhenRecordAndAccountsDisagreeTheUserChoosesTheType()
+		{
+			var Reader = new SieReaderUnit.TSieReader();
+			Reader.SieFileName = WriteFile(Sie4.Replace("#KPTYP BAS96", "#KPTYP BAS2014"));
+			Reader.SieReaderOptions = TSieReaderOptions.AskForChartOfAccountsType;
+			string Shown = null;
+			var Timer = new System.Windows.Forms.Timer { Interval = 200 };
+			Timer.Tick += (s, e) =>
+			{
+				var Form = System.Linq.Enumerable.LastOrDefault(System.Linq.Enumerable.OfType<TSieChartOfAccountsTypeForm>(System.Windows.Forms.Application.OpenForms));
+				if (Form == null || !Form.Visible)
+					return;
+				Timer.Stop();
+				Shown = Form.InfoTextLabel2.Caption;
+				Form.OldChartOfAccountsTypeRadioButton.Checked = true;
+				Form.OKButton.PerformClick();
+			};
+			Timer.Start();
+			SieModelUnit.TSieModel Model = null;
+			TSieReaderMessages Messages = null;
+			try
+			{
+				Reader.Read(ref Model, ref Messages);
+			}
+			finally
+			{
+				Timer.Dispose();
+				File.Delete(Reader.SieFileName);
+			}
+			Assert.Equal(Elrevia.Vcl.Units.SysUtils.Format(SieStringsUnit.Units.SieStringsUnit.AccordingToRecordNewTypeStr, new object[] { "BAS 20XX" }), Shown);
+			Assert.Equal(TChartOfAccountsType.coatBAS96, Model.ChartOfAccountsType);
+			Assert.True(Messages.IsAllowedToUse());
+		}
+
+		[Fact]
 		public void AFileInTheWindowsCodePageIsReadAsSuch()
 		{
 			var Reader = new SieReaderUnit.TSieReader();

@@ -196,7 +196,7 @@ namespace AccountsManagerInterfaceUnit
 		void AddOrModifyBalance(IBalance ABalance);
 		bool AnyBalancesExist(int AFinancialYearUniqueId);
 		bool AnyNonZeroFinancialYearClosingBalancesExist(TDateTime AStartDate, TDateTime AEndDate);
-		/// <summary>The posted ledger entries of the account in the year or period: rows of [amount, kind] (index 1, 2), or null.</summary>
+		/// <summary>The posted ledger entries of the account in the year or period: rows of [amount, kind] (index 1, 2), or Null (DBNull.Value) when there are none.</summary>
 		object GetLedgerEntryInfoArray(int APeriodOrFinancialYearUniqueId, bool AIsPeriod, int AAccountUniqueId);
 		// financial years
 		int LastFinancialYearUniqueId();

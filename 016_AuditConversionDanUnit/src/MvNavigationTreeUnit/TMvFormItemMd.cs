@@ -11,7 +11,7 @@ using Elrevia.Delphi.Units;
 namespace MvNavigationTreeUnit
 {
     [TUnitName("MvNavigationTreeUnit")]
-    public class TMvFormItemMd : MvNavigationTreeUnit.TItemMd
+    public partial class TMvFormItemMd : MvNavigationTreeUnit.TItemMd
     {
         internal string FAuditFormMdStr;
         internal string FReDocTypeStr;

@@ -591,18 +591,16 @@ namespace Elrevia.Vcl
 		public void Insert()
 		{
 			BeginInsertAppend();
-			IntPtr OldCurrent = IntPtr.Zero;
-			bool HasCurrent = FRecordCount > 0;
-			if (HasCurrent) { UpdateCursorPos(); }
-			MoveBuffer(FRecordCount, FActiveRecord);
-			IntPtr Buffer = ActiveBuffer();
-			InitRecord(Buffer);
-			if (FRecordCount == 0) SetBookmarkFlag(Buffer, TBookmarkFlag.bfBOF);
-			else
+			IntPtr OldCurrent = FRecordCount > 0 ? GetBookmark() : IntPtr.Zero;
+			try
 			{
-				IntPtr Next = FActiveRecord + 1 < FBuffers.Length ? FBuffers[FActiveRecord + 1] : IntPtr.Zero;
-				if (Next != IntPtr.Zero) { IntPtr Data = IntPtr.Zero; GetBookmarkData(Next, ref Data); SetBookmarkData(Buffer, Data); }
+				MoveBuffer(FRecordCount, FActiveRecord);
+				IntPtr Buffer = ActiveBuffer();
+				InitRecord(Buffer);
+				if (FRecordCount == 0) SetBookmarkFlag(Buffer, TBookmarkFlag.bfBOF);
+				else SetBookmarkData(Buffer, OldCurrent);
 			}
+			finally { FreeBookmark(ref OldCurrent); }
 			if (FRecordCount < FBufferCount) FRecordCount++;
 			InternalInsert();
 			EndInsertAppend();
@@ -839,7 +837,24 @@ namespace Elrevia.Vcl
 		// ---- field data (virtual, implemented by descendants) ----
 		public virtual bool GetFieldData(int FieldNo, IntPtr Buffer) { return false; }
 		public virtual bool GetFieldData(TField Field, IntPtr Buffer) { return false; }
-		public virtual bool GetFieldData(TField Field, IntPtr Buffer, bool NativeFormat) { return GetFieldData(Field, Buffer); }
+		/// <summary>The non-native format of ftBCD is Currency (8-byte OLE-Automation Int64), converted from the native TBcd.</summary>
+		public virtual bool GetFieldData(TField Field, IntPtr Buffer, bool NativeFormat)
+		{
+			if (NativeFormat || Field.DataType != TFieldType.ftBCD || Buffer == IntPtr.Zero) return GetFieldData(Field, Buffer);
+			IntPtr Temp = DBPlatform.TPlatformValueBuffer.CreateValueBuffer(global::System.Math.Max(Field.DataSize, 34));
+			try
+			{
+				bool Result = GetFieldData(Field, Temp);
+				if (Result)
+				{
+					byte[] B = new byte[34];
+					Marshal.Copy(Temp, B, 0, 34);
+					Marshal.WriteInt64(Buffer, decimal.ToOACurrency(FMTBcd.BcdToDecimal(FMTBcd.BcdFromBytes(B))));
+				}
+				return Result;
+			}
+			finally { DBPlatform.TPlatformValueBuffer.Free(Temp); }
+		}
 		protected internal virtual void SetFieldData(TField Field, IntPtr Buffer) { Db.DatabaseError(DBConsts.SDataSetReadOnly, this); }
 		protected internal virtual void SetFieldData(TField Field, IntPtr Buffer, bool NativeFormat) { SetFieldData(Field, Buffer); }
 		public virtual int GetBlobFieldData(int FieldNo, ref byte[] Buffer) { return 0; }
@@ -879,25 +894,15 @@ namespace Elrevia.Vcl
 		protected internal virtual TDataSet GetDetailDataSet() { return null; }
 		public virtual bool IsSequenced() { return true; }
 
-		/// <summary>Goes to the record the bookmark marks (a bookmark is its bytes, as GetBookmark returned them).</summary>
-		public virtual byte[] GetBookmark()
+		/// <summary>A bookmark of the active record: BookmarkSize bytes the descendant fills (free it with FreeBookmark).</summary>
+		public virtual IntPtr GetBookmark()
 		{
-			if (!BookmarkAvailable()) return null;
-			IntPtr Data = IntPtr.Zero;
+			if (!BookmarkAvailable()) return IntPtr.Zero;
+			IntPtr Data = DBPlatform.TPlatformValueBuffer.CreateValueBuffer(global::System.Math.Max(FBookmarkSize, 4));
 			GetBookmarkData(ActiveBuffer(), ref Data);
-			return Data == IntPtr.Zero ? null : BitConverter.GetBytes(Data.ToInt64());
+			return Data;
 		}
 		public bool BookmarkAvailable() { return FState == TDataSetState.dsBrowse && !IsEmpty(); }
-		public virtual void GotoBookmark(byte[] Bookmark)
-		{
-			if (Bookmark == null) return;
-			CheckBrowseMode();
-			DoBeforeScroll();
-			InternalGotoBookmark(new IntPtr(BitConverter.ToInt64(Bookmark, 0)));
-			Resync(TResyncMode.rmExact | TResyncMode.rmCenter);
-			DoAfterScroll();
-		}
-		public void FreeBookmark(byte[] Bookmark) { }
 
 		// ---- search ----
 		public virtual bool Locate(string KeyFields, [Variant] object KeyValues, TLocateOptions Options) { return false; }

@@ -160,9 +160,10 @@ namespace Elrevia.Vcl
 			try
 			{
 				Result.FSize = 0;
-				if (Result is TStringField || Result is TBinaryField || Result is TBCDField || Result is TBlobField || Result is TObjectField)
+				if (Result is TStringField || Result is TBinaryField || Result is TBCDField || Result is TFMTBCDField || Result is TBlobField || Result is TObjectField)
 					Result.FSize = FSize;
 				if (Result is TBCDField) ((TBCDField)Result).Precision = FPrecision;
+				if (Result is TFMTBCDField) ((TFMTBCDField)Result).Precision = FPrecision;
 				if (Result is TFloatField && FPrecision > 0) ((TFloatField)Result).Precision = FPrecision;
 				if (Result.DataType != FDataType && (FDataType == TFieldType.ftFixedChar || FDataType == TFieldType.ftFixedWideChar)) ((TStringField)Result).FixedChar = true;
 				if (Result is TBlobField) Result.SetDataType(FDataType);

@@ -483,11 +483,24 @@ namespace Elrevia.Vcl
 			decimal D = Value is Currency ? ((Currency)Value).Value : Value is string ? decimal.Parse((string)Value, CultureInfo.CurrentCulture) : Convert.ToDecimal(Value);
 			return FMTBcd.BcdToBytes(FMTBcd.DecimalToBcd(D));
 		}
-		public bool GetValue(ref Currency Value) { object V = ReadObject(); if (V == null) return false; Value = new Currency((decimal)V); return true; }
-		protected internal override Currency GetAsCurrency() { object V = ReadObject(); return V == null ? new Currency(0m) : new Currency((decimal)V); }
-		protected internal override double GetAsFloat() { object V = ReadObject(); return V == null ? 0 : (double)(decimal)V; }
-		protected internal override string GetAsString() { object V = ReadObject(); return V == null ? "" : ((decimal)V).ToString(CultureInfo.CurrentCulture); }
-		protected internal override object GetAsVariant() { object V = ReadObject(); return V == null ? Units.Variants.Null() : (object)new Currency((decimal)V); }
+		/// <summary>Delphi's TBCDField.GetValue: the value in the non-native BCD format, Currency (an 8-byte
+		/// OLE-Automation Int64); the data set converts from its native TBcd (TDataSet.GetFieldData).</summary>
+		public bool GetValue(ref Currency Value)
+		{
+			IntPtr P = DBPlatform.TPlatformValueBuffer.CreateValueBuffer(8);
+			try
+			{
+				if (!GetData(P, false)) return false;
+				Value = Elrevia.Delphi.Currency.FromOACurrency(Marshal.ReadInt64(P));
+				return true;
+			}
+			finally { DBPlatform.TPlatformValueBuffer.Free(P); }
+		}
+		object ReadCurrency() { Currency C = default(Currency); return GetValue(ref C) ? (object)C.Value : null; }
+		protected internal override Currency GetAsCurrency() { object V = ReadCurrency(); return V == null ? new Currency(0m) : new Currency((decimal)V); }
+		protected internal override double GetAsFloat() { object V = ReadCurrency(); return V == null ? 0 : (double)(decimal)V; }
+		protected internal override string GetAsString() { object V = ReadCurrency(); return V == null ? "" : ((decimal)V).ToString(CultureInfo.CurrentCulture); }
+		protected internal override object GetAsVariant() { object V = ReadCurrency(); return V == null ? Units.Variants.Null() : (object)new Currency((decimal)V); }
 		protected internal override TBcd GetAsBCD() { byte[] B; return ReadBuffer(out B) ? FMTBcd.BcdFromBytes(B) : default(TBcd); }
 		protected internal override void SetAsBCD(TBcd Value) { WriteBuffer(FMTBcd.BcdToBytes(Value)); }
 		internal override object ParseNumber(string S) { return decimal.Parse(S.Trim(), CultureInfo.CurrentCulture); }
@@ -495,11 +508,28 @@ namespace Elrevia.Vcl
 
 	/// <summary>TFMTBCDField: a TBcd value (34 bytes) read as a decimal of up to 32 digits.</summary>
 	[TUnitName("Elrevia.Vcl.Db")]
-	public partial class TFMTBCDField : TBCDField
+	public partial class TFMTBCDField : TNumericField
 	{
-		public TFMTBCDField(Component AOwner) : base(AOwner) { SetDataType(TFieldType.ftFMTBcd); FSize = 8; FPrecision = 15; }
-		protected internal override object GetAsVariant() { object V = ReadObject(); return V ?? Units.Variants.Null(); }
+		internal int FPrecision = 15;
+		internal bool FCurrency;
+		public TFMTBCDField(Component AOwner) : base(AOwner) { SetDataType(TFieldType.ftFMTBcd); FSize = 8; }
+		public int Precision { get { return FPrecision; } set { FPrecision = value; } }
+		public bool Currency { get { return FCurrency; } set { FCurrency = value; } }
+		protected internal override int GetDataSize() { return 34; }
+		internal override object ReadNative(byte[] B) { return FMTBcd.BcdToDecimal(FMTBcd.BcdFromBytes(B)); }
+		internal override byte[] WriteNative(object Value)
+		{
+			decimal D = Value is Currency ? ((Currency)Value).Value : Value is string ? decimal.Parse((string)Value, CultureInfo.CurrentCulture) : Convert.ToDecimal(Value);
+			return FMTBcd.BcdToBytes(FMTBcd.DecimalToBcd(D));
+		}
 		public bool GetValue(ref TBcd Value) { byte[] B; if (!ReadBuffer(out B)) return false; Value = FMTBcd.BcdFromBytes(B); return true; }
+		protected internal override Currency GetAsCurrency() { object V = ReadObject(); return V == null ? new Currency(0m) : new Currency((decimal)V); }
+		protected internal override double GetAsFloat() { object V = ReadObject(); return V == null ? 0 : (double)(decimal)V; }
+		protected internal override string GetAsString() { object V = ReadObject(); return V == null ? "" : ((decimal)V).ToString(CultureInfo.CurrentCulture); }
+		protected internal override object GetAsVariant() { object V = ReadObject(); return V ?? Units.Variants.Null(); }
+		protected internal override TBcd GetAsBCD() { byte[] B; return ReadBuffer(out B) ? FMTBcd.BcdFromBytes(B) : default(TBcd); }
+		protected internal override void SetAsBCD(TBcd Value) { WriteBuffer(FMTBcd.BcdToBytes(Value)); }
+		internal override object ParseNumber(string S) { return decimal.Parse(S.Trim(), CultureInfo.CurrentCulture); }
 	}
 
 	/// <summary>TDateTimeField: ftDateTime is a double of milliseconds since 0001-01-01 (TDateTimeRec.DateTime).</summary>

@@ -77,7 +77,7 @@ namespace Elrevia.Vcl
 
 		public string Caption { get { return Text; } set { Text = value; } }
 		public TSizeConstraints Constraints { get { return FConstraints ?? (FConstraints = new TSizeConstraints(this)); } }
-		public new TModalResult ModalResult { get { return (TModalResult)DialogResult; } set { DialogResult = (DialogResult)value; } }
+		public TModalResult ModalResult { get { return (TModalResult)DialogResult; } set { DialogResult = (DialogResult)value; } }
 
 		/// <summary>Shows the form modally; the result is the modal result (Controls.mrOk...).</summary>
 		public int ShowModal() { return (int)ShowDialog(); }
@@ -145,8 +145,8 @@ namespace Elrevia.Vcl
 	public partial class TButton
 	{
 		private TAction FAction;
-		public new TModalResult ModalResult { get { return (TModalResult)DialogResult; } set { DialogResult = (DialogResult)value; } }
-		public new TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TModalResult ModalResult { get { return (TModalResult)DialogResult; } set { DialogResult = (DialogResult)value; } }
+		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
 
 		/// <summary>The action the button shows (caption, enabled, visible) and executes when clicked.</summary>
 		public TAction Action
@@ -169,7 +169,7 @@ namespace Elrevia.Vcl
 		public TLabel(Component AOwner) { }
 		public string Caption { get { return Text; } set { Text = value; } }
 		public bool WordWrap { get { return !AutoSize; } set { AutoSize = !value; } }
-		public new TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
 	}
 
 	public partial class TCustomEdit
@@ -225,7 +225,7 @@ namespace Elrevia.Vcl
 		public TNotifyEvent OnClick;
 		public TRadioButton(Component AOwner) { }
 		public string Caption { get { return Text; } set { Text = value; } }
-		public new TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
 		protected override void OnCheckedChanged(EventArgs e) { base.OnCheckedChanged(e); if (Checked && OnClick != null) OnClick(this); }
 	}
 
@@ -260,14 +260,14 @@ namespace Elrevia.Vcl
 	public partial class TPanel : Panel
 	{
 		public TPanel(Component AOwner) { }
-		public new TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
 	}
 
 	/// <summary>A bevel: a sunken line.</summary>
 	public partial class TBevel : Label
 	{
 		public TBevel(Component AOwner) { BorderStyle = BorderStyle.Fixed3D; AutoSize = false; }
-		public new TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
 	}
 
 	/// <summary>A shape: a filled rectangle in its BackColor.</summary>
@@ -383,7 +383,7 @@ namespace Elrevia.Vcl
 			HideSelection = false;
 		}
 
-		public new TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
 		public TViewStyle ViewStyle { set { View = value == TViewStyle.vsReport ? View.Details : value == TViewStyle.vsList ? View.List : value == TViewStyle.vsSmallIcon ? View.SmallIcon : View.LargeIcon; } }
 		public bool RowSelect { get { return FullRowSelect; } set { FullRowSelect = value; } }
 		public bool ReadOnly { get { return !LabelEdit; } set { LabelEdit = !value; } }

@@ -1,0 +1,7 @@
+namespace TruCheckRemote
+{
+	public sealed partial class RemoteLaser
+	{
+		protected override void SaveDebugDataThreadStart(object parameters) { }
+	}
+}

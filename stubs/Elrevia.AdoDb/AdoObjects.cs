@@ -701,7 +701,7 @@ namespace Elrevia.AdoDb
 			FPos = Step > 0 ? FRows.Count : -1;
 		}
 
-		/// <summary>Saves the rows as XML (adPersistXML = 1) or as tab-separated text.</summary>
+		/// <summary>Saves the rows from the current one as tab-separated text (the ADTG and XML layouts are not produced).</summary>
 		public void Save(string FileName, uint PersistFormat)
 		{
 			System.IO.File.WriteAllText(FileName, GetString(2, -1, "\t", "\r\n", ""));

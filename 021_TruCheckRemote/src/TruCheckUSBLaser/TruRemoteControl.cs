@@ -769,7 +769,7 @@ public partial class TruRemoteControl : System.IDisposable {
 	    bool retVal = false;
 		int bytesToXfer = (int) hXmitByteArray.Length;
 		try {
-			if (ep2DataSource == EP2DATASRC.USBHOST && ep1Out != null) {
+			if (ep2DataSource == EP2DATASRC.TRU_RMT_HDW && ep1Out != null) {
 				retVal = ep1Out.XferData(ref hXmitByteArray, ref bytesToXfer);
 			}
 			else {
@@ -934,7 +934,7 @@ public partial class TruRemoteControl : System.IDisposable {
 				if (hOpt.m_bImmed) {
 					hInitCDB.m_Flags |= 4;
 				}
-				if (hOpt.m_bWebscanMfg) {
+				if (hOpt.m_bRalmevioMfg) {
 					// int.MinValue sets only the top bit of m_Flags.
 					hInitCDB.m_Flags |= int.MinValue;
 				}

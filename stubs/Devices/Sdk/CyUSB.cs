@@ -16,7 +16,17 @@ namespace CyUSB
 		public ushort ProductID;
 	}
 
-	public class CyUSBDevice : USBDevice { }
+	public class CyUSBDevice : USBDevice
+	{
+		public CyBulkEndPoint BulkInEndPt;
+		public CyBulkEndPoint BulkOutEndPt;
+		public CyIsocEndPoint IsocInEndPt;
+	}
+
+	public static class CyConst
+	{
+		public const int SINGLE_XFER_LEN = 38;
+	}
 
 	public class CyFX2Device : CyUSBDevice { }
 

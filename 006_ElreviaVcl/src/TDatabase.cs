@@ -107,7 +107,7 @@ namespace Elrevia.Vcl
                 GC.SuppressFinalize(FHandle);
                 base.Destroy();
                 this.FParams.Free();
-                this.FStmtList.Free();
+                this.FStmtList?.Free();
                 Disposed_ = true;
             }
         }

@@ -85,21 +85,25 @@ namespace Elrevia.Data
 	/// <summary>TDBXConnectionFactory: opens connections from named connections (dbxconnections.ini) or from properties.</summary>
 	public partial class TDBXConnectionFactory
 	{
-		static TDBXConnectionFactory FDefault;
+		/// <summary>A dbExpress file: the path the registry names (HKCU\Software\Elrevia\BDS\5.0\dbExpress), else the file beside
+		/// the program.</summary>
+		static string RegistryFile(string Setting, string Default)
+		{
+			using (Microsoft.Win32.RegistryKey K = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Elrevia\BDS\5.0\dbExpress"))
+			{
+				string V = K == null ? null : K.GetValue(Setting) as string;
+				return string.IsNullOrEmpty(V) ? System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Default) : V;
+			}
+		}
 
-		/// <summary>The application's factory over dbxconnections.ini and dbxdrivers.ini beside the program; raises
-		/// when there is no connections file.</summary>
+		/// <summary>The application's factory over the connections and drivers files; raises when there is no connections file.</summary>
 		public static TDBXConnectionFactory GetConnectionFactory()
 		{
-			if (FDefault == null)
-			{
-				string File = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dbxconnections.ini");
-				if (!System.IO.File.Exists(File)) throw new TDBXError(TDBXErrorCodes.ConnectionFailed, "Connection definition file not found: " + File);
-				TDBXIniFileConnectionFactory F = new TDBXIniFileConnectionFactory(File, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dbxdrivers.ini"));
-				F.Open();
-				FDefault = F;
-			}
-			return FDefault;
+			string File = RegistryFile("Connection Registry File", "dbxconnections.ini");
+			if (!System.IO.File.Exists(File)) throw new TDBXError(TDBXErrorCodes.ConnectionFailed, "Connection definition file not found: " + File);
+			TDBXIniFileConnectionFactory F = new TDBXIniFileConnectionFactory(File, RegistryFile("Driver Registry File", "dbxdrivers.ini"));
+			F.Open();
+			return F;
 		}
 
 		public virtual void Open() { }

@@ -62,8 +62,11 @@ namespace Tests003
 		public void ConnectsFromIniFilesAndClones()
 		{
 			string Ini = "[PGConnection]\r\nDriverName=PostgreSQL\r\nHostName=127.0.0.1\r\nDatabase=enterprise_db\r\nUser_Name=enterprise\r\nPassword=enterprise\r\nSchemaOverride=%.public\r\n";
-			foreach (string Dir in new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetDirectoryName(Elrevia.Delphi.Units.System.ParamStr(0)) })
-				File.WriteAllText(Path.Combine(Dir, "dbxconnections.ini"), Ini);
+			// The dbExpress registry key names the connections file, as the Delphi tools set it.
+			string IniFile = Path.Combine(Path.GetTempPath(), "dbxconnections_" + Guid.NewGuid().ToString("N") + ".ini");
+			File.WriteAllText(IniFile, Ini);
+			Microsoft.Win32.RegistryKey Key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Elrevia\BDS\5.0\dbExpress");
+			Key.SetValue("Connection Registry File", IniFile);
 			TSQLConnection C = new TSQLConnection(null);
 			C.LoginPrompt = false;
 			C.LoadParamsOnConnect = true;
@@ -75,6 +78,8 @@ namespace Tests003
 			Assert.Equal(0, Clone.ExecuteDirect("select 1"));
 			Clone.Free();
 			C.Free();
+			Key.DeleteValue("Connection Registry File");
+			File.Delete(IniFile);
 		}
 
 		[Fact]

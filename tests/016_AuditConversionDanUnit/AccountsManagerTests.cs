@@ -7,17 +7,21 @@ using AccountsManagerUnit;
 using CYVEVIAStorageUnitManagerUnit;
 using CYVEVIAStorageUnitUnit;
 using Elrevia.Delphi;
-using StorageManagerUnit;
 using StorageTypes;
 using Xunit;
 
 namespace AuditConversionDanUnit.Tests
 {
+	[Collection("storage units")]
 	public class AccountsManagerTests : IDisposable
 	{
 		readonly string FDir = Path.Combine(Path.GetTempPath(), "am_" + Guid.NewGuid().ToString("N"));
 
-		public AccountsManagerTests() { Directory.CreateDirectory(FDir); }
+		public AccountsManagerTests()
+		{
+			Directory.CreateDirectory(FDir);
+			TMEPStorageUnitManager.GetInstance().FileStorageOptions = new FileStorageOptionsComponentUnit.TFileStorageOptionsComponent();
+		}
 		public void Dispose() { try { Directory.Delete(FDir, true); } catch (IOException) { } }
 
 		static TAccountsManager Accounts(TMEPStorageUnit Unit) { return (TAccountsManager)Unit.InsertModelManager(TAccountsManager.AccountsManagerClass.Instance); }
@@ -90,7 +94,6 @@ namespace AuditConversionDanUnit.Tests
 		[Fact]
 		public void TheAccountsAreWrittenIntoTheAuditFileAndReadBack()
 		{
-			TStorageManager.RegisterReadEntryClass(TAccountsManager.cEntryType, typeof(TAMStorageReadEntry));
 			TMEPStorageUnit Unit = TMEPStorageUnitManager.GetInstance().InsertStorageUnit(null);
 			TAccountsManager AM = Accounts(Unit);
 			AM.DeleteDBFileOnDestroy = true;

@@ -51,6 +51,7 @@ namespace AuditConversionDanUnit.Tests
 		}
 	}
 
+	[Collection("storage units")]
 	public class AuditFileStorageTests : IDisposable
 	{
 		readonly string FDir = Path.Combine(Path.GetTempPath(), "wka_" + Guid.NewGuid().ToString("N"));
@@ -151,6 +152,33 @@ namespace AuditConversionDanUnit.Tests
 			TMEPStorageUnit Unit = TMEPStorageUnitManager.GetInstance().InsertStorageUnit(null);
 			Assert.Throws<EStorageException>(() => Unit.FileStorage.Open(ref Text));
 			Unit.Free();
+		}
+	}
+}
+
+namespace AuditConversionDanUnit.Tests
+{
+	/// <summary>The file version check (TAuditApp.FS_ValidateMetadata) compares the file's FileVersion with the program's
+	/// internal version and the oldest version the converter takes.</summary>
+	public class FileVersionTests
+	{
+		[Fact]
+		public void VersionsCompareByTheirPartsAndLetter()
+		{
+			VersionUnit.TCyveviaAppVersion Program = new VersionUnit.TCyveviaAppVersion("2021.4", "2021.1B");
+			VersionUnit.TBuildVersion File = default(VersionUnit.TBuildVersion);
+			File.ParseVersion("2021.1C");
+			Assert.Equal(VersionUnit.TCmpValue.cvGreaterThan, File.Compare(Program.Internal));
+			File.ParseVersion("2021.1B");
+			Assert.Equal(VersionUnit.TCmpValue.cvEqual, File.Compare(Program.Internal));
+			Assert.Equal("2021.1B", File.ToString());
+			File.ParseVersion("2011.2.5.100");
+			Assert.True(File.LessThan("2011.3"));
+			File.ParseVersion("2011.3.0.1");
+			Assert.False(File.LessThan("2011.3"));
+			VersionUnit.TBuildVersion NoneOlder = default(VersionUnit.TBuildVersion);
+			NoneOlder.Init(-1, -1, -1, -1);
+			Assert.NotEqual(VersionUnit.TCmpValue.cvGreaterThan, NoneOlder.Compare(File));
 		}
 	}
 }

@@ -39,6 +39,8 @@ namespace AccountsManagerUnit
 		int FStopCount;
 		public bool DeleteDBFileOnDestroy;
 
+		static TAccountsManager() { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Units.AccountsManagerUnit).TypeHandle); }
+
 		/// <summary>Opens (creating it when new) the database in DBFileName; ReInit empties an existing one.</summary>
 		public void Init(string DBFileName, bool CreateNew, uint LanguageId, string DescriptionFileName, bool ReInit = false)
 		{
@@ -457,6 +459,12 @@ namespace AccountsManagerUnit
 		public partial class AccountsManagerClass : MEPModelManagerClassRef
 		{
 			public static readonly AccountsManagerClass Instance = new AccountsManagerClass { FInstanceTypeHandle = typeof(TAccountsManager).TypeHandle };
+		}
+
+		/// <summary>The class reference under the hashed name TAuditConversion gives it.</summary>
+		public static class __n7637a04e546ea30f51ddca94
+		{
+			public static readonly AccountsManagerClass __nb235c1e93c71e7796b98d39c = AccountsManagerClass.Instance;
 		}
 	}
 

@@ -63,10 +63,10 @@ namespace AuditFormMdUnit
 		/// <summary>Takes the guide text of the item again (the guide texts changed).</summary>
 		public virtual void ReloadHelpText(TMvFormItemMd ItemMd) { }
 
-		/// <summary>Whether the user entered anything on the page: a value model under it holds a value.</summary>
+		/// <summary>Whether the user entered anything on the page: a value under it differs from its default, or a grid has rows.</summary>
 		public virtual bool GetHasData(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit)
 		{
-			return AnyValue(this);
+			return AnyEntered(this);
 		}
 
 		/// <summary>The data test of the materiality and risk page (the same as the others unless the form says otherwise).</summary>
@@ -75,14 +75,24 @@ namespace AuditFormMdUnit
 			return GetHasData(AppStorageUnit);
 		}
 
-		static bool AnyValue(ModelNode Md)
+		static bool AnyEntered(ModelNode Md)
 		{
 			for (int I = 0; I < Md.ModelCount(); I++)
 			{
 				ModelNode M = Md.GetModel(I);
-				if (M is TFldMd && M.ValueAsString() != "") return true;
-				if (AnyValue(M)) return true;
+				if (Entered(M) || (!(M is TCustomGridMd) && AnyEntered(M))) return true;
 			}
+			return false;
+		}
+
+		static bool Entered(ModelNode M)
+		{
+			if (M is TCustomGridMd) return ((TCustomGridMd)M).RowCount() > 0;
+			if (M is TStrMd) return ((TStrMd)M).Value != ((TStrMd)M).DefaultValue;
+			if (M is TBoolMd) return ((TBoolMd)M).Value != ((TBoolMd)M).DefaultValue;
+			if (M is TIntMd) return ((TIntMd)M).Value != ((TIntMd)M).DefaultValue;
+			if (M is TFloatMd) return ((TFloatMd)M).Value != ((TFloatMd)M).DefaultValue;
+			if (M is TDateMd) return M.ValueAsFloat() != (double)((TDateMd)M).DefaultValue;
 			return false;
 		}
 	}

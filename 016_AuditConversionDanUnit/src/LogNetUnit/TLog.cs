@@ -3,14 +3,10 @@ using ElreviaCyveviaGui = Elrevia.Delphi.CyveviaGui;
 using ElreviaCyveviaTree = Elrevia.Delphi.CyveviaTree;
 using ElreviaSystem = Elrevia.Delphi.System;
 using ElreviaSysInit = Elrevia.Delphi.SysInit;
-using ElreviaForms = Elrevia.Vcl.Forms;
 using Elrevia.Vcl;
 namespace LogNetUnit
 {
   using AnsiString = Elrevia.Delphi.AnsiString;
-  using ILog = LogInterfaceUnit.ILog;
-  using TLogLevel = LogInterfaceUnit.TLogLevel;
-  using LogInterfaceUnit;
 
   [Elrevia.Delphi.TUnitName("LogNetUnit")]
   public partial class TLog

@@ -10,7 +10,7 @@ namespace TemplateComboBoxUnit
 /// Combo box of templates, registered on the component palette page CYVEVIA.
 /// </summary>
 [TUnitName("TemplateComboBoxUnit")]
-public partial class TTemplateComboBox : System.Windows.Forms.ComboBox
+public partial class TTemplateComboBox : Elrevia.Vcl.TComboBox
 {
     [ComVisible(false)]
     [CLSCompliant(false)]
@@ -24,7 +24,7 @@ public partial class TTemplateComboBox : System.Windows.Forms.ComboBox
         }
     }
 
-    public TTemplateComboBox(Component AOwner)
+    public TTemplateComboBox(Component AOwner) : base(AOwner)
     {
         TComponentHelper.Create(this, AOwner);
     }

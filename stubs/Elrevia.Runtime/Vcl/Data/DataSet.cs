@@ -21,15 +21,13 @@ namespace Elrevia.Vcl
 		internal IntPtr FCalcBuffer;
 		internal int FCalcFieldsSize, FRecordSize;
 		internal bool FBOF = true, FEOF = true, FIsUniDirectional, FDefaultFields, FInternalOpenComplete, FFieldsChanged;
-		internal bool FStreamedActive, FObjectView, FSparseArrays, FFiltered, FAutoCalcFields = true, FModified;
+		internal bool FStreamedActive, FObjectView, FSparseArrays, FAutoCalcFields = true, FModified;
 		internal int FDisableCount;
 		internal TDataSetState FState = TDataSetState.dsInactive, FDisableState;
 		internal TDataSetNotifyEvent FBeforeOpen, FAfterOpen, FBeforeClose, FAfterClose, FBeforeInsert, FAfterInsert,
 			FBeforeEdit, FAfterEdit, FBeforePost, FAfterPost, FBeforeCancel, FAfterCancel, FBeforeDelete, FAfterDelete,
 			FBeforeScroll, FAfterScroll, FBeforeRefresh, FAfterRefresh, FOnCalcFields, FOnNewRecord;
 		internal TDataSetErrorEvent FOnPostError, FOnEditError, FOnDeleteError;
-		internal TFilterRecordEvent FOnFilterRecord;
-		internal string FFilterText = "";
 
 		public TDataSet(Component AOwner) : base(AOwner)
 		{
@@ -89,8 +87,6 @@ namespace Elrevia.Vcl
 		public int RecNo { get { return GetRecNo(); } set { SetRecNo(value); } }
 		public bool CanModify { get { return GetCanModify(); } }
 		public TDataSource DataSource { get { return GetDataSource(); } }
-		public bool Filtered { get { return FFiltered; } set { FFiltered = value; } }
-		public string Filter { get { return FFilterText; } set { FFilterText = value ?? ""; } }
 		public int BufferCount { get { return FBufferCount; } }
 		protected internal int ActiveRecord { get { return FActiveRecord; } }
 		protected internal int CurrentRecord { get { return FCurrentRecord; } }
@@ -707,7 +703,6 @@ namespace Elrevia.Vcl
 		{
 			if (FDisableCount > 0 && --FDisableCount == 0) DataEvent(TDataEvent.deDataSetChange, null);
 		}
-		public bool ControlsDisabled() { return FDisableCount != 0; }
 
 		protected internal virtual void RecordChanged(TField Field) { }
 		protected internal virtual void ActiveChanged() { }
@@ -920,7 +915,6 @@ namespace Elrevia.Vcl
 					if (D != null && D.DetailDataSet != null) List.Add(D.DetailDataSet);
 				}
 		}
-		public virtual void GetDetailLinkFields(TList MasterFields, TList DetailFields) { MasterFields.Clear(); DetailFields.Clear(); }
 		public virtual void GetDetailLinkFields(TObjectList MasterFields, TObjectList DetailFields) { ((TList)MasterFields).Clear(); ((TList)DetailFields).Clear(); }
 
 		/// <summary>True when this data set is (through its data source chain) the master of DataSet.</summary>
@@ -995,7 +989,6 @@ namespace Elrevia.Vcl
 		public TDataSetErrorEvent OnPostError { get { return FOnPostError; } set { FOnPostError = value; } }
 		public TDataSetErrorEvent OnEditError { get { return FOnEditError; } set { FOnEditError = value; } }
 		public TDataSetErrorEvent OnDeleteError { get { return FOnDeleteError; } set { FOnDeleteError = value; } }
-		public TFilterRecordEvent OnFilterRecord { get { return FOnFilterRecord; } set { FOnFilterRecord = value; } }
 
 		// ---- IProviderSupport (the provider's view of the data set) ----
 		protected internal virtual void PSEndTransaction(bool Commit) { }

@@ -1,0 +1,51 @@
+// The unit WordProcessorAttributes (not in the tree): the attributes a word processor model carries, each known by
+// its id (a GUID string), written to and read from a stream; 016's TReWordProcessorAttribute(Creator) implement them.
+using System.Collections.Generic;
+using Elrevia.Vcl;
+
+namespace WordProcessorAttributes
+{
+	public interface IWordProcessorAttribute
+	{
+		string GetId();
+		object GetInstance();
+		TStream Write();
+		void Read(TStream Stream);
+	}
+
+	public interface IWordProcessorAttributeCreator
+	{
+		IWordProcessorAttribute CreateWordProcessorAttribute(string aId);
+	}
+
+	/// <summary>The attributes of a model: one per id (adding one replaces the attribute of the same id).</summary>
+	[Elrevia.Delphi.TUnitName("WordProcessorAttributes")]
+	public partial class TWordProcessorAttributeList
+	{
+		internal readonly List<IWordProcessorAttribute> FItems = new List<IWordProcessorAttribute>();
+
+		public int Count => FItems.Count;
+		public IWordProcessorAttribute get_Items(int Index) => FItems[Index];
+
+		public void Add(IWordProcessorAttribute Attribute)
+		{
+			Delete(Attribute.GetId());
+			FItems.Add(Attribute);
+		}
+
+		public IWordProcessorAttribute Find(string Id)
+		{
+			foreach (IWordProcessorAttribute A in FItems)
+				if (A.GetId() == Id) return A;
+			return null;
+		}
+
+		public bool Delete(string Id)
+		{
+			IWordProcessorAttribute A = Find(Id);
+			return A != null && FItems.Remove(A);
+		}
+
+		public void Clear() { FItems.Clear(); }
+	}
+}

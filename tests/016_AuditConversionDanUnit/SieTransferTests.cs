@@ -6,6 +6,7 @@ using System.IO;
 using System.Text;
 using AccountsManagerInterfaceUnit;
 using AccountsManagerUnit;
+using ClosingOfBooksImportUnit;
 using Elrevia.Delphi;
 using SieModelUnit;
 using SieReaderMessagesUnit;
@@ -13,12 +14,29 @@ using SieReaderTypesUnit;
 using SieReaderUnit;
 using SieToAccountsManagerUnit;
 using SieWriterUnit;
+using StorageManagerUnit;
+using StorageTypes;
+using StorageXmlIndexUnit;
 using Xunit;
 
 namespace AuditConversionDanUnit.Tests
 {
 	public class SieTransferTests : IDisposable
 	{
+		/// <summary>A closing-of-books program's archive entry holding its SIE export.</summary>
+		class TSieExportEntry : IStorageWriter, IStorageWriteEntry
+		{
+			public byte[] Sie;
+			public void Write(IWriteManager WriteManager, IXMLEntryType ParentEntry = null) { WriteManager.AddEntry(this, ParentEntry); }
+			public string GetDescription() { return ""; }
+			public string GetEntryType() { return "BkSieExport"; }
+			public bool OkToWrite() { return true; }
+			public void WriteChildren(IWriteManager aWriteManager, IXMLEntryType aParentEntry, TWriteSettings aSettings) { }
+			public Elrevia.Vcl.TStream WriteFirst(TWriteSettings aSettings) { var S = new Elrevia.Vcl.TMemoryStream(); S.Write(Sie, 0, Sie.Length); return S; }
+			public Elrevia.Vcl.TStream WriteNext(TWriteSettings aSettings) { return null; }
+			public void WriteToIndex(Elrevia.Delphi.IXMLNode aNode, TWriteSettings aSettings) { }
+		}
+
 		readonly string FDir = Path.Combine(Path.GetTempPath(), "sie_" + Guid.NewGuid().ToString("N"));
 
 		public SieTransferTests() { Directory.CreateDirectory(FDir); }
@@ -146,6 +164,31 @@ namespace AuditConversionDanUnit.Tests
 			int Year2 = YearId(AM2, new DateTime(2024, 1, 1));
 			Assert.Equal(7200.75m, Closing(AM2, "1930", Year2));
 			Assert.Equal(-2200.5m, Closing(AM2, "3041", Year2));
+		}
+
+		[Fact]
+		public void SieFileInAClosingOfBooksArchiveIsExtractedAndImported()
+		{
+			string Archive = Path.Combine(FDir, "year.bks");
+			byte[] Sie = Encoding.GetEncoding(437).GetBytes("#FLAGGA 0\r\n#SIETYP 1\r\n#FNAMN \"Bager Bo AB\"\r\n#RAR 0 20240101 20241231\r\n#KONTO 1930 \"Bank\"\r\n#IB 0 1930 10.00\r\n#UB 0 1930 25.50\r\n");
+			TStorageManager.WriteArchive(Archive, new TStorageMetaData(), new IStorageWriter[] { new TSieExportEntry { Sie = Sie } }, new TWriteSettings());
+
+			// As TSieFileReader.ExtractSieFromClosingOfBooks reads it.
+			IReadManager Reader = TStorageManager.GetReadManager(Archive);
+			Assert.Equal(TArchiveStatus.asOk, Reader.GetArchiveStatus());
+			var EntryList = new Elrevia.Vcl.TObjectList();
+			IXMLFileType FileType;
+			Reader.CreateEntriesWithClass("BkSieExport", typeof(TStorageReadClosingOfBooks), EntryList, out FileType);
+			Assert.Equal(1, EntryList.Count);
+			TStorageReadClosingOfBooks Entry = (TStorageReadClosingOfBooks)EntryList.get_Items(0);
+			Reader.ReadEntry(Entry, null);
+			Reader.Close();
+			Assert.Equal(Sie, File.ReadAllBytes(Entry.TempFileName));
+
+			TAccountsManager AM = NewAccountsManager();
+			TSieToAccountsManager.Transfer(Read(Entry.TempFileName), AM, TCountry.coSweden, false, true, false);
+			File.Delete(Entry.TempFileName);
+			Assert.Equal(25.50m, Closing(AM, "1930", YearId(AM, new DateTime(2024, 1, 1))));
 		}
 	}
 }

@@ -21,13 +21,15 @@ namespace Elrevia.Vcl
 		internal IntPtr FCalcBuffer;
 		internal int FCalcFieldsSize, FRecordSize;
 		internal bool FBOF = true, FEOF = true, FIsUniDirectional, FDefaultFields, FInternalOpenComplete, FFieldsChanged;
-		internal bool FStreamedActive, FObjectView, FSparseArrays, FAutoCalcFields = true, FModified;
+		internal bool FStreamedActive, FObjectView, FSparseArrays, FFiltered, FAutoCalcFields = true, FModified;
 		internal int FDisableCount;
 		internal TDataSetState FState = TDataSetState.dsInactive, FDisableState;
 		internal TDataSetNotifyEvent FBeforeOpen, FAfterOpen, FBeforeClose, FAfterClose, FBeforeInsert, FAfterInsert,
 			FBeforeEdit, FAfterEdit, FBeforePost, FAfterPost, FBeforeCancel, FAfterCancel, FBeforeDelete, FAfterDelete,
 			FBeforeScroll, FAfterScroll, FBeforeRefresh, FAfterRefresh, FOnCalcFields, FOnNewRecord;
 		internal TDataSetErrorEvent FOnPostError, FOnEditError, FOnDeleteError;
+		internal TFilterRecordEvent FOnFilterRecord;
+		internal string FFilterText = "";
 
 		public TDataSet(Component AOwner) : base(AOwner)
 		{
@@ -88,6 +90,8 @@ namespace Elrevia.Vcl
 		public bool CanModify { get { return GetCanModify(); } }
 		public TDataSource DataSource { get { return GetDataSource(); } }
 		public int BufferCount { get { return FBufferCount; } }
+		public bool Filtered { get { return FFiltered; } set { FFiltered = value; } }
+		public string Filter { get { return FFilterText; } set { FFilterText = value ?? ""; } }
 		protected internal int ActiveRecord { get { return FActiveRecord; } }
 		protected internal int CurrentRecord { get { return FCurrentRecord; } }
 		protected internal IntPtr[] Buffers { get { return FBuffers; } }
@@ -989,6 +993,7 @@ namespace Elrevia.Vcl
 		public TDataSetErrorEvent OnPostError { get { return FOnPostError; } set { FOnPostError = value; } }
 		public TDataSetErrorEvent OnEditError { get { return FOnEditError; } set { FOnEditError = value; } }
 		public TDataSetErrorEvent OnDeleteError { get { return FOnDeleteError; } set { FOnDeleteError = value; } }
+		public TFilterRecordEvent OnFilterRecord { get { return FOnFilterRecord; } set { FOnFilterRecord = value; } }
 
 		// ---- IProviderSupport (the provider's view of the data set) ----
 		protected internal virtual void PSEndTransaction(bool Commit) { }

@@ -34,7 +34,7 @@ namespace AuditConversionDanUnit.Tests
 			public void WriteChildren(IWriteManager aWriteManager, IXMLEntryType aParentEntry, TWriteSettings aSettings) { }
 			public Elrevia.Vcl.TStream WriteFirst(TWriteSettings aSettings) { var S = new Elrevia.Vcl.TMemoryStream(); S.Write(Sie, 0, Sie.Length); return S; }
 			public Elrevia.Vcl.TStream WriteNext(TWriteSettings aSettings) { return null; }
-			public void WriteToIndex(Elrevia.Delphi.IXMLNode aNode, TWriteSettings aSettings) { }
+			public void WriteToIndex(Elrevia.Vcl.IXMLNode aNode, TWriteSettings aSettings) { }
 		}
 
 		readonly string FDir = Path.Combine(Path.GetTempPath(), "sie_" + Guid.NewGuid().ToString("N"));

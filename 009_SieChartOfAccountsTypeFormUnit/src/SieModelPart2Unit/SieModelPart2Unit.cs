@@ -16,7 +16,11 @@ namespace SieModelPart2Unit
 		coatBAS96,
 		coatBAS2000,
 		coaBas1 = coatBAS96,
-		coaBas2 = coatBAS2000
+		coaBas2 = coatBAS2000,
+		// The kinds of chart the audit program's import sets and asks for (SieImportUnit.TSieFileReader.Read).
+		catYearNumberAndSRU,
+		catYearNumberAndSRUandKeyRatio,
+		catYearNumberAndKeyRatio
 	}
 
 	/// <summary>#FLAGGA, #PROGRAM, #FORMAT, #GEN, #SIETYP, #PROSA, #KSUMMA of a file.</summary>

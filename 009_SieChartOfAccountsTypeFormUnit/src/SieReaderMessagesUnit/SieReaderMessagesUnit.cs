@@ -25,7 +25,24 @@ namespace SieReaderMessagesUnit
 		DifferentVersionInAccountsManager,
 		DifferentVersionInStructuredInfo,
 		DifferentVersionInKeyRatios,
-		DifferentVersionInWorkpages
+		DifferentVersionInWorkpages,
+		// The codes the audit program's import tells apart (SieImportUnit.ShowPossiblyErrorMessages); this reader
+		// raises none of them.
+		smcCyContMustNotBeZero,
+		smcCyContOnUnsupportedSieType,
+		smcPerContOnUnsupportedSieType,
+		smcPerContMustNotBeZero,
+		smcIllegalSieTypeForOrgRegNo,
+		smcUnsupportedOptionInSIE,
+		smcMissingFlagsInSieOptionsText,
+		smcIllegalFormatInSruFileText,
+		smcMixOfFixedAndRelativeKonto,
+		smcOtherErrorInSieFile,
+		smcSumDebitUnbalanceWithSumCreditInSieFile,
+		smcUnbalanceInSieFile,
+		smcMoreThan18MonthsBetweenFirstAndLastJournalEntry,
+		smcNoAccountsInSieFile,
+		smcNoJournalEntriesInSieFile
 	}
 
 	public class TSieReaderMessages

@@ -29,6 +29,15 @@ namespace SieReaderTypesUnit
 		/// <summary>When a file said to be PC8 seems to be in the Windows code page, the user is asked.</summary>
 		AskForCodePageConversion = 4,
 		/// <summary>A wait form is shown while the file is read.</summary>
-		ShowWaitForm = 8
+		ShowWaitForm = 8,
+		/// <summary>Control characters in a text are dropped; without it such a line is not parsed.</summary>
+		sroIgnoreIllegalCharactersInSingleStringText = 16
+	}
+
+	/// <summary>The sets of SIE types the callers name.</summary>
+	public static partial class TSieReaderTypes
+	{
+		/// <summary>#SIETYP 1, 2, 3 and 4 with balances (4E).</summary>
+		public const TSetOfSieTypes Sie1xAnd2xAnd3xAnd4E = TSetOfSieTypes.stStandard | TSetOfSieTypes.steE;
 	}
 }

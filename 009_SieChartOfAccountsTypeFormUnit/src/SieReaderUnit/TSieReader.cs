@@ -17,7 +17,7 @@ namespace SieReaderUnit
 	{
 		public string SieFileName = "";
 		public TSetOfSieTypes ExpectedSieTypes = TSetOfSieTypes.stStandard | TSetOfSieTypes.steE;
-		public TSieReaderOptions SieReaderOptions = TSieReaderOptions.ViewParsingErrorsInDlgs | TSieReaderOptions.AskForChartOfAccountsType | TSieReaderOptions.AskForCodePageConversion | TSieReaderOptions.ShowWaitForm;
+		public TSieReaderOptions SieReaderOptions = TSieReaderOptions.ViewParsingErrorsInDlgs | TSieReaderOptions.AskForChartOfAccountsType | TSieReaderOptions.AskForCodePageConversion | TSieReaderOptions.ShowWaitForm | TSieReaderOptions.sroIgnoreIllegalCharactersInSingleStringText;
 
 		private TSieReaderMessages FMessages;
 		private int FLineNo;
@@ -192,7 +192,7 @@ namespace SieReaderUnit
 		/// Splits a record into its label and fields: fields are separated by spaces or tabs, "..." is one field
 		/// (\" and \\ inside), {...} is one field holding the object list.
 		/// </summary>
-		internal static List<string> SplitFields(string ALine)
+		internal static List<string> SplitFields(string ALine, bool AIgnoreIllegalCharacters)
 		{
 			var Fields = new List<string>();
 			int I = 0, N = ALine.Length;
@@ -212,7 +212,14 @@ namespace SieReaderUnit
 					{
 						if (ALine[I] == '\\' && I + 1 < N && (ALine[I + 1] == '"' || ALine[I + 1] == '\\'))
 							I++;
-						Field.Append(ALine[I]);
+						// Control characters may not stand in a text: dropped, or the line is not parsed.
+						if (ALine[I] < ' ' || ALine[I] == '\x7F')
+						{
+							if (!AIgnoreIllegalCharacters)
+								throw new FormatException("otillåtet tecken (" + (int)ALine[I] + ") i text");
+						}
+						else
+							Field.Append(ALine[I]);
 						I++;
 					}
 					if (I >= N)
@@ -333,7 +340,7 @@ namespace SieReaderUnit
 			}
 			if (!ALine.StartsWith("#"))
 				throw new FormatException(ALine);
-			List<string> F = SplitFields(ALine);
+			List<string> F = SplitFields(ALine, (SieReaderOptions & TSieReaderOptions.sroIgnoreIllegalCharactersInSingleStringText) != 0);
 			string Label = F[0].ToUpperInvariant();
 			if (FJournalEntry != null && Label != "#TRANS" && Label != "#RTRANS" && Label != "#BTRANS")
 				throw new FormatException(Label + " inom #VER");

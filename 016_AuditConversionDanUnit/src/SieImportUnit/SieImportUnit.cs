@@ -132,7 +132,7 @@ namespace SieImportUnit
                 TFinancialYear AFinancialYear = SieModel.FinancialYearCollection.FindFinancialYearByUniqueId(FinancialYearUniqueIdSM, false);
                 if (AFinancialYear != null && AFinancialYear.JournalCollection != null)
                 {
-                    int JournalCount = ((TSortedObjectList)AFinancialYear.JournalCollection).Count;
+                    int JournalCount = AFinancialYear.JournalCollection.Count;
                     for (int i = 0; i <= JournalCount - 1; i++)
                     {
                         {
@@ -176,7 +176,7 @@ namespace SieImportUnit
 
             if (Journal.JournalEntryCollection != null)
             {
-                int EntryCount = ((TSortedObjectList)Journal.JournalEntryCollection).Count;
+                int EntryCount = Journal.JournalEntryCollection.Count;
                 for (int i = 0; i <= EntryCount - 1; i++)
                 {
                     result.Add(SysUtils.StrToIntDef(Journal.JournalEntryCollection.get_Items(i).JournalEntryOriginalId, -1));

@@ -2,12 +2,28 @@ using System;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl;
 
-/// <summary>An application server module: the providers its connections export.</summary>
+/// <summary>An application server module: the providers its connections export. "Orders" serves the rows of a
+/// dbExpress query (003's TSQLQuery) over the PostgreSQL table example_005.</summary>
 public class ExampleModule : TComponent
 {
+	/// <summary>The PostgreSQL host (argument 1 of the program, default 127.0.0.1).</summary>
+	public static string HostName = "127.0.0.1";
+	public TSQLConnection Connection;
+
 	public ExampleModule() : base(null)
 	{
-		new TDataSetProvider(this) { Name = "Orders" };
+		Connection = new TSQLConnection(this);
+		Connection.DriverName = "PostgreSQL";
+		Connection.LoginPrompt = false;
+		Connection.Params.Add("HostName=" + HostName);
+		Connection.Params.Add("Database=enterprise_db");
+		Connection.Params.Add("User_Name=enterprise");
+		Connection.Params.Add("Password=enterprise");
+		Connection.Params.Add("SchemaOverride=%.public");
+		TSQLQuery Orders = new TSQLQuery(this);
+		Orders.SQLConnection = Connection;
+		Orders.SQL.Text = "select id, item, amount from example_005 order by id";
+		new TDataSetProvider(this) { Name = "Orders", DataSet = Orders };
 		new TDataSetProvider(this) { Name = "Customers" };
 		new TDataSetProvider(this) { Name = "Internal", Exported = false };
 	}
@@ -21,7 +37,8 @@ public class ExampleAppServer : TLocalConnection
 }
 
 // Lists the provider names through a local connection, through a COM and a DCOM connection (reaching the
-// in-process server above by ProgID), and the registered application servers.
+// in-process server above by ProgID), and the registered application servers; reads the "Orders" records through
+// the local connection and the COM connection.
 static class Program
 {
 	static void Show(string Title, TCustomRemoteServer Connection)
@@ -31,14 +48,32 @@ static class Program
 		Console.WriteLine();
 	}
 
-	static int Main()
+	static void ShowRecords(string Title, IAppServer AppServer)
 	{
-		TLocalConnection Local = new TLocalConnection(new ExampleModule());
+		int RecsOut;
+		object Params = null, OwnerData = null;
+		object Data = AppServer.AS_GetRecords("Orders", -1, out RecsOut, 0, "", ref Params, ref OwnerData);
+		Console.WriteLine(Title + ": " + RecsOut + " records: " + Data);
+	}
+
+	static int Main(string[] Args)
+	{
+		if (Args.Length > 0)
+			ExampleModule.HostName = Args[0];
+		ExampleModule Module = new ExampleModule();
+		Module.Connection.ExecuteDirect("drop table if exists example_005");
+		Module.Connection.ExecuteDirect("create table example_005 (id integer primary key, item varchar(30), amount integer)");
+		Module.Connection.ExecuteDirect("insert into example_005 values (1, 'chairs', 4), (2, 'tables', 1)");
+
+		TLocalConnection Local = new TLocalConnection(Module);
 		Show("Local connection", Local);
+		ShowRecords("Local connection, AppServer.AS_GetRecords", Local.AppServer);
+		Console.WriteLine("Local connection, Providers[Orders].Data: " + Local["Orders"].Data);
 
 		TCOMConnection COM = new TCOMConnection(null);
 		COM.ServerName = "Example005.AppServer";
 		Show("COM connection to " + COM.ServerName + " " + COM.ServerGUID, COM);
+		ShowRecords("COM connection, AppServer.AS_GetRecords", COM.AppServer);
 
 		TDCOMConnection DCOM = new TDCOMConnection(null);
 		DCOM.ComputerName = "localhost";

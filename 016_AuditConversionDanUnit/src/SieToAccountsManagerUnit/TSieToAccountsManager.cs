@@ -1,8 +1,8 @@
 // SieToAccountsManagerUnit (not in the tree): moves what the SIE reader read (TSieModel) into the audit file's accounts
 // manager: the financial years, the accounts, their opening and closing balances (#IB, #UB / #RES) and the journal
 // entries (#VER with their #TRANS rows). Called by SieImportUnit.TSieFileReader.Read.
-using System;
 using AccountsManagerInterfaceUnit;
+using AMUtilitiesUnit;
 using Elrevia.Delphi;
 using SieModelPart2Unit;
 using SieModelUnit;
@@ -83,21 +83,10 @@ namespace SieToAccountsManagerUnit
 		/// <summary>The unique id of the accounts manager's year with the dates of the file's year (added when missing).</summary>
 		internal static int FindOrAddFinancialYear(IAccountsManager AAccountsManager, TFinancialYear AFinancialYear)
 		{
-			for (int Pass = 0; Pass < 2; Pass++)
-			{
-				IFinancialYearList Years = AAccountsManager.GetFinancialYearList(AAccountsManager.NewFinancialYearQuery());
-				for (int i = 0; i < Years.GetCount(); i++)
-				{
-					IFinancialYear Year = Years.GetFinancialYear(i);
-					if ((double)Year.GetStartDate() == (double)AFinancialYear.BeginningDate && (double)Year.GetEndDate() == (double)AFinancialYear.EndDate)
-						return Year.GetUniqueId();
-				}
+			if (TAMUtilities.GetFinancialYearByDates(AFinancialYear.BeginningDate, AFinancialYear.EndDate, AAccountsManager) == null)
 				AAccountsManager.ClearAndNewFinancialYear(null, AFinancialYear.BeginningDate, AFinancialYear.EndDate);
-			}
-			throw new InvalidOperationException("Financial year " + SysUtilsDate(AFinancialYear.BeginningDate) + " - " + SysUtilsDate(AFinancialYear.EndDate) + " could not be added");
+			return TAMUtilities.GetFinancialYearUniqueIdByDates(AFinancialYear.BeginningDate, AFinancialYear.EndDate, AAccountsManager);
 		}
-
-		static string SysUtilsDate(TDateTime ADate) { return Elrevia.Vcl.Units.SysUtils.DateToStr(ADate); }
 
 		/// <summary>Opening balance from #IB; closing balance from #UB, or from #RES for a result account.</summary>
 		internal static void TransferBalance(TAccount ASieAccount, int AYearIndex, int AYearUniqueId, IAccountsManager AAccountsManager)

@@ -67,7 +67,7 @@ namespace SieWriterUnit
 			Lines.Add("#FNAMN " + Quote(CompanyName));
 			Lines.Add("#RAR 0 " + Date(BeginDate) + " " + Date(EndDate));
 
-			int YearUniqueId = FindYear();
+			int YearUniqueId = AMUtilitiesUnit.TAMUtilities.GetFinancialYearUniqueIdByDates((TDateTime)BeginDate, (TDateTime)EndDate, AccountsManager);
 			IAccountQuery Query = AccountsManager.NewAccountQuery();
 			Query.SetSortOrder(TAccountSortOrder.soAccountId);
 			IAccountList Accounts = AccountsManager.GetAccountList(Query);
@@ -102,19 +102,6 @@ namespace SieWriterUnit
 			foreach (string Line in Lines)
 				Text.Append(Line).Append("\r\n");
 			File.WriteAllBytes(System.IO.Path.Combine(Path ?? "", FileName), Encoding.GetEncoding(437).GetBytes(Text.ToString()));
-		}
-
-		/// <summary>The unique id of the accounts manager's year from BeginDate to EndDate; -1 when it has none.</summary>
-		int FindYear()
-		{
-			IFinancialYearList Years = AccountsManager.GetFinancialYearList(AccountsManager.NewFinancialYearQuery());
-			for (int i = 0; i < Years.GetCount(); i++)
-			{
-				IFinancialYear Year = Years.GetFinancialYear(i);
-				if (((DateTime)Year.GetStartDate()).Date == BeginDate.Date && ((DateTime)Year.GetEndDate()).Date == EndDate.Date)
-					return Year.GetUniqueId();
-			}
-			return -1;
 		}
 
 		static bool IsBalanceSheetAccount(string AAccountId)

@@ -21,8 +21,8 @@ namespace TopPanelFrameUnit
 			public TopPanelKind() { FInstanceTypeHandle = typeof(TTopPanel_Frame).TypeHandle; }
 		}
 
-		public const string CCaption_label = "caption-label";
-		public const string CHelptext_memo = "helptext-memo";
+		const string CCaption_label = "caption-label";  // as TopPanelFrameUnit.Units.TopPanelFrameUnit names them
+		const string CHelptext_memo = "helptext-memo";
 
 		/// <summary>The caption (always the item's current one) and the guide text of the page.</summary>
 		[TMethod(4)]
@@ -55,14 +55,15 @@ namespace TopPanelFrameUnit
 			EstablishSignAndDate(Md, "approved-by", Sign, Caption, Date);
 		}
 
-		/// <summary>"approved-by-client-sign" and "approved-by-client-date" (the client's responsible).</summary>
+		/// <summary>"approved-by-client-sign" and "approved-by-client-date" (the client's responsible). The last flag is the
+		/// frame's display option (every page passes false); the model does not keep it.</summary>
 		[TMethod(4)]
 		public static void EstablishClientRespSignAndDateMd(TopPanelKind Self, ModelNode Md, [In] string Sign, [In] string Caption, TDateTime Date, bool Dummy)
 		{
 			EstablishSignAndDate(Md, "approved-by-client", Sign, Caption, Date);
 		}
 
-		/// <summary>"approved-by-audit-sign" and "approved-by-audit-date" (the audit's responsible).</summary>
+		/// <summary>"approved-by-audit-sign" and "approved-by-audit-date" (the audit's responsible); the flag as above.</summary>
 		[TMethod(4)]
 		public static void EstablishAuditRespSignAndDateMd(TopPanelKind Self, ModelNode Md, [In] string Sign, [In] string Caption, TDateTime Date, bool Dummy)
 		{

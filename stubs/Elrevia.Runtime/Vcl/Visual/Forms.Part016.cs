@@ -1,0 +1,62 @@
+// Replacement of the VCL units Forms and Controls, the pieces 016's dialogs and frames use: the create options of a
+// form's CreateNew constructor under the names 016 gives them, Destroy, Color, TFrame, TScrollBox, TControl, TMouseButton.
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Elrevia.Vcl
+{
+	public enum TMouseButton { mbLeft, mbRight, mbMiddle }
+
+	public partial class TCustomForm
+	{
+		/// <summary>The create option of CreateNew (016's name of it).</summary>
+		public enum CustomFormCreateOption { False }
+		/// <summary>The same option under the name some of 016's forms give it.</summary>
+		public enum CustomFormOptions { None }
+
+		public TCustomForm(Component AOwner, int Dummy, CustomFormCreateOption CreateMode) : this(AOwner) { }
+		public TCustomForm(Component AOwner, int Dummy, CustomFormOptions CreateMode) : this(AOwner) { }
+
+		/// <summary>The destructor: forms that override it free their own objects and call the inherited one.</summary>
+		public virtual void Destroy() { Dispose(); }
+
+		public TColor Color { get { return VclColors.FromColor(BackColor); } set { BackColor = VclColors.ToColor(value); } }
+		public int ClientWidth { get { return ClientSize.Width; } set { ClientSize = new System.Drawing.Size(value, ClientSize.Height); } }
+		public int ClientHeight { get { return ClientSize.Height; } set { ClientSize = new System.Drawing.Size(ClientSize.Width, value); } }
+	}
+
+	public partial class TForm
+	{
+		public TForm(Component AOwner, int Dummy, CustomFormCreateOption CreateMode) : base(AOwner, Dummy, CreateMode) { }
+		public TForm(Component AOwner, int Dummy, CustomFormOptions CreateMode) : base(AOwner, Dummy, CreateMode) { }
+	}
+
+	/// <summary>A frame: a user control that a form or another control holds.</summary>
+	public partial class TFrame : UserControl
+	{
+		public readonly Component Owner;
+		public TFrame(Component AOwner) { Owner = AOwner; }
+		public TColor Color { get { return VclColors.FromColor(BackColor); } set { BackColor = VclColors.ToColor(value); } }
+		public TAlign Align { get { return VclColors.FromDock(Dock); } set { Dock = VclColors.ToDock(value); } }
+		public virtual void Destroy() { Dispose(); }
+		public void Free() { Destroy(); }
+	}
+
+	/// <summary>A scroll box: a panel that scrolls its controls.</summary>
+	public partial class TScrollBox : Panel
+	{
+		public TScrollBox(Component AOwner) { AutoScroll = true; }
+		public TColor Color { get { return VclColors.FromColor(BackColor); } set { BackColor = VclColors.ToColor(value); } }
+		public TAlign Align { get { return VclColors.FromDock(Dock); } set { Dock = VclColors.ToDock(value); } }
+		public bool ParentBackground { get; set; }
+	}
+
+	/// <summary>A control in general, as the VCL's TControl.</summary>
+	public partial class TControl : Control
+	{
+		public TControl(Component AOwner) { }
+		public string Hint { get; set; }
+	}
+
+	public enum TAlign { alNone, alTop, alBottom, alLeft, alRight, alClient, alCustom }
+}

@@ -63,7 +63,19 @@ static class Program
 		ExampleModule Module = new ExampleModule();
 		Module.Connection.ExecuteDirect("drop table if exists example_005");
 		Module.Connection.ExecuteDirect("create table example_005 (id integer primary key, item varchar(30), amount integer)");
-		Module.Connection.ExecuteDirect("insert into example_005 values (1, 'chairs', 4), (2, 'tables', 1)");
+		TParams P = new TParams();
+		P.CreateParam(TFieldType.ftInteger, "id", TParamType.ptInput);
+		P.CreateParam(TFieldType.ftString, "item", TParamType.ptInput);
+		P.CreateParam(TFieldType.ftInteger, "amount", TParamType.ptInput);
+		string[] Items = { "chairs", "tables" };
+		int[] Amounts = { 4, 1 };
+		for (int i = 0; i < Items.Length; i++)
+		{
+			P.get_Items(0).AsInteger = i + 1;
+			P.get_Items(1).AsString = Items[i];
+			P.get_Items(2).AsInteger = Amounts[i];
+			Module.Connection.Execute("insert into example_005 values (:id, :item, :amount)", P);
+		}
 
 		TLocalConnection Local = new TLocalConnection(Module);
 		Show("Local connection", Local);

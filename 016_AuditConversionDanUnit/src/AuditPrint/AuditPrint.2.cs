@@ -1,10 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
-using MvPrintoutUnit;
 using CyveviaRowFrameUnit;
 using Elrevia.Vcl;
-using CyveviaPrintoutUnit;
-using CyveviaRowPrintoutUnit;
 
 namespace AuditPrint
 {

@@ -29,6 +29,13 @@ namespace Elrevia.Vcl
 	{
 		public TForm(Component AOwner, int Dummy, CustomFormCreateOption CreateMode) : base(AOwner, Dummy, CreateMode) { }
 		public TForm(Component AOwner, int Dummy, CustomFormOptions CreateMode) : base(AOwner, Dummy, CreateMode) { }
+
+		/// <summary>TForm's class reference under the name 016 gives it (its forms' class references derive from it).</summary>
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public partial class FormClassRef : __n5b1e0a34e8ae09a62a0eb5a3
+		{
+			public static readonly FormClassRef Instance = new FormClassRef();
+		}
 	}
 
 	/// <summary>A frame: a user control that a form or another control holds.</summary>

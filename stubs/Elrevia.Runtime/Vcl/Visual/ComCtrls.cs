@@ -1,0 +1,110 @@
+// Replacement of the VCL unit ComCtrls, the pieces 016 uses: page control and tab sheets, tree view and nodes,
+// rich edit, up-down, over the WinForms controls.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Elrevia.Vcl
+{
+	public delegate void TTabChangingEvent(object Sender, ref bool AllowChange);
+
+	public partial class TTabSheet : TabPage
+	{
+		private TPageControl FPageControl;
+		private bool FTabVisible = true;
+		public TTabSheet(Component AOwner) { }
+
+		/// <summary>The page control the sheet belongs to (setting it adds the sheet).</summary>
+		public TPageControl PageControl
+		{
+			get { return FPageControl; }
+			set { FPageControl = value; if (value != null && FTabVisible) value.TabPages.Add(this); }
+		}
+
+		public string Caption { get { return Text; } set { Text = value; } }
+
+		/// <summary>A hidden sheet leaves its tab control's pages (WinForms cannot hide a tab).</summary>
+		public bool TabVisible
+		{
+			get { return FTabVisible; }
+			set
+			{
+				if (value == FTabVisible) return;
+				FTabVisible = value;
+				if (FPageControl == null) return;
+				if (value) FPageControl.ShowSheet(this); else FPageControl.TabPages.Remove(this);
+			}
+		}
+	}
+
+	public partial class TPageControl : TabControl
+	{
+		public TNotifyEvent OnChange;
+		public TTabChangingEvent OnChanging;
+		private readonly System.Collections.Generic.List<TTabSheet> FSheets = new System.Collections.Generic.List<TTabSheet>();
+
+		public TPageControl(Component AOwner) { }
+
+		public TTabSheet ActivePage { get { return SelectedTab as TTabSheet; } set { if (value != null && TabPages.Contains(value)) SelectedTab = value; } }
+		public int ActivePageIndex { get { return SelectedIndex; } set { SelectedIndex = value; } }
+
+		internal void ShowSheet(TTabSheet Sheet)
+		{
+			if (!FSheets.Contains(Sheet)) FSheets.Add(Sheet);
+			int Pos = 0;
+			foreach (TTabSheet S in FSheets)
+			{
+				if (S == Sheet) break;
+				if (TabPages.Contains(S)) Pos++;
+			}
+			TabPages.Insert(Pos, Sheet);
+		}
+
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			base.OnControlAdded(e);
+			TTabSheet S = e.Control as TTabSheet;
+			if (S != null && !FSheets.Contains(S)) FSheets.Add(S);
+		}
+
+		protected override void OnSelecting(TabControlCancelEventArgs e)
+		{
+			base.OnSelecting(e);
+			if (OnChanging != null)
+			{
+				bool Allow = true;
+				OnChanging(this, ref Allow);
+				e.Cancel = !Allow;
+			}
+		}
+
+		protected override void OnSelectedIndexChanged(EventArgs e) { base.OnSelectedIndexChanged(e); if (OnChange != null) OnChange(this); }
+	}
+
+	/// <summary>A rich edit: Lines as a TStrings, the selection's text and attributes.</summary>
+	public partial class TRichEdit : RichTextBox
+	{
+		public readonly TStrings Lines;
+		public TNotifyEvent OnChange;
+		public TRichEdit(Component AOwner) { Lines = new TMemoStrings(this); }
+		public TColor Color { get { return VclColors.FromColor(BackColor); } set { BackColor = VclColors.ToColor(value); } }
+		public string SelText { get { return SelectedText; } set { SelectedText = value; } }
+		protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); if (OnChange != null) OnChange(this); }
+	}
+
+	/// <summary>An up-down: a number from Min to Max in steps of Increment.</summary>
+	public partial class TUpDown : NumericUpDown
+	{
+		public TNotifyEvent OnClick;
+		public TUpDown(Component AOwner) { Minimum = 0; Maximum = 100; }
+		public int Position { get { return (int)Value; } set { Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
+		public int Min { get { return (int)Minimum; } set { Minimum = value; } }
+		public int Max { get { return (int)Maximum; } set { Maximum = value; } }
+		protected override void OnValueChanged(EventArgs e) { base.OnValueChanged(e); if (OnClick != null) OnClick(this); }
+	}
+}
+
+namespace Elrevia.Vcl.Units
+{
+	public sealed partial class ComCtrls { }
+}

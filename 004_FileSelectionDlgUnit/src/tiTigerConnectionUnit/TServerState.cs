@@ -19,6 +19,13 @@ namespace tiTigerConnectionUnit
 		ssNetwork,
 		ssLocal,
 		ssBureau,
-		ssKlient
+		ssKlient,
+		// the names of the other versions of the bureau client (016)
+		lssLocal = ssLocal, Offline = ssLocal,
+		lssServer = ssNetwork, NetOnline = ssNetwork, isServerStarted = ssNetwork,
+		lssClient = ssKlient, ssClientOnly = ssKlient,
+		tisConnected = ssBureau, WebOnline = ssBureau, BureauCheckIsOnTrueBureauStart = ssBureau,
+		tisNotConnected = ssNoConnection, Failed = ssNoConnection, isServerStopped = ssNoConnection,
+		tbcNoConnection = ssNoConnection, tbcNotSignedIn = ssNoConnection
 	}
 }

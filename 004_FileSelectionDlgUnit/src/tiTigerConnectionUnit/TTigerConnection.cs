@@ -16,7 +16,7 @@ namespace tiTigerConnectionUnit
 		public string AdministratorName = "";
 		public string AdministratorPassword = "";
 
-		public TServerState ServerState { get { return FServerState; } }
+		public TServerState ServerState { get { return FServerState; } set { SetServerState(value); } }
 
 		protected internal virtual void SetServerState(TServerState Value)
 		{

@@ -46,6 +46,7 @@ namespace AuditAppUnit
 		/// Values must stay in step with TAppStatus ordinals, because a Delphi set maps ordinal n
 		/// to bit 2 to the power n.
 		/// </summary>
+		None = 0,
 		asLoadingStorageUnit = 1,
 		asFileShare = 2,
 		asKlientFileTransfer = 4,

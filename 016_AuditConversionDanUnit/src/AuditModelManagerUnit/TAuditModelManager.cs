@@ -45,7 +45,7 @@ using LogNetUnit;
 namespace AuditModelManagerUnit
 {
     [TUnitNameAttribute("AuditModelManagerUnit")]
-    public class TAuditModelManager : TMEPModelManager, IStorageWriteEntry, IStorageWriter
+    public partial class TAuditModelManager : TMEPModelManager, IStorageWriteEntry, IStorageWriter
     {
         internal TModelManager FModelManager;
         internal TAccessManager FAccessManager;

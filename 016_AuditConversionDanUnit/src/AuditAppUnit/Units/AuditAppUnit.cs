@@ -8,7 +8,7 @@ namespace AuditAppUnit.Units {
     /// Empty unit holder whose type handle TAuditApp's static constructor uses to force unit
     /// initialization.
     /// </summary>
-    public class AuditAppUnit {
+    public partial class AuditAppUnit {
     }
 }
 #pragma warning restore 1591

@@ -9,6 +9,7 @@ namespace Elrevia.Vcl
 		public string Filter = "";
 		public string DefaultExt = "";
 		public string Title = "";
+		public string InitialDir = "";
 
 		public TSaveDialog(System.ComponentModel.Component AOwner) { }
 
@@ -21,6 +22,7 @@ namespace Elrevia.Vcl
 				D.Filter = Filter;
 				D.DefaultExt = DefaultExt;
 				D.Title = Title;
+				D.InitialDirectory = InitialDir;
 				if (D.ShowDialog() != DialogResult.OK)
 					return false;
 				FileName = D.FileName;

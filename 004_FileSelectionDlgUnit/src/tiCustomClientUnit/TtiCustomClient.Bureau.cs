@@ -1,0 +1,49 @@
+// The bureau's client kinds, continued: the person types and the client data 016's TReTigerConnection reads and writes
+// (the addresses and phone numbers stand in tiAddressUnit / tiPhoneNumberUnit, which the tree lacks).
+using System;
+
+namespace tiCustomClientUnit
+{
+	/// <summary>The legal forms of a bureau client (the names the Swedish, Norwegian and Danish versions use).</summary>
+	public enum TPersonType
+	{
+		ptUnknown, ptNone, ptNatural, ptNaturalPerson, ptPrivatePerson,
+		ptJuridicalCompany, ptJuridicalForeign, ptJuridicalInsurance, ptJuridicalNonprofit, ptJuridicalOther, ptJuridicalPublic,
+		ptJuridicalSole, ptCorporation, ptLimitedCompany, ptNorwegianCorporation, ptPLC, ptPartnership, ptGeneralPartnership,
+		ptLimitedPartnership, ptRegisteredPartnership, ptSharedResponsibilityCompany, ptSoleTrader, ptSingleCompany, ptBranch,
+		ptCooperativeBusiness, ptCondominiumAssociation, ptResidentialBuildingSociety, ptResidentialCooperative,
+		ptLifeinsuranceCompany, ptMunicipality, ptTaxServices, ptNPLic, ptNPStatAutPublicAcc,
+		ptDkAktieselskab, ptDkAnpartsselskab, ptDkIvaerksaetterselskab, ptDkPartnerselskab, ptDkInteressentskab,
+		ptDkKommanditselskab, ptDkEnkeltmandsvirksomhed, ptDkFilial, ptDkAndelsselskab, ptDkAndelsselskabMBA,
+		ptDkAndelsboligforening, ptDkAndelsmejeri, ptDkBrugsforening, ptDkAndenForening, ptDkForeningMBA,
+		ptDkFrivilligForening, ptDkSelskabMBA, ptDkErhvervsdrivendeFond, ptDkFondSelvejendeInstitution,
+		ptDkInvesteringsforening, ptDkMedarbejderinvesteringsselskab, ptDkOffentligEjetVirksomhed, ptDkEnergiselskab
+	}
+
+	public partial class TtiCustomClient
+	{
+		public Guid ClientId;
+		public TPersonType PersonType;
+		public string CustomerNumber = "";
+	}
+
+	public partial class TtiJuridicalPerson
+	{
+		public string JuridicalName = "";
+		/// <summary>The business code (SNI).</summary>
+		public string SNIName = "";
+	}
+
+	public partial class TtiNaturalPerson
+	{
+		public string FirstName = "";
+		public string Surename = "";
+	}
+
+	/// <summary>A limited company with its shares.</summary>
+	public partial class TtiCorporation : TtiJuridicalPerson
+	{
+		public double NoOfAShares, NoOfAVotes, NoOfBShares, NoOfBVotes, ShareValue;
+		public string ParentCompanySSN = "";
+	}
+}

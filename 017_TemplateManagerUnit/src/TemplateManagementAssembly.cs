@@ -94,6 +94,10 @@ public enum TTemplateKind : byte
 {
     tkFile,
     tkGroup,
+    // The names callers of other versions pass for a single-file template (the *.arm row manager templates).
+    tk_File = tkFile,
+    tkRM = tkFile,
+    tkUser = tkFile,
 }
 
 }

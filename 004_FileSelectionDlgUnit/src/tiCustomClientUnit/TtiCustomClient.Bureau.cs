@@ -1,5 +1,4 @@
-// The bureau's client kinds, continued: the person types and the client data 016's TReTigerConnection reads and writes
-// (the addresses and phone numbers stand in tiAddressUnit / tiPhoneNumberUnit, which the tree lacks).
+// The bureau's client kinds, continued: the person types and the client data 016's TReTigerConnection reads and writes.
 using System;
 
 namespace tiCustomClientUnit
@@ -25,6 +24,17 @@ namespace tiCustomClientUnit
 		public Guid ClientId;
 		public TPersonType PersonType;
 		public string CustomerNumber = "";
+		/// <summary>The organisation or personal number.</summary>
+		public string Ssn = "";
+		public string MNENumber = "";
+		public int PeriodtypeId;
+		public string Email = "", Url = "";
+		/// <summary>The administrator who changed the client last.</summary>
+		public string Admin = "";
+		/// <summary>A politically exposed person.</summary>
+		public bool IsPEP;
+		public tiAddressUnit.TtiAddressList Addresses = new tiAddressUnit.TtiAddressList();
+		public tiPhoneNumberUnit.TtiPhonenumberList Phonenumbers = new tiPhoneNumberUnit.TtiPhonenumberList();
 	}
 
 	public partial class TtiJuridicalPerson
@@ -32,12 +42,21 @@ namespace tiCustomClientUnit
 		public string JuridicalName = "";
 		/// <summary>The business code (SNI).</summary>
 		public string SNIName = "";
+		public string HeadQuarter = "", RegistrationDate = "";
+		/// <summary>The company's roles (TiCompanyRoleUnit.TTiCompanyRole), filled by the connection's InitCompanyRoles.</summary>
+		public Elrevia.Vcl.TList CompanyRoles = new Elrevia.Vcl.TList();
 	}
 
 	public partial class TtiNaturalPerson
 	{
 		public string FirstName = "";
 		public string Surename = "";
+		public string Name = "";
+	}
+
+	public partial class TtiPartnership
+	{
+		public string ParentCompanySSN = "";
 	}
 
 	/// <summary>A limited company with its shares.</summary>

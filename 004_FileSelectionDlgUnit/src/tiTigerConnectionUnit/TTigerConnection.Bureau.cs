@@ -27,6 +27,8 @@ namespace tiTigerConnectionUnit
 		public virtual TtiCustomClient GetPerson(string APersonId, string AName, string AOrganizationNumber, ref bool ANewPerson, bool ACreate, ref bool AChanged, TPersonType APersonType, bool AAsk) { return null; }
 		public virtual void SetPerson(TtiCustomClient APerson, bool ANewPerson, string APeriodId, bool ANotify) { }
 		public virtual void NotifyClients(int AKind) { }
+		/// <summary>The bureau knows no roles of the company in the period.</summary>
+		public virtual void InitCompanyRoles(TtiJuridicalPerson ACompany, string APeriod) { }
 
 		public virtual string GetPeriodId(TDateTime APeriodStart, TDateTime APeriodEnd) { return ""; }
 		public virtual int GetPeriodIdType(TDateTime APeriodStart, TDateTime APeriodEnd) { return 0; }

@@ -8,5 +8,6 @@ namespace CYVEVIADateUnit
 	public partial class TCyveviaDate
 	{
 		public TDateTime DelphiDateFactor { get; set; }
+		public void Free() { }
 	}
 }

@@ -10,7 +10,7 @@ using Elrevia.Vcl;
 namespace CyveviaSystemUtils
 {
 	[TUnitName("CyveviaSystemUtils")]
-	public static class TFileUtils
+	public static partial class TFileUtils
 	{
 		public enum mgSpecialFolders : byte { AppData, LocalAppData, CommonAppData, Personal, Desktop }
 

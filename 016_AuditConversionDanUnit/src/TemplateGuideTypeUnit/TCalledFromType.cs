@@ -1,0 +1,13 @@
+// Where the template guide is started from (unit TemplateGuideTypeUnit; not in the tree): a new file, a new financial
+// year, a SIE import, elsewhere.
+namespace TemplateGuideTypeUnit
+{
+	[Elrevia.Delphi.TUnitName("TemplateGuideTypeUnit")]
+	public enum TCalledFromType : byte
+	{
+		cftNew,
+		cftNewFinancialYear,
+		cftSieImport,
+		cftOther
+	}
+}

@@ -1,4 +1,5 @@
-// AMUtilitiesUnit (not in the tree): helpers over the accounts manager; the financial year with given dates.
+// AMUtilitiesUnit (not in the tree): helpers over the accounts manager: the financial year with given dates, its
+// closing balances set to zero (before an import fills them).
 using AccountsManagerInterfaceUnit;
 using Elrevia.Delphi;
 
@@ -25,6 +26,24 @@ namespace AMUtilitiesUnit
 		{
 			IFinancialYear Year = GetFinancialYearByDates(AStartDate, AEndDate, AAccountsManager);
 			return Year == null ? -1 : Year.GetUniqueId();
+		}
+
+		/// <summary>Every account's closing balance in the year from AStartDate to AEndDate set to 0 (no year: nothing).</summary>
+		public static void SetFinancialYearClosingBalancesToZero(IAccountsManager AAccountsManager, TDateTime AStartDate, TDateTime AEndDate)
+		{
+			int YearUniqueId = GetFinancialYearUniqueIdByDates(AStartDate, AEndDate, AAccountsManager);
+			if (YearUniqueId == -1)
+				return;
+			IAccountList Accounts = AAccountsManager.GetAccountList(AAccountsManager.NewAccountQuery());
+			for (int i = 0; i < Accounts.GetCount(); i++)
+			{
+				IBalance Balance = Accounts.GetAccount(i).GetFinancialYearBalance(YearUniqueId);
+				if (Balance != null && (decimal)Balance.GetClosing() != 0)
+				{
+					Balance.SetClosing(0);
+					AAccountsManager.AddOrModifyBalance(Balance);
+				}
+			}
 		}
 	}
 }

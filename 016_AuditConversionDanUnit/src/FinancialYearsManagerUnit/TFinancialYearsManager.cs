@@ -112,8 +112,6 @@ namespace FinancialYearsManagerUnit
 				FYears.Add(NewYear);
 			Notify(TFinancialYearsEventCommand.FINANCIALYEARORPERIOD_NEW, NewYear, Last);
 			Notify(IsPeriod ? TFinancialYearsEventCommand.PERIOD_POSTNEW : TFinancialYearsEventCommand.FINANCIALYEARORPERIOD_POSTNEW, NewYear, Last);
-			if (StorageUnit != null)
-				StorageUnit.SetAnythingChanged(true);
 			return true;
 		}
 

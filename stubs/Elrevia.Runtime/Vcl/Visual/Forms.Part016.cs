@@ -20,6 +20,9 @@ namespace Elrevia.Vcl
 		/// <summary>The destructor: forms that override it free their own objects and call the inherited one.</summary>
 		public virtual void Destroy() { Dispose(); }
 
+		/// <summary>Rescales the form by M/D (the VCL calls it when the screen's resolution differs from the design one).</summary>
+		protected internal virtual void ChangeScale(int M, int D) { Scale(new System.Drawing.SizeF((float)M / D, (float)M / D)); }
+
 		public TColor Color { get { return VclColors.FromColor(BackColor); } set { BackColor = VclColors.ToColor(value); } }
 		public int ClientWidth { get { return ClientSize.Width; } set { ClientSize = new System.Drawing.Size(value, ClientSize.Height); } }
 		public int ClientHeight { get { return ClientSize.Height; } set { ClientSize = new System.Drawing.Size(ClientSize.Width, value); } }
@@ -35,6 +38,12 @@ namespace Elrevia.Vcl
 		public partial class FormClassRef : __n5b1e0a34e8ae09a62a0eb5a3
 		{
 			public static readonly FormClassRef Instance = new FormClassRef();
+
+			/// <summary>The virtual constructors under 016's names; the hashed one creates through Create.</summary>
+			public virtual object Create(Component AOwner) { return new TForm(AOwner); }
+			public virtual object CreateNew(Component AOwner, int Dummy = 0, CustomFormCreateOption Option = CustomFormCreateOption.False) { return new TForm(AOwner, Dummy, Option); }
+			public virtual object CreateWithOptions(Component AOwner, int Dummy = 0, CustomFormCreateOption Option = CustomFormCreateOption.False) { return CreateNew(AOwner, Dummy, Option); }
+			public override object __n44d8890f883820620ec58307(Component AOwner) { return Create(AOwner); }
 		}
 	}
 
@@ -47,6 +56,8 @@ namespace Elrevia.Vcl
 		public TAlign Align { get { return VclColors.FromDock(Dock); } set { Dock = VclColors.ToDock(value); } }
 		public virtual void Destroy() { Dispose(); }
 		public void Free() { Destroy(); }
+		/// <summary>Rescales the frame by M/D (the VCL calls it when the screen's resolution differs from the design one).</summary>
+		protected internal virtual void ChangeScale(int M, int D) { Scale(new System.Drawing.SizeF((float)M / D, (float)M / D)); }
 	}
 
 	/// <summary>A scroll box: a panel that scrolls its controls.</summary>

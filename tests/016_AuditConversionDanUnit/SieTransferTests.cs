@@ -109,16 +109,26 @@ namespace AuditConversionDanUnit.Tests
 			Assert.Equal(AM.GetAccount("1910").GetUniqueId(), Ledger.GetLedgerEntry(0).GetAccountUniqueId());
 			Assert.Equal(750.50m, (decimal)Ledger.GetLedgerEntry(0).GetAmount());
 
-			// An audit file that holds accounts already takes only the file's newest year; stored names stay when
-			// the file is older than the audit file's first year.
+			// An audit file that holds accounts already: its year's closing balances are zeroed first (as
+			// TSieFileReader.Read does), then only the file's newest year is taken; stored names stay when the file
+			// is older than the audit file's first year.
 			TAccountsManager AM2 = NewAccountsManager();
-			IAccount Cash = AM2.NewAccount();
-			Cash.AccountId = "1910";
-			Cash.SetAccountName("Kasse");
-			AM2.AddOrModifyAccount(Cash);
+			AM2.ClearAndNewFinancialYear(null, (TDateTime)new DateTime(2024, 1, 1), (TDateTime)new DateTime(2024, 12, 31));
+			foreach (string Id in new[] { "1910", "1510" })
+			{
+				IAccount Account = AM2.NewAccount();
+				Account.AccountId = Id;
+				Account.SetAccountName("Kasse");
+				AM2.AddOrModifyAccount(Account);
+				IBalance B = Account.GetFinancialYearBalance(AM2.LastFinancialYearUniqueId());
+				B.SetClosing(99m);
+				AM2.AddOrModifyBalance(B);
+			}
+			AMUtilitiesUnit.TAMUtilities.SetFinancialYearClosingBalancesToZero(AM2, (TDateTime)new DateTime(2024, 1, 1), (TDateTime)new DateTime(2024, 12, 31));
 			TSieToAccountsManager.Transfer(Read(FileName), AM2, TCountry.coSweden, true, false, false);
 			Assert.Equal("Kasse", AM2.GetAccount("1910").GetAccountName());
 			Assert.Equal(1750.50m, Closing(AM2, "1910", YearId(AM2, new DateTime(2024, 1, 1))));
+			Assert.Equal(0m, Closing(AM2, "1510", YearId(AM2, new DateTime(2024, 1, 1))));
 			Assert.Equal(-1, YearId(AM2, new DateTime(2023, 1, 1)));
 		}
 

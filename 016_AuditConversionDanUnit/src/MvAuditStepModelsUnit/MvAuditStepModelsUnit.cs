@@ -3,12 +3,9 @@ using ElreviaCyveviaGui = Elrevia.Delphi.CyveviaGui;
 using ElreviaCyveviaTree = Elrevia.Delphi.CyveviaTree;
 using ElreviaSystem = Elrevia.Delphi.System;
 using ElreviaSysInit = Elrevia.Delphi.SysInit;
-using ElreviaForms = Elrevia.Vcl.Forms;
 using Elrevia.Vcl;
 namespace MvAuditStepModelsUnit
 {
-  using AccountRowManagerUnit;
-  using AccountsManagerUIUnit;
   using ElreviaCyveviaContainers = Elrevia.Delphi.CyveviaContainers;
   using ElreviaCyveviaExpressions = Elrevia.Delphi.CyveviaExpressions;
   using ElreviaCyveviaLicense = Elrevia.Delphi.CyveviaLicense;
@@ -16,17 +13,7 @@ namespace MvAuditStepModelsUnit
   using ElreviaCyveviaObjectList = Elrevia.Delphi.CyveviaObjectList;
   using ElreviaCyveviaResources = Elrevia.Delphi.CyveviaResources;
   using ElreviaCyveviaVE = Elrevia.Delphi.CyveviaVE;
-  using DebugUnit;
-  using EnvironmentUnit;
-  using CyveviaConstants;
-  using CyveviaExchange;
-  using CyveviaSqlExpressions;
-  using CyveviaStringConstants;
-  using Resources;
-  using ElreviaVclForms = Elrevia.Vcl.Forms;
   using StorageAssembly;
-  using TAccountRowPtr = Storage.Accounts.Interfaces.IGenericAccountRow;
-  using TRowPtr = Storage.Rows._Interfaces.IGenericRow;
 
   /// <summary>
   /// Materiality choice for an audit step. It is a value type, so assigning it copies all three

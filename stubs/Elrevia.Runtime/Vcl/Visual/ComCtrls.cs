@@ -82,14 +82,37 @@ namespace Elrevia.Vcl
 	}
 
 	/// <summary>A rich edit: Lines as a TStrings, the selection's text and attributes.</summary>
-	public partial class TRichEdit : RichTextBox
+	public partial class TCustomRichEdit : RichTextBox
 	{
 		public readonly TStrings Lines;
 		public TNotifyEvent OnChange;
-		public TRichEdit(Component AOwner) { Lines = new TMemoStrings(this); }
+		public TCustomRichEdit(Component AOwner) { Lines = new TMemoStrings(this); }
 		public TColor Color { get { return VclColors.FromColor(BackColor); } set { BackColor = VclColors.ToColor(value); } }
 		public string SelText { get { return SelectedText; } set { SelectedText = value; } }
+
+		private static readonly bool OnMono = Type.GetType("Mono.Runtime") != null;
+
+		/// <summary>The text with its formatting as RTF. Mono's RTF writer ends the text with a paragraph mark that
+		/// reading gives back as one more line end: it is dropped, so text goes through Rtf unchanged.</summary>
+		public new string Rtf
+		{
+			get { return base.Rtf; }
+			set
+			{
+				base.Rtf = value;
+				if (OnMono && TextLength > 0 && Text.EndsWith("\n"))
+				{
+					Select(TextLength - 1, 1);
+					SelectedText = "";
+				}
+			}
+		}
 		protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); if (OnChange != null) OnChange(this); }
+	}
+
+	public partial class TRichEdit : TCustomRichEdit
+	{
+		public TRichEdit(Component AOwner) : base(AOwner) { }
 	}
 
 	/// <summary>An up-down: a number from Min to Max in steps of Increment.</summary>

@@ -129,3 +129,33 @@ namespace Elrevia.Vcl
 		public TSavePictureDialog(Component AOwner) : base(AOwner) { Filter = "Bitmaps (*.bmp)|*.bmp|PNG (*.png)|*.png|All files|*.*"; }
 	}
 }
+
+namespace Elrevia.Vcl
+{
+	public enum TUpDownDirection { updNone, updUp, updDown }
+
+	/// <summary>What a hint about to show says and where (Forms.THintInfo).</summary>
+	public partial struct THintInfo
+	{
+		public Control HintControl;
+		public TPoint CursorPos;
+		public string HintStr;
+	}
+
+	/// <summary>A paint box: a surface its OnPaint draws on through Canvas.</summary>
+	public partial class TPaintBox : Control
+	{
+		public new TNotifyEvent OnPaint;
+		private TControlCanvas FCanvas;
+		public TPaintBox(Component AOwner) { DoubleBuffered = true; Paint += PaintCanvas; }
+		public TCanvas Canvas { get { return FCanvas ?? (FCanvas = new TControlCanvas { Control = this }); } }
+
+		private void PaintCanvas(object Sender, PaintEventArgs e)
+		{
+			if (OnPaint == null) return;
+			TCanvas Cv = Canvas;
+			Cv.FGraphics = e.Graphics;
+			try { OnPaint(this); } finally { Cv.FGraphics = null; }
+		}
+	}
+}

@@ -123,7 +123,7 @@ namespace Elrevia.Vcl
 		}
 	}
 
-	public partial class TRichEdit
+	public partial class TCustomRichEdit
 	{
 		private TTextAttributes FSelAttributes;
 		public TTextAttributes SelAttributes { get { return FSelAttributes ?? (FSelAttributes = new TTextAttributes(this)); } }

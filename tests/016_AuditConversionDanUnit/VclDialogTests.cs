@@ -1,0 +1,60 @@
+// 016's dialogs and picture helpers over the runtime's visual VCL: the rich-text edit dialog of the frames writes the
+// edit back on OK only; ScaleUtilsUnit scales a picture to the screen's resolution over its background colour.
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Elrevia.Vcl;
+using MvRichEditFormUnit;
+using ScaleUtilsUnit;
+using Xunit;
+
+namespace AuditConversionDanUnit.Tests
+{
+	public class VclDialogTests
+	{
+		/// <summary>Runs CreateModal; once the dialog shows, types Typed into it and presses the button Press gives.</summary>
+		static void EditInDialog(TRichEdit Edit, string Typed, System.Func<TMvRichEditForm, TButton> Press)
+		{
+			Timer T = new Timer { Interval = 100 };
+			T.Tick += (s, e) =>
+			{
+				TMvRichEditForm F = Application.OpenForms.OfType<TMvRichEditForm>().FirstOrDefault();
+				if (F == null || !F.Visible) return;
+				T.Stop();
+				Assert.Equal("Risiko ved lager", F.RichEdit.Text);
+				F.RichEdit.Text = Typed;
+				Press(F).PerformClick();
+			};
+			T.Start();
+			TMvRichEditForm.CreateModal(TMvRichEditForm.MvRichEditFormFactory.SpecialRiskText, Edit);
+			T.Dispose();
+		}
+
+		[Fact]
+		public void RichEditDialogWritesTheEditBackOnOkOnly()
+		{
+			TRichEdit Edit = new TRichEdit(null) { Text = "Risiko ved lager" };
+			EditInDialog(Edit, "Ændret", F => F.CancelButton_);
+			Assert.Equal("Risiko ved lager", Edit.Text);
+			EditInDialog(Edit, "Risiko ved lager og debitorer", F => F.OkButton);
+			Assert.Equal("Risiko ved lager og debitorer", Edit.Text);
+		}
+
+		[Fact]
+		public void ScaleImageScalesToTheScreenOverTheBackground()
+		{
+			TBitmap Source = new TBitmap();
+			Source.SetSize(20, 10);
+			using (Bitmap B = new Bitmap(20, 10))
+			{
+				using (Graphics G = Graphics.FromImage(B)) G.Clear(Color.Red);
+				Source.LoadFromBitmap(B);
+			}
+			int Dpi = Elrevia.Vcl.Units.Forms.Screen.PixelsPerInch;
+			TBitmap Scaled = TScaleUtils.ScaleImage(TScaleUtils.ClassHandle.RtfScale, Source, 1.5, false, TColor.clWhite);
+			Assert.Equal((int)System.Math.Round(20 * Dpi / 96D), Scaled.Width);
+			Assert.Equal((int)System.Math.Round(10 * Dpi / 96D), Scaled.Height);
+			Assert.Equal(0x0000FF, Scaled.Canvas.Pixels[Scaled.Width / 2, Scaled.Height / 2]); // red, as $00BBGGRR
+		}
+	}
+}

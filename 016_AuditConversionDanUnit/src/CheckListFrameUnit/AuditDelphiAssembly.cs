@@ -472,6 +472,7 @@ namespace LogNetUnit {
         llFull = 1,
         llState = 2,
         llCritical = 3,
+        NORMAL = llNormal, llDefault = llNormal, Debug = llFull, llDebug = llFull, llVeryDetail = llFull, // the names other versions' callers use
     }
 
     [TUnitName("LogNetUnit")]
@@ -481,6 +482,7 @@ namespace LogNetUnit {
         ltInfo = 2,
         ltException = 3,
         ltExecuted = 4,
+        lt_info = ltInfo, Debug = ltInfo, VERIFY = ltInfo, Trace = ltExecuted, // the names other versions' callers use
     }
 }
 

@@ -11,6 +11,13 @@ namespace Elrevia.Vcl
 		public TColor Color = TColor.clWhite;
 	}
 
+	public partial class TPen
+	{
+		public TColor Color = TColor.clBlack;
+		public int Width = 1;
+		internal Pen Make() { return new Pen(VclColors.ToColor(Color), Width); }
+	}
+
 	public partial class TFont
 	{
 		/// <summary>A font not bound to a control (a canvas's font).</summary>
@@ -21,6 +28,12 @@ namespace Elrevia.Vcl
 		{
 			get { return (int)Math.Round(FControl.Font.SizeInPoints); }
 			set { FControl.Font = new Font(FControl.Font.FontFamily, value, FControl.Font.Style); }
+		}
+		/// <summary>The VCL's Height: the font's height in pixels, negative for the character height without leading.</summary>
+		public int Height
+		{
+			get { return -(int)Math.Round(FControl.Font.SizeInPoints * 96 / 72); }
+			set { FControl.Font = new Font(FControl.Font.FontFamily, Math.Abs(value) * 72f / 96, FControl.Font.Style); }
 		}
 		public string Name
 		{
@@ -36,8 +49,49 @@ namespace Elrevia.Vcl
 		private TFont FFont;
 		private TBrush FBrush;
 
+		private TPen FPen;
+		private Point FPenPos;
+
 		public TFont Font { get { return FFont ?? (FFont = new TFont()); } }
 		public TBrush Brush { get { return FBrush ?? (FBrush = new TBrush()); } }
+		public TPen Pen { get { return FPen ?? (FPen = new TPen()); } }
+
+		/// <summary>A rectangle from X1, Y1 to X2, Y2 (exclusive): filled with the brush, outlined with the pen.</summary>
+		public void Rectangle(int X1, int Y1, int X2, int Y2)
+		{
+			Use(G =>
+			{
+				using (SolidBrush B = new SolidBrush(VclColors.ToColor(Brush.Color))) G.FillRectangle(B, X1, Y1, X2 - X1, Y2 - Y1);
+				using (Pen P = Pen.Make()) G.DrawRectangle(P, X1, Y1, X2 - X1 - 1, Y2 - Y1 - 1);
+			});
+		}
+
+		public void Ellipse(int X1, int Y1, int X2, int Y2)
+		{
+			Use(G =>
+			{
+				using (SolidBrush B = new SolidBrush(VclColors.ToColor(Brush.Color))) G.FillEllipse(B, X1, Y1, X2 - X1, Y2 - Y1);
+				using (Pen P = Pen.Make()) G.DrawEllipse(P, X1, Y1, X2 - X1 - 1, Y2 - Y1 - 1);
+			});
+		}
+
+		/// <summary>Lines through the points with the pen.</summary>
+		public void Polyline(TPoint[] Points)
+		{
+			if (Points == null || Points.Length < 2) return;
+			Point[] Pts = Array.ConvertAll(Points, P => new Point(P.X, P.Y));
+			Use(G => { using (Pen P = Pen.Make()) G.DrawLines(P, Pts); });
+			FPenPos = Pts[Pts.Length - 1];
+		}
+
+		public void MoveTo(int X, int Y) { FPenPos = new Point(X, Y); }
+
+		public void LineTo(int X, int Y)
+		{
+			Point From = FPenPos, To = new Point(X, Y);
+			Use(G => { using (Pen P = Pen.Make()) G.DrawLine(P, From, To); });
+			FPenPos = To;
+		}
 
 		/// <summary>A surface to draw on: the one being painted, else a new one on the bitmap or control.</summary>
 		protected virtual Graphics CreateGraphics()
@@ -54,7 +108,7 @@ namespace Elrevia.Vcl
 			if (FBitmap != null) FBitmap.Changed();
 		}
 
-		private static Rectangle R(TRect Rect) { return Rectangle.FromLTRB(Rect.Left, Rect.Top, Rect.Right, Rect.Bottom); }
+		private static System.Drawing.Rectangle R(TRect Rect) { return System.Drawing.Rectangle.FromLTRB(Rect.Left, Rect.Top, Rect.Right, Rect.Bottom); }
 
 		public void FillRect(TRect Rect) { Use(G => { using (SolidBrush B = new SolidBrush(VclColors.ToColor(Brush.Color))) G.FillRectangle(B, R(Rect)); }); }
 

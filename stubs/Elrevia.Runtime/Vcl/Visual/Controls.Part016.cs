@@ -87,3 +87,39 @@ namespace Elrevia.Vcl
 		public TColor FixedColor = unchecked((TColor)(int)0xFF00000F);
 	}
 }
+
+namespace Elrevia.Vcl
+{
+	/// <summary>A window message as the message loop gets it (Windows MSG).</summary>
+	public partial struct tagMSG
+	{
+		public System.IntPtr hwnd;
+		public uint message;
+		public System.IntPtr wParam;
+		public System.IntPtr lParam;
+		public uint time;
+		public TPoint pt;
+	}
+
+	public partial class TApplication
+	{
+		private bool FTerminated;
+		/// <summary>True once Terminate was called (the program is closing).</summary>
+		public bool Terminated { get { return FTerminated; } }
+		public void BringToFront() { if (MainForm != null) MainForm.Activate(); }
+		public void Minimize() { if (MainForm != null) MainForm.WindowState = FormWindowState.Minimized; }
+		/// <summary>Shows the exception's message in a message box, as the VCL's default exception handler does.</summary>
+		public void ShowException(Exception E) { MessageBox.Show(E == null ? "" : E.Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Error); }
+	}
+
+	public partial class TScreen
+	{
+		/// <summary>The control that has the input focus in the active form.</summary>
+		public Control ActiveControl { get { Form F = Form.ActiveForm; Control C = F == null ? null : F.ActiveControl; while (C is ContainerControl && ((ContainerControl)C).ActiveControl != null) C = ((ContainerControl)C).ActiveControl; return C; } }
+	}
+
+	public partial class TCustomEdit
+	{
+		public string SelText { get { return SelectedText; } set { SelectedText = value; } }
+	}
+}

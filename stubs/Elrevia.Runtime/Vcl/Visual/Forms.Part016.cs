@@ -37,7 +37,7 @@ namespace Elrevia.Vcl
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class FormClassRef : __n5b1e0a34e8ae09a62a0eb5a3
 		{
-			public static readonly FormClassRef Instance = new FormClassRef();
+			public static FormClassRef Instance = new FormClassRef();
 
 			/// <summary>The virtual constructors under 016's names; the hashed one creates through Create.</summary>
 			public virtual object Create(Component AOwner) { return new TForm(AOwner); }
@@ -58,6 +58,15 @@ namespace Elrevia.Vcl
 		public void Free() { Destroy(); }
 		/// <summary>Rescales the frame by M/D (the VCL calls it when the screen's resolution differs from the design one).</summary>
 		protected internal virtual void ChangeScale(int M, int D) { Scale(new System.Drawing.SizeF((float)M / D, (float)M / D)); }
+
+		/// <summary>TFrame's class reference (016's frame factories derive from it); Create makes the frame.</summary>
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public partial class FrameClassRef : Elrevia.Delphi.ClassReference
+		{
+			public static FrameClassRef Instance = new FrameClassRef();
+			public FrameClassRef() { FInstanceTypeHandle = typeof(TFrame).TypeHandle; }
+			public virtual object Create(Component AOwner) { return new TFrame(AOwner); }
+		}
 	}
 
 	/// <summary>A scroll box: a panel that scrolls its controls.</summary>

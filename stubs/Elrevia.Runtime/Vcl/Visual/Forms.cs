@@ -88,7 +88,8 @@ namespace Elrevia.Vcl
 			return m.Result;
 		}
 
-		public void Free() { Dispose(); }
+		/// <summary>Frees the form through its destructor (Destroy), as the VCL's Free does.</summary>
+		public void Free() { Destroy(); }
 	}
 
 	public partial class TForm : TCustomForm
@@ -122,7 +123,7 @@ namespace Elrevia.Vcl
 
 		public void ProcessMessages() { Application.DoEvents(); }
 
-		public void Terminate() { Application.Exit(); }
+		public void Terminate() { FTerminated = true; Application.Exit(); }
 	}
 }
 

@@ -1,0 +1,36 @@
+// The row-to-account-id address factory of unit ARM_RowToAddressFactoryUnit (the unit's class is in the tree, this
+// class was not): TAuditApp registers it with the two getters of the active audit file's income statement and balance
+// sheet visual row managers, which it reads the rows' accounts from. (The address manager it would register with,
+// CyveviaAddressManagerUnit, is not in the tree: nothing asks it for addresses.)
+using Elrevia.Delphi;
+
+namespace ARM_RowToAddressFactoryUnit
+{
+	public delegate AccountVisualRows.TVisualRowManager TOnGetVisualRowManager();
+
+	[TUnitName("ARM_RowToAddressFactoryUnit")]
+	public partial class TARM_RowToAccountIdAddressFactory
+	{
+		static TARM_RowToAccountIdAddressFactory FFactory;
+
+		public TOnGetVisualRowManager OnGetIncomeStatementRowManager { get; private set; }
+		public TOnGetVisualRowManager OnGetBalanceSheetRowManager { get; private set; }
+
+		/// <summary>The factory registered last (null before RegisterFactroy).</summary>
+		public static TARM_RowToAccountIdAddressFactory Factory { get { return FFactory; } }
+
+		/// <summary>Makes the factory of class Creator with the getters of the two visual row managers.</summary>
+		public static void RegisterFactroy(__na21253d601aa31a4612b438b Creator, TOnGetVisualRowManager OnGetIncomeStatementRowManager, TOnGetVisualRowManager OnGetBalanceSheetRowManager)
+		{
+			TARM_RowToAccountIdAddressFactory Factory = (TARM_RowToAccountIdAddressFactory)Creator.__n44d8890f883820620ec58307();
+			Factory.OnGetIncomeStatementRowManager = OnGetIncomeStatementRowManager;
+			Factory.OnGetBalanceSheetRowManager = OnGetBalanceSheetRowManager;
+			FFactory = Factory;
+		}
+
+		public partial class RowToAccountIdAddressFactoryCreator : ClassReference
+		{
+			public static readonly RowToAccountIdAddressFactoryCreator Instance = new RowToAccountIdAddressFactoryCreator { FInstanceTypeHandle = typeof(TARM_RowToAccountIdAddressFactory).TypeHandle };
+		}
+	}
+}

@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using AccountRowModelManagerUnit;
+using AccountsManagerInterfaceUnit;
 using CustomDataRows;
 using CustomVisualRows;
 using Xunit;
@@ -43,6 +46,54 @@ namespace AuditConversionDanUnit.Tests
 			Assert.Equal(1250.5m, (decimal)((TCustomVisualRow)Visual.FindRow("SALES")).VisualValues.get_Values(0));
 			Assert.Equal(1300m, (decimal)Heading.VisualValues.get_Values(VisualRowValuesUnit.TRowValueColumn.AccountValueColumn));
 			Assert.Equal(900m, (decimal)Heading.SumRow.VisualValues.get_Values(VisualRowValuesUnit.TRowValueColumn.PreviousAccountValueColumn));
+		}
+
+		// The main account list the row model manager gets (TAuditStorageUnit.InitAccountRowModelManager) gives the
+		// accounts of an id range with their closing balances, the latest year first, and finds a year's index.
+		[Fact]
+		public void MainAccountListGivesAccountsWithBalancesLatestYearFirst()
+		{
+			string Dir = Path.Combine(Path.GetTempPath(), "mal_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Dir);
+			AccountsManagerUnit.TAccountsManager AM = new AccountsManagerUnit.TAccountsManager();
+			try
+			{
+				AM.Init(Path.Combine(Dir, "am.db"), true, 1030, "");
+				AM.ClearAndNewFinancialYear(null, (Elrevia.Delphi.TDateTime)new DateTime(2023, 1, 1), (Elrevia.Delphi.TDateTime)new DateTime(2023, 12, 31));
+				int Year2023 = AM.LastFinancialYearUniqueId();
+				AM.ClearAndNewFinancialYear(null, (Elrevia.Delphi.TDateTime)new DateTime(2024, 1, 1), (Elrevia.Delphi.TDateTime)new DateTime(2024, 12, 31));
+				int Year2024 = AM.LastFinancialYearUniqueId();
+				foreach (string Id in new[] { "1910", "1930", "2010" })
+				{
+					IAccount A = AM.NewAccount();
+					A.AccountId = Id;
+					A.SetAccountName("Account " + Id);
+					AM.AddOrModifyAccount(A);
+				}
+				IAccount Cash = AM.GetAccount("1910");
+				IBalance B = Cash.GetFinancialYearBalance(Year2023);
+				B.SetClosing(700);
+				AM.AddOrModifyBalance(B);
+				B = Cash.GetFinancialYearBalance(Year2024);
+				B.SetClosing(1250.25m);
+				AM.AddOrModifyBalance(B);
+
+				MainAccountListUnit.IMainAccountList List = new MainAccountListUnit.TMainAccountList(AM, 6);
+				Elrevia.Vcl.TList Accounts = List.GetAccounts("1900", "1999");
+				Assert.Equal(2, Accounts.Count);
+				RowAccountUnit.TRowAccount First = (RowAccountUnit.TRowAccount)Accounts[0];
+				Assert.Equal("1910", First.AccountId);
+				Assert.Equal(1250.25m, (decimal)First.Values.Values[0]);
+				Assert.Equal(700m, (decimal)First.Values.Values[1]);
+				Assert.False(((RowAccountUnit.TRowAccount)Accounts[1]).Values.HasValues());
+				Assert.Equal(1, List.GetFinancialYearIndex((Elrevia.Delphi.TDateTime)new DateTime(2023, 1, 1), (Elrevia.Delphi.TDateTime)new DateTime(2023, 12, 31)));
+				Assert.Equal(-1, List.GetFinancialYearIndex((Elrevia.Delphi.TDateTime)new DateTime(2022, 1, 1), (Elrevia.Delphi.TDateTime)new DateTime(2022, 12, 31)));
+			}
+			finally
+			{
+				AM.CloseDB();
+				try { Directory.Delete(Dir, true); } catch (IOException) { }
+			}
 		}
 	}
 }

@@ -1,7 +1,7 @@
 // The row-to-account-id address factory of unit ARM_RowToAddressFactoryUnit (the unit's class is in the tree, this
 // class was not): TAuditApp registers it with the two getters of the active audit file's income statement and balance
-// sheet visual row managers, which it reads the rows' accounts from. (The address manager it would register with,
-// CyveviaAddressManagerUnit, is not in the tree: nothing asks it for addresses.)
+// sheet visual row managers and keeps them. (The address manager that would ask it for the addresses of rows,
+// CyveviaAddressManagerUnit, is not in the tree, nor is anything that asks for them.)
 using Elrevia.Delphi;
 
 namespace ARM_RowToAddressFactoryUnit

@@ -74,7 +74,7 @@ namespace ChooseMallFormUnit
             }
         }
         
-        public void ListBoxDrawItem(Elrevia.Vcl.TWinControl Control, int Index, Elrevia.Vcl.TRect Rect, Elrevia.Vcl.TOwnerDrawState State)
+        public void ListBoxDrawItem(System.Windows.Forms.Control Control, int Index, Elrevia.Vcl.TRect Rect, Elrevia.Vcl.TOwnerDrawState State)
         {
             Elrevia.Vcl.TCanvas Canvas;
             TMallObj Mall;

@@ -11,9 +11,14 @@ using StorageXmlIndexUnit;
 namespace StorageTypes
 {
 	/// <summary>What GetArchiveStatus finds. The order counts: callers test asOffline .. asTooNewVersion (the file
-	/// is open here).</summary>
+	/// is open here). The ft* names are the ones TAuditApp uses: ftNormal is asOk, the locks 161..163 are asLocked;
+	/// ftInterimUpdate (a file of an interim update, readable) is never found by this storage.</summary>
 	[TUnitName("StorageTypes")]
-	public enum TArchiveStatus { asOk, asReadOnly, asWriteDenied, asOffline, asLocked, asTooNewVersion, asNotArchive, asNotFound }
+	public enum TArchiveStatus
+	{
+		asOk, asReadOnly, asWriteDenied, asOffline, asLocked, asTooNewVersion, asNotArchive, asNotFound, ftInterimUpdate,
+		ftNormal = asOk, ftLocked161 = asLocked, ftLocked162 = asLocked, ftLocked163 = asLocked, asNotArchived = asNotArchive
+	}
 
 	/// <summary>A storage error: a file that can't be read as an archive, or one the metadata checks refuse.</summary>
 	[TUnitName("StorageTypes")]

@@ -17,6 +17,14 @@ namespace UpdateSignAndDateFormUnit
 		public bool OtherForms;
 		public byte[] Signum;
 		public byte[] Date;
+
+		/// <summary>The record as Delphi starts it: no section, empty signature and date (100 characters each).</summary>
+		public void __Initialize__()
+		{
+			this = default(TUpdateSignAndDateOptions);
+			Signum = new byte[101];
+			Date = new byte[101];
+		}
 	}
 
 	public partial class TUpdateSignAndDateForm

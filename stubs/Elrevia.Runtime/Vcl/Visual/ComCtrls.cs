@@ -32,7 +32,8 @@ namespace Elrevia.Vcl
 				if (value == FTabVisible) return;
 				FTabVisible = value;
 				if (FPageControl == null) return;
-				if (value) FPageControl.ShowSheet(this); else FPageControl.TabPages.Remove(this);
+				TPageControl P = FPageControl;
+				P.ByCode(() => { if (value) P.ShowSheet(this); else P.TabPages.Remove(this); });
 			}
 		}
 	}
@@ -45,8 +46,11 @@ namespace Elrevia.Vcl
 
 		public TPageControl(Component AOwner) { }
 
-		public TTabSheet ActivePage { get { return SelectedTab as TTabSheet; } set { if (value != null && TabPages.Contains(value)) SelectedTab = value; } }
-		public int ActivePageIndex { get { return SelectedIndex; } set { SelectedIndex = value; } }
+		private bool FByCode;
+		// As in the VCL, OnChanging/OnChange follow the user's choice of a page, not a page set by code.
+		public TTabSheet ActivePage { get { return SelectedTab as TTabSheet; } set { if (value != null && TabPages.Contains(value)) ByCode(() => SelectedTab = value); } }
+		public int ActivePageIndex { get { return SelectedIndex; } set { ByCode(() => SelectedIndex = value); } }
+		internal void ByCode(Action Change) { FByCode = true; try { Change(); } finally { FByCode = false; } }
 
 		internal void ShowSheet(TTabSheet Sheet)
 		{
@@ -70,7 +74,7 @@ namespace Elrevia.Vcl
 		protected override void OnSelecting(TabControlCancelEventArgs e)
 		{
 			base.OnSelecting(e);
-			if (OnChanging != null)
+			if (OnChanging != null && !FByCode)
 			{
 				bool Allow = true;
 				OnChanging(this, ref Allow);
@@ -78,7 +82,7 @@ namespace Elrevia.Vcl
 			}
 		}
 
-		protected override void OnSelectedIndexChanged(EventArgs e) { base.OnSelectedIndexChanged(e); if (OnChange != null) OnChange(this); }
+		protected override void OnSelectedIndexChanged(EventArgs e) { base.OnSelectedIndexChanged(e); if (OnChange != null && !FByCode) OnChange(this); }
 	}
 
 	/// <summary>A rich edit: Lines as a TStrings, the selection's text and attributes.</summary>

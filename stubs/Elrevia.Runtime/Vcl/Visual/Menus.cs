@@ -13,10 +13,12 @@ namespace Elrevia.Vcl
 		/// <summary>The caption; "-" makes the item a separator line, as in the VCL.</summary>
 		public string Caption { get { return Text; } set { Text = value; } }
 		public new int Tag { get { return base.Tag is int ? (int)base.Tag : 0; } set { base.Tag = value; } }
-		public int Count { get { return DropDownItems.Count; } }
-		public TMenuItem get_Items(int Index) { return (TMenuItem)DropDownItems[Index]; }
-		public void Add(TMenuItem Item) { DropDownItems.Add(Item.Caption == "-" ? (ToolStripItem)new ToolStripSeparator() : Item); }
-		public void Clear() { DropDownItems.Clear(); }
+		private readonly System.Collections.Generic.List<TMenuItem> FItems = new System.Collections.Generic.List<TMenuItem>();
+		public int Count { get { return FItems.Count; } }
+		public TMenuItem get_Items(int Index) { return FItems[Index]; }
+		/// <summary>Adds a sub-item; an item captioned "-" shows as a separator line.</summary>
+		public void Add(TMenuItem Item) { FItems.Add(Item); DropDownItems.Add(Item.Caption == "-" ? (ToolStripItem)new ToolStripSeparator() : Item); }
+		public void Clear() { FItems.Clear(); DropDownItems.Clear(); }
 	}
 
 	public partial class TPopupMenu : ContextMenuStrip
@@ -33,6 +35,8 @@ namespace Elrevia.Vcl
 				base.Items.Clear();
 				if (OnPopup != null) OnPopup(this);
 				while (Items.DropDownItems.Count > 0) base.Items.Add(Items.DropDownItems[0]);
+				// WinForms cancels showing a menu that had no items when asked; the items only come in here.
+				e.Cancel = base.Items.Count == 0;
 			};
 			Closed += (s, e) => { while (base.Items.Count > 0) Items.DropDownItems.Add(base.Items[0]); };
 		}

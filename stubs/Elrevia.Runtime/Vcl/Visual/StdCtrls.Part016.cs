@@ -45,20 +45,23 @@ namespace Elrevia.Vcl
 			Items = new TListBoxStrings(this);
 			CheckOnClick = true;
 			SelectedIndexChanged += (s, e) => { if (OnClick != null) OnClick(this); };
-			// The check changes after ItemCheck: OnClickCheck sees the new state.
+			// As in the VCL, OnClickCheck follows the user's clicks only; the check changes after ItemCheck, so
+			// OnClickCheck runs afterwards and sees the new state.
 			ItemCheck += (s, e) =>
 			{
+				if (FByCode) return;
 				if (FDisabled.Contains(e.Index)) { e.NewValue = e.CurrentValue; return; }
-				if (OnClickCheck != null) BeginInvoke((Action)(() => OnClickCheck(this)));
+				if (OnClickCheck != null && IsHandleCreated) BeginInvoke((Action)(() => OnClickCheck(this)));
 			};
 		}
 
 		public int Count { get { return base.Items.Count; } }
 		public int ItemIndex { get { return SelectedIndex; } set { SelectedIndex = value; } }
 		public bool get_Checked(int Index) { return GetItemChecked(Index); }
-		public void set_Checked(int Index, bool Value) { SetItemChecked(Index, Value); }
+		private bool FByCode;
+		public void set_Checked(int Index, bool Value) { FByCode = true; try { SetItemChecked(Index, Value); } finally { FByCode = false; } }
 		public TCheckBoxState get_State(int Index) { return (TCheckBoxState)(int)GetItemCheckState(Index); }
-		public void set_State(int Index, TCheckBoxState Value) { SetItemCheckState(Index, (CheckState)(int)Value); }
+		public void set_State(int Index, TCheckBoxState Value) { FByCode = true; try { SetItemCheckState(Index, (CheckState)(int)Value); } finally { FByCode = false; } }
 		public void set_ItemEnabled(int Index, bool Value) { if (Value) FDisabled.Remove(Index); else FDisabled.Add(Index); }
 		public bool get_ItemEnabled(int Index) { return !FDisabled.Contains(Index); }
 		public void AddItem(string Item, object AObject) { Items.AddObject(Item, AObject); }

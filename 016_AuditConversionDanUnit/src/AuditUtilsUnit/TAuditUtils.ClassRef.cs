@@ -1,0 +1,20 @@
+// The class reference of TAuditUtils (unit AuditUtilsUnit): passed as Self to its class methods; Instance and bui are
+// the one reference under the names the callers use.
+using System;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+
+namespace AuditUtilsUnit
+{
+	public partial class TAuditUtils
+	{
+		[CLSCompliant(false)]
+		[ComVisible(false)]
+		public partial class AuditUtilsClassRef : ClassReference
+		{
+			public static readonly AuditUtilsClassRef Instance = new AuditUtilsClassRef();
+			public static AuditUtilsClassRef bui { get { return Instance; } }
+			public AuditUtilsClassRef() { FInstanceTypeHandle = typeof(TAuditUtils).TypeHandle; }
+		}
+	}
+}

@@ -9,11 +9,28 @@ namespace CyveviaSystemTypes
 	/// <summary>The two-letter id of an application, e.g. "BK" for the bookkeeping program.</summary>
 	public struct TMEPApplicationId
 	{
-		public char[] Data;
+		public TMEPApplicationIdData Data;
 
 		public TMEPApplicationId(string AId)
 		{
-			Data = (AId ?? "").ToCharArray();
+			Data = new TMEPApplicationIdData { Text = AId ?? "" };
+		}
+	}
+
+	/// <summary>The id's characters, read as the parts read them: a char array (007), the text, or Delphi
+	/// short-string bytes (length byte first; 016's AuditApp).</summary>
+	public struct TMEPApplicationIdData
+	{
+		internal string Text;
+		public static implicit operator char[](TMEPApplicationIdData D) { return (D.Text ?? "").ToCharArray(); }
+		public static implicit operator string(TMEPApplicationIdData D) { return D.Text ?? ""; }
+		public static implicit operator byte[](TMEPApplicationIdData D)
+		{
+			byte[] Chars = System.Text.Encoding.Default.GetBytes(D.Text ?? "");
+			byte[] Result = new byte[Chars.Length + 1];
+			Result[0] = (byte)Chars.Length;
+			Chars.CopyTo(Result, 1);
+			return Result;
 		}
 	}
 

@@ -1,10 +1,8 @@
 // Unit AppConnectionManagerUnit (not in the tree): the application-connection manager through which other programs send
-// commands to the audit application. Plain stand-in: there is no connection server on this machine, so no command arrives.
+// commands to the audit application (the connector to the server is 019's IAppConnectionServerConnector). Plain
+// stand-in: no command queue is in the tree and no server runs on this machine, so no command arrives.
 namespace AppConnectionManagerUnit
 {
-	/// <summary>The server side that other programs connect through (TAuditApp keeps the one it is given).</summary>
-	public partial interface IAppConnectionServerConnector { }
-
 	public partial class TApplicationConnectionManager
 	{
 		private static TApplicationConnectionManager FInstance;

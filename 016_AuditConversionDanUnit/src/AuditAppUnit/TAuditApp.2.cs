@@ -167,7 +167,7 @@ namespace AuditAppUnit
         {
 
             TLog.Msg(TLog.LogFactory.Audit, "{FB1997D7-774F-410D-9723-D25B4ADEA1FA}", TLogLevel.llState, TLogType.ltInfo, "start");
-            MetaData.set_MetaData("BaseId", SysUtils.IntToStr(CyveviaSystemTypes.TMEPGlobal.GetInstance().ApplicationId.Data));
+            MetaData.set_MetaData("BaseId", CyveviaSystemTypes.TMEPGlobal.GetInstance().ApplicationId.Data);
             MetaData.set_MetaData("FileVersion", FVersion.Internal.ToString());
             // The password is always cleared, so files written here carry no password in their
             // metadata.

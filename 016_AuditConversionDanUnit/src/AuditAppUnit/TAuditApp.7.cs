@@ -126,7 +126,7 @@ namespace AuditAppUnit
 			string s = "";
 			#endregion
 			
-			Elrevia.Delphi.Units.System.GetDir((byte)0, ref s);
+			Elrevia.Delphi.Units.System.GetDir((byte)0, out s);
 			// IOResult must be checked right after GetDir, because reading it clears the pending
 			// I/O error.
 			if (Elrevia.Delphi.Units.System.IOResult() != 0) s = SysUtils.EmptyStr; else

@@ -33,14 +33,13 @@ namespace CompDataUnit
 			return Root(AppStorageUnit).GetModelWithAddress(Address);
 		}
 
-		/// <summary>The field at Address, made (with the models above it) when missing.</summary>
-		static T MakeField<T>(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, string Address, Func<string, T> Create) where T : ModelNode
+		/// <summary>The model at Address, made (with the models above it) when missing: a part "list[n]" is an indexed
+		/// list filled with "year" models up to n.</summary>
+		static ModelNode MakePath(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, string Address)
 		{
-			T Result = Field(AppStorageUnit, Address) as T;
-			if (Result != null) return Result;
 			ModelNode M = Root(AppStorageUnit);
 			string[] Parts = Address.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-			for (int I = 1; I < Parts.Length - 1; I++)
+			for (int I = 1; I < Parts.Length; I++)
 			{
 				int B = Parts[I].IndexOf('[');
 				string Id = B < 0 ? Parts[I] : Parts[I].Substring(0, B);
@@ -53,8 +52,25 @@ namespace CompDataUnit
 				}
 				M = Next;
 			}
-			M.DeleteModelIfExists(Parts[Parts.Length - 1]);
-			return M.AddModel(Create(Parts[Parts.Length - 1]));
+			return M;
+		}
+
+		/// <summary>The field at Address, made (with the models above it) when missing.</summary>
+		static T MakeField<T>(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, string Address, Func<string, T> Create) where T : ModelNode
+		{
+			T Result = Field(AppStorageUnit, Address) as T;
+			if (Result != null) return Result;
+			int Slash = Address.LastIndexOf('/');
+			ModelNode M = MakePath(AppStorageUnit, Address.Substring(0, Slash));
+			string Id = Address.Substring(Slash + 1);
+			M.DeleteModelIfExists(Id);
+			return M.AddModel(Create(Id));
+		}
+
+		/// <summary>The model of the fundamental data page, made empty when the page was never built.</summary>
+		public static void CreateFundamentalDataModel(BaseAppStorageUnit.TBaseAppStorageUnit S)
+		{
+			MakePath(S, MvFundamentalDataUnit.Units.MvFundamentalDataUnit.cFull_FundamentalModel_address);
 		}
 
 		static string GetStr(BaseAppStorageUnit.TBaseAppStorageUnit S, string Address) { ModelNode M = Field(S, Address); return M == null ? "" : M.ValueAsString(); }
@@ -194,6 +210,7 @@ namespace CompDataUnit
 		public static void SetClosingAccRowMFileImport_DateOfFileImport(BaseAppStorageUnit.TBaseAppStorageUnit S, bool Imported) { SetDate(S, MvFundamentalDataUnit.Units.MvFundamentalDataUnit.cFull_ClosingAcc_RowM_Date_of_file_import_date_address, Imported ? Elrevia.Vcl.Units.DateUtils.Today() : (TDateTime)0); }
 		public static void SetClosingAccAccManFileImport_DateOfFileImport(BaseAppStorageUnit.TBaseAppStorageUnit S, bool Imported) { SetDate(S, MvFundamentalDataUnit.Units.MvFundamentalDataUnit.cFull_ClosingAcc_AccMan_Date_of_file_import_date_address, Imported ? Elrevia.Vcl.Units.DateUtils.Today() : (TDateTime)0); }
 		public static void SetClosingAccFundDatFileImport_DateOfFileImport(BaseAppStorageUnit.TBaseAppStorageUnit S, bool Imported) { SetDate(S, MvFundamentalDataUnit.Units.MvFundamentalDataUnit.cFull_ClosingAcc_FundDat_Date_of_file_import_date_address, Imported ? Elrevia.Vcl.Units.DateUtils.Today() : (TDateTime)0); }
+		public static bool ClosingAccAccManFileImport_IsImported(BaseAppStorageUnit.TBaseAppStorageUnit S) { return GetDate(S, MvFundamentalDataUnit.Units.MvFundamentalDataUnit.cFull_ClosingAcc_AccMan_Date_of_file_import_date_address) != 0; }
 		public static bool ClosingAccRowMFileImport_IsImported(BaseAppStorageUnit.TBaseAppStorageUnit S) { return GetDate(S, MvFundamentalDataUnit.Units.MvFundamentalDataUnit.cFull_ClosingAcc_RowM_Date_of_file_import_date_address) != 0; }
 
 		// ---- financial years

@@ -10,6 +10,11 @@ using Xunit;
 
 namespace AuditConversionDanUnit.Tests
 {
+	/// <summary>The modal dialog runs a message loop: no other test may use WinForms meanwhile (Mono's is not thread safe).</summary>
+	[CollectionDefinition("modal dialogs", DisableParallelization = true)]
+	public class ModalDialogs { }
+
+	[Collection("modal dialogs")]
 	public class VclDialogTests
 	{
 		/// <summary>Runs CreateModal; once the dialog shows, types Typed into it and presses the button Press gives.</summary>

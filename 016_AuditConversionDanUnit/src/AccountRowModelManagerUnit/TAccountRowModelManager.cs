@@ -65,7 +65,7 @@ namespace AccountRowModelManagerUnit
 		}
 
 		/// <summary>The template file: FileName as given when it exists, else in the template path.</summary>
-		public string GetTemplateFileName(string FileName)
+		internal string GetTemplateFileName(string FileName)
 		{
 			if (System.IO.File.Exists(FileName) || OnGetTemplatePaths == null)
 				return FileName;

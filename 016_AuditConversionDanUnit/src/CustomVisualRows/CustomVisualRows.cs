@@ -120,12 +120,6 @@ namespace CustomVisualRows
 			return Row;
 		}
 
-		public void DeleteRow(TCustomVisualRow Row)
-		{
-			RemoveRow(Row);
-			NotifyObservers(TVisualRowManagerCommand.vrmcDeletedRow, Row);
-		}
-
 		public void Clear()
 		{
 			while (Root.ChildCount > 0)

@@ -29,9 +29,6 @@ namespace RowAttributeUnit
 	{
 		readonly List<IRowAttribute> FList = new List<IRowAttribute>();
 
-		public int Count { get { return FList.Count; } }
-		public IRowAttribute get_Items(int Index) { return FList[Index]; }
-
 		/// <summary>The row's attribute of kind ID, or null.</summary>
 		public IRowAttribute ContainsId(string ID) { return FList.Find(A => A.ID == ID); }
 
@@ -58,12 +55,6 @@ namespace RowAttributeUnit
 
 		public IRowAttributeMetaData get_MetaData(string ID) { return FList.Find(M => M.ID == ID); }
 		public IRowAttributeMetaData this[string ID] { get { return get_MetaData(ID); } }
-
-		public void AddMetaData(IRowAttributeMetaData MetaData)
-		{
-			FList.RemoveAll(M => M.ID == MetaData.ID);
-			FList.Add(MetaData);
-		}
 	}
 
 	/// <summary>The settings of each attribute kind a visual row manager shows.</summary>

@@ -11,7 +11,6 @@ namespace VisualRowValuesUnit
 		public Currency[] Values { get; } = new Currency[2];
 		public Currency get_Values(int Column) { return Values[Column]; }
 		public Currency get_Values(TRowValueColumn Column) { return Values[(int)Column]; }
-		public void set_Values(TRowValueColumn Column, Currency Value) { Values[(int)Column] = Value; }
 		public bool HasValues() { return Values[0] != 0 || Values[1] != 0; }
 	}
 }

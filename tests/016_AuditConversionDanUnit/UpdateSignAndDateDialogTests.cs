@@ -8,6 +8,11 @@ using DelphiSystem = Elrevia.Delphi.Units.System;
 
 namespace AuditConversionDanUnit.Tests
 {
+	/// <summary>Runs alone: two modal dialogs' message loops on parallel test threads lock each other up under Mono.</summary>
+	[CollectionDefinition("UpdateSignAndDateDialog", DisableParallelization = true)]
+	public class UpdateSignAndDateDialogCollection { }
+
+	[Collection("UpdateSignAndDateDialog")]
 	public class UpdateSignAndDateDialogTests
 	{
 		[Fact]

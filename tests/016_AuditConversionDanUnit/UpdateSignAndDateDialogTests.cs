@@ -8,11 +8,8 @@ using DelphiSystem = Elrevia.Delphi.Units.System;
 
 namespace AuditConversionDanUnit.Tests
 {
-	/// <summary>Runs alone: two modal dialogs' message loops on parallel test threads lock each other up under Mono.</summary>
-	[CollectionDefinition("UpdateSignAndDateDialog", DisableParallelization = true)]
-	public class UpdateSignAndDateDialogCollection { }
-
-	[Collection("UpdateSignAndDateDialog")]
+	/// <summary>In the modal-dialog collection: two modal dialogs' message loops on parallel test threads lock each other up under Mono.</summary>
+	[Collection("modal dialogs")]
 	public class UpdateSignAndDateDialogTests
 	{
 		[Fact]

@@ -16,6 +16,7 @@ namespace SieChartOfAccountsTypeFormUnit.Tests
 			"#FNAMN \"Bolaget Åäö AB\"\r\n#KPTYP BAS96\r\n#RAR 0 20230101 20231231\r\n#RAR -1 20220101 20221231\r\n" +
 			"#KONTO 1910 \"Kassa\"\r\n#KONTO 3010 \"Försäljning\"\r\n#KTYP 1910 T\r\n#KTYP 3010 I\r\n" +
 			"#IB 0 1910 1000.00\r\n#UB 0 1910 1500.50\r\n#UB -1 1910 1000.00\r\n#RES 0 3010 -500.50\r\n" +
+			"#KONTO 2081 \"Aktiekapital\"\r\n#IB 0 2081 -1000.00\r\n#UB 0 2081 -1000.00\r\n#UB -1 2081 -1000.00\r\n" +
 			"#VER A 1 20230105 \"Försäljning kontant\"\r\n{\r\n#TRANS 1910 {} 500.50\r\n#TRANS 3010 {\"1\" \"100\"} -500.50 20230105 \"Kontant\"\r\n}\r\n" +
 			"#VER A 3 20230310 \"Rättelse\"\r\n{\r\n#TRANS 1910 {} 10.00\r\n#RTRANS 3010 {} -10.00\r\n#TRANS 3010 {} -10.00\r\n}\r\n";
 

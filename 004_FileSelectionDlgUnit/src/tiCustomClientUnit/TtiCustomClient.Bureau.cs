@@ -42,7 +42,8 @@ namespace tiCustomClientUnit
 		public string JuridicalName = "";
 		/// <summary>The business code (SNI).</summary>
 		public string SNIName = "";
-		public string HeadQuarter = "", RegistrationDate = "";
+		public string HeadQuarter = "";
+		public Elrevia.Delphi.TDateTime RegistrationDate;
 		/// <summary>The company's roles (TiCompanyRoleUnit.TTiCompanyRole), filled by the connection's InitCompanyRoles.</summary>
 		public Elrevia.Vcl.TList CompanyRoles = new Elrevia.Vcl.TList();
 	}
@@ -62,7 +63,8 @@ namespace tiCustomClientUnit
 	/// <summary>A limited company with its shares.</summary>
 	public partial class TtiCorporation : TtiJuridicalPerson
 	{
-		public double NoOfAShares, NoOfAVotes, NoOfBShares, NoOfBVotes, ShareValue;
+		public int NoOfAShares, NoOfAVotes, NoOfBShares, NoOfBVotes;
+		public double ShareValue;
 		public string ParentCompanySSN = "";
 	}
 }

@@ -24,7 +24,7 @@ namespace tiTigerConnectionUnit
 		lssLocal = ssLocal, Offline = ssLocal,
 		lssServer = ssNetwork, NetOnline = ssNetwork, isServerStarted = ssNetwork,
 		lssClient = ssKlient, ssClientOnly = ssKlient,
-		tisConnected = ssBureau, WebOnline = ssBureau, BureauCheckIsOnTrueBureauStart = ssBureau,
+		tisConnected = ssBureau, WebOnline = ssBureau, BureauCheckIsOnTrueBureauStart = ssBureau, Loaded_Open = ssBureau,
 		tisNotConnected = ssNoConnection, Failed = ssNoConnection, isServerStopped = ssNoConnection,
 		tbcNoConnection = ssNoConnection, tbcNotSignedIn = ssNoConnection
 	}

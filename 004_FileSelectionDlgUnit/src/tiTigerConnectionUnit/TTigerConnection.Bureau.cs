@@ -12,6 +12,12 @@ namespace tiTigerConnectionUnit
 	{
 		public bool IsNetworkServerState(TServerState AServerState) { return AServerState == TServerState.ssNetwork; }
 
+		/// <summary>Audit files are not kept in the bureau's client folder structure: there is no bureau.</summary>
+		public virtual bool FolderStructureIsActive { get { return false; } }
+
+		/// <summary>No import of files into the bureau's client register runs: there is no bureau.</summary>
+		public virtual bool IsImporting { get { return false; } }
+
 		/// <summary>Nothing to connect to: the program goes on locally.</summary>
 		public virtual void AskTryConnectToBureau() { }
 

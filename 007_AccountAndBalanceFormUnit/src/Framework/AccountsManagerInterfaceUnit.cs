@@ -56,6 +56,7 @@ namespace AccountsManagerInterfaceUnit
 		void SetAccountUniqueId(int AAccountUniqueId);
 		void SetAccountId(string AAccountId);
 		void SetSortOrder(TAccountSortOrder ASortOrder);
+		void SetFinancialYearUniqueId(int AFinancialYearUniqueId);
 	}
 
 	public interface IAccountList

@@ -26,8 +26,9 @@ namespace SieReaderMessagesUnit
 		DifferentVersionInStructuredInfo,
 		DifferentVersionInKeyRatios,
 		DifferentVersionInWorkpages,
-		// The codes the audit program's import tells apart (SieImportUnit.ShowPossiblyErrorMessages); this reader
-		// raises none of them.
+		// The codes the audit program's import tells apart and shows (SieImportUnit.ShowPossiblyErrorMessages); this
+		// reader raises the content warnings smcSumDebitUnbalanceWithSumCreditInSieFile .. smcNoJournalEntriesInSieFile (not fatal), and does
+		// not show them in its own dialogs.
 		smcCyContMustNotBeZero,
 		smcCyContOnUnsupportedSieType,
 		smcPerContOnUnsupportedSieType,

@@ -60,7 +60,7 @@ namespace SieReaderUnit
 			}
 			if ((SieReaderOptions & TSieReaderOptions.ViewParsingErrorsInDlgs) != 0)
 				for (int I = 0; I < FMessages.MessageCount; I++)
-					if (FMessages.MessageCodeByMessageIndex(I) != TSieMessageCode.ReadingCancelledByUser)
+					if (FMessages.MessageCodeByMessageIndex(I) != TSieMessageCode.ReadingCancelledByUser && FMessages.MessageCodeByMessageIndex(I) < TSieMessageCode.smcCyContMustNotBeZero)
 						CYVEVIAMessagesUnit.TMEPMessages.ErrMsg(CYVEVIAMessagesUnit.TErrMsgKind.ekWarning, 0, FMessages.MessageTextByMessageIndex(I), "", "");
 		}
 
@@ -106,8 +106,68 @@ namespace SieReaderUnit
 				FMessages.Add(TSieMessageCode.SieFileTypeNotExpected, Fmt(Strs.SieFileTypeNotExpectedStr, SieFileName, FSieModel.SieFileInfo.SieType + (FSieModel.SieFileInfo.SieType == "4" ? (FHasBalances ? "E" : "I") : "")), true);
 				return;
 			}
+			if (FMessages.IsAllowedToUse())
+				CheckContents();
 			if (FMessages.IsAllowedToUse() && !DetermineChartOfAccountsType((SieReaderOptions & TSieReaderOptions.AskForChartOfAccountsType) != 0))
 				FMessages.Add(TSieMessageCode.ReadingCancelledByUser, Strs.ReadingCancelledByUserStr, true);
+		}
+
+		/// <summary>
+		/// What the audit program's import warns of (SieImportUnit.ShowPossiblyErrorMessages), none of it stops use: no
+		/// accounts; a type 4 file without journal entries; a year whose opening balances, or closing balances with the
+		/// results, do not add up to zero; a series whose debits and credits differ; journal entries more than 18 months apart.
+		/// </summary>
+		private void CheckContents()
+		{
+			if (FSieModel.AccountCollection.Count == 0)
+				FMessages.Add(TSieMessageCode.smcNoAccountsInSieFile, Fmt(Strs.NoAccountsInSieFileStr, SieFileName), false);
+			DateTime First = DateTime.MaxValue, Last = DateTime.MinValue;
+			for (int Y = 0; Y < FSieModel.FinancialYearCollection.Count; Y++)
+			{
+				TFinancialYear Year = FSieModel.FinancialYearCollection.get_Items(Y);
+				decimal Opening = 0, Closing = 0;
+				for (int A = 0; A < FSieModel.AccountCollection.Count; A++)
+				{
+					TAccount Account = FSieModel.AccountCollection.get_Items(A);
+					TAccountBalance Balance = Account.FindOpeningBalance(Year.YearIndex);
+					Opening += Balance != null ? Balance.Amount : 0;
+					Balance = Account.FindClosingBalance(Year.YearIndex);
+					Closing += Balance != null ? Balance.Amount : 0;
+					Balance = Account.FindResult(Year.YearIndex);
+					Closing += Balance != null ? Balance.Amount : 0;
+				}
+				if (Opening != 0 || Closing != 0)
+					FMessages.Add(TSieMessageCode.smcUnbalanceInSieFile, Fmt(Strs.UnbalanceInSieFileStr, DateStr(Year.BeginningDate), DateStr(Year.EndDate), Opening.ToString("0.00", CultureInfo.InvariantCulture), Closing.ToString("0.00", CultureInfo.InvariantCulture)), false);
+				for (int J = 0; J < Year.JournalCollection.Count; J++)
+				{
+					TJournal Journal = Year.JournalCollection.get_Items(J);
+					if (Journal.GetSumDebit() != Journal.GetSumCredit())
+						FMessages.Add(TSieMessageCode.smcSumDebitUnbalanceWithSumCreditInSieFile, Fmt(Strs.SumDebitUnbalanceWithSumCreditInSieFileStr, Journal.JournalId, DateStr(Year.BeginningDate), DateStr(Year.EndDate), Journal.GetSumDebit().ToString("0.00", CultureInfo.InvariantCulture), Journal.GetSumCredit().ToString("0.00", CultureInfo.InvariantCulture)), false);
+					for (int E = 0; E < Journal.JournalEntryCollection.Count; E++)
+					{
+						DateTime EntryDate = ((DateTime)Journal.JournalEntryCollection.get_Items(E).JournalEntryDate).Date;
+						if (EntryDate < First) First = EntryDate;
+						if (EntryDate > Last) Last = EntryDate;
+					}
+				}
+			}
+			if (Last == DateTime.MinValue)
+			{
+				if (FSieModel.SieFileInfo.SieType == "4")
+					FMessages.Add(TSieMessageCode.smcNoJournalEntriesInSieFile, Fmt(Strs.NoJournalEntriesInSieFileStr, SieFileName), false);
+			}
+			else if (Last > First.AddMonths(18))
+				FMessages.Add(TSieMessageCode.smcMoreThan18MonthsBetweenFirstAndLastJournalEntry, Fmt(Strs.MoreThan18MonthsBetweenFirstAndLastJournalEntryStr, DateStr(First), DateStr(Last)), false);
+		}
+
+		private static string DateStr(TDateTime ADate)
+		{
+			return DateStr((DateTime)ADate);
+		}
+
+		private static string DateStr(DateTime ADate)
+		{
+			return ADate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>

@@ -46,5 +46,11 @@ namespace SieStringsUnit.Units
 		public static string SieFileJournalEntryOutsideFinancialYearsStr = "Rad %d i SIE-filen: verifikationen är daterad %s, utanför filens räkenskapsår.";
 		public static string SieFileContainsAsciiCodeZeroStr = "SIE-filen %s innehåller tecknet med kod 0.";
 		public static string ReadingCancelledByUserStr = "Inläsningen av SIE-filen avbröts.";
+		// Contents the import warns of
+		public static string NoAccountsInSieFileStr = "SIE-filen %s innehåller inga konton.";
+		public static string NoJournalEntriesInSieFileStr = "SIE-filen %s innehåller inga verifikationer.";
+		public static string UnbalanceInSieFileStr = "Saldona för räkenskapsåret %s - %s i SIE-filen balanserar inte: ingående saldon %s, utgående saldon och resultat %s.";
+		public static string SumDebitUnbalanceWithSumCreditInSieFileStr = "Verifikationsserie %s (räkenskapsåret %s - %s) i SIE-filen: summa debet %s och summa kredit %s är olika.";
+		public static string MoreThan18MonthsBetweenFirstAndLastJournalEntryStr = "Det är mer än 18 månader mellan SIE-filens första (%s) och sista (%s) verifikation.";
 	}
 }

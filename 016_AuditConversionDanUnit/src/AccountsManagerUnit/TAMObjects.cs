@@ -96,7 +96,10 @@ namespace AccountsManagerUnit
 		internal int AccountUniqueId = -1;
 		internal string AccountId = "";
 		internal TAccountSortOrder SortOrder;
+		internal int FinancialYearUniqueId = -1;
 		public void SetAccountUniqueId(int AAccountUniqueId) { AccountUniqueId = AAccountUniqueId; }
+		/// <summary>Only the accounts with a balance in this year (-1: all).</summary>
+		public void SetFinancialYearUniqueId(int AFinancialYearUniqueId) { FinancialYearUniqueId = AFinancialYearUniqueId; }
 		public void SetAccountId(string AAccountId) { AccountId = AAccountId ?? ""; }
 		public void SetSortOrder(TAccountSortOrder ASortOrder) { SortOrder = ASortOrder; }
 	}

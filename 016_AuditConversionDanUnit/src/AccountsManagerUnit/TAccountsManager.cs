@@ -132,7 +132,7 @@ namespace AccountsManagerUnit
 		{
 			TAMAccountQuery Q = (TAMAccountQuery)AQuery;
 			string[] Order = { "AccountId", "Name", "UniqueId" };
-			return new TAMList<TAMAccount>(Rows(ReadAccount, cAccountColumns + " where (@p0 = -1 or UniqueId = @p0) and (@p1 = '' or AccountId = @p1) order by " + Order[(int)Q.SortOrder], Q.AccountUniqueId, Q.AccountId));
+			return new TAMList<TAMAccount>(Rows(ReadAccount, cAccountColumns + " where (@p0 = -1 or UniqueId = @p0) and (@p1 = '' or AccountId = @p1) and (@p2 = -1 or UniqueId in (select AccountUniqueId from Balances where FinancialYearUniqueId = @p2)) order by " + Order[(int)Q.SortOrder], Q.AccountUniqueId, Q.AccountId, Q.FinancialYearUniqueId));
 		}
 
 		// ------------------------------------------------------------ balances

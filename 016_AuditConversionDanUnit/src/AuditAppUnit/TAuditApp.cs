@@ -38,7 +38,7 @@ namespace AuditAppUnit
                         DeleteAll( false );
                     if (ChooseMallFormUnit.TChooseMallForm.IfShowDlg( ChooseMallFormUnit.TChooseMallForm.ChooseMallFormClassRef.Instance ))
                     {
-                        ChooseMallResult = ChooseMallFormUnit.TChooseMallForm.ShowDlg( ChooseMallFormUnit.TChooseMallForm.ChooseMallFormClassRef.Instance, ref MallName, ref SignAndDateOptions );
+                        ChooseMallResult = (ChooseMallFormUnit.TChooseMallReturn)ChooseMallFormUnit.TChooseMallForm.ShowDlg( ChooseMallFormUnit.TChooseMallForm.ChooseMallFormClassRef.Instance, ref MallName, ref SignAndDateOptions );
                     }
                     else
                         ChooseMallResult = ChooseMallFormUnit.TChooseMallReturn.cmrOk;

@@ -16,6 +16,14 @@ namespace AuditConversionUnit
 			public static ConversionHost Instance => bxr;
 			public ConversionHost() { FInstanceTypeHandle = typeof(TAuditConversion).TypeHandle; }
 			static ConversionHost() { bxr = new ConversionHost(); }
+
+			/// <summary>Called by TAuditStorageUnit when the Mv model of a file has been read (the model's OnManagerLoaded),
+			/// with the program's and the file's application version. The file-version conversions run through
+			/// InitCnv/DoneCnv (FileNeedsConversion of the country classes); a model-level conversion script for this step
+			/// is not in the tree, so nothing is converted here.</summary>
+			public virtual void RunCnvFile(AuditStorageUnit.TAuditStorageUnit AppStorageUnit, string AppVersion, string FileAppVersion)
+			{
+			}
 		}
 
 		[StructLayout(LayoutKind.Auto)]

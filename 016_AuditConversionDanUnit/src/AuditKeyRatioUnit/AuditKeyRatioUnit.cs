@@ -127,7 +127,7 @@ namespace AuditKeyRatioUnit
       // The temporary model gets the same "year-data" grid layout as the fixed page, so both pages
       // can be handled by the same helpers.
       FTmpModelManager.Model = new TMd("parent");
-      Factory(FTmpModelManager.Model);
+      Factory((TMd)FTmpModelManager.Model);
     }
 
     public virtual void Dispose()
@@ -160,9 +160,9 @@ namespace AuditKeyRatioUnit
       // The fixed page is read from the first years node of the stored model. The non-fixed page
       // is the in-memory temporary model.
       if (FixedPage)
-        return TMvCompanyDescriptionModel.GetKeyRatioModel(TMvKeyRatioModel.TKeyRatioKind.krkAudit, FAppStorageUnit, "/root/years[1]/");
+        return (TMd)TMvCompanyDescriptionModel.GetKeyRatioModel(TMvKeyRatioModel.KeyRatioKind.Instance, FAppStorageUnit, "/root/years[1]/");
       else
-        return FTmpModelManager.Model;
+        return (TMd)FTmpModelManager.Model;
     }
 
     public void UpdateKeyRatio(bool FixedPage)

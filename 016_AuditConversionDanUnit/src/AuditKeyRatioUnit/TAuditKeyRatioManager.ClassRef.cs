@@ -1,4 +1,4 @@
-// The class reference of TAuditKeyRatioManager (its static methods take it as Self).
+// The class references of TAuditKeyRatioManager and TCountryKeyRatio (their static methods take them as Self).
 using Elrevia.Delphi;
 
 namespace AuditKeyRatioUnit
@@ -8,6 +8,14 @@ namespace AuditKeyRatioUnit
 		public partial class ManagerClassRef : ClassReference
 		{
 			public static readonly ManagerClassRef Instance = new ManagerClassRef { FInstanceTypeHandle = typeof(TAuditKeyRatioManager).TypeHandle };
+		}
+	}
+
+	public abstract partial class TCountryKeyRatio
+	{
+		public partial class CountryClassRef : ClassReference
+		{
+			public static readonly CountryClassRef Instance = new CountryClassRef { FInstanceTypeHandle = typeof(TCountryKeyRatio).TypeHandle };
 		}
 	}
 }

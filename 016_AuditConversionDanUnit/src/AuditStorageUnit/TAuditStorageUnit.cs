@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 namespace AuditStorageUnit
 {
 	[Elrevia.Delphi.TUnitNameAttribute("AuditStorageUnit")]
-	public class TAuditStorageUnit : BaseAppStorageUnit.TBaseAppStorageUnit, TaStatementUnit.IAppData
+	public partial class TAuditStorageUnit : BaseAppStorageUnit.TBaseAppStorageUnit, TaStatementUnit.IAppData
 	{
 		#region Published properties
 
@@ -658,7 +658,7 @@ namespace AuditStorageUnit
 		#endregion
 
 		#region Published methods
-		public MvModelUnit.TMd GetMetadataModel()
+		public MvModelUnit.ModelNode GetMetadataModel()
 		{
 			// This returns null when there is no metadata node.
 			return ModelManager.Model.FindModel("metadata", false);
@@ -723,7 +723,7 @@ namespace AuditStorageUnit
 		/// <returns></returns>
 		public MvModelUnit.TStrMd GetMetadataVariable(BaseAppStorageUnit.TReMetaData MetaData)
 		{
-			MvModelUnit.TMd Md;
+			MvModelUnit.ModelNode Md;
 			MvModelUnit.TStrMd Result = default(MvModelUnit.TStrMd);
 			Md = GetMetadataModel();
 			if (Md != null)
@@ -739,7 +739,7 @@ namespace AuditStorageUnit
 			//
 			// Set metadata
 			//
-			MvModelUnit.TMd _Metadata = ModelManager.Model.FindModel("metadata", false);
+			MvModelUnit.ModelNode _Metadata = ModelManager.Model.FindModel("metadata", false);
 			if (_Metadata == null)
 				_Metadata = ModelManager.Model.AddModel(new MvModelUnit.TMd("metadata"), true);
 			// Only the missing variables are added, with the default for the current language.
@@ -1256,7 +1256,7 @@ namespace AuditStorageUnit
 		public object GetTemplateData(TemplateTypesUnit.TTemplateData TemplateData)
 		{
 			int Column;
-			MvModelUnit.TMd Md;
+			MvModelUnit.ModelNode Md;
 			int Row, LastRow;
 			// An unknown address gives an empty string, not an error.
 			object Result = Elrevia.Vcl.VariantHelper.op_Implicit("");
@@ -1328,7 +1328,7 @@ namespace AuditStorageUnit
 		public string UserHasLockedFileDate { get { return FUserHasLockedFileDate; } set { FUserHasLockedFileDate = value; } }
 		#endregion
 
-		private static void WriteFlatModelLines(Elrevia.Vcl.TStream Stream, MvModelUnit.TMd Md)
+		private static void WriteFlatModelLines(Elrevia.Vcl.TStream Stream, MvModelUnit.ModelNode Md)
 		{
 			// Each line holds the model's class name in braces, followed by its address. For
 			// example, {TStrMd} followed by the address string. Children are written after their

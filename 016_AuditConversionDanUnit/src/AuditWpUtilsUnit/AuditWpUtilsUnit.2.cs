@@ -58,7 +58,7 @@ namespace AuditWpUtilsUnit
 				I = I_;
 				Model = (TWordProcessorModel) AuditStorageUnit.WpModelManager[I];
 				Attribute = TWpUtils.UseOnlyInCnv_GetAttribute(Model);
-				if ((Range.InRange(Model) && string.CompareOrdinal(Attribute.FMallDocIdGuid.Data, Guid) == 0))
+				if ((Range.InRange(Model) && string.CompareOrdinal(Attribute.FMallDocIdGuid.Get(), Guid) == 0))
 				{
 					@result = Model;
 					break;
@@ -186,7 +186,7 @@ namespace AuditWpUtilsUnit
 			}
 			else
 			{
-				throw new Exception("Wrong identifier " + SysUtils.IntToStr(WpModel.Identifier));
+				throw new Exception("Wrong identifier " + Elrevia.Vcl.Units.SysUtils.IntToStr(WpModel.Identifier));
 			}
 			return @result;
 		}
@@ -276,9 +276,9 @@ namespace AuditWpUtilsUnit
 					{
 						@result = true;
 						Att = TWpUtils.UseOnlyInCnv_GetAttribute(WpTemplate);
-						MallName = Att.MallName.Data;
+						MallName = Att.MallName.Get();
 						MallVersion = Att.MallVersion;
-						MallFileName = Att.MallFileName.Data;
+						MallFileName = Att.MallFileName.Get();
 						TemplateType = Att.TemplateType;
 					}
 					I++;

@@ -68,7 +68,7 @@ namespace ChooseMallFormUnit
         public void FormCloseQuery(object Sender, ref bool CanClose)
         {
             CanClose = true;
-            if (((int)this.ModalResult == (int)Elrevia.Vcl.TModalResult.Ok) && !this.OkToClose())
+            if (((int)this.ModalResult == (int)Elrevia.Vcl.TModalResult.mrOk) && !this.OkToClose())
             {
                 CanClose = false;
             }
@@ -311,7 +311,7 @@ namespace ChooseMallFormUnit
                 Result = ChooseMallForm.ShowModal();
                 // Results are written back only for Ok. The options keep their defaults for any
                 // other modal result.
-                if (Result == ((int)Elrevia.Vcl.TModalResult.Ok))
+                if (Result == ((int)Elrevia.Vcl.TModalResult.mrOk))
                 {
                     ChooseMallForm.FromForm(ref FileName, ref Options);
                     // This global flag is set only after an Ok close; it is never cleared here.

@@ -306,8 +306,8 @@ namespace CompDataUnit
 			return Y == null ? "" : Y.FindModel(cEnd).ValueAsString();
 		}
 
-		public static TDateTime GetStartFinancialYearTDateTime(BaseAppStorageUnit.TBaseAppStorageUnit S, int Index) { return StrDate(GetStartFinancialYear(S, Index)); }
-		public static TDateTime GetEndFinancialYearTDateTime(BaseAppStorageUnit.TBaseAppStorageUnit S, int Index) { return StrDate(GetEndFinancialYear(S, Index)); }
+		public static TDateTime GetStartFinancialYearTDateTime(BaseAppStorageUnit.TBaseAppStorageUnit S, int Index = 1) { return StrDate(GetStartFinancialYear(S, Index)); }
+		public static TDateTime GetEndFinancialYearTDateTime(BaseAppStorageUnit.TBaseAppStorageUnit S, int Index = 1) { return StrDate(GetEndFinancialYear(S, Index)); }
 
 		/// <summary>The date in the short date form of this machine; "" when the year has no such date.</summary>
 		public static string GetStartFinancialYearShortFormat(BaseAppStorageUnit.TBaseAppStorageUnit S, int Index) { TDateTime D = GetStartFinancialYearTDateTime(S, Index); return D == 0 ? "" : Elrevia.Vcl.Units.SysUtils.DateToStr(D); }

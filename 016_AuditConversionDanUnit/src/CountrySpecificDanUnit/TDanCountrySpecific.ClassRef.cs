@@ -7,6 +7,7 @@ namespace CountrySpecificDanUnit
 		public partial class CountryContext : CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle
 		{
 			public static readonly CountryContext Instance = new CountryContext { FInstanceTypeHandle = typeof(TDanCountrySpecific).TypeHandle };
+			public static CountryContext DocumentationContext { get { return Instance; } }
 		}
 	}
 }
@@ -17,6 +18,15 @@ namespace CountrySpecificDanUnit
 	// language, and the phases whose Danish forms are not in the tree: their nodes (made by TreeFactory) stay empty.
 	public partial class TDanCountrySpecific
 	{
+		/// <summary>The item kinds of the other version's tree under the names the Danish tree gives them: a desktop item
+		/// is a form that groups the forms under it (this version's itActiveForms, which TMvCompanyDescriptionModel and
+		/// TMvRoutineDescriptionModel look for on their group items), a normal item a plain form (itForm).</summary>
+		internal static class TItemType
+		{
+			internal const MvNavigationTreeUnit.TItemType itNormal = MvNavigationTreeUnit.TItemType.itForm;
+			internal const MvNavigationTreeUnit.TItemType itDesktop = MvNavigationTreeUnit.TItemType.itActiveForms;
+		}
+
 		public TDanCountrySpecific(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit) : base(AppStorageUnit) { }
 
 		protected internal override string GetLocalLanguage() { return "DAN"; }

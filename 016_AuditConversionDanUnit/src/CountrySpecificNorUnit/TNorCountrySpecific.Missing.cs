@@ -8,7 +8,8 @@ using MvNavigationTreeUnit;
 
 namespace CountrySpecificNorUnit
 {
-	public partial class TNorCountrySpecific
+	[Elrevia.Delphi.TUnitName("CountrySpecificNorUnit")]
+	public partial class TNorCountrySpecific : CountrySpecificBaseUnit.TBaseCountrySpecific
 	{
 		public partial class DocumentationScope : CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle
 		{
@@ -25,6 +26,10 @@ namespace CountrySpecificNorUnit
 		public override void CreateFundamentalData(TItemMd TreeItem) { throw NotSupported(); }
 		public override void CreateConclusionData(TItemMd TreeItem) { throw NotSupported(); }
 		public override void CreateReportingData(TItemMd ParentItem) { throw NotSupported(); }
+		// The Norwegian planning and examining phases (first-commit TNorCountrySpecific.cs / .2.cs) name the models of the
+		// Norwegian program, which are not in the tree: those two files stay out of the build and these stand for them.
+		public override void CreatePlanningData(TItemMd TreeItem) { throw NotSupported(); }
+		public override void CreateExameningData(TItemMd TreeItem) { throw NotSupported(); }
 		public override bool UseEstimationInErrorOnPosts() { throw NotSupported(); }
 		public override int GetNumberOfStatusButtons() { throw NotSupported(); }
 		public override void GetStatusButtonProperties(int IndexOfButton, ref ReTypes.TWhenStatus WhenStatus, ref string Hint, ref int Width) { throw NotSupported(); }

@@ -38,7 +38,13 @@ namespace DataModelTypes
 	}
 
 	/// <summary>The views open in the main form.</summary>
-	public interface IViewManager { }
+	public interface IViewManager
+	{
+		/// <summary>Shows the model's view (made by its model manager) in place of the open one.</summary>
+		void ShowView(IMEPModel Model, object Options);
+		/// <summary>Closes the open views (TViewUtils.CloseAllViews).</summary>
+		void CloseAllViews();
+	}
 
 	/// <summary>A model manager of a storage unit.</summary>
 	public interface IMEPModelManager

@@ -3,12 +3,12 @@ using ElreviaCyveviaGui = Elrevia.Delphi.CyveviaGui;
 using ElreviaCyveviaTree = Elrevia.Delphi.CyveviaTree;
 using ElreviaSystem = Elrevia.Delphi.System;
 using ElreviaSysInit = Elrevia.Delphi.SysInit;
-using ElreviaForms = Elrevia.Vcl.Forms;
+using ElreviaForms = Elrevia.Vcl.Units.Forms;
 using Elrevia.Vcl;
 namespace ErrorRegistrationUnit
 {
   using BaseAppStorageUnit;
-  using ElreviaVclClasses = Elrevia.Vcl.Classes;
+  using ElreviaVclClasses = Elrevia.Vcl.Units.Classes;
 
   [Elrevia.Delphi.TUnitName("ErrorRegistrationUnit")]
   public partial class TRegisterErrorSeeker : System.IDisposable

@@ -79,6 +79,46 @@ namespace FinancialYearsManagerUnit
 				Observer(this, Command, Data);
 		}
 
+		/// <summary>The index of the year with these dates, -1 when there is none.</summary>
+		public int IndexOf(TDateTime StartDate, TDateTime EndDate)
+		{
+			for (int i = 0; i < Count; i++)
+			{
+				TFinancialYear Year = get_FinancialYears(i);
+				if (Year.GetStartDate().Value == StartDate.Value && Year.GetEndDate().Value == EndDate.Value)
+					return i;
+			}
+			return -1;
+		}
+
+		/// <summary>Adds a year (with VirtualData the observers store it: TAuditStorageUnit writes it to the company data).</summary>
+		public void AddFinancialYear(TDateTime StartDate, TDateTime EndDate)
+		{
+			TFinancialYear Year = new TFinancialYear(StartDate, EndDate);
+			if (!VirtualData)
+				FYears.Add(Year);
+			Notify(TFinancialYearsEventCommand.FINANCIALYEAR_ADDED, Year, null);
+		}
+
+		/// <summary>Gives the year at Index these dates.</summary>
+		public void ChangeFinancialYear(TDateTime StartDate, TDateTime EndDate, int Index)
+		{
+			TFinancialYear OldYear = get_FinancialYears(Index);
+			TFinancialYear Year = new TFinancialYear(StartDate, EndDate);
+			if (!VirtualData)
+				FYears[Index] = Year;
+			Notify(TFinancialYearsEventCommand.FINANCIALYEAR_CHANGED, Year, OldYear);
+		}
+
+		/// <summary>Deletes the last year (an error when there is none).</summary>
+		public void DeleteLastFinancialYear()
+		{
+			TFinancialYear Year = get_FinancialYears(Count - 1);
+			if (!VirtualData)
+				FYears.RemoveAt(FYears.Count - 1);
+			Notify(TFinancialYearsEventCommand.FINANCIALYEAR_DELETED, Year, null);
+		}
+
 		/// <summary>
 		/// Starts a new financial year (or, with AllowPeriods, a period) after the last one. Without dates the new year
 		/// follows the last: it starts the day after the last year's end and is as many months long. Returns false when

@@ -29,6 +29,13 @@ namespace KeyRatioModelManagerClassUnit
 			FExternalValuesEvents.Remove(Event);
 		}
 
+		/// <summary>The value of a key ratio term (a BAS sum such as "B1") for the financial year StartDate..EndDate. The
+		/// key ratio engine that computes the terms from the accounts is not in the tree.</summary>
+		public double GetValueForYearAndTerm(Elrevia.Delphi.TDateTime StartDate, Elrevia.Delphi.TDateTime EndDate, string Term)
+		{
+			throw new System.NotSupportedException("The key ratio term " + Term + " can not be calculated: the key ratio engine is not in this program.");
+		}
+
 		public partial class KeyRatioModelManagerClass : MEPModelManagerClassRef
 		{
 			public static readonly KeyRatioModelManagerClass Instance = new KeyRatioModelManagerClass { FInstanceTypeHandle = typeof(TKeyRatioModelManager).TypeHandle };

@@ -18,7 +18,7 @@ using MvCompanyDescriptionViewUnit ;
 
 namespace MvCompanyDescriptionUnit {
 	[TUnitName("MvCompanyDescriptionUnit")]
-	public class TMvKeyRatioModel : TMvCompanyDescriptionModel {
+	public partial class TMvKeyRatioModel : TMvCompanyDescriptionModel {
 		public override void PageFactory(MvNavigationTreeUnit.TMvFormItemMd ItemMd, [In] String FormCaption) {
 			base.PageFactory(ItemMd, FormCaption) ;
 			// The cast assumes the model's storage unit is an audit storage unit; any other type

@@ -14,7 +14,7 @@ namespace MvCompanyDescriptionUnit
 {
     #region TSummaryCompanyDescriptionModel
     [TUnitName("MvCompanyDescriptionUnit")]
-    public class TSummaryCompanyDescriptionModel : TMvCompanyDescriptionModel
+    public partial class TSummaryCompanyDescriptionModel : TMvCompanyDescriptionModel
     {
         /// <summary>
         /// Model names shared by PageFactory and AddOwnReportData; only cDescriptiontextMemo is
@@ -89,7 +89,7 @@ namespace MvCompanyDescriptionUnit
 
     #region TBusinessDescriptionModel
     [TUnitName("MvCompanyDescriptionUnit")]
-    public class TBusinessDescriptionModel : TMvCompanyDescriptionModel
+    public partial class TBusinessDescriptionModel : TMvCompanyDescriptionModel
     {
         public TBusinessDescriptionModel(TMvFormItemMd ItemMd)
             : base(ItemMd)

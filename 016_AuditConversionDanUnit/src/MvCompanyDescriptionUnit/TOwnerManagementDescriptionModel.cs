@@ -18,7 +18,7 @@ using MvCompanyDescriptionViewUnit ;
 
 namespace MvCompanyDescriptionUnit {
 	[TUnitName("MvCompanyDescriptionUnit")]
-	public class TOwnerManagementDescriptionModel : TMvCompanyDescriptionModel {
+	public partial class TOwnerManagementDescriptionModel : TMvCompanyDescriptionModel {
 		/// <summary>
 		/// The base page runs first, then the two memo fields and their report flags are added.
 		/// </summary>

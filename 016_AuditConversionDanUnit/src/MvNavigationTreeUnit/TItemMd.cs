@@ -31,6 +31,7 @@ namespace MvNavigationTreeUnit
 		internal bool FExpanded;
 		internal bool FLock;
 		internal bool FAptaDocumentationDependent;
+		internal bool FSmallDocumentation;
 		internal string FActiveStageStr = "";
 		internal TItemType FItemType;
 		internal TVisible FManuallyChecked;
@@ -42,7 +43,7 @@ namespace MvNavigationTreeUnit
 		/// <summary>The form item opened last (the tree view selects it again).</summary>
 		public static TItemMd LatestItemMd;
 		/// <summary>The view open in the main form; PostData has it write its pending edits to the model.</summary>
-		public static DataModelTypes.IMEPView ActiveView;
+		public static DataModelTypes.IMEPView ActiveView { get { return CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView; } }
 
 		public TItemMd() : base() { FSignable = true; }
 		public TItemMd([In] string Id) : base(Id) { FSignable = true; }
@@ -73,6 +74,7 @@ namespace MvNavigationTreeUnit
 			FExpanded = ChildTextValue(ItemMdClassRef.Instance, ModelElement, "expanded") == "1";
 			FLock = ChildTextValue(ItemMdClassRef.Instance, ModelElement, "lock") == "1";
 			FAptaDocumentationDependent = ChildTextValue(ItemMdClassRef.Instance, ModelElement, "apta-doc-dependent") == "1";
+			FSmallDocumentation = ChildTextValue(ItemMdClassRef.Instance, ModelElement, "small-documentation") == "1";
 			FItemType = (TItemType)ReadInt(ModelElement, "item-type");
 			FManuallyChecked = (TVisible)ReadInt(ModelElement, "manually-checked");
 			FStatus = (TStatus)ReadInt(ModelElement, "status");
@@ -102,6 +104,7 @@ namespace MvNavigationTreeUnit
 			Result.AddChild("expanded").SetText(FExpanded ? "1" : "0");
 			Result.AddChild("lock").SetText(FLock ? "1" : "0");
 			Result.AddChild("apta-doc-dependent").SetText(FAptaDocumentationDependent ? "1" : "0");
+			Result.AddChild("small-documentation").SetText(FSmallDocumentation ? "1" : "0");
 			Result.AddChild("item-type").SetText(((int)FItemType).ToString());
 			Result.AddChild("manually-checked").SetText(((int)FManuallyChecked).ToString());
 			Result.AddChild("status").SetText(((int)FStatus).ToString());
@@ -125,6 +128,8 @@ namespace MvNavigationTreeUnit
 		[Browsable(false)] public bool Expanded { get { return FExpanded; } set { FExpanded = value; } }
 		[Browsable(false)] public bool Lock { get { return FLock; } set { FLock = value; } }
 		[Browsable(false)] public bool AptaDocumentationDependent { get { return FAptaDocumentationDependent; } set { FAptaDocumentationDependent = value; } }
+		/// <summary>Part of the small documentation (set by TBaseCountrySpecific.SetSmallDocumentation and the conversions).</summary>
+		[Browsable(false)] public bool SmallDocumentation { get { return FSmallDocumentation; } set { FSmallDocumentation = value; } }
 		[Browsable(false)] public string ActiveStageStr { get { return FActiveStageStr; } set { FActiveStageStr = value ?? ""; } }
 		[Browsable(false)] public TItemType ItemType { get { return FItemType; } set { FItemType = value; } }
 		[Browsable(false)] public TVisible ManuallyChecked { get { return FManuallyChecked; } set { FManuallyChecked = value; } }

@@ -171,6 +171,7 @@ namespace MvNavigationTreeUnit {
         vsNotSet = 0,
         vsOff = 1,
         vsOn = 2,
+        vsAlways = vsOn, visAlways = vsOn, // the other versions' names of "always shown"
     }
     
     /// <summary>
@@ -464,6 +465,7 @@ namespace NewYearDocumentationPdfUnit {
     /// </summary>
     [FlagsAttribute()]
     public enum TAskResultNewYearDocumentationPdf : byte {
+        nydoUnknown = 0,
         nydoLock = 1,
         nydoPdf = 2,
         nydoPdfWithExtDoc = 4,
@@ -764,6 +766,9 @@ namespace ReSimpleTypesUnit {
         wtNormal = 0,
         wtSelectionQueryReport = 1,
         wtTestQueryReport = 2,
+        // The report-type names TAuditConversion.YearConvertInternalWp keeps (another version's); mapped onto this
+        // version's three types so that none of this version's documents counts as "other" and is deleted.
+        wprtYouDefined = wtNormal, wprtCyveviaDefined = wtSelectionQueryReport, wprtAptaDefined = wtTestQueryReport,
     }
     
     /// <summary>

@@ -120,7 +120,7 @@ namespace OptionsUnit
 		/// </summary>
 		internal TFileNameFormat ReadOldComposerRegistryPropertiesIfExists()
 		{
-			TFileNameFormat Result = null;
+			TFileNameFormat Result = default(TFileNameFormat);
 			Result = AuditAppUnit.Units.AuditAppUnit.AuditApp.AppUtils.DefaultFileNameComposer();
 			
 			SetFileNameComposer(Result);
@@ -815,7 +815,7 @@ namespace OptionsUnit
 		
 		public TFileNameFormat GetFileNameComposer()
 		{
-			TFileNameFormat Result = null;
+			TFileNameFormat Result = default(TFileNameFormat);
 			string FnComposerStr = TMEPSettings.GetInstance().ReadString((string) "FileNameComposerSection", (string) "FileNameComposer", "", VersionCheck: false);
 			// An empty stored string means no format has been saved. The default composer is then
 			// built and written back, so later calls read the stored string.

@@ -7,7 +7,6 @@ using AuditModelManagerUnit;
 using AuditStorageUnit;
 using BaseAppStorageUnit;
 using Elrevia.Delphi;
-using Elrevia.Vcl.SysUtils;
 using DataModelTypes;
 using MainAccountListUnit;
 using CYVEVIAModelUnit;

@@ -724,7 +724,7 @@ namespace SieImportUnit
                                         if (tAuditStorageUnit.GetMetadataValue(TReMetaData.mdChartOfAccounts) == "{8B553F4E-3A1E-4A35-A598-23FE092199C4}")
                                         {
                                             guideExecuted = true;
-                                            if (!TemplateGuideFormDanUnit.Units.TemplateGuideFormDanUnit.ExecTemplateGuide(AppStorageUnit, true, TemplateGuideTypeUnit.TCalledFromType.cftSieImport))
+                                            if (!TemplateGuideFormDanUnit.Units.TemplateGuideFormDanUnit.ExecTemplateGuide(AppStorageUnit, true, TemplateGuideTypeUnit.TCalledFromType.cftSieImport, ""))
                                             {
                                                 return resultBool;
                                             }
@@ -762,7 +762,7 @@ namespace SieImportUnit
                             case TChartOfAccountsType.catYearNumberAndKeyRatio:
                                 {
                                     if (tAuditStorageUnit.GetMetadataValue(TReMetaData.mdChartOfAccounts) == "{8B553F4E-3A1E-4A35-A598-23FE092199C4}"
-                                     && !TemplateGuideFormDanUnit.Units.TemplateGuideFormDanUnit.ExecTemplateGuide(AppStorageUnit, true, TemplateGuideTypeUnit.TCalledFromType.cftSieImport))
+                                     && !TemplateGuideFormDanUnit.Units.TemplateGuideFormDanUnit.ExecTemplateGuide(AppStorageUnit, true, TemplateGuideTypeUnit.TCalledFromType.cftSieImport, ""))
                                     {
                                         return resultBool;
                                     }
@@ -877,16 +877,16 @@ namespace SieImportUnit
                 StorageTypes.IReadManager Reader = StorageManagerUnit.TStorageManager.GetReadManager(aSieFileName);
                 switch (Reader.GetArchiveStatus())
                 {
-                    case StorageTypes.TArchiveStatus.tasReadLocked:
+                    case StorageTypes.TArchiveStatus.asLocked:
                         {
                             CYVEVIAMessagesUnit.TMEPMessages.ErrMsg(CYVEVIAMessagesUnit.TErrMsgKind.WarningMsg, 2237, "Filen er låst af en anden bruger.", "", "");
 
                             break;
                         }
 
-                    case StorageTypes.TArchiveStatus.tasNewWithPassWord:
-                    case StorageTypes.TArchiveStatus.tasOpen:
-                    case StorageTypes.TArchiveStatus.tasOpenWithPassWord:
+                    case StorageTypes.TArchiveStatus.asOk:
+                    case StorageTypes.TArchiveStatus.asReadOnly:
+                    case StorageTypes.TArchiveStatus.asWriteDenied:
                         {
                             StorageXmlIndexUnit.IXMLFileType FileType;
 

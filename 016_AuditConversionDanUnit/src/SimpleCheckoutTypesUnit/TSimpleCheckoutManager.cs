@@ -10,9 +10,10 @@ using Elrevia.Delphi;
 
 namespace SimpleCheckoutTypesUnit
 {
-	/// <summary>Off, check-out from the network folder (both folders used) or the local folder only.</summary>
+	/// <summary>Off, check-out from the network folder (both folders used) or the local folder only; coAlfaTestDummy
+	/// (TOptions.GetSavePath: save to the check-out folder) is the alpha test's state, which nothing sets.</summary>
 	[TUnitName("SimpleCheckoutTypesUnit")]
-	public enum TSimpleCheckoutState { scoOff, scoNetwork, scoLocal, UseBothLocalAndNetworkPath = scoNetwork, UseLocalPathOnly = scoLocal }
+	public enum TSimpleCheckoutState { scoOff, scoNetwork, scoLocal, coAlfaTestDummy, UseBothLocalAndNetworkPath = scoNetwork, UseLocalPathOnly = scoLocal }
 
 	[TUnitName("SimpleCheckoutTypesUnit")]
 	public partial class TSimpleCheckoutManager

@@ -58,6 +58,9 @@ namespace StorageTypes
 			CreationDate = Source.CreationDate;
 		}
 
+		/// <summary>Empties the metadata (before a file's is read into it).</summary>
+		public void Reset() { Assign(new TStorageMetaData()); }
+
 		public void Free() { }
 	}
 

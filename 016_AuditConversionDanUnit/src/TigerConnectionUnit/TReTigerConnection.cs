@@ -10,6 +10,7 @@ using Elrevia.VclX;
 using Elrevia.VclX.Units;
 using Cyvevia.System;
 using tiTigerConnectionUnit.Units;
+using ConnectionContext = TigerConnectionUnit.TReTigerConnection.TReTigerConnectionMethods;
 
 
 namespace TigerConnectionUnit
@@ -1319,7 +1320,7 @@ namespace TigerConnectionUnit
                 }
                 PEP = Person.IsPEP;
               }
-              MvFundamentalDataUnit.TMvFundamentalDataModel.SetRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.gg.bph, AppStorageUnit, RolePersonId, FirstName, LastName, RoleSSN, Street, Zip, Town, Country, StartDate, EndDate, PEP);
+              MvFundamentalDataUnit.TMvFundamentalDataModel.SetRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.gg.bph, AppStorageUnit, RolePersonId, FirstName, LastName, StartDate, EndDate);
             }
           }
         }

@@ -624,7 +624,7 @@ namespace TransferAnnualAccountUnit
 								//Synchronize the FinancialYears on LAuditStorageUnit.AccountsManager with any IFinancialYears in Accountsmanager for the current file
 								for (Ord = 0; Ord <= t - 1; Ord++)
 								{
-									aStartDate = LastFinancialYears.GetFinancialYear(Ord).GetBeginDate();
+									aStartDate = LastFinancialYears.GetFinancialYear(Ord).GetStartDate();
 									aEndDate = LastFinancialYears.GetFinancialYear(Ord).GetEndDate();
 									// Only years whose begin and end dates are not already present
 									// are added, so running this again adds no duplicates.
@@ -655,17 +655,17 @@ namespace TransferAnnualAccountUnit
 								do
 								{
 									aFinancialYear = LastFinancialYears.GetFinancialYear(I);
-									if (fp.LAuditStorageUnit.FinancialYears.IndexOf(aFinancialYear.GetBeginDate(), aFinancialYear.GetEndDate()) == -1)
+									if (fp.LAuditStorageUnit.FinancialYears.IndexOf(aFinancialYear.GetStartDate(), aFinancialYear.GetEndDate()) == -1)
 									{
 										// A first year with end date 0 is a placeholder. It is
 										// changed in place rather than added next to it, and Again
 										// forces one more pass.
 										if ((I == 0) && (fp.LAuditStorageUnit.FinancialYears.get_FinancialYears(0).GetEndDate() == 0))
 										{
-											fp.LAuditStorageUnit.FinancialYears.ChangeFinancialYear(aFinancialYear.GetBeginDate(), aFinancialYear.GetEndDate(), 0);
+											fp.LAuditStorageUnit.FinancialYears.ChangeFinancialYear(aFinancialYear.GetStartDate(), aFinancialYear.GetEndDate(), 0);
 											Again = true;
 										}
-										else fp.LAuditStorageUnit.FinancialYears.AddFinancialYear(aFinancialYear.GetBeginDate(), aFinancialYear.GetEndDate());
+										else fp.LAuditStorageUnit.FinancialYears.AddFinancialYear(aFinancialYear.GetStartDate(), aFinancialYear.GetEndDate());
 									}
 									I++;
 								}

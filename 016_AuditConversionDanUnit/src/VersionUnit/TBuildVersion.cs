@@ -11,7 +11,7 @@ namespace VersionUnit
 
 	[StructLayout(LayoutKind.Auto)]
 	[TUnitName("VersionUnit")]
-	public struct TBuildVersion
+	public partial struct TBuildVersion
 	{
 		public int Major, Minor, Release, Build;
 		string FText;

@@ -506,7 +506,6 @@ namespace Elrevia.Vcl
 		Type FDocElementClass;
 
 		public TXMLDocument(Component AOwner) { TComponentHelper.Create(this, AOwner); }
-		public TXMLDocument(string AFileName) : this((Component)null) { FFileName = AFileName ?? ""; }
 
 		internal bool PreservesWhiteSpace { get { return FXml.PreserveWhitespace; } }
 		internal void SetModified() { FModified = true; }
@@ -703,7 +702,7 @@ namespace Elrevia.Vcl.Units
 			D.SetVersion(Version);
 			return D;
 		}
-		public static IXMLDocument LoadXMLDocument(string FileName) { var D = new TXMLDocument(FileName); D.SetActive(true); return D; }
+		public static IXMLDocument LoadXMLDocument(string FileName) { var D = new TXMLDocument((Component)null); D.SetFileName(FileName); D.SetActive(true); return D; }
 		public static IXMLDocument LoadXMLData(string XMLData) { var D = new TXMLDocument((Component)null); D.LoadFromXML(XMLData); return D; }
 		public static void __initializer() { }
 	}

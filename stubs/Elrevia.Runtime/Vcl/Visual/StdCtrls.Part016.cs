@@ -68,6 +68,17 @@ namespace Elrevia.Vcl
 		public new void Clear() { Items.Clear(); FDisabled.Clear(); }
 	}
 
+	/// <summary>The VCL's common base of TListBox and TCheckListBox, as code that casts a list box to it uses it (Count,
+	/// Clear). Here each list box derives from its WinForms control, so the cast gives this view of the list box.</summary>
+	public partial class TCustomListBox
+	{
+		private readonly ListBox FListBox;
+		private TCustomListBox(ListBox AListBox) { FListBox = AListBox; }
+		public static explicit operator TCustomListBox(ListBox AListBox) { return AListBox == null ? null : new TCustomListBox(AListBox); }
+		public int Count { get { return FListBox.Items.Count; } }
+		public void Clear() { TCheckListBox C = FListBox as TCheckListBox; if (C != null) C.Clear(); else FListBox.Items.Clear(); }
+	}
+
 	/// <summary>A button with a picture.</summary>
 	public partial class TBitBtn : TButton
 	{

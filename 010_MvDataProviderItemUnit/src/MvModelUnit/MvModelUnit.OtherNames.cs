@@ -1,0 +1,19 @@
+// Members of unit MvModelUnit under the other forms 016 uses: TXml's class reference as XmlClassRef (its Instance
+// passes as Self to TXml's class methods) and a yes/no model made with an id and a caption.
+using System.Runtime.InteropServices;
+
+namespace MvModelUnit
+{
+	public partial class TXml
+	{
+		public partial class XmlClassRef : __n98d5c0b1cda6f83f5e964a9f
+		{
+			public static readonly XmlClassRef Instance = new XmlClassRef();
+		}
+	}
+
+	public partial class TBoolMd
+	{
+		public TBoolMd([In] string Id, [In] string Caption) : base(Id, Caption) { }
+	}
+}

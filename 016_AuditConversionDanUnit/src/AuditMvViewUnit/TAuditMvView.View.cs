@@ -1,0 +1,118 @@
+// The view of an audit form page (TAuditMvView itself is not in the tree): TAuditModelManager.CreateView makes one for a
+// TAuditMvModel. It shows the page's GUI frame (an IAuditViewGui: TMvAssignmentEntryFrame, TMvWorkPaperFrame...) for the
+// form model at the model's address; a locked view hands every control to the GUI's ILockView.
+using System;
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+using DataModelTypes;
+using AuditFormMdUnit;
+
+namespace AuditMvViewUnit
+{
+	public partial class TAuditMvView : TFrame, IMEPView
+	{
+		internal AuditMvModelUnit.TAuditMvModel FModel;
+		internal TAuditMvViewOptions FOptions;
+		internal TWinControl FGuiParent;
+		internal IAuditViewGui FGui;
+		internal TAuditFormMd FFormMd;
+		internal TInterfaceList FViewObserverList;
+
+		public TAuditMvView(System.ComponentModel.Component AOwner) : base(AOwner)
+		{
+			FViewObserverList = new TInterfaceList();
+			FGuiParent = new TWinControl(this);
+			FGuiParent.Parent = this;
+			FGuiParent.Dock = System.Windows.Forms.DockStyle.Fill;
+		}
+
+		/// <summary>The GUI frame class of a form model: the frame implementing IAuditViewGui named after the model
+		/// (TMvXxxModel -> TMvXxxFrame, TXxxFrame or TMvXxxViewFrame), null when there is none.</summary>
+		public static Type GetGuiType(TAuditFormMd FormMd)
+		{
+			string Name = FormMd.GetType().Name;
+			if (Name.EndsWith("Model", StringComparison.Ordinal))
+				Name = Name.Substring(0, Name.Length - 5);
+			string[] Candidates = { Name + "Frame", Name + "ViewFrame", Name.StartsWith("TMv", StringComparison.Ordinal) ? "T" + Name.Substring(3) + "Frame" : null };
+			foreach (Type T in typeof(TAuditMvView).Assembly.GetTypes())
+				if (typeof(IAuditViewGui).IsAssignableFrom(T) && !T.IsAbstract && Array.IndexOf(Candidates, T.Name) >= 0)
+					return T;
+			return null;
+		}
+
+		public object GetInstance() { return this; }
+		public void Embed(TWinControl Container) { CYVEVIAViewUnit.TMEPView.Embed(this, Container); }
+		public void Disembed() { CYVEVIAViewUnit.TMEPView.Disembed(this); }
+		public object GetModel() { return FModel; }
+
+		public void SetModel([System.Runtime.InteropServices.In] object aModel, [System.Runtime.InteropServices.In] object aOptions)
+		{
+			CYVEVIAViewUnit.TMEPView.SetModel(this, FModel, aModel);
+			FModel = (AuditMvModelUnit.TAuditMvModel)aModel;
+			FOptions = aOptions as TAuditMvViewOptions;
+		}
+
+		/// <summary>Finds the form model at the model's address, shows its GUI frame and locks it when the view is locked.</summary>
+		public void ViewOpen()
+		{
+			AuditStorageUnit.TAuditStorageUnit StorageUnit = AuditAppUnit.Units.AuditAppUnit.AuditApp.AuditStorageUnitList.Find(FModel.StorageUnitId);
+			TAuditFormMd FormMd = StorageUnit.ModelManager.GetModelWithAddress(FModel.FormAddress) as TAuditFormMd;
+			FFormMd = FormMd;
+			if (FormMd == null)
+				throw new Exception("TAuditMvView: no form at " + FModel.FormAddress);
+			Type GuiType = GetGuiType(FormMd);
+			if (GuiType == null)
+				throw new Exception("TAuditMvView: no view for " + FormMd.GetType().Name);
+			FGui = (IAuditViewGui)Activator.CreateInstance(GuiType, new object[] { this });
+			System.Windows.Forms.Control GuiControl = FGui as System.Windows.Forms.Control;
+			if (GuiControl != null)
+			{
+				GuiControl.Parent = FGuiParent;
+				GuiControl.Dock = System.Windows.Forms.DockStyle.Fill;
+			}
+			FGui.InitGui(FGuiParent, StorageUnit, FormMd);
+			if ((FOptions != null) && FOptions.ViewLocked && (FGui is ILockView))
+			{
+				LockControls((ILockView)FGui, FGuiParent);
+				((ILockView)FGui).AfterLock();
+			}
+		}
+
+		static void LockControls(ILockView LockView, System.Windows.Forms.Control Parent)
+		{
+			foreach (System.Windows.Forms.Control C in Parent.Controls)
+			{
+				if (C is TControl)
+					LockView.LockControl((TControl)C, true);
+				LockControls(LockView, C);
+			}
+		}
+
+		public void SaveDataToModel() { }
+
+		public void ViewClose(TViewResult ModalViewResult)
+		{
+			if (FGui != null)
+			{
+				FGui.DoneGui();
+				(FGui as IDisposable)?.Dispose();
+				FGui = null;
+			}
+		}
+
+		public void AddObserver(IMEPViewObserver Observer) { FViewObserverList.Add(Observer); }
+		public void RemoveObserver(IMEPViewObserver Observer) { FViewObserverList.Remove(Observer); }
+		public void FreeInterface(out object ObjectReference) { ObjectReference = this; }
+
+		/// <summary>Prints the page shown: its form item's print node (as the print tree prints it).</summary>
+		public void Print(bool PreView)
+		{
+			PrintTreeUnit.TPrintNode Node = (FFormMd != null) && (FFormMd.ItemMd != null) ? FFormMd.ItemMd.FactoryPrintNode() : null;
+			if (Node != null)
+				using (Node)
+					Node.PrintNode(PreView);
+		}
+
+		public string GetHelpId() { return FGui != null ? FGui.GetHelpId() : ""; }
+	}
+}

@@ -1,0 +1,14 @@
+// TConvertMdbToSQLite's class reference (not in the tree): the Self its class methods take (TTransferAnnualAccount passes cdk).
+using Elrevia.Delphi;
+
+namespace ConvertMdbToSQLiteUnit
+{
+	public partial class TConvertMdbToSQLite
+	{
+		public partial class ClassRef : ClassReference
+		{
+			public static readonly ClassRef cdk = new ClassRef();
+			public ClassRef() { FInstanceTypeHandle = typeof(TConvertMdbToSQLite).TypeHandle; }
+		}
+	}
+}

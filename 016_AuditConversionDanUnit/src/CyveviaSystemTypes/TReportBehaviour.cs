@@ -1,0 +1,12 @@
+// CyveviaSystemTypes.TReportBehaviour (not in the tree): what a report call does with the report: preview it, print
+// it, or show it in a modal dialog.
+namespace CyveviaSystemTypes
+{
+	[Elrevia.Delphi.TUnitName("CyveviaSystemTypes")]
+	public enum TReportBehaviour : byte
+	{
+		rbPreview = 0,
+		rbPrint = 1,
+		rbDisplayInModalDialog = 2,
+	}
+}

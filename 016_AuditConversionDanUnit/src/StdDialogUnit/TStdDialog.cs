@@ -1,0 +1,48 @@
+// StdDialogUnit.TStdDialog (not in the tree): the application's file open/save dialogs. The path and the file name go in
+// and come back apart (the path with its trailing separator); the kind, help context and option numbers the callers pass
+// are not used here.
+using Elrevia.Vcl;
+
+namespace StdDialogUnit
+{
+	[Elrevia.Delphi.TUnitName("StdDialogUnit")]
+	public partial class TStdDialog
+	{
+		public enum FileDialogKind
+		{
+			fdkImport,
+			TiSIE,
+			__nb235c1e93c71e7796b98d39c
+		}
+
+		public static bool FileSaveDlg(FileDialogKind Kind, string Title, string DefaultExt, string Filter, int HelpContext, int Options, ref string Path, ref string FileName)
+		{
+			TSaveDialog Dlg = new TSaveDialog(null);
+			Dlg.Title = Title;
+			Dlg.DefaultExt = DefaultExt;
+			Dlg.Filter = Filter;
+			Dlg.InitialDir = Path;
+			Dlg.FileName = FileName;
+			if (!Dlg.Execute())
+				return false;
+			Path = Elrevia.Vcl.Units.SysUtils.ExtractFilePath(Dlg.FileName);
+			FileName = Elrevia.Vcl.Units.SysUtils.ExtractFileName(Dlg.FileName);
+			return true;
+		}
+
+		public static bool FileOpenDlg(FileDialogKind Kind, string Title, string DefaultExt, string Filter, int HelpContext, int Options, ref string Path, ref string FileName, ref int FilterIndex)
+		{
+			TOpenDialog Dlg = new TOpenDialog(null);
+			Dlg.Title = Title;
+			Dlg.DefaultExt = DefaultExt;
+			Dlg.Filter = Filter;
+			Dlg.InitialDir = Path;
+			Dlg.FileName = FileName;
+			if (!Dlg.Execute())
+				return false;
+			Path = Elrevia.Vcl.Units.SysUtils.ExtractFilePath(Dlg.FileName);
+			FileName = Elrevia.Vcl.Units.SysUtils.ExtractFileName(Dlg.FileName);
+			return true;
+		}
+	}
+}

@@ -22,6 +22,7 @@ namespace WeltaTix
         return;
       }
       auditApp.CreateLockDirFileAndRemoveOldDirs();
+      tiTigerConnectionUnit.Units.tiTigerConnectionUnit.Tiger = auditApp.CreateTigerConnection();
       auditApp.ConnectTiger();
       auditApp.RegisterNeededClasses();
       AuditAppUnit.Units.AuditAppUnit.NewMainForm = auditApp.InitMainForm();

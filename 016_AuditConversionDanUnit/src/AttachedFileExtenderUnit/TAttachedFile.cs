@@ -11,6 +11,7 @@ using AuditBasicUnit;
 using ExecuteExternalUnit;
 using MvModelUnit;
 using NavigationViewInterface;
+using TXml = BasicXmlUnit.TXml;
 
 namespace AttachedFileExtenderUnit
 {

@@ -736,8 +736,8 @@ namespace MvAuditStepModelsUnit
 			for (Index = 0, u = FAccountClaimList.Count - 1; Index <= u; Index++)
 			{
 				AccountClaim = FAccountClaimList[Index];
-				// acsNone takes every claim; the other two statuses filter on the essential flag.
-				if ((ClaimStatus == TAccountClaimStatus.acsNone) || (AccountClaim.FEssentialAccountClaim && (ClaimStatus == TAccountClaimStatus.acsEssential)) || (!AccountClaim.FEssentialAccountClaim && (ClaimStatus == TAccountClaimStatus.acsNotEssential)))
+				// acsAll takes every claim; the other two statuses filter on the essential flag.
+				if ((ClaimStatus == TAccountClaimStatus.acsAll) || (AccountClaim.FEssentialAccountClaim && (ClaimStatus == TAccountClaimStatus.acsEssential)) || (!AccountClaim.FEssentialAccountClaim && (ClaimStatus == TAccountClaimStatus.acsNotEssential)))
 				{
 					DefinitionItem = TAuditStepHandler.FindPostTypeItemModel(AppStorageUnit, this, AccountClaim.FPostTypeItemRef, 1);
 					if (DelphiSystem.WStrCmp(Result, "") != 0)

@@ -4,7 +4,8 @@
 // (TMvMaterialityNumberModel, TInregularityAndErrorsCompanyDescriptionModel). Form ids the tree holds: it-environment,
 // inregularity-and-errors (addresses in TGenericCheckListFrame / TPrintReportGenerator), business, owner-and-management
 // (the conversions), information-system, customer-knowledge (their factories). The others are not in the tree:
-// key-ratio (AuditKeyRatioUnit's cKeyRatio_KeyRatio), materiality-number, summary are assumed.
+// key-ratio (AuditKeyRatioUnit's cKeyRatio_KeyRatio) and summary are assumed; MaterialityNumber is the id the addresses
+// "/root/years[1]/company-description/MaterialityNumber/..." of TMvCompanyDescriptionModel and the conversions use.
 using System;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl;
@@ -179,7 +180,7 @@ namespace MvCompanyDescriptionUnit
 			public static MaterialityNumberModelFactory FormInstance { get { return Instance; } }
 			public MaterialityNumberModelFactory() { FInstanceTypeHandle = typeof(TMvMaterialityNumberModel).TypeHandle; FClassParent = CompanyDescriptionKeys.CompanyDescriptionKeysInstance; }
 			static MaterialityNumberModelFactory() { Instance = new MaterialityNumberModelFactory(); }
-			public override string HardCodedFormId() { return "materiality-number"; }
+			public override string HardCodedFormId() { return "MaterialityNumber"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvMaterialityNumberModel(ItemMd); }
 			public override object CreateFromXml(IXMLNode ModelElement, string FileVersion, [In] ModelNode.OptionalModelFlag Flag = default(ModelNode.OptionalModelFlag))
 			{

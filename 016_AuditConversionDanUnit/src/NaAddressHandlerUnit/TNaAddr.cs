@@ -26,7 +26,7 @@ namespace NaAddressHandlerUnit
                 return "";
             // Count is clamped to what remains, so callers may pass the whole length as Count.
             // Copy("abcdef", 3, 6) gives "cdef".
-            return S.Substring(Index - 1, Math.Min(Count, S.Length - Index + 1));
+            return S.Substring(Index - 1, System.Math.Min(Count, S.Length - Index + 1));
         }
 
         /// <summary>

@@ -4,6 +4,13 @@ namespace MvAuditStepModelsUnit.Units
 {
 	public sealed partial class MvAuditStepModelsUnit
 	{
+		/// <summary>The customer's materiality / inherent-risk choices, one per value (TPostMd.IsMaterialityInUse,
+		/// MaterialityToStr...): no override and no own text until set.</summary>
+		public static readonly TMaterialityOptionRec[] MaterialityOptions = new TMaterialityOptionRec[4];
+		public static readonly TInherentRiskOptionRec[] InherentRiskOptions = new TInherentRiskOptionRec[4];
+		/// <summary>The customer's texts of the combined risks, one per TCombinedRisk ("" = the built-in text).</summary>
+		public static readonly string[] CombinedRiskTexts = new string[6];
+
 		/// <summary>A yes/no value as written in the XML: "1" or "0".</summary>
 		public static string BooleanToStr(bool Value) { return Value ? "1" : "0"; }
 

@@ -1,0 +1,13 @@
+// The instance of TPostMd's class reference under the names its callers use (MvAuditStepModelsUnit.3.cs's static
+// constructor sets Instance; the callers pass PostMdClassInfo.Instance or .bpv as the Self of TPostMd's class methods).
+namespace MvAuditStepModelsUnit
+{
+	public partial class TPostMd
+	{
+		public partial class PostMdClassInfo
+		{
+			public static new PostMdClassInfo Instance;
+			public static PostMdClassInfo bpv { get { return Instance; } }
+		}
+	}
+}

@@ -752,11 +752,11 @@ namespace AuditConversionUnit
 							{
 								if (KeepEvaluationTexts) 
 								{
-									PostMd.AccountClaimList[anIdy].Clear((MvAuditStepModelsUnit.TAccountClaimClearOptions) (1 << (int) MvAuditStepModelsUnit.TAccountClaimClearOption.acEvalText));
+									PostMd.AccountClaimList[anIdy].Clear((MvAuditStepModelsUnit.TAccountClaimClearOptions) (1 << (int) MvAuditStepModelsUnit.TAccountClaimClearOption.accoClearRisk));
 								}
 								else 
 								{
-									PostMd.AccountClaimList[anIdy].Clear((MvAuditStepModelsUnit.TAccountClaimClearOptions) ((1 << (int) MvAuditStepModelsUnit.TAccountClaimClearOption.acEvalText) | (1 << (int) MvAuditStepModelsUnit.TAccountClaimClearOption.acRisks)));
+									PostMd.AccountClaimList[anIdy].Clear((MvAuditStepModelsUnit.TAccountClaimClearOptions) ((1 << (int) MvAuditStepModelsUnit.TAccountClaimClearOption.accoClearRisk) | (1 << (int) MvAuditStepModelsUnit.TAccountClaimClearOption.accoClearEvaluation)));
 								}
 							}
 							PostMd.SubstantiveTesting = MvAuditStepModelsUnit.TSubstantiveTesting.stObligatory;

@@ -25,6 +25,8 @@ namespace CountrySpecificDanUnit
 		{
 			internal const MvNavigationTreeUnit.TItemType itNormal = MvNavigationTreeUnit.TItemType.itForm;
 			internal const MvNavigationTreeUnit.TItemType itDesktop = MvNavigationTreeUnit.TItemType.itActiveForms;
+			/// <summary>A command item has no form kind: the value a plain TItemMd has.</summary>
+			internal const MvNavigationTreeUnit.TItemType itNone = MvNavigationTreeUnit.TItemType.itForm;
 		}
 
 		public TDanCountrySpecific(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit) : base(AppStorageUnit) { }

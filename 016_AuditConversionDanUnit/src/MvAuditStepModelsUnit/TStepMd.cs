@@ -68,8 +68,8 @@ namespace MvAuditStepModelsUnit
 		{
 			if (!Disposed_)
 			{
-				FSelectionQueries.Free();
-				FSavedSelectionQueries.Free();
+				TObjectHelper.Free(FSelectionQueries);
+				TObjectHelper.Free(FSavedSelectionQueries);
 				base.Destroy();
 			}
 		}
@@ -181,7 +181,7 @@ namespace MvAuditStepModelsUnit
 
 		public void ActivateNormalModeOnSelectionQueries()
 		{
-			FSelectionQueries.Free();
+			TObjectHelper.Free(FSelectionQueries);
 			FSelectionQueries = FSavedSelectionQueries;
 			FSavedSelectionQueries = null;
 		}

@@ -32,7 +32,7 @@ namespace AttachedFileExtenderUnit
 				}
 		}
 
-		protected internal override void WriteValueXml(IXMLNode Element, TWriteXmlParam Param)
+		protected override void WriteValueXml(IXMLNode Element, TWriteXmlParam Param)
 		{
 			foreach (TAttachedFile AttachedFile in FAttachedFiles)
 				AttachedFile.Save(Element.AddChild("file"));

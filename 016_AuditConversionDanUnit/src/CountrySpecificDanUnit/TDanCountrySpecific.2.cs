@@ -342,7 +342,7 @@ public partial class TDanCountrySpecific : CountrySpecificBaseUnit.TBaseCountryS
   /// </summary>
   public static void AddImportControlToItemMd(MvNavigationTreeUnit.TItemMd ParentItemMd)
   {
-    ParentItemMd.AddModel(CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(TDanCountrySpecific.CountryContext.DocumentationContext, new MvNavigationTreeUnit.TCommandItemMd("ShowImportControlView", "Grundlæggende kontroller", MvNavigationTreeUnit.TItemType.itNone, "{7F96102D-8FBB-473F-8370-63F629B93EC0}", false, false, false), MvNavigationTreeUnit.TAmountOfDocumentationSet.amMinimal | MvNavigationTreeUnit.TAmountOfDocumentationSet.amLimited | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull), true);
+    ParentItemMd.AddModel(CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(TDanCountrySpecific.CountryContext.DocumentationContext, new MvNavigationTreeUnit.TCommandItemMd("ShowImportControlView", "Grundlæggende kontroller", TItemType.itNone, "{7F96102D-8FBB-473F-8370-63F629B93EC0}", false, false, false), MvNavigationTreeUnit.TAmountOfDocumentationSet.amMinimal | MvNavigationTreeUnit.TAmountOfDocumentationSet.amLimited | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull), true);
   }
 }
 

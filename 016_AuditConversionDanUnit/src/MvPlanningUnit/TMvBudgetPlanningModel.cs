@@ -223,7 +223,7 @@ namespace MvPlanningUnit
 			// The template is read from Budget.xml in the executable's folder. A missing or
 			// malformed file raises an exception from the load, after the grid has already been
 			// emptied.
-			XmlDoc.LoadFromFile(SysUtils.ExtractFilePath(Elrevia.Vcl.Units.Forms.Application.ExeName) + "Budget.xml");
+			XmlDoc.LoadFromFile(Elrevia.Vcl.Units.SysUtils.ExtractFilePath(Elrevia.Vcl.Units.Forms.Application.ExeName) + "Budget.xml");
 			IXMLNode RootNode = XmlDoc.GetDocumentElement();
 			IXMLNode MetadataNode = RootNode.GetChildNodes().FindNode("metadata");
 			// Rows are loaded only when a metadata element exists. The versions read here are not

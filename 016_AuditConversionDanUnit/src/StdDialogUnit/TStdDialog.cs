@@ -17,22 +17,16 @@ namespace StdDialogUnit
 
 		public static bool FileSaveDlg(FileDialogKind Kind, string Title, string DefaultExt, string Filter, int HelpContext, int Options, ref string Path, ref string FileName)
 		{
-			TSaveDialog Dlg = new TSaveDialog(null);
-			Dlg.Title = Title;
-			Dlg.DefaultExt = DefaultExt;
-			Dlg.Filter = Filter;
-			Dlg.InitialDir = Path;
-			Dlg.FileName = FileName;
-			if (!Dlg.Execute())
-				return false;
-			Path = Elrevia.Vcl.Units.SysUtils.ExtractFilePath(Dlg.FileName);
-			FileName = Elrevia.Vcl.Units.SysUtils.ExtractFileName(Dlg.FileName);
-			return true;
+			return Execute(new TSaveDialog(null), Title, DefaultExt, Filter, ref Path, ref FileName);
 		}
 
 		public static bool FileOpenDlg(FileDialogKind Kind, string Title, string DefaultExt, string Filter, int HelpContext, int Options, ref string Path, ref string FileName, ref int FilterIndex)
 		{
-			TOpenDialog Dlg = new TOpenDialog(null);
+			return Execute(new TOpenDialog(null), Title, DefaultExt, Filter, ref Path, ref FileName);
+		}
+
+		static bool Execute(TOpenDialog Dlg, string Title, string DefaultExt, string Filter, ref string Path, ref string FileName)
+		{
 			Dlg.Title = Title;
 			Dlg.DefaultExt = DefaultExt;
 			Dlg.Filter = Filter;

@@ -4,6 +4,6 @@ namespace Elrevia.Delphi
 {
 	public partial struct TDateTime
 	{
-		public int Year() { return ToDateTime().Year; }
+		public int Year() { return Elrevia.Vcl.Units.DateUtils.YearOf(this); }
 	}
 }

@@ -3,32 +3,12 @@ using System.Windows.Forms;
 
 namespace Elrevia.Vcl
 {
-	public partial class TSaveDialog : System.ComponentModel.Component
+	/// <summary>The save dialog: an open dialog (as in the VCL) that shows WinForms' save dialog.</summary>
+	public partial class TSaveDialog : TOpenDialog
 	{
-		public string FileName = "";
-		public string Filter = "";
-		public string DefaultExt = "";
-		public string Title = "";
-		public string InitialDir = "";
+		public TSaveDialog(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
-		public TSaveDialog(System.ComponentModel.Component AOwner) { }
-
-		/// <summary>Shows the dialog; true when the user chose a file, which FileName then holds.</summary>
-		public bool Execute()
-		{
-			using (SaveFileDialog D = new SaveFileDialog())
-			{
-				D.FileName = FileName;
-				D.Filter = Filter;
-				D.DefaultExt = DefaultExt;
-				D.Title = Title;
-				D.InitialDirectory = InitialDir;
-				if (D.ShowDialog() != DialogResult.OK)
-					return false;
-				FileName = D.FileName;
-				return true;
-			}
-		}
+		protected override FileDialog NewFileDialog() { return new SaveFileDialog(); }
 	}
 }
 

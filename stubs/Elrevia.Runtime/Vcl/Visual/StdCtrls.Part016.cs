@@ -95,10 +95,13 @@ namespace Elrevia.Vcl
 
 		public TOpenDialog(Component AOwner) { }
 
+		/// <summary>The WinForms dialog Execute shows (TSaveDialog shows a save dialog).</summary>
+		protected virtual FileDialog NewFileDialog() { return new OpenFileDialog(); }
+
 		/// <summary>Shows the dialog; true when the user chose a file, which FileName then holds.</summary>
 		public bool Execute()
 		{
-			using (OpenFileDialog D = new OpenFileDialog())
+			using (FileDialog D = NewFileDialog())
 			{
 				D.FileName = FileName;
 				D.Filter = Filter;

@@ -12,7 +12,7 @@ namespace ControlWrapperAppVCL.Tests
 
 		static Process Start()
 		{
-			ProcessStartInfo Info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ControlWrapperAppVCL.exe") + "\"")
+			ProcessStartInfo Info = new ProcessStartInfo("mono", "\"" + Path.Combine(Path.GetDirectoryName(typeof(CommandLoopTests).Assembly.Location), "ControlWrapperAppVCL.exe") + "\"")
 			{
 				UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
 			};

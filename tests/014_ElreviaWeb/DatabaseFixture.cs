@@ -15,7 +15,7 @@ namespace Elrevia.Web.Tests
 	{
 		public DatabaseFixture()
 		{
-			Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sql", "schema.sql")));
+			Execute(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(DatabaseFixture).Assembly.Location), "sql", "schema.sql")));
 		}
 
 		public static void Execute(string Sql)

@@ -152,7 +152,7 @@ namespace GraphDotNetImplementationAssembly
 	}
 
 	/// <summary>A graph: its data carrier and the component that draws it to a file.</summary>
-	public class GraphModule
+	public class GraphModule : GraphModuleBaseUnit.TGraphModuleBase
 	{
 		private IGraphComponent FComponent;
 		private GraphDataCarrier FDataCarrier;
@@ -165,6 +165,7 @@ namespace GraphDotNetImplementationAssembly
 
 		public GraphDataCarrier GetDataCarrier() { return FDataCarrier; }
 		public void SetDataCarrier(GraphDataCarrier ADataCarrier) { FDataCarrier = ADataCarrier; }
+		public override void SetDataCarrier(GraphDataCarrierBaseUnit.TDataCarrierForGraph ADataCarrier, bool CallerOwnsCarrier) { FDataCarrier = (GraphDataCarrier)ADataCarrier; }
 
 		public void AddDataSerie(string AName, string ADescription, double[] AValues)
 		{

@@ -96,6 +96,9 @@ namespace MvEndlessControlUnit
 
 		public TEndlessColumns Columns { get { return FColumns; } }
 
+		/// <summary>The number of grid rows, the title row included.</summary>
+		public int Rows { get { return RowCount; } }
+
 		public string Address { get { return FAddress; } set { FAddress = value ?? ""; } }
 
 		/// <summary>The grid model shown (null when the view has none at the address).</summary>
@@ -155,6 +158,20 @@ namespace MvEndlessControlUnit
 			ColCount = Cols;
 			RowCount = G.RowCount() + 1;
 			Invalidate();
+		}
+
+		/// <summary>Writes Text in Rect on the canvas (or, with CalcOnly, only measures it): aligned, wrapped at words with
+		/// WordWrap, centred vertically with VCenter. Gives the text's height.</summary>
+		public static int CalcOrDrawText(TypeInfoForTMvEndless Self, bool CalcOnly, TCanvas Canvas, TRect Rect, string Text, TAlignment Alignment, bool WordWrap, bool VCenter)
+		{
+			uint Format = Elrevia.Vcl.Units.Windows.DT_NOPREFIX;
+			if (CalcOnly) Format |= Elrevia.Vcl.Units.Windows.DT_CALCRECT;
+			if (WordWrap) Format |= Elrevia.Vcl.Units.Windows.DT_WORDBREAK;
+			if (Alignment == TAlignment.taRightJustify) Format |= Elrevia.Vcl.Units.Windows.DT_RIGHT;
+			if (Alignment == TAlignment.taCenter) Format |= 1; // DT_CENTER
+			if (VCenter) Format |= 4 | 0x20; // DT_VCENTER | DT_SINGLELINE
+			if (!CalcOnly) Canvas.FillRect(Rect);
+			return Elrevia.Vcl.Units.Windows.DrawText(Canvas.Handle, Text, -1, ref Rect, Format);
 		}
 	}
 

@@ -1,4 +1,4 @@
-// Members of unit MvModelUnit under the other forms 016 uses: TXml's class reference as XmlClassRef (its Instance
+// Members of unit MvModelUnit under the other forms 016 uses: TXml's class reference as XmlClassRef and hCrLf (its Instance
 // passes as Self to TXml's class methods) and a yes/no model made with an id and a caption.
 using System.Runtime.InteropServices;
 
@@ -10,6 +10,9 @@ namespace MvModelUnit
 		{
 			public static readonly XmlClassRef Instance = new XmlClassRef();
 		}
+
+		/// <summary>TXml's class reference under the name TExtentEndlessFrame passes it.</summary>
+		public static __n98d5c0b1cda6f83f5e964a9f hCrLf { get { return XmlClassRef.Instance; } }
 	}
 
 	public partial class TBoolMd

@@ -923,6 +923,8 @@ namespace MvModelUnit
 
 		/// <summary>The cell of row Row (from 0).</summary>
 		public TFldMd get_Value(int Row) { return (TFldMd)FModels[Row]; }
+		/// <summary>The number of rows: one cell per row.</summary>
+		public int RowCount() { return FModels.Count; }
 
 		/// <summary>The row (from 0) of the first cell whose text is Value, -1 when there is none.</summary>
 		public int FindStrValueIndex([In] string Value)

@@ -118,7 +118,31 @@ namespace MvModelViewControlsUnit
 	[TUnitName("MvModelViewControlsUnit")]
 	public partial class TMvLinkLabel : TBaseMvLabel
 	{
-		public TMvLinkLabel(Component AOwner) : base(AOwner) { }
+		// The fonts are kept on two holder controls; the label takes ActiveFont while the mouse is over it, else InActiveFont.
+		private readonly System.Windows.Forms.Control FActive = new System.Windows.Forms.Control(), FInActive = new System.Windows.Forms.Control();
+		private bool FMouseOver;
+
+		public TMvLinkLabel(Component AOwner) : base(AOwner)
+		{
+			Cursor = System.Windows.Forms.Cursors.Hand;
+			ActiveFont = new TFont(FActive);
+			InActiveFont = new TFont(FInActive);
+			FActive.FontChanged += (S, E) => ShowFont(); FActive.ForeColorChanged += (S, E) => ShowFont();
+			FInActive.FontChanged += (S, E) => ShowFont(); FInActive.ForeColorChanged += (S, E) => ShowFont();
+		}
+
+		public readonly TFont ActiveFont;
+		public readonly TFont InActiveFont;
+
+		private void ShowFont()
+		{
+			System.Windows.Forms.Control F = FMouseOver ? FActive : FInActive;
+			Font = F.Font;
+			ForeColor = F.ForeColor;
+		}
+
+		protected override void OnMouseEnter(EventArgs e) { base.OnMouseEnter(e); FMouseOver = true; ShowFont(); }
+		protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); FMouseOver = false; ShowFont(); }
 	}
 
 	/// <summary>A label showing the number of its model, formatted.</summary>
@@ -246,6 +270,12 @@ namespace MvModelViewControlsUnit
 		internal readonly IDateFormatHandler FFormat = new TDateFormatHandler();
 
 		public TDateMvEdit(Component AOwner) : base(AOwner) { }
+
+		public TDateTime Value
+		{
+			get { TDateMd M = Model as TDateMd; return M == null ? FFormat.ParseDate(Text) : M.Value; }
+			set { TDateMd M = Model as TDateMd; if (M != null) M.Value = value; else Text = FFormat.FormatDate(value); }
+		}
 
 		protected override string ModelText(ModelNode Model) { return Model is TDateMd ? FFormat.FormatDate(((TDateMd)Model).Value) : ""; }
 		protected override void WriteModel(ModelNode Model, string Text)

@@ -202,7 +202,7 @@ namespace AccountRowModelCollectUnit
 			Grid.DeleteAllRows();
 			// ShowAccountTypes is tested as a bit set, one bit per post account type. Balance
 			// sheet and income statement can both contribute to the same grid and totals.
-			if (((int)(ShowAccountTypes) & (1 << (int)(ReTypes.TPostAccountType.patBalanceSheet))) != 0)
+			if (((int)(ShowAccountTypes) & (1 << (int)(ReTypes.TPostAccountType.pacBalance))) != 0)
 			{
 				CustomVisualRows.TCustomVisualRow StartRow = (CustomVisualRows.TCustomVisualDataRow)
 				Storage.BalanceSheetVisualRowManager.Root;
@@ -210,7 +210,7 @@ namespace AccountRowModelCollectUnit
 				ref ClosingSum, ref OpeningSum, Id);
 			}
 
-			if (((int)(ShowAccountTypes) & (1 << (int)(ReTypes.TPostAccountType.patIncomeStatement))) != 0)
+			if (((int)(ShowAccountTypes) & (1 << (int)(ReTypes.TPostAccountType.pacIncome))) != 0)
 			{
 				TStringList ProcessStrs = default;
 				TObjectList ProcessProxyList = default;

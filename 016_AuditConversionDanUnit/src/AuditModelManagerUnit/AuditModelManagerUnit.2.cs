@@ -11,7 +11,7 @@ namespace AuditModelManagerUnit
 	/// the storage unit.
 	/// </summary>
 	[StructLayout(LayoutKind.Auto)]
-	internal struct ModelFormId
+	internal partial struct ModelFormId
 	{
 		public String FormId;
 	}

@@ -1,19 +1,11 @@
-// The record types of unit AuditModelManagerUnit its routines pass by reference (not in the tree): the audit file an
-// access entry is read into, and the form class and id TAuditModelManager.FindTreeItemMd looks for.
+// The rest of record ModelFormId of unit AuditModelManagerUnit (AuditModelManagerUnit.2.cs): the form class that
+// TAuditModelManager.FindTreeItemMd looks for beside the form id.
 using System.Runtime.InteropServices;
 
 namespace AuditModelManagerUnit
 {
-	[StructLayout(LayoutKind.Auto)]
-	internal struct ModelAuditStorage
+	internal partial struct ModelFormId
 	{
-		public AuditStorageUnit.TAuditStorageUnit AuditStorageUnit;
-	}
-
-	[StructLayout(LayoutKind.Auto)]
-	internal struct ModelFormId
-	{
-		public string FormId;
 		public MvModelUnit.ModelNode.ModelClassRef AnyAuditFormMd;
 	}
 }

@@ -21,7 +21,13 @@ namespace AuditPrint
 		faHeaderSmall,
 		faHeaderSmallNoneStatic,
 		faNormalBold,
-		faFooter
+		faFooter,
+		// the translator's other spellings of these roles in the printouts (same values):
+		afNormal = faNormal, AFA_NORMAL = faNormal, faTFTFContentNorm = faNormal, fontnorm = faNormal, fsTableFont = faNormal,
+		fsParagraphFont = faNormal, afUnderForstaUtbrett = faNormal, afBakgr = faNormal,
+		afBold = faNormalBold, fsBoldFont = faNormalBold, AFA_MATTE = faNormalBold, fmAliasSmallBold = faNormalBold,
+		afHeadline = faHeadline, afSubHeadline = faSubHeadline, faSubTitle = faSubHeadline, fonth2 = faSubHeadline,
+		afHelpText = faHelpText, afFooter = faFooter, afHeaderCaption = faHeaderSmall, afHeaderText = faHeaderSmallNoneStatic
 	}
 	
 	#endregion
@@ -81,7 +87,7 @@ namespace AuditPrint
 	/// InitFonts sets up the fonts for the TAuditFontAlias roles.
 	/// </summary>
 	[Elrevia.Delphi.TUnitName("AuditPrint")]
-	public interface IAuditPrintSettings
+	public partial interface IAuditPrintSettings
 	{
 		void InitFonts();
 	}

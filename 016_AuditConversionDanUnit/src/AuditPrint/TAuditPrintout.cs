@@ -435,7 +435,7 @@ namespace AuditPrint
                 // The caption prints when an attachments extender exists, even an empty one, or
                 // when the empty-list option is on. The options are read through Settings, which
                 // returns FSettings.
-                if (MvUtilsUnit.TMvUtil.GetAttachedFilesExtender(Model) != null || (Settings.Options & TAuditPrintOptions.apoPrintEmptyAttachmentList) != 0)
+                if (MvUtilsUnit.TMvUtil.GetAttachedFilesExtender(Model as MvNavigationTreeUnit.TItemMd) != null || (Settings.Options & TAuditPrintOptions.apoPrintEmptyAttachmentList) != 0)
                 {
                     Elrevia.Vcl.TStringList captions = new Elrevia.Vcl.TStringList();
                     try
@@ -451,7 +451,7 @@ namespace AuditPrint
                         captions.Free();
                     }
                 }
-                var attachedFiles = MvUtilsUnit.TMvUtil.GetAttachedFilesExtender(Model);
+                var attachedFiles = MvUtilsUnit.TMvUtil.GetAttachedFilesExtender(Model as MvNavigationTreeUnit.TItemMd);
                 // With no extender or no entries, a "- - -" placeholder row is printed instead of
                 // the list.
                 if (attachedFiles != null && attachedFiles.Count > 0)

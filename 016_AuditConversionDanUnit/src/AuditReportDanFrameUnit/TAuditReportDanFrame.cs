@@ -1,17 +1,8 @@
 using System;
 using BaseAppStorageUnit;
-using static Elrevia.Delphi.Consts;
-using static Elrevia.Delphi.SetType;
-using static Elrevia.Delphi.StringType;
-using static Elrevia.Delphi.Sets;
-using static Elrevia.Delphi.Strings;
 using System.Runtime.InteropServices;
-using static Elrevia.Delphi.Delphi;
 using Elrevia.Vcl;
-using static Elrevia.Delphi.Implementation.AsTypeImplementation;
-using static Elrevia.Delphi.ScalarMethods;
 using static Elrevia.Vcl.TControl;
-using static Elrevia.Vcl.Classes.EventHandlerGlue;
 using static MvViewUnit.IViewGuiConsts;
 using static MvViewUnit.IViewGui_field_getters;
 using static MvViewUnit.IViewGui__methods;
@@ -21,31 +12,15 @@ using static MvViewUnit.IModelGuiHolder__methods;
 using static MvViewUnit.IGuiModelHolderConsts;
 using static MvViewUnit.IGuiModelHolder_field_getters;
 using static MvViewUnit.IGuiModelHolder__methods;
-using static ModelGuiMapperUnit.IWeakModelGuiMapper_field_getters;
-using static ModelGuiMapperUnit.IWeakModelGuiMapper__methods;
-using static ModelGuiMapperUnit.IWeakGuiModelMapper_field_getters;
-using static ModelGuiMapperUnit.IWeakGuiModelMapper__methods;
 using static MvViewUnit.IViewConsts;
 using static MvViewUnit.IView_field_getters;
 using static MvViewUnit.IView__methods;
-using static ModelGuiMapperUnit.IWeakModelGuiMapperConsts;
-using static ModelGuiMapperUnit.IWeakModelGuiMapper_field_getters;
-using static ModelGuiMapperUnit.IWeakModelGuiMapper__methods;
-using static ModelGuiMapperUnit.IWeakGuiModelMapperConsts;
-using static ModelGuiMapperUnit.IWeakGuiModelMapper_field_getters;
-using static ModelGuiMapperUnit.IWeakGuiModelMapper__methods;
 using static MvViewUnit.IModelGuiHolderConsts;
 using static MvViewUnit.IModelGuiHolder_field_getters;
 using static MvViewUnit.IModelGuiHolder__methods;
 using static MvViewUnit.IGuiModelHolderConsts;
 using static MvViewUnit.IGuiModelHolder_field_getters;
 using static MvViewUnit.IGuiModelHolder__methods;
-using static MvModelUnit.TMd__methods;
-using static MvModelUnit.IGridMdConsts;
-using static MvModelUnit.IGridMd_field_getters;
-using static MvModelUnit.IGridMd__methods;
-using static MvModelViewControlsUnit.IStrMvEdit_field_getters;
-using static MvEndlessControlUnit.IMvEndless_field_getters;
 using GetStaffForSigningFormUnit;
 using MvEndlessControlUnit;
 using MvModelUnit;
@@ -60,14 +35,11 @@ using WordEditorUnit;
 using WordUnit;
 using ModelVisualControlsUnit;
 using StructuredDocument_sveUnit;
-using StructuredDocument_sveUnit.__impl;
 using AddressModelUnit;
 using AuditReportDanDocumentUnit;
 using AuditReportMdUnit;
 using AuditReportDocumentUnit;
-using AuditReportDocumentUnit.__impl;
 using StructuredInfoUnit;
-using StructuredInfoUnit.__impl;
 using AuditFormMdUnit;
 using AuditStorageUnit;
 using AuditWpRoutinesUnit;
@@ -191,8 +163,8 @@ namespace AuditReportDanFrameUnit {
 		protected internal override void ChangeScale(int M, int D) {
 			FScaleRatio = (double)M / (double)D;
 			base.ChangeScale(M, D);
-			for (int i = 0, stop = ((TCollection)BottomGridPanel.RowCollection).Count - 1; i <= stop; i++) {
-				((TCellCollection)BottomGridPanel.RowCollection).get_Items(i).Value = Math.Round(((TCellCollection)BottomGridPanel.RowCollection).get_Items(i).Value * FScaleRatio);
+			for (int i = 0, stop = BottomGridPanel.RowCollection.Count - 1; i <= stop; i++) {
+				BottomGridPanel.RowCollection.get_Items(i).Value = Math.Round(BottomGridPanel.RowCollection.get_Items(i).Value * FScaleRatio);
 			}
 		}
 		
@@ -218,7 +190,7 @@ namespace AuditReportDanFrameUnit {
 			TRbStatementType result= TRbStatementType.stNotSet;
 			Candidate = TRbStatementType.stNotSet;
 			while (true) {
-				if (compare(TMvAuditReportDanModel.StatementTypeToStr(TMvAuditReportDanModel.AuditReportDanModelFactory.AuditReportKind, Candidate), StatementTypeStr) == 0) {
+				if (String.Compare(TMvAuditReportDanModel.StatementTypeToStr(TMvAuditReportDanModel.AuditReportDanModelFactory.AuditReportKind, Candidate), StatementTypeStr) == 0) {
 					result = Candidate;
 					break;
 				}
@@ -308,8 +280,8 @@ namespace AuditReportDanFrameUnit {
 			// Records the design-time row heights before UpdateVisibleData collapses any row to
 			// zero. SetRowActive restores a row from these values. The array has 11 slots, so it
 			// holds at most 11 rows.
-			for (int i = 0, stop = ((TCollection)BottomGridPanel.RowCollection).Count - 1; i <= stop; i++) {
-				FSaveRowHeights[i] = (int)Math.Round(((TCellCollection)BottomGridPanel.RowCollection).get_Items(i).Value);
+			for (int i = 0, stop = BottomGridPanel.RowCollection.Count - 1; i <= stop; i++) {
+				FSaveRowHeights[i] = (int)Math.Round(BottomGridPanel.RowCollection.get_Items(i).Value);
 			}
 			StatementTypeStrMvComboBox.Clear();
 			// Offers only the statement types whose template is installed. It covers the same
@@ -332,7 +304,7 @@ namespace AuditReportDanFrameUnit {
 			BottomScrollBox.ParentBackground = false;
 			BottomScrollBox.Color = TColorStyle.GetMainPanelColor(TColorStyle.ColorStyleClassRef.DefaultScheme);
 			BottomGridPanel.Color = TColorStyle.GetMainPanelColor(TColorStyle.ColorStyleClassRef.DefaultScheme);
-			for (int i = 0, stop = ((TCollection)BottomGridPanel.ControlCollection).Count - 1; i <= stop; i++) {
+			for (int i = 0, stop = BottomGridPanel.ControlCollection.Count - 1; i <= stop; i++) {
 				((TPanel)BottomGridPanel.ControlCollection.get_Items(i).Control).Color = TColorStyle.GetMainPanelColor(TColorStyle.ColorStyleClassRef.DefaultScheme);
 			}
 			MainTopPanel.Color = TColorStyle.GetTopPanelColor(TColorStyle.ColorStyleClassRef.DefaultScheme);
@@ -384,7 +356,7 @@ namespace AuditReportDanFrameUnit {
 		/// </summary>
 		private static TPanel GetRowPanel([In] TAuditReportDanFrame Self, int Row) {
 			TPanel result = null;
-			for (int i = 0, stop = ((TCollection)Self.BottomGridPanel.ControlCollection).Count - 1; i <= stop; i++) {
+			for (int i = 0, stop = Self.BottomGridPanel.ControlCollection.Count - 1; i <= stop; i++) {
 				if (Self.BottomGridPanel.ControlCollection.get_Items(i).Row == Row) {
 					result = (TPanel)Self.BottomGridPanel.ControlCollection.get_Items(i).Control;
 					break;
@@ -399,11 +371,11 @@ namespace AuditReportDanFrameUnit {
 		/// </summary>
 		private static void SetRowActive([In] TAuditReportDanFrame Self, int Row, bool IsOn) {
 			if (IsOn) {
-				((TCellCollection)Self.BottomGridPanel.RowCollection).get_Items(Row).Value = Self.FSaveRowHeights[Row];
+				Self.BottomGridPanel.RowCollection.get_Items(Row).Value = Self.FSaveRowHeights[Row];
 				GetRowPanel(Self, Row).Enabled = true;
 			}
 else {
-				((TCellCollection)Self.BottomGridPanel.RowCollection).get_Items(Row).Value = 0;
+				Self.BottomGridPanel.RowCollection.get_Items(Row).Value = 0;
 				GetRowPanel(Self, Row).Enabled = false;
 			}
 		}

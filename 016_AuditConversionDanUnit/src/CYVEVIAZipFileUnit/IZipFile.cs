@@ -43,7 +43,7 @@ namespace CYVEVIAZipFileUnit
 
 		public void Open(string FileName, bool Create)
 		{
-			FZip = Create ? ZipFile.Create(new MemoryStream()) : new ZipFile(new MemoryStream(File.ReadAllBytes(FileName)));
+			FZip = OpenArchive(FileName, Create);
 			if (!string.IsNullOrEmpty(Password)) FZip.Password = Password;
 		}
 

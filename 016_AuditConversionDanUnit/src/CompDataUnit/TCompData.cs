@@ -366,5 +366,26 @@ namespace CompDataUnit
 
 		/// <summary>Today and now as a name part (" yyyy-mm-dd hh.nn.ss"), so names made at different times differ.</summary>
 		public static string GetStandardDateName() { return " " + DateTime.Now.ToString("yyyy-MM-dd HH.mm.ss", CultureInfo.InvariantCulture); }
+
+		// ---- the captions of the "add to" check boxes of a note (the pages' triples)
+
+		/// <summary>The captions of a note's three boxes: to the audit memo (RN), to the letter to the management (BTL),
+		/// to the modification of the auditor's report (ME).</summary>
+		public static void SetCbCaption(Elrevia.Vcl.TCustomCheckBox AddToPm, Elrevia.Vcl.TCustomCheckBox AddToLetter, Elrevia.Vcl.TCustomCheckBox AddToModified)
+		{
+			AddToPm.Caption = AuditStrings.Units.AuditStrings.cCbCaptionAddToPmRn;
+			AddToLetter.Caption = AuditStrings.Units.AuditStrings.cCbCaptionAddToRtfBtl;
+			AddToModified.Caption = AuditStrings.Units.AuditStrings.cCbCaptionAddToRbMrbMe;
+		}
+
+		/// <summary>The third box (ME) is shown: the program's status set has the modification (ME, wsModification)
+		/// and its reports the "modificeringer/fremhævelser i erklæring" notes.</summary>
+		public static bool GetShowThirdCBAddToModified() { return true; }
+
+		/// <summary>The caption of a conclusion memo: "Konklusion (forside)", the conclusion shown on the front page.</summary>
+		public static void SetConclusionMemoCaption(Elrevia.Vcl.TLabel Label)
+		{
+			Label.Caption = AuditStrings.Units.AuditStrings.cConclusionMemoCaption + " (" + AuditStrings.Units.AuditStrings.cConclusionMemoCaptionAdditionText + ")";
+		}
 	}
 }

@@ -52,6 +52,12 @@ namespace DataModelTypes
 		object GetStorageUnit();
 	}
 
+	/// <summary>Makes the model managers of one kind of storage unit.</summary>
+	public interface IMEPModelManagerCreator
+	{
+		IMEPModelManager CreateModelManager();
+	}
+
 	/// <summary>Sets up each model manager a storage unit creates (the application does this).</summary>
 	public interface IMEPModelManagerInitializator
 	{

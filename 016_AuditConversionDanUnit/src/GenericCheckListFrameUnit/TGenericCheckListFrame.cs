@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace GenericCheckListFrameUnit
 {
 
-public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
+public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	public Elrevia.Vcl.TPopupMenu Checklist_PopupMenu;
 	public Elrevia.Vcl.TMenuItem Restoreallquestions1;
 	public Elrevia.Vcl.TPanel ChecklistMvEndless_Panel;
@@ -453,7 +453,7 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(FFormSubModelName, "") == 0)
 			return FBaseModel;
 		else
-			return FBaseModel.FindModel(FFormSubModelName, false);
+			return FBaseModel.FindModel(FFormSubModelName, false) as MvModelUnit.TMd;
 	}		
 	
 	internal MvModelUnit.TGridMd GetTemplateGrid() {
@@ -546,7 +546,7 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		// taking half of the grid width minus the vertical scrollbar. For example, width 620 with
 		// a 17-pixel scrollbar gives (620-17)/2-2 = 299 per column. The answer, note and to-PM
 		// columns are hidden and their editors are disabled.
-		int HalfWidth = ((ChecklistMvEndless as Elrevia.Vcl.TControl).Width - Elrevia.Vcl.Units.Windows.GetSystemMetrics(Elrevia.Vcl.Units.Windows.SM_CYVSCROLL)) / 2 - 2;
+		int HalfWidth = (ChecklistMvEndless.Width - Elrevia.Vcl.Units.Windows.GetSystemMetrics(Elrevia.Vcl.Units.Windows.SM_CYVSCROLL)) / 2 - 2;
 		ChecklistMvEndless.Columns.get_List(0).Width = HalfWidth;
 		ChecklistMvEndless.Columns.get_List(1).Width = HalfWidth;
 		ChecklistMvEndless.Columns.get_List(2).Width = 0;
@@ -965,19 +965,19 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		MvModelUnit.TMd TmpModel;
 		int ModelIndex;
 		bool Result = false;
-		MvModelUnit.TMd LabelListModel = FBaseModel.GetModelWithAddress("jumplabel-list");
+		MvModelUnit.TMd LabelListModel = FBaseModel.GetModelWithAddress("jumplabel-list") as MvModelUnit.TMd;
 		if(LabelListModel != null) {
 			int LabelCount = 0;
 			int LastModelIndex;
 			LastModelIndex = LabelListModel.ModelCount() - 1;
 			for(ModelIndex = 0; ModelIndex <= LastModelIndex; ModelIndex++) {
-				TmpModel = LabelListModel.GetModel(ModelIndex);
+				TmpModel = LabelListModel.GetModel(ModelIndex) as MvModelUnit.TMd;
 				string TmpJumpLabelCaption = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jumplabel-caption");
 				if(Elrevia.Vcl.Units.SysUtils.CompareStr(TmpJumpLabelCaption, "") != 0) {
 					Label_ = new MvModelViewControlsUnit.TMvLinkLabel(Jump_GridPanel);
-					(Label_ as Elrevia.Vcl.TControl).Parent = Jump_GridPanel;
+					Label_.Parent = Jump_GridPanel;
 					Label_.Caption = TmpJumpLabelCaption;
-					(Label_ as Elrevia.Vcl.TControl).Hint = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jumplabel-hint");
+					Label_.Hint = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jumplabel-hint");
 					(Label_ as MvModelViewControlsUnit.TBaseMvLabel).OnClick = JumpMvLinkLabelClick_Generated;
 					Label_.ActiveFont.Height = -11;
 					Label_.ActiveFont.Color = (Elrevia.Vcl.TColor)0xFF0000;
@@ -985,8 +985,8 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					Label_.InActiveFont.Color = (Elrevia.Vcl.TColor)0xFF0000;
 					Label_.InActiveFont.Style = Elrevia.Vcl.TFontStyles.fsBold;
 					Label_.ActiveFont.Style = Elrevia.Vcl.TFontStyles.fsBold | Elrevia.Vcl.TFontStyles.fsUnderline;
-					(Label_ as Elrevia.Vcl.TControl).Top = (LabelCount * 10) + 10;
-					(Label_ as Elrevia.Vcl.TControl).Left = 16;
+					Label_.Top = (LabelCount * 10) + 10;
+					Label_.Left = 16;
 					(Label_ as MvModelViewControlsUnit.TBaseMvLabel).Align = Elrevia.Vcl.TAlign.alLeft;
 					Jump_GridPanel.ControlCollection.AddControl(Label_, -1, -1);
 					LabelCount += 1;
@@ -1007,19 +1007,19 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		MvModelUnit.TMd TmpModel;
 		int ModelIndex;
 		bool Result = false;
-		MvModelUnit.TMd LabelListModel = FBaseModel.GetModelWithAddress("jump-http-label-list");
+		MvModelUnit.TMd LabelListModel = FBaseModel.GetModelWithAddress("jump-http-label-list") as MvModelUnit.TMd;
 		if(LabelListModel != null) {
 			int LabelCount = 0;
 			int LastModelIndex;
 			LastModelIndex = LabelListModel.ModelCount() - 1;
 			for(ModelIndex = 0; ModelIndex <= LastModelIndex; ModelIndex++) {
-				TmpModel = LabelListModel.GetModel(ModelIndex);
+				TmpModel = LabelListModel.GetModel(ModelIndex) as MvModelUnit.TMd;
 				string TmpJumpLabelCaption = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jump-http-label-caption");
 				if(Elrevia.Vcl.Units.SysUtils.CompareStr(TmpJumpLabelCaption, "") != 0) {
 					Label_ = new MvModelViewControlsUnit.TMvLinkLabel(JumpHTTP_GridPanel);
-					(Label_ as Elrevia.Vcl.TControl).Parent = JumpHTTP_GridPanel;
+					Label_.Parent = JumpHTTP_GridPanel;
 					Label_.Caption = TmpJumpLabelCaption;
-					(Label_ as Elrevia.Vcl.TControl).Hint = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jump-http-label-hint");
+					Label_.Hint = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jump-http-label-hint");
 					(Label_ as MvModelViewControlsUnit.TBaseMvLabel).OnClick = JumpHTTPMvLinkLabelClick_Generated;
 					Label_.ActiveFont.Height = -11;
 					Label_.ActiveFont.Color = (Elrevia.Vcl.TColor)0xFF0000;
@@ -1027,8 +1027,8 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					Label_.InActiveFont.Color = (Elrevia.Vcl.TColor)0xFF0000;
 					Label_.InActiveFont.Style = Elrevia.Vcl.TFontStyles.fsBold;
 					Label_.ActiveFont.Style = Elrevia.Vcl.TFontStyles.fsBold | Elrevia.Vcl.TFontStyles.fsUnderline;
-					(Label_ as Elrevia.Vcl.TControl).Top = (LabelCount * 10) + 10;
-					(Label_ as Elrevia.Vcl.TControl).Left = 16;
+					Label_.Top = (LabelCount * 10) + 10;
+					Label_.Left = 16;
 					(Label_ as MvModelViewControlsUnit.TBaseMvLabel).Align = Elrevia.Vcl.TAlign.alLeft;
 					JumpHTTP_GridPanel.ControlCollection.AddControl(Label_, -1, -1);
 					LabelCount += 1;
@@ -1049,13 +1049,13 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		string TmpItemCaption;
 		string TmpOpenFileName;
 		bool Result = false;
-		MvModelUnit.TMd MultiCheckListModel = FBaseModel.GetModelWithAddress("multichecklist-list");
+		MvModelUnit.TMd MultiCheckListModel = FBaseModel.GetModelWithAddress("multichecklist-list") as MvModelUnit.TMd;
 		if(MultiCheckListModel != null) {
 			ChooseNewOldMvComboBox.Clear();
 			int LastModelIndex;
 			LastModelIndex = MultiCheckListModel.ModelCount() - 1;
 			for(ModelIndex = 0; ModelIndex <= LastModelIndex; ModelIndex++) {
-				TmpModel = MultiCheckListModel.GetModel(ModelIndex);
+				TmpModel = MultiCheckListModel.GetModel(ModelIndex) as MvModelUnit.TMd;
 				TmpItemSelected = MvUtilsUnit.TMvUtil.GetBoolModelValue(TmpModel, "item-selected");
 				if(TmpItemSelected) TmpSelectedIndex = ModelIndex;
 				TmpItemCaption = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "item-caption");
@@ -1103,7 +1103,7 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		MvModelUnit.TStrMd SrcStrField;
 		MvModelUnit.TStrMd DestStrField;
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(FileName, "Incomming balance") == 0) {
-			GenericCheckListDocumentUnit.TGenericCheckListModel GenModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.bsr, FAppStorageUnit, "/root/years[1]/", "Incomming balance");
+			GenericCheckListDocumentUnit.TGenericCheckListModel GenModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance, FAppStorageUnit, "/root/years[1]/", "Incomming balance");
 			MvIncommingBalanceUnit.TMvIncommingBalanceModel Model = MvIncommingBalanceUnit.TMvIncommingBalanceModel.GetIncommingModel(MvIncommingBalanceUnit.TMvIncommingBalanceModel.IncommingModelClassRef.bsu, FAppStorageUnit, "/root/years[1]/", "Incomming balance");
 			if(Model != null) {
 				SrcStrField = Model.GetModelWithAddress("descriptiontext-memo") as MvModelUnit.TStrMd;
@@ -1122,7 +1122,7 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 			}
 		}
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(FileName, "AnalyseIndependent 9") == 0) {
-			GenericCheckListDocumentUnit.TGenericCheckListModel GenModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.bsr, FAppStorageUnit, "/root/years[1]/", "data-evaluation");
+			GenericCheckListDocumentUnit.TGenericCheckListModel GenModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance, FAppStorageUnit, "/root/years[1]/", "data-evaluation");
 			MvDescriptionListUnit.TMvDescriptionListModel Model = MvDescriptionListUnit.TMvDescriptionListModel.GetDescriptionListModel(MvDescriptionListUnit.TMvDescriptionListModel.DescriptionListKind.bsw, FAppStorageUnit, "/root/years[1]/", "AnalyseIndependent 9");
 			if(Model != null) {
 				SrcStrField = Model.GetModelWithAddress("notetext-memo") as MvModelUnit.TStrMd;
@@ -1135,11 +1135,11 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		// repeating the conversion keeps existing text.
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(FileName, "") != 0) {
 			if(Elrevia.Vcl.Units.SysUtils.CompareStr(FileName, "data-evaluation") == 0) {
-				GenericCheckListDocumentUnit.TGenericCheckListModel GenModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.bsr, FAppStorageUnit, "/root/years[1]/", FFileName);
+				GenericCheckListDocumentUnit.TGenericCheckListModel GenModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance, FAppStorageUnit, "/root/years[1]/", FFileName);
 				DestStrField = GenModel.GetModelWithAddress("conclusion") as MvModelUnit.TStrMd;
 				if(Elrevia.Vcl.Units.SysUtils.CompareStr(AuditBasicUnit.Units.AuditBasicUnit.FromOldEngagementLetter, "") != 0 && Elrevia.Vcl.Units.SysUtils.CompareStr(DestStrField.Value, "") == 0) DestStrField.Value = AuditBasicUnit.Units.AuditBasicUnit.FromOldEngagementLetter;
 			} else {
-				GenericCheckListDocumentUnit.TGenericCheckListModel GenModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.bsr, FAppStorageUnit, "/root/years[1]/", FFileName);
+				GenericCheckListDocumentUnit.TGenericCheckListModel GenModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance, FAppStorageUnit, "/root/years[1]/", FFileName);
 				// These form ids select the assessment-form source model.
 				if(Elrevia.Vcl.Units.SysUtils.CompareStr(GenModel.ItemMd.Id, "{091C934B-05D5-421C-A65D-3AA9B3EF5C9A}") == 0 || Elrevia.Vcl.Units.SysUtils.CompareStr(GenModel.ItemMd.Id, "{BDF32ABE-249C-4F91-9408-7025FE970B72}") == 0 || Elrevia.Vcl.Units.SysUtils.CompareStr(GenModel.ItemMd.Id, "{93CF30F4-960D-4C21-B60E-F4877AA9F4D6}") == 0 || Elrevia.Vcl.Units.SysUtils.CompareStr(GenModel.ItemMd.Id, "{D9C40206-619A-459A-97BF-635E64591352}") == 0 || Elrevia.Vcl.Units.SysUtils.CompareStr(GenModel.ItemMd.Id, "{6B9F2B13-078A-4BB2-B65A-D0CD7DA2F70B}") == 0 || Elrevia.Vcl.Units.SysUtils.CompareStr(GenModel.ItemMd.Id, "{8F0ABDA4-E686-4E65-AA0D-DC06C61052D7}") == 0 || Elrevia.Vcl.Units.SysUtils.CompareStr(GenModel.ItemMd.Id, "{FF23174C-3F32-4281-A72A-E76EC705FF5A}") == 0) {
 					//handle the assessment forms
@@ -1339,7 +1339,7 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		ScaleUtilsUnit.TScaleUtils.ScaleImageAutoTransparent(ScaleUtilsUnit.TScaleUtils.ClassHandle.RtfScale, UpdateQuestionsBitBtn, true);
 	}
 	public TGenericCheckListFrame(System.ComponentModel.Component aOwner) : base(aOwner) {
-
+		CreateControls();
 		FScaleRatio = 1;  //scaling with 100%
 		FTmpManager = null;
 		FTmpView = null;
@@ -1374,7 +1374,7 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		bool UseOldMethod = AppStorageUnit.StorageUnit.FileStorage.FileName == null ? true : false;
 		FAppStorageUnit = AppStorageUnit;
 		FFormSubModelName = FormSubModelName;
-		FBaseModel = View.GetModel("");
+		FBaseModel = View.GetModel("") as MvModelUnit.TMd;
 		FView = View;
 		FIsHeader = IsHeader;
 		FSmallDocumentation = IsSmallDocumentation;
@@ -1504,18 +1504,18 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 						string TmpDescription;
 						if(FormHolder.FormMd != null) {
 							NavigationTreeNode_ = XMLDoc.GetDocumentElement().GetChildNodes().FindNode("metadata", "");
-							TmpModel = FormHolder.FormMd.FindModel("id", false);
+							TmpModel = FormHolder.FormMd.FindModel("id", false) as MvModelUnit.TMd;
 							if(TmpModel != null) (TmpModel as MvModelUnit.TStrMd).Value = GetNodeText(NavigationTreeNode_, "id");
 							if(UpdateHelpText)
 								TopPanelFrameUnit.TTopPanel_Frame.SetHelpText(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, FormHolder.FormMd, GetNodeText(NavigationTreeNode_, "help-text"));
 							else
 								TopPanelFrameUnit.TTopPanel_Frame.InsertHelptext_MemoMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, FormHolder.FormMd, GetNodeText(NavigationTreeNode_, "help-text"));
 							HelpKeyWord = GetNodeText(NavigationTreeNode_, "help-keyword");
-							TmpModel = FormHolder.FormMd.FindModel("note-caption", false);
+							TmpModel = FormHolder.FormMd.FindModel("note-caption", false) as MvModelUnit.TMd;
 							if(TmpModel != null) (TmpModel as MvModelUnit.TStrMd).Value = GetNodeText(NavigationTreeNode_, "note-caption");
-							TmpModel = FormHolder.FormMd.FindModel("conclusion-caption", false);
+							TmpModel = FormHolder.FormMd.FindModel("conclusion-caption", false) as MvModelUnit.TMd;
 							if(TmpModel != null) (TmpModel as MvModelUnit.TStrMd).Value = GetNodeText(NavigationTreeNode_, "conclusion-caption");
-							TmpModel = FormHolder.FormMd.FindModel("columns", false);
+							TmpModel = FormHolder.FormMd.FindModel("columns", false) as MvModelUnit.TMd;
 							if(TmpModel != null) {
 								TmpDescription = GetNodeText(NavigationTreeNode_, "columns");
 								// Unknown or missing column kinds fall back to "YesNoNa".
@@ -1677,12 +1677,12 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	public static bool HasData(CheckListFrameHost Self, MvModelUnit.TMd GenericCheckListModel) {
 		MvModelUnit.TMd TmpModel;
 		bool Result = false;
-		TmpModel = GenericCheckListModel.GetModelWithAddress("note");
+		TmpModel = GenericCheckListModel.GetModelWithAddress("note") as MvModelUnit.TMd;
 		if(!Result && (TmpModel == null || Elrevia.Vcl.Units.SysUtils.CompareStr(Elrevia.Vcl.Units.SysUtils.Trim((TmpModel as MvModelUnit.TStrMd).Value), "") == 0)) 
 			Result = false;
 		else
 			Result = true;
-		TmpModel = GenericCheckListModel.GetModelWithAddress("conclusion");
+		TmpModel = GenericCheckListModel.GetModelWithAddress("conclusion") as MvModelUnit.TMd;
 		if(!Result && (TmpModel == null || Elrevia.Vcl.Units.SysUtils.CompareStr(Elrevia.Vcl.Units.SysUtils.Trim((TmpModel as MvModelUnit.TStrMd).Value), "") == 0)) 
 			Result = false;
 		else
@@ -1728,9 +1728,9 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	
 	public void GetLastYearMemoText(MvModelViewControlsUnit.TMvMemo aMemo, string aAddress) {
 		string TmpStr;
-		MvModelUnit.TMd AuditCheckListModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.bsr, FAppStorageUnit, "/root/years[1]/", FBaseModel.Id);
+		MvModelUnit.TMd AuditCheckListModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance, FAppStorageUnit, "/root/years[1]/", FBaseModel.Id);
 		if(AuditCheckListModel != null) {
-			AuditCheckListModel = AuditCheckListModel.GetModelWithAddress(aAddress);
+			AuditCheckListModel = AuditCheckListModel.GetModelWithAddress(aAddress) as MvModelUnit.TMd;
 			if(AuditCheckListModel != null) TmpStr = (AuditCheckListModel as MvModelUnit.TStrMd).Value; else TmpStr = "";
 			if(Elrevia.Vcl.Units.SysUtils.CompareStr(TmpStr, "") != 0) {
 				aMemo.SetFocus();
@@ -1753,10 +1753,10 @@ public class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		MvModelUnit.TMd TmpModel;
 		int ModelIndex, LastModelIndex;
 		string Result = null;
-		MvModelUnit.TMd LabelListModel = Self.FBaseModel.GetModelWithAddress("jumplabel-list");
+		MvModelUnit.TMd LabelListModel = Self.FBaseModel.GetModelWithAddress("jumplabel-list") as MvModelUnit.TMd;
 		LastModelIndex = LabelListModel.ModelCount() - 1;
 		for(ModelIndex = 0; ModelIndex <= LastModelIndex; ModelIndex++) {
-			TmpModel = LabelListModel.GetModel(ModelIndex);
+			TmpModel = LabelListModel.GetModel(ModelIndex) as MvModelUnit.TMd;
 			if(Elrevia.Vcl.Units.SysUtils.CompareStr(MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jumplabel-caption"), aJumpLabelCaption) == 0) {
 				Result = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jumplabel-formid");
 				break;

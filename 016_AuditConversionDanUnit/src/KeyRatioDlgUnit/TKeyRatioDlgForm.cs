@@ -88,7 +88,7 @@ namespace KeyRatioDlgUnit
       }
       // The frame is built inside KeyRatioScrollBox from the options just set, so every option
       // must be assigned before this call.
-      FKeyRatioFrame = ((AuditStorageUnit.TAuditStorageUnit) FAppStorageUnit).KeyRatioManager.GetKeyRatioFrame(this, (TWinControl) KeyRatioScrollBox, FKeyRatioVisualOptions);
+      FKeyRatioFrame = ((AuditStorageUnit.TAuditStorageUnit) FAppStorageUnit).KeyRatioManager.GetKeyRatioFrame(this, KeyRatioScrollBox, FKeyRatioVisualOptions);
     }
     public void TabControlChange(object Sender)
     {

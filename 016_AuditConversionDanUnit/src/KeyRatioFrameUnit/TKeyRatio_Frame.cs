@@ -114,7 +114,7 @@ namespace KeyRatioFrameUnit {
                         KeyRatioId = ((TAuditStorageUnit)this.FAppStorageUnit).AuditKeyRatioManager.GetKeyRatioId(index + 1);
                         KeyRatioName = ((TAuditStorageUnit)this.FAppStorageUnit).AuditKeyRatioManager.GetKeyRatioName(index + 1);
                         KeyRatioParentModel = ((TAuditStorageUnit)this.FAppStorageUnit).AuditKeyRatioManager.GetKeyRatioParentModel(!this.FReadOnly);
-                        Grid = ((TAuditStorageUnit)this.FAppStorageUnit).AuditKeyRatioManager.GetGrid(KeyRatioParentModel);
+                        Grid = ((TAuditStorageUnit)this.FAppStorageUnit).AuditKeyRatioManager.GetGrid((TMd)KeyRatioParentModel);
                         // The grid row is taken from the endless control's current row, offset by
                         // one as in every other caller of InitGraphData.
                         Row = this.KeyRatioMvEndless.Row - 1;
@@ -424,7 +424,7 @@ namespace KeyRatioFrameUnit {
             string[] YearLabels = default;
             KeyRatioCalc = ((TAuditStorageUnit)this.FAppStorageUnit).AuditKeyRatioManager;
             Model = KeyRatioCalc.GetKeyRatioParentModel(!this.FReadOnly);
-            Grid = KeyRatioCalc.GetGrid(Model);
+            Grid = KeyRatioCalc.GetGrid((TMd)Model);
             _DataCarrier = new GraphDotNetImplementationAssembly.GraphDataCarrier();
             if (Row < Grid.RowCount())
             {
@@ -553,7 +553,7 @@ namespace KeyRatioFrameUnit {
             // The key ratio models are only built for a fixed page. The annotation, check box and
             // date models are always added.
             if (FixedPage)
-                ((TAuditStorageUnit)AppStorageUnit).AuditKeyRatioManager.Factory(FormMd);
+                ((TAuditStorageUnit)AppStorageUnit).AuditKeyRatioManager.Factory((TMd)FormMd);
 
             // These addresses must match the ones read elsewhere, such as "annotations" in
             // UpdateButtonClick and "annotations-last-year" in AnnotationMvLinkLabelClick.

@@ -6,7 +6,7 @@ using Elrevia.Vcl;
 namespace MvAccountReferenceModelUnit
 {
   [TUnitName("MvAccountReferenceModelUnit")]
-  public partial class TMvAccountReferenceModel:MvModelUnit.TMd
+  public partial class TMvAccountReferenceModel:MvModelUnit.ModelNode
   {
     /// <summary>
     /// Ordered list of TAccountReference items. With duplicate ids, lookups find only the first.
@@ -20,7 +20,7 @@ namespace MvAccountReferenceModelUnit
     }
     
     [TIdentifier("CreateXml")]
-    public TMvAccountReferenceModel(Elrevia.Vcl.IXMLNode ModelElement, string FileVersion, MvModelUnit.TMd.LoadMode Mode = 0):base(ModelElement, FileVersion, 0)
+    public TMvAccountReferenceModel(Elrevia.Vcl.IXMLNode ModelElement, string FileVersion, MvModelUnit.ModelNode.OptionalModelFlag Mode = 0):base(ModelElement, FileVersion, 0)
     {
       FList = new Elrevia.Vcl.TObjectList();
       Elrevia.Vcl.TStringList AccountReference = new Elrevia.Vcl.TStringList();
@@ -158,12 +158,12 @@ namespace MvAccountReferenceModelUnit
       }
     }
     
-    public static TMvAccountReferenceModel GetReferenceModel(TMvAccountReferenceModel.ReferenceModelKind Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit)
+    public static TMvAccountReferenceModel GetReferenceModel(TMvAccountReferenceModel.MvAccountReferenceModelFactory Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit)
     {
       TMvAccountReferenceModel Result;
       // The reference model lives in the first-year model under "account-reference". It is created
       // on first use, so later calls return the same instance.
-      MvModelUnit.TMd MdGlobal = ((AuditStorageUnit.TAuditStorageUnit) AppStorageUnit).ModelManager.GetModelWithAddress(CompDataUnit.TCompData.MakeYearsStr(1));
+      MvModelUnit.ModelNode MdGlobal = ((AuditStorageUnit.TAuditStorageUnit) AppStorageUnit).ModelManager.GetModelWithAddress(CompDataUnit.TCompData.MakeYearsStr(1));
       Result = (TMvAccountReferenceModel) MdGlobal.GetModelWithAddress("account-reference");
       if (Result == null)
       {
@@ -173,7 +173,7 @@ namespace MvAccountReferenceModelUnit
       return Result;
     }
     
-    public static void YearConvert(TMvAccountReferenceModel.ReferenceModelKind Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit)
+    public static void YearConvert(TMvAccountReferenceModel.MvAccountReferenceModelFactory Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit)
     {
     }
   }

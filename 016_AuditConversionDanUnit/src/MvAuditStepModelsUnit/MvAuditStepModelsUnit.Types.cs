@@ -14,4 +14,8 @@ namespace MvAuditStepModelsUnit
 	/// <summary>No value is named anywhere in the tree (SelectionClientToStr gives "" for all).</summary>
 	[TUnitName("MvAuditStepModelsUnit")]
 	public enum TSelectionClient : byte { }
+
+	/// <summary>The check mark of a step in the template-update tool (TUpdateAuditForm): not set, on, off.</summary>
+	[TUnitName("MvAuditStepModelsUnit")]
+	public enum TUpdateStages : byte { asNone, asOn, asOf }
 }

@@ -24,6 +24,8 @@ namespace MvAuditStepModelsUnit
 		internal string FAuditTypeRef;
 		internal TReviewType FReviewType;
 		internal string FPostConnections;
+		internal string FVersNr;
+		internal TUpdateStages FUpdate;
 		internal readonly List<TWhen> FWhenList = new List<TWhen>();
 		internal AptaSelectionTypesUnit.TAptaSelectionQueries FSelectionQueries;
 		internal AptaSelectionTypesUnit.TAptaSelectionQueries FSavedSelectionQueries;
@@ -56,6 +58,7 @@ namespace MvAuditStepModelsUnit
 			FAuditTypeRef = ChildTextValue(null, ModelElement, "audit-type-ref");
 			FReviewType = StrToReviewType(GuidListKind.Default, ChildTextValue(null, ModelElement, "review-type"));
 			FPostConnections = ChildTextValue(null, ModelElement, "post-connections");
+			FVersNr = ChildTextValue(null, ModelElement, "vers-nr");
 			IXMLNode WhenListNode = ModelElement.GetChildNodes().FindNode("when-list");
 			if (WhenListNode != null)
 				for (IXMLNode Child = WhenListNode.GetChildNodes().First(); Child != null; Child = Child.NextSibling())
@@ -87,6 +90,7 @@ namespace MvAuditStepModelsUnit
 			AppendTextNode(null, Element, "audit-type-ref", FAuditTypeRef);
 			AppendTextNode(null, Element, "review-type", ReviewTypeToStr(GuidListKind.Default, FReviewType));
 			AppendTextNode(null, Element, "post-connections", FPostConnections);
+			AppendTextNode(null, Element, "vers-nr", FVersNr);
 			IXMLNode WhenListNode = Element.AddChild("when-list");
 			foreach (TWhen When in FWhenList) When.ToXmlElement(WhenListNode, IsAuditStepTemplate);
 			if (FSavedSelectionQueries != null)
@@ -133,6 +137,10 @@ namespace MvAuditStepModelsUnit
 		public TReviewType ReviewType { get { return FReviewType; } set { if (FReviewType != value) { FReviewType = value; Changed = true; } } }
 		public string PostConnections { get { return FPostConnections; } set { if (FPostConnections != value) { FPostConnections = value; Changed = true; } } }
 		public AptaSelectionTypesUnit.TAptaSelectionQueries SelectionQueries { get { return FSelectionQueries; } }
+		/// <summary>The step's version in the template ("&lt;audit version&gt;.&lt;n&gt;"; TUpdateAuditForm counts it up).</summary>
+		public string VersNr { get { return FVersNr; } set { if (FVersNr != value) { FVersNr = value; Changed = true; } } }
+		/// <summary>The step's check mark in the template-update tool (not saved).</summary>
+		public TUpdateStages Update { get { return FUpdate; } set { FUpdate = value; } }
 
 		public int WhenListCount() { return FWhenList.Count; }
 

@@ -132,12 +132,12 @@ namespace MvAuditStepViewUnit
 			ProgrammeComboBox.Enabled = true;
 		}
 		
-		public void StepsListBoxMeasureItem(Elrevia.Vcl.TWinControl Control, int Index, ref int Height)
+		public void StepsListBoxMeasureItem(System.Windows.Forms.Control Control, int Index, ref int Height)
 		{
 			Height = PrintOrCalcHeight(Control, true, Index, Elrevia.Vcl.Units.Types.Rect(0, 0, 0, 0), 0);
 		}
 		
-		public void StepsListBoxDrawItem(Elrevia.Vcl.TWinControl Control, int Index, Elrevia.Vcl.TRect Rect, Elrevia.Vcl.TOwnerDrawState State)
+		public void StepsListBoxDrawItem(System.Windows.Forms.Control Control, int Index, Elrevia.Vcl.TRect Rect, Elrevia.Vcl.TOwnerDrawState State)
 		{
 			PrintOrCalcHeight(Control, false, Index, Rect, State);
 		}
@@ -491,7 +491,7 @@ namespace MvAuditStepViewUnit
 			AuditAppUnit.Units.AuditAppUnit.AuditApp.EnqueueCommand("BrowseBackCommand");
 		}
 		
-		public void FulFilledCheckListBoxDrawItem(Elrevia.Vcl.TWinControl Control, int Index, Elrevia.Vcl.TRect Rect, Elrevia.Vcl.TOwnerDrawState State)
+		public void FulFilledCheckListBoxDrawItem(System.Windows.Forms.Control Control, int Index, Elrevia.Vcl.TRect Rect, Elrevia.Vcl.TOwnerDrawState State)
 		{
 			Elrevia.Vcl.TCheckListBox ListBoxControl;
 			int R;
@@ -612,7 +612,7 @@ namespace MvAuditStepViewUnit
 			// indexes in the list are offset by Start to reach the matching model.
 			if (MvAuditStepModelsUnit.TAuditStepHandler.GetAuditStepVersion(FAppStorageUnit) == ReTypes.TAuditStepTempVersion.astvVer101)
 			{
-				if (AccountUnit.TAccountManager.GetPostAccountType(AccountUnit.TAccountManager.AccountManagerFactory.Standard, FAppStorageUnit, FPost) == AccountUnit.TPostAccountType.patAsset)
+				if (AccountUnit.TAccountManager.GetPostAccountType(AccountUnit.TAccountManager.AccountManagerFactory.Standard, FAppStorageUnit, FPost) == ReTypes.TPostAccountType.pacBalance)
 					Start = 6;
 				else
 					Start = 0;
@@ -894,7 +894,7 @@ namespace MvAuditStepViewUnit
 				ProgrammeLabel.Caption = "";
 		}
 		
-		internal int PrintOrCalcHeight(Elrevia.Vcl.TWinControl Control, bool Calc, int RowIndex, Elrevia.Vcl.TRect R, Elrevia.Vcl.TOwnerDrawState State)
+		internal int PrintOrCalcHeight(System.Windows.Forms.Control Control, bool Calc, int RowIndex, Elrevia.Vcl.TRect R, Elrevia.Vcl.TOwnerDrawState State)
 		{
 			int Result;
 			TRow Row;
@@ -980,7 +980,7 @@ namespace MvAuditStepViewUnit
 					ResizeRect = Elrevia.Vcl.Units.Types.Rect(R.Left + MvAuditStepViewUnit.Units.MvAuditStepViewUnit.cTextLeftMargin, R.Top + Y, R.Right - MvAuditStepViewUnit.Units.MvAuditStepViewUnit.cTextRightMargin, R.Bottom);
 				}
 				else
-					ResizeRect = Elrevia.Vcl.Units.Types.Rect(MvAuditStepViewUnit.Units.MvAuditStepViewUnit.cTextLeftMargin, 0, Control.ClientWidth - Elrevia.Vcl.Units.Windows.GetSystemMetrics(Elrevia.Vcl.Units.Windows.SM_CXVSCROLL) - MvAuditStepViewUnit.Units.MvAuditStepViewUnit.cTextRightMargin, 0);
+					ResizeRect = Elrevia.Vcl.Units.Types.Rect(MvAuditStepViewUnit.Units.MvAuditStepViewUnit.cTextLeftMargin, 0, Control.ClientSize.Width - Elrevia.Vcl.Units.Windows.GetSystemMetrics(Elrevia.Vcl.Units.Windows.SM_CXVSCROLL) - MvAuditStepViewUnit.Units.MvAuditStepViewUnit.cTextRightMargin, 0);
 				ListCanvas.Font.Style = ListCanvas.Font.Style & ~Elrevia.Vcl.TFontStyles.fsBold;
 				ListCanvas.Font.Height = FontHeight(8);
 				Flags = (ushort)(Elrevia.Vcl.Units.Windows.DT_NOPREFIX | Elrevia.Vcl.Units.Windows.DT_EXTERNALLEADING | Elrevia.Vcl.Units.Windows.DT_WORDBREAK);

@@ -372,9 +372,9 @@ namespace MvCompanyDescriptionViewUnit {
 					ThisCanvas.Brush.Color = ColorStyleUnit.TColorStyle.GetDisabledColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
 					GridCellStrValue = MvUtilsUnit.TMvUtil.GetGridCellStrValue((MvModelUnit.TGridMd)(this.DescriptionModelView.GetModel("checklist")), "caption", ARow);
 					if (!string.IsNullOrEmpty(Elrevia.Vcl.Units.SysUtils.Trim(GridCellStrValue))) {
-						MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.MvEndlessClassRef.Instance, false, ThisCanvas, ARect, Elrevia.Vcl.Units.SysUtils.IntToStr(ARow), Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
+						MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.TypeInfoForTMvEndless.ff, false, ThisCanvas, ARect, Elrevia.Vcl.Units.SysUtils.IntToStr(ARow), Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
 					} else {
-						MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.MvEndlessClassRef.Instance, false, ThisCanvas, ARect, "", Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
+						MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.TypeInfoForTMvEndless.ff, false, ThisCanvas, ARect, "", Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
 					}
 					// The brush colour is put back because the canvas is shared with the default
 					// drawing of other cells.
@@ -390,7 +390,7 @@ namespace MvCompanyDescriptionViewUnit {
 							// Painting a disabled row also clears its stored answer, so an answer
 							// cannot stay on a row that earlier answers have made not applicable.
 							MvUtilsUnit.TMvUtil.SetGridCell((MvModelUnit.TGridMd)(this.DescriptionModelView.GetModel("checklist")), "answer", ARow, "");
-							MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.MvEndlessClassRef.Instance, false, ThisCanvas, ARect, (string)(GridCellStrValue), Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
+							MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.TypeInfoForTMvEndless.ff, false, ThisCanvas, ARect, (string)(GridCellStrValue), Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
 							ThisCanvas.Font.Style = default(Elrevia.Vcl.TFontStyles);
 						} else {
 							ThisCanvas.FillRect(ARect);
@@ -424,7 +424,7 @@ namespace MvCompanyDescriptionViewUnit {
 			if (this.FEvaluationCheckList != null) {
 				this.FEvaluationCheckList.Visible = this.UseEvaluationCheckListMvCheckBox.Checked;
 			}
-			((Elrevia.Vcl.TCellCollection)(this.GridPanel.RowCollection)).get_Items(2).Value = (double)(Elrevia.Vcl.Units.Math.IfThen(this.EvaluationMvMemo.Visible, this.EvaluationMvMemo.Height + 10, this.FEvaluationCheckList.Height));
+			this.GridPanel.RowCollection.get_Items(2).Value = (double)(Elrevia.Vcl.Units.Math.IfThen(this.EvaluationMvMemo.Visible, this.EvaluationMvMemo.Height + 10, this.FEvaluationCheckList.Height));
 		}
 		
 		public void UseObservationCheckListMvCheckBoxClick(object Sender) {
@@ -432,7 +432,7 @@ namespace MvCompanyDescriptionViewUnit {
 			if (this.FObservationCheckList != null) {
 				this.FObservationCheckList.Visible = this.UseObservationCheckListMvCheckBox.Checked;
 			}
-			((Elrevia.Vcl.TCellCollection)(this.GridPanel.RowCollection)).get_Items(4).Value = (double)(Elrevia.Vcl.Units.Math.IfThen(this.ObservationMvMemo.Visible, this.ObservationMvMemo.Height + 10, this.FObservationCheckList.Height));
+			this.GridPanel.RowCollection.get_Items(4).Value = (double)(Elrevia.Vcl.Units.Math.IfThen(this.ObservationMvMemo.Visible, this.ObservationMvMemo.Height + 10, this.FObservationCheckList.Height));
 		}
 		
 		public void ConnectedPostsButtonClick(object Sender) {
@@ -480,7 +480,7 @@ namespace MvCompanyDescriptionViewUnit {
 			// because it is needed again at the new size.
 			int DefaultSpace = this.AnswerRichEdit.Left - (this.CompanyMvEndless.Left + this.CompanyMvEndless.Width);
 			base.ChangeScale(M, D);
-			Elrevia.Vcl.TCellCollection Rows = (Elrevia.Vcl.TCellCollection)(this.GridPanel.RowCollection);
+			Elrevia.Vcl.TRowCollection Rows = this.GridPanel.RowCollection;
 			for (I = 0; I < this.GridPanel.RowCollection.Count; I++) {
 				// GridPanel row sizes are absolute, so each one is scaled by the ratio and
 				// rounded. A row of 200 becomes 300 at 1.5.
@@ -900,7 +900,7 @@ namespace MvCompanyDescriptionViewUnit {
 				this.MultCompanyPanel.Visible = true;
 				// The evaluation text lists control risks from all forms in group order. It is
 				// display only and uses the disabled colour.
-				RiskFrameUnit.TRisk_Frame.GetRisksByRiskTypeStrList(this.FAppStorageUnit, ReTypes.TRiskTypes.rtControlRisk, MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetGroupSortedFormList(this.FAppStorageUnit), "", true, "").FillControl(this.FAppStorageUnit, (Elrevia.Vcl.TCustomRichEdit)(this.Evaluation_RichEdit), (int)(this.FFontSizeEvaluation), false, false, true, false, false);
+				RiskFrameUnit.TRisk_Frame.GetRisksByRiskTypeStrList(this.FAppStorageUnit, ReTypes.TRiskTypes.rtControlRisk, MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetGroupSortedFormList(this.FAppStorageUnit), "", true, "").FillControl(this.FAppStorageUnit, this.Evaluation_RichEdit, (int)(this.FFontSizeEvaluation), false, false, true, false, false);
 				this.Evaluation_RichEdit.Color = ColorStyleUnit.TColorStyle.GetDisabledColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
 				// Any frame left from an earlier Init is freed first, so calling Init again does
 				// not leave two checklist frames on the panel.
@@ -909,12 +909,12 @@ namespace MvCompanyDescriptionViewUnit {
 				this.FEvaluationCheckList = EvaluationFrame as GenericCheckListFrameUnit.TGenericCheckListFrame;
 				this.FEvaluationCheckList = new GenericCheckListFrameUnit.TGenericCheckListFrame(this);
 				this.FEvaluationCheckList.Align = Elrevia.Vcl.TAlign.alNone;
-				((Elrevia.Vcl.TControl)(this.FEvaluationCheckList)).Name = "EvaluationCheckListFrame";
-				((Elrevia.Vcl.TControl)(this.FEvaluationCheckList)).Parent = (Elrevia.Vcl.TWinControl)(this.Panel6);
+				this.FEvaluationCheckList.Name = "EvaluationCheckListFrame";
+				this.FEvaluationCheckList.Parent = (this.Panel6);
 				this.FEvaluationCheckList.Top = 0;
 				this.FEvaluationCheckList.Left = 0;
 				this.FEvaluationCheckList.Height = this.EvaluationMvMemo.Height;
-				((Elrevia.Vcl.TControl)(this.FEvaluationCheckList)).Width = 810;
+				this.FEvaluationCheckList.Width = 810;
 				ControlUtilsUnit.TCtrlUtils.UpdateEndlessControlWidth(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, this.FEvaluationCheckList.ChecklistMvEndless, this.EvaluationMvMemo.Width, 0);
 				this.FEvaluationCheckList.Init(this.FAppStorageUnit, this.DescriptionModelView, false, "evaluation-checklist", false, "");
 				// Called with null after the frame exists, so the row height and visibility match
@@ -925,12 +925,12 @@ namespace MvCompanyDescriptionViewUnit {
 				this.FObservationCheckList = ObservationFrame as GenericCheckListFrameUnit.TGenericCheckListFrame;
 				this.FObservationCheckList = new GenericCheckListFrameUnit.TGenericCheckListFrame(this);
 				this.FObservationCheckList.Align = Elrevia.Vcl.TAlign.alNone;
-				((Elrevia.Vcl.TControl)(this.FObservationCheckList)).Name = "ObservationCheckListFrame";
-				((Elrevia.Vcl.TControl)(this.FObservationCheckList)).Parent = (Elrevia.Vcl.TWinControl)(this.Panel8);
+				this.FObservationCheckList.Name = "ObservationCheckListFrame";
+				this.FObservationCheckList.Parent = (this.Panel8);
 				this.FObservationCheckList.Top = 0;
 				this.FObservationCheckList.Left = 0;
 				this.FObservationCheckList.Height = this.ObservationMvMemo.Height;
-				((Elrevia.Vcl.TControl)(this.FObservationCheckList)).Width = 810;
+				this.FObservationCheckList.Width = 810;
 				ControlUtilsUnit.TCtrlUtils.UpdateEndlessControlWidth(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, this.FObservationCheckList.ChecklistMvEndless, this.ObservationMvMemo.Width, 0);
 				this.FObservationCheckList.Init(this.FAppStorageUnit, this.DescriptionModelView, false, "observation-checklist", false, "");
 				this.UseObservationCheckListMvCheckBoxClick(null);
@@ -981,10 +981,10 @@ namespace MvCompanyDescriptionViewUnit {
 			ITItemMd = ((AuditStorageUnit.TAuditStorageUnit)(this.FAppStorageUnit)).AuditManager.FindTreeItemMd(MvRoutineDescriptionUnit.TMvRoutineDescription_Model.MvRoutineDescriptionModelFactory.Instance, "IT-PROCESS");
 			// The IT-control box follows a three-state setting: an explicit off or on wins, and
 			// the default state follows the item's computed visibility.
-			if ((ITItemMd.ManuallyChecked == MvNavigationTreeUnit.TVisible.vsOff) || (((ITItemMd.ManuallyChecked == MvNavigationTreeUnit.TVisible.vsDefault) && !(ITItemMd.GetVisible(this.FAppStorageUnit))))) {
+			if ((ITItemMd.ManuallyChecked == MvNavigationTreeUnit.TVisible.vsOff) || (((ITItemMd.ManuallyChecked == MvNavigationTreeUnit.TVisible.vsNotSet) && !(ITItemMd.GetVisible(this.FAppStorageUnit))))) {
 				this.ItControlMvCheckBox.Checked = false;
 			} else {
-				if ((ITItemMd.ManuallyChecked == MvNavigationTreeUnit.TVisible.vsOn) || (((ITItemMd.ManuallyChecked == MvNavigationTreeUnit.TVisible.vsDefault) && ITItemMd.GetVisible(this.FAppStorageUnit)))) {
+				if ((ITItemMd.ManuallyChecked == MvNavigationTreeUnit.TVisible.vsOn) || (((ITItemMd.ManuallyChecked == MvNavigationTreeUnit.TVisible.vsNotSet) && ITItemMd.GetVisible(this.FAppStorageUnit)))) {
 					this.ItControlMvCheckBox.Checked = true;
 				}
 			}
@@ -1125,10 +1125,10 @@ namespace MvCompanyDescriptionViewUnit {
 			this.FFontSizeEvaluation = 8;
 			// The top panel and risk panel frames must exist before Init, which sizes and
 			// initialises them.
-			this.TopPanel_Frame = new TopPanelFrameUnit.TTopPanel_Frame((Elrevia.Vcl.TWinControl)(this.MainTopPanel));
+			this.TopPanel_Frame = new TopPanelFrameUnit.TTopPanel_Frame((this.MainTopPanel));
 			this.RiskPanelFrame = new RiskPanelFrameUnit.TRiskPanel_Frame(this);
 			this.RiskPanelFrame.BoundsRect = this.RiskPanel.BoundsRect;
-			this.RiskPanelFrame.Parent = (Elrevia.Vcl.TWinControl)(this.RiskPanel);
+			this.RiskPanelFrame.Parent = (this.RiskPanel);
 			this.RiskPanelFrame.Visible = true;
 			this.RiskPanelFrame.set_OnRiskDialogClosed(new RiskPanelFrameUnit.TRiskDialogClosedEvent(this.RiskDialogClosed));
 			this.FormCheckList_Frame = new FormCheckListFrameUnit.TFormCheckList_Frame(this.FormCheckList_Panel);

@@ -15,10 +15,11 @@ namespace MvNavigationTreeUnit
 	public partial class TWorkpaperItemMd : TMvFormItemMd
 	{
 		internal ReTypes.TMvWorkPaperKind FKind;
+		internal bool FDataExist;
 
 		internal override bool HasData(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit)
 		{
-			return MvWorkPaperUnit.TMvWorkPaperModel.HasData(AppStorageUnit, this as MvNavigationTreeUnit.TWorkpaperItemMd, (MvWorkPaperUnit.TMvWorkPaperModel)GetAuditFormMd());
+			return FDataExist = MvWorkPaperUnit.TMvWorkPaperModel.HasData(AppStorageUnit, this as MvNavigationTreeUnit.TWorkpaperItemMd, (MvWorkPaperUnit.TMvWorkPaperModel)GetAuditFormMd());
 		}
 
 		protected internal override string GetCaption()

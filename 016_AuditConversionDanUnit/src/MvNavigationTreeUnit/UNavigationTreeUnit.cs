@@ -954,6 +954,8 @@ namespace ReTypes {
         wsNo = 9,
         wsNotApplicableChklst = 10,
         wsNote = 11,
+        wsConflict = 12,
+        wsComplete = 13,
     }
     
     public enum TMvWorkPaperKind : byte {

@@ -118,7 +118,7 @@ namespace MvOtherInformationTopFrameUnit
 		public string GetHelpId()
 		{
 			string helpText;
-			if(((FAppStorageUnit as AuditStorageUnit.TAuditStorageUnit).CountrySpecific.GetFormHelpId(FFormData, TControl.ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FrameClassNameKey), 0, out helpText) == true)) return helpText; else return "Startplanninghead_MONITOR";
+			if(((FAppStorageUnit as AuditStorageUnit.TAuditStorageUnit).CountrySpecific.GetFormHelpId(FFormData, TControl.ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as OtherInformationTopFrameFactory), 0, out helpText) == true)) return helpText; else return "Startplanninghead_MONITOR";
 		}
 		static TMvOtherInformationTopFrame()
 		{

@@ -142,7 +142,7 @@ namespace MvOtherInformationTopUnit
 		public override bool GetHasData(TBaseAppStorageUnit AppStorageUnit)
 		{
 			bool Result;
-			TMd aMemo = base.GetModelWithAddress(cConclusionMemo);
+			TMd aMemo = (TMd)base.GetModelWithAddress(cConclusionMemo);
 			if (aMemo == null || SysUtils.Trim((aMemo as TStrMd).Value) == "") Result=false; else Result = true;
 			return Result;
 		}
@@ -151,13 +151,13 @@ namespace MvOtherInformationTopUnit
 		/// The address is lower-cased, so the year and form id match in any case.
 		/// </summary>
 		[TMethodAttribute(4U)]
-		public static TMvOtherInformationTopModel GetOtherInformationTopModel(TMvOtherInformationTopModel.OtherInformationTopModelKeys Self, TBaseAppStorageUnit AppStorageUnit, string aYear, string FormId)
+		public static TMvOtherInformationTopModel GetOtherInformationTopModel(TMvOtherInformationTopModel.OtherInformationTopFactory Self, TBaseAppStorageUnit AppStorageUnit, string aYear, string FormId)
 		{
-			return TMvUtil.GetModel(AppStorageUnit, SysUtils.AnsiLowerCase((aYear + TMvOtherInformationTopModel.OtherInformationTopModelKeys.OtherInformationTopGroupKeys.GroupString()) + "/" + FormId)) as TMvOtherInformationTopModel;
+			return TMvUtil.GetModel(AppStorageUnit, SysUtils.AnsiLowerCase((aYear + TMvOtherInformationTopModel.OtherInformationTopFactory.Instance.GroupString()) + "/" + FormId)) as TMvOtherInformationTopModel;
 		}
 		
 		[TMethodAttribute(4U)]
-		public static TMvOtherInformationTopModel GetOtherInformationTopModel(TMvOtherInformationTopModel.OtherInformationTopModelKeys Self, TMvFormItemMd ItemMd)
+		public static TMvOtherInformationTopModel GetOtherInformationTopModel(TMvOtherInformationTopModel.OtherInformationTopFactory Self, TMvFormItemMd ItemMd)
 		{
 			return TMvOtherInformationTopModel.GetOtherInformationTopModel(Self, TMvUtil.GetAppStorageUnitFromModel(ItemMd), ItemMd.GetYearStr(), ItemMd.FormId);
 		}

@@ -38,7 +38,7 @@ namespace MvSummaryReviewUnit
     /// Head page of the summary review; IsHeadDoc always returns true for it.
     /// </summary>
     [TUnitName("MvSummaryReviewUnit")]
-    public class TMvSummaryReviewHeadModel : TMvSummaryReviewModel
+    public partial class TMvSummaryReviewHeadModel : TMvSummaryReviewModel
     {
         public TMvSummaryReviewHeadModel(TMvFormItemMd ItemMd)
             : base(ItemMd)

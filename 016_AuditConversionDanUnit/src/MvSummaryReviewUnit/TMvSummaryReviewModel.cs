@@ -146,7 +146,7 @@ namespace MvSummaryReviewUnit
 					// Only two form ids add anything. The head form reports the "conclusion"
 					// field. The "one" form reports the summation and conclusion memos. Any other
 					// id returns an empty result.
-					if (System.String.CompareOrdinal(Id, TMvSummaryReviewHeadModel.np.bvs.HardCodedFormId()) == 0)
+					if (System.String.CompareOrdinal(Id, TMvSummaryReviewHeadModel.SummaryReviewHeadKind.Instance.HardCodedFormId()) == 0)
 					{
 						aCaption = ((MvSummaryReviewViewUnit.TMvSummaryReviewFrame) aFrame).C.Caption;
 						// The targets are tried in a fixed order: management letter, then letter
@@ -162,7 +162,7 @@ namespace MvSummaryReviewUnit
 					}
 					else
 					{
-						if (System.String.CompareOrdinal(Id, TMvSummaryReviewOneModel.ne.bvh.HardCodedFormId()) == 0)
+						if (System.String.CompareOrdinal(Id, TMvSummaryReviewOneModel.SummaryReviewOneKind.Instance.HardCodedFormId()) == 0)
 						{
 							aCaption = ((MvSummaryReviewViewUnit.TMvSummaryReviewFrame) aFrame).Label6.Caption;
 							// Same order as for the head form, here with the summary flags of the
@@ -203,7 +203,7 @@ namespace MvSummaryReviewUnit
 			{
 				if (aFrame != null)
 				{
-					if (System.String.CompareOrdinal(Id, TMvSummaryReviewHeadModel.np.bvs.HardCodedFormId()) == 0)
+					if (System.String.CompareOrdinal(Id, TMvSummaryReviewHeadModel.SummaryReviewHeadKind.Instance.HardCodedFormId()) == 0)
 					{
 						aCaption = ((MvSummaryReviewViewUnit.TMvSummaryReviewFrame) aFrame).C.Caption;
 						// All three flag names are passed at once; AddNoteCb3 receives them
@@ -212,7 +212,7 @@ namespace MvSummaryReviewUnit
 					}
 					else
 					{
-						if (System.String.CompareOrdinal(Id, TMvSummaryReviewOneModel.ne.bvh.HardCodedFormId()) == 0)
+						if (System.String.CompareOrdinal(Id, TMvSummaryReviewOneModel.SummaryReviewOneKind.Instance.HardCodedFormId()) == 0)
 						{
 							aCaption = ((MvSummaryReviewViewUnit.TMvSummaryReviewFrame) aFrame).Label6.Caption;
 							ReportPage.AddNoteCb3(aCaption, this, "summation-memo", new string[]{"add-to-pm-summary", "add-to-letter-summary", "add-to-modified-summary"}, ReTypes.TReportIncludeNCOption.ncNotes, ReportOptions.Options);
@@ -440,12 +440,12 @@ namespace MvSummaryReviewUnit
 									}
 									IsFirstInPost = true;
 									((Elrevia.Vcl.TCustomRichEdit) RichEdit).SelAttributes.Style = (Elrevia.Vcl.TFontStyles) (1 << (int) Elrevia.Vcl.TFontStyle.fsBold);
-									((Elrevia.Vcl.TCustomEdit) RichEdit).SelText = CompDataUnit.TAccountConnections.GetVisualPostAndName(AppStorageUnit, PostId);
+									((Elrevia.Vcl.TCustomRichEdit) RichEdit).SelText = CompDataUnit.TAccountConnections.GetVisualPostAndName(AppStorageUnit, PostId);
 									HasResultInPost = true;
 								}
 								((Elrevia.Vcl.TCustomRichEdit) RichEdit).SelAttributes.Style = default(Elrevia.Vcl.TFontStyles);
 								RichEdit.Lines.Add("");
-								((Elrevia.Vcl.TCustomEdit) RichEdit).SelText = StepMd.Header;
+								((Elrevia.Vcl.TCustomRichEdit) RichEdit).SelText = StepMd.Header;
 							}
 						}
 					}

@@ -7,7 +7,7 @@ namespace MvWorkPaperUnit
 	{
 		public partial class TMvWorkPaperRowClass : ObjectClassRef
 		{
-			public static readonly TMvWorkPaperRowClass Instance = new TMvWorkPaperRowClass { FInstanceTypeHandle = typeof(TMvWorkPaperRow).TypeHandle };
+			public static readonly TMvWorkPaperRowClass bwk = new TMvWorkPaperRowClass { FInstanceTypeHandle = typeof(TMvWorkPaperRow).TypeHandle };
 		}
 	}
 
@@ -23,7 +23,7 @@ namespace MvWorkPaperUnit
 	{
 		public partial class TErrorNotationSumClass : ObjectClassRef
 		{
-			public static readonly TErrorNotationSumClass Instance = new TErrorNotationSumClass { FInstanceTypeHandle = typeof(TErrorNotationSum).TypeHandle };
+			public static readonly TErrorNotationSumClass DefaultInstance = new TErrorNotationSumClass { FInstanceTypeHandle = typeof(TErrorNotationSum).TypeHandle };
 		}
 	}
 }

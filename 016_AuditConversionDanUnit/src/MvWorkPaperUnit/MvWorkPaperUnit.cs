@@ -44,10 +44,10 @@ public static void AddSelectionQueryAndReportInList(TMvWorkPaperRow.TMvWorkPaper
     // This is an unchecked cast. AppStorageUnit must really be a TAuditStorageUnit, because its
     // WpModelManager is needed for the report rows.
     TAuditStorageUnit AuditStorage = (TAuditStorageUnit)(AppStorageUnit);
-    // Only the view options from sivoStepSelectionQuery through sivoStepSelectionQueryAndReport
+    // Only the view options from sivoStepAndSelectionQuery through sivoStepSelectionQueryAndReport
     // add anything. The check compares ordinal values, so it depends on the declared order of
     // TStepItemViewOption, and any option added between those two would pass it.
-    if ((Int32)StepItemViewOption<(Int32)(TStepItemViewOption.sivoStepSelectionQuery) || (Int32)StepItemViewOption>(Int32)(TStepItemViewOption.sivoStepSelectionQueryAndReport))
+    if ((Int32)StepItemViewOption<(Int32)(TStepItemViewOption.sivoStepAndSelectionQuery) || (Int32)StepItemViewOption>(Int32)(TStepItemViewOption.sivoStepSelectionQueryAndReport))
       return;
 
     int LastQuery = Queries.Count-1;

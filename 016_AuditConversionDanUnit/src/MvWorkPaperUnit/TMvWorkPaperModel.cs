@@ -261,7 +261,7 @@ namespace MvWorkPaperUnit
                                       "Øvrigt", null, null), null, null, ""));
                                 for (I = 0; I <= ExtraStepModels.Count - 1; I++)
                                 {
-                                    var ExtraStep = ExtraStepModels[I] as TExtraStepsObj;
+                                    var ExtraStep = ExtraStepModels[I] as MvSummaryReviewUnit.TExtraStepsObj;
                                     TMvWorkPaperRow.AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass.bwk, AppStorageUnit, RetVal, RetVal.Count, ExtraStep.FPost, "", ExtraStep.FStepModel,
                                       StepItemViewOption, WhenRef);
                                 }
@@ -274,13 +274,13 @@ namespace MvWorkPaperUnit
                         ExtraStepModels.Free();
                     }
                     {
-                        // Selection queries are listed only in the two log view options. This
+                        // Selection queries are listed only in the two selection query view options. This
                         // block runs even when PostTypeMd is null, and it reads
                         // PostMd.SelectionQueries without a null check, so it expects
                         // FindAuditPostModel to find a post for this Id.
                         var Tmp = StepItemViewOption;
-                        if (Tmp == TStepItemViewOption.sivoPartLog ||
-                            Tmp == TStepItemViewOption.sivoShowAllLog)
+                        if (Tmp == TStepItemViewOption.sivoStepAndSelectionQuery ||
+                            Tmp == TStepItemViewOption.sivoStepSelectionQueryAndReport)
                         {
                             if (PostMd.SelectionQueries.Count > 0)
                             {
@@ -782,7 +782,7 @@ namespace MvWorkPaperUnit
                         StepScope |= WorkPaperScope.scPU;
                     if (aPostMd.KeepAuditStepFilter(StepModel))
                         if (((byte)StepScope & (1 << (byte)aChoice)) != 0)
-                            if (aExtraStep) State.ExtraList.Add(new TExtraStepsObj(aPostMd.Id, StepModel));
+                            if (aExtraStep) State.ExtraList.Add(new MvSummaryReviewUnit.TExtraStepsObj(aPostMd.Id, StepModel));
                             else State.List.Add(StepModel);
                 }
         }

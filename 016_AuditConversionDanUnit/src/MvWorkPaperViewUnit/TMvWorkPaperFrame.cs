@@ -342,7 +342,7 @@ namespace MvWorkPaperViewUnit {
       if ((Row != null) && Row.IsStepRow() && !Row.IsPostTypeModelRow())
       {
         MvAuditStepModelsUnit.TWhen When = Row.StepRow.When;
-        string Category = ((TAction)Action).Category;
+        string Category = ((TAction)(object)Action).Category;
         // The action's Category holds the language-independent status name. ApplyStatusChange
         // combines it with the current status set.
         ReTypes.TWhenStatusSet NewStatus = MvAuditStepModelsUnit.TWhen.ApplyStatusChange(MvAuditStepModelsUnit.TWhen.fs.boa, When.Status, MvAuditStepModelsUnit.TWhen.LanguageIndependentStrToWhenStatus(MvAuditStepModelsUnit.TWhen.fs.boa, Category));
@@ -402,7 +402,7 @@ namespace MvWorkPaperViewUnit {
     public void StatusActionListUpdate (TBasicAction Action, ref bool Handled)
     {
       TMvWorkPaperStepItem Row = GetCurrentWorkPaperRow();
-      ((TAction)Action).Enabled = (Row != null) && Row.IsStepRow() && !Row.IsPostTypeModelRow();
+      ((TAction)(object)Action).Enabled = (Row != null) && Row.IsStepRow() && !Row.IsPostTypeModelRow();
       Handled = true;
     }
 
@@ -817,7 +817,7 @@ namespace MvWorkPaperViewUnit {
     {
       // Client point (0, Height) is the button's lower left corner, so the menu opens just below
       // it.
-      TPoint P = ((TControl)(RunQueryDropDownBitBtn)).ClientToScreen(Elrevia.Vcl.Units.Types.Point(0, ((TControl)(RunQueryDropDownBitBtn)).Height));
+      TPoint P = RunQueryDropDownBitBtn.ClientToScreen(Elrevia.Vcl.Units.Types.Point(0, RunQueryDropDownBitBtn.Height));
       RunQueryDropDownPopupMenu.Popup(P.X, P.Y);
     }
 
@@ -1277,7 +1277,7 @@ namespace MvWorkPaperViewUnit {
       ShowPostAccountTypesComboBox.Visible = true;
       // The account filter starts on the post's own account type. Index 0 is balance and 1 is
       // income.
-      if (MvWorkPaperUnit.TMvWorkPaperModel.GetPostAccountType(MvWorkPaperUnit.TMvWorkPaperModel.MvWorkPaperModelFactory.PostAccountLookup, AuditStorageUnit, FFormData.Id) == ReTypes.TPostAccountType.patBalance)
+      if (MvWorkPaperUnit.TMvWorkPaperModel.GetPostAccountType(MvWorkPaperUnit.TMvWorkPaperModel.MvWorkPaperModelFactory.PostAccountLookup, AuditStorageUnit, FFormData.Id) == ReTypes.TPostAccountType.pacBalance)
         ShowPostAccountTypesComboBox.ItemIndex = 0;
       else
         ShowPostAccountTypesComboBox.ItemIndex = 1;
@@ -2471,7 +2471,7 @@ namespace MvWorkPaperViewUnit {
 
     #endregion
     
-    protected override void ChangeScale (int M, int D)
+    protected internal override void ChangeScale (int M, int D)
     {
       // M/D is the new to old scale, e.g. 144/96 = 1.5. MakeScale and the top panel heights
       // multiply by it.
@@ -2624,7 +2624,7 @@ namespace MvWorkPaperViewUnit {
     /// <summary>
     /// aCtr itself counts, so a control is treated as its own parent.
     /// </summary>
-    private static bool IsParentOf (TControl aParent, TControl aCtr)
+    private static bool IsParentOf (System.Windows.Forms.Control aParent, System.Windows.Forms.Control aCtr)
 		{
       bool result;
 			do
@@ -2637,7 +2637,7 @@ namespace MvWorkPaperViewUnit {
 		  return result;
 		}
 
-		private static void MoveControlToTop(TControl aControl, TList aList, ref int TopIndex)
+		private static void MoveControlToTop(System.Windows.Forms.Control aControl, TList aList, ref int TopIndex)
 		{
 			for (int I = 0; I < aList.Count; I++)
 			{
@@ -2652,7 +2652,7 @@ namespace MvWorkPaperViewUnit {
 						I++;
 						TopIndex++;
 					}
-					while (IsParentOf(aControl, (TControl)aList.get_Items(I)));
+					while (IsParentOf(aControl, (System.Windows.Forms.Control)aList.get_Items(I)));
 					break;
 				}
 			}

@@ -60,9 +60,9 @@ namespace NetGraphFrameUnit
         DataCarrier.GraphWidth = (int) Math.Round((double) GraphImage.Width / Elrevia.Vcl.Units.Forms.Screen.PixelsPerInch * 96);
         DataCarrier.GraphHeight = (int) Math.Round((double) GraphImage.Height / Elrevia.Vcl.Units.Forms.Screen.PixelsPerInch * 96);
         DataCarrier.ShowLegend = false;
-        DataCarrier.TitleColor = Color.Black;
-        DataCarrier.TitleColorTo = Color.Black;
-        DataCarrier.TitleTitleFont = new Font("Times New Roman", 12);
+        DataCarrier.TitleColor = System.Drawing.Color.Black;
+        DataCarrier.TitleColorTo = System.Drawing.Color.Black;
+        DataCarrier.GraphTitleFont = new Font("Times New Roman", 12);
         ((TGraphModuleBase) TempGraphModule).SetDataCarrier(DataCarrier, true);
         try {
           // The chart reaches the image through a uniquely named PNG in the temp folder, which the

@@ -6,7 +6,7 @@ namespace PrintDlgUnit
 	// This unit has been modified to not use page breaks as much as possible
 	// ----------------------------------------------------------------------
 	
-	public class TNoPageBreakReport : AuditPrint.TAuditMvPrintout
+	public partial class TNoPageBreakReport : AuditPrint.TAuditMvPrintout
 	{
 		internal AuditReportGeneratorUnit.TReportGeneratorSettings FSettings = new AuditReportGeneratorUnit.TReportGeneratorSettings();
 		internal PrintTreeUnit.TPrintTreeRoot FPrintTree;
@@ -56,7 +56,7 @@ namespace PrintDlgUnit
 
 namespace AuditPrint
 {
-	public abstract class TAuditMvPrintout : TAuditPrintout
+	public abstract partial class TAuditMvPrintout : TAuditPrintout
 	{
 		internal MvNavigationTreeUnit.TMvFormItemMd FMvFormItemMd;
 		internal string FFormAddress;

@@ -147,9 +147,9 @@ namespace PrintFollowUpUnit {
                             // The six column edges depend on the right margin. With a margin of
                             // 180: 30, then 30+36=66, 102, 138, 168 and 180. Each middle column
                             // takes round(0.2 × margin).
-                            Frame1.get_Cells(1).EndPosition = (Frame1.get_Cells(0).EndPosition + checked((int)(System.Math.Round((Report.GlueToRightMargin() * 0.2)))));
-                            Frame1.get_Cells(2).EndPosition = (Frame1.get_Cells(1).EndPosition + checked((int)(System.Math.Round((Report.GlueToRightMargin() * 0.2)))));
-                            Frame1.get_Cells(3).EndPosition = (Frame1.get_Cells(2).EndPosition + checked((int)(System.Math.Round((Report.GlueToRightMargin() * 0.2)))));
+                            Frame1.get_Cells(1).EndPosition = (Frame1.get_Cells(0).EndPosition + checked((int)(global::System.Math.Round((Report.GlueToRightMargin() * 0.2)))));
+                            Frame1.get_Cells(2).EndPosition = (Frame1.get_Cells(1).EndPosition + checked((int)(global::System.Math.Round((Report.GlueToRightMargin() * 0.2)))));
+                            Frame1.get_Cells(3).EndPosition = (Frame1.get_Cells(2).EndPosition + checked((int)(global::System.Math.Round((Report.GlueToRightMargin() * 0.2)))));
                             Frame1.get_Cells(4).EndPosition = (Frame1.get_Cells(3).EndPosition + 30);
                             Frame1.get_Cells(5).EndPosition = Report.GlueToRightMargin();
                             Frame1.get_Cells(0).Borders = FrameTypesUnit.TBorderSet.bsTop | FrameTypesUnit.TBorderSet.bsLeft;
@@ -165,8 +165,8 @@ namespace PrintFollowUpUnit {
                             // With a margin of 180, the five column edges are 30, then 30+54=84,
                             // 138, 168 and 180. Each of the two wide columns takes round(0.3 ×
                             // margin).
-                            Frame1.get_Cells(1).EndPosition = (Frame1.get_Cells(0).EndPosition + checked((int)(System.Math.Round((Report.GlueToRightMargin() * 0.3)))));
-                            Frame1.get_Cells(2).EndPosition = (Frame1.get_Cells(1).EndPosition + checked((int)(System.Math.Round((Report.GlueToRightMargin() * 0.3)))));
+                            Frame1.get_Cells(1).EndPosition = (Frame1.get_Cells(0).EndPosition + checked((int)(global::System.Math.Round((Report.GlueToRightMargin() * 0.3)))));
+                            Frame1.get_Cells(2).EndPosition = (Frame1.get_Cells(1).EndPosition + checked((int)(global::System.Math.Round((Report.GlueToRightMargin() * 0.3)))));
                             Frame1.get_Cells(3).EndPosition = (Frame1.get_Cells(2).EndPosition + 30);
                             Frame1.get_Cells(4).EndPosition = Report.GlueToRightMargin();
                             Frame1.get_Cells(0).Borders = FrameTypesUnit.TBorderSet.bsTop | FrameTypesUnit.TBorderSet.bsLeft;

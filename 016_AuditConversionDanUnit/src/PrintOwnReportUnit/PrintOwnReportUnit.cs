@@ -126,7 +126,7 @@ namespace PrintOwnReportUnit
                 TAuditStorageUnit AuditStorageUnit= ((TAuditStorageUnit)AppStorageUnit);
                 if (AuditStorageUnit.CountrySpecific.IsFormInPageGroup(TreeMd, ReportOptions))
                 {
-                    TMd Md = AuditStorageUnit.ModelManager.GetModelWithAddress(((TMvFormItemMd)TreeMd).GetMvAddress());
+                    TMd Md = AuditStorageUnit.ModelManager.GetModelWithAddress(((TMvFormItemMd)TreeMd).GetMvAddress()) as TMd;
                     if (Md!=null && Md is TAuditFormMd)
                     {
                         TAuditFormMd AuditMd= (TAuditFormMd)Md;

@@ -28,6 +28,62 @@ namespace PrintOwnReportUnit
 		public int NoteCount { get { return FNotes.Count; } }
 		public TOwnReportNote get_Notes(int I) { return FNotes[I]; }
 
+		internal readonly List<TOwnReportAuditStep> FAuditSteps = new List<TOwnReportAuditStep>();
+		internal readonly List<TOwnReportRiskNote> FRiskNotes = new List<TOwnReportRiskNote>();
+		internal bool FClosingIsSet;
+		internal double FCurrentYearClosing;
+		internal double FLastYearClosing;
+
+		/// <summary>The audit steps of the page (TOwnReport.Body prints Header and Note of each).</summary>
+		public int AuditStepsCount { get { return FAuditSteps.Count; } }
+		public TOwnReportAuditStep this[int I] { get { return FAuditSteps[I]; } }
+		public int RiskNoteCount { get { return FRiskNotes.Count; } }
+		public TOwnReportRiskNote get_RiskNotes(int I) { return FRiskNotes[I]; }
+
+		/// <summary>The workpaper's account sums; setting either marks the closing as set, so the report prints both.</summary>
+		public bool ClosingIsSet { get { return FClosingIsSet; } }
+		public double CurrentYearClosing { get { return FCurrentYearClosing; } set { FCurrentYearClosing = value; FClosingIsSet = true; } }
+		public double LastYearClosing { get { return FLastYearClosing; } set { FLastYearClosing = value; FClosingIsSet = true; } }
+
+		/// <summary>A workpaper without steps keeps its page only when this is set (the option "posts without notes").</summary>
+		public bool AlwaysShowWorkpaperCaption;
+
+		/// <summary>The page has something to print: steps, risks, notes, or a workpaper caption always shown.</summary>
+		public bool HasData()
+		{
+			return AuditStepsCount > 0 || RiskNoteCount > 0 || NoteCount > 0 || AlwaysShowWorkpaperCaption;
+		}
+
+		public void AddAuditSteps([In] string Header, [In] string Note)
+		{
+			FAuditSteps.Add(new TOwnReportAuditStep(Header, Note));
+		}
+
+		/// <summary>
+		/// Adds a note per checklist row the options take: answered "yes", "no" or "na" with wsYes, wsNo or
+		/// wsNotApplicableChklst in Status, marked for the planning memo (AddToPmCol) with wsNote, or not answered
+		/// when IncludeWithoutAnswer. The note is the row's caption and its note column.
+		/// </summary>
+		public void AddNoteChecklist(TGridMd Grid, [In] string AnswerCol, [In] string CaptionCol, [In] string NoteCol, [In] string AddToPmCol, TWhenStatusSet Status, bool IncludeWithoutAnswer)
+		{
+			if (Grid == null) return;
+			TColMd Answers = Grid.FindModel(AnswerCol, false) as TColMd;
+			TColMd Captions = Grid.FindModel(CaptionCol, false) as TColMd;
+			TColMd Notes = Grid.FindModel(NoteCol, false) as TColMd;
+			TColMd AddToPm = Grid.FindModel(AddToPmCol, false) as TColMd;
+			for (int Row = 0; Row < Grid.RowCount(); Row++)
+			{
+				string Answer = Answers == null ? "" : Answers.get_Value(Row).ValueAsString();
+				bool Take = (Answer == "" && IncludeWithoutAnswer)
+					|| (Answer == "yes" && (Status & TWhenStatusSet.wsYes) != 0)
+					|| (Answer == "no" && (Status & TWhenStatusSet.wsNo) != 0)
+					|| (Answer == "na" && (Status & TWhenStatusSet.wsNotApplicableChklst) != 0)
+					|| (AddToPm != null && AddToPm.get_Value(Row).ValueAsBoolean() && (Status & TWhenStatusSet.wsNote) != 0);
+				if (Take)
+					FNotes.Add(new TOwnReportNote(Captions == null ? "" : Captions.get_Value(Row).ValueAsString(), Notes == null ? "" : Notes.get_Value(Row).ValueAsString()));
+			}
+		}
+
 		/// <summary>
 		/// Adds the text of the memo MemoId of Model as a note captioned Caption, when the report takes the notes (or
 		/// the conclusions, by NC) marked for the planning memo, the letter to the board or the modified report (the

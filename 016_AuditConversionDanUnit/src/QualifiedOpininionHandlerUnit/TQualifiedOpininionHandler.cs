@@ -504,7 +504,7 @@ namespace QualifiedOpininionHandlerUnit
                 Elrevia.Vcl._SHELLEXECUTEINFO ShExecInfo = new Elrevia.Vcl._SHELLEXECUTEINFO();
                 // ShellExecuteEx rejects the structure unless cbSize holds its own size, so this
                 // must stay in step with the struct layout.
-                ShExecInfo.cbSize = (uint)sizeof(Elrevia.Vcl._SHELLEXECUTEINFO);
+                ShExecInfo.cbSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(Elrevia.Vcl._SHELLEXECUTEINFO));
                 // SEE_MASK_NOCLOSEPROCESS makes ShellExecuteEx fill hProcess. The wait loop below
                 // needs that handle for GetExitCodeProcess, so without this flag it would have no
                 // process to poll.

@@ -4,8 +4,14 @@
 // alignment are aliases of them.
 namespace ReportTypesUnit
 {
-	/// <summary>The space of a new row: one line (the default), the usual paragraph space, one and a half, large, or a height given in points.</summary>
-	public enum TRowSpacing : byte { rsSingle, rsNormal, rsOneAndHalf, rsLarge, rsCustom }
+	/// <summary>The space of a new row: one line (the default), the usual paragraph space, one and a half, large, or a height given in points
+	/// (see CyveviaReportUnit.TCyveviaReport.NewRow); the translator's other spellings are aliases.</summary>
+	public enum TRowSpacing : byte
+	{
+		rsSingle, rsNormal, rsOneAndHalf, rsLarge, rsCustom, rsOneAndThreeQuarters,
+		fsSingleLine = rsSingle, rsOne = rsSingle, rsZero = rsSingle, rsStandard = rsNormal, rsNormalLine = rsNormal,
+		rsAfter1and3QuartersLine = rsOneAndThreeQuarters
+	}
 
 	public enum TTabAlignment : byte
 	{
@@ -17,12 +23,15 @@ namespace ReportTypesUnit
 		Center = taCenter
 	}
 
-	/// <summary>The engine's fonts (AuditPrint.CnvFontAlias gives their style names H0, H1, H2, BL... FM).</summary>
+	/// <summary>The engine's fonts (AuditPrint.CnvFontAlias gives their style names H0, H1, H2, BL... FM: B bold, I italic, N normal,
+	/// F footnote; L large, M medium, S small); the translator's other spellings are aliases.</summary>
 	public enum TFontAlias : byte
 	{
 		faHeadline0, faHeadline1, faHeadline2, faBigLikeNormal, faBigMediumLikeNormal, faBigSmallLikeNormal,
 		faItalicLargeLikeNormal, faItalicMediumLikeNormal, faItalicSmallLikeNormal, faNormalLarge, faNormalMedium,
-		faNormalSmall, faFootNoteLarge, faFootNoteMedium
+		faNormalSmall, faFootNoteLarge, faFootNoteMedium,
+		faNormal = faNormalMedium, faNormalBold = faBigMediumLikeNormal, faSmall = faNormalSmall, faLarge = faNormalLarge, faLable2 = faNormalSmall,
+		faHeader2 = faHeadline1, faHeader3 = faHeadline2
 	}
 
 	/// <summary>What an attachment of a printout is: a file, a link to a file, or a web address.</summary>

@@ -187,14 +187,14 @@ public partial class TSaveTemplateForm : Elrevia.Vcl.TForm
   }
   #pragma warning restore 109
   
-  [System.ComponentModel.Browsable(false)]
+  [global::System.ComponentModel.Browsable(false)]
   public TemplatesUnit.TTemplateMetaDataRec MetaData { get { return FMetaData; } set { FMetaData = value; } }
   
-  [System.ComponentModel.Browsable(false)]
+  [global::System.ComponentModel.Browsable(false)]
   public string FileName { get { return FFileName; } }
   
   [Elrevia.Delphi.TMethodAttribute(4)]
-  public static bool ShowDlg(SaveTemplateHelpers Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, ref TemplatesUnit.TTemplateMetaDataRec MetaData, ref string FileName)
+  public static bool ShowDlg(SaveTemplateFormRef Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, ref TemplatesUnit.TTemplateMetaDataRec MetaData, ref string FileName)
   {
     bool Result;
     Result = false;
@@ -216,7 +216,7 @@ public partial class TSaveTemplateForm : Elrevia.Vcl.TForm
   }
   
   #pragma warning disable 109
-  public TSaveTemplateForm(System.ComponentModel.Component AOwner)
+  public TSaveTemplateForm(global::System.ComponentModel.Component AOwner)
     : base(AOwner)
   {
   }
@@ -224,7 +224,7 @@ public partial class TSaveTemplateForm : Elrevia.Vcl.TForm
   
   #pragma warning disable 109
   [Elrevia.Delphi.TIdentifierAttribute("CreateNew")]
-  public TSaveTemplateForm(System.ComponentModel.Component AOwner, int Dummy = 0, Elrevia.Vcl.TCustomForm.CustomFormOptions Options = 0)
+  public TSaveTemplateForm(global::System.ComponentModel.Component AOwner, int Dummy = 0, Elrevia.Vcl.TCustomForm.CustomFormOptions Options = 0)
     : base(AOwner, Dummy, Options)
   {
   }

@@ -76,7 +76,7 @@ namespace SentenceMenuBuilderUnit
 						// tags and user items positive ones. The value is the list index plus one,
 						// so zero is never used. For example, index 0 becomes -1 for the vendor
 						// list and 1 for the user list.
-						Item.Tag = (object)(Elrevia.Vcl.Units.Math.IfThen(ChgSignOnTag, -(I + 1), I + 1));
+						Item.Tag = (int)(Elrevia.Vcl.Units.Math.IfThen(ChgSignOnTag, -(I + 1), I + 1));
 						StageMenuItem.Add(Item);
 						Handled = true;
 					}
@@ -101,7 +101,7 @@ namespace SentenceMenuBuilderUnit
 						Item = new Elrevia.Vcl.TMenuItem(null);
 						Item.Caption = Sentence.Description;
 						Item.OnClick = new Elrevia.Vcl.TNotifyEvent(this.SentenceItemClick);
-						Item.Tag = (object)(Elrevia.Vcl.Units.Math.IfThen(ChgSignOnTag, -(I + 1), I + 1));
+						Item.Tag = (int)(Elrevia.Vcl.Units.Math.IfThen(ChgSignOnTag, -(I + 1), I + 1));
 						SubMenuItem.Add(Item);
 						Handled = true;
 					}
@@ -130,7 +130,7 @@ namespace SentenceMenuBuilderUnit
 				}
 				Elrevia.Vcl.TMenuItem AddMenuItem = new Elrevia.Vcl.TMenuItem(null);
 				AddMenuItem.Caption = AuditAppRes.Properties.Resources.SentenceMenuBuilder_CreateAndChangeStandardTexts;
-				AddMenuItem.Tag = (object)1;
+				AddMenuItem.Tag = 1;
 				AddMenuItem.OnClick = new Elrevia.Vcl.TNotifyEvent(this.AddSentencesItemClick);
 				UserMenuItem.Add(AddMenuItem);
 			}

@@ -76,7 +76,7 @@ namespace TransferToKlientDataModuleUnit
                 string tempStr = SysUtils.ExtractFileName(FileName) ?? "";
                 // Strips the last four characters as an extension; for example "a.xml" leaves "a",
                 // and a name of four characters or fewer leaves an empty string and is rejected.
-                tempStr = tempStr.Substring(0, Math.Max(tempStr.Length - 4, 0));
+                tempStr = tempStr.Substring(0, System.Math.Max(tempStr.Length - 4, 0));
                 if (string.CompareOrdinal(tempStr, "") == 0)
                 {
                     ImportFileInfoItem.WriteToImportInfoLog("The file has not a correct name, it may be a empty string", TMsgState.msError);
@@ -252,7 +252,7 @@ namespace TransferToKlientDataModuleUnit
                                       NewFilename);
                 // If the folder text is not found, the position is 0 and the whole name becomes
                 // empty.
-                NewFilename = NewFilename.Substring(0, Math.Max(LPos - 1, 0));
+                NewFilename = NewFilename.Substring(0, System.Math.Max(LPos - 1, 0));
                 ClientGuid = LFY.Reference.ClientGuid;
                 ServiceId = -3;
                 StageId = -6;
@@ -305,6 +305,8 @@ namespace TransferToKlientDataModuleUnit
         public TTransferToKlientDataModule(TComponent AOwner)
             : base(AOwner)
         {
+            KlientImportManager = new TFileImportManager(this);
+            StorageImportManager = new TFileImportManager(this);
         }
 
         [TIdentifier("CreateNew")]

@@ -832,9 +832,9 @@ namespace UpdateAuditFormUnit
 					for(int J = AuditStepListUnderPostModel.ModelCount() - 1; J >= 0; J--)
 					{
 						MdGuid = ((MvAuditStepModelsUnit.TStepMd)(AuditStepListUnderPostModel.GetModel(J))).Guid;
-						if(GuidList.Find(MdGuid, ref Index))
+						if(GuidList.Find(MdGuid, out Index))
 						{
-							if(!RemoveGuids.Find(MdGuid, ref Index))
+							if(!RemoveGuids.Find(MdGuid, out Index))
 								RemoveGuids.Add(MdGuid);
 						}
 						else
@@ -845,7 +845,7 @@ namespace UpdateAuditFormUnit
 					for(int J = AuditStepListUnderPostModel.ModelCount() - 1; J >= RemoveGuids.Count; J--)
 					{
 						MdGuid = ((MvAuditStepModelsUnit.TStepMd)(AuditStepListUnderPostModel.GetModel(J))).Guid;
-						if(RemoveGuids.Find(MdGuid, ref Index))
+						if(RemoveGuids.Find(MdGuid, out Index))
 						{
 							AuditStepListUnderPostModel.DeleteModel(J, true);
 						}
@@ -878,9 +878,9 @@ namespace UpdateAuditFormUnit
 				for(int J = 0; J <= AuditStepListUnderPostModel.ModelCount() - 1; J++)
 				{
 					string MdGuid = ((MvAuditStepModelsUnit.TStepMd)(AuditStepListUnderPostModel.GetModel(J))).Guid;
-					if(GuidList.Find(MdGuid, ref Index))
+					if(GuidList.Find(MdGuid, out Index))
 					{
-						if(!DoubleGuids.Find(MdGuid, ref Index))
+						if(!DoubleGuids.Find(MdGuid, out Index))
 							DoubleGuids.Add(MdGuid);
 					}
 					else
@@ -1091,7 +1091,7 @@ namespace UpdateAuditFormUnit
 
 			this.FillTemplateSelectionComboBox(FAuditStorageUnit.GetMetadataValue(BaseAppStorageUnit.TReMetaData.mdAuditStepTemplateFileName));
 			SelectionMainComboBox.Clear();
-			base.Font.Color = Elrevia.Vcl.Units.Graphics.clBlack;
+			new Elrevia.Vcl.TFont(this).Color = Elrevia.Vcl.Units.Graphics.clBlack;
 			FPostList = new Elrevia.Vcl.TStringList();
 			FList = new Elrevia.Vcl.TObjectList();
 			FListCommon = new Elrevia.Vcl.TObjectList();
@@ -1421,31 +1421,31 @@ namespace UpdateAuditFormUnit
 			UpdateHeaderBitBtn.Enabled = SelectCheckBox.Checked;
 		}
 
-		public void MainListBoxMeasureItem(Elrevia.Vcl.TWinControl Control, int Index, ref int Height)
+		public void MainListBoxMeasureItem(System.Windows.Forms.Control Control, int Index, ref int Height)
 		{
 			Height = PrintOrCalcHeightCommon(Control, true, Index, Elrevia.Vcl.Units.Types.Rect(0, 0, 0, 0), default(Elrevia.Vcl.TOwnerDrawState));
 		}
 
-		public void StepsListBoxMeasureItem(Elrevia.Vcl.TWinControl Control, int Index, ref int Height)
+		public void StepsListBoxMeasureItem(System.Windows.Forms.Control Control, int Index, ref int Height)
 		{
 			Height = PrintOrCalcHeight(Control, true, Index, Elrevia.Vcl.Units.Types.Rect(0, 0, 0, 0), default(Elrevia.Vcl.TOwnerDrawState));
 		}
 
-		public void StepsListBoxDrawItem(Elrevia.Vcl.TWinControl Control, int Index, Elrevia.Vcl.TRect Rect, Elrevia.Vcl.TOwnerDrawState State)
+		public void StepsListBoxDrawItem(System.Windows.Forms.Control Control, int Index, Elrevia.Vcl.TRect Rect, Elrevia.Vcl.TOwnerDrawState State)
 		{
 			PrintOrCalcHeight(Control, false, Index, Rect, State);
 			MainListBox.ShowHint = true;
 			StepsListBox.ShowHint = true;
 		}
 
-		public void MainListBoxDrawItem(Elrevia.Vcl.TWinControl Control, int Index, Elrevia.Vcl.TRect Rect, Elrevia.Vcl.TOwnerDrawState State)
+		public void MainListBoxDrawItem(System.Windows.Forms.Control Control, int Index, Elrevia.Vcl.TRect Rect, Elrevia.Vcl.TOwnerDrawState State)
 		{
 			PrintOrCalcHeightCommon(Control, false, Index, Rect, State);
 			MainListBox.ShowHint = true;
 			StepsListBox.ShowHint = true;
 		}
 
-		internal int PrintOrCalcHeight(Elrevia.Vcl.TWinControl Control, bool Calc, int RowIndex, Elrevia.Vcl.TRect R, Elrevia.Vcl.TOwnerDrawState State)
+		internal int PrintOrCalcHeight(System.Windows.Forms.Control Control, bool Calc, int RowIndex, Elrevia.Vcl.TRect R, Elrevia.Vcl.TOwnerDrawState State)
 		{
 			TRow hitRow;
 			int __result = 0;
@@ -1462,12 +1462,12 @@ namespace UpdateAuditFormUnit
 				if(!Calc)
 					Canvas.FillRect(R);
 				Canvas.Font.Name = "Arial";
-				Label3.Font.Color = Elrevia.Vcl.Units.Graphics.clBlack;
-				Label2.Font.Color = Elrevia.Vcl.Units.Graphics.clBlack;
-				SelectionMainComboBox.Font.Color = Elrevia.Vcl.Units.Graphics.clBlack;
-				ProgrammeComboBox.Font.Color = Elrevia.Vcl.Units.Graphics.clBlack;
-				TemplateSelectionComboBox.Font.Color = Elrevia.Vcl.Units.Graphics.clBlack;
-				UpdateHeaderBitBtn.Font.Color = Elrevia.Vcl.Units.Graphics.clBlack;
+				new Elrevia.Vcl.TFont(Label3).Color = Elrevia.Vcl.Units.Graphics.clBlack;
+				new Elrevia.Vcl.TFont(Label2).Color = Elrevia.Vcl.Units.Graphics.clBlack;
+				new Elrevia.Vcl.TFont(SelectionMainComboBox).Color = Elrevia.Vcl.Units.Graphics.clBlack;
+				new Elrevia.Vcl.TFont(ProgrammeComboBox).Color = Elrevia.Vcl.Units.Graphics.clBlack;
+				new Elrevia.Vcl.TFont(TemplateSelectionComboBox).Color = Elrevia.Vcl.Units.Graphics.clBlack;
+				new Elrevia.Vcl.TFont(UpdateHeaderBitBtn).Color = Elrevia.Vcl.Units.Graphics.clBlack;
 				if(((int)State & OwnerDrawSelected) != 0)
 				{
 					MainListBox.ShowHint = true;
@@ -1527,7 +1527,7 @@ namespace UpdateAuditFormUnit
 						TempRect = Elrevia.Vcl.Units.Types.Rect(R.Left + UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextLeftMargin, R.Top + __result, R.Right - UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextRightMargin, R.Bottom);
 					}
 					else
-						TempRect = Elrevia.Vcl.Units.Types.Rect(UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextLeftMargin, 0, Control.ClientWidth - Elrevia.Vcl.Units.Windows.GetSystemMetrics(Elrevia.Vcl.Units.Windows.SM_CXVSCROLL) - UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextRightMargin, 0);
+						TempRect = Elrevia.Vcl.Units.Types.Rect(UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextLeftMargin, 0, Control.ClientSize.Width - Elrevia.Vcl.Units.Windows.GetSystemMetrics(Elrevia.Vcl.Units.Windows.SM_CXVSCROLL) - UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextRightMargin, 0);
 					Canvas.Font.Style = Canvas.Font.Style & ~BoldFontStyle;
 					DrawOption = 0;
 					if(Calc)
@@ -1549,7 +1549,7 @@ namespace UpdateAuditFormUnit
 			return __result;
 		}
 
-		internal int PrintOrCalcHeightCommon(Elrevia.Vcl.TWinControl Control, bool Calc, int RowIndex, Elrevia.Vcl.TRect R, Elrevia.Vcl.TOwnerDrawState State)
+		internal int PrintOrCalcHeightCommon(System.Windows.Forms.Control Control, bool Calc, int RowIndex, Elrevia.Vcl.TRect R, Elrevia.Vcl.TOwnerDrawState State)
 		{
 			TRowCommon RowCommon;
 			Elrevia.Vcl.TCanvas Canvas;
@@ -1622,7 +1622,7 @@ namespace UpdateAuditFormUnit
 					TempRect = Elrevia.Vcl.Units.Types.Rect(R.Left + UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextLeftMargin, R.Top + __result, R.Right - UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextRightMargin, R.Bottom);
 				}
 				else
-					TempRect = Elrevia.Vcl.Units.Types.Rect(UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextLeftMargin, 0, Control.ClientWidth - Elrevia.Vcl.Units.Windows.GetSystemMetrics(Elrevia.Vcl.Units.Windows.SM_CXVSCROLL) - UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextRightMargin, 0);
+					TempRect = Elrevia.Vcl.Units.Types.Rect(UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextLeftMargin, 0, Control.ClientSize.Width - Elrevia.Vcl.Units.Windows.GetSystemMetrics(Elrevia.Vcl.Units.Windows.SM_CXVSCROLL) - UpdateAuditFormUnit.Units.UpdateAuditFormUnit.cTextRightMargin, 0);
 				Canvas.Font.Style = Canvas.Font.Style & ~BoldFontStyle;
 				DrawOption = 0;
 				if(Calc)

@@ -5,10 +5,8 @@ namespace MvSummaryReviewUnit.Units
 	using Elrevia.Delphi.Units;
 	using Elrevia.Vcl;
 	using Elrevia.Vcl.Units;
-	using Elrevia.Vcl.Classes;
 	using Elrevia.Vcl.Samples;
 	using Elrevia.Vcl.Samples.Spin;
-	using Elrevia.Vcl.Samples.DBCtrlGrid;
 	using MvModelUnit.Units;
 	using NjFormActionUnit.Units;
 	using MvUtilsUnit.Units;

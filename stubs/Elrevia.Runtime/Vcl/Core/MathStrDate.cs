@@ -7,8 +7,9 @@ namespace Elrevia.Vcl.Units
 {
 	public static partial class Math
 	{
-		public const int MinIntValue = int.MinValue;
-		public const int MaxIntValue = int.MaxValue;
+		/// <summary>The least / greatest of the values (Delphi's MinIntValue / MaxIntValue functions).</summary>
+		public static int MinIntValue(int[] Data) { int R = Data[0]; foreach (int V in Data) if (V < R) R = V; return R; }
+		public static int MaxIntValue(int[] Data) { int R = Data[0]; foreach (int V in Data) if (V > R) R = V; return R; }
 		public static int IfThen(bool AValue, int ATrue, int AFalse = 0) { return AValue ? ATrue : AFalse; }
 		public static long IfThen(bool AValue, long ATrue, long AFalse = 0) { return AValue ? ATrue : AFalse; }
 		public static double IfThen(bool AValue, double ATrue, double AFalse = 0) { return AValue ? ATrue : AFalse; }

@@ -133,6 +133,12 @@ namespace Elrevia.Vcl
 		public TColor Color { set { FControl.ForeColor = VclPart004.ToColor(value); } }
 		public TFontStyles Style
 		{
+			get
+			{
+				FontStyle S = FControl.Font.Style;
+				return ((S & FontStyle.Bold) != 0 ? TFontStyles.fsBold : 0) | ((S & FontStyle.Italic) != 0 ? TFontStyles.fsItalic : 0)
+					| ((S & FontStyle.Underline) != 0 ? TFontStyles.fsUnderline : 0) | ((S & FontStyle.Strikeout) != 0 ? TFontStyles.fsStrikeOut : 0);
+			}
 			set
 			{
 				FontStyle S = ((value & TFontStyles.fsBold) != 0 ? FontStyle.Bold : 0) | ((value & TFontStyles.fsItalic) != 0 ? FontStyle.Italic : 0)
@@ -234,7 +240,7 @@ namespace Elrevia.Vcl
 	{
 		private readonly ComboBox FComboBox;
 		public TComboBoxStrings(ComboBox AComboBox) { FComboBox = AComboBox; }
-		public override string Get(int Index) { return (string)FComboBox.Items[Index]; }
+		public override string Get(int Index) { return System.Convert.ToString(FComboBox.Items[Index]); }
 		public override int GetCount() { return FComboBox.Items.Count; }
 		public override void Clear() { FComboBox.Items.Clear(); }
 		public override void Delete(int Index) { FComboBox.Items.RemoveAt(Index); }

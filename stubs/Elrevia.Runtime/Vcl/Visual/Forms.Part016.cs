@@ -52,6 +52,8 @@ namespace Elrevia.Vcl
 	{
 		public readonly Component Owner;
 		public TFrame(Component AOwner) { Owner = AOwner; }
+		/// <summary>Set by frames whose Destroy guards against a second call.</summary>
+		protected bool Disposed_;
 		public TColor Color { get { return VclColors.FromColor(BackColor); } set { BackColor = VclColors.ToColor(value); } }
 		public TAlign Align { get { return VclColors.FromDock(Dock); } set { Dock = VclColors.ToDock(value); } }
 		public virtual void Destroy() { Dispose(); }

@@ -12,22 +12,16 @@ namespace Elrevia.Vcl
 
 	public delegate void TDrawCellEvent(object Sender, int ACol, int ARow, TRect Rect, TGridDrawState State);
 
-	public partial class TDrawGrid : TCustomDrawGrid
-	{
-		public TDrawCellEvent OnDrawCell;
-		public new TNotifyEvent OnClick;
-		public int DefaultRowHeight = 24, DefaultColWidth = 64, FixedRows = 1, FixedCols = 1;
-		private readonly Dictionary<int, int> FColWidths = new Dictionary<int, int>(), FRowHeights = new Dictionary<int, int>();
-		private int FRow = 1, FCol = 1;
-		private TCanvas FCanvas;
+	/// <summary>The grid's geometry and cursor (the VCL's TCustomGrid members): the Mv grid (TMvEndless) derives from it.</summary>
+	[Flags] public enum TGridOptions { goFixedVertLine = 1, goFixedHorzLine = 2, goVertLine = 4, goHorzLine = 8, goRangeSelect = 16, goDrawFocusSelected = 32, goRowSizing = 64, goColSizing = 128, goRowMoving = 256, goColMoving = 512, goEditing = 1024, goTabs = 2048, goRowSelect = 4096, goAlwaysShowEditor = 8192, goThumbTracking = 16384 }
 
-		public TDrawGrid(Component AOwner) : base(AOwner)
-		{
-			ColCount = 5;
-			RowCount = 5;
-			DoubleBuffered = true;
-			BackColor = SystemColors.Window;
-		}
+	public partial class TCustomDrawGrid
+	{
+		public int DefaultRowHeight = 24, DefaultColWidth = 64, FixedRows = 1, FixedCols = 1;
+		public TGridOptions Options = TGridOptions.goFixedVertLine | TGridOptions.goFixedHorzLine | TGridOptions.goVertLine | TGridOptions.goHorzLine | TGridOptions.goRangeSelect;
+		private readonly Dictionary<int, int> FColWidths = new Dictionary<int, int>(), FRowHeights = new Dictionary<int, int>();
+		internal int FRow = 1, FCol = 1;
+		private TCanvas FCanvas;
 
 		public TCanvas Canvas { get { return FCanvas ?? (FCanvas = new TControlCanvas { Control = this }); } }
 		public int ClientWidth { get { return ClientSize.Width; } }
@@ -46,6 +40,20 @@ namespace Elrevia.Vcl
 			for (int C = 0; C < ACol; C++) X += get_ColWidths(C) + 1;
 			for (int R = 0; R < ARow; R++) Y += get_RowHeights(R) + 1;
 			return new TRect(X, Y, X + get_ColWidths(ACol), Y + get_RowHeights(ARow));
+		}
+	}
+
+	public partial class TDrawGrid : TCustomDrawGrid
+	{
+		public TDrawCellEvent OnDrawCell;
+		public new TNotifyEvent OnClick;
+
+		public TDrawGrid(Component AOwner) : base(AOwner)
+		{
+			ColCount = 5;
+			RowCount = 5;
+			DoubleBuffered = true;
+			BackColor = SystemColors.Window;
 		}
 
 		protected override void OnPaint(PaintEventArgs e)

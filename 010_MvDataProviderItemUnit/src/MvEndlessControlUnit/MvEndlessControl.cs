@@ -92,6 +92,22 @@ namespace MvEndlessControlUnit
 		public TMvEndless(Component AOwner) : base(AOwner)
 		{
 			FColumns = new TEndlessColumns(this);
+			FixedCols = 0;
+			DoubleBuffered = true;
+		}
+
+		/// <summary>A column is as wide as its TEndlessColumn (0 when hidden).</summary>
+		public override int get_ColWidths(int Index)
+		{
+			if (Index >= FColumns.Count) return base.get_ColWidths(Index);
+			TEndlessColumn C = FColumns.get_List(Index);
+			return C.Visible ? C.Width : 0;
+		}
+
+		/// <summary>A cell shows its text (the column title in the title row).</summary>
+		protected override void DrawCell(int ACol, int ARow, TRect Rect, TGridDrawState State)
+		{
+			Canvas.TextRect(Rect, Rect.Left + 2, Rect.Top + 2, GetCellText(ACol, ARow));
 		}
 
 		public TEndlessColumns Columns { get { return FColumns; } }

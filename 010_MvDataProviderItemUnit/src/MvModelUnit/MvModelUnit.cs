@@ -925,6 +925,17 @@ namespace MvModelUnit
 		public TFldMd get_Value(int Row) { return (TFldMd)FModels[Row]; }
 		/// <summary>The number of rows: one cell per row.</summary>
 		public int RowCount() { return FModels.Count; }
+		/// <summary>No cell holds anything: every text is empty and every check box unchecked (the printouts skip such a column).</summary>
+		public bool IsEmptyColumn()
+		{
+			for (int Row = 0; Row < RowCount(); Row++)
+			{
+				TFldMd Cell = get_Value(Row);
+				if (Cell is TBoolMd ? ((TBoolMd)Cell).Value : Cell.ValueAsString() != "")
+					return false;
+			}
+			return true;
+		}
 
 		/// <summary>The row (from 0) of the first cell whose text is Value, -1 when there is none.</summary>
 		public int FindStrValueIndex([In] string Value)

@@ -48,7 +48,8 @@ namespace MvViewUnit
 			}
 		}
 
-		public string BaseAddress { get { return FBaseAddress; } set { FBaseAddress = value ?? ""; } }
+		/// <summary>Setting it shows the models at the new base in the controls.</summary>
+		public string BaseAddress { get { return FBaseAddress; } set { FBaseAddress = value ?? ""; foreach (IMvControl C in FControls.ToArray()) C.ModelChanged(); } }
 
 		public bool ReadOnly { get { return FReadOnly; } set { FReadOnly = value; } }
 

@@ -53,7 +53,7 @@ namespace AuditBasicUnit
 		{
 			RichEdit.SelectionStart = RichEdit.TextLength;
 			RichEdit.SelectionLength = 0;
-			RichEdit.SelectionFont = new Font(RichEdit.Font.FontFamily, FontSize, (FontStyle)(int)Style);
+			RichEdit.SelectionFont = new Font(((System.Windows.Forms.RichTextBox)RichEdit).Font.FontFamily, FontSize, (FontStyle)(int)Style);
 			RichEdit.AppendText((RichEdit.TextLength > 0 ? "\n" : "") + (Text ?? ""));
 		}
 

@@ -74,7 +74,7 @@ namespace ControlUtilsUnit
 			Text = Text.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&nbsp;", " ").Replace("&amp;", "&");
 			RichEdit.SelectionStart = RichEdit.TextLength;
 			RichEdit.SelectionLength = 0;
-			RichEdit.SelectionFont = new Font(RichEdit.Font.FontFamily, FontSize, Style);
+			RichEdit.SelectionFont = new Font(((RichTextBox)RichEdit).Font.FontFamily, FontSize, Style);
 			RichEdit.SelectedText = Text;
 		}
 	}

@@ -198,7 +198,7 @@ namespace CountrySpecificDanUnit
 	{
 		public static void AddAptaTestToItemMd(TItemMd ParentItemMd)
 		{
-			ParentItemMd.AddModel(CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(TDanCountrySpecific.CountryContext.DocumentationContext, new TMvFormItemMd(nameof(MvAptaTestUnit.TMvAptaTestModel), MvAptaTestUnit.TMvAptaTestModel.AptaTestModelFactory.Instance.HardCodedFormId(), "APTA-test", 0, "{6E0C2F7A-3B1D-4C8E-9A55-2D7F41B8C903}", false, false, TItemType.itNormal, true), TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull), true);
+			ParentItemMd.AddModel(CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(TDanCountrySpecific.CountryContext.DocumentationContext, new TMvFormItemMd(nameof(MvAptaTestUnit.TMvAptaTestModel), MvAptaTestUnit.TMvAptaTestModel.AptaTestModelFactory.Instance.HardCodedFormId(), "APTA-test", 0, "{6E0C2F7A-3B1D-4C8E-9A55-2D7F41B8C903}", false, false, TItemType.itNormal, true, TVisible.visAlways), TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull), true);
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // CyveviaReportUnit (not in the tree): the report engine the printouts derive from. A printout prints row by row: the
-// print calls (TextPrint, NumberPrint, DateTimePrint, PageNumberPrint, LongTextPrint) put items on the current row at a
+// print calls (TextPrint, NumberPrint, DateTimePrint, PageNumberPrint, LongTextPrint, DrawPicture) put items on the current row at a
 // position in mm from the left margin, NewRow closes the row (its height from the spacing and the fonts, its frame cells
 // drawn around it) and places it on the page, starting a new page (Header ... Footer) when the body is full. InitReport
 // lays out the whole report into PageColl (pages of header, body and footer rows of print objects in mm on the page),
@@ -46,6 +46,13 @@ namespace CyveviaReportUnit
 	{
 		public TBorderSet Borders;
 		public int GrayBackground;
+	}
+
+	/// <summary>A picture (its image) drawn into its box.</summary>
+	[Elrevia.Delphi.TUnitName("CyveviaReportUnit")]
+	public partial class TPrnPictureObj : TPrnObj
+	{
+		public Image Picture;
 	}
 
 	/// <summary>A row of a page: its top and height in mm and the objects on it (frame cells first, then texts).</summary>
@@ -235,6 +242,19 @@ namespace CyveviaReportUnit
 		{
 			TPrnTextObj T = AddText(Format ?? "", Position, Font, Alignment, -1, TTextObjType.TextObjType_String, Format ?? "");
 			T.FPageNumberFormat = Format ?? "";
+		}
+
+		/// <summary>A picture on the current row at Position, Width x Height in 1/300 inch (the row is at least as high).</summary>
+		public void DrawPicture(TPicture Picture, double Position, int Width, int Height)
+		{
+			Image Copy;
+			using (System.IO.MemoryStream Stream = new System.IO.MemoryStream())
+			{
+				Picture.Bitmap.SaveToStream(Stream);
+				Stream.Position = 0;
+				using (Image Saved = Image.FromStream(Stream)) Copy = new Bitmap(Saved);
+			}
+			FRowItems.Add(new TPrnPictureObj { Picture = Copy, Left = DefaultUserLeftMargin + Position, Width = Width * 25.4 / 300, Height = Height * 25.4 / 300 });
 		}
 
 		/// <summary>
@@ -467,7 +487,7 @@ namespace CyveviaReportUnit
 				if (FMeasure == null)
 				{
 					FMeasure = Graphics.FromImage(new Bitmap(1, 1));
-					FMeasure.PageUnit = GraphicsUnit.Millimeter;
+					FMeasure.PageUnit = GraphicsUnit.Pixel;
 				}
 				return FMeasure;
 			}
@@ -478,14 +498,14 @@ namespace CyveviaReportUnit
 		{
 			if (string.IsNullOrEmpty(Text)) return 0;
 			using (Font Fnt = MakeFont(F))
-				return Measure.MeasureString(Text, Fnt, PointF.Empty, StringFormat.GenericTypographic).Width;
+				return Measure.MeasureString(Text, Fnt, PointF.Empty, StringFormat.GenericTypographic).Width * 25.4 / Measure.DpiX;
 		}
 
 		/// <summary>The line height of the font, in mm.</summary>
 		public static double FontLineHeight(TFontItem F)
 		{
 			using (Font Fnt = MakeFont(F))
-				return Fnt.GetHeight(Measure);
+				return Fnt.GetHeight(Measure) * 25.4 / Measure.DpiY;
 		}
 	}
 }

@@ -104,6 +104,7 @@ namespace ExtentEndlessFrameUnit {
         /// </summary>
         public TExtentEndlessFrame(System.ComponentModel.Component AOwner) : 
                 base(AOwner) {
+            CreateControls();
             this.FOwner = AOwner;
             if (((AOwner != null) 
                         && (AOwner is Elrevia.Vcl.TWinControl))) {

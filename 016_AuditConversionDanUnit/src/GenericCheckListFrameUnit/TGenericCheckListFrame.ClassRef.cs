@@ -17,7 +17,7 @@ namespace GenericCheckListFrameUnit
 		/// <summary>The form model the template is loaded into.</summary>
 		internal struct FormModelHolder
 		{
-			public MvModelUnit.TMd FormMd;
+			public MvModelUnit.ModelNode FormMd;
 		}
 	}
 

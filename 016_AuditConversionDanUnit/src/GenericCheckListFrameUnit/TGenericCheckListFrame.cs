@@ -54,8 +54,8 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	internal double FScaleRatio;
 	internal MvModelUnit.TModelManager FTmpManager;
 	internal MvViewUnit.TView FTmpView;
-	internal MvModelUnit.TMd FTmpTemplateMd;
-	internal MvModelUnit.TMd FTmpVirtualMd;
+	internal MvModelUnit.ModelNode FTmpTemplateMd;
+	internal MvModelUnit.ModelNode FTmpVirtualMd;
 	internal string FFileName;
 	internal int FCurrentIndex;
 	internal string FFormSubModelName;
@@ -89,7 +89,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	internal int FNaWidth;
 	internal int FNoteWidth;
 	internal int FToPmWidth;
-	protected internal MvModelUnit.TMd FBaseModel;
+	protected internal MvModelUnit.ModelNode FBaseModel;
 	protected internal bool FIsHeader;
 	protected internal bool FSmallDocumentation;
 	public void GetLastYearMvLinkLabelClick(object Sender) {
@@ -449,11 +449,11 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	/// Without a sub-model name the whole form model holds the checklist. Otherwise it is in the
 	/// named child model.
 	/// </summary>
-	internal MvModelUnit.TMd GetNormalBaseMd() {
+	internal MvModelUnit.ModelNode GetNormalBaseMd() {
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(FFormSubModelName, "") == 0)
 			return FBaseModel;
 		else
-			return FBaseModel.FindModel(FFormSubModelName, false) as MvModelUnit.TMd;
+			return FBaseModel.FindModel(FFormSubModelName, false);
 	}		
 	
 	internal MvModelUnit.TGridMd GetTemplateGrid() {
@@ -469,7 +469,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	}		
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
-	internal static MvModelUnit.TGridMd EstablishGridModels(CheckListFrameHost Self, MvModelUnit.TMd ParentModel, TCheckListType CheckListType) {
+	internal static MvModelUnit.TGridMd EstablishGridModels(CheckListFrameHost Self, MvModelUnit.ModelNode ParentModel, TCheckListType CheckListType) {
 		MvModelUnit.TGridMd Result;
 		
 		Result = new MvModelUnit.TGridMd("checklist", "");
@@ -962,16 +962,16 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	
 	internal bool CreateJumpLabels() {
 		MvModelViewControlsUnit.TMvLinkLabel Label_;
-		MvModelUnit.TMd TmpModel;
+		MvModelUnit.ModelNode TmpModel;
 		int ModelIndex;
 		bool Result = false;
-		MvModelUnit.TMd LabelListModel = FBaseModel.GetModelWithAddress("jumplabel-list") as MvModelUnit.TMd;
+		MvModelUnit.ModelNode LabelListModel = FBaseModel.GetModelWithAddress("jumplabel-list");
 		if(LabelListModel != null) {
 			int LabelCount = 0;
 			int LastModelIndex;
 			LastModelIndex = LabelListModel.ModelCount() - 1;
 			for(ModelIndex = 0; ModelIndex <= LastModelIndex; ModelIndex++) {
-				TmpModel = LabelListModel.GetModel(ModelIndex) as MvModelUnit.TMd;
+				TmpModel = LabelListModel.GetModel(ModelIndex);
 				string TmpJumpLabelCaption = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jumplabel-caption");
 				if(Elrevia.Vcl.Units.SysUtils.CompareStr(TmpJumpLabelCaption, "") != 0) {
 					Label_ = new MvModelViewControlsUnit.TMvLinkLabel(Jump_GridPanel);
@@ -1004,16 +1004,16 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	
 	internal bool CreateJumpHTTPLabels() {
 		MvModelViewControlsUnit.TMvLinkLabel Label_;
-		MvModelUnit.TMd TmpModel;
+		MvModelUnit.ModelNode TmpModel;
 		int ModelIndex;
 		bool Result = false;
-		MvModelUnit.TMd LabelListModel = FBaseModel.GetModelWithAddress("jump-http-label-list") as MvModelUnit.TMd;
+		MvModelUnit.ModelNode LabelListModel = FBaseModel.GetModelWithAddress("jump-http-label-list");
 		if(LabelListModel != null) {
 			int LabelCount = 0;
 			int LastModelIndex;
 			LastModelIndex = LabelListModel.ModelCount() - 1;
 			for(ModelIndex = 0; ModelIndex <= LastModelIndex; ModelIndex++) {
-				TmpModel = LabelListModel.GetModel(ModelIndex) as MvModelUnit.TMd;
+				TmpModel = LabelListModel.GetModel(ModelIndex);
 				string TmpJumpLabelCaption = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jump-http-label-caption");
 				if(Elrevia.Vcl.Units.SysUtils.CompareStr(TmpJumpLabelCaption, "") != 0) {
 					Label_ = new MvModelViewControlsUnit.TMvLinkLabel(JumpHTTP_GridPanel);
@@ -1041,7 +1041,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	}		
 	
 	internal bool CreateMultipleChecklist() {
-		MvModelUnit.TMd TmpModel;
+		MvModelUnit.ModelNode TmpModel;
 		TMultCheckItem TmpMultCheckItem = default;
 		bool TmpItemSelected;
 		int TmpSelectedIndex = default;
@@ -1049,13 +1049,13 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		string TmpItemCaption;
 		string TmpOpenFileName;
 		bool Result = false;
-		MvModelUnit.TMd MultiCheckListModel = FBaseModel.GetModelWithAddress("multichecklist-list") as MvModelUnit.TMd;
+		MvModelUnit.ModelNode MultiCheckListModel = FBaseModel.GetModelWithAddress("multichecklist-list");
 		if(MultiCheckListModel != null) {
 			ChooseNewOldMvComboBox.Clear();
 			int LastModelIndex;
 			LastModelIndex = MultiCheckListModel.ModelCount() - 1;
 			for(ModelIndex = 0; ModelIndex <= LastModelIndex; ModelIndex++) {
-				TmpModel = MultiCheckListModel.GetModel(ModelIndex) as MvModelUnit.TMd;
+				TmpModel = MultiCheckListModel.GetModel(ModelIndex);
 				TmpItemSelected = MvUtilsUnit.TMvUtil.GetBoolModelValue(TmpModel, "item-selected");
 				if(TmpItemSelected) TmpSelectedIndex = ModelIndex;
 				TmpItemCaption = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "item-caption");
@@ -1374,7 +1374,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		bool UseOldMethod = AppStorageUnit.StorageUnit.FileStorage.FileName == null ? true : false;
 		FAppStorageUnit = AppStorageUnit;
 		FFormSubModelName = FormSubModelName;
-		FBaseModel = View.GetModel("") as MvModelUnit.TMd;
+		FBaseModel = View.GetModel("");
 		FView = View;
 		FIsHeader = IsHeader;
 		FSmallDocumentation = IsSmallDocumentation;
@@ -1474,7 +1474,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	/// set, items marked default "f" are skipped.
 	/// </summary>
 	[Elrevia.Delphi.TMethodAttribute(4)]
-	public static void LoadTemplateFile(CheckListFrameHost Self, [InAttribute] string TemplateName, ref string HelpKeyWord, MvModelUnit.TMd FormMd, MvModelUnit.TGridMd GridMdInput, [DefaultParameterValueAttribute(true)] [OptionalAttribute] bool OnlyDefault, [DefaultParameterValueAttribute(false)] [OptionalAttribute] bool UpdateHelpText) {
+	public static void LoadTemplateFile(CheckListFrameHost Self, [InAttribute] string TemplateName, ref string HelpKeyWord, MvModelUnit.ModelNode FormMd, MvModelUnit.TGridMd GridMdInput, [DefaultParameterValueAttribute(true)] [OptionalAttribute] bool OnlyDefault, [DefaultParameterValueAttribute(false)] [OptionalAttribute] bool UpdateHelpText) {
 		FormModelHolder FormHolder;
 		string DocumentFileName = null;
 		FormHolder.FormMd = FormMd;
@@ -1500,22 +1500,22 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					(XMLDoc.GetDOMDocument() as Elrevia.Vcl.IDOMParseOptions).preserveWhiteSpace = true;
 					XMLDoc.LoadFromStream(DataStream, Elrevia.Vcl.TXMLEncodingType.xetUnknown);
 					if(XMLDoc.GetDocumentElement() != null) {
-						MvModelUnit.TMd TmpModel;
+						MvModelUnit.ModelNode TmpModel;
 						string TmpDescription;
 						if(FormHolder.FormMd != null) {
 							NavigationTreeNode_ = XMLDoc.GetDocumentElement().GetChildNodes().FindNode("metadata", "");
-							TmpModel = FormHolder.FormMd.FindModel("id", false) as MvModelUnit.TMd;
+							TmpModel = FormHolder.FormMd.FindModel("id", false);
 							if(TmpModel != null) (TmpModel as MvModelUnit.TStrMd).Value = GetNodeText(NavigationTreeNode_, "id");
 							if(UpdateHelpText)
 								TopPanelFrameUnit.TTopPanel_Frame.SetHelpText(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, FormHolder.FormMd, GetNodeText(NavigationTreeNode_, "help-text"));
 							else
 								TopPanelFrameUnit.TTopPanel_Frame.InsertHelptext_MemoMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, FormHolder.FormMd, GetNodeText(NavigationTreeNode_, "help-text"));
 							HelpKeyWord = GetNodeText(NavigationTreeNode_, "help-keyword");
-							TmpModel = FormHolder.FormMd.FindModel("note-caption", false) as MvModelUnit.TMd;
+							TmpModel = FormHolder.FormMd.FindModel("note-caption", false);
 							if(TmpModel != null) (TmpModel as MvModelUnit.TStrMd).Value = GetNodeText(NavigationTreeNode_, "note-caption");
-							TmpModel = FormHolder.FormMd.FindModel("conclusion-caption", false) as MvModelUnit.TMd;
+							TmpModel = FormHolder.FormMd.FindModel("conclusion-caption", false);
 							if(TmpModel != null) (TmpModel as MvModelUnit.TStrMd).Value = GetNodeText(NavigationTreeNode_, "conclusion-caption");
-							TmpModel = FormHolder.FormMd.FindModel("columns", false) as MvModelUnit.TMd;
+							TmpModel = FormHolder.FormMd.FindModel("columns", false);
 							if(TmpModel != null) {
 								TmpDescription = GetNodeText(NavigationTreeNode_, "columns");
 								// Unknown or missing column kinds fall back to "YesNoNa".
@@ -1576,9 +1576,9 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	}		
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
-	public static string LoadMultChecklistFile(CheckListFrameHost Self, [InAttribute] string FileName, MvModelUnit.TMd FormMd) {
-		MvModelUnit.TMd ListModel;
-		MvModelUnit.TMd TmpItem;
+	public static string LoadMultChecklistFile(CheckListFrameHost Self, [InAttribute] string FileName, MvModelUnit.ModelNode FormMd) {
+		MvModelUnit.ModelNode ListModel;
+		MvModelUnit.ModelNode TmpItem;
 		bool TmpSelected;
 		string Result = "";
 		string TmpFullPathFile = GetTemplateFullPathFile(FileName);
@@ -1644,7 +1644,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	}		
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
-	public static void EstablishModels(CheckListFrameHost Self, MvModelUnit.TMd aModel, string XclFileName, [DefaultParameterValueAttribute(false)] [OptionalAttribute] bool UseOnlyGrid) {
+	public static void EstablishModels(CheckListFrameHost Self, MvModelUnit.ModelNode aModel, string XclFileName, [DefaultParameterValueAttribute(false)] [OptionalAttribute] bool UseOnlyGrid) {
 		aModel.AddModel(new MvModelUnit.TStrMd("file-name", XclFileName), true);
 		aModel.AddModel(new MvModelUnit.TStrMd("columns", "YesNoNa"), true);
 		MvModelUnit.TGridMd gridmd = EstablishGridModels(Self, aModel, TCheckListType.cltNormalModel);
@@ -1674,15 +1674,15 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	}		
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
-	public static bool HasData(CheckListFrameHost Self, MvModelUnit.TMd GenericCheckListModel) {
-		MvModelUnit.TMd TmpModel;
+	public static bool HasData(CheckListFrameHost Self, MvModelUnit.ModelNode GenericCheckListModel) {
+		MvModelUnit.ModelNode TmpModel;
 		bool Result = false;
-		TmpModel = GenericCheckListModel.GetModelWithAddress("note") as MvModelUnit.TMd;
+		TmpModel = GenericCheckListModel.GetModelWithAddress("note");
 		if(!Result && (TmpModel == null || Elrevia.Vcl.Units.SysUtils.CompareStr(Elrevia.Vcl.Units.SysUtils.Trim((TmpModel as MvModelUnit.TStrMd).Value), "") == 0)) 
 			Result = false;
 		else
 			Result = true;
-		TmpModel = GenericCheckListModel.GetModelWithAddress("conclusion") as MvModelUnit.TMd;
+		TmpModel = GenericCheckListModel.GetModelWithAddress("conclusion");
 		if(!Result && (TmpModel == null || Elrevia.Vcl.Units.SysUtils.CompareStr(Elrevia.Vcl.Units.SysUtils.Trim((TmpModel as MvModelUnit.TStrMd).Value), "") == 0)) 
 			Result = false;
 		else
@@ -1691,7 +1691,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	}		
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
-	public static void AddOwnReportData(CheckListFrameHost Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TItemMd TreeMd, MvModelUnit.TMd BaseModel, ReTypes.TOwnReportOptions ReportOptions, PrintOwnReportUnit.TOwnReportPage ReportPage) {
+	public static void AddOwnReportData(CheckListFrameHost Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TItemMd TreeMd, MvModelUnit.ModelNode BaseModel, ReTypes.TOwnReportOptions ReportOptions, PrintOwnReportUnit.TOwnReportPage ReportPage) {
 		MvModelUnit.TStrMd LongNameMd;
 		MvModelUnit.TGridMd GridMd = BaseModel.FindModel("checklist", false) as MvModelUnit.TGridMd;
 		ReportPage.AddNoteChecklist(GridMd, "answer", "caption", "col-note", "add-to-pm", ReportOptions.Status, ReportOptions.IncludePostsWithoutStatus2);
@@ -1704,7 +1704,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	}		
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
-	public static void GenerateReport(CheckListFrameHost Self, MvNavigationTreeUnit.TItemMd TreeMd, MvModelUnit.TMd BaseModel, AuditReportGeneratorUnit.TReportGeneratorSettings Settings, AuditReportGeneratorUnit.TReportGeneratorData Result) {
+	public static void GenerateReport(CheckListFrameHost Self, MvNavigationTreeUnit.TItemMd TreeMd, MvModelUnit.ModelNode BaseModel, AuditReportGeneratorUnit.TReportGeneratorSettings Settings, AuditReportGeneratorUnit.TReportGeneratorData Result) {
 		MvModelUnit.TGridMd GridMd = BaseModel.FindModel("checklist", false) as MvModelUnit.TGridMd;
 		int RowIndex;
 		string Caption;
@@ -1728,9 +1728,9 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	
 	public void GetLastYearMemoText(MvModelViewControlsUnit.TMvMemo aMemo, string aAddress) {
 		string TmpStr;
-		MvModelUnit.TMd AuditCheckListModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance, FAppStorageUnit, "/root/years[1]/", FBaseModel.Id);
+		MvModelUnit.ModelNode AuditCheckListModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance, FAppStorageUnit, "/root/years[1]/", FBaseModel.Id);
 		if(AuditCheckListModel != null) {
-			AuditCheckListModel = AuditCheckListModel.GetModelWithAddress(aAddress) as MvModelUnit.TMd;
+			AuditCheckListModel = AuditCheckListModel.GetModelWithAddress(aAddress);
 			if(AuditCheckListModel != null) TmpStr = (AuditCheckListModel as MvModelUnit.TStrMd).Value; else TmpStr = "";
 			if(Elrevia.Vcl.Units.SysUtils.CompareStr(TmpStr, "") != 0) {
 				aMemo.SetFocus();
@@ -1750,13 +1750,13 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	/// Returns null when no label has the caption; the label list must exist.
 	/// </summary>
 	private static string GetJumpFormId([InAttribute] TGenericCheckListFrame Self, string aJumpLabelCaption) {
-		MvModelUnit.TMd TmpModel;
+		MvModelUnit.ModelNode TmpModel;
 		int ModelIndex, LastModelIndex;
 		string Result = null;
-		MvModelUnit.TMd LabelListModel = Self.FBaseModel.GetModelWithAddress("jumplabel-list") as MvModelUnit.TMd;
+		MvModelUnit.ModelNode LabelListModel = Self.FBaseModel.GetModelWithAddress("jumplabel-list");
 		LastModelIndex = LabelListModel.ModelCount() - 1;
 		for(ModelIndex = 0; ModelIndex <= LastModelIndex; ModelIndex++) {
-			TmpModel = LabelListModel.GetModel(ModelIndex) as MvModelUnit.TMd;
+			TmpModel = LabelListModel.GetModel(ModelIndex);
 			if(Elrevia.Vcl.Units.SysUtils.CompareStr(MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jumplabel-caption"), aJumpLabelCaption) == 0) {
 				Result = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jumplabel-formid");
 				break;
@@ -1795,9 +1795,9 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		return Result;
 	}
 
-	private static MvModelUnit.TMd CreateJumpLabel(ref FormModelHolder FormHolder, Elrevia.Vcl.IXMLNode Node) {
-		MvModelUnit.TMd LabelModel;
-		MvModelUnit.TMd Result = null;
+	private static MvModelUnit.ModelNode CreateJumpLabel(ref FormModelHolder FormHolder, Elrevia.Vcl.IXMLNode Node) {
+		MvModelUnit.ModelNode LabelModel;
+		MvModelUnit.ModelNode Result = null;
 		if(Node != null) {
 			Result = FormHolder.FormMd.AddModel(new MvModelUnit.TMd("jumplabel-list"), true);
 			Elrevia.Vcl.IXMLNode LabelNode = Node.GetChildNodes().First();
@@ -1814,9 +1814,9 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		return Result;
 	}
 
-	private static MvModelUnit.TMd CreateJumpHTTPLabel(ref FormModelHolder FormHolder, Elrevia.Vcl.IXMLNode Node) {
-		MvModelUnit.TMd LabelModel;
-		MvModelUnit.TMd Result = null;
+	private static MvModelUnit.ModelNode CreateJumpHTTPLabel(ref FormModelHolder FormHolder, Elrevia.Vcl.IXMLNode Node) {
+		MvModelUnit.ModelNode LabelModel;
+		MvModelUnit.ModelNode Result = null;
 		if(Node != null) {
 			Result = FormHolder.FormMd.AddModel(new MvModelUnit.TMd("jump-http-label-list"), true);
 			Elrevia.Vcl.IXMLNode LabelNode = Node.GetChildNodes().First();

@@ -522,6 +522,7 @@ namespace KeyRatioFrameUnit {
         public TKeyRatio_Frame(System.ComponentModel.Component aOwner)
             : base(aOwner)
         {
+            CreateControls();
             this.FOwner = aOwner;
             this.GraphFrame = null;
             this.Width = 950;

@@ -18,7 +18,7 @@ public partial class TMvAptaTestModel : TAuditFormMd
   /// them from a saved XML element.
   /// </summary>
   [CLSCompliant(false)] [ComVisible(false)]
-  public class AptaTestModelFactory : AuditFormModelFactory
+  public class AptaTestModelFactory : AuditFormMdFactory
   {
     public static AptaTestModelFactory Instance;
 
@@ -28,7 +28,7 @@ public partial class TMvAptaTestModel : TAuditFormMd
       FInstanceTypeHandle = typeof(TMvAptaTestModel).TypeHandle;
       // The parent link is read from AuditFormModelFactory.Instance when this runs, so it holds
       // whatever that field holds at that moment. The factory chain follows the model class chain.
-      FClassParent = AuditFormModelFactory.Instance;
+      FClassParent = AuditFormMdFactory.Instance;
     }
 
     static AptaTestModelFactory()
@@ -50,7 +50,7 @@ public partial class TMvAptaTestModel : TAuditFormMd
     {
       return "apta-test";
     }
-    public override object CreateModel(MvNavigationTreeUnit.TMvFormItemMd ItemMd)
+    public override object Create(MvNavigationTreeUnit.TMvFormItemMd ItemMd)
     {
       return new TMvAptaTestModel(ItemMd);
     }
@@ -59,7 +59,7 @@ public partial class TMvAptaTestModel : TAuditFormMd
     /// FileVersion and the load mode go to the model constructor unchanged; this factory does no
     /// version handling of its own.
     /// </summary>
-    public override object LoadModel(IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(default(MvModelUnit.TMd.LoadMode))] MvModelUnit.TMd.LoadMode a)
+    public override object CreateFromXml(IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(default(MvModelUnit.ModelNode.OptionalModelFlag))] MvModelUnit.ModelNode.OptionalModelFlag a)
     {
       return new TMvAptaTestModel(ModelElement, FileVersion, a);
     }
@@ -100,12 +100,12 @@ public partial class TMvEvalOfMaterialityAndRiskPlanningModel : TMvPlanningModel
       // value.
       return TMvEvalOfMaterialityAndRiskPlanningModel.cFormId;
     }
-    public override object CreateModel(MvNavigationTreeUnit.TMvFormItemMd ItemMd)
+    public override object Create(MvNavigationTreeUnit.TMvFormItemMd ItemMd)
     {
       return new TMvEvalOfMaterialityAndRiskPlanningModel(ItemMd);
     }
 
-    public override object LoadModel(IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(default(MvModelUnit.TMd.LoadMode))] MvModelUnit.TMd.LoadMode a)
+    public override object CreateFromXml(IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(default(MvModelUnit.ModelNode.OptionalModelFlag))] MvModelUnit.ModelNode.OptionalModelFlag a)
     {
       return new TMvEvalOfMaterialityAndRiskPlanningModel(ModelElement, FileVersion, a);
     }
@@ -280,14 +280,14 @@ namespace MvOtherInformationTopUnit
 public partial class TMvOtherInformationTopModel : TAuditFormMd
 {
   [CLSCompliant(false)] [ComVisible(false)]
-  public class OtherInformationTopFactory : AuditFormModelFactory
+  public class OtherInformationTopFactory : AuditFormMdFactory
   {
     public static OtherInformationTopFactory Instance;
 
     public OtherInformationTopFactory() : base()
     {
       FInstanceTypeHandle = typeof(TMvOtherInformationTopModel).TypeHandle;
-      FClassParent = AuditFormModelFactory.Instance;
+      FClassParent = AuditFormMdFactory.Instance;
     }
 
     static OtherInformationTopFactory()
@@ -308,12 +308,12 @@ public partial class TMvOtherInformationTopModel : TAuditFormMd
     {
       return "otherinformationtop";
     }
-    public override object CreateModel(MvNavigationTreeUnit.TMvFormItemMd ItemMd)
+    public override object Create(MvNavigationTreeUnit.TMvFormItemMd ItemMd)
     {
       return new TMvOtherInformationTopModel(ItemMd);
     }
 
-    public override object LoadModel(IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(default(MvModelUnit.TMd.LoadMode))] MvModelUnit.TMd.LoadMode a)
+    public override object CreateFromXml(IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(default(MvModelUnit.ModelNode.OptionalModelFlag))] MvModelUnit.ModelNode.OptionalModelFlag a)
     {
       return new TMvOtherInformationTopModel(ModelElement, FileVersion, a);
     }
@@ -369,14 +369,14 @@ public partial class TMvRoutineDescriptionConsiderModel : TMvRoutineDescriptionM
 {
   /// <summary>TMvRoutineDescriptionConsiderModel</summary>
   [CLSCompliant(false)] [ComVisible(false)]
-  public class RoutineDescriptionConsiderFactory : RoutineDescriptionModelFactory
+  public class RoutineDescriptionConsiderFactory : MvRoutineDescriptionBaseFactory
   {
     public static RoutineDescriptionConsiderFactory Instance;
 
     public RoutineDescriptionConsiderFactory() : base()
     {
       FInstanceTypeHandle = typeof(TMvRoutineDescriptionConsiderModel).TypeHandle;
-      FClassParent = RoutineDescriptionModelFactory.Instance;
+      FClassParent = MvRoutineDescriptionBaseFactory.RoutineByAddress;
     }
 
     static RoutineDescriptionConsiderFactory()
@@ -394,12 +394,12 @@ public partial class TMvRoutineDescriptionConsiderModel : TMvRoutineDescriptionM
       return "consider";
     }
 
-    public override object CreateModel(MvNavigationTreeUnit.TMvFormItemMd ItemMd)
+    public override object Create(MvNavigationTreeUnit.TMvFormItemMd ItemMd)
     {
       return new TMvRoutineDescriptionConsiderModel(ItemMd);
     }
 
-    public override object LoadModel(IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(default(MvModelUnit.TMd.LoadMode))] MvModelUnit.TMd.LoadMode a)
+    public override object CreateFromXml(IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(default(MvModelUnit.ModelNode.OptionalModelFlag))] MvModelUnit.ModelNode.OptionalModelFlag a)
     {
       return new TMvRoutineDescriptionConsiderModel(ModelElement, FileVersion, a);
     }

@@ -69,13 +69,13 @@ namespace MvAptaTestUnit
 		/// callers may pass the year or form id in any case.
 		/// </summary>
 		[TMethodAttribute(4U)]
-		public static TMvAptaTestModel GetAptaTestModel(TMvAptaTestModel.AptaTestModelKeys Self, TBaseAppStorageUnit AppStorageUnit, string aYear, string aFormId)
+		public static TMvAptaTestModel GetAptaTestModel(TMvAptaTestModel.AptaTestModelFactory Self, TBaseAppStorageUnit AppStorageUnit, string aYear, string aFormId)
 		{
-			return TMvUtil.GetModel(AppStorageUnit, SysUtils.AnsiLowerCase((aYear + TMvAptaTestModel.AptaTestModelKeys.AptaTestGroupKeys.GroupString()) + "/" + aFormId)) as TMvAptaTestModel;
+			return TMvUtil.GetModel(AppStorageUnit, SysUtils.AnsiLowerCase((aYear + TMvAptaTestModel.AptaTestModelFactory.Instance.GroupString()) + "/" + aFormId)) as TMvAptaTestModel;
 		}
 		
 		[TMethodAttribute(4U)]
-		public static TMvAptaTestModel GetAptaTestModel(TMvAptaTestModel.AptaTestModelKeys Self, TMvFormItemMd ItemMd)
+		public static TMvAptaTestModel GetAptaTestModel(TMvAptaTestModel.AptaTestModelFactory Self, TMvFormItemMd ItemMd)
 		{
 			return TMvAptaTestModel.GetAptaTestModel(Self, TMvUtil.GetAppStorageUnitFromModel(ItemMd), ItemMd.GetYearStr(), ItemMd.FormId);
 		}

@@ -4,7 +4,7 @@ using Elrevia.Vcl;
 namespace MvAuditStepViewUnit
 {
 	[Elrevia.Delphi.TUnitNameAttribute("MvAuditStepViewUnit")]
-	public class TAuditStepFrame : Elrevia.Vcl.TFrame, DataModelTypes.IMEPView, DataModelTypes.IMEPModelNotification
+	public partial class TAuditStepFrame : Elrevia.Vcl.TFrame, DataModelTypes.IMEPView, DataModelTypes.IMEPModelNotification
 	{
 		public Elrevia.Vcl.TImageList ImageList;
 		public Elrevia.Vcl.TPanel MainTopPanel;

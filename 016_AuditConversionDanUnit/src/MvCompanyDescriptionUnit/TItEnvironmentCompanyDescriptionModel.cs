@@ -56,14 +56,14 @@ namespace MvCompanyDescriptionUnit
             // The checklist form id is the class's hard-coded form id plus "-evaluation", so the
             // evaluation and observation checklists of one form never share an id.
             TGenericCheckListFrame.EstablishModels(TGenericCheckListFrame.CheckListFrameHost.ItItem,
-                AddModel(new TMd("evaluation-checklist", ""), true),
+                AddModel(new ModelNode("evaluation-checklist", ""), true),
                 (TObjectHelper.ClassType(this) as CompanyDescriptionModelClass).HardCodedFormId() + "-evaluation", true);
 
             // Utredning
             AddModel(new TBoolMd("use-observation-checklist", true, true), true);
             AddModel(new TStrMd("observation", ""), true);
             TGenericCheckListFrame.EstablishModels(TGenericCheckListFrame.CheckListFrameHost.ItItem,
-                AddModel(new TMd("observation-checklist", ""), true),
+                AddModel(new ModelNode("observation-checklist", ""), true),
                 (TObjectHelper.ClassType(this) as CompanyDescriptionModelClass).HardCodedFormId() + "-observation", true);
 
             // The grid name must stay "controls-model-endless", because GetControl_EndlessText
@@ -105,7 +105,7 @@ namespace MvCompanyDescriptionUnit
                     // Hittade vi modellen?
                     if (ChecklistTableMd != null)
                         // Lägger till checklistan
-                        TGenericCheckListFrame.AddOwnReportData(TGenericCheckListFrame.CheckListFrameHost.ItItem, AppStorageUnit, null, ChecklistTableMd as TMd, ReportOptions, ReportPage);
+                        TGenericCheckListFrame.AddOwnReportData(TGenericCheckListFrame.CheckListFrameHost.ItItem, AppStorageUnit, null, ChecklistTableMd, ReportOptions, ReportPage);
                 }
                 // Modell med checklista - ska den rapporteras?
                 UseCheckListMd = (TBoolMd)FindModel("use-observation-checklist", false);
@@ -115,7 +115,7 @@ namespace MvCompanyDescriptionUnit
                     // Hittade vi modellen?
                     if (ChecklistTableMd != null)
                         // Lägger till checklistan
-                        TGenericCheckListFrame.AddOwnReportData(TGenericCheckListFrame.CheckListFrameHost.ItItem, AppStorageUnit, null, ChecklistTableMd as TMd, ReportOptions, ReportPage);
+                        TGenericCheckListFrame.AddOwnReportData(TGenericCheckListFrame.CheckListFrameHost.ItItem, AppStorageUnit, null, ChecklistTableMd, ReportOptions, ReportPage);
                 }
                 // Anteckningarna
                 Caption = Frame.Label21.Caption;

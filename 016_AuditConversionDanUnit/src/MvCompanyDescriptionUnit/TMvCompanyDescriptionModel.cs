@@ -294,10 +294,10 @@ namespace MvCompanyDescriptionUnit
                             MvModelUnit.ModelNode checkListModel;
                             checkListModel = base.FindModel("evaluation-checklist", false);
                             if (checkListModel != null)
-                                GenericCheckListFrameUnit.TGenericCheckListFrame.GenerateReport(GenericCheckListFrameUnit.TGenericCheckListFrame.CheckListFrameHost.Instance, null, checkListModel as MvModelUnit.TMd, Settings, ReportData);
+                                GenericCheckListFrameUnit.TGenericCheckListFrame.GenerateReport(GenericCheckListFrameUnit.TGenericCheckListFrame.CheckListFrameHost.Instance, null, checkListModel, Settings, ReportData);
                             checkListModel = base.FindModel("observation-checklist", false);
                             if (checkListModel != null)
-                                GenericCheckListFrameUnit.TGenericCheckListFrame.GenerateReport(GenericCheckListFrameUnit.TGenericCheckListFrame.CheckListFrameHost.Instance, null, checkListModel as MvModelUnit.TMd, Settings, ReportData);
+                                GenericCheckListFrameUnit.TGenericCheckListFrame.GenerateReport(GenericCheckListFrameUnit.TGenericCheckListFrame.CheckListFrameHost.Instance, null, checkListModel, Settings, ReportData);
                             string groupStr;
                             groupStr = (frame as MvCompanyDescriptionViewUnit.TMvCompanyDescriptionFrame).Label21.Caption;
                             if (!ReportData.AddComment(groupStr, this, "summary-memo", "add-to-pm-conclusion", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsToPM) != 0))

@@ -571,6 +571,8 @@ namespace PostConnectionUnit {
     [GuidAttribute("7A0F8194-6081-4B11-817D-42F8F67A0462")]
     public interface IFormMemoList {
         string get_Memos(int I);
+        int FormCount { get; }
+        string this[int I] { get; }
         
         /// <summary>
         /// Clear defaults to true, so the target's existing content is dropped unless false is
@@ -585,6 +587,8 @@ namespace PostConnectionUnit {
     
     public interface IPostConnections {
         string MakeCommaList();
+        int PostConnectionCount { get; }
+        TPostConnection this[int I] { get; }
     }
 }
 namespace PreserveBKJournalInfoUnit {
@@ -924,6 +928,7 @@ namespace ReTypes {
     /// </summary>
     [FlagsAttribute()]
     public enum TWhenStatusSet : ushort {
+        wssNoStatus = 0,
         wsNotSet = 1,
         wsToAuditMemo = 2,
         wsLetterToBoardOfDirectors = 4,
@@ -956,6 +961,7 @@ namespace ReTypes {
         wsNote = 11,
         wsConflict = 12,
         wsComplete = 13,
+        wsNone = 14,
     }
     
     public enum TMvWorkPaperKind : byte {

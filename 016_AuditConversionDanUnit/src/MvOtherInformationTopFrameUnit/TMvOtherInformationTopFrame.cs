@@ -127,6 +127,7 @@ namespace MvOtherInformationTopFrameUnit
 		
 		public TMvOtherInformationTopFrame(System.ComponentModel.Component AOwner) : base(AOwner)
 		{
+			CreateControls();
 		}
 	}
 }

@@ -164,6 +164,7 @@ namespace MvPlanning_PreparationMeetingViewUnit
         public TMvPlanning_PreparationMeetingFrame(System.ComponentModel.Component AOwner)
             : base(AOwner)
         {
+            CreateControls();
         }
     }
 }

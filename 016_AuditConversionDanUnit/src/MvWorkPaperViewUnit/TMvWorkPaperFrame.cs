@@ -342,7 +342,7 @@ namespace MvWorkPaperViewUnit {
       if ((Row != null) && Row.IsStepRow() && !Row.IsPostTypeModelRow())
       {
         MvAuditStepModelsUnit.TWhen When = Row.StepRow.When;
-        string Category = ((TAction)(object)Action).Category;
+        string Category = ((TAction)Action).Category;
         // The action's Category holds the language-independent status name. ApplyStatusChange
         // combines it with the current status set.
         ReTypes.TWhenStatusSet NewStatus = MvAuditStepModelsUnit.TWhen.ApplyStatusChange(MvAuditStepModelsUnit.TWhen.fs.boa, When.Status, MvAuditStepModelsUnit.TWhen.LanguageIndependentStrToWhenStatus(MvAuditStepModelsUnit.TWhen.fs.boa, Category));
@@ -402,7 +402,7 @@ namespace MvWorkPaperViewUnit {
     public void StatusActionListUpdate (TBasicAction Action, ref bool Handled)
     {
       TMvWorkPaperStepItem Row = GetCurrentWorkPaperRow();
-      ((TAction)(object)Action).Enabled = (Row != null) && Row.IsStepRow() && !Row.IsPostTypeModelRow();
+      ((TAction)Action).Enabled = (Row != null) && Row.IsStepRow() && !Row.IsPostTypeModelRow();
       Handled = true;
     }
 
@@ -662,7 +662,7 @@ namespace MvWorkPaperViewUnit {
               ExportAsRtfUnit.TExportRtf.SendAllPagesToRtfFile((ReportTypesUnit.IRendableReportContainer)ReportToRender, TempFileName);
 
               // handle report ...
-              MvWordprocessorModelUnit.TMvWordProcessorModel WordprocessorModel = AuditWpRoutinesUnit.TWpRoutines.CreateWpFromRtfFile(AuditStorageUnit, FileName, false, "TA-rapporter", true, TempFileName);
+              WordProcessorModelUnit.TWordProcessorModel WordprocessorModel = AuditWpRoutinesUnit.TWpRoutines.CreateWpFromRtfFile(AuditStorageUnit, FileName, false, "TA-rapporter", true, TempFileName);
               if (WordprocessorModel != null)
               {
                 AuditWpAttributeUnit.TAuditWpAttribute WpAttribute = AuditWpRoutinesUnit.TWpRoutines.GetWpAttribute(WordprocessorModel);
@@ -913,7 +913,7 @@ namespace MvWorkPaperViewUnit {
               ExportAsRtfUnit.TExportRtf.SendAllPagesToRtfFile((ReportTypesUnit.IRendableReportContainer)ReportToRender, TempFileName);
 
               // handle report ...
-              MvWordprocessorModelUnit.TMvWordProcessorModel WordprocessorModel =
+              WordProcessorModelUnit.TWordProcessorModel WordprocessorModel =
                 AuditWpRoutinesUnit.TWpRoutines.CreateWpFromRtfFile(AuditStorageUnit, WpName, false, "TA-rapporter", true, TempFileName);
               if (WordprocessorModel != null)
               {
@@ -2510,6 +2510,7 @@ namespace MvWorkPaperViewUnit {
       : base(AOwner)
     {
 #region VCL CONTROLS INITIALIZATION
+      CreateControls();
       ApplicationEvents = new CSharpApplicationEventsUnit.TCSharpApplicationEvents(null);
       // The idle handler is attached for the frame's whole life and removed when ApplicationEvents
       // is freed in Destroy.

@@ -16,7 +16,7 @@ namespace NetGraphFrameUnit
 {
   // Implementation of frame TNetGraphFrame implemented in unit NetGraphFrameUnit
   [TUnitName("NetGraphFrameUnit")]
-  public class TNetGraphFrame: TFrame
+  public partial class TNetGraphFrame: TFrame
   {
     public TPanel ButtonPanel;
     public TBevel Bevel2;
@@ -137,6 +137,7 @@ namespace NetGraphFrameUnit
     static TNetGraphFrame() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Units.NetGraphFrameUnit).TypeHandle);
     public TNetGraphFrame(Component AOwner): base(AOwner)
     {
+      CreateControls();
     }
   }
 }

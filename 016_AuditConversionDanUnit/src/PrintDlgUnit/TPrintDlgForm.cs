@@ -6,11 +6,7 @@ using ReportTypesUnit;
 using AuditAppRes;
 using BaseAppStorageUnit;
 using FileInfoUnit;
-using RePrintTreeClassUnit.Units;
-using TigerConnectionUnit.Units;
 using PrintTreeUnit;
-using AuditAppUnit.Units;
-using RePaths.Units;
 using StructuredInfoUnit;
 using MailComponentUnit;
 using ReportGeneratorManagerUnit;
@@ -18,7 +14,6 @@ using ReportLayoutDescriptionsUnit;
 using TemplatesUnit;
 using ECTemplateCreationUnit;
 using FIUtilUnit;
-using PdfExportSettingsUnit.Units;
 using PdfDocWordUnit;
 using PrintTreeModuleUnit;
 using CYVEVIASettingsUnit;
@@ -366,11 +361,11 @@ public partial class TPrintDlgForm : Elrevia.Vcl.TForm
   }
   #pragma warning restore 109
   
-  [System.ComponentModel.Browsable(false)]
+  [global::System.ComponentModel.Browsable(false)]
   public TPrintTreeRoot PrintTree { get { return FPrintTree; } }
   
   #pragma warning disable 109
-  public TPrintDlgForm(System.ComponentModel.Component AOwner, PrintTreeUnit.TPrintTreeRoot aPrintTree)
+  public TPrintDlgForm(global::System.ComponentModel.Component AOwner, PrintTreeUnit.TPrintTreeRoot aPrintTree)
     : base(AOwner)
   {
     PrintOutTreeFrame = new PrintTreeFrameUnit.TPrintTreeFrame(Tree_Panel);
@@ -412,7 +407,7 @@ public partial class TPrintDlgForm : Elrevia.Vcl.TForm
     // FileName becomes "C:\Data\Firm.pdf".
     LastPart = LastPart == null ? "" : LastPart.Substring(0, LastPart.Length - (NewExt?.Length ?? 0));
     FileName = FilePath + LastPart + ".pdf";
-    using (Elrevia.Vcl.TSaveDialog PDFDialog = new Elrevia.Vcl.TSaveDialog((System.ComponentModel.Component) null))
+    using (Elrevia.Vcl.TSaveDialog PDFDialog = new Elrevia.Vcl.TSaveDialog((global::System.ComponentModel.Component) null))
     {
       PDFDialog.Title = "Lagre pdf";
       PDFDialog.FileName = LastPart + ".pdf";
@@ -551,7 +546,7 @@ public partial class TPrintDlgForm : Elrevia.Vcl.TForm
   
   #pragma warning disable 109
   [Elrevia.Delphi.TIdentifierAttribute("CreateNew")]
-  public TPrintDlgForm(System.ComponentModel.Component AOwner, int Dummy = 0, Elrevia.Vcl.TCustomForm.CustomFormOptions Options = 0)
+  public TPrintDlgForm(global::System.ComponentModel.Component AOwner, int Dummy = 0, Elrevia.Vcl.TCustomForm.CustomFormOptions Options = 0)
     : base(AOwner, Dummy, Options)
   {
   }

@@ -132,7 +132,7 @@ namespace ReportGeneratorManagerUnit
 			return Document;
 		}
 
-		/// <summary>Draws a laid-out page on G (whose unit is mm, origin the paper's corner): frame cells, then texts.</summary>
+		/// <summary>Draws a laid-out page on G (whose unit is mm, origin the paper's corner): frame cells, pictures, texts.</summary>
 		public static void DrawPage(Graphics G, TCyveviaReport Report, TPage Page)
 		{
 			foreach (List<TRowObj> Rows in new[] { Page.Header, Page.Body, Page.Footer })
@@ -156,6 +156,9 @@ namespace ReportGeneratorManagerUnit
 								if ((F.Borders & TBorderSet.brBottom) != 0) G.DrawLine(P, X, Y + H, X + W, Y + H);
 							}
 						}
+						TPrnPictureObj Pic = O as TPrnPictureObj;
+						if (Pic != null && Pic.Picture != null)
+							G.DrawImage(Pic.Picture, (float)Pic.Left, (float)Pic.Top, (float)Pic.Width, (float)Pic.Height);
 						TPrnTextObj T = O as TPrnTextObj;
 						if (T != null && T.Text.Length > 0)
 						{

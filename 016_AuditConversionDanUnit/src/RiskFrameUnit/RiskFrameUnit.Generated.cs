@@ -366,6 +366,7 @@ namespace RiskFrameUnit
 
 		public TRisk_Frame(System.ComponentModel.Component AOwner) : base(AOwner)
 		{
+			CreateControls();
 		}
 
 		/// <summary>

@@ -69,9 +69,9 @@ namespace MvAuditStep_NO_Unit.Units
                     {
                         // The cast assumes every child of a step list is a TStepMd.
                         s = ((TStepMd)SrcMd.GetModel(ffor)).Guid;
-                        if (qList.Find(s, ref ix))
+                        if (qList.Find(s, out ix))
                         {
-                            if (!sList.Find(s, ref ix)) sList.Add(s);
+                            if (!sList.Find(s, out ix)) sList.Add(s);
                         }
                         else
                         {

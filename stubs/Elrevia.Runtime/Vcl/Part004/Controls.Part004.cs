@@ -448,7 +448,7 @@ namespace Elrevia.Vcl
 	}
 
 	/// <summary>An action: a command with caption, enabled and visible state shared by the controls linked to it.</summary>
-	public partial class TAction : Component
+	public partial class TAction : TBasicAction
 	{
 		public TNotifyEvent OnExecute;
 		public TNotifyEvent OnUpdate;
@@ -457,7 +457,7 @@ namespace Elrevia.Vcl
 		private bool FEnabled = true, FVisible = true;
 		private TActionList FActionList;
 
-		public TAction(Component AOwner) { }
+		public TAction(Component AOwner) : base(AOwner) { }
 
 		public TActionList ActionList
 		{
@@ -480,16 +480,27 @@ namespace Elrevia.Vcl
 		public bool Execute()
 		{
 			Update();
-			if (!FEnabled || OnExecute == null)
+			if (!FEnabled)
+				return false;
+			// As in the VCL, the action list's OnExecute may handle the action before its own OnExecute.
+			bool Handled = false;
+			if (FActionList != null && FActionList.OnExecute != null)
+				FActionList.OnExecute(this, ref Handled);
+			if (Handled)
+				return true;
+			if (OnExecute == null)
 				return false;
 			OnExecute(this);
 			return true;
 		}
 
-		/// <summary>Lets OnUpdate set the state, as the VCL does when the application is idle.</summary>
+		/// <summary>Lets OnUpdate set the state (the action list's OnUpdate first), as the VCL does when the application is idle.</summary>
 		public void Update()
 		{
-			if (OnUpdate != null)
+			bool Handled = false;
+			if (FActionList != null && FActionList.OnUpdate != null)
+				FActionList.OnUpdate(this, ref Handled);
+			if (!Handled && OnUpdate != null)
 				OnUpdate(this);
 		}
 	}

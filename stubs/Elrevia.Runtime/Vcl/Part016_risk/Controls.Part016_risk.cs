@@ -1,5 +1,5 @@
 // Replacement of the VCL units Graphics, Controls, StdCtrls, ComCtrls and Forms, members 016's risk frames, audit report
-// frames and summary review call: TFontStyle, the rich edit's selection style, the memo's colour, the combo box's Clear,
+// frames and summary review call: TFontStyle, the rich edit's font and selection style, the memo's colour, the combo box's Clear,
 // the frame's class, vertical scroll bar and SelectFirst, and TControl's ClassName of a class reference.
 using System.Drawing;
 using System.Windows.Forms;
@@ -27,6 +27,13 @@ namespace Elrevia.Vcl
 				FBox.SelectionFont = new Font(FBox.SelectionFont ?? FBox.Font, S);
 			}
 		}
+	}
+
+	public partial class TCustomRichEdit
+	{
+		private TFont FFont;
+		/// <summary>The VCL font of the rich edit (its Height sets the size).</summary>
+		public new TFont Font { get { return FFont ?? (FFont = new TFont(this)); } }
 	}
 
 	public partial class TCustomMemo

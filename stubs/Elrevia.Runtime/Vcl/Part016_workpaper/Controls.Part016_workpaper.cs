@@ -1,6 +1,6 @@
 // Replacement of the VCL units Controls, StdCtrls, Forms, Grids, Graphics, ActnList, Messages and Windows, members 016's
 // work paper, key ratio, net graph and extent frames call: bounds of frames and windowed controls, the scroll box's
-// OnResize, the frame's tab order, the grid option ordinals, the canvas's BrushCopy, the picture loaded from a file, the action's hint and shortcut, and the
+// OnResize, the frame's tab order, the grid option ordinals, the canvas's BrushCopy, the picture loaded from a file, the action's hint and shortcut, the action list's execute/update handlers, and the
 // messages sent to a control by its handle (edit, scroll to top, combo drop-down width).
 using System;
 using System.Drawing;
@@ -54,6 +54,15 @@ namespace Elrevia.Vcl
 				if (!FResizeHooked) { FResizeHooked = true; Resize += (S, E) => { if (FOnResize != null) FOnResize(this); }; }
 			}
 		}
+	}
+
+	/// <summary>The action list's handler of its actions' execute and update (Handled: done, the action's own is skipped).</summary>
+	public delegate void TActionEvent(TBasicAction Action, ref bool Handled);
+
+	public partial class TActionList
+	{
+		public TActionEvent OnExecute;
+		public TActionEvent OnUpdate;
 	}
 
 	public partial class TAction

@@ -51,7 +51,9 @@ namespace Elrevia.Vcl
 	public partial class TFrame : UserControl
 	{
 		public readonly Component Owner;
-		public TFrame(Component AOwner) { Owner = AOwner; }
+		public TFrame(Component AOwner) { Owner = AOwner; CreateComponents(); }
+		/// <summary>Creates, places and wires the frame's controls (stands for the frame resource); overridden by each frame.</summary>
+		protected virtual void CreateComponents() { }
 		/// <summary>Set by frames whose Destroy guards against a second call.</summary>
 		protected bool Disposed_;
 		public TColor Color { get { return VclColors.FromColor(BackColor); } set { BackColor = VclColors.ToColor(value); } }

@@ -28,7 +28,7 @@ namespace Elrevia.Vcl
 		public int Row { get { return FRow; } set { FRow = value; Invalidate(); } }
 		public int Col { get { return FCol; } set { FCol = value; Invalidate(); } }
 
-		public int get_ColWidths(int Index) { int W; return FColWidths.TryGetValue(Index, out W) ? W : DefaultColWidth; }
+		public virtual int get_ColWidths(int Index) { int W; return FColWidths.TryGetValue(Index, out W) ? W : DefaultColWidth; }
 		public void set_ColWidths(int Index, int Value) { FColWidths[Index] = Value; Invalidate(); }
 		public int get_RowHeights(int Index) { int H; return FRowHeights.TryGetValue(Index, out H) ? H : DefaultRowHeight; }
 		public void set_RowHeights(int Index, int Value) { FRowHeights[Index] = Value; Invalidate(); }
@@ -40,20 +40,6 @@ namespace Elrevia.Vcl
 			for (int C = 0; C < ACol; C++) X += get_ColWidths(C) + 1;
 			for (int R = 0; R < ARow; R++) Y += get_RowHeights(R) + 1;
 			return new TRect(X, Y, X + get_ColWidths(ACol), Y + get_RowHeights(ARow));
-		}
-	}
-
-	public partial class TDrawGrid : TCustomDrawGrid
-	{
-		public TDrawCellEvent OnDrawCell;
-		public new TNotifyEvent OnClick;
-
-		public TDrawGrid(Component AOwner) : base(AOwner)
-		{
-			ColCount = 5;
-			RowCount = 5;
-			DoubleBuffered = true;
-			BackColor = SystemColors.Window;
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
@@ -72,8 +58,7 @@ namespace Elrevia.Vcl
 						TGridDrawState State = (R < FixedRows || C < FixedCols) ? TGridDrawState.gdFixed : 0;
 						if (R == FRow && State == 0) State |= TGridDrawState.gdSelected | (C == FCol ? TGridDrawState.gdFocused : 0);
 						Cv.Brush.Color = (State & TGridDrawState.gdFixed) != 0 ? FixedColor : (State & TGridDrawState.gdSelected) != 0 ? VclColors.FromColor(SystemColors.Highlight) : Color;
-						if (OnDrawCell != null) OnDrawCell(this, C, R, Rect, State);
-						else DrawCell(C, R, Rect, State);
+						PaintCell(C, R, Rect, State);
 						using (Pen P = new Pen(SystemColors.ControlDark))
 							e.Graphics.DrawRectangle(P, Rect.Left - 1, Rect.Top - 1, Rect.Right - Rect.Left + 1, Rect.Bottom - Rect.Top + 1);
 					}
@@ -81,8 +66,14 @@ namespace Elrevia.Vcl
 			finally { Cv.FGraphics = null; }
 		}
 
-		/// <summary>Draws a cell when no OnDrawCell is set: an empty cell in the brush colour.</summary>
+		/// <summary>Paints one cell (TDrawGrid hands it to OnDrawCell when set).</summary>
+		protected virtual void PaintCell(int ACol, int ARow, TRect Rect, TGridDrawState State) { DrawCell(ACol, ARow, Rect, State); }
+
+		/// <summary>Draws a cell: an empty cell in the brush colour.</summary>
 		protected virtual void DrawCell(int ACol, int ARow, TRect Rect, TGridDrawState State) { Canvas.FillRect(Rect); }
+
+		/// <summary>A cell was clicked (TDrawGrid calls its OnClick).</summary>
+		protected virtual void CellClicked() { }
 
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
@@ -95,11 +86,33 @@ namespace Elrevia.Vcl
 					if (e.X >= Rect.Left && e.X < Rect.Right && e.Y >= Rect.Top && e.Y < Rect.Bottom)
 					{
 						FRow = R; FCol = C; Invalidate();
-						if (OnClick != null) OnClick(this);
+						CellClicked();
 						return;
 					}
 				}
 		}
+	}
+
+	public partial class TDrawGrid : TCustomDrawGrid
+	{
+		public TDrawCellEvent OnDrawCell;
+		public new TNotifyEvent OnClick;
+
+		public TDrawGrid(Component AOwner) : base(AOwner)
+		{
+			ColCount = 5;
+			RowCount = 5;
+			DoubleBuffered = true;
+			BackColor = SystemColors.Window;
+		}
+
+		protected override void PaintCell(int ACol, int ARow, TRect Rect, TGridDrawState State)
+		{
+			if (OnDrawCell != null) OnDrawCell(this, ACol, ARow, Rect, State);
+			else DrawCell(ACol, ARow, Rect, State);
+		}
+
+		protected override void CellClicked() { if (OnClick != null) OnClick(this); }
 	}
 
 	/// <summary>A grid whose cells hold text.</summary>

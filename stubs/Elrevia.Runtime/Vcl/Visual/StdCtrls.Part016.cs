@@ -92,6 +92,8 @@ namespace Elrevia.Vcl
 		public string DefaultExt = "";
 		public string Title = "";
 		public string InitialDir = "";
+		/// <summary>The filter shown first (1-based, as in the VCL).</summary>
+		public int FilterIndex = 1;
 
 		public TOpenDialog(Component AOwner) { }
 
@@ -108,6 +110,7 @@ namespace Elrevia.Vcl
 				D.DefaultExt = DefaultExt;
 				D.Title = Title;
 				D.InitialDirectory = InitialDir;
+				D.FilterIndex = FilterIndex;
 				if (D.ShowDialog() != DialogResult.OK)
 					return false;
 				FileName = D.FileName;

@@ -1,0 +1,25 @@
+// Types of TPrintDlgForm's PDF export (not in the tree): the class reference its class methods take as Self (also as qf.byf), and the
+// record CreateFullDokPDF fills for TryGetBureauPdfFileName (the audit file and the export's settings).
+namespace PrintDlgUnit
+{
+	public partial class TPrintDlgForm
+	{
+		[System.CLSCompliant(false)]
+		public partial class PdfExportHelpers : Elrevia.Delphi.ObjectClassRef
+		{
+			public static readonly PdfExportHelpers bza = new PdfExportHelpers { FInstanceTypeHandle = typeof(TPrintDlgForm).TypeHandle };
+		}
+
+		/// <summary>The same class reference under the name TAuditConversion_Glue uses (qf.byf).</summary>
+		public static class qf
+		{
+			public static readonly PdfExportHelpers byf = PdfExportHelpers.bza;
+		}
+
+		public struct PdfExportContext
+		{
+			public AuditStorageUnit.TAuditStorageUnit AuditStorageUnit;
+			public PdfExportSettingsUnit.TPdfExportSettings ExportSettings;
+		}
+	}
+}

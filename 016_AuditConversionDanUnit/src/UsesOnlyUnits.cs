@@ -386,3 +386,4 @@ namespace StructuredDocument_sveUnit { }
 namespace StructuredInfoUnit { }
 namespace TBusinessRulesUnit { }
 namespace AccountsManager { }
+namespace MicrosoftForeignLibraries.Implementations { }

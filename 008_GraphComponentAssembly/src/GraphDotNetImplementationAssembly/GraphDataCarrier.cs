@@ -54,8 +54,13 @@ namespace GraphDataCarrierBaseUnit
 		public object GetSerie(int AIndex) { return FSeries[AIndex]; }
 		public int GetNumberOfSpecialCurves() { return FSpecialCurves.Count; }
 		public object GetSpecialCurve(int AIndex) { return FSpecialCurves[AIndex]; }
+	}
 
-		public void Free()
+	public static class TDataCarrierForGraphHelper
+	{
+		/// <summary>Delphi's Free: nothing to release, and a nil carrier may be freed too (TKeyRatio_Frame frees the
+		/// graph frame's carrier, none the first time, before it gives a new one).</summary>
+		public static void Free(this TDataCarrierForGraph Self)
 		{
 		}
 	}

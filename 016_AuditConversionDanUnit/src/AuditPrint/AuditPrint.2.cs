@@ -27,7 +27,15 @@ namespace AuditPrint
 		fsParagraphFont = faNormal, afUnderForstaUtbrett = faNormal, afBakgr = faNormal,
 		afBold = faNormalBold, fsBoldFont = faNormalBold, AFA_MATTE = faNormalBold, fmAliasSmallBold = faNormalBold,
 		afHeadline = faHeadline, afSubHeadline = faSubHeadline, faSubTitle = faSubHeadline, fonth2 = faSubHeadline,
-		afHelpText = faHelpText, afFooter = faFooter, afHeaderCaption = faHeaderSmall, afHeaderText = faHeaderSmallNoneStatic
+		afHelpText = faHelpText, afFooter = faFooter, afHeaderCaption = faHeaderSmall, afHeaderText = faHeaderSmallNoneStatic,
+		Normal = faNormal, afaNormal = faNormal, aaPlainFont = faNormal, aft_Normal = faNormal, afaCyveviaBrod11 = faNormal, afaCyveviaBrodtxt11 = faNormal,
+		afsAuditDefaultSize = faNormal, faBodyText = faNormal, fsFormRow = faNormal, afContent2 = faNormal, fonNormal = faNormal, NotBold = faNormal,
+		afaRegularDisa = faNormal, AuditS3 = faNormal, AuditS4 = faNormal,
+		afaBold = faNormalBold, Bold = faNormalBold, afsBold = faNormalBold, NormalBold = faNormalBold, afaBoldDisa = faNormalBold, afaBoldItalic = faNormalBold,
+		aaBoldItalicFont = faNormalBold, fonSums = faNormalBold, aft_ValueName = faNormalBold, afBoldHeading = faNormalBold,
+		aaItalicFont = faHelpText, afItalic = faHelpText, afaIndications = faHelpText,
+		afTitle1 = faLargeHeadline, fsFormHeader = faHeadline, afHeader4 = faSubHeadline, faSubHeading1 = faSubHeadline, faSubHeading2 = faSubHeadline,
+		fsFormSubHeader = faSubHeadline, afaHeaderDisa = faHeaderSmall
 	}
 	
 	#endregion

@@ -102,7 +102,7 @@ namespace AuditPrint
 		/// Module with print layout constants, font-style key conversion, millimetre-to-point
 		/// conversion and loading of label lists from the archive beside the program.
 		/// </summary>
-		public sealed class AuditPrint  // a module
+		public sealed partial class AuditPrint  // a module
 		{
    public const string cCommonFileName = "Common.txt";  // NO-TRANSLATION rm cCommonFileName
    public const byte cDistanceBetweenParagraphs = 23;

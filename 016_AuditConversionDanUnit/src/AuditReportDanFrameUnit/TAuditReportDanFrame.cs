@@ -98,6 +98,7 @@ namespace AuditReportDanFrameUnit {
 		internal double FScaleRatio;
 
 		public TAuditReportDanFrame(System.ComponentModel.Component AOwner) : base(AOwner) {
+			CreateControls();
 		}
 
 		/// <summary>

@@ -39,7 +39,7 @@ namespace AuditReportGeneratorUnit
 		/// Module class holding this unit's startup logic. It has only the static constructor and
 		/// the empty initializer.
 		/// </summary>
-		public sealed class AuditReportGeneratorUnit  // a module
+		public sealed partial class AuditReportGeneratorUnit  // a module
 		{
     /// <summary>
     /// Runs the listed modules in order, then InitializeReportGenerator. AuditFormMdUnit is

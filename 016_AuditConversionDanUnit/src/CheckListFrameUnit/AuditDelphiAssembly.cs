@@ -253,6 +253,8 @@ namespace GetStaffForSigningFormUnit {
     [Guid("AE76ABDF-75D5-4AB3-A9C7-35C0A276E068"), TUnitName("GetStaffForSigningFormUnit")]
     public interface ISignerList {
         void Add(TSigner Signer);
+        int Count { get; }
+        TSigner this[int I] { get; }
     }
 }
 

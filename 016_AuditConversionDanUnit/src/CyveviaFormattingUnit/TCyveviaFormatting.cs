@@ -35,6 +35,13 @@ namespace CyveviaFormattingUnit
 	[Elrevia.Delphi.TUnitName("CyveviaFormattingUnit")]
 	public static partial class TCyveviaFormatting
 	{
+		/// <summary>FormatNumberExt with the system's decimal separator: zero shown or left blank, thousands grouped or not.</summary>
+		public static string FormatNumber(double Value, bool ShowZero, int MinDecimals, int MaxDecimals, bool ShowThousand, bool NegativeInBrackets)
+		{
+			return FormatNumberExt(Value, true, ShowZero ? TShowZero.szShowZero : TShowZero.szBlank, TDecimalSeparator.dsDefault, MinDecimals, MaxDecimals,
+				ShowThousand ? TShowThousandOptions.stoThousands : TShowThousandOptions.stoNone, "", NegativeInBrackets);
+		}
+
 		/// <summary>
 		/// Value with MinDecimals..MaxDecimals decimals, the decimal separator (dsDefault: the system's), thousands grouped
 		/// (with '.' or ',', the other of the decimal separator, or a space), Suffix appended. A zero gives "" when the

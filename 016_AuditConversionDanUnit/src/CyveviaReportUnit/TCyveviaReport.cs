@@ -217,9 +217,13 @@ namespace CyveviaReportUnit
 
 		// ---- printing on the current row ----
 
-		public void TextPrint(string Text, double Position, string Font, TTabAlignment Alignment = TTabAlignment.taLeft, double MaxWidth = -1, CyveviaFrameUnit.TCyveviaFrame Frame = null)
+		/// <summary>A text on the current row; CountsAsAnything false: it does not count as printed for AnythingInFieldsEnd.</summary>
+		public void TextPrint(string Text, double Position, string Font, TTabAlignment Alignment = TTabAlignment.taLeft, double MaxWidth = -1, CyveviaFrameUnit.TCyveviaFrame Frame = null, bool CountsAsAnything = true)
 		{
+			int Depth = FAnythingInFields.Count;
+			bool Before = Depth > 0 && FAnythingInFields.Peek();
 			AddText(Text ?? "", Position, Font, Alignment, MaxWidth, TTextObjType.TextObjType_String, Text ?? "");
+			if (!CountsAsAnything && Depth > 0 && !Before) { FAnythingInFields.Pop(); FAnythingInFields.Push(false); }
 		}
 
 		/// <summary>A number, formatted by Format (or as is with two decimals when none).</summary>

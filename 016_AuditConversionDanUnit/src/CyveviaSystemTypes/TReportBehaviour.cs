@@ -9,6 +9,6 @@ namespace CyveviaSystemTypes
 		rbPrint = 1,
 		rbDisplayInModalDialog = 2,
 		// the translator's other spellings in the printouts:
-		apPreview = rbPreview, fsPreview = rbPreview, apPrinter = rbPrint, fsPrint = rbPrint,
+		apPreview = rbPreview, fsPreview = rbPreview, rrPreview = rbPreview, apPrinter = rbPrint, fsPrint = rbPrint, rrPrint = rbPrint,
 	}
 }

@@ -1,4 +1,4 @@
-// FrameTypesUnit (not in the tree): the borders of a row frame of the report engine. TAuditPrintout names them
+// FrameTypesUnit (not in the tree): the borders of a row frame of the report engine (TCellBorder: one border). TAuditPrintout names them
 // brLeft..brBottom; the other spellings the printouts use are aliases of them.
 using System;
 
@@ -14,4 +14,7 @@ namespace FrameTypesUnit
 		bsBottom = brBottom,
 		bsSides = brLeft | brRight
 	}
+
+	/// <summary>One border of a frame cell, by its bit's ordinal in TBorderSet (1 shl ord).</summary>
+	public enum TCellBorder : byte { LeftBorder, TopBorder, RightBorder, BotBorder }
 }

@@ -348,6 +348,8 @@ namespace GetStaffForSigningFormUnit
 		{
 			return this.FList.Count;
 		}
+		int ISignerList.Count => get_Count();
+		TSigner ISignerList.this[int I] => get_Signers(I);
 		public void Free()
 		{
 			TObjectHelper.Free(this);

@@ -20,6 +20,10 @@ namespace MemoTextSplitUnit
 		public int Count { get { return FItems.Count; } }
 		public TMemoLine get_Items(int Index) { return FItems[Index]; }
 		public TMemoLine this[int Index] { get { return FItems[Index]; } }
+		/// <summary>The lines (Items[i] as get_Items(i)).</summary>
+		public IList<TMemoLine> Items { get { return FItems; } }
+		/// <summary>No line holds text.</summary>
+		public bool IsEmpty() { return !FItems.Exists(L => L.JustGetText().Trim().Length > 0); }
 		public void Add(string Text) { FItems.Add(new TMemoLine(Text)); }
 		public void Free() { FItems.Clear(); }
 	}

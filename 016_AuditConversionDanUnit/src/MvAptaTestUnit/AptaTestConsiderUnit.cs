@@ -76,17 +76,17 @@ public partial class TMvEvalOfMaterialityAndRiskPlanningModel : TMvPlanningModel
 {
   /// <summary>
   /// Factory for the materiality and risk planning model. It has no GroupString override, so the
-  /// group comes from the PlanningModelFactory chain.
+  /// group comes from the PlanningKind chain.
   /// </summary>
   [ComVisible(false)] [CLSCompliant(false)]
-  public class MaterialityRiskPlanningFactory : PlanningModelFactory
+  public class MaterialityRiskPlanningFactory : PlanningKind
   {
     public static MaterialityRiskPlanningFactory Instance;
 
     public MaterialityRiskPlanningFactory() : base()
     {
       FInstanceTypeHandle = typeof(TMvEvalOfMaterialityAndRiskPlanningModel).TypeHandle;
-      FClassParent = PlanningModelFactory.Instance;
+      FClassParent = PlanningKind.Instance;
     }
 
     static MaterialityRiskPlanningFactory()

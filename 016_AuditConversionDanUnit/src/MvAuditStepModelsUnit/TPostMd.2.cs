@@ -853,7 +853,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //CountCombinedRisk
 		[Elrevia.Delphi.TMethod(4u)]
-		public static string InternalControlToStr(TPostMd.PostMdClassInfo Self, TInternalControl InternalControl, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static string InternalControlToStr(TPostMd.PostMdClassInfo Self, TInternalControl InternalControl, bool LanguageIndependentText = false)
 		{
 			string Result = default;
 			if (LanguageIndependentText)
@@ -895,7 +895,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //InternalControlToStr
 		[Elrevia.Delphi.TMethod(4u)]
-		public static TInternalControl StrToInternalControl(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static TInternalControl StrToInternalControl(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, bool LanguageIndependentText = false)
 		{
 			// Unmatched text yields icNoSystemReview.
 			TInternalControl Result = TInternalControl.icNoSystemReview;
@@ -945,7 +945,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //StrToInternalControl
 		[Elrevia.Delphi.TMethod(4u)]
-		public static string SubstantiveTestingToStr(TPostMd.PostMdClassInfo Self, TSubstantiveTesting SubstantiveTesting, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static string SubstantiveTestingToStr(TPostMd.PostMdClassInfo Self, TSubstantiveTesting SubstantiveTesting, bool LanguageIndependentText = false)
 		{
 			string Result = default;
 
@@ -985,7 +985,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //SubstantiveTestingToStr
 		[Elrevia.Delphi.TMethod(4u)]
-		public static TSubstantiveTesting StrToSubstantiveTesting(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static TSubstantiveTesting StrToSubstantiveTesting(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, bool LanguageIndependentText = false)
 		{
 			// Unknown text maps to stExtended, the same default the XML load uses for a missing
 			// element.
@@ -1043,7 +1043,7 @@ namespace MvAuditStepModelsUnit
 			}
 		} //IsMaterialityInUse
 		[Elrevia.Delphi.TMethod(4u)]
-		public static string MaterialityToStr(TPostMd.PostMdClassInfo Self, TMateriality Materiality, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static string MaterialityToStr(TPostMd.PostMdClassInfo Self, TMateriality Materiality, bool LanguageIndependentText = false)
 		{
 			string Result = default;
 			if (LanguageIndependentText)
@@ -1091,7 +1091,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //MaterialityToStr
 		[Elrevia.Delphi.TMethod(4u)]
-		public static TMateriality StrToMateriality(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static TMateriality StrToMateriality(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, bool LanguageIndependentText = false)
 		{
 			TMateriality Index;
 			TMateriality Result = TMateriality.mtBlank;
@@ -1157,7 +1157,7 @@ namespace MvAuditStepModelsUnit
 			}
 		} //IsInherentRiskInUse
 		[Elrevia.Delphi.TMethod(4u)]
-		public static string InherentRiskToStr(TPostMd.PostMdClassInfo Self, TInherentRisk Risk, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static string InherentRiskToStr(TPostMd.PostMdClassInfo Self, TInherentRisk Risk, bool LanguageIndependentText = false)
 		{
 			string Result = default;
 			if (LanguageIndependentText)
@@ -1203,7 +1203,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //InherentRiskToStr
 		[Elrevia.Delphi.TMethod(4u)]
-		public static TInherentRisk StrToInherentRisk(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static TInherentRisk StrToInherentRisk(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, bool LanguageIndependentText = false)
 		{
 			TInherentRisk Index;
 			TInherentRisk Result = TInherentRisk.irBlank;
@@ -1255,7 +1255,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //StrToInherentRisk
 		[Elrevia.Delphi.TMethod(4u)]
-		public static string ControlRiskToStr(TPostMd.PostMdClassInfo Self, TControlRisk Risk, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static string ControlRiskToStr(TPostMd.PostMdClassInfo Self, TControlRisk Risk, bool LanguageIndependentText = false)
 		{
 			string Result = default;
 			if (LanguageIndependentText)
@@ -1298,7 +1298,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //ControlRiskToStr
 		[Elrevia.Delphi.TMethod(4u)]
-		public static TControlRisk StrToControlRisk(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static TControlRisk StrToControlRisk(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, bool LanguageIndependentText = false)
 		{
 			TControlRisk Result = TControlRisk.crBlank;
 			if (LanguageIndependentText)
@@ -1334,7 +1334,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //StrToControlRisk
 		[Elrevia.Delphi.TMethod(4u)]
-		public static string CombinedRiskToStr(TPostMd.PostMdClassInfo Self, TCombinedRisk Risk, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static string CombinedRiskToStr(TPostMd.PostMdClassInfo Self, TCombinedRisk Risk, bool LanguageIndependentText = false)
 		{
 			string Result = default;
 			if (LanguageIndependentText)
@@ -1394,7 +1394,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //CombinedRiskToStr
 		[Elrevia.Delphi.TMethod(4u)]
-		public static TCombinedRisk StrToCombinedRisk(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static TCombinedRisk StrToCombinedRisk(TPostMd.PostMdClassInfo Self, [System.Runtime.InteropServices.In] string S, bool LanguageIndependentText = false)
 		{
 			TCombinedRisk Index;
 			TCombinedRisk Result = TCombinedRisk.cmrBlank;
@@ -1461,7 +1461,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //StrToCombinedRisk
 		[Elrevia.Delphi.TMethod(4u)]
-		public static string SelectionMainToStr(TPostMd.PostMdClassInfo Self, TSelectionMain Selection, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static string SelectionMainToStr(TPostMd.PostMdClassInfo Self, TSelectionMain Selection, bool LanguageIndependentText = false)
 		{
 			// The output is Danish whatever LanguageIndependentText says.
 			string Result = default;
@@ -1486,7 +1486,7 @@ namespace MvAuditStepModelsUnit
 			return Result;
 		} //SelectionMainToStr
 		[Elrevia.Delphi.TMethod(4u)]
-		public static string SelectionClientToStr(TPostMd.PostMdClassInfo Self, TSelectionClient Selection, [System.Runtime.InteropServices.DefaultParameterValue(false)] bool LanguageIndependentText)
+		public static string SelectionClientToStr(TPostMd.PostMdClassInfo Self, TSelectionClient Selection, bool LanguageIndependentText = false)
 		{
 			return "";
 		} //SelectionClientToStr

@@ -67,13 +67,8 @@ namespace MvAuditStepViewUnit
 			AnalyticRadioButton = NewRadioButton("Analytisk", 308);
 			TestRadioButton = NewRadioButton("Test", 408);
 			Label7 = new TLabel(this) { Caption = "Dækker", Left = 500, Top = 8, AutoSize = true };
-			FulFilledCheckListBox = new TCheckListBox(this) { Left = 500, Top = 24, Width = 220, Height = 120, DrawMode = DrawMode.OwnerDrawFixed };
-			FulFilledCheckListBox.DrawItem += (Sender, E) =>
-			{
-				if (E.Index < 0) return;
-				TOwnerDrawState State = (E.State & DrawItemState.Selected) != 0 ? TOwnerDrawState.odSelected : 0;
-				FulFilledCheckListBoxDrawItem(FulFilledCheckListBox, E.Index, new TRect(E.Bounds.Left, E.Bounds.Top, E.Bounds.Right, E.Bounds.Bottom), State);
-			};
+			// A WinForms check list box draws its own items (no owner draw): FulFilledCheckListBoxDrawItem is not needed.
+			FulFilledCheckListBox = new TCheckListBox(this) { Left = 500, Top = 24, Width = 220, Height = 120 };
 			FulFilledCheckListBox.OnClickCheck = FulFilledCheckListBoxClick;
 			Label9 = new TLabel(this) { Caption = "Forbundne poster", Left = 730, Top = 8, AutoSize = true };
 			PostConnectionsCheckListBox = new TCheckListBox(this) { Left = 730, Top = 24, Width = 220, Height = 120 };

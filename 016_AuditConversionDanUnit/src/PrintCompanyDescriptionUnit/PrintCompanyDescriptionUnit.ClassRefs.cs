@@ -26,4 +26,40 @@ namespace PrintCompanyDescriptionUnit
 			public CompanyDescriptionBaseFactory() { FInstanceTypeHandle = typeof(TPrintCompanyDescriptionBase).TypeHandle; FClassParent = AuditPrint.AuditMvPrintoutClassBase.Instance; }
 		}
 	}
+
+	public partial class TPrintKeyRatio
+	{
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public partial class KeyRatioPrintState : TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory
+		{
+			public static new readonly KeyRatioPrintState Instance = new KeyRatioPrintState();
+			public static readonly KeyRatioPrintState ckh = Instance;
+			public KeyRatioPrintState() { FInstanceTypeHandle = typeof(TPrintKeyRatio).TypeHandle; FClassParent = TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory.Instance; }
+			public override object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)
+			{
+				return new TPrintKeyRatio(ReportName, AppStorageUnit, MvFormItemMd, FormAddress);
+			}
+		}
+	}
+
+	public partial class TPrintUnderstandingTheClient
+	{
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public partial class UnderstandingClientPrintState : TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory
+		{
+			public static new readonly UnderstandingClientPrintState Instance = new UnderstandingClientPrintState();
+			public static readonly UnderstandingClientPrintState cki = Instance;
+			public UnderstandingClientPrintState() { FInstanceTypeHandle = typeof(TPrintUnderstandingTheClient).TypeHandle; FClassParent = TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory.Instance; }
+			public override object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)
+			{
+				return new TPrintUnderstandingTheClient(ReportName, AppStorageUnit, MvFormItemMd, FormAddress);
+			}
+		}
+	}
+
+	/// <summary>The frame of TPrintKeyRatio's nested routine CountFinancialYears: the report it reads.</summary>
+	internal struct DescriptionReportContext
+	{
+		public AuditPrint.TAuditMvPrintout Report;
+	}
 }

@@ -16,9 +16,9 @@ namespace AuditPrint
 
 	/// <summary>The class reference of TAuditMvPrintout: the parent of the page printouts' factories, which create their printout with CreatePrintout.</summary>
 	[System.CLSCompliant(false)]
-	public partial class AuditMvPrintoutClassBase : Elrevia.Delphi.ObjectClassRef
+	public partial class AuditMvPrintoutClassBase : TAuditPrintout.PrintOwner
 	{
-		public static readonly AuditMvPrintoutClassBase Instance = new AuditMvPrintoutClassBase { FInstanceTypeHandle = typeof(TAuditMvPrintout).TypeHandle };
+		public static readonly AuditMvPrintoutClassBase Instance = new AuditMvPrintoutClassBase { FInstanceTypeHandle = typeof(TAuditMvPrintout).TypeHandle, FClassParent = TAuditPrintout.PrintOwner.bnv };
 
 		/// <summary>A printout of the class this reference stands for (TAuditMvPrintout itself is abstract: its factories override this).</summary>
 		public virtual object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)

@@ -9,6 +9,10 @@ namespace PrintDocumentationGuideUnit
 		{
 			public static new readonly PrintContext Instance = new PrintContext();
 			public PrintContext() { FInstanceTypeHandle = typeof(TPrintDocumentationGuide).TypeHandle; FClassParent = AuditPrint.AuditMvPrintoutClassBase.Instance; }
+			public override object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)
+			{
+				return new TPrintDocumentationGuide(ReportName, AppStorageUnit, MvFormItemMd, FormAddress);
+			}
 		}
 	}
 }

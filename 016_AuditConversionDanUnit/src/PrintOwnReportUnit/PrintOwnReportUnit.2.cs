@@ -141,6 +141,8 @@ namespace PrintOwnReportUnit
         internal string FReportCaption;
         internal string FReportIndex;
         internal TOwnReportData FReportData;
+        // The header's row frame (the field was lost in translation); Header frees (clears) it after each header.
+        internal CyveviaRowFrameUnit.TCyveviaRowFrame Frame = new CyveviaRowFrameUnit.TCyveviaRowFrame();
         
         public TOwnReport(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, string ReportCaption, string ReportIndex, TOwnReportData ReportData) : base(((AuditStorageUnit.TAuditStorageUnit)AppStorageUnit).GetDataProvider(), ReportCaption, "", AppStorageUnit)
         {

@@ -61,7 +61,7 @@ namespace PrintOwnReportUnit
 		/// Module class that builds a custom report with one page for each ticked audit form found
 		/// by walking the navigation tree.
 		/// </summary>
-		public sealed class PrintOwnReportUnit  // a module
+		public sealed partial class PrintOwnReportUnit  // a module
 		{
     /// <summary>
     /// Runs the listed modules in order, then InitializePrintOwnReport. AuditFormMdUnit is in this

@@ -18,7 +18,7 @@ namespace PrintPlanningUnit
         {
             TStringList lStrings = null;
 
-            string lTmpStr0 = ((TStrMd)(Report.MM.GetModelWithAddress(BasicAddress + "/" + "descript"))).Value;
+            string lTmpStr0 = ((TStrMd)(Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "descript"))).Value;
 
             lStrings = new Elrevia.Vcl.TStringList();
             try

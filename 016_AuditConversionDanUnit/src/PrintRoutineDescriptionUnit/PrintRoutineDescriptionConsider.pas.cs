@@ -56,7 +56,7 @@ namespace PrintRoutineDescriptionUnit {
                             }
                             Report.TextPrint(ts, 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.NormalBold), ReportTypesUnit.TTabAlignment.LeftTab);
                             Report.NewRow(ReportTypesUnit.TRowSpacing.LessSpacing);
-                            Report.LongTextPrint(memoList.Memos[a], 0, (Report.GlueToRightMargin() - 0), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.Normal), ReportTypesUnit.TRowSpacing.LessSpacing, 0);
+                            Report.LongTextPrint(memoList.get_Memos(a), 0, (Report.GlueToRightMargin() - 0), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.Normal), ReportTypesUnit.TRowSpacing.LessSpacing, 0);
                             a = (a + 1);
                         }
                         while ((a != b));

@@ -296,7 +296,7 @@ namespace PrintRoutineDescriptionUnit
                                     }
                                     else
                                     {
-                                        State.Report.PrintEmptyLines();
+                                        State.Report.RePrintEmptyLines();
                                         State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, (TCyveviaRowFrame)null);
                                     }
                                 }
@@ -597,7 +597,7 @@ namespace PrintRoutineDescriptionUnit
                             }
                             else
                             {
-                                State.Report.PrintEmptyLines();
+                                State.Report.RePrintEmptyLines();
                             }
 
                             State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, (TCyveviaRowFrame)null);

@@ -31,7 +31,7 @@ namespace PrintRoutineDescriptionUnit
                     // Here the count is at least two, so this test always passes.
                     if (((TStrings)filename1).Count > 0)
                         Report.PrintCheckList(((TStrings)filename1)[0], MvFormItemMd);
-                    filename2 = ((MvModelUnit.TStrMd)Report.MM.GetModelWithAddress(BasicAddress + "/" + "descriptiontext-memo")).Value;
+                    filename2 = ((MvModelUnit.TStrMd)Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "descriptiontext-memo")).Value;
                     if (!string.IsNullOrEmpty(filename2))
                         Report.PrintMemo(((TStrings)filename1)[1], filename2);
                 }
@@ -63,13 +63,13 @@ namespace PrintRoutineDescriptionUnit
                             Report.NewRow((ReportTypesUnit.TRowSpacing)3, 6, null);
                         Report.TextPrint(str, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.NotBold), ReportTypesUnit.TTabAlignment.taNoTab);
                         Report.NewRow(ReportTypesUnit.TRowSpacing.rsNoOffset);
-                        Report.LongTextPrint(conclusionOfTestsAndObservations.get_Memos(num1), 0.0, (double)Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(0), ReportTypesUnit.TRowSpacing.rsNoOffset, 0);
+                        Report.LongTextPrint(conclusionOfTestsAndObservations.get_Memos(num1), 0.0, (double)Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), ReportTypesUnit.TRowSpacing.rsNoOffset, 0);
                         ++num1;
                     }
                     while (num1 != num3);
                 }
                 Report.NewRow((ReportTypesUnit.TRowSpacing)3, 14, null);
-                filename2 = ((MvModelUnit.TStrMd)Report.MM.GetModelWithAddress(BasicAddress + "/" + "conclusion-memo")).Value;
+                filename2 = ((MvModelUnit.TStrMd)Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "conclusion-memo")).Value;
                 // The final conclusion is printed only when heading line 3 exists and the memo
                 // holds text.
                 if (((TStrings)filename1).Count > 3 && !string.IsNullOrEmpty(filename2))

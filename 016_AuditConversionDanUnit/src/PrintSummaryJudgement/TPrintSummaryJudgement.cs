@@ -84,7 +84,7 @@ namespace PrintSummaryJudgement
                             // The loop bound already keeps TextRowIndex below MemoLines.Count, so
                             // this test always holds.
                             if (TextRowIndex < MemoLines.Count)
-                                fString = MemoLines.Items[TextRowIndex].JustGetText();
+                                fString = MemoLines[TextRowIndex].JustGetText();
                             Report.TextPrint(fString, 0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faBodyText), TTabAlignment.Left);
                             string iSuffix = "[" + SysUtils.IntToStr(RowIndex+1) + "]";
                             // The yes or no answer is printed at position 125 on the first wrapped

@@ -189,7 +189,7 @@ namespace PrintSummaryReviewUnit
                     {
                         // With no risks, empty lines are printed in place of the list. The 23-unit
                         // gap after the section is kept in both branches.
-                        Report.PrintEmptyLines();
+                        Report.RePrintEmptyLines();
                         Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 23, (CyveviaRowFrameUnit.TCyveviaRowFrame)null);
                     }
                 }
@@ -233,7 +233,7 @@ namespace PrintSummaryReviewUnit
                     }
                     else
                     {
-                        Report.PrintEmptyLines();
+                        Report.RePrintEmptyLines();
                         Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 23, (CyveviaRowFrameUnit.TCyveviaRowFrame)null);
                     }
                 }

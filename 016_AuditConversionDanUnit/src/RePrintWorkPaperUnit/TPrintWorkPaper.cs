@@ -202,7 +202,7 @@ namespace RePrintWorkPaperUnit
             int ColIndex;
             TFormatFloat FormatRec;
             TCyveviaRowFrame RowFrame;
-            TMd DataModel = AccountRowModelCollectUnit.TAccountRowModelCollect.CreateAccountGridModel(TAccountRowModelCollect.AccountRowModelClassRef.AccountGrid, Report.AppStorageUnit, (TPostAccountTypeSet)(1 << (int)aWorkPaperDoc.GetPostAccountType()), aWorkPaperDoc.Id);
+            TMd DataModel = (TMd)AccountRowModelCollectUnit.TAccountRowModelCollect.CreateAccountGridModel(TAccountRowModelCollect.AccountRowModelClassRef.AccountGrid, Report.AppStorageUnit, (TPostAccountTypeSet)(1 << (int)aWorkPaperDoc.GetPostAccountType()), aWorkPaperDoc.Id);
             try
             {
                 if (DataModel != null)
@@ -414,7 +414,7 @@ namespace RePrintWorkPaperUnit
             TColMd Goal;
             int idx, RowCount;
             TErrorOnPost ErrorOnPost;
-            DataModel = aWorkPaperDoc.CreateIntermediateGoalModel(Report.AppStorageUnit);
+            DataModel = (TMd)aWorkPaperDoc.CreateIntermediateGoalModel(Report.AppStorageUnit);
             try
             {
                 Goal = (TColMd)DataModel.GetModelWithAddress("intermediategoal");
@@ -587,7 +587,7 @@ namespace RePrintWorkPaperUnit
                             Report.NewRow(TRowSpacing.rsSpace2, 6);
                             // WhenListModel may be null. The step filter below checks for this
                             // before it indexes into the list.
-                            TMd WhenListModel = TMvUtil.GetModel(Report.AppStorageUnit, "/root/years[1]/", "audit-template/when-list");
+                            TMd WhenListModel = (TMd)TMvUtil.GetModel(Report.AppStorageUnit, "/root/years[1]/", "audit-template/when-list");
                             // Print work program column headings.
                             if (aStringList.Count > 38)
                             {

@@ -120,10 +120,10 @@ namespace ReportGeneratorManagerUnit
 			{
 				if (PageIndex < Report.PageColl.Count)
 				{
-					// The page's coordinates are mm from the paper's corner; the printer's graphics start at its printable area.
-					e.Graphics.PageUnit = GraphicsUnit.Millimeter;
+					// The page's coordinates are from the paper's corner; the printer's graphics start at its printable area.
+					e.Graphics.PageUnit = GraphicsUnit.Pixel;
 					if (!Document.PrintController.IsPreview)
-						e.Graphics.TranslateTransform(-e.PageSettings.HardMarginX * 0.254f, -e.PageSettings.HardMarginY * 0.254f);
+						e.Graphics.TranslateTransform(-e.PageSettings.HardMarginX * e.Graphics.DpiX / 100, -e.PageSettings.HardMarginY * e.Graphics.DpiY / 100);
 					DrawPage(e.Graphics, Report, Report.PageColl[PageIndex]);
 				}
 				PageIndex++;
@@ -132,23 +132,25 @@ namespace ReportGeneratorManagerUnit
 			return Document;
 		}
 
-		/// <summary>Draws a laid-out page on G (whose unit is mm, origin the paper's corner): frame cells, pictures, texts.</summary>
+		/// <summary>Draws a laid-out page on G (in pixels of its resolution, origin the paper's corner): frame cells, pictures, texts.</summary>
 		public static void DrawPage(Graphics G, TCyveviaReport Report, TPage Page)
 		{
+			G.PageUnit = GraphicsUnit.Pixel;
+			float Kx = G.DpiX / 25.4f, Ky = G.DpiY / 25.4f;
 			foreach (List<TRowObj> Rows in new[] { Page.Header, Page.Body, Page.Footer })
 				foreach (TRowObj Row in Rows)
 					foreach (TPrnObj O in Row.ColumnColl)
 					{
+						float X = (float)O.Left * Kx, Y = (float)O.Top * Ky, W = (float)O.Width * Kx, H = (float)O.Height * Ky;
 						TPrnFrameObj F = O as TPrnFrameObj;
 						if (F != null)
 						{
-							float X = (float)F.Left, Y = (float)F.Top, W = (float)F.Width, H = (float)F.Height;
 							if (F.GrayBackground > 0)
 							{
 								int Level = 255 - 255 * Math.Min(F.GrayBackground, 100) / 100;
 								using (SolidBrush B = new SolidBrush(Color.FromArgb(Level, Level, Level))) G.FillRectangle(B, X, Y, W, H);
 							}
-							using (Pen P = new Pen(Color.Black, 0.2f))
+							using (Pen P = new Pen(Color.Black, Math.Max(1, 0.2f * Kx)))
 							{
 								if ((F.Borders & TBorderSet.brLeft) != 0) G.DrawLine(P, X, Y, X, Y + H);
 								if ((F.Borders & TBorderSet.brTop) != 0) G.DrawLine(P, X, Y, X + W, Y);
@@ -158,15 +160,16 @@ namespace ReportGeneratorManagerUnit
 						}
 						TPrnPictureObj Pic = O as TPrnPictureObj;
 						if (Pic != null && Pic.Picture != null)
-							G.DrawImage(Pic.Picture, (float)Pic.Left, (float)Pic.Top, (float)Pic.Width, (float)Pic.Height);
+							G.DrawImage(Pic.Picture, X, Y, W, H);
 						TPrnTextObj T = O as TPrnTextObj;
 						if (T != null && T.Text.Length > 0)
 						{
 							ReportCommonUnit.TFontItem Item = Report.GetFont(T.Font);
 							int C = (int)Item.Color;
-							using (Font Fnt = TCyveviaReport.MakeFont(Item))
+							using (Font Pt = TCyveviaReport.MakeFont(Item))
+							using (Font Fnt = new Font(Pt.FontFamily, Pt.SizeInPoints * G.DpiY / 72, Pt.Style, GraphicsUnit.Pixel))
 							using (SolidBrush B = new SolidBrush(C < 0 ? Color.Black : Color.FromArgb(C & 0xFF, (C >> 8) & 0xFF, (C >> 16) & 0xFF)))
-								G.DrawString(T.Text, Fnt, B, (float)T.Left, (float)T.Top, StringFormat.GenericTypographic);
+								G.DrawString(T.Text, Fnt, B, X, Y, StringFormat.GenericTypographic);
 						}
 					}
 		}

@@ -10,7 +10,12 @@ namespace ReportTypesUnit
 	{
 		rsSingle, rsNormal, rsOneAndHalf, rsLarge, rsCustom, rsOneAndThreeQuarters,
 		fsSingleLine = rsSingle, rsOne = rsSingle, rsZero = rsSingle, rsStandard = rsNormal, rsNormalLine = rsNormal,
-		rsAfter1and3QuartersLine = rsOneAndThreeQuarters
+		rsAfter1and3QuartersLine = rsOneAndThreeQuarters,
+		rsNoExtraSpace = rsSingle, rswNoSpace = rsSingle, RS0 = rsSingle, rsSpacingNone = rsSingle, rsNoOffset = rsSingle, rsEmpty = rsSingle, rsThin = rsSingle,
+		rs_Normal = rsSingle, rsDefault = rsSingle, SingleSpace = rsSingle, rswSingleSpace = rsSingle, LessSpacing = rsSingle,
+		Normal = rsNormal, rsSpacingNormal = rsNormal, rsw15Space = rsOneAndHalf, MoreSpacing = rsOneAndHalf,
+		rsSpace2 = rsLarge, rsDouble = rsLarge, DoubleSpace = rsLarge, rsTwo = rsLarge, RowSpacingLarge = rsLarge, rsThick = rsLarge, rs_LargerPlus = rsLarge,
+		Custom = rsCustom, RSmm = rsCustom, rsXsf = rsCustom, rxSpace6 = rsCustom
 	}
 
 	public enum TTabAlignment : byte
@@ -20,7 +25,7 @@ namespace ReportTypesUnit
 		taLeftJustify = taLeft, ta_leftjust = taLeft, LeftTab = taLeft,
 		Right = taRight, taRightJustify = taRight, taRightAlignment = taRight, taRightAligned = taRight, RightAligned = taRight,
 		RightAlign = taRight, ta_Right = taRight, ta_rightjust = taRight,
-		Center = taCenter
+		Center = taCenter, taAbsLeft = taLeft, AuditTabInCol = taLeft, taNoTab = taLeft, taNone = taLeft
 	}
 
 	/// <summary>The engine's fonts (AuditPrint.CnvFontAlias gives their style names H0, H1, H2, BL... FM: B bold, I italic, N normal,
@@ -31,7 +36,7 @@ namespace ReportTypesUnit
 		faItalicLargeLikeNormal, faItalicMediumLikeNormal, faItalicSmallLikeNormal, faNormalLarge, faNormalMedium,
 		faNormalSmall, faFootNoteLarge, faFootNoteMedium,
 		faNormal = faNormalMedium, faNormalBold = faBigMediumLikeNormal, faSmall = faNormalSmall, faLarge = faNormalLarge, faLable2 = faNormalSmall,
-		faHeader2 = faHeadline1, faHeader3 = faHeadline2
+		faHeader2 = faHeadline1, faHeader3 = faHeadline2, faItalicFont = faItalicMediumLikeNormal
 	}
 
 	/// <summary>What an attachment of a printout is: a file, a link to a file, or a web address.</summary>

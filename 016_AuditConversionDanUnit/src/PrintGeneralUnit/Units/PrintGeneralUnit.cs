@@ -1,7 +1,9 @@
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Classes;
+using CyveviaRowFrameUnit;
 using CyveviaRowFrameUnit.Units;
+using FrameTypesUnit;
 using FrameTypesUnit.Units;
 using AuditConstUnit.Units;
 using AuditStrings.Units;

@@ -65,7 +65,7 @@ namespace Elrevia.Vcl
 
 		/// <summary>TFrame's class reference (016's frame factories derive from it); Create makes the frame.</summary>
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class FrameClassRef : Elrevia.Delphi.ClassReference
+		public partial class FrameClassRef : __nfdc455896f880c51fe8dffc6
 		{
 			public static FrameClassRef Instance = new FrameClassRef();
 			public FrameClassRef() { FInstanceTypeHandle = typeof(TFrame).TypeHandle; }

@@ -1,0 +1,34 @@
+// MvRoutineDescriptionConsiderFrameUnit.TMvRoutineDescriptionConsiderFrame (not in the tree, nor its form file; its class
+// reference stands in MvAptaTestUnit/AptaTestConsiderUnit.cs): the view of the "consider" routine description page, with
+// the members of IAuditViewGui. Its controls are not in the tree.
+using AuditFormMdUnit;
+using BaseAppStorageUnit;
+using Elrevia.Vcl;
+
+namespace MvRoutineDescriptionConsiderFrameUnit
+{
+	public partial class TMvRoutineDescriptionConsiderFrame
+	{
+		internal TBaseAppStorageUnit FAppStorageUnit;
+		internal MvRoutineDescriptionUnit.TMvRoutineDescriptionConsiderModel FFormData;
+
+		public TMvRoutineDescriptionConsiderFrame(System.ComponentModel.Component AOwner) : base(AOwner) { }
+
+		public void InitGui(TWinControl ParentGui, TBaseAppStorageUnit AppStorageUnit, TAuditFormMd AuditFormMd)
+		{
+			FAppStorageUnit = AppStorageUnit;
+			FFormData = (MvRoutineDescriptionUnit.TMvRoutineDescriptionConsiderModel)AuditFormMd;
+		}
+
+		public void DoneGui() { }
+
+		/// <summary>The country's help id for the page when it has one, else the frame's own.</summary>
+		public string GetHelpId()
+		{
+			string Result;
+			if (((AuditStorageUnit.TAuditStorageUnit)FAppStorageUnit).CountrySpecific.GetFormHelpId(FFormData, GetType().Name, 0, out Result))
+				return Result;
+			return global::AuditStrings.Units.AuditStrings.cRoutineDescriptionConsiderFrame_HelpId;
+		}
+	}
+}

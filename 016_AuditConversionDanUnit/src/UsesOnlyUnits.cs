@@ -387,3 +387,11 @@ namespace StructuredInfoUnit { }
 namespace TBusinessRulesUnit { }
 namespace AccountsManager { }
 namespace MicrosoftForeignLibraries.Implementations { }
+namespace StepMetaDataDocumentHandlerTypesUnit { }
+namespace TaQueryUnit { }
+namespace Elrevia.Vcl.Samples.Grids { }
+namespace Elrevia.Vcl.Forms { }
+namespace Elrevia.Vcl.ExtCtrls { }
+namespace Elrevia.VclX.Units { }
+namespace MvControlsUnit.Units { }
+namespace CheckListFrameUnit.Units { }

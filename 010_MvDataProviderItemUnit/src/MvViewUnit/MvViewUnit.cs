@@ -83,11 +83,8 @@ namespace MvViewUnit
 
 		string IObserver.GetObserverName() { return "- [" + TObjectHelper.ClassName(this) + " " + FBaseAddress + "]"; }
 
-		/// <summary>Every control shows its model again and OnUpdated is called.</summary>
-		public void CallUpdatedForAllAddresses()
-		{
-			((IObserver)this).Changed(new TObserverMessage(TObserverEvent.mvUpdate, new TAddress(FullAddress("")), ""));
-		}
+		/// <summary>OnUpdated is called for a change at any address of the manager (this view calls it for every change).</summary>
+		public bool CallUpdatedForAllAddresses;
 
 		protected override void Dispose(bool disposing)
 		{

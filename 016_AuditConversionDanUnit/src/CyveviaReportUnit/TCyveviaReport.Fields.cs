@@ -17,7 +17,7 @@ namespace CyveviaReportUnit
 					if (Item.Value is NaAddressHandlerUnit.TNaAddr)
 						Value = ((NaAddressHandlerUnit.TNaAddr)Item.Value).ValueAsString(null, null, Address) ?? "";
 			AddText(Value, Position, Font, Alignment, MaxWidth, TTextObjType.TextObjType_String, Value);
-			if (EmptyIsAnything && FAnythingInFields.Count > 0) { FAnythingInFields.Pop(); FAnythingInFields.Push(true); }
+			if (EmptyIsAnything) MarkAnything();
 		}
 	}
 }

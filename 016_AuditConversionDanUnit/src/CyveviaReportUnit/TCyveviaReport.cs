@@ -211,7 +211,7 @@ namespace CyveviaReportUnit
 		public bool AnythingInFieldsEnd()
 		{
 			bool Result = FAnythingInFields.Count > 0 && FAnythingInFields.Pop();
-			if (Result && FAnythingInFields.Count > 0) { FAnythingInFields.Pop(); FAnythingInFields.Push(true); }
+			if (Result) MarkAnything();
 			return Result;
 		}
 
@@ -220,10 +220,7 @@ namespace CyveviaReportUnit
 		/// <summary>A text on the current row; CountsAsAnything false: it does not count as printed for AnythingInFieldsEnd.</summary>
 		public void TextPrint(string Text, double Position, string Font, TTabAlignment Alignment = TTabAlignment.taLeft, double MaxWidth = -1, CyveviaFrameUnit.TCyveviaFrame Frame = null, bool CountsAsAnything = true)
 		{
-			int Depth = FAnythingInFields.Count;
-			bool Before = Depth > 0 && FAnythingInFields.Peek();
-			AddText(Text ?? "", Position, Font, Alignment, MaxWidth, TTextObjType.TextObjType_String, Text ?? "");
-			if (!CountsAsAnything && Depth > 0 && !Before) { FAnythingInFields.Pop(); FAnythingInFields.Push(false); }
+			AddText(Text ?? "", Position, Font, Alignment, MaxWidth, TTextObjType.TextObjType_String, Text ?? "", CountsAsAnything);
 		}
 
 		/// <summary>A number, formatted by Format (or as is with two decimals when none).</summary>
@@ -355,7 +352,13 @@ namespace CyveviaReportUnit
 
 		// ---- internals ----
 
-		internal TPrnTextObj AddText(string Text, double Position, string Font, TTabAlignment Alignment, double MaxWidth, TTextObjType Kind, string Unformatted)
+		/// <summary>The innermost AnythingInFields block has had something printed.</summary>
+		internal void MarkAnything()
+		{
+			if (FAnythingInFields.Count > 0 && !FAnythingInFields.Peek()) { FAnythingInFields.Pop(); FAnythingInFields.Push(true); }
+		}
+
+		internal TPrnTextObj AddText(string Text, double Position, string Font, TTabAlignment Alignment, double MaxWidth, TTextObjType Kind, string Unformatted, bool CountsAsAnything = true)
 		{
 			TFontItem F = GetFont(Font);
 			if (MaxWidth > 0 && TextWidth(Text, F) > MaxWidth)
@@ -365,7 +368,7 @@ namespace CyveviaReportUnit
 				Text = Text.Substring(0, n);
 			}
 			TPrnTextObj T = new TPrnTextObj { Text = Text, Font = Font ?? "", TabAlignment = Alignment, Position = Position, FTextObjType = Kind, FUnformatedValueStr = Unformatted };
-			if (Text.Trim().Length > 0 && FAnythingInFields.Count > 0 && !FAnythingInFields.Peek()) { FAnythingInFields.Pop(); FAnythingInFields.Push(true); }
+			if (CountsAsAnything && Text.Trim().Length > 0) MarkAnything();
 			PlaceText(T, Position, 0);
 			FRowItems.Add(T);
 			FLastFont = Font ?? "";

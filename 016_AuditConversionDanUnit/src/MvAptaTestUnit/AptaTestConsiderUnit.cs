@@ -126,14 +126,14 @@ public partial class TReportToWp : TItemMd
   /// Factory for report items that link a report to a working paper.
   /// </summary>
   [CLSCompliant(false)] [ComVisible(false)]
-  public class ReportToWpFactory : ReportItemFactory
+  public class ReportToWpFactory : ItemMdClassRef
   {
     public static ReportToWpFactory Instance;
 
     public ReportToWpFactory() : base()
     {
       FInstanceTypeHandle = typeof(TReportToWp).TypeHandle;
-      FClassParent = ReportItemFactory.Instance;
+      FClassParent = ItemMdClassRef.Instance;
     }
 
     static ReportToWpFactory()
@@ -153,7 +153,7 @@ public partial class TReportToWp : TItemMd
     /// Reloading uses the saved element, while creating uses a report id; the two paths use
     /// different constructors.
     /// </summary>
-    public override object LoadReport(IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(default(MvModelUnit.TMd.LoadMode))] MvModelUnit.TMd.LoadMode a)
+    public override object CreateFromXml(IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(default(MvModelUnit.ModelNode.OptionalModelFlag))] MvModelUnit.ModelNode.OptionalModelFlag a)
     {
       return new TReportToWp(ModelElement, FileVersion, a);
     }

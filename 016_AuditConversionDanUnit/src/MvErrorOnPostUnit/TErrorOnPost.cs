@@ -1,7 +1,8 @@
 // Unit MvErrorOnPostUnit (not in the tree): the error notation of a post, the errors found on it in the audit: the grid
-// "realized-error-model-endless" (corrected, deviation, classification error, sample size, population; the columns
-// TMvWorkPaperModel.GetErrorSum and TMvErrorNotationForm read) and the estimated deviation error
-// ("estimated-dev-error"). There is one per post (its id is the post's id) in the year's group "errornotation".
+// "realized-error-model-endless" (the error's text, corrected, deviation, classification error, sample size,
+// population; the columns TMvWorkPaperModel.GetErrorSum and TMvErrorNotationForm read), the estimated deviation error
+// ("estimated-dev-error") and the totals TMvErrorNotationForm writes ("total-dev-error", "total-class-error").
+// There is one per post (its id is the post's id) in the year's group "errornotation".
 // A TErrorOnPost holds the sums of one notation's deviation and classification errors (SumDevError, SumClassError) in
 // a model tree of its own, shown through ErrorView (the work paper's read-only edits, the work paper printout).
 using Elrevia.Delphi;
@@ -70,6 +71,7 @@ namespace MvErrorOnPostUnit
 			{
 				Result = MvUtilsUnit.TMvUtil.AddModel(AppStorageUnit, Group, new TMd(PostId));
 				TGridMd Grid = new TGridMd(RealizedErrorsId);
+				Grid.AddModel(new TColMd("confirmederror-stredit", new TStrMd("", "")), true);
 				Grid.AddModel(new TColMd("corrected-checkbox", new TBoolMd("", false, true)), true);
 				Grid.AddModel(new TColMd("deviation-intedit", new TIntMd("", 0)), true);
 				Grid.AddModel(new TColMd("class-intedit", new TIntMd("", 0)), true);
@@ -77,6 +79,8 @@ namespace MvErrorOnPostUnit
 				Grid.AddModel(new TColMd("population-intedit", new TIntMd("", 0)), true);
 				Result.AddModel(Grid, true);
 				Result.AddModel(new TFloatMd("estimated-dev-error", 0.0), true);
+				Result.AddModel(new TFloatMd("total-dev-error", 0.0), true);
+				Result.AddModel(new TFloatMd("total-class-error", 0.0), true);
 			}
 			return Result;
 		}

@@ -246,6 +246,8 @@ namespace MvRoutineDescriptionUnit {
     [GuidAttribute("523AFA12-D20F-4FA8-81A8-61AC95EA821C")]
     public interface IApplicationProcessList {
         void UpdateApplicationConnections();
+        MvModelUnit.TGridMd Grid { get; }
+        MvModelUnit.TModelManager ModelManager { get; }
     }
 }
 namespace MvSummaryReviewUnit {

@@ -257,7 +257,8 @@ namespace MvWorkPaperViewUnit
       WorkProgramListBox.Click += (S, E) => WorkProgramListBoxClick(WorkProgramListBox);
       WorkProgramListBox.DoubleClick += (S, E) => WorkProgramListBoxDblClick(WorkProgramListBox);
 
-      WorkProgramPageControl = Put(new TPageControl(this), TabSheet1_Panel, DockStyle.Fill, 0);
+      // Fixed height: GetTabSheet1_Height adds it to the risks and the step list to size TabSheet1_Panel.
+      WorkProgramPageControl = Put(new TPageControl(this), TabSheet1_Panel, DockStyle.Top, 250);
       TabSheet5 = new TTabSheet(this) { Caption = "Notering" };
       TabSheet6 = new TTabSheet(this) { Caption = "Tidligere år" };
       TabSheet3 = new TTabSheet(this) { Caption = "Rutinebeskrivelse" };
@@ -346,7 +347,7 @@ namespace MvWorkPaperViewUnit
       IG_FulfillmentStrMvComboBox = new TStrMvComboBox(this) { Address = "fulfillment", Visible = false };
       IG_FulfillmentStrMvComboBox.Items.Add("");
       IG_FulfillmentStrMvComboBox.Items.Add("Ja");
-      IG_FulfillmentStrMvComboBox.SelectedIndexChanged += (S, E) => IG_FulfillmentStrMvComboBoxChange(IG_FulfillmentStrMvComboBox);
+      IG_FulfillmentStrMvComboBox.SelectionChangeCommitted += (S, E) => IG_FulfillmentStrMvComboBoxChange(IG_FulfillmentStrMvComboBox);
       IG_Date_DateMvEdit = new TDateMvEdit(this) { Address = "date", Visible = false };
       IG_Sign_StrMvEdit = new TStrMvEdit(this) { Address = "sign", Visible = false };
       IG_Reference_StrMvEdit = new TStrMvEdit(this) { Address = "ref", Visible = false };

@@ -141,11 +141,11 @@ namespace PrintCompanyDescriptionUnit
                                 if (am.GetValue(KeyRatioGrid, ICnt, JCnt).Value != 0)
                                 {
                                     Report.NumberPrint(
-                                        Myccn: am.GetValue(KeyRatioGrid, ICnt, JCnt).Value,
-                                        Sx: RF.get_Cells(JCnt + 1).EndPosition - 2,
-                                        FontAlias: AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afNormal),
-                                        FormatAlignment: TTabAlignment.Right,
-                                        FormatField: FormatField);
+                                        am.GetValue(KeyRatioGrid, ICnt, JCnt).Value,
+                                        RF.get_Cells(JCnt + 1).EndPosition - 2,
+                                        AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afNormal),
+                                        TTabAlignment.Right,
+                                        FormatField);
                                 }
                             }
 

@@ -114,8 +114,8 @@ namespace PrintMvAptaTestUnit {
             // that still has one. The loop runs at least once, so a heading row is emitted even
             // when every caption is empty.
             int I_5 = 0;
+            bool TMP0;
             do {
-                bool TMP0;
                 if (StrLines.Count > I_5) {
                     _params.Report.TextPrint(StrLines.get_Items(I_5).JustGetText(), 0.0D, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.AuditS4), TTabAlignment.AuditTabInCol);
                 }
@@ -288,8 +288,8 @@ namespace PrintMvAptaTestUnit {
             // The same tallest-column row loop as the headings. The value positions here must stay
             // aligned with PrintColumnHeaders.
             int I = 0;
+            bool TMP1;
             do {
-                bool TMP1;
                 if (BaseStrLines.Count > I) {
                     _params.Report.TextPrint(BaseStrLines.get_Items(I).JustGetText(), 0.0D, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.AuditS3), TTabAlignment.AuditTabInCol);
                 }

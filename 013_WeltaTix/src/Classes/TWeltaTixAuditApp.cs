@@ -1,0 +1,55 @@
+// WeltaTix.Classes.TWeltaTixAuditApp (not in the tree): the shell's concrete audit application that App starts, with
+// what the core leaves to its host. A word-processor document is compiled again when it is made from a template and
+// not marked otherwise; saving a client template goes on (the template-clear options dialog is not in the tree);
+// queued messages are shown by the core's message box; each audit file gets a user-control handler. The shell's
+// qualified-opinion dialog is not in the tree: QualifiedOpininionDialog says so and shows nothing.
+using System.Collections.Generic;
+using AuditAppUnit;
+using AuditStorageUnit;
+using CYVEVIAMessagesUnit;
+using MvNavigationTreeUnit;
+using WordProcessorModelUnit;
+
+namespace WeltaTix.Classes
+{
+	public class TWeltaTixAuditApp : TAuditApp
+	{
+		protected internal override bool CheckCompilationNeeded(TWordProcessorModel WordProcessorModel)
+		{
+			return !WordProcessorModel.DoNotCompile && AuditWpRoutinesUnit.TWpRoutines.IsWpConnectedToTemplate(WordProcessorModel);
+		}
+
+		public override bool GetTemplateClearOptions(TAuditStorageUnit StorageUnit)
+		{
+			return true;
+		}
+
+		public override void EnqueueMessage(TErrMsgKind Kind, int ErrCode, string Msg)
+		{
+			TMEPMessages.ErrMsg(Kind, ErrCode, Msg, "", "");
+		}
+
+		public override void UserControlHandlerFactory(TAuditStorageUnit StorageUnit)
+		{
+			StorageUnit.UserControlHandler = new TUserControlHandler();
+		}
+
+		public override bool QualifiedOpininionDialog()
+		{
+			TMEPMessages.ErrMsg(TErrMsgKind.emInformation, 0, "Dialogen for modificeret konklusion findes ikke i denne udgave.", "", "");
+			return false;
+		}
+
+		/// <summary>The user controls of an audit file: no signing users are known here, so nothing is locked for the
+		/// user, status may be set on every node, and no signing password is valid.</summary>
+		class TUserControlHandler : IUserControlHandler
+		{
+			public bool Lock(TItemMd Item) { return false; }
+			public bool LockAccountManipulation() { return false; }
+			public void ActivationChanged() { }
+			public bool ValidatePassword(string Signature) { return false; }
+			public bool UserIsAllowedToSetStatusOnNodes(string User, List<TItemMd> ItemMds) { return true; }
+			public void ShowNotAllowedToSetStatusOnSharedFile() { }
+		}
+	}
+}

@@ -1,0 +1,30 @@
+// Unit AptaSelectionQueryReportUnit (not in the tree): the report of a TA selection query, made by running the query over
+// the file's ledger (the work paper's run / preview of a query). The TA query engine is not in the tree, so
+// GenerateReport refuses.
+using System;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+
+namespace AptaSelectionQueryReportUnit
+{
+	[TUnitName("AptaSelectionQueryReportUnit")]
+	public partial class TAptaSelectionQueryReport
+	{
+		/// <summary>The class reference (the Self of GenerateReport).</summary>
+		[CLSCompliant(false)]
+		[ComVisible(false)]
+		public partial class __nbfd3a66c4931cb689aa6e227 : ClassReference
+		{
+			public static __nbfd3a66c4931cb689aa6e227 __nb235c1e93c71e7796b98d39c = new __nbfd3a66c4931cb689aa6e227();
+			public __nbfd3a66c4931cb689aa6e227() { FInstanceTypeHandle = typeof(TAptaSelectionQueryReport).TypeHandle; }
+		}
+
+		/// <summary>Runs Query over the data TaNotifyApp gives and makes its report (ReportToRender, ReportGUID); true when made.</summary>
+		[TMethod(4)]
+		public static bool GenerateReport(__nbfd3a66c4931cb689aa6e227 Self, TaStatementUnit.ITaNotifyApp TaNotifyApp, AptaSelectionTypesUnit.TAptaSelectionQuery Query,
+			TaStatementUnit.TTaStatementExecuteOptions Options, ref ReportTypesUnit.IRendableReportData ReportToRender, ref string ReportGUID)
+		{
+			throw new NotSupportedException("The selection query can not be run: the TA query engine is not in this program.");
+		}
+	}
+}

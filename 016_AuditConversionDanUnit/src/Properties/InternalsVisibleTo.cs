@@ -1,0 +1,3 @@
+// The shell (013) starts the audit application through members the translation made internal (InitParams,
+// CheckForNetWorkUsers, ConnectTiger, ...), and implements its internal abstract CheckCompilationNeeded.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("013_WeltaTix")]

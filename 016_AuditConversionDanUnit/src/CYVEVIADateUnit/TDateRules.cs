@@ -13,6 +13,9 @@ namespace CYVEVIADateUnit
 		const byte cMainRule = 2;
 		static TDateRules FInstance;
 
+		/// <summary>The rule numbers under their names: the progressive date (yyyy-mm-dd) is the main rule.</summary>
+		public static class DateType { public const byte dtDateProgressive = cMainRule; }
+
 		public static TDateRules GetInstance()
 		{
 			if (FInstance == null) FInstance = new TDateRules();

@@ -1133,7 +1133,9 @@ namespace MvModelUnit
 					catch (ReflectionTypeLoadException E) { Types = E.Types; }
 					foreach (Type T in Types)
 					{
-						if (T == null || T.IsAbstract || !typeof(ModelNode).IsAssignableFrom(T) || FModels.ContainsKey(T.Name)) continue;
+						// a type whose base cannot be loaded here (a WPF class under Mono) is no model class either
+						try { if (T == null || T.IsAbstract || !typeof(ModelNode).IsAssignableFrom(T) || FModels.ContainsKey(T.Name)) continue; }
+						catch (TypeLoadException) { continue; }
 						FModels[T.Name] = new TypeRef(T);
 					}
 				}

@@ -13,23 +13,9 @@ namespace WeltaTix
     protected override void OnStartup(StartupEventArgs e)
     {
       base.OnStartup(e);
-      auditApp = new WeltaTix.Classes.TWeltaTixAuditApp();
-      AuditAppUnit.Units.AuditAppUnit.AuditApp = auditApp;
-      auditApp.InitParams();
-      if (!auditApp.CheckForNetWorkUsers(TMEPGlobal.GetInstance().ApplicationId, false))
-      {
+      auditApp = WeltaTix.Classes.TWeltaTixAuditApp.Start(e.Args);
+      if (auditApp == null)
         Shutdown();
-        return;
-      }
-      auditApp.CreateLockDirFileAndRemoveOldDirs();
-      tiTigerConnectionUnit.Units.tiTigerConnectionUnit.Tiger = auditApp.CreateTigerConnection();
-      auditApp.ConnectTiger();
-      auditApp.RegisterNeededClasses();
-      AuditAppUnit.Units.AuditAppUnit.NewMainForm = auditApp.InitMainForm();
-      if (e.Args.Length > 0)
-        auditApp.ReadAll(e.Args[0]);
-      else
-        auditApp.NewAppDocument();
     }
 
     protected override void OnExit(ExitEventArgs e)

@@ -14,6 +14,27 @@ namespace WeltaTix.Classes
 {
 	public class TWeltaTixAuditApp : TAuditApp
 	{
+		/// <summary>Creates the audit application and runs its start-up in the order the core expects (App.OnStartup);
+		/// opens the file named first in Args, else a new document. Null when another user has the program open.</summary>
+		public static TAuditApp Start(string[] Args)
+		{
+			TAuditApp App = new TWeltaTixAuditApp();
+			AuditAppUnit.Units.AuditAppUnit.AuditApp = App;
+			App.InitParams();
+			if (!App.CheckForNetWorkUsers(CyveviaSystemTypes.TMEPGlobal.GetInstance().ApplicationId, false))
+				return null;
+			App.CreateLockDirFileAndRemoveOldDirs();
+			tiTigerConnectionUnit.Units.tiTigerConnectionUnit.Tiger = App.CreateTigerConnection();
+			App.ConnectTiger();
+			App.RegisterNeededClasses();
+			AuditAppUnit.Units.AuditAppUnit.NewMainForm = App.InitMainForm();
+			if (Args.Length > 0)
+				App.ReadAll(Args[0]);
+			else
+				App.NewAppDocument();
+			return App;
+		}
+
 		protected internal override bool CheckCompilationNeeded(TWordProcessorModel WordProcessorModel)
 		{
 			return !WordProcessorModel.DoNotCompile && AuditWpRoutinesUnit.TWpRoutines.IsWpConnectedToTemplate(WordProcessorModel);

@@ -39,7 +39,7 @@ namespace CyveviaSystemTypes
 		private static TMEPGlobal FInstance;
 
 		public string ProgramPath = AppDomain.CurrentDomain.BaseDirectory;
-		public string StartPath = Directory.GetCurrentDirectory();
+		public string StartPath = Directory.GetCurrentDirectory().TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 		public string UserName = Environment.UserName;
 		public int LocaleId = CultureInfo.CurrentCulture.LCID;
 		public TMEPApplicationId ApplicationId = new TMEPApplicationId("");

@@ -1123,7 +1123,7 @@ namespace MvModelUnit
 			lock (FModels)
 			{
 				ModelNode.ModelClassRef R;
-				if (FModels.TryGetValue(ClassName ?? "", out R)) return R;
+				if (FModels.TryGetValue(ClassName ?? "", out R) && !(R is TypeRef)) return R;
 				foreach (Assembly A in AppDomain.CurrentDomain.GetAssemblies())
 				{
 					if (A.IsDynamic || FScanned.Contains(A)) continue;

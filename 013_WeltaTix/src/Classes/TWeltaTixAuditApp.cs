@@ -15,11 +15,17 @@ namespace WeltaTix.Classes
 	public class TWeltaTixAuditApp : TAuditApp
 	{
 		/// <summary>Creates the audit application and runs its start-up in the order the core expects (App.OnStartup);
-		/// opens the file named first in Args, else a new document. Null when another user has the program open.</summary>
+		/// opens the file InitParams takes from the command line (Args: /D<file> or a first argument that is a file), else a new document. Null when another user has the program open.</summary>
 		public static TAuditApp Start(string[] Args)
 		{
+			// what the program file made before the application ran: the bureau import's data module and the
+			// questions' update dialog
+			TransferToKlientDataModuleUnit.Units.TransferToKlientDataModuleUnit.TransferToKlientDataModule = new TransferToKlientDataModuleUnit.TTransferToKlientDataModule(null);
+			UpdateAllegationsUnit.TUpdateAllegations.SetInterface(new UpdateAllegationsUnit.TUpdateAllegationsForm(null));
+			LogNetUnit.TLog.Init(Log.Instance);
 			TAuditApp App = new TWeltaTixAuditApp();
 			AuditAppUnit.Units.AuditAppUnit.AuditApp = App;
+			CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo = App.CreateCustomerInfo();
 			App.InitParams();
 			if (!App.CheckForNetWorkUsers(CyveviaSystemTypes.TMEPGlobal.GetInstance().ApplicationId, false))
 				return null;
@@ -28,8 +34,8 @@ namespace WeltaTix.Classes
 			App.ConnectTiger();
 			App.RegisterNeededClasses();
 			AuditAppUnit.Units.AuditAppUnit.NewMainForm = App.InitMainForm();
-			if (Args.Length > 0)
-				App.ReadAll(Args[0]);
+			if (!string.IsNullOrEmpty(App.APPINParam_FileName))
+				App.ReadAll(App.APPINParam_FileName);
 			else
 				App.NewAppDocument();
 			return App;

@@ -502,6 +502,8 @@ namespace AuditAppUnit
 			FSimpleCheckoutManager = null;
 			FApplicationEvents = null;
 			FAuditStorageUnitList = new AuditStorageUnitList.TAuditStorageUnitList();
+			FNavigatorList = new CYVEVIANavigationUnit.TMEPNavigatorList();
+			FCurrentClientIDS = new TigerConnectionUnit.TCurrentClientIDS();
 			FWriteStatus = TWriteStatus.wsNone;
 			FWriteAuditStorageUnit = null;
 			string strDelphiVisualVersion = "2014.1";

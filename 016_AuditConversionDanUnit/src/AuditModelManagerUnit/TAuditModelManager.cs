@@ -263,7 +263,7 @@ namespace AuditModelManagerUnit
         /// </summary>
         public void InitClientInfo()
         {
-            FClientInfo.Free();
+            FClientInfo?.Free();
             FClientInfo = new TTiClientInfo();
             FClientInfo.ServiceId = -3;
             FClientInfo.AddStageId(-6, -10);

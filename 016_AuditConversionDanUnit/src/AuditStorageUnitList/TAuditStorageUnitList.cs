@@ -1,5 +1,6 @@
 // The list of open audit files of unit AuditStorageUnitList (not in the tree): TAuditApp's storage units, found by the
-// id of their framework storage unit; the active one is the last inserted.
+// id of their framework storage unit; the active one is the last inserted. A new one is listed, then set up (Init: its model
+// root, default metadata, year 1; the managers it makes look their unit up in this list); a file read into it replaces that.
 using System.Collections.Generic;
 using Elrevia.Delphi;
 using AuditStorageUnit;
@@ -24,6 +25,7 @@ namespace AuditStorageUnitList
 		{
 			TAuditStorageUnit Result = new TAuditStorageUnit();
 			FList.Add(Result);
+			Result.Init();
 			return Result;
 		}
 

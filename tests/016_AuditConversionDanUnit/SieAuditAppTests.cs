@@ -1,0 +1,172 @@
+// SIE import and export of an audit file made by the audit application (TAuditApp.ForceActiveStorageUnit, as
+// NewAppDocument makes it): a SIE file imported into its accounts by TSieFileReader.Import (what TAuditApp.ReadAll and
+// TSieUtils.DoUpdateFromSIE call), and its accounts exported by TSieExport (what TSieExport.Export runs once its save
+// dialog has given the file name).
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using AccountsManagerInterfaceUnit;
+using AuditAppUnit;
+using AuditStorageUnit;
+using CompDataUnit;
+using CYVEVIAMessagesUnit;
+using SieChartOfAccountsTypeFormUnit;
+using SieModelUnit;
+using SieReaderMessagesUnit;
+using SieReaderTypesUnit;
+using SieReaderUnit;
+using Xunit;
+
+namespace AuditConversionDanUnit.Tests
+{
+	/// <summary>The audit application is one per program (AuditApp, the storage manager's options, the model registry): its
+	/// tests run alone.</summary>
+	[CollectionDefinition("audit application", DisableParallelization = true)]
+	public class AuditApplicationCollection { }
+
+	[Collection("audit application")]
+	public class SieAuditAppTests : IDisposable
+	{
+		/// <summary>The host's part of the audit application (013's TWeltaTixAuditApp): nothing compiled, no dialogs.</summary>
+		class TTestAuditApp : TAuditApp
+		{
+			protected internal override bool CheckCompilationNeeded(WordProcessorModelUnit.TWordProcessorModel WordProcessorModel) { return false; }
+			public override bool GetTemplateClearOptions(TAuditStorageUnit StorageUnit) { return true; }
+			public override void EnqueueMessage(TErrMsgKind Kind, int ErrCode, string Msg) { throw new Exception(Msg); }
+			public override void UserControlHandlerFactory(TAuditStorageUnit StorageUnit) { }
+			public override bool QualifiedOpininionDialog() { return false; }
+		}
+
+		/// <summary>The host's log (TLog.Init): the messages are dropped.</summary>
+		class TNoLog : LogNetUnit.ILog
+		{
+			public void LogMsg(string Id, LogNetUnit.TLogLevel Level, LogNetUnit.TLogType LogType, string Text) { }
+			public void LogMsgIf(string Id, LogNetUnit.TLogLevel Level, bool Log, LogNetUnit.TLogType LogType, string Text) { }
+			public void LogMsgIf(string Id, LogNetUnit.TLogLevel Level, bool Log, LogNetUnit.TLogType LogType, string TrueText, string FalseText) { }
+			public string PushMsg(string Text) { return ""; }
+			public void PopMsg(string IdReturnedFromPush) { }
+		}
+
+		static readonly Encoding PC8 = Encoding.GetEncoding(437);
+		readonly string FDir = Path.Combine(Path.GetTempPath(), "sieapp_" + Guid.NewGuid().ToString("N"));
+
+		public SieAuditAppTests() { Directory.CreateDirectory(FDir); }
+		public void Dispose() { try { Directory.Delete(FDir, true); } catch (IOException) { } }
+
+		static TAuditApp FApp;
+
+		/// <summary>A new audit file of the Danish audit application (one per program, started as TWeltaTixAuditApp.Start
+		/// does), inserted as ForceActiveStorageUnit inserts it.</summary>
+		static TAuditStorageUnit NewAuditFile()
+		{
+			if (FApp == null)
+			{
+				CyveviaSystemTypes.TMEPGlobal.GetInstance().LocaleId = 1030;
+				LogNetUnit.TLog.Init(new TNoLog());
+				FApp = new TTestAuditApp();
+				AuditAppUnit.Units.AuditAppUnit.AuditApp = FApp;
+				CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo = FApp.CreateCustomerInfo();
+			}
+			// an audit file's framework storage unit is found by its id (from 0): units other tests left in the storage
+			// manager without an audit file (id 0) go first
+			CYVEVIAStorageUnitManagerUnit.TMEPStorageUnitManager Manager = CYVEVIAStorageUnitManagerUnit.TMEPStorageUnitManager.GetInstance();
+			while (FApp.AuditStorageUnitList.Count == 0 && Manager.FindStorageUnit(0) != null)
+				Manager.DeleteStorageUnit(0);
+			return FApp.InsertAuditStorageUnit();
+		}
+
+		static string Sie(params string[] Lines) { return string.Join("\r\n", new[] { "#FLAGGA 0", "#PROGRAM \"Test\" 1.0", "#FORMAT PC8", "#GEN 20250110" }.Concat(Lines)) + "\r\n"; }
+
+		static decimal Closing(IAccountsManager AM, string Id, DateTime Start)
+		{
+			IFinancialYearList Years = AM.GetFinancialYearList(AM.NewFinancialYearQuery());
+			for (int I = 0; I < Years.GetCount(); I++)
+				if (((DateTime)Years.GetFinancialYear(I).GetStartDate()).Date == Start)
+					return (decimal)AM.GetAccount(Id).GetFinancialYearBalance(Years.GetFinancialYear(I).GetUniqueId()).GetClosing();
+			throw new Exception("no year " + Start);
+		}
+
+		[Fact]
+		public void SieFileIsImportedIntoTheAuditFile()
+		{
+			string FileName = Path.Combine(FDir, "in.se");
+			File.WriteAllBytes(FileName, PC8.GetBytes(Sie("#SIETYP 1", "#FNAMN \"Bager Bö AB\"", "#ORGNR 556000-1234",
+				"#RAR 0 20240101 20241231", "#RAR -1 20230101 20231231",
+				"#KONTO 1910 \"Kassa\"", "#KONTO 2081 \"Aktiekapital\"", "#KONTO 2099 \"Årets resultat\"",
+				"#IB 0 1910 1000.00", "#IB 0 2081 -1000.00", "#UB 0 1910 1500.00", "#UB 0 2081 -1000.00", "#UB 0 2099 -500.00",
+				"#UB -1 1910 1000.00", "#UB -1 2081 -1000.00")));
+			TAuditStorageUnit AuditFile = NewAuditFile();
+
+			// The reader asks for the chart-of-accounts type (the file names none, the accounts give no guess): the user
+			// chooses the new one in the reader's dialog.
+			string Asked = null;
+			Timer T = new Timer { Interval = 200 };
+			T.Tick += (s, e) =>
+			{
+				TSieChartOfAccountsTypeForm F = Application.OpenForms.OfType<TSieChartOfAccountsTypeForm>().FirstOrDefault(Fm => Fm.Visible);
+				if (F == null) return;
+				T.Stop();
+				Asked = F.InfoTextLabel2.Caption;
+				F.NewChartOfAccountsTypeRadioButton.Checked = true;
+				F.OKButton.PerformClick();
+			};
+			T.Start();
+			bool Imported;
+			try { Imported = SieImportUnit.TSieFileReader.Import(AuditFile, SieImportUnit.TSieImportType.sitDefault, FileName, false); }
+			finally { T.Dispose(); }
+
+			Assert.True(Imported);
+			Assert.NotNull(Asked);
+			Assert.Equal("Bager Bö AB", TCompData.GetFirmName(AuditFile));
+			Assert.Equal("556000-1234", TCompData.GetCompanyIdNo(AuditFile));
+			Assert.Equal(2, TCompData.GetFinancialYearCount(AuditFile));
+			Assert.Equal(new DateTime(2024, 12, 31), ((DateTime)TCompData.GetEndFinancialYearTDateTime(AuditFile, 1)).Date);
+			Assert.Equal(new DateTime(2023, 1, 1), ((DateTime)TCompData.GetStartFinancialYearTDateTime(AuditFile, 2)).Date);
+			Assert.Equal(1500m, Closing(AuditFile.AccountsManager, "1910", new DateTime(2024, 1, 1)));
+			Assert.Equal(1000m, Closing(AuditFile.AccountsManager, "1910", new DateTime(2023, 1, 1)));
+			Assert.Equal(FileName, TCompData.GetFileImport_FileName(AuditFile));
+		}
+
+		[Fact]
+		public void AuditFileAccountsAreExportedAsSie()
+		{
+			TAuditStorageUnit AuditFile = NewAuditFile();
+			TCompData.SetFirmName(AuditFile, "Bager Bö AB");
+			TCompData.SetCompanyIdNo(AuditFile, "556000-1234");
+			TCompData.SetFinancialYear(AuditFile, "2024-01-01", "2024-12-31", 1);
+			string In = Path.Combine(FDir, "accounts.se");
+			File.WriteAllBytes(In, PC8.GetBytes(Sie("#SIETYP 1", "#RAR 0 20240101 20241231", "#KONTO 1910 \"Kassa\"", "#KONTO 3010 \"Försäljning\"",
+				"#IB 0 1910 100.00", "#UB 0 1910 350.50", "#RES 0 3010 -250.50")));
+			SieToAccountsManagerUnit.TSieToAccountsManager.Transfer(Read(In), AuditFile.AccountsManager, SieToAccountsManagerUnit.TCountry.coSweden, false, true, false);
+
+			string Out = Path.Combine(FDir, "out.se");
+			SieExportUnit.TSieExport Export = new SieExportUnit.TSieExport(AuditFile);
+			Export.Init(Out);
+			Export.Run();
+			Export.Free();
+
+			TSieModel Model = Read(Out);
+			Assert.StartsWith("#FLAGGA 0\r\n", PC8.GetString(File.ReadAllBytes(Out)));
+			Assert.Equal("1", Model.SieFileInfo.SieType);
+			Assert.Equal("Bager Bö AB", Model.SieCompany.Name);
+			Assert.Equal("556000-1234", Model.SieCompany.OrganizationalNumber);
+			Assert.Equal(new DateTime(2024, 1, 1), ((DateTime)Model.FinancialYearCollection.FindFinancialYearByYearIndex(0).BeginningDate).Date);
+			Assert.Equal("Kassa", Model.AccountCollection.FindAccountById("1910").AccountName);
+			Assert.Equal(100m, Model.AccountCollection.FindAccountById("1910").FindOpeningBalance(0).Amount);
+			Assert.Equal(350.50m, Model.AccountCollection.FindAccountById("1910").FindClosingBalance(0).Amount);
+			Assert.Equal(-250.50m, Model.AccountCollection.FindAccountById("3010").FindResult(0).Amount);
+		}
+
+		static TSieModel Read(string FileName)
+		{
+			TSieReader Reader = new TSieReader { SieFileName = FileName, ExpectedSieTypes = TSetOfSieTypes.stStandard | TSetOfSieTypes.steE, SieReaderOptions = TSieReaderOptions.None };
+			TSieModel Model = null;
+			TSieReaderMessages Messages = null;
+			Reader.Read(ref Model, ref Messages);
+			Assert.True(Messages.IsAllowedToUse());
+			return Model;
+		}
+	}
+}

@@ -1,7 +1,8 @@
 // The form models that the Danish audit tree (TDanCountrySpecific.CreatePlanningData, TDanCountrySpecific.2) and the
 // year change (TAuditConversion) name and whose units are not in the tree: each stands as a page of its family with no
 // models of its own, so the tree's items, the model manager and the year change can make, find, store and delete it.
-// Form ids: the tree item's own where it gives one; else the class name without TMv/Model, as for the other forms
+// Form ids: the tree item's own where it gives one (TAuditConversionDan.2 gives "EventsAndObservations" and
+// "Instructions"); else the class name without TMv/Model, as for the other forms
 // whose ids are not in the tree. Groups: their family's (planning, routine description, summary review); the relation
 // letter's "starting-documents" is the address TAuditConversionDan reads it at. TDanCountrySpecific.AddAptaTestToItemMd
 // (not in the tree either) adds the APTA test's page (TMvAptaTestModel, form id "apta-test") under an item; its caption,
@@ -71,7 +72,7 @@ namespace MvPlanningUnit
 		{
 			public static new EventsObservationsPlanningKind Instance = new EventsObservationsPlanningKind();
 			public EventsObservationsPlanningKind() { FInstanceTypeHandle = typeof(TMvEventsAndObservationsPlanningModel).TypeHandle; FClassParent = PlanningKind.Instance; }
-			public override string HardCodedFormId() { return "EventsAndObservationsPlanning"; }
+			public override string HardCodedFormId() { return "EventsAndObservations"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvEventsAndObservationsPlanningModel(ItemMd); }
 		}
 		public TMvEventsAndObservationsPlanningModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
@@ -101,7 +102,7 @@ namespace MvPlanningUnit
 		{
 			public static new InstructionsPlanningKind Instance = new InstructionsPlanningKind();
 			public InstructionsPlanningKind() { FInstanceTypeHandle = typeof(TMvInstructionsPlanningModel).TypeHandle; FClassParent = PlanningKind.Instance; }
-			public override string HardCodedFormId() { return "InstructionsPlanning"; }
+			public override string HardCodedFormId() { return "Instructions"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvInstructionsPlanningModel(ItemMd); }
 		}
 		public TMvInstructionsPlanningModel(TMvFormItemMd ItemMd) : base(ItemMd) { }

@@ -137,10 +137,7 @@ namespace ExportToAddInIntfUnit { }
 namespace ExternalDocumentFormClassUnit { }
 namespace FIUtilUnit { }
 namespace FiExportUnit { }
-namespace FileImportTypesUnit { }
-namespace FileImportWizardFormUnit { }
 namespace FileInfoUnit { }
-namespace FileTransferWizardFormUnit { }
 namespace FinancialYearsManagementUnit { }
 namespace FindTaskUnit { }
 namespace FormActionUnit { }
@@ -190,7 +187,6 @@ namespace MainModelLinkUnit { }
 namespace MassDocUtilUnit { }
 namespace Mcu { }
 namespace ModelVisualControlsUnit { }
-namespace ModifyedAuditReporFrameUnit { }
 namespace MovableFormUnit { }
 namespace MultiTable { }
 namespace MvAccountListModelUnit { }

@@ -8,7 +8,7 @@ using GraphUtilityTypesUnit;
 
 namespace GraphDataCarrierBaseUnit
 {
-	public class TDataCarrierForGraph
+	public partial class TDataCarrierForGraph
 	{
 		public string GraphTitle = "";
 		public Font GraphTitleFont = new Font("Arial", 12, System.Drawing.FontStyle.Bold);
@@ -161,6 +161,7 @@ namespace GraphDotNetImplementationAssembly
 	{
 		private IGraphComponent FComponent;
 		private GraphDataCarrier FDataCarrier;
+		protected override GraphDataCarrierBaseUnit.TDataCarrierForGraph Carrier { get { return FDataCarrier; } }
 
 		public void Init()
 		{

@@ -41,6 +41,16 @@ namespace WeltaTix.Classes
 			return App;
 		}
 
+		/// <summary>The main window (the core's NewMainForm), shown on the start page, with the list of the document
+		/// templates it opens for editing (the core leaves it unset; closing a file closes them).</summary>
+		public override MainFormInterface.IMainForm InitMainForm()
+		{
+			FOpenDgdTemplates = new OpenDgdTemplatesUnit.TOpenDgdTemplates();
+			TMainForm MainForm = new TMainForm();
+			MainForm.Show();
+			return MainForm;
+		}
+
 		protected internal override bool CheckCompilationNeeded(TWordProcessorModel WordProcessorModel)
 		{
 			return !WordProcessorModel.DoNotCompile && AuditWpRoutinesUnit.TWpRoutines.IsWpConnectedToTemplate(WordProcessorModel);

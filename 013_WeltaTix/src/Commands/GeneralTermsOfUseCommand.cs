@@ -27,8 +27,8 @@ namespace WeltaTix.Commands
 
       ResourceSet resourceSet = Properties.Resources.ResourceManager.GetResourceSet(CultureInfo.CurrentUICulture,  true, true);
       string filename = resourceSet.GetString("Menu_Filename_GeneralTerms");
-      string mvm = App.auditApp.Version.Internal.MajorVersion.ToString();
-      string mnv = App.auditApp.Version.Internal.MinorVersion.ToString();
+      string mvm = App.auditApp.Version.Internal.Major.ToString();
+      string mnv = App.auditApp.Version.Internal.Minor.ToString();
       string arsxx = mvm + mnv;
       string resultFilename = filename.Replace(prgogamleveransX, arsxx);
 

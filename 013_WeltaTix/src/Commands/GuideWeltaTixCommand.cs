@@ -20,8 +20,8 @@ namespace WeltaTix.Commands
       LogFunctionCount.Add("{7FD24912-7512-45A0-A779-04706C7B4502}");
       var basicurl_adress = "http://programleverans.nordviksoft.example/programleverans/Revision";
       var product = "Handledning Revision";
-      var mvm = App.auditApp.Version.Internal.MinorVersion.ToString();
-      var mnv = App.auditApp.Version.Internal.MajorVersion.ToString();
+      var mvm = App.auditApp.Version.Internal.Minor.ToString();
+      var mnv = App.auditApp.Version.Internal.Major.ToString();
       var url = basicurl_adress + "/" + mnv + mvm + "/" + product + ".pdf";
       var c = new StartUrlCommand("");
       c.Execute(url);

@@ -148,7 +148,7 @@ namespace ActionControlListFormUnit
 			// DPI becomes 625. Row height follows the font's text height plus 4 pixels.
 			if (Screen.PixelsPerInch > 96f)
 			{
-				((TCustomDrawGrid)this.DrawGrid).Canvas.Font = this.DrawGrid.Font;
+				((TCustomDrawGrid)this.DrawGrid).Canvas.Font.Assign(this.DrawGrid.Font);
 				this.DrawGrid.DefaultRowHeight = (int)(((TCustomDrawGrid)this.DrawGrid).Canvas.TextHeight("Ay") + 4);
 				((TCustomDrawGrid)this.DrawGrid).set_ColWidths(0, checked((int)System.Math.Round(checked((double)((TCustomDrawGrid)this.DrawGrid).get_ColWidths(0) / 96f * Screen.PixelsPerInch))));
 				((TCustomDrawGrid)this.DrawGrid).set_ColWidths(1, checked((int)System.Math.Round(checked((double)((TCustomDrawGrid)this.DrawGrid).get_ColWidths(1) / 96f * Screen.PixelsPerInch))));

@@ -75,7 +75,7 @@ namespace ActionWcgwFormUnit
 					{
 						ShortStrModel = (TShortStrMd)PostTypeMd.GetModel(i);
 						ActionWcgwForm.AuditClaimsCheckListBox.Items.Add(ShortStrModel.Value + " [" + ShortStrModel.ShortValue + "]");
-						ActionWcgwForm.AuditClaimsCheckListBox.set_Checked(i, TAuditStepHandler.ExistInList(TAuditStepHandler.AuditStepHandlerFactory.AuditStepHandlerDefault, ShortStrModel.Id, WcgwMd.AccountClaimRefs));
+						ActionWcgwForm.AuditClaimsCheckListBox.set_Checked(i, TAuditStepHandler.ExistInList(TAuditStepHandler.AuditStepHandlerFactory.Instance, ShortStrModel.Id, WcgwMd.AccountClaimRefs));
 					}
 				}
 				{

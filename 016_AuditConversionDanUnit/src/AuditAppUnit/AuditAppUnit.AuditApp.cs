@@ -364,6 +364,8 @@ namespace AuditAppUnit {
 		internal void SetShowStartPage(Boolean Value) {
 			if (AuditAppUnit.Units.AuditAppUnit.NewMainForm != null) AuditAppUnit.Units.AuditAppUnit.NewMainForm.ShowStartPage = Value;
 		}
+		/// <summary>The shell's main window (the shell reads it here; the start keeps it in AuditAppUnit.NewMainForm).</summary>
+		public MainFormInterface.IMainForm MainForm => AuditAppUnit.Units.AuditAppUnit.NewMainForm;
 		internal AuditStorageUnit.TAuditStorageUnit GetActiveStorageUnit() => FAuditStorageUnitList.Active;
 		internal AuditStorageUnit.TAuditStorageUnit GetForceActiveStorageUnit() => FAuditStorageUnitList.ForceActive;
 		protected internal abstract Boolean CheckCompilationNeeded(WordProcessorModelUnit.TWordProcessorModel WordProcessorModel);

@@ -17,7 +17,7 @@ namespace AuditBasicUnit
         /// </summary>
         internal TObjectList FList;
 
-        internal TControl GetControl(int I) => FList.get_Items(I) as TControl;
+        internal System.Windows.Forms.Control GetControl(int I) => FList.get_Items(I) as System.Windows.Forms.Control;
 
         internal int GetControlCount() => FList.Count;
 
@@ -25,7 +25,7 @@ namespace AuditBasicUnit
         /// Depth-first, parent before children. For a form holding a panel with two buttons, the
         /// order is form, panel, button, button, giving a count of 4.
         /// </summary>
-        internal void AddControls(TControl Control)
+        internal void AddControls(System.Windows.Forms.Control Control)
         {
             FList.Add(Control);
             // Only TWinControl can own child controls; other controls are leaves.
@@ -60,7 +60,7 @@ namespace AuditBasicUnit
 
         [IndexerName("Controls")]
         [Browsable(false)]
-        public TControl this[int I]
+        public System.Windows.Forms.Control this[int I]
         {
             get => GetControl(I);
         }

@@ -13,6 +13,8 @@ namespace AuditConversionDanUnit
 	{
 		public String FormId;
 		public TMvFormItemMd FormItemMd;
+		public AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory NewModelClass;
+		public MvModelUnit.ModelNode.ModelClassRef OldFormMdClass;
 	}
 	
 	

@@ -53,7 +53,7 @@ namespace AuditConversionDanUnit
 			LC5 = TItemMd.FindItemMdFromGuid("{1C181141-0CB8-4353-AC32-A0C12C1D445D}", LC2.AuditStorageUnit);
 			// The new incoming balance item is built before the old one is removed, so the old
 			// item's children can still be read and copied onto it.
-			LC6 = CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TGenericCheckListModel.ModelClassRef.Instance), "Incomming balance", "Primobalance/førstegangsrevision", 1345, "{A26B0DE0-8A4C-4311-9C36-260A2276C2B1}", false, true, TItemType.Primary, true, TVisible.Always), true);
+			LC6 = CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TGenericCheckListModel.ModelClassRef.Instance), "Incomming balance", "Primobalance/førstegangsrevision", 1345, "{A26B0DE0-8A4C-4311-9C36-260A2276C2B1}", false, true, TItemType.itForm, true, TVisible.vsAlways), true);
 			// Move children to new parent
 			LC4 = 0;
 			// Each child is duplicated by streaming rather than re-parented, so the copies stay
@@ -62,7 +62,7 @@ namespace AuditConversionDanUnit
 			{
 				LC3 = (TItemMd)(LC5.GetModel(LC4));
 				MvModelUnit.TMd LC12;
-				LC12 = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
+				LC12 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
 				LC6.AddModel(LC12, true);
 			}
 			// Remove old item
@@ -87,13 +87,13 @@ namespace AuditConversionDanUnit
 			LC5 = TItemMd.FindItemMdFromGuid("{A44FFE38-192F-4B74-B779-380571C73445}", LC2.AuditStorageUnit);
 			// Inserting at position 2 places 14C as the third child and shifts the existing
 			// children from that position down by one.
-			LC5.InsertModel(2, CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TWorkpaperItemMd("14C", ReTypes.TMvWorkPaperKind.Financial, -1, "{D7316AAC-8590-4A89-927F-31AB2E01392F}", false, TItemType.Sub, true), true), true);
+			LC5.InsertModel(2, CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TWorkpaperItemMd("14C", ReTypes.TMvWorkPaperKind.pkNormal, -1, "{D7316AAC-8590-4A89-927F-31AB2E01392F}", false, TItemType.itForm, true), true), true);
 			LC5 = TItemMd.FindItemMdFromGuid("{4704DFF7-6B71-402F-939B-75BAA886EF20}", LC2.AuditStorageUnit);
 			// Workpaper 25 goes in at position 2 of its own parent, the same way 14C did.
-			LC5.InsertModel(2, CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TWorkpaperItemMd("25", ReTypes.TMvWorkPaperKind.Financial, -1, "{027EDBDC-04E1-400F-8489-8773462D9C30}", false, TItemType.Sub, true), true), true);
+			LC5.InsertModel(2, CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TWorkpaperItemMd("25", ReTypes.TMvWorkPaperKind.pkNormal, -1, "{027EDBDC-04E1-400F-8489-8773462D9C30}", false, TItemType.itForm, true), true), true);
 			// When post list 1 is not found, the posts and steps for 14C and 25 are skipped, but
 			// the tree items added above remain.
-			LC3 = MvAuditStepModelsUnit.TAuditStepHandler.FindAuditPostList(LC2.AuditStorageUnit, 1);
+			LC3 = (MvModelUnit.TMd)MvAuditStepModelsUnit.TAuditStepHandler.FindAuditPostList(LC2.AuditStorageUnit, 1);
 			if(LC3 != null)
 			{
 				LC14 = new MvAuditStepModelsUnit.TPostMd("14C", "", "p1");
@@ -105,21 +105,21 @@ namespace AuditConversionDanUnit
 				InsertPostModel(ref LC2, 27, LC3, LC14);
 				// Each step carries its own fixed GUID. The 14C and 25 steps can share a caption
 				// and text yet keep different GUIDs, so each one stays a distinct step.
-				LC15 = new MvAuditStepModelsUnit.TStepMd("{4AEC7FAA-B1CF-49B9-889D-670C755E14A3}", "", "Indledende analyse og afstemninger", "Påse at relevante finanskonti er afstemt til underliggende regnskabsdokumentation og årsregnskabet.", MvAuditStepModelsUnit.TActiveStages.Func, "d4,d5", "t2", "o", false, false, false);
+				LC15 = new MvAuditStepModelsUnit.TStepMd("{4AEC7FAA-B1CF-49B9-889D-670C755E14A3}", "", "Indledende analyse og afstemninger", "Påse at relevante finanskonti er afstemt til underliggende regnskabsdokumentation og årsregnskabet.", MvAuditStepModelsUnit.TActiveStages.asTemplate, "d4,d5", "t2", "o", false, false, false);
 				// All steps here are added with "w2" to the workpaper named by the first argument.
 				// That name must match a post inserted just above.
 				AddAuditStep(ref LC2, "14C", LC15, "w2");
-				LC15 = new MvAuditStepModelsUnit.TStepMd("{1330EAEC-9805-471B-AF14-78413ED83FC8}", "", "Eksistens og rettigheder", "Verificer eksistensen og rettigheden til svømmende og ikke-modtagede varer ved bekræftelser eller efterfølgende varemodtagelser og fakturaer eller en kombination af disse handlinger. Udvælg en stikprøve af nøgleposter og/eller et repræsentativt udvalg af åbenstående poster og afstem mod underliggende dokumentation, aftaler, kontrakter, fragtbreve og leverandørfakturaer. Undersøg evt. afgivede sikringsaktioner og garantier som underbygger posterne.", MvAuditStepModelsUnit.TActiveStages.Func, "d4,d3,d5", "t2", "o", false, false, false);
+				LC15 = new MvAuditStepModelsUnit.TStepMd("{1330EAEC-9805-471B-AF14-78413ED83FC8}", "", "Eksistens og rettigheder", "Verificer eksistensen og rettigheden til svømmende og ikke-modtagede varer ved bekræftelser eller efterfølgende varemodtagelser og fakturaer eller en kombination af disse handlinger. Udvælg en stikprøve af nøgleposter og/eller et repræsentativt udvalg af åbenstående poster og afstem mod underliggende dokumentation, aftaler, kontrakter, fragtbreve og leverandørfakturaer. Undersøg evt. afgivede sikringsaktioner og garantier som underbygger posterne.", MvAuditStepModelsUnit.TActiveStages.asTemplate, "d4,d3,d5", "t2", "o", false, false, false);
 				AddAuditStep(ref LC2, "14C", LC15, "w2");
-				LC15 = new MvAuditStepModelsUnit.TStepMd("{EE302965-A4B7-4EBA-AD64-01585F488BD1}", "", "Eksterne bekræftelser", "Hvis eksterne bekræftelser indhentes interimt og verificeres i forbindelse med den løbende revision, gennemgå aktiviteter på kontiene frem mod årsafslutningen i et omfang som tilsvarer den kombinerede risikovurdering. Vurder om der skal indhentes yderligere bekræftelser fra tredjemand.", MvAuditStepModelsUnit.TActiveStages.Func, "d1,d7,d2,d3,d5", "t2", "e", false, false, false);
+				LC15 = new MvAuditStepModelsUnit.TStepMd("{EE302965-A4B7-4EBA-AD64-01585F488BD1}", "", "Eksterne bekræftelser", "Hvis eksterne bekræftelser indhentes interimt og verificeres i forbindelse med den løbende revision, gennemgå aktiviteter på kontiene frem mod årsafslutningen i et omfang som tilsvarer den kombinerede risikovurdering. Vurder om der skal indhentes yderligere bekræftelser fra tredjemand.", MvAuditStepModelsUnit.TActiveStages.asTemplate, "d1,d7,d2,d3,d5", "t2", "e", false, false, false);
 				AddAuditStep(ref LC2, "14C", LC15, "w2");
-				LC15 = new MvAuditStepModelsUnit.TStepMd("{9FE5BCC6-5743-4861-B716-FEE138F49E06}", "", "Afgrænsning", "Kontrollér, at forudbetalinger fra leverandører ikke samtidigt indregnes under varebeholdninger, og/eller er bogført som omkostning i resultatregnskabet.", MvAuditStepModelsUnit.TActiveStages.Func, "d3", "t2", "o", false, false, false);
+				LC15 = new MvAuditStepModelsUnit.TStepMd("{9FE5BCC6-5743-4861-B716-FEE138F49E06}", "", "Afgrænsning", "Kontrollér, at forudbetalinger fra leverandører ikke samtidigt indregnes under varebeholdninger, og/eller er bogført som omkostning i resultatregnskabet.", MvAuditStepModelsUnit.TActiveStages.asTemplate, "d3", "t2", "o", false, false, false);
 				AddAuditStep(ref LC2, "14C", LC15, "w2");
-				LC15 = new MvAuditStepModelsUnit.TStepMd("{DEE0556C-420D-4099-9BC7-DC23F55B984B}", "", "Overbevisning fra andre revisionsområder", "Overbevisning fra indeks 14A og 14B.", MvAuditStepModelsUnit.TActiveStages.Func, "d4,d2,d3,d5", "t2", "o", false, false, false);
+				LC15 = new MvAuditStepModelsUnit.TStepMd("{DEE0556C-420D-4099-9BC7-DC23F55B984B}", "", "Overbevisning fra andre revisionsområder", "Overbevisning fra indeks 14A og 14B.", MvAuditStepModelsUnit.TActiveStages.asTemplate, "d4,d2,d3,d5", "t2", "o", false, false, false);
 				AddAuditStep(ref LC2, "14C", LC15, "w2");
-				LC15 = new MvAuditStepModelsUnit.TStepMd("{65EA3DC6-B397-4434-91EE-3A59D1DB714E}", "", "Indledende analyse og afstemninger", "Påse at relevante finanskonti er afstemt til underliggende regnskabsdokumentation og årsregnskabet.", MvAuditStepModelsUnit.TActiveStages.Func, "d4,d5", "t2", "o", false, false, false);
+				LC15 = new MvAuditStepModelsUnit.TStepMd("{65EA3DC6-B397-4434-91EE-3A59D1DB714E}", "", "Indledende analyse og afstemninger", "Påse at relevante finanskonti er afstemt til underliggende regnskabsdokumentation og årsregnskabet.", MvAuditStepModelsUnit.TActiveStages.asTemplate, "d4,d5", "t2", "o", false, false, false);
 				AddAuditStep(ref LC2, "25", LC15, "w2");
-				LC15 = new MvAuditStepModelsUnit.TStepMd("{3F25CEC5-EEEB-4323-9435-AB185BD4108A}", "", "Overbevisning fra andre revisionsområder", "Overbevisning fra indeks 14A og 14B.", MvAuditStepModelsUnit.TActiveStages.Func, "d4,d2,d3,d5,d9", "t2", "o", false, false, false);
+				LC15 = new MvAuditStepModelsUnit.TStepMd("{3F25CEC5-EEEB-4323-9435-AB185BD4108A}", "", "Overbevisning fra andre revisionsområder", "Overbevisning fra indeks 14A og 14B.", MvAuditStepModelsUnit.TActiveStages.asTemplate, "d4,d2,d3,d5,d9", "t2", "o", false, false, false);
 				AddAuditStep(ref LC2, "25", LC15, "w2");
 			}
 			
@@ -145,7 +145,7 @@ namespace AuditConversionDanUnit
 			CnvTreeItemAndFormModel(TGenericCheckListModel.ModelClassRef.Instance, "written-statement-from-the-board-of-directors", "TGenericCheckListDoc", TGenericCheckListModel.ModelClassRef.Instance);
 			
 			// New parent
-			LC6 = CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "head", "Generelle revisionshandlinger", 1342, "{361BE9C5-67E1-426A-BF68-34CD3F6B022E}", true, false, TItemType.Primary, true, TVisible.Always), true);
+			LC6 = CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "head", "Generelle revisionshandlinger", 1342, "{361BE9C5-67E1-426A-BF68-34CD3F6B022E}", true, false, TItemType.itForm, true, TVisible.vsAlways), true);
 			// Remove 5.x items from current parent
 			RemoveForm("{FCC36502-C53E-4803-9DBE-66D441892874}", "{9EE18505-25D9-4A46-97FF-C3BEDAFB84DA}"); // Panthers, securities and contingent liabilities
 			// These items are removed from the fraud parent before the copy loop, so the loop
@@ -161,7 +161,7 @@ namespace AuditConversionDanUnit
 				if(LC3.Id != "{FCC36502-C53E-4803-9DBE-66D441892874}" || LC3.Id != "{BB1ADF6A-966D-4D4D-B69D-6BCEFD7F73B4}")
 				{
 					MvModelUnit.TMd LC16;
-					LC16 = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
+					LC16 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
 					LC6.AddModel(LC16, true);
 				}
 			}
@@ -176,11 +176,11 @@ namespace AuditConversionDanUnit
 			LC5 = TItemMd.FindItemMdFromGuid("{361BE9C5-67E1-426A-BF68-34CD3F6B022E}", LC2.AuditStorageUnit);
 			// The two items inserted at positions 0 and 1 come before the copied children. The
 			// next two calls append their items after those children.
-			LC5.InsertModel(0, CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TItemMd("Fuldstændighedsdokumentation", "{BDBCCD50-7954-4878-A88F-69C27EDBAD40}", true, false, false, TVisible.Always), true), true);
-			LC5.InsertModel(1, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "directors-compliance-with-the-formalities", "Forvaltning/Ledelsens overholdelse af formalia", 0, "{BB1ADF6A-966D-4D4D-B69D-6BCEFD7F73B4}", false, false, TItemType.Sub, true, TVisible.Always), true);
-			LC5.AddModel(new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "panthers-securities-and-contingent-liabilities", "Eventualforpligtelser og sikkerhedsstillelser", 0, "{FCC36502-C53E-4803-9DBE-66D441892874}", false, false, TItemType.Sub, true, TVisible.Always), true);
-			LC5.AddModel(new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "written-statement-from-the-board-of-directors", "Udtalelser fra ledelsen", 0, "{EAF239D4-173E-45AC-8F05-166FBA40150E}", false, false, TItemType.Sub, true, TVisible.Always), true);
-			LC5.AddModel(new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "other-requirements", "Andre revisionsopgaver", 0, "{DB7DD3CB-CDE9-48ED-BDBD-C81F3B163E62}", false, false, TItemType.Sub, true, TVisible.Always), true);
+			LC5.InsertModel(0, CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TItemMd("Fuldstændighedsdokumentation", "{BDBCCD50-7954-4878-A88F-69C27EDBAD40}", true, false, false, TVisible.vsAlways), true), true);
+			LC5.InsertModel(1, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "directors-compliance-with-the-formalities", "Forvaltning/Ledelsens overholdelse af formalia", 0, "{BB1ADF6A-966D-4D4D-B69D-6BCEFD7F73B4}", false, false, TItemType.itForm, true, TVisible.vsAlways), true);
+			LC5.AddModel(new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "panthers-securities-and-contingent-liabilities", "Eventualforpligtelser og sikkerhedsstillelser", 0, "{FCC36502-C53E-4803-9DBE-66D441892874}", false, false, TItemType.itForm, true, TVisible.vsAlways), true);
+			LC5.AddModel(new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "written-statement-from-the-board-of-directors", "Udtalelser fra ledelsen", 0, "{EAF239D4-173E-45AC-8F05-166FBA40150E}", false, false, TItemType.itForm, true, TVisible.vsAlways), true);
+			LC5.AddModel(new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "other-requirements", "Andre revisionsopgaver", 0, "{DB7DD3CB-CDE9-48ED-BDBD-C81F3B163E62}", false, false, TItemType.itForm, true, TVisible.vsAlways), true);
 			
 			// 1342:"Generelle revisionshandlinger"
 			LC9 = TItemMd.FindItemMdFromGuid("{361BE9C5-67E1-426A-BF68-34CD3F6B022E}", LC2.AuditStorageUnit);
@@ -219,8 +219,8 @@ namespace AuditConversionDanUnit
 			LC5 = TItemMd.FindItemMdFromGuid("{091C934B-05D5-421C-A65D-3AA9B3EF5C9A}", LC2.AuditStorageUnit);
 			// The FSCP item is inserted at position 0 first, so the later insert at position 9 and
 			// the caption indexes 4 and 5 all count it.
-			LC5.InsertModel(0, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "fscp", "Regnskabsafslutning (FSCP)", 0, "{BDF32ABE-249C-4F91-9408-7025FE970B72}", false, false, TItemType.Sub, true, TVisible.Always), true);
-			LC5.InsertModel(9, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "terms-of-submission", "Indsendelse af årsregnskab via XBRL", 0, "{1AFF1A04-82C9-40A7-835D-5DB8E7E65569}", false, false, TItemType.Sub, true, TVisible.Always), true);
+			LC5.InsertModel(0, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "fscp", "Regnskabsafslutning (FSCP)", 0, "{BDF32ABE-249C-4F91-9408-7025FE970B72}", false, false, TItemType.itForm, true, TVisible.vsAlways), true);
+			LC5.InsertModel(9, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "terms-of-submission", "Indsendelse af årsregnskab via XBRL", 0, "{1AFF1A04-82C9-40A7-835D-5DB8E7E65569}", false, false, TItemType.itForm, true, TVisible.vsAlways), true);
 			LC9 = TItemMd.FindItemMdFromGuid("{091C934B-05D5-421C-A65D-3AA9B3EF5C9A}", LC2.AuditStorageUnit);
 			// These positions refer to the child list after both inserts above.
 			LC3 = (TItemMd)(LC9.GetModel(4));
@@ -234,7 +234,7 @@ namespace AuditConversionDanUnit
 			LC5 = TItemMd.FindItemMdFromGuid("{5163AF39-4E2B-4AF2-B5FB-C39530B9BEE1}", LC2.AuditStorageUnit);
 			// The new provisions item goes in at position 5, so the item renamed at index 4 just
 			// below is the one that was already there and is not shifted.
-			LC5.InsertModel(5, CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TItemMd("Hensatte forpligtelser", "{B6E9A1BA-DFE8-48F5-9461-A7672008793E}", true, false, false, TVisible.Always), true), true);
+			LC5.InsertModel(5, CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TItemMd("Hensatte forpligtelser", "{B6E9A1BA-DFE8-48F5-9461-A7672008793E}", true, false, false, TVisible.vsAlways), true), true);
 			LC3 = (TItemMd)(LC5.GetModel(4));
 			LC3.Caption = "Kortfristede gældsforpligtelser";
 			LC9 = TItemMd.FindItemMdFromGuid("{1D5A7612-612A-4FFF-BAD7-EDF456CDB240}", LC2.AuditStorageUnit);
@@ -265,7 +265,7 @@ namespace AuditConversionDanUnit
 				if(LC3.Id == "{56D87497-2F6D-409A-AE2A-958E9E6BA157}")
 				{
 					MvModelUnit.TMd LC17;
-					LC17 = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
+					LC17 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
 					LC7.AddModel((MvModelUnit.TMd)LC17, true);
 					LC6.DeleteModel(LC4, true);
 				}
@@ -281,7 +281,7 @@ namespace AuditConversionDanUnit
 				if(LC3.Id == "{88B9C49F-F57D-43D4-B09F-0801838515F5}")
 				{
 					MvModelUnit.TMd LC18;
-					LC18 = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
+					LC18 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
 					LC7.InsertModel(0, LC18, true);
 					LC6.DeleteModel(LC4, true);
 				}

@@ -55,9 +55,9 @@ namespace AuditConversionDanUnit {
    "{1CD876FE-5200-424F-A946-0AD1EF9AE27B}", 
    false, 
    false, 
-   TItemType.itLeaf, 
+   TItemType.itForm, 
    true, 
-   TVisible.not_spec_docu), TAmountOfDocumentationSet.amTaxcre), true);
+   TVisible.vsNotSet), TAmountOfDocumentationSet.amTaxcre), true);
 
          EditAmountOfDocumentation(AuditStorageModel, "{A513B4E4-772A-4178-BF3E-31FC484D5EA8}", TAmountOfDocumentationSet.amMinimal|TAmountOfDocumentationSet.amLimited|TAmountOfDocumentationSet.amFull|TAmountOfDocumentationSet.amFull_Min|TAmountOfDocumentationSet.amFull_Lim|TAmountOfDocumentationSet.amFull_Full|TAmountOfDocumentationSet.amFull_Add|TAmountOfDocumentationSet.amFull_Acc|TAmountOfDocumentationSet.amFound|TAmountOfDocumentationSet.amChange|TAmountOfDocumentationSet.amBudg|TAmountOfDocumentationSet.amMoms|TAmountOfDocumentationSet.amTaxcre );
          EditAmountOfDocumentation(AuditStorageModel, "{7BA7A806-CAA3-4E16-9E40-122893B74339}", TAmountOfDocumentationSet.amMinimal|TAmountOfDocumentationSet.amLimited|TAmountOfDocumentationSet.amFull|TAmountOfDocumentationSet.amFull_Min|TAmountOfDocumentationSet.amFull_Lim|TAmountOfDocumentationSet.amFull_Full|TAmountOfDocumentationSet.amFull_Add|TAmountOfDocumentationSet.amFull_Acc|TAmountOfDocumentationSet.amFound|TAmountOfDocumentationSet.amChange|TAmountOfDocumentationSet.amBudg|TAmountOfDocumentationSet.amMoms|TAmountOfDocumentationSet.amTaxcre );
@@ -166,56 +166,56 @@ namespace AuditConversionDanUnit {
          EditAmountOfDocumentation(AuditStorageModel, "{8459637E-BFC1-44C1-9B9B-563BDFDA7B59}", TAmountOfDocumentationSet.amMinimal|TAmountOfDocumentationSet.amLimited|TAmountOfDocumentationSet.amFull|TAmountOfDocumentationSet.amFull_Full|TAmountOfDocumentationSet.amFull_Add|TAmountOfDocumentationSet.amTaxcre );
          ItemMd = TItemMd.FindItemMdFromGuid("{F020C09F-E7DE-4FFB-8B2C-F86E19C8A480}", AuditStorageModel);
          if (ItemMd != null) {
-            ItemMd.Parent.Children.Remove(ItemMd);
-            ItemMd.Parent = null;
+            ItemMd.Owner.ExtractModel(ItemMd);
+            // ExtractModel also clears the item's owner.
             AddItemMd(true, ItemMd);
          }
          ItemMd = TItemMd.FindItemMdFromGuid("{D1E732DA-A82B-42A9-A787-7DEEC492E3A3}", AuditStorageModel);
          if (ItemMd != null) {
-            ItemMd.Parent.Children.Remove(ItemMd);
-            ItemMd.Parent = null;
+            ItemMd.Owner.ExtractModel(ItemMd);
+            // ExtractModel also clears the item's owner.
             AddItemMd(true, ItemMd);
          }
          ItemMd = TItemMd.FindItemMdFromGuid("{3FE75F42-D0C2-4E5F-9281-72982D7A91E1}", AuditStorageModel);
          if (ItemMd != null) {
-            ItemMd.Parent.Children.Remove(ItemMd);
-            ItemMd.Parent = null;
+            ItemMd.Owner.ExtractModel(ItemMd);
+            // ExtractModel also clears the item's owner.
             AddItemMd(true, ItemMd);
          }
          ItemMd = TItemMd.FindItemMdFromGuid("{96780FAB-C4C3-4A47-A017-8F67269B627F}", AuditStorageModel);
          if (ItemMd != null) {
-            ItemMd.Parent.Children.Remove(ItemMd);
-            ItemMd.Parent = null;
+            ItemMd.Owner.ExtractModel(ItemMd);
+            // ExtractModel also clears the item's owner.
             AddItemMd(true, ItemMd);
          }
          ItemMd = TItemMd.FindItemMdFromGuid("{3C5C4492-6210-4595-A719-FAA4202F8BC2}", AuditStorageModel);
          if (ItemMd != null) {
-            ItemMd.Parent.Children.Remove(ItemMd);
-            ItemMd.Parent = null;
+            ItemMd.Owner.ExtractModel(ItemMd);
+            // ExtractModel also clears the item's owner.
             AddItemMd(true, ItemMd);
          }
          ItemMd = TItemMd.FindItemMdFromGuid("{4CEAC96A-17CE-43D8-860F-C6AE3081B6CE}", AuditStorageModel);
          if (ItemMd != null) {
-            ItemMd.Parent.Children.Remove(ItemMd);
-            ItemMd.Parent = null;
+            ItemMd.Owner.ExtractModel(ItemMd);
+            // ExtractModel also clears the item's owner.
             AddItemMd(true, ItemMd);
          }
          ItemMd = TItemMd.FindItemMdFromGuid("{2ECB0E21-D9E4-4D24-842B-10D8BA19CAD5}", AuditStorageModel);
          if (ItemMd != null) {
-            ItemMd.Parent.Children.Remove(ItemMd);
-            ItemMd.Parent = null;
+            ItemMd.Owner.ExtractModel(ItemMd);
+            // ExtractModel also clears the item's owner.
             AddItemMd(true, ItemMd);
          }
          ItemMd = TItemMd.FindItemMdFromGuid("{6FB175B3-7C47-4248-8228-4D1A4470F47A}", AuditStorageModel);
          if (ItemMd != null) {
-            ItemMd.Parent.Children.Remove(ItemMd);
-            ItemMd.Parent = null;
+            ItemMd.Owner.ExtractModel(ItemMd);
+            // ExtractModel also clears the item's owner.
             AddItemMd(true, ItemMd);
          }
          ItemMd = TItemMd.FindItemMdFromGuid("{D68E6265-7AC6-45A5-A153-0441781543BA}", AuditStorageModel);
          if (ItemMd != null) {
-            ItemMd.Parent.Children.Remove(ItemMd);
-            ItemMd.Parent = null;
+            ItemMd.Owner.ExtractModel(ItemMd);
+            // ExtractModel also clears the item's owner.
             AddItemMd(true, ItemMd);
          }
       }

@@ -67,15 +67,15 @@ namespace AuditConversionDanUnit
 			if (FileVersion.LessThan("2016.1"))
 				ConvertFrom2015_4To2016_1();
 			if (FileVersion.LessThan("2016.2"))
-				Cnv2016_1_TO_2016_2();
+				AddMaterialityCheckboxDefaults(); // the 2016.1 to 2016.2 step (TAuditConversionDan.5.cs)
 			if (FileVersion.LessThan("2017.1"))
-				Cnv2016_2_TO_2017_1();
+				AddMaterialityUsageCheckboxes(); // the 2016.2 to 2017.1 step
 			if (FileVersion.LessThan("2017.3"))
-				Cnv2017_1_TO_2017_3();
+				AddSpecialLegalRequirements(); // the 2017.1 to 2017.3 step
 			if (FileVersion.LessThan("2017.6"))
-				Cnv2017_5_TO_2017_6();
+				InsertCustomerKnowledgeItem(); // the 2017.5 to 2017.6 step
 			if (FileVersion.LessThan("2017.8"))
-				Cnv2017_6_TO_2017_8();
+				AddFollowUpAndFileImportModels(); // the 2017.6 to 2017.8 step
 			if (FileVersion.LessThan("2018.2"))
 				Cnv2018_1_TO_2018_2();
 			if (FileVersion.LessThan("2018.3"))
@@ -348,7 +348,7 @@ namespace AuditConversionDanUnit
 				result = false;
 			else if ((((StrMd != "full") && (StrMd != "minimal")) && (StrMd != "limited")))
 			{
-				result = ((aNode.ManuallyChecked == TVisible.vsOn) || ((aNode.ManuallyChecked == TVisible.vsDefault) && (aNode.SmallDocumentation)));
+				result = ((aNode.ManuallyChecked == TVisible.vsOn) || ((aNode.ManuallyChecked == TVisible.vsNotSet) && (aNode.SmallDocumentation)));
 				if ((((StrMd != "")) && (StrMd == "fullmin")) && (CS.SetNotVisibleForAuditorMinimal(Id, StrMd)))
 					result = false;
 				if (((StrMd == "fulllim") || (StrMd == "fullmin")) && (CS.SetNotVisibleForAuditorLimited(Id, StrMd)))
@@ -434,7 +434,7 @@ namespace AuditConversionDanUnit
 				result = false;
 			else if ((((StrMd != "full") && (StrMd != "minimal")) && (StrMd != "limited")))
 			{
-				result = ((aNode.ManuallyChecked == TVisible.vsOn) || ((aNode.ManuallyChecked == TVisible.vsDefault) && (aNode.SmallDocumentation)));
+				result = ((aNode.ManuallyChecked == TVisible.vsOn) || ((aNode.ManuallyChecked == TVisible.vsNotSet) && (aNode.SmallDocumentation)));
 				if ((((StrMd != "")) && (StrMd == "fullmin")) && (CS.SetNotVisibleForAuditorMinimal(Id, StrMd)))
 					result = false;
 				if (((StrMd == "fulllim") || (StrMd == "fullmin")) && (CS.SetNotVisibleForAuditorLimited(Id, StrMd)))

@@ -51,7 +51,7 @@ namespace AuditConversionDanUnit
             // The node is looked up again without a null check. Unlike the block above, the rest
             // of the method assumes the planning node exists.
             planning = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid("{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", auditStorageUnit);
-            startingHead = TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TMvStartPlanningHeadModel.StartPlanningHeadKind.Instance), "head", "Indledende handlinger", 1500, "{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", true, false, MvNavigationTreeUnit.TItemType.file, true, MvNavigationTreeUnit.TVisible.visibleInTree), true);
+            startingHead = TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TMvStartPlanningHeadModel.StartPlanningHeadKind.Instance), "head", "Indledende handlinger", 1500, "{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", true, false, MvNavigationTreeUnit.TItemType.itForm, true, MvNavigationTreeUnit.TVisible.vsNotSet), true);
             // y is fixed once before the loop, so the count is taken a single time. Children are
             // copied by streaming rather than moved, because the originals go away with the
             // RemoveForm call that follows.
@@ -71,12 +71,12 @@ namespace AuditConversionDanUnit
             // The node is fetched again before each insert instead of reusing the earlier
             // reference, so every insert works on the tree as it is after the previous step.
             planning = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid("{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", auditStorageUnit);
-            planning.InsertModel(0, TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TMvSummaryJudgementListModel.SummaryJudgementListKind.Instance), "summary-judgement", "Uafhængighedsvurdering", 990, "{A4C6D2E6-E26F-443B-A22B-F9BB801AF840}", true, false, MvNavigationTreeUnit.TItemType.file, true, MvNavigationTreeUnit.TVisible.visibleInTree), true), true);
+            planning.InsertModel(0, TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TMvSummaryJudgementListModel.SummaryJudgementListKind.Instance), "summary-judgement", "Uafhængighedsvurdering", 990, "{A4C6D2E6-E26F-443B-A22B-F9BB801AF840}", true, false, MvNavigationTreeUnit.TItemType.itForm, true, MvNavigationTreeUnit.TVisible.vsNotSet), true), true);
 
             planning = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid("{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", auditStorageUnit);
             // Index 1 relies on the independence assessment having gone in at index 0 just before.
             // Swapping these two inserts changes the order of the forms.
-            planning.InsertModel(1, TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TGenericCheckListModel.ModelClassRef.Instance), "data-evaluation", "Opgavevurdering", 984, "{B676FE9A-B6BA-405B-AE30-208532140E1E}", true, false, MvNavigationTreeUnit.TItemType.file, true, MvNavigationTreeUnit.TVisible.visibleInTree), true), true);
+            planning.InsertModel(1, TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TGenericCheckListModel.ModelClassRef.Instance), "data-evaluation", "Opgavevurdering", 984, "{B676FE9A-B6BA-405B-AE30-208532140E1E}", true, false, MvNavigationTreeUnit.TItemType.itForm, true, MvNavigationTreeUnit.TVisible.vsNotSet), true), true);
 
             // The relation letter is converted between the inserts at 1 and 3, so index 2 is left
             // for its entry before the later inserts run.
@@ -85,11 +85,11 @@ namespace AuditConversionDanUnit
             planning = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid("{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", auditStorageUnit);
             // This form GUID is also passed to a RemoveForm call under another parent further
             // down, so the entry added here and that removal act on different parents.
-            planning.InsertModel(3, TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance), "EventsAndObservations", "Forhold fra tidligere års revision", 1169, "{331D0140-0110-432F-9140-B44B06D00EAC}", true, false, MvNavigationTreeUnit.TItemType.file, true, MvNavigationTreeUnit.TVisible.visibleInTree), true), true);
+            planning.InsertModel(3, TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance), "EventsAndObservations", "Forhold fra tidligere års revision", 1169, "{331D0140-0110-432F-9140-B44B06D00EAC}", true, false, MvNavigationTreeUnit.TItemType.itForm, true, MvNavigationTreeUnit.TVisible.vsNotSet), true), true);
 
             planning = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid("{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", auditStorageUnit);
             // Inserted right after index 3, so this entry sits directly after the one before it.
-            planning.InsertModel(4, TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TMvInstructionsPlanningModel.InstructionsPlanningKind.Instance), "Instructions", "Instruktioner til/fra andre revisorer", 1318, "{40BD757D-4BAF-418D-AC65-8F3FBCFE8D67}", true, false, MvNavigationTreeUnit.TItemType.file, true, MvNavigationTreeUnit.TVisible.visibleInTree), true), true);
+            planning.InsertModel(4, TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(TMd.ClassName(TMvInstructionsPlanningModel.InstructionsPlanningKind.Instance), "Instructions", "Instruktioner til/fra andre revisorer", 1318, "{40BD757D-4BAF-418D-AC65-8F3FBCFE8D67}", true, false, MvNavigationTreeUnit.TItemType.itForm, true, MvNavigationTreeUnit.TVisible.vsNotSet), true), true);
 
             // The two forms inserted above are converted only after their tree entries exist.
             CnvTreeItemAndFormModel(TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance, TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance.HardCodedFormId(), "TMvEventsAndObservationsPlanningDoc", TMvPlanningModel.PlanningKind.PlanningModelId);

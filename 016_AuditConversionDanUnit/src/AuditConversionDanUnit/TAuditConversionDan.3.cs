@@ -19,22 +19,22 @@ public partial class TAuditConversionDan : AuditConversionUnit.TAuditConversion 
 		TAuditStorageUnit storage = (TAuditStorageUnit)AppStorageUnit;
 		//----------------------Dataregister--------------------
 		//					data/conclusion/summary-review-head
-		CnvTreeItemAndFormModel(MvSummaryReviewUnit.TMvSummaryReviewHeadModel.MetaClass.Instance,
-							MvSummaryReviewUnit.TMvSummaryReviewHeadModel.MetaClass.Instance.HardCodedFormId(),
+		CnvTreeItemAndFormModel(MvSummaryReviewUnit.TMvSummaryReviewHeadModel.SummaryReviewHeadKind.Instance,
+							MvSummaryReviewUnit.TMvSummaryReviewHeadModel.SummaryReviewHeadKind.Instance.HardCodedFormId(),
 							"TMvSummaryReviewHeadDoc",
 							MvSummaryReviewUnit.TMvSummaryReviewModel.ReviewLookup.Instance);
 		
 		//					data/conclusion/error-notation-summary
-		CnvTreeItemAndFormModel(MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance,
+		CnvTreeItemAndFormModel(MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.btq,
 							"total-error",
 							"TMvErrorNotationSummaryDoc",
-							MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance);
+							MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.btq);
 
 		//					data/conclusion/key-ratio-summary
-		CnvTreeItemAndFormModel(MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance,
-							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance.HardCodedFormId(),
+		CnvTreeItemAndFormModel(MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz,
+							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz.HardCodedFormId(),
 							"TMvKeyRatioSummaryReviewDoc",
-							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance);
+							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz);
 		//				data/conclusion/TMvDiagram_AnalysisHead_Model
 		CnvTreeItemAndFormModel(MvDiagram_AnalysisUnit.TMvDiagram_AnalysisHead_Model.MetaClass.Instance,
 							"graph-conclusion-head",
@@ -61,8 +61,8 @@ public partial class TAuditConversionDan : AuditConversionUnit.TAuditConversion 
 							"TMvDiagram_AnalysisDoc",
 							MvDiagram_AnalysisUnit.TMvDiagram_AnalysisModel.MetaClass.Instance);
 		//					data/conclusion/summary-review-one
-		CnvTreeItemAndFormModel(MvSummaryReviewUnit.TMvSummaryReviewOneModel.MetaClass.Instance,
-							MvSummaryReviewUnit.TMvSummaryReviewOneModel.MetaClass.Instance.HardCodedFormId(),
+		CnvTreeItemAndFormModel(MvSummaryReviewUnit.TMvSummaryReviewOneModel.SummaryReviewOneKind.Instance,
+							MvSummaryReviewUnit.TMvSummaryReviewOneModel.SummaryReviewOneKind.Instance.HardCodedFormId(),
 							"TMvSummaryReviewOneDoc",
 							MvSummaryReviewUnit.TMvSummaryReviewModel.ReviewLookup.Instance);
 		//----------------------Navigtreetree--------------------
@@ -70,11 +70,11 @@ public partial class TAuditConversionDan : AuditConversionUnit.TAuditConversion 
 		TItemMd ItemMd = TItemMd.FindItemMdFromGuid("{1E3A239F-BB46-4BF3-9F39-CDE6A641B654}", storage);
 		// The follow-up form goes in at position 3 of the summary node, and the review checklist
 		// goes in at position 5. The caption indexes 0 to 4 set below depend on these positions.
-		ItemMd.InsertModel(3, new TMvFormItemMd(ModelNode.ClassName(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance), "followup", "Oppfølging", 1491, "{445C7733-B13B-49FC-B6DA-447E7C66E8C3}", false, false, TItemType.itNormal, true, TVisible.viAlways), true);
+		ItemMd.InsertModel(3, new TMvFormItemMd(ModelNode.ClassName(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance), "followup", "Oppfølging", 1491, "{445C7733-B13B-49FC-B6DA-447E7C66E8C3}", false, false, TItemType.itForm, true, TVisible.vsAlways), true);
 		CnvTreeItemAndFormModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance, "reviewing-audit-summery", "TGenericCheckListDoc", GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance);
 		// The ISRE 2400 review entry is wrapped with the country-specific small-documentation
 		// setting before it is inserted.
-		ItemMd.InsertModel(5, CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "reviewing-review-summery", "Kvalitetssikring af udført review (ISRE 2400)", 0, "{8B4F301B-8736-4BB4-A505-897B71739BE5}", false, false, TItemType.itNormal, true, TVisible.viAlways), true), true);
+		ItemMd.InsertModel(5, CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "reviewing-review-summery", "Kvalitetssikring af udført review (ISRE 2400)", 0, "{8B4F301B-8736-4BB4-A505-897B71739BE5}", false, false, TItemType.itForm, true, TVisible.vsAlways), true), true);
 		TItemMd ItMd1 = TItemMd.FindItemMdFromGuid("{F470ED0C-8625-4BEA-9F87-8BCF4744B179}", storage);
 		ItMd1.Caption = "Konklusion";
 		// The same summary node is looked up again by its GUID, after the inserts, so GetModel
@@ -329,7 +329,7 @@ public partial class TAuditConversionDan : AuditConversionUnit.TAuditConversion 
 				// NotUnamed is shared across posts, so it is cleared in both branches; without the
 				// reset, one post holding d9 would stop d9 being added to every later post.
 				if (!(NotUnamed)) {
-					PostMd.AccountClaimList.Add(new TAccountClaim(PostMd, "d9", false, TInherentRisk.irNone, TControlRisk.crNone, ""));
+					PostMd.AccountClaimList.Add(new TAccountClaim(PostMd, "d9", false, TInherentRisk.irBlank, TControlRisk.crBlank, ""));
 					NotUnamed = false;
 				} else {
 					NotUnamed = false;

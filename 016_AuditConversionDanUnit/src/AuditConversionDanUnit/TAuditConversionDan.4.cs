@@ -207,7 +207,7 @@ namespace AuditConversionDanUnit
 						  TGenericCheckListFrame.EstablishModels(TGenericCheckListFrame.CheckListFrameHost.CheckListFrameId, EstablishedMd, TMvPreparationMeetingModel.FormIdHolder.PreparationMeetingId.HardCodedFormId(), true);
 				  }
 				  // Events and observations Flytta Händelser till egen kommentar
-				  TMvPlanningModel EventAndObservationsModel = TMvPlanningModel.GetPlanningModel((TMvPlanningModel.PlanningKind)TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.EventsObservationsId, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.EventsObservationsId.HardCodedFormId());
+				  TMvPlanningModel EventAndObservationsModel = TMvPlanningModel.GetPlanningModel((TMvPlanningModel.PlanningKind)TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance.HardCodedFormId());
 				  if (EventAndObservationsModel != null)
 				  {
 						  // The existence of "own-text" marks this step as already done. Running
@@ -223,10 +223,10 @@ namespace AuditConversionDanUnit
 								  EventAndObservationsModel.AddModel((ModelNode)(new TBoolMd("editnotes", false, true)), true);
 						  }
 				  }
-				  TMvFormItemMd ErrorNotationSummaryItemMd = ((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryId, TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryId.HardCodedFormId());
+				  TMvFormItemMd ErrorNotationSummaryItemMd = ((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.btq, TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.btq.HardCodedFormId());
 				  if (ErrorNotationSummaryItemMd != null)
 				  {
-						  TMvErrorNotationSummaryModel ErrorNotationSummaryModel = TMvErrorNotationSummaryModel.GetErrorNotationSummaryModel(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryId, AppStorageUnit);
+						  TMvErrorNotationSummaryModel ErrorNotationSummaryModel = TMvErrorNotationSummaryModel.GetErrorNotationSummaryModel(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.btq, AppStorageUnit);
 						  TStrMd DecisionModelToPM = null;
 						  TStrMd DecisionModelToL = null;
 						  if (ErrorNotationSummaryModel != null)
@@ -295,7 +295,7 @@ namespace AuditConversionDanUnit
 				  CnvTreeItemAndFormModel(TGenericCheckListModel.ModelClassRef.CheckListModelId, "reviewing-audit-summery", "TGenericCheckListDoc", TGenericCheckListModel.ModelClassRef.CheckListModelId);
 				  // The new form goes in at child index 6 of the node with this GUID, so its place
 				  // in the tree depends on the children already there.
-				  YearTreeItemMD.InsertModel(6, (ModelNode)(CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.CheckListModelId), "reviewing-extendedreview-summery", "Kvalitetssikring af udført udvidet gennemgang (Erklæringsbekendtgørelsen)", 0, "{FE1D0256-C9BC-4D03-B4AB-6D5CAA678919}", false, false, MvNavigationTreeUnit.TItemType.itForm, true, TVisible.tvDefault), true)), true);
+				  YearTreeItemMD.InsertModel(6, (ModelNode)(CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.CheckListModelId), "reviewing-extendedreview-summery", "Kvalitetssikring af udført udvidet gennemgang (Erklæringsbekendtgørelsen)", 0, "{FE1D0256-C9BC-4D03-B4AB-6D5CAA678919}", false, false, MvNavigationTreeUnit.TItemType.itForm, true, TVisible.vsNotSet), true)), true);
 				  // Fix auditpact
 				  TStrMd AuditPact = TAuditStepHandler.FindAuditStepTemplateLawMd(AuditStorageUnit);
 				  if (AuditPact != null)

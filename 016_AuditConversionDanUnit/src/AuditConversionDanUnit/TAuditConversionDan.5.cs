@@ -162,7 +162,7 @@ public partial class TAuditConversionDan : TAuditConversion
 		TAuditStorageUnit storage = ((TAuditStorageUnit)(AppStorageUnit));
 
 		customerItem = TItemMd.FindItemMdFromGuid("{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", storage);
-		customerItem.InsertModel(1, TBaseCountrySpecific.SetAmountOfDocumentation(TDanCountrySpecific.CountryContext.DocumentationContext,  new TMvFormItemMd(ModelNode.ClassName(TCustomerKnowledgeDescriptionModel.CustomerKnowledgeDescriptionModelFactory.CustomerKnowledgeDescriptionModelFactoryInstance), "Kundekendskab", 1503, "{ACF9A4BD-3D3B-424A-858E-AE157D57DC9E}", false, false, TItemType.itImage, true), TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull) , true);
+		customerItem.InsertModel(1, TBaseCountrySpecific.SetAmountOfDocumentation(TDanCountrySpecific.CountryContext.DocumentationContext,  new TMvFormItemMd(ModelNode.ClassName(TCustomerKnowledgeDescriptionModel.CustomerKnowledgeDescriptionModelFactory.CustomerKnowledgeDescriptionModelFactoryInstance), "Kundekendskab", 1503, "{ACF9A4BD-3D3B-424A-858E-AE157D57DC9E}", false, false, TItemType.itForm, true), TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull) , true);
 	}
 
 	/// <summary>
@@ -195,10 +195,10 @@ public partial class TAuditConversionDan : TAuditConversion
 		
 		// The follow-up checklist item is looked up by its hard-coded form id. Files without it
 		// get no follow-up grids.
-		TMvFormItemMd followUpItem  = ((TAuditStorageUnit)(AppStorageUnit)).AuditManager.FindTreeItemMd(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.RootFollowUpChecklist, TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.RootFollowUpChecklist.HardCodedFormId());
+		TMvFormItemMd followUpItem  = ((TAuditStorageUnit)(AppStorageUnit)).AuditManager.FindTreeItemMd(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance, TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId());
 		if(null != followUpItem)
 		{
-			ModelNode followUpModel = TMvFollowUpCheckListModel.GetFollowUpCheckListModel(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.RootFollowUpChecklist, followUpItem);
+			ModelNode followUpModel = TMvFollowUpCheckListModel.GetFollowUpCheckListModel(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance, followUpItem);
 			if(null != followUpModel)
 			{
 
@@ -379,7 +379,7 @@ public partial class TAuditConversionDan : TAuditConversion
 			// The checklist item uses the small-documentation context and is enabled for all eight
 			// documentation levels, unlike the customer knowledge form, which is limited and full
 			// only.
-			parentItem.InsertModel(7, TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TItemMd("Tjekliste til årets arbejde", "{747A3CCB-EC1D-46F2-AAC2-A8F5E9AAF8E3}", true, false, false, TVisible.vsiFull) , TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Min | TAmountOfDocumentationSet.amFull_Lim | TAmountOfDocumentationSet.amFull_Full | TAmountOfDocumentationSet.amFull_Add | TAmountOfDocumentationSet.amFull_Acc) , true);
+			parentItem.InsertModel(7, TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TItemMd("Tjekliste til årets arbejde", "{747A3CCB-EC1D-46F2-AAC2-A8F5E9AAF8E3}", true, false, false, TVisible.vsNotSet) , TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Min | TAmountOfDocumentationSet.amFull_Lim | TAmountOfDocumentationSet.amFull_Full | TAmountOfDocumentationSet.amFull_Add | TAmountOfDocumentationSet.amFull_Acc) , true);
 		}
 
 		parentItem = TItemMd.FindItemMdFromGuid("{505E8DFB-F993-4C72-A7A5-325DCA143C3D}", storage);
@@ -388,7 +388,7 @@ public partial class TAuditConversionDan : TAuditConversion
 			// This inserts the related parties checklist at index 15 under the item that
 			// AddMaterialityCheckboxDefaults registers the test on. It uses the same eight
 			// documentation levels as the checklist above.
-			parentItem.InsertModel(15, TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TItemMd("Nærtstående parter", "{B46BDEA5-C224-4D19-B73F-17016C93E743}", true, false, false, TVisible.vsiFull) , TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Min | TAmountOfDocumentationSet.amFull_Lim | TAmountOfDocumentationSet.amFull_Full | TAmountOfDocumentationSet.amFull_Add | TAmountOfDocumentationSet.amFull_Acc) , true);
+			parentItem.InsertModel(15, TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TItemMd("Nærtstående parter", "{B46BDEA5-C224-4D19-B73F-17016C93E743}", true, false, false, TVisible.vsNotSet) , TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Min | TAmountOfDocumentationSet.amFull_Lim | TAmountOfDocumentationSet.amFull_Full | TAmountOfDocumentationSet.amFull_Add | TAmountOfDocumentationSet.amFull_Acc) , true);
 		}
 	}
 

@@ -372,7 +372,7 @@ namespace AuditConversionDanUnit
 				// The new form is created with the small documentation setting and is enabled for
 				// every amount-of-documentation level listed. Its id is the same id that the
 				// RemoveForm call below receives as its first argument.
-				TItemMd obj = TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation , new TMvFormItemMd(ModelNode.ClassName(TMvSummaryReviewOneModel.SummaryReviewOneModelFactory.Instance) , "Sammenfattende memo" , 1343 , "{8459637E-BFC1-44C1-9B9B-563BDFDA7B59}" , false , false , TItemType.UserType , true) , TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Full | TAmountOfDocumentationSet.amFull_Add);
+				TItemMd obj = TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation , new TMvFormItemMd(ModelNode.ClassName(TMvSummaryReviewOneModel.SummaryReviewOneKind.Instance) , "Sammenfattende memo" , 1343 , "{8459637E-BFC1-44C1-9B9B-563BDFDA7B59}" , false , false , TItemType.itForm , true) , TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Full | TAmountOfDocumentationSet.amFull_Add);
 				// The form is inserted as the third child (index 2) of the item found by guid, not
 				// appended at the end.
 				item.InsertModel(2 , obj , true);

@@ -29,7 +29,7 @@ namespace AuditConversionDanUnit {
 					TItemMd LDataBaseAssettAndLiabilitiesItem;
 					LDataBaseAssettAndLiabilitiesItem = TItemMd.FindItemMdFromGuid("{091C934B-05D5-421C-A65D-3AA9B3EF5C9A}", LDataBaseManager);
 					LNewTopItemMd = TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new 
-						TMvFormItemMd(MvModelUnit.ModelNode.ClassName(MvAssesmTopUnit.TMvAssesmTopModel.AssesmTopModelKeys.AssesmTopGroupKeys), "top", "Gennemgang af årsregnskab", 1500, "{DFCC9AAE-049A-4BB1-B9CD-96B143FC77CB}", true, false, TItemType.itTop, true, TVisible.vsVisible), (
+						TMvFormItemMd(MvModelUnit.ModelNode.ClassName(MvAssesmTopUnit.TMvAssesmTopModel.AssesmTopModelKeys.AssesmTopGroupKeys), "top", "Gennemgang af årsregnskab", 1500, "{DFCC9AAE-049A-4BB1-B9CD-96B143FC77CB}", true, false, TItemType.itForm, true, TVisible.vsNotSet), (
 						TAmountOfDocumentationSet.amMinimal | 
 						TAmountOfDocumentationSet.amLimited | 
 						TAmountOfDocumentationSet.amFull | 
@@ -86,7 +86,7 @@ namespace AuditConversionDanUnit {
 			{
 					TItemMd LDataBaseManagmentReviewTopItem;
 					LDataBaseManagmentReviewTopItem = TItemMd.FindItemMdFromGuid("{361BE9C5-67E1-426A-BF68-34CD3F6B022E}", LDataBaseManager);
-					LGeneralActionsItemMd = TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(MvModelUnit.ModelNode.ClassName(MvGeneralActionsTopUnit.TMvGeneralActionsTopModel.GeneralActionsTopModelKeys.GeneralActionsTopGroupKeys), "top", "Generelle handlinger", 0, "{639D2AED-33CE-459A-B1EA-9BE5F6A95801}", true, false, TItemType.itTop, true, TVisible.vsVisible), (
+					LGeneralActionsItemMd = TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(MvModelUnit.ModelNode.ClassName(MvGeneralActionsTopUnit.TMvGeneralActionsTopModel.GeneralActionsTopModelKeys.GeneralActionsTopGroupKeys), "top", "Generelle handlinger", 0, "{639D2AED-33CE-459A-B1EA-9BE5F6A95801}", true, false, TItemType.itForm, true, TVisible.vsNotSet), (
 						TAmountOfDocumentationSet.amMinimal | 
 						TAmountOfDocumentationSet.amLimited | 
 						TAmountOfDocumentationSet.amFull | 
@@ -140,7 +140,7 @@ namespace AuditConversionDanUnit {
 			
 			 TItemMd LTopItemMd;
 			 LTopItemMd = TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new 
-				TMvFormItemMd(MvModelUnit.ModelNode.ClassName(MvOtherInformationTopUnit.TMvOtherInformationTopModel.OtherInformationTopModelKeys.OtherInformationTopGroupKeys), "top", "Andre Revisoropgaver/ Erklæringer", 0, "{C98AC448-5B6B-4EB2-9E6B-EE80B175DB99}", true, false, TItemType.itTop, true, TVisible.vsVisible), (
+				TMvFormItemMd(MvModelUnit.ModelNode.ClassName(MvOtherInformationTopUnit.TMvOtherInformationTopModel.OtherInformationTopFactory.Instance), "top", "Andre Revisoropgaver/ Erklæringer", 0, "{C98AC448-5B6B-4EB2-9E6B-EE80B175DB99}", true, false, TItemType.itForm, true, TVisible.vsNotSet), (
 				TAmountOfDocumentationSet.amMinimal | 
 				TAmountOfDocumentationSet.amLimited | 
 				TAmountOfDocumentationSet.amFull | 

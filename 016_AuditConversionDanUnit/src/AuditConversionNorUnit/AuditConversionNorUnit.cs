@@ -13,6 +13,8 @@ namespace AuditConversionNorUnit
 	{
 		public String FormId;
 		public TMvFormItemMd FormItemMd;
+		public AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory NewModelClass;
+		public MvModelUnit.ModelNode.ModelClassRef OldFormMdClass;
 	}
 	
 	

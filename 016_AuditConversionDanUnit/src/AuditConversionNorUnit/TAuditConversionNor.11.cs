@@ -43,7 +43,7 @@ namespace AuditConversionNorUnit
 
 			// Relation letter section. The letter flag is read only when "add-to-pm" exists.
 			// Without it, neither address is touched and the old letter node stays as it was.
-			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvRelationLetterModel.RelationLetterKind.SourceGuid, TMvRelationLetterModel.RelationLetterKind.SourceGuid.HardCodedFormId());
+			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvRelationLetterModel.RelationLetterKind.Instance, TMvRelationLetterModel.RelationLetterKind.Instance.HardCodedFormId());
 			if (MD != null)
 			{
 				// Every planning section uses the same PlanningModelId. The tree item passed in
@@ -78,7 +78,7 @@ namespace AuditConversionNorUnit
 
 			// Events and observations planning gets the same conversion, plus a second pair of
 			// flags.
-			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.SourceGuid, TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.SourceGuid.HardCodedFormId());
+			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance, TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance.HardCodedFormId());
 			if (MD != null)
 			{
 				PlanningModel = (TMvPlanningModel)TMvPlanningModel.GetPlanningModel(TMvPlanningModel.PlanningKind.PlanningModelId, MD);
@@ -111,7 +111,7 @@ namespace AuditConversionNorUnit
 
 			// Instructions planning is converted the same way as the relation letter, with one
 			// pair only.
-			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvInstructionsPlanningModel.InstructionsPlanningKind.SourceGuid, TMvInstructionsPlanningModel.InstructionsPlanningKind.SourceGuid.HardCodedFormId());
+			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvInstructionsPlanningModel.InstructionsPlanningKind.Instance, TMvInstructionsPlanningModel.InstructionsPlanningKind.Instance.HardCodedFormId());
 			if (MD != null)
 			{
 				PlanningModel = (TMvPlanningModel)TMvPlanningModel.GetPlanningModel(TMvPlanningModel.PlanningKind.PlanningModelId, MD);
@@ -187,7 +187,7 @@ namespace AuditConversionNorUnit
 
 			// Events and observations planning 2 converts the first pair only. Unlike the first
 			// events section, it adds no second pair.
-			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvEventsAndObservationsPlanning2Model.EventsObservationsPlanning2Kind.SourceGuid, TMvEventsAndObservationsPlanning2Model.EventsObservationsPlanning2Kind.SourceGuid.HardCodedFormId());
+			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvEventsAndObservationsPlanning2Model.EventsObservationsPlanning2Kind.Instance, TMvEventsAndObservationsPlanning2Model.EventsObservationsPlanning2Kind.Instance.HardCodedFormId());
 			if (MD != null)
 			{
 				PlanningModel = (TMvPlanningModel)TMvPlanningModel.GetPlanningModel(TMvPlanningModel.PlanningKind.PlanningModelId, MD);
@@ -762,10 +762,10 @@ namespace AuditConversionNorUnit
 			// Here the memo flag "add-to-pm-conclusion" is paired with
 			// "add-to-letter-description", not with a letter conclusion address. The key ratio
 			// section below uses the same pairing.
-			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.SourceGuid, TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.SourceGuid.HardCodedFormId());
+			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz, TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz.HardCodedFormId());
 			if (MD != null)
 			{
-				KeyRatioSummaryReviewModel = (TMvKeyRatioSummaryReviewModel)TMvKeyRatioSummaryReviewModel.GetKeyRatioSummaryModel(TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.SourceGuid, MD);
+				KeyRatioSummaryReviewModel = (TMvKeyRatioSummaryReviewModel)TMvKeyRatioSummaryReviewModel.GetKeyRatioSummaryModel(TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz, MD);
 				if (KeyRatioSummaryReviewModel != null)
 				{
 					md = (ModelNode)KeyRatioSummaryReviewModel.GetModelWithAddress("add-to-pm-conclusion");
@@ -817,7 +817,7 @@ namespace AuditConversionNorUnit
 			}
 
 			//TMvRoutineDescription
-			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvRoutineDescriptionHeadModel.RoutineDescriptionHeadKind.SourceGuid, TMvRoutineDescriptionHeadModel.RoutineDescriptionHeadKind.SourceGuid.HardCodedFormId());
+			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvRoutineDescriptionHeadModel.RoutineDescriptionHeadKind.Instance, TMvRoutineDescriptionHeadModel.RoutineDescriptionHeadKind.Instance.HardCodedFormId());
 			if (MD != null)
 			{
 				// The routine description model is looked up through the RoutineByAddress factory.
@@ -847,7 +847,7 @@ namespace AuditConversionNorUnit
 			}
 
 			// Summary planning is converted the same way as the relation letter.
-			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvSummaryPlanningModel.SummaryPlanningKind.SourceGuid, TMvSummaryPlanningModel.SummaryPlanningKind.SourceGuid.HardCodedFormId());
+			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvSummaryPlanningModel.SummaryPlanningKind.Instance, TMvSummaryPlanningModel.SummaryPlanningKind.Instance.HardCodedFormId());
 			if (MD != null)
 			{
 				PlanningModel = (TMvPlanningModel)TMvPlanningModel.GetPlanningModel(TMvPlanningModel.PlanningKind.PlanningModelId, MD);
@@ -873,13 +873,13 @@ namespace AuditConversionNorUnit
 				}
 			}
 
-			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.SourceGuid, TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.SourceGuid.HardCodedFormId());
+			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.btq, TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.btq.HardCodedFormId());
 			if (MD != null)
 			{
 				// The model is fetched from AppStorageUnit, not from MD. MD only decides whether
 				// the error notation summary section exists in the tree.
 				ErrorSummaryModel = (TMvErrorNotationSummaryModel)TMvErrorNotationSummaryModel.GetErrorNotationSummaryModel(
-							TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.SourceGuid, AppStorageUnit);
+							TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.btq, AppStorageUnit);
 				if (ErrorSummaryModel != null)
 				{
 					md = (ModelNode)ErrorSummaryModel.GetModelWithAddress("add-to-pm-conclusion");

@@ -60,7 +60,7 @@ namespace AuditConversionNorUnit
 			this.RemoveForm("{BB1ADF6A-966D-4D4D-B69D-6BCEFD7F73B4}", "{9EE18505-25D9-4A46-97FF-C3BEDAFB84DA}");
 
 			// Insert new step
-			mdBalance.InsertModel(1, new TMvFormItemMd(TMd.ClassName(TGenericCheckListModel.ModelClassRef.bsr), "directors-compliance-with-the-formalities", "Forvaltning og overholdelse av lover og forskrifter", 0, "{65F3F1EF-9993-45A9-A14A-71516A83D9D2}", false, false, TItemType._None, true, TVisible._None), true);
+			mdBalance.InsertModel(1, new TMvFormItemMd(TMd.ClassName(TGenericCheckListModel.ModelClassRef.Instance), "directors-compliance-with-the-formalities", "Forvaltning og overholdelse av lover og forskrifter", 0, "{65F3F1EF-9993-45A9-A14A-71516A83D9D2}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true);
 
 			// Replace another old form with a new step
 			mdBalance = TItemMd.FindItemMdFromGuid("{9EE18505-25D9-4A46-97FF-C3BEDAFB84DA}", st);
@@ -68,7 +68,7 @@ namespace AuditConversionNorUnit
 
 			// Index 11 is counted after both removals and the insert at index 1, so these steps
 			// must keep their order.
-			mdBalance.InsertModel(11, new TMvFormItemMd(TMd.ClassName(TGenericCheckListModel.ModelClassRef.bsr), "panthers-securities-and-contingent-liabilities", "Pantstillelse og sikkerhetsstillelse", 0, "{1AC9A944-EE41-42A5-A42E-F52F0248ACD4}", false, false, TItemType._None, true, TVisible._None), true);
+			mdBalance.InsertModel(11, new TMvFormItemMd(TMd.ClassName(TGenericCheckListModel.ModelClassRef.Instance), "panthers-securities-and-contingent-liabilities", "Pantstillelse og sikkerhetsstillelse", 0, "{1AC9A944-EE41-42A5-A42E-F52F0248ACD4}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true);
 
 			// Set the fromConvert-mark
 			AuditBasicUnit.Units.AuditBasicUnit.FromConvert = true;
@@ -172,7 +172,7 @@ namespace AuditConversionNorUnit
 		internal void ConvertTree2011_4(TBuildVersion FileVersion)
 		{
 			int i;
-			TMd md;
+			ModelNode md;
 			TPostMd postMd;
 			TAuditStorageUnit st = (TAuditStorageUnit)AppStorageUnit;
 			if (FileVersion.LessThan("2011.5"))

@@ -195,7 +195,7 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 			// This is the same node as parentItem. Its children are added to the new header, and
 			// then this node is hidden.
 			LOldStartItem = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid("{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", actFolder);
-			LStartItem = CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef) MvStartPlanningHeadUnit.TMvStartPlanningHeadModel.StartPlanningHeadKind.Instance), "Innledende handling", 0, 1500, "{D063F93A-20EF-4BBD-BE74-4982F179BDB0}", true, false, MvNavigationTreeUnit.TItemType.itHeader, true), true);
+			LStartItem = CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef) MvStartPlanningHeadUnit.TMvStartPlanningHeadModel.StartPlanningHeadKind.Instance), "Innledende handling", 0, 1500, "{D063F93A-20EF-4BBD-BE74-4982F179BDB0}", true, false, MvNavigationTreeUnit.TItemType.itActiveForms, true), true);
 			// Putting the header at index 0 makes it the first item of the planning stage.
 			actFolder.InsertModel(0, LStartItem, true);
 			// The loop reads each child by index from the old item with ModelCount(). Before

@@ -4,16 +4,6 @@ using Elrevia.Delphi.Forms;
 using Elrevia.Delphi.Math;
 using Elrevia.Delphi.Windows;
 using Elrevia.Vcl;
-using Elrevia.Vcl.Classes;
-using Elrevia.Vcl.Controls;
-using Elrevia.Vcl.Db;
-using Elrevia.Vcl.Dbclient;
-using Elrevia.Vcl.Dialogs;
-using Elrevia.Vcl.Graphics;
-using Elrevia.Vcl.Imglist;
-using Elrevia.Vcl.Menus;
-using Elrevia.Vcl.Printers;
-using Elrevia.Vcl.Stdctrls;
 using Elrevia.Vcl.Sysutils;
 
 using AccountsManager_sveUnit;
@@ -267,9 +257,9 @@ namespace AuditConversionNorUnit
                     if(FileVersion.LessThan("2017.6"))
                         ConvertFrom20174To20176();
                     if(FileVersion.LessThan("2017.8"))
-                        Cnv2017_6_TO_2017_8();
+                        ConvertAuditNorTo2017_8();
                     if(FileVersion.LessThan("2018.1"))
-                        Cnv2017_8_TO_2018_1();
+                        ConvertAuditNorTo2018_1();
                     if(FileVersion.LessThan("2018.2"))
                         Cnv2018_1_TO_2018_2();
                     if(FileVersion.LessThan("2018.3"))
@@ -293,7 +283,7 @@ namespace AuditConversionNorUnit
                     // The class, message and stack are logged at critical level, and the exception
                     // is then rethrown so the caller can stop the load. The finally block still
                     // logs END with "Error".
-                    TLog.Msg(TLog.LogFactory.Audit, "{9D51023A-E6C5-43D2-AF1B-11324E814C84}", TLogLevel.llCritical, TLogType.ltError, Elrevia.Vcl.Units.SysUtils.Format("FileNeedsConversion Exception [Class=%S] \"%S\" \"%S\"", new object[] { e.ClassName(), e.Message, e.StackTrace }));
+                    TLog.Msg(TLog.LogFactory.Audit, "{9D51023A-E6C5-43D2-AF1B-11324E814C84}", TLogLevel.llCritical, TLogType.ltError, Elrevia.Vcl.Units.SysUtils.Format("FileNeedsConversion Exception [Class=%S] \"%S\" \"%S\"", new object[] { TObjectHelper.ClassName(e), e.Message, e.StackTrace }));
                     throw;
                 }
                 iResult = "Ok";

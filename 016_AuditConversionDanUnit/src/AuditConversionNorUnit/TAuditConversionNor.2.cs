@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Elrevia.Vcl.Classes;
-using Elrevia.Vcl.Controls;
 using Elrevia.Vcl.Forms;
-using Elrevia.Vcl.StdCtrls;
 using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
 using ExceptionUnit;
@@ -27,7 +24,7 @@ namespace AuditConversionNorUnit
                 // into it.
                 MvNavigationTreeUnit.TItemMd _incomming = CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),
                 "Incomming balance", "Gjennomgang av inngående balanse", 1345,
-                "{A26B0DE0-8A4C-4311-9C36-260A2276C2B1}", false, true, MvNavigationTreeUnit.TItemType.itReview,
+                "{A26B0DE0-8A4C-4311-9C36-260A2276C2B1}", false, true, MvNavigationTreeUnit.TItemType.itForm,
                 true, MvNavigationTreeUnit.TVisible.vsAlways), true);
 
                 {
@@ -88,17 +85,17 @@ namespace AuditConversionNorUnit
 
                 ItemMd.InsertModel(1, new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),
                 "directors-compliance-with-the-formalities", "Forvaltning og overholdelse av lover og forskrifter", 0, "{65F3F1EF-9993-45A9-A14A-71516A83D9D2}",
-                false, false, MvNavigationTreeUnit.TItemType.itStandard, true,
+                false, false, MvNavigationTreeUnit.TItemType.itForm, true,
                 MvNavigationTreeUnit.TVisible.vsAlways), true);
 
                 ItemMd.AddModel(new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),
                 "panthers-securities-and-contingent-liabilities", "Pantstillelse og sikkerhetsstillelse", 0, "{1AC9A944-EE41-42A5-A42E-F52F0248ACD4}",
-                false, false, MvNavigationTreeUnit.TItemType.itStandard, true,
+                false, false, MvNavigationTreeUnit.TItemType.itForm, true,
                 MvNavigationTreeUnit.TVisible.vsAlways), true);
 
                 ItemMd.AddModel(new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),
                 "other-requirements", "Andre revisjonsoppgaver", 0, "{DB7DD3CB-CDE9-48ED-BDBD-C81F3B163E62}",
-                false, false, MvNavigationTreeUnit.TItemType.itStandard, true,
+                false, false, MvNavigationTreeUnit.TItemType.itForm, true,
                 MvNavigationTreeUnit.TVisible.vsAlways), true);
 
                 MvNavigationTreeUnit.TMvFormItemMd ta = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.Instance,
@@ -122,7 +119,7 @@ namespace AuditConversionNorUnit
                 ItemMd.InsertModel(0, new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),
                 "fscp", "Regnskapsavslutning (FSCP)",
                 0, "{BDF32ABE-249C-4F91-9408-7025FE970B72}",
-                false, false, MvNavigationTreeUnit.TItemType.itStandard, true,
+                false, false, MvNavigationTreeUnit.TItemType.itForm, true,
                 MvNavigationTreeUnit.TVisible.vsAlways), true);
 
                 // Looks up the same node as above, after the FSCP form was inserted at its index
@@ -475,7 +472,7 @@ namespace AuditConversionNorUnit
                             if (!(capPresent))
                             {
                                 APSL.AccountClaimList.Add(new MvAuditStepModelsUnit.TAccountClaim(APSL, "d9", false,
-                                    MvAuditStepModelsUnit.TInherentRisk.irNone, MvAuditStepModelsUnit.TControlRisk.crNone, ""));
+                                    MvAuditStepModelsUnit.TInherentRisk.irBlank, MvAuditStepModelsUnit.TControlRisk.crBlank, ""));
 
                                 capPresent = false;
                             }

@@ -19,7 +19,7 @@ namespace AuditConversionNorUnit
       // The new group is inserted under this parent, which is assumed to exist; no null check
       // guards it.
       MvNavigationTreeUnit.TItemMd parentItem = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid(@"{9C791C62-77C3-458D-B0D4-23097D70C8AC}",storage);
-      otherTasksItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(MvOtherInformationTopUnit.TMvOtherInformationTopModel.OtherInformationTopModelKeys.OtherInformationTopGroupKeys),@"top",@"Andre revisjonsoppgaver og attestasjoner",1503,@"{C98AC448-5B6B-4EB2-9E6B-EE80B175DB99}",true,false,MvNavigationTreeUnit.TItemType.itGroup,true,MvNavigationTreeUnit.TVisible.viVisible),MvNavigationTreeUnit.TAmountOfDocumentationSet.amMinimal|MvNavigationTreeUnit.TAmountOfDocumentationSet.amLimited|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Min|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Lim|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Full|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Add|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Acc);
+      otherTasksItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(MvOtherInformationTopUnit.TMvOtherInformationTopModel.OtherInformationTopModelKeys.OtherInformationTopGroupKeys),@"top",@"Andre revisjonsoppgaver og attestasjoner",1503,@"{C98AC448-5B6B-4EB2-9E6B-EE80B175DB99}",true,false,MvNavigationTreeUnit.TItemType.itActiveForms,true,MvNavigationTreeUnit.TVisible.vsAlways),MvNavigationTreeUnit.TAmountOfDocumentationSet.amMinimal|MvNavigationTreeUnit.TAmountOfDocumentationSet.amLimited|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Min|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Lim|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Full|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Add|MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Acc);
 
       // Position 6 fixes where the group appears among the parent's children.
       parentItem.InsertModel(6,otherTasksItem,true);
@@ -37,7 +37,7 @@ namespace AuditConversionNorUnit
 					 model.Id==@"{81A8E968-957D-4368-B346-D4514FCE79E7}"||
 					 model.Id==@"{764FCC4E-4C50-4783-A2EB-A9A63D9072A4}")
 					 {
-						 MvModelUnit.TModelManager.DuplicatedModel modelManager=storage.ModelManager as MvModelUnit.TModelManager.DuplicatedModel;
+						 MvModelUnit.TModelManager.DuplicatedModel modelManager=Elrevia.Delphi.TObjectHelper.ClassType(storage.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel;
 						 // The copy is made by streaming, so it is a separate subtree that the
 						 // later RemoveForm calls do not affect.
 						 childModel=MvModelUnit.TModelManager.DuplicateByStreaming(modelManager,model,"");
@@ -47,22 +47,22 @@ namespace AuditConversionNorUnit
 
      // Each new form is shown only at the full documentation level, unlike the group itself, which
      // is visible at every level.
-     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"budget",@"Budsjett",0,@"{D56D1090-F162-465F-B98A-3A142AB6BCFA}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.viVisible),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
+     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"budget",@"Budsjett",0,@"{D56D1090-F162-465F-B98A-3A142AB6BCFA}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.vsAlways),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
      otherTasksItem.AddModel(formItem,true);
 
-     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"lawyer",@"Advokater",0,@"{30E38920-2071-4BF3-A740-676E26506379}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.viVisible),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
+     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"lawyer",@"Advokater",0,@"{30E38920-2071-4BF3-A740-676E26506379}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.vsAlways),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
      otherTasksItem.AddModel(formItem,true);
 
-     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"real-estate-agents",@"Eiendomsmeglere",0,@"{F62D5322-6623-448C-9641-3EFBE1D07394}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.viVisible),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
+     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"real-estate-agents",@"Eiendomsmeglere",0,@"{F62D5322-6623-448C-9641-3EFBE1D07394}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.vsAlways),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
      otherTasksItem.AddModel(formItem,true);
 
-     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"accountants",@"Regnskapsførere",0,@"{51BE8918-E554-4CFC-B528-BACEAF9DFFBB}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.viVisible),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
+     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"accountants",@"Regnskapsførere",0,@"{51BE8918-E554-4CFC-B528-BACEAF9DFFBB}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.vsAlways),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
      otherTasksItem.AddModel(formItem,true);
 
-     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"tax-funds",@"Skattefunn",0,@"{68F75104-A0C4-41FB-833D-8CA9B7E17D0E}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.viVisible),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
+     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"tax-funds",@"Skattefunn",0,@"{68F75104-A0C4-41FB-833D-8CA9B7E17D0E}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.vsAlways),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
      otherTasksItem.AddModel(formItem,true);
 
-     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"foundations",@"Stiftelser",0,@"{5F6AB4A6-761F-4B6B-8558-D99077EBB70E}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.viVisible),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
+     formItem=CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance),@"foundations",@"Stiftelser",0,@"{5F6AB4A6-761F-4B6B-8558-D99077EBB70E}",false,false,MvNavigationTreeUnit.TItemType.itForm,true,MvNavigationTreeUnit.TVisible.vsAlways),MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull);
      otherTasksItem.AddModel(formItem,true);
 
      // Removal runs after the copy loop so the copies in the new group keep the forms' content.
@@ -376,7 +376,7 @@ namespace AuditConversionNorUnit
       for (index = 0, last = letterFolder.ModelCount() - 1; index <=  last; ++index)
       {
 	    	MvNavigationTreeUnit.TItemMd sourceItem = (MvNavigationTreeUnit.TItemMd) letterFolder.GetModel(index);
-    		duplicate = MvModelUnit.TModelManager.DuplicateByStreaming(storage.ModelManager as MvModelUnit.TModelManager.DuplicatedModel,sourceItem,@"");
+    		duplicate = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.TObjectHelper.ClassType(storage.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel,sourceItem,@"");
     		// The owner is set before adding so the copy belongs to the target folder and not to
     		// the source.
     		duplicate.Owner = targetFolder;

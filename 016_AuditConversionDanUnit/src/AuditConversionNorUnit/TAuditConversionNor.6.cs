@@ -323,7 +323,7 @@ namespace AuditConversionNorUnit
                 // the node's children as they exist at conversion time, so the index only matches
                 // the intended place in files whose tree has the expected layout.
                 SelectedItemMd.InsertModel(6, CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,
-                  new MvNavigationTreeUnit.TItemMd("Sjekliste for årets revisjon", "{CFEC821A-DBD6-4C34-B03E-A2AA31D7C32A}", true, false, false, MvNavigationTreeUnit.TVisible.Visible),   
+                  new MvNavigationTreeUnit.TItemMd("Sjekliste for årets revisjon", "{CFEC821A-DBD6-4C34-B03E-A2AA31D7C32A}", true, false, false, MvNavigationTreeUnit.TVisible.vsAlways),   
                     MvNavigationTreeUnit.TAmountOfDocumentationSet.amMinimal | MvNavigationTreeUnit.TAmountOfDocumentationSet.amLimited | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull
                     | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Min | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Lim | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Full
                     | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Acc), true);
@@ -338,7 +338,7 @@ namespace AuditConversionNorUnit
                 // gets the same documentation-level set as the checklist item above, so both items
                 // show under the same levels.
                 SelectedItemMd.InsertModel(15, CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation,
-              new MvNavigationTreeUnit.TItemMd("Nærstående parter", "{720883EA-6AE3-4DB6-B5D0-9FDA30E74AC1}", true, false, false, MvNavigationTreeUnit.TVisible.Visible),   
+              new MvNavigationTreeUnit.TItemMd("Nærstående parter", "{720883EA-6AE3-4DB6-B5D0-9FDA30E74AC1}", true, false, false, MvNavigationTreeUnit.TVisible.vsAlways),   
                 MvNavigationTreeUnit.TAmountOfDocumentationSet.amMinimal | MvNavigationTreeUnit.TAmountOfDocumentationSet.amLimited | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull
                 | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Min | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Lim | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Full
                 | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Acc), true);

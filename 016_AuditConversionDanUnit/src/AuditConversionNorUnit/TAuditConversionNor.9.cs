@@ -51,9 +51,9 @@ namespace AuditConversionNorUnit
 				CompanyDescriptionModel = TMvCompanyDescriptionModel.GetCompanyDescriptionModel(CompanyDescriptionItemMd);
 				if (CompanyDescriptionModel != null)
 				{
-					TMd EvalCheckDocModel = CompanyDescriptionModel.GetModelWithAddress("evaluation-checklist");
-					TMd EvalModel = EvalCheckDocModel.GetModelWithAddress("checklist");
-					TMd EvalColumnModel = EvalModel.GetModelWithAddress("add-to-pm");
+					ModelNode EvalCheckDocModel = CompanyDescriptionModel.GetModelWithAddress("evaluation-checklist");
+					ModelNode EvalModel = EvalCheckDocModel.GetModelWithAddress("checklist");
+					ModelNode EvalColumnModel = EvalModel.GetModelWithAddress("add-to-pm");
 					// The column is added only when it is absent, so running this step again on an
 					// already converted file adds no second column or extra cells.
 					if (EvalColumnModel == null)
@@ -76,9 +76,9 @@ namespace AuditConversionNorUnit
 							} while (i != (lastIndex + 1));
 						}
 					}
-					TMd ObsCheckDocModel = CompanyDescriptionModel.GetModelWithAddress("observation-checklist");
-					TMd ObsModel = ObsCheckDocModel.GetModelWithAddress("checklist");
-					TMd ObsColumnModel = ObsModel.GetModelWithAddress("add-to-pm");
+					ModelNode ObsCheckDocModel = CompanyDescriptionModel.GetModelWithAddress("observation-checklist");
+					ModelNode ObsModel = ObsCheckDocModel.GetModelWithAddress("checklist");
+					ModelNode ObsColumnModel = ObsModel.GetModelWithAddress("add-to-pm");
 					if (ObsColumnModel == null)
 					{
 						ObsModel.AddModel((TMd) (new TColMd("add-to-pm", (TFldMd) (new TBoolMd("", false, true)))), true);
@@ -106,28 +106,28 @@ namespace AuditConversionNorUnit
 				new TMvFormItemMd(TMd.ClassName((TMd.ModelClassRef) TGenericCheckListModel.ModelClassRef.Instance), 
 				"founding-of-corporation", "Stiftelse av aksjeselskap", 0, 
 				"{DBA34E81-7A03-48D9-A7ED-A6DABC2E16F8}", false, false, 
-				TItemType.itNormal, true, TVisible.viVisible), true))), true);
+				TItemType.itForm, true, TVisible.vsAlways), true))), true);
 			AccountingItemMd.AddModel((TMd) 
 				((TBaseCountrySpecific.SetSmallDocumentation
 				(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, 
 				new TMvFormItemMd(TMd.ClassName((TMd.ModelClassRef) TGenericCheckListModel.ModelClassRef.Instance), 
 				"changes-capital", "Kapitalendringer", 0, 
 				"{E831954C-F6D7-4EA1-B1B8-AB11DD8E5569}", false, false, 
-				TItemType.itNormal, true, TVisible.viVisible), true))), true);
+				TItemType.itForm, true, TVisible.vsAlways), true))), true);
 			AccountingItemMd.AddModel((TMd) 
 				((TBaseCountrySpecific.SetSmallDocumentation
 				(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, 
 				new TMvFormItemMd(TMd.ClassName((TMd.ModelClassRef) TGenericCheckListModel.ModelClassRef.Instance), 
 				"transactions", "Transaksjoner mellom selskapet og aksjeeiere", 0, 
 				"{81A8E968-957D-4368-B346-D4514FCE79E7}", false, false, 
-				TItemType.itNormal, true, TVisible.viVisible), true))), true);
+				TItemType.itForm, true, TVisible.vsAlways), true))), true);
 			AccountingItemMd.AddModel((TMd) 
 				((TBaseCountrySpecific.SetSmallDocumentation
 				(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, 
 				new TMvFormItemMd(TMd.ClassName((TMd.ModelClassRef) TGenericCheckListModel.ModelClassRef.Instance), 
 				"own-checklist", "Annen egentilpasset sjekkliste", 0, 
 				"{764FCC4E-4C50-4783-A2EB-A9A63D9072A4}", false, false, 
-				TItemType.itNormal, true, TVisible.viVisible), true))), true);
+				TItemType.itForm, true, TVisible.vsAlways), true))), true);
 			TMd PlanningModel, DestinationModel;
 			PlanningModel = TMvPlanningModel.GetPlanningModel((TMvPlanningModel.PlanningKind) TMvSummaryPlanningModel.SummaryPlanningKind.Instance, 
 				(TBaseAppStorageUnit) AuditStorage, "/root/years[1]/", "Summary");
@@ -155,7 +155,7 @@ namespace AuditConversionNorUnit
 				(TBaseAppStorageUnit) AuditStorage, "/root/years[1]/", "PURCHASE");
 			if (RoutineDescriptionModel != null)
 			{
-				TMd AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
+				ModelNode AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
 				CyveviaAddressInterfaceUnit.TAddressType TypeAddress;
 				TypeAddress = AddressedModel.GetAddressType();
 				// Fields already stored as booleans are skipped, so converting the same file twice
@@ -189,7 +189,7 @@ namespace AuditConversionNorUnit
 				(TBaseAppStorageUnit) AuditStorage, "/root/years[1]/", "SALE");
 			if (RoutineDescriptionModel != null)
 			{
-				TMd AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
+				ModelNode AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
 				CyveviaAddressInterfaceUnit.TAddressType TypeAddress;
 				TypeAddress = AddressedModel.GetAddressType();
 				if (!(TypeAddress == CyveviaAddressInterfaceUnit.TAddressType.atBoolean))
@@ -214,7 +214,7 @@ namespace AuditConversionNorUnit
 				(TBaseAppStorageUnit) AuditStorage, "/root/years[1]/", "SALARY");
 			if (RoutineDescriptionModel != null)
 			{
-				TMd AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
+				ModelNode AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
 				CyveviaAddressInterfaceUnit.TAddressType TypeAddress;
 				TypeAddress = AddressedModel.GetAddressType();
 				if (!(TypeAddress == CyveviaAddressInterfaceUnit.TAddressType.atBoolean))
@@ -239,7 +239,7 @@ namespace AuditConversionNorUnit
 				(TBaseAppStorageUnit) AuditStorage, "/root/years[1]/", "STOCK");
 			if (RoutineDescriptionModel != null)
 			{
-				TMd AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
+				ModelNode AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
 				CyveviaAddressInterfaceUnit.TAddressType TypeAddress;
 				TypeAddress = AddressedModel.GetAddressType();
 				if (!(TypeAddress == CyveviaAddressInterfaceUnit.TAddressType.atBoolean))
@@ -264,7 +264,7 @@ namespace AuditConversionNorUnit
 				(TBaseAppStorageUnit) AuditStorage, "/root/years[1]/", "PAYMENT");
 			if (RoutineDescriptionModel != null)
 			{
-				TMd AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
+				ModelNode AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
 				CyveviaAddressInterfaceUnit.TAddressType TypeAddress;
 				TypeAddress = AddressedModel.GetAddressType();
 				if (!(TypeAddress == CyveviaAddressInterfaceUnit.TAddressType.atBoolean))
@@ -289,7 +289,7 @@ namespace AuditConversionNorUnit
 				(TBaseAppStorageUnit) AuditStorage, "/root/years[1]/", "OTHER");
 			if (RoutineDescriptionModel != null)
 			{
-				TMd AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
+				ModelNode AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
 				CyveviaAddressInterfaceUnit.TAddressType TypeAddress;
 				TypeAddress = AddressedModel.GetAddressType();
 				if (!(TypeAddress == CyveviaAddressInterfaceUnit.TAddressType.atBoolean))
@@ -314,7 +314,7 @@ namespace AuditConversionNorUnit
 				(TBaseAppStorageUnit) AuditStorage, "/root/years[1]/", "ACCOUNTING");
 			if (RoutineDescriptionModel != null)
 			{
-				TMd AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
+				ModelNode AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
 				CyveviaAddressInterfaceUnit.TAddressType TypeAddress;
 				TypeAddress = AddressedModel.GetAddressType();
 				if (!(TypeAddress == CyveviaAddressInterfaceUnit.TAddressType.atBoolean))
@@ -339,7 +339,7 @@ namespace AuditConversionNorUnit
 				(TBaseAppStorageUnit) AuditStorage, "/root/years[1]/", "IT-PROCESS");
 			if (RoutineDescriptionModel != null)
 			{
-				TMd AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
+				ModelNode AddressedModel = RoutineDescriptionModel.FindModel("wcgw-use-action-list", false);
 				CyveviaAddressInterfaceUnit.TAddressType TypeAddress;
 				TypeAddress = AddressedModel.GetAddressType();
 				if (!(TypeAddress == CyveviaAddressInterfaceUnit.TAddressType.atBoolean))
@@ -374,7 +374,7 @@ namespace AuditConversionNorUnit
 					CompanyDescriptionItemMd);
 				if (CompanyDescriptionModel != null)
 				{
-					TMd EvalModel = CompanyDescriptionModel.GetModelWithAddress("summation-memo");
+					ModelNode EvalModel = CompanyDescriptionModel.GetModelWithAddress("summation-memo");
 					// The presence of summation-memo marks the whole group as already converted.
 					// If it exists, none of the other fields are added, even if some of them are
 					// missing.
@@ -418,7 +418,7 @@ namespace AuditConversionNorUnit
 					}
 				}
 			}
-			TMd AccountingModel;
+			ModelNode AccountingModel;
 			// The work pages are refreshed only when the first post in post list 1 has Id "10".
 			// Other files keep their current work pages.
 			AccountingModel = TAuditStepHandler.FindAuditPostList(AuditStorage, 1);
@@ -462,14 +462,14 @@ namespace AuditConversionNorUnit
 				CopyOfAccountObject = TBaseCountrySpecific.SetAmountOfDocumentation
 					(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, 
 					new TCommandItemMd("ShowAccountBalanceView", "Saldobalanse", 
-					TItemType.itNormal, "{0BE86A1B-AD4C-484B-8367-87D37CB92DD9}", false, false, false), 
+					TItemType.itForm, "{0BE86A1B-AD4C-484B-8367-87D37CB92DD9}", false, false, false), 
 					TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited 
 					| TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Min 
 					| TAmountOfDocumentationSet.amFull_Lim | TAmountOfDocumentationSet.amFull_Full 
 					| TAmountOfDocumentationSet.amFull_Acc);
 				// The extenders are moved to the new command item before the old item is removed,
 				// so data attached to the old item carries over.
-				AccountObject.SwapExtenderList((TMd) (CopyOfAccountObject));
+				AccountObject.SwapExtenderList((TItemMd) (CopyOfAccountObject));
 				PostAccObject = (TItemMd) (AccountObject.Owner);
 				int ModelIndex;
 				// The old item's index is taken before deleting it, so the replacement is inserted
@@ -485,12 +485,12 @@ namespace AuditConversionNorUnit
 				CopyOfAccountObject = TBaseCountrySpecific.SetAmountOfDocumentation
 					(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, 
 					new TCommandItemMd("ShowAccountRowManagerView", "Linjeinndeling(mapping)", 
-					TItemType.itNormal, "{85DBA5E1-1BE3-44C4-9C74-0EC6F951ACA1}", false, false, true), 
+					TItemType.itForm, "{85DBA5E1-1BE3-44C4-9C74-0EC6F951ACA1}", false, false, true), 
 					TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited 
 					| TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Min 
 					| TAmountOfDocumentationSet.amFull_Lim | TAmountOfDocumentationSet.amFull_Full 
 					| TAmountOfDocumentationSet.amFull_Acc);
-				AccountObject.SwapExtenderList((TMd) (CopyOfAccountObject));
+				AccountObject.SwapExtenderList((TItemMd) (CopyOfAccountObject));
 				PostAccObject = (TItemMd) (AccountObject.Owner);
 				int ModelIndex;
 				ModelIndex = PostAccObject.FindIndex(AccountObject.Id);
@@ -506,7 +506,7 @@ namespace AuditConversionNorUnit
 			VatItemMd = (TItemMd) (AccountingItemMd.FindModel(
 				"{7C79DB26-3639-4379-960C-B079E13F0D17}", false));
 			TMvFormItemMd StartPlanningHeadItemMd;
-			StartPlanningHeadItemMd = TMvFormItemMd.FindFormItemMd(TMvFormItemMd.FormItemHandle.Audit, 
+			StartPlanningHeadItemMd = TMvFormItemMd.FindFormItemMd(TMvFormItemMd.FormItemHandle.Instance, 
 				TMd.ClassName((TMd.ModelClassRef) TMvStartPlanningHeadModel.StartPlanningHeadKind.Instance), 
 				AuditStorage.GetTreeModel(true));
 			if (StartPlanningHeadItemMd != null)

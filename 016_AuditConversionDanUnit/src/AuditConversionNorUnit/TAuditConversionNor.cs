@@ -108,7 +108,7 @@ namespace AuditConversionNorUnit
 
 			TItemMd ItemMd = TItemMd.FindItemMdFromGuid("{A513B4E4-772A-4178-BF3E-31FC484D5EA8}", StorageUnit); //The item may no longer be in tree. If not, nothing will be done
 			if (ItemMd != null)
-				ItemMd.AddModel(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TItemMd("Arkivindeks", "{4D8CC417-29AC-43FD-A005-B2AA25338708}", true, false, false, TVisible.Always), true), true);
+				ItemMd.AddModel(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TItemMd("Arkivindeks", "{4D8CC417-29AC-43FD-A005-B2AA25338708}", true, false, false, TVisible.vsAlways), true), true);
 		}
 
 		/// <summary>
@@ -232,7 +232,7 @@ namespace AuditConversionNorUnit
 			ItemMd = TItemMd.FindItemMdFromGuid("{D063F93A-20EF-4BBD-BE74-4982F179BDB0}", StorageUnit);
 			// Keeps the guid of the group removed at 104, so later lookups of that guid find this
 			// new head item.
-			SummaryItemMd = TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(MvModelUnit.ModelNode.ClassName(TMvStartPlanningHeadModel.StartPlanningHeadKind.Instance), "head", "Innledende handlinger", 1500, "{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", true, false, TItemType.Head, true, TVisible.Always), true);
+			SummaryItemMd = TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(MvModelUnit.ModelNode.ClassName(TMvStartPlanningHeadModel.StartPlanningHeadKind.Instance), "head", "Innledende handlinger", 1500, "{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", true, false, TItemType.itActiveForms, true, TVisible.vsAlways), true);
 			if (ItemMd != null)
 			{
 				LastIndex = ItemMd.ModelCount() - 1;
@@ -254,20 +254,20 @@ namespace AuditConversionNorUnit
 			StartPlanningItemMd.InsertModel(0, SummaryItemMd, true);
 			// Add Summative vurdering av uavhengighet
 			SummaryHeadItemMd = TItemMd.FindItemMdFromGuid("{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", StorageUnit);
-			SummaryModel = TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(MvModelUnit.ModelNode.ClassName(TMvSummaryJudgementListModel.SummaryJudgementListKind.Instance), "summary-judgement", "Uavhengighetssvurdering", 990, "{A4C6D2E6-E26F-443B-A22B-F9BB801AF840}", true, false, TItemType.Head, true, TVisible.Always), true);
+			SummaryModel = TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(MvModelUnit.ModelNode.ClassName(TMvSummaryJudgementListModel.SummaryJudgementListKind.Instance), "summary-judgement", "Uavhengighetssvurdering", 990, "{A4C6D2E6-E26F-443B-A22B-F9BB801AF840}", true, false, TItemType.itActiveForms, true, TVisible.vsAlways), true);
 			// Both new items go at index 0, so the later one pushes the earlier one down. After
 			// 211 the order is the independence assessment at 0, the engagement assessment at 1,
 			// and the copied children after them.
 			SummaryHeadItemMd.InsertModel(0, SummaryModel, true);
 			// Add Oppdragsvurdering
 			SummaryHeadItemMd = TItemMd.FindItemMdFromGuid("{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", StorageUnit);
-			SummaryModel = TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "data-evaluation", "Oppdragsvurdering", 984, "{B676FE9A-B6BA-405B-AE30-208532140E1E}", true, false, TItemType.Head, true, TVisible.Always), true);
+			SummaryModel = TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance), "data-evaluation", "Oppdragsvurdering", 984, "{B676FE9A-B6BA-405B-AE30-208532140E1E}", true, false, TItemType.itActiveForms, true, TVisible.vsAlways), true);
 			SummaryHeadItemMd.InsertModel(1, SummaryModel, true);
 
 			ItemMd = TItemMd.FindItemMdFromGuid("{505E8DFB-F993-4C72-A7A5-325DCA143C3D}", StorageUnit);
 			// Index 7 assumes this group already has at least 7 children, and the group is used
 			// without a null check.
-			ItemMd.InsertModel(7, new TMvFormItemMd(MvModelUnit.ModelNode.ClassName(TPlainCompanyDescriptionModel.PlainCompanyDescriptionModelFactory.Instance), "insurance", "Forsikringsforhold", 1462, "{5E07BE01-426E-4C2C-8C72-B5F29E7FA7D2}", false, false, TItemType.Normal, true, TVisible.Always), true);
+			ItemMd.InsertModel(7, new TMvFormItemMd(MvModelUnit.ModelNode.ClassName(TPlainCompanyDescriptionModel.PlainCompanyDescriptionModelFactory.Instance), "insurance", "Forsikringsforhold", 1462, "{5E07BE01-426E-4C2C-8C72-B5F29E7FA7D2}", false, false, TItemType.itForm, true, TVisible.vsAlways), true);
 			SummaryHeadItemMd = TItemMd.FindItemMdFromGuid("{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", StorageUnit);
 			// Index 1 is the engagement assessment item inserted at 211. Its caption is set again
 			// here, where it already matches the caption given in its constructor.

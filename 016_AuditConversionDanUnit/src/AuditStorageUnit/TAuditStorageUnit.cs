@@ -416,12 +416,12 @@ namespace AuditStorageUnit
 					// into this object while it is being dismantled.
 					ModelManager.OnChanged = null;
 					ModelManager.OnManagerLoaded = null;
-					FAptaSelectionQueriesHandler.Free();
+					FAptaSelectionQueriesHandler?.Free();
 					ManagerKeyRatio = KeyRatioManager;
 					// The external values event is removed only when both managers still exist.
 					if (ManagerKeyRatio != null && AuditKeyRatioManager != null)
 						ManagerKeyRatio.RemoveExternalValuesEvent(AuditKeyRatioManager.BasKeyRatioEvent);
-					FLSKeyRatioValueSVE.Free();
+					FLSKeyRatioValueSVE?.Free();
 					object o = FCalculationList;
 					Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref o);
 					FCalculationList = (Elrevia.Vcl.TInterfaceList)o;

@@ -39,7 +39,7 @@ namespace AuditWpTemplateFunctionsUnit
         /// </summary>
         public static int SelectCompare(object Obj1, object Obj2)
         {
-            int num = (Obj1 as TWpTemplateItem).Version.Compare((Obj2 as TWpTemplateItem).Version);
+            int num = (int)(Obj1 as TWpTemplateItem).Version.Compare((Obj2 as TWpTemplateItem).Version);
             if (num == 0)
             {
                 // Subtracts Obj1 from Obj2 (reversed order), so items with the flag set come

@@ -40,7 +40,7 @@ namespace CheckListEditorFormUnit
         /// Menu items get a button-face background only when they are not selected. Selected rows
         /// keep the brush the list box has already set.
         /// </summary>
-        public void QuestionListBoxDrawItem(TWinControl Control, int Index, TRect Rect, TOwnerDrawState State)
+        public void QuestionListBoxDrawItem(System.Windows.Forms.Control Control, int Index, TRect Rect, TOwnerDrawState State)
         {
             TListBox FListBox = (TListBox)(Control);
             // Each list entry carries a TCheckListItem in its Objects slot. The list box owns

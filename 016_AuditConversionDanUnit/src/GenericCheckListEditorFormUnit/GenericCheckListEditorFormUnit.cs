@@ -101,7 +101,7 @@ namespace GenericCheckListEditorFormUnit {
         /// Owner-draw handler. Rows whose item has the menu flag get a different brush colour, but
         /// only while bit 0 of State is clear. Other rows keep the canvas's current brush.
         /// </summary>
-        public void QuestionListBoxDrawItem(TWinControl Control, int Index, TRect Rect, TOwnerDrawState State) {
+        public void QuestionListBoxDrawItem(global::System.Windows.Forms.Control Control, int Index, TRect Rect, TOwnerDrawState State) {
             TListBox LB = ((TListBox)(Control));
             TCheckListItem FItem = QuestionListBox.Items.get_Objects(Index) as TCheckListItem;
             if (((FItem != null) 
@@ -472,7 +472,7 @@ namespace GenericCheckListEditorFormUnit {
             if ((ParentNode != null)) {
                 N = ParentNode.GetChildNodes().FindNode(NodeName, "");
                 if ((N != null)) {
-                    result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.TCrLfFilter.cfDefault, N.GetText());
+                    result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.__n98d5c0b1cda6f83f5e964a9f.__nb235c1e93c71e7796b98d39c, N.GetText());
                 }
             }
             return result;

@@ -36,7 +36,7 @@ public partial class TImportFromDlgForm : TForm
 			DefSelection = TImportFrom.ifClosingTheBooks;
 			DlgForm.ClosingTheBooksRadioButton.Checked = DefSelection == TImportFrom.ifClosingTheBooks;
 			DlgForm.SieFileRadioButton.Checked = DefSelection == TImportFrom.ifSieFile;
-			if (DlgForm.ShowModal() == Controls.mrOk) if (DlgForm.ClosingTheBooksRadioButton.Checked) Result = TImportFrom.ifClosingTheBooks; else if (DlgForm.SieFileRadioButton.Checked) Result = TImportFrom.ifSieFile;
+			if (DlgForm.ShowModal() == Elrevia.Vcl.Units.Controls.mrOk) if (DlgForm.ClosingTheBooksRadioButton.Checked) Result = TImportFrom.ifClosingTheBooks; else if (DlgForm.SieFileRadioButton.Checked) Result = TImportFrom.ifSieFile;
 			// The result is stored even when the dialog is cancelled, in which case ifNone is
 			// written.
 			TMEPSettings.GetInstance().WriteInteger("Application", "NewImportSelection", (int) Result, false);

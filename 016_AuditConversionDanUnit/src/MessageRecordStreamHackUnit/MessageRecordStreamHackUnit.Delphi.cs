@@ -380,7 +380,7 @@ namespace MessageRecordStreamHackUnit
 			Len = (ushort)((Key == null) ? 0 : Key.Length);
 			S.WriteBuffer(Len, 2);
 			if (Len > 0u)
-				S.WriteBuffer(FIndexKey[0], Len);
+				S.WriteBuffer(FIndexKey.ToCharArray(), Len);
 			S.WriteBuffer(FStreamPos, 4);
 		}
 

@@ -23,7 +23,7 @@ namespace MessageRecordStreamHackUnit
   using SysUtils = Elrevia.Vcl.Units.SysUtils;
 
   [Elrevia.Delphi.TUnitName("MessageRecordStreamHackUnit")]
-  public class TMessageRecordStreamHack : TRecordStreamHack
+  public partial class TMessageRecordStreamHack : TRecordStreamHack
   {
     internal int FCachedIndex;
     /// <summary>
@@ -162,7 +162,7 @@ namespace MessageRecordStreamHackUnit
         S.WriteBuffer(StrLen, 2);
         
         if (StrLen > 0u)
-          S.WriteBuffer(M.Message[0], StrLen);
+          S.WriteBuffer(M.Message.ToCharArray(), StrLen);
         
         string ExplanationText = M.Explanation;
         StrLen = 0;
@@ -173,7 +173,7 @@ namespace MessageRecordStreamHackUnit
         S.WriteBuffer(StrLen, 2);
         
         if (StrLen > 0u)
-          S.WriteBuffer(M.Explanation[0], StrLen);
+          S.WriteBuffer(M.Explanation.ToCharArray(), StrLen);
         
         result = true;
       }

@@ -656,7 +656,7 @@ namespace MvAptaTestFrameUnit
         /// Stores the ratio M/D, e.g. 144/96 = 1.5, then scales grid metrics: default row height 18
         /// becomes 27 and a 200-pixel column becomes 300.
         /// </summary>
-        protected override void ChangeScale(int M, int D)
+        protected internal override void ChangeScale(int M, int D)
         {
             FScaleRatio = (double)M / (double)D;
             // The base scaling runs first; column widths are then multiplied from their current

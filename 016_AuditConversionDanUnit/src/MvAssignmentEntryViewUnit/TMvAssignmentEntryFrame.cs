@@ -1687,7 +1687,7 @@ namespace MvAssignmentEntryViewUnit
 		/// The ratio is stored before scaling, then the grid widths are fitted to the scaled
 		/// shapes.
 		/// </summary>
-		protected override void ChangeScale(System.Int32 M, System.Int32 D)
+		protected internal override void ChangeScale(System.Int32 M, System.Int32 D)
 		{
 			System.Int32 NewWidth;
 			FScaleRatio = (System.Double)M / (System.Double)D;

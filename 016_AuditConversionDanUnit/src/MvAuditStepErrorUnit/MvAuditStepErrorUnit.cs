@@ -72,10 +72,10 @@ namespace MvAuditStepErrorUnit
                             // step shown on the workpaper has a When entry without status.
                             hasStepWithNoStatus = hasSignature && (hasStepWithNoStatus || idVal && !hasAllWhenWithStatus(aStepMd));
 
-                            // Version 140 counts any step shown on the workpaper; other versions
+                            // The newest template version (1.0.1 here; the unit named it 140) counts any step shown on the workpaper; other versions
                             // count only shown, non-analytic steps while substantive testing is
                             // not selected.
-                            if (TAuditStepHandler.GetAuditStepVersion(AppStorageUnit) == TAuditStepVersion.asVer140)
+                            if (TAuditStepHandler.GetAuditStepVersion(AppStorageUnit) == ReTypes.TAuditStepTempVersion.astvVer101)
                             {
                                 hasAnyStep = hasAnyStepOnPostPaper;
                             }
@@ -92,7 +92,7 @@ namespace MvAuditStepErrorUnit
                                                                                         aPostMd.Id + "{655CEF2B-C10E-4C24-964C-7BBDBDF7395E}",
                                                                                         aPostMd.Id,
                                                                                         ArrayLen > 0,
-                                                                                        TValidationControlType.vctMessage,
+                                                                                        TValidationControlType.vcHint,
                                                                                         String.Format("På siden {0} mangler handlinger for væsentlige påstande [{1}]", aPostMd.Id, ArrPath),
                                                                                         "",
                                                                                         new TExecuteAuditStep(aPostMd.Id));
@@ -102,7 +102,7 @@ namespace MvAuditStepErrorUnit
                                                                                         aPostMd.Id + "{979BCA2D-7BF6-4A1D-8511-C53326AA5A9E}",
                                                                                         aPostMd.Id,
                                                                                         hasStepWithNoStatus,
-                                                                                        TValidationControlType.vctWarning,
+                                                                                        TValidationControlType.vcWarning,
                                                                                         String.Format("På siden {0} findes handlinger uden status", aPostMd.Id),
                                                                                         "",
                                                                                       new NavigationViewTypesUnit.TExecuteMvForm(aPostMd.Id));
@@ -111,7 +111,7 @@ namespace MvAuditStepErrorUnit
                                                                                         aPostMd.Id + "{47DAB58D-0A75-41E0-A4AC-757DD52E0994}",
                                                                                         aPostMd.Id,
                                                                                         aPostMd.SubstantiveTesting == TSubstantiveTesting.stCheckAgainstAnnualReport && hasAnyStep,
-                                                                                        TValidationControlType.vctMessage,
+                                                                                        TValidationControlType.vcHint,
                                                                                         String.Format("{0} sat til \"Afstem til årsregnskab\" men handlinger er tilvalgt", aPostMd.Id),
                                                                                         "",
                                                                                         new TExecuteAuditStep(aPostMd.Id));
@@ -120,7 +120,7 @@ namespace MvAuditStepErrorUnit
                                                                                        aPostMd.Id + "{3E5CE53D-4A8B-4EC0-A9EE-17E693DF9478}",
                                                                                        aPostMd.Id,
                                                                                        hasAnyConditionMissing,
-                                                                                       TValidationControlType.vctWarning,
+                                                                                       TValidationControlType.vcWarning,
                                                                                        String.Format("I handlingsbanken for posten {0} findes handlinger som mangler enten tidspunkt for udførelse eller tilknytning af revisionsmål til den valgte handling.", aPostMd.Id),
                                                                                        "",
                                                                                        new TExecuteAuditStep(aPostMd.Id));
@@ -141,7 +141,7 @@ namespace MvAuditStepErrorUnit
 
             for (int i = 0; i <= StepMd.WhenListCount() - 1; i++)
             {
-                if (hasAllItemsSigned && StepMd[i].Status == ReTypes.TWhenStatusSet.Empty)
+                if (hasAllItemsSigned && StepMd[i].Status == ReTypes.TWhenStatusSet.wssNoStatus)
                     hasAllItemsSigned = false;
             }
 

@@ -120,7 +120,7 @@ namespace MvCheckListViewUnit
                 // The brush colour is saved and restored after drawing so later cells keep the
                 // scheme row colours.
                 TColor BkGrdColor = LCanvas.Brush.Color;
-				LCanvas.Brush.Color= TColor.clBtnFace;
+				LCanvas.Brush.Color= Elrevia.Vcl.Units.Graphics.clBtnFace;
 
 				// Only column 0 shows the caption; the other heading cells are just filled, so the
 				// row reads as one grey band.

@@ -296,7 +296,7 @@ namespace MvDiagram_AnalysisFrameUnit
 				CreateDiagram(null);
 		}
 		
-		protected override void ChangeScale(int M, int D)
+		protected internal override void ChangeScale(int M, int D)
 		{
 			double ratio;
 			// The ratio is kept for scaling. D = 0 gives infinity or NaN and raises

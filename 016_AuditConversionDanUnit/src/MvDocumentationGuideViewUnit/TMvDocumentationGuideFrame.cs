@@ -183,7 +183,7 @@ namespace MvDocumentationGuideViewUnit
 					// it are 15 pixels apart.
 					Label.SetBounds(8, (Idx << 4) + Top, 400, 15);
 					Label.Caption = "Andre erklæringer";
-					Label.Font.Size = 8;
+					Label.Font = new System.Drawing.Font(Label.Font.FontFamily, 8);
 					PositionOffset = 1;
 				}
 				RadioButton = new TRadioButton(this);

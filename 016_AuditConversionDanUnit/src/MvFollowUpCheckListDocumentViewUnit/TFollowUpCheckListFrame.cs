@@ -196,7 +196,7 @@ namespace MvFollowUpCheckListDocumentViewUnit {
             btns[0] = Elrevia.Vcl.TMsgDlgBtn.mbYes;
             btns[1] = Elrevia.Vcl.TMsgDlgBtn.mbNo;
             // 6 is the dialog result for Yes.
-            if ((AuditMessageDlg.Units.AuditMessageDlg.AuMessageDlg(mess, typ, btns, Elrevia.Vcl.TMsgDlgBtn.mbYes) == 6)) {
+            if ((AuditMessageDlg.Units.AuditMessageDlg.AuMessageDlg(mess, typ, btns, 0) == 6)) {
                 md = ((MvModelUnit.TGridMd)(this.FollowUpCheckListView.GetModel("followup-endless")));
                 if ((md != null)) {
                     md.DeleteAllRows();
@@ -346,7 +346,7 @@ namespace MvFollowUpCheckListDocumentViewUnit {
                     msg = MvUtilsUnit.TMvUtil.GetGridCellStrValue(md, "caption", (this.FActiveRow + 1));
                 }
             }
-            ModifyedAuditReportEditFormUnit.TModifyedAuditReportEditForm.ShowDlg(ModifyedAuditReportEditFormUnit.TModifyedAuditReportEditForm.FormClassRef.cff, this.FAppStorageUnit, this.FFormData, this.FollowUpCheckListView, this.FActiveRow, msg);
+            ModifyedAuditReportEditFormUnit.TModifyedAuditReportEditForm.ShowDlg(ModifyedAuditReportEditFormUnit.TModifyedAuditReportEditForm.FormClassRef.Instance, this.FAppStorageUnit, this.FFormData, this.FollowUpCheckListView, this.FActiveRow, msg);
         }
         
         /// <summary>

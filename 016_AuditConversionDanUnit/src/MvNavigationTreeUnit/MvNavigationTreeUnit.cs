@@ -10,10 +10,10 @@ namespace MvNavigationTreeUnit
   using System.Runtime.InteropServices;
   using AccountRowManagerUnit;
   using ElreviaCyveviaTreeCtrl = Elrevia.Delphi.CyveviaTreeCtrl;
-  using ElreviaVclClasses = Elrevia.Vcl.Classes;
+  using ElreviaVclClasses = Elrevia.Vcl.Units.Classes;
   using ElreviaVclCore = Elrevia.Vcl.Core;
-  using ElreviaVclGraphics = Elrevia.Vcl.Graphics;
-  using ElreviaVclStdCtrls = Elrevia.Vcl.StdCtrls;
+  using ElreviaVclGraphics = Elrevia.Vcl.Units.Graphics;
+  using ElreviaVclStdCtrls = Elrevia.Vcl.Units.StdCtrls;
   using DebugUnit;
   using EnvironmentUnit;
   using CyveviaExchange;

@@ -108,8 +108,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
                 PostMvEndless.Invalidate();
                 // The combo boxes are told about the change directly, because clearing the lock
                 // changes the shown value without going through their own edit path.
-                InherentRiskStrMvComboBox.ModelChanged(new MvModelUnit.TObserverMessage(MvModelUnit.TObserverEvent.mvUpdate, new MvModelUnit.TAddress(FPostView.BaseAddress, InherentRiskStrMvComboBox.Address, default(MvModelUnit.TAddress.AddressFlags)), ""));
-                ControlRiskStrMvComboBox.ModelChanged(new MvModelUnit.TObserverMessage(MvModelUnit.TObserverEvent.mvUpdate, new MvModelUnit.TAddress(FPostView.BaseAddress, ControlRiskStrMvComboBox.Address, default(MvModelUnit.TAddress.AddressFlags)), ""));
+                InherentRiskStrMvComboBox.ModelChanged();
+                ControlRiskStrMvComboBox.ModelChanged();
             }
         }
 
@@ -1315,7 +1315,7 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             InternalControlRichEdit.Visible = Hide;
         }
 
-        protected override void ChangeScale(int M, int D)
+        protected internal override void ChangeScale(int M, int D)
         {
             // The RTF content is saved before the base scaling and loaded again afterwards, so the
             // rich edits keep their formatted text through rescaling.
@@ -1658,15 +1658,15 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
                 {
                     // The else binds to the special-risk test, not to the materiality test. So a
                     // post with a special inherent risk gets obligatory testing whenever the
-                    // review type is blank, whatever its materiality. When the review type is not
-                    // blank, such a post is left alone.
+                    // review type is obligatory, whatever its materiality. When the review type is not
+                    // obligatory, such a post is left alone.
                     if (postMd.Materiality == SetOnMateriality)
-                        if (ReviewType == MvAuditStepModelsUnit.TReviewType.mtBlank)
+                        if (ReviewType == MvAuditStepModelsUnit.TReviewType.rtObligatory)
                             postMd.SubstantiveTesting = MvAuditStepModelsUnit.TSubstantiveTesting.stObligatory;
                         else
                             postMd.SubstantiveTesting = MvAuditStepModelsUnit.TSubstantiveTesting.stExtended;
                 }
-                else if (ReviewType == MvAuditStepModelsUnit.TReviewType.mtBlank)
+                else if (ReviewType == MvAuditStepModelsUnit.TReviewType.rtObligatory)
                     postMd.SubstantiveTesting = MvAuditStepModelsUnit.TSubstantiveTesting.stObligatory;
             }
         }

@@ -1385,7 +1385,7 @@ namespace MvRoutineDescriptionViewUnit
                 (MaxDocAmount.Value == "fulladd"))
                 TabSet.Visible = false;
         }
-        protected override void ChangeScale(int M, int D)
+        protected internal override void ChangeScale(int M, int D)
         {
             TStream MemStream;
             Elrevia.Vcl.TBitmap Bmp;
@@ -1415,17 +1415,17 @@ namespace MvRoutineDescriptionViewUnit
             CompanysWcgwTreeView.Perform(4379, Elrevia.Vcl.THandleHelper.op_Implicit(ItemHeight), System.IntPtr.Zero);
             WCGWTreeView.Perform(4379, Elrevia.Vcl.THandleHelper.op_Implicit(ItemHeight), System.IntPtr.Zero);
             // The image list is rebuilt at every scale change. The image size is round(14 *
-            // ratio), for example 21 at 1.5. Index 0 is the include image and index 1 is the
-            // exclude image, which matches SetImageOnNode being passed IsOn ? 1 : 0.
+            // ratio), for example 21 at 1.5. Index 0 is the unchecked (off) image and index 1 is the
+            // checked (on) image, which matches SetImageOnNode being passed IsOn ? 1 : 0.
             FScaledImageList.Free();
             TheWidth = (int)Math.Round(14 * FScaleRatio);
             FScaledImageList = new TImageList(null);
             FScaledImageList.Width = TheWidth;
             FScaledImageList.Height = TheWidth;
-            Bmp = TVectorImage.Draw(TVectorImage.VectorImageClassRef.VectorImageStandard, DrawVectorImageUnit.TImageType.itInclude, TheWidth);
+            Bmp = TVectorImage.Draw(TVectorImage.VectorImageClassRef.VectorImageStandard, DrawVectorImageUnit.TImageType.UnCheckedCheckBox, TheWidth);
             FScaledImageList.Add(Bmp, null);
             Bmp.Free();
-            Bmp = TVectorImage.Draw(TVectorImage.VectorImageClassRef.VectorImageStandard, DrawVectorImageUnit.TImageType.itExclude, TheWidth);
+            Bmp = TVectorImage.Draw(TVectorImage.VectorImageClassRef.VectorImageStandard, DrawVectorImageUnit.TImageType.CheckedCheckBox, TheWidth);
             FScaledImageList.Add(Bmp, null);
             Bmp.Free();
             // Only WCGWTreeView gets the images. CompanysWcgwTreeView shows plain text without

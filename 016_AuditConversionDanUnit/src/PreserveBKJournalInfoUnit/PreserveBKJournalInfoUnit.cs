@@ -230,7 +230,7 @@ namespace PreserveBKJournalInfoUnit
             Found = false;
             for (I = 0; I <= Years.GetCount() - 1; ++I)
             {
-                if ((Date > Years.GetFinancialYear(I).GetBeginDate()) && (Date <= Years.GetFinancialYear(I).GetEndDate()))
+                if ((Date > Years.GetFinancialYear(I).GetStartDate()) && (Date <= Years.GetFinancialYear(I).GetEndDate()))
                 {
                     Found = true;
                     break;
@@ -262,13 +262,8 @@ namespace PreserveBKJournalInfoUnit
         }
     }
 
-    /// <summary>
-    /// Wraps the journal list so it can be passed by reference to FindJournal.
-    /// </summary>
-    internal struct JournalsHolder
-    {
-        public IJournalList Journals;
-    }
+    // JournalsHolder (the journal list, passed by reference to FindJournal) is declared once, in
+    // MvNavigationTreeUnit/UNavigationTreeUnit.cs.
 
     /// <summary>
     /// In-memory copy of one journal: its id and its JE_Item entries.

@@ -47,16 +47,18 @@ namespace PrintAuditReportSettingsSveUnit
       // 50 is marked when it is false, so exactly one of the pair is always marked.
       PrintMark(ref lState, "author-singular", 0, "Jag", false);
       PrintInvertedMark(ref lState, "author-singular", 50, "Vi", true);
-      // Half-open range test on the enum's byte order: true only for types from ctEF up to, but
-      // not including, ctFL. Reordering the enum changes which forms get this section.
-      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctEF) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctFL))))
+      // The range bounds are the company types the audit report page (TAuditReportSveFrame) bounds
+      // the same choices with; the printout named another version's (ctEK, ctEF, ctHF, ctFL, ctXX).
+      // Half-open range test on the enum's byte order: true only for types from ctST_ar up to, but
+      // not including, ctRT_fors. Reordering the enum changes which forms get this section.
+      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctST_ar) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctRT_fors))))
       {
         PrintMark(ref lState, "the-board", 0, "Styrelsen", false);
         PrintInvertedMark(ref lState, "the-board", 50, "F" + Convert.ToChar(246) + "rvaltaren", true);
       }
-      // Types from ctEK up to, but not including, ctHB get the profit/loss choice; the same range
+      // Types from ctAB up to, but not including, ctHB get the profit/loss choice; the same range
       // also controls the CEO line further down.
-      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctEK) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctHB))))
+      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctAB) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctHB))))
       {
         PrintMark(ref lState, "made-profit", 0, "Vinsten disp.", false);
         PrintInvertedMark(ref lState, "made-profit", 50, "F" + Convert.ToChar(246) + "rlusten beh.", true);
@@ -67,20 +69,20 @@ namespace PrintAuditReportSettingsSveUnit
         PrintMark(ref lState, "articles-of-association-contain-dividends", 0, "Bolagsordningen inneh" + Convert.ToChar(229) + "ller stadganden om vinstutdelning (ISA)", true);
       }
       lState.Report.NewRow(default(TRowSpacing));
-      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctEK) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctHB))))
+      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctAB) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctHB))))
       {
         PrintMark(ref lState, "CEO", 0, "VD", true);
       }
-      // Union of the ctEK..ctHB range and the ctEF..ctFL range, so one-member is offered for both
+      // Union of the ctAB..ctHB range and the ctST_ar..ctRT_fors range, so one-member is offered for both
       // groups.
-      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctEK) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctHB))) || (!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctEF) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctFL))))
+      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctAB) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctHB))) || (!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctST_ar) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctRT_fors))))
       {
         PrintMark(ref lState, "one-member", 0, "En ledamot", true);
       }
       PrintMark(ref lState, "firm-is-elected-auditor", 0, "Byr" + Convert.ToChar(229) + "n " + Convert.ToChar(228) + "r vald revisor", true);
-      // This range runs up to ctHF rather than ctHB, so it covers more types than the profit and
+      // This range runs up to ctST_bokslut rather than ctHB, so it covers more types than the profit and
       // CEO sections.
-      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctEK) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctHF)))) 
+      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctAB) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctST_bokslut)))) 
       {
         PrintMark(ref lState, "parent-company", 0, "Moderbolag", true);
       }
@@ -88,10 +90,10 @@ namespace PrintAuditReportSettingsSveUnit
       {
         PrintMark(ref lState, "list-ABL-21-10", 0, "F" + Convert.ToChar(246) + "rteckning enl. ABL 21:10", true);
       }
-      // Either ctEK..ctHF or ctFL..ctXX; the free-text page and date fields are indented 6 so they
+      // Either ctAB..ctST_bokslut or ctRT_fors..ctBost; the free-text page and date fields are indented 6 so they
       // line up with the checkbox text.
-      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctEK) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctHF)))
-         || (!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctFL) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctXX))))
+      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctAB) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctST_bokslut)))
+         || (!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctRT_fors) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctBost))))
       {
         PrintMark(ref lState, "cash-flow-statement-in-annual-report", 0, "Kassafl" + Convert.ToChar(246) + "desanalys ing" + Convert.ToChar(229) + "r i " + Convert.ToChar(229) + "rsredovisningen (ISA)", true);
         PrintMark(ref lState, "annual-report-in-printed-version", 0, "" + Convert.ToChar(197) + "rsredovisningen ing" + Convert.ToChar(229) + "r i tryckt version p" + Convert.ToChar(229) + " sidorna (ISA)", true);
@@ -100,13 +102,13 @@ namespace PrintAuditReportSettingsSveUnit
         lState.Report.TextPrint(GetText(ref lState, "date-of-auditors-report-last-year"), 6.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afsAuditDefaultSize), TTabAlignment.taLeft);
         lState.Report.NewRow(default(TRowSpacing));
       }
-      // ctAB is tested on its own and joined with the ctHB..ctEF range.
-      if (lCompanyType == AuditReportSveDocumentUnit.TRbCompanyType.ctAB || (!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctHB) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctEF))))
+      // ctAB is tested on its own and joined with the ctHB..ctST_ar range.
+      if (lCompanyType == AuditReportSveDocumentUnit.TRbCompanyType.ctAB || (!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctHB) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctST_ar))))
       {
         PrintMark(ref lState, "annual-report-was-not-revised-last", 0, "" + Convert.ToChar(197) + "rsredovisningen reviderades inte f" + Convert.ToChar(246) + "reg" + Convert.ToChar(229) + "ende " + Convert.ToChar(229) + "r (ISA)", true);
         lState.Report.NewRow(default(TRowSpacing));
       }
-      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctFL) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctXX))))
+      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctRT_fors) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctBost))))
       {
         PrintMark(ref lState, "other-committee", 0, "Annan n" + Convert.ToChar(228) + "mnd i det reg. trossamfundet", true);
         lState.Report.TextPrint("N" + Convert.ToChar(228) + "mnd:", 6.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afsAuditDefaultSize), TTabAlignment.taLeft);
@@ -115,7 +117,7 @@ namespace PrintAuditReportSettingsSveUnit
         lState.Report.TextPrint(GetText(ref lState, "committee") + "- n" + Convert.ToChar(228) + "mnden/s", 50.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afsAuditDefaultSize), TTabAlignment.taLeft);
         lState.Report.NewRow(default(TRowSpacing));
       }
-      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctEF) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctFL))))
+      if ((!(((byte)lCompanyType) < ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctST_ar) || ((byte)lCompanyType) >= ((byte)AuditReportSveDocumentUnit.TRbCompanyType.ctRT_fors))))
       {
         PrintMark(ref lState, "regulations", 0, "F" + Convert.ToChar(246) + "reskrifter i stiftelsef" + Convert.ToChar(246) + "rordnandet", true);
         // The regulation text may be long, so it wraps from column 6 up to the right margin

@@ -57,6 +57,51 @@ namespace PrintCompanyDescriptionUnit
 		}
 	}
 
+	public partial class TPrintItEnvironmentCompanyDescription
+	{
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public partial class ItEnvironmentSelf : TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory
+		{
+			public static new readonly ItEnvironmentSelf Instance = new ItEnvironmentSelf();
+			public static readonly ItEnvironmentSelf itEnvironmentPrototype = Instance;
+			public ItEnvironmentSelf() { FInstanceTypeHandle = typeof(TPrintItEnvironmentCompanyDescription).TypeHandle; FClassParent = TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory.Instance; }
+			public override object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)
+			{
+				return new TPrintItEnvironmentCompanyDescription(ReportName, AppStorageUnit, MvFormItemMd, FormAddress);
+			}
+		}
+	}
+
+	public partial class TPrintCustomerKnowledgeDescription
+	{
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public partial class CustomerKnowledgeSelf : TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory
+		{
+			public static new readonly CustomerKnowledgeSelf Instance = new CustomerKnowledgeSelf();
+			public static readonly CustomerKnowledgeSelf customerKnowledgePrototype = Instance;
+			public CustomerKnowledgeSelf() { FInstanceTypeHandle = typeof(TPrintCustomerKnowledgeDescription).TypeHandle; FClassParent = TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory.Instance; }
+			public override object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)
+			{
+				return new TPrintCustomerKnowledgeDescription(ReportName, AppStorageUnit, MvFormItemMd, FormAddress);
+			}
+		}
+	}
+
+	public partial class TPrintInregularityAndErrorsCompanyDescription
+	{
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public partial class InregularityErrorsSelf : TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory
+		{
+			public static new readonly InregularityErrorsSelf Instance = new InregularityErrorsSelf();
+			public static readonly InregularityErrorsSelf inregularityErrorsPrototype = Instance;
+			public InregularityErrorsSelf() { FInstanceTypeHandle = typeof(TPrintInregularityAndErrorsCompanyDescription).TypeHandle; FClassParent = TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory.Instance; }
+			public override object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)
+			{
+				return new TPrintInregularityAndErrorsCompanyDescription(ReportName, AppStorageUnit, MvFormItemMd, FormAddress);
+			}
+		}
+	}
+
 	/// <summary>The frame of TPrintKeyRatio's nested routine CountFinancialYears: the report it reads.</summary>
 	internal struct DescriptionReportContext
 	{

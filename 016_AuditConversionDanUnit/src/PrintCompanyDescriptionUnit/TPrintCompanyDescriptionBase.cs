@@ -118,7 +118,7 @@ protected internal static void PrintRiskList(TPrintCompanyDescriptionBase.Compan
                                     // continuation style, so the lines below the first read as one
                                     // cell.
                                     if (i > 0)
-                                        SecondRowOfCellRowFrame(Elrevia.Delphi.Units.System.GetMetaFromObject(Report) as TAuditMvPrintout.PrintoutForm, ref RowFrame, 4);
+                                        SecondRowOfCellRowFrame(Elrevia.Delphi.Units.System.GetMetaFromObject(Report) as AuditMvPrintoutClassBase, ref RowFrame, 4);
                                     // No break after the last wrapped line, because the row is
                                     // closed below with 15 spacing and the row-end frame.
                                     if (i < LineCount - 1)
@@ -248,7 +248,7 @@ protected internal static void PrintRiskFactorsGrid(TPrintCompanyDescriptionBase
                             if (i < Lines3.Count)
                                 Report.TextPrint(Lines3[i].JustGetText(), RowFrame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afaRegularDisa), TTabAlignment.taAbsLeft);
                             if (i > 0)
-                                SecondRowOfCellRowFrame(Elrevia.Delphi.Units.System.GetMetaFromObject(Report) as TAuditMvPrintout.PrintoutForm, ref RowFrame, 3);
+                                SecondRowOfCellRowFrame(Elrevia.Delphi.Units.System.GetMetaFromObject(Report) as AuditMvPrintoutClassBase, ref RowFrame, 3);
                             if (i < Lines1.Count - 1 || (i < Lines2.Count - 1 || i < Lines3.Count - 1))
                                 Report.NewRow(TRowSpacing.rswNoSpace, RowFrame);
                         }
@@ -256,9 +256,9 @@ protected internal static void PrintRiskFactorsGrid(TPrintCompanyDescriptionBase
                         // only when the grid's final row itself has text.
                         if (k == GridModel.RowCount())
                             if (Lines1.Count > 1 || (Lines2.Count > 1 || Lines3.Count > 1))
-                                LastRowNoTopLineRowFrame(Elrevia.Delphi.Units.System.GetMetaFromObject(Report) as TAuditMvPrintout.PrintoutForm, ref RowFrame, 3);
+                                LastRowNoTopLineRowFrame(Elrevia.Delphi.Units.System.GetMetaFromObject(Report) as AuditMvPrintoutClassBase, ref RowFrame, 3);
                             else
-                                LastRowRowFrame(Elrevia.Delphi.Units.System.GetMetaFromObject(Report) as TAuditMvPrintout.PrintoutForm, ref RowFrame, 3);
+                                LastRowRowFrame(Elrevia.Delphi.Units.System.GetMetaFromObject(Report) as AuditMvPrintoutClassBase, ref RowFrame, 3);
                         Report.NewRow(TRowSpacing.rsw15Space, 14, RowFrame);
                         InitRowFrame(Self, ref RowFrame, 3);
                         if (MemoPrinted)

@@ -119,7 +119,7 @@ namespace PrintDescriptionListUnit
                 // BasicAddress. Every page printed against the same storage unit therefore gets
                 // the same grid.
                 TGridMd tempGrid = ExtentEndlessFrameUnit.TExtentEndlessFrame.GetExtentGrid(
-                    ExtentEndlessFrameUnit.TExtentEndlessFrame.ExtentEndlessFrameTarget.Instance, Report.AppStorageUnit);
+                    ExtentEndlessFrameUnit.TExtentEndlessFrame.FrameHost.Instance, Report.AppStorageUnit);
                 if ((ContentList.Count > 0) && (tempGrid != null))
                 {
                     // Columns are looked up by name inside the grid, and the casts require both to

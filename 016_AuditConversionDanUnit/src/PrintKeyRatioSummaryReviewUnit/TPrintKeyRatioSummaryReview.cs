@@ -41,7 +41,7 @@ namespace PrintKeyRatioSummaryReviewUnit
                     CyveviaFormattingUnit.TDecimalSeparator.dsDefault,
                     0,
                     0,
-                    default(FormatListUnit.TFormatFloat.__nee0afb030fe0274152779b8c));
+                    default(FormatListUnit.TFormatFloat.FloatFormatKind));
             try
             {
                 AuditPrint.Units.AuditPrint.FillStringListFromFile(StringList, "KeyRatioSummaryReview.txt");
@@ -96,7 +96,7 @@ namespace PrintKeyRatioSummaryReviewUnit
 
                         for (int iColumn = 0; iColumn < 4; iColumn++)
                         {
-                            float ff = AuditKeyRatioManager.GetValue(KeyRatioGrid, i, iColumn).Value;
+                            float ff = (float)AuditKeyRatioManager.GetValue(KeyRatioGrid, i, iColumn).Value;
                             // A ratio of exactly zero leaves its cell empty.
                             if (ff != 0.0f)
                             {

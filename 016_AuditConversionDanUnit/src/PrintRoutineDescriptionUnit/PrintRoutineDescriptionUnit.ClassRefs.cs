@@ -17,21 +17,6 @@ namespace PrintRoutineDescriptionUnit
 		}
 	}
 
-	public partial class TPrintRoutineDescription
-	{
-		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class PrintTarget : AuditPrint.AuditMvPrintoutClassBase
-		{
-			public static new readonly PrintTarget Instance = new PrintTarget();
-			public static readonly PrintTarget routineDescriptionPrototype = Instance;
-			public PrintTarget() { FInstanceTypeHandle = typeof(TPrintRoutineDescription).TypeHandle; FClassParent = AuditPrint.AuditMvPrintoutClassBase.Instance; }
-			public override object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)
-			{
-				return new TPrintRoutineDescription(ReportName, AppStorageUnit, MvFormItemMd, FormAddress);
-			}
-		}
-	}
-
 	public partial class TPrintRoutineDescriptionHead
 	{
 		[System.Runtime.InteropServices.ComVisible(false)]

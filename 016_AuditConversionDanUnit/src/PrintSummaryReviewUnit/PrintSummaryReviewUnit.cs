@@ -58,13 +58,8 @@ namespace PrintSummaryReviewUnit
 
 namespace PrintSummaryReviewUnit
 {
-    /// <summary>
-    /// Holds the report for PrintTextIfNotEmpty, which receives it by reference.
-    /// </summary>
-    internal struct SummaryReviewPrintState
-    {
-        public AuditPrint.TAuditMvPrintout Report;
-    }
+    // SummaryReviewPrintState (holds the report for PrintTextIfNotEmpty, which receives it by
+    // reference) is declared once, in MvNavigationTreeUnit/UNavigationTreeUnit.cs.
 
     public partial class TPrintSummaryReviewOneDoc : AuditPrint.TAuditMvPrintout
     {

@@ -60,8 +60,9 @@ namespace RePrintWorkPaperUnit
                     // failing.
                     AuditPrint.Units.AuditPrint.FillStringListFromFile(StringList, "WorkPapers.txt");
                     // Only balance sheet and income statement papers get the account table, and
-                    // only when the account-spec path setting is off.
-                    if ((aWorkPaperKind == TMvWorkPaperKind.pkBS) || (aWorkPaperKind == TMvWorkPaperKind.pkRR))
+                    // only when the account-spec path setting is off. The balance sheet kinds are
+                    // FR and SK (the kinds the work paper page shows its account grid for).
+                    if ((aWorkPaperKind == TMvWorkPaperKind.pkFR) || (aWorkPaperKind == TMvWorkPaperKind.pkSK) || (aWorkPaperKind == TMvWorkPaperKind.pkRR))
                     {
                         if (!(RePaths.Units.RePaths.GetAccountSpec()))
                         {
@@ -120,7 +121,7 @@ namespace RePrintWorkPaperUnit
                     // Both inherent risk types are requested. Entries that are not
                     // TInherentRiskObj are skipped in the loop, but their group caption is still
                     // printed.
-                    InherentRiskAndAccountRiskArray = TRisk_Frame.GetRisksByRiskTypeStrList(Report.AppStorageUnit, (TRiskTypes.rtInherentRisk | TRiskTypes.rtInherentSpecRisk), TMvCompanyDescriptionModel.GetGroupSortedFormList(Report.AppStorageUnit), FormId);
+                    InherentRiskAndAccountRiskArray = TRisk_Frame.GetRisksByRiskTypeStrList(Report.AppStorageUnit, (TRiskTypes.rtInherentRisk | TRiskTypes.rtInherentSpecRisk), TMvCompanyDescriptionModel.GetGroupSortedFormList(Report.AppStorageUnit), FormId, false, "");
                     for (FormIndex = 0; FormIndex < InherentRiskAndAccountRiskArray.FormRiskCount; FormIndex++)
                     {
                         Report.TextPrint(InherentRiskAndAccountRiskArray[FormIndex].Caption, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
@@ -503,7 +504,7 @@ namespace RePrintWorkPaperUnit
                             }
 
                             Report.NewRow(TRowSpacing.rsSpace2, 6);
-                            ErrorOnPost = new TErrorOnPost(TErrorOnPost.GetErrorNotationModel(Report.AppStorageUnit, aFormId));
+                            ErrorOnPost = new TErrorOnPost(TErrorOnPost.GetErrorNotationModel(Report.AppStorageUnit, aFormId, false));
                             try
                             {
                                 if (aStringList.Count > 24)
@@ -619,7 +620,7 @@ namespace RePrintWorkPaperUnit
                                     Report.TextPrint(Item.StepRow.Header, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                     Report.NewRow(TRowSpacing.rsNoExtraSpace);
                                 }
-                                else if (Item.IsStepRow() && TMEPSettings.GetInstance().ReadInteger("WorkPaperSetting", "TypeOfActionIndex", 0) == 0 || (WhenListModel != null) && ((Item.StepRow.WhenText ?? "") == (((TStrMd)WhenListModel.GetModel(TMEPSettings.GetInstance().ReadInteger("WorkPaperSetting", "TypeOfActionIndex", 0) - 1)).Value ?? "")))
+                                else if (Item.IsStepRow() && TMEPSettings.GetInstance().ReadInteger("WorkPaperSetting", "TypeOfActionIndex", 0, false) == 0 || (WhenListModel != null) && ((Item.StepRow.WhenText ?? "") == (((TStrMd)WhenListModel.GetModel(TMEPSettings.GetInstance().ReadInteger("WorkPaperSetting", "TypeOfActionIndex", 0, false) - 1)).Value ?? "")))
                                 {
                                     // Normal working program step row.
                                     Report.TextPrint(Item.StepRow.StepModel.Header, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment, (double)(RowFrame.get_Cells(2).EndPosition - 1));

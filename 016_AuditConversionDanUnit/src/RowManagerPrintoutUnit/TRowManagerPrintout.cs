@@ -28,7 +28,7 @@ namespace RowManagerPrintoutUnit
 		{
 			base.Body();
 			for (int i = 0; i <= FRowManager.Root.ChildCount - 1; i++)
-				PrintVisibleRows((TCustomVisualRow)FRowManager.Root[i], 0);
+				PrintVisibleRows((TCustomVisualRow)FRowManager.Root.get_Children(i), 0);
 		}
 
 		[TMethod(4u)]
@@ -93,7 +93,7 @@ namespace RowManagerPrintoutUnit
 					NewRow();
 					// Each level indents its children by 3 more than its own position.
 					for (int i = 0; i <= Row.ChildCount - 1; i++)
-						PrintVisibleRows((TCustomVisualRow)Row[i], xPos + 3);
+						PrintVisibleRows((TCustomVisualRow)Row.get_Children(i), xPos + 3);
 				}
 				finally
 				{

@@ -8,7 +8,6 @@ namespace TemplateFileListFrameUnit
     using Elrevia.Delphi;
     using Elrevia.Delphi.Units;
     using CYVEVIAModelManagerUnit;
-    using CYVEVIAUtilityUnit;
     using MvAuditStepModelsUnit;
     using ReSimpleTypesUnit;
     using SortedObjectListUnit;
@@ -18,11 +17,10 @@ namespace TemplateFileListFrameUnit
     using TemplateGuideTypeUnit;
     using VersionUnit;
     using WpFileUnit;
-    using WPLocalCachUnit;
     using WpSelectionListUnit;
 
     [TUnitName("TemplateFileListFrameUnit")]
-    public class TTemplateFileList_Frame : Elrevia.Vcl.TFrame
+    public partial class TTemplateFileList_Frame : Elrevia.Vcl.TFrame
     {
         /// <summary>
         /// Set true at the end of Init. While false, Init sets the "current template" caption, so
@@ -268,7 +266,7 @@ namespace TemplateFileListFrameUnit
             return flag;
         }
 
-        public TTemplateFileList_Frame(System.ComponentModel.Component AOwner) : base(AOwner)
+        public TTemplateFileList_Frame(global::System.ComponentModel.Component AOwner) : base(AOwner)
         {
             this.FInitOnce = false;
             this.FLastActiveTemplateArchive = "";

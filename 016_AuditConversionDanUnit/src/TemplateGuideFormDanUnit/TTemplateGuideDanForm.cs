@@ -1,4 +1,5 @@
 using System;
+using Elrevia.Vcl;
 
 namespace TemplateGuideFormDanUnit
 {
@@ -329,7 +330,7 @@ namespace TemplateGuideFormDanUnit
 		{
 			global::Elrevia.Vcl.TCheckListBox listBox = (global::Elrevia.Vcl.TCheckListBox)Sender;
 			Explanation_Memo.Clear();
-			Explanation_Memo.Text = ((global::TemplateGuideFormDanUnit.TConvObj)listBox.Items.get_Objects(listBox.ItemIndex)).ConvHelpText;
+			Explanation_Memo.Text = ((global::YearConvTaskDialog.TConvObj)listBox.Items.get_Objects(listBox.ItemIndex)).ConvHelpText;
 		}
 		
 		/// <summary>
@@ -341,7 +342,7 @@ namespace TemplateGuideFormDanUnit
 			global::Elrevia.Vcl.TCheckListBox listBox = (global::Elrevia.Vcl.TCheckListBox)Sender;
 			for (int i = 0; i < listBox.Count; i++)
 			{
-				((global::TemplateGuideFormDanUnit.TConvObj)listBox.Items.get_Objects(i)).ConvChecked = listBox.get_Checked(i);
+				((global::YearConvTaskDialog.TConvObj)listBox.Items.get_Objects(i)).ConvChecked = listBox.get_Checked(i);
 			}
 		}
 		
@@ -1193,7 +1194,7 @@ namespace TemplateGuideFormDanUnit
 		{
 			global::OptionsUnit.TConvType ConvValue;
 			global::OptionsUnit.TConvTypes MyConv;
-			global::TemplateGuideFormDanUnit.TConvObj ConvObj;
+			global::YearConvTaskDialog.TConvObj ConvObj;
 			global::System.Int32 TmpItemIndex;
 			TmpItemIndex = 0;
 			YearConv_CheckListBox.Clear();
@@ -1205,7 +1206,7 @@ namespace TemplateGuideFormDanUnit
 			{
 				if (((int)ConvValue < 16) && ((((ushort)MyConv) & (1 << (int)ConvValue)) != 0))
 				{
-					ConvObj = new global::TemplateGuideFormDanUnit.TConvObj();
+					ConvObj = new global::YearConvTaskDialog.TConvObj();
 					ConvObj.ConvType = ConvValue;
 					ConvObj.ConvLabel = global::AuditAppUnit.Units.AuditAppUnit.AuditApp.AppUtils.ConversionIDVisualLabel(ConvValue);
 					ConvObj.ConvHelpText = global::AuditAppUnit.Units.AuditAppUnit.AuditApp.AppUtils.ConversionIDVisualHelpText(ConvValue);
@@ -1216,7 +1217,7 @@ namespace TemplateGuideFormDanUnit
 				}
 				ConvValue++;
 			}
-			while (ConvValue != global::OptionsUnit.TConvType.ctMax);
+			while (ConvValue != global::OptionsUnit.TConvType.ctRinseLYExtDoc + 1);
 		}
 		
 		/// <summary>
@@ -1375,7 +1376,7 @@ namespace TemplateGuideFormDanUnit
 		{
 			bool result;
 			global::TemplateGuideFormDanUnit.TTemplateGuideDanForm TemplateGuideForm;
-			global::TemplateGuideFormDanUnit.TConvObj ConvObj;
+			global::YearConvTaskDialog.TConvObj ConvObj;
 			global::System.Int32 i;
 			global::AuditStorageUnit.TAuditStorageUnit storage;
 			result = false;
@@ -1411,7 +1412,7 @@ namespace TemplateGuideFormDanUnit
 						int count = TemplateGuideForm.YearConv_CheckListBox.Count;
 						for (i = 0; i < count; i++)
 						{
-							ConvObj = (global::TemplateGuideFormDanUnit.TConvObj)TemplateGuideForm.YearConv_CheckListBox.Items.get_Objects(i);
+							ConvObj = (global::YearConvTaskDialog.TConvObj)TemplateGuideForm.YearConv_CheckListBox.Items.get_Objects(i);
 							global::RePaths.Units.RePaths.SetYearConvTask(ConvObj.ConvType, ConvObj.ConvChecked);
 						}
 						global::AuditAppUnit.Units.AuditAppUnit.AuditApp.Cnv.ConvertByTask(global::AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit);

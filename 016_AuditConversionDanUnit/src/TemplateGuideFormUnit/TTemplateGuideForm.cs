@@ -1,6 +1,7 @@
 using System;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
+using YearConvTaskDialog;
 
 namespace TemplateGuideFormUnit
 {

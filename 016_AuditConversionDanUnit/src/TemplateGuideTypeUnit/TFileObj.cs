@@ -8,7 +8,7 @@ using Elrevia.Delphi;
 
 // TFileObj
 [TUnitName("TemplateGuideTypeUnit")]
-public class TFileObj : TObject {
+public class TFileObj : System.Object {
   internal string FFilePath;
   internal string FVersion;
   public TFileObj([In] string FilePath, [In] string Version): base() {

@@ -6,8 +6,9 @@ using Elrevia.Delphi;
 
 namespace VersionUnit
 {
+	/// <summary>The result of a comparison; as an integer -1, 0 or 1 (TWpTemplateItem.SelectCompare sorts by it).</summary>
 	[TUnitName("VersionUnit")]
-	public enum TCmpValue { cvLessThan, cvEqual, cvGreaterThan }
+	public enum TCmpValue { cvLessThan = -1, cvEqual = 0, cvGreaterThan = 1 }
 
 	[StructLayout(LayoutKind.Auto)]
 	[TUnitName("VersionUnit")]

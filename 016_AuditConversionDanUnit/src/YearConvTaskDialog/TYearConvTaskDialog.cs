@@ -59,7 +59,7 @@ namespace YearConvTaskDialog
             // Clearing first lets the list be refilled without duplicating entries.
             YearConv_CheckListBox.Clear();
             OptionsUnit.TConvTypes cai = AuditAppUnit.Units.AuditAppUnit.AuditApp.AppUtils.ConversionIDs();
-            for( cTo = OptionsUnit.TConvType.ctEmptSign ; cTo <= OptionsUnit.TConvType.ctNeedVerTransferK124_70_5 ; cTo = (OptionsUnit.TConvType)((byte)cTo + 1) )
+            for( cTo = OptionsUnit.TConvType.ctEmptSign ; cTo <= OptionsUnit.TConvType.ctRinseLYExtDoc ; cTo = (OptionsUnit.TConvType)((byte)cTo + 1) )
             {
                 // Only conversion types below 16 are tested, since the ID set is read as a 16-bit
                 // mask; for example a type of ordinal 3 is listed when bit 3 (value 8) is set.

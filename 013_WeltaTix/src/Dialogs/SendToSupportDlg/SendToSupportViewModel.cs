@@ -20,8 +20,6 @@ using System.Net.Mail;
 using LogNetUnit;
 using CyveviaSystemTypes;
 using CYVEVIASettingsUnit;
-using DevExpress.Docs.Model.Fonts;
-using DevExpress.Docs.Model.Numbering;
 using DependencyModelUnit;
 using CYVEVIAZipFileUnit;
 using System.ServiceModel;
@@ -171,17 +169,17 @@ namespace WeltaTix.Dialogs.SendToSupportDlg
         {
             // The sender values come from the "Support" settings section that SetCustomerInfo
             // writes.
-            get { return TMEPSettings.GetInstance().ReadString("Support", "Email", ""); }
+            get { return TMEPSettings.GetInstance().ReadString("Support", "Email", "", false); }
         }
 
         public string SenderName
         {
-            get { return TMEPSettings.GetInstance().ReadString("Support", "Name", ""); }
+            get { return TMEPSettings.GetInstance().ReadString("Support", "Name", "", false); }
         }
 
         public string SenderPhone
         {
-            get { return TMEPSettings.GetInstance().ReadString("Support", "Phone", ""); }
+            get { return TMEPSettings.GetInstance().ReadString("Support", "Phone", "", false); }
         }
 
         public string ReceiptBody
@@ -506,9 +504,9 @@ namespace WeltaTix.Dialogs.SendToSupportDlg
         // Save customerinfo
         public void SetCustomerInfo(string Name, string Email, string Phone)
         {
-            TMEPSettings.GetInstance().WriteString("Support", "Name", Name);
-            TMEPSettings.GetInstance().WriteString("Support", "Email", Email);
-            TMEPSettings.GetInstance().WriteString("Support", "Phone", Phone);
+            TMEPSettings.GetInstance().WriteString("Support", "Name", Name, false);
+            TMEPSettings.GetInstance().WriteString("Support", "Email", Email, false);
+            TMEPSettings.GetInstance().WriteString("Support", "Phone", Phone, false);
         }
         private WeltaTix.SupportService.SupportClient GetSupportServiceClient()
         {

@@ -477,7 +477,7 @@ namespace Elrevia.Vcl
 			AControl.Visible = FVisible;
 		}
 
-		public bool Execute()
+		public virtual bool Execute()
 		{
 			Update();
 			if (!FEnabled)
@@ -494,14 +494,15 @@ namespace Elrevia.Vcl
 			return true;
 		}
 
-		/// <summary>Lets OnUpdate set the state (the action list's OnUpdate first), as the VCL does when the application is idle.</summary>
-		public void Update()
+		/// <summary>Lets OnUpdate set the state (the action list's OnUpdate first), as the VCL does when the application is idle; true when one of them handled it.</summary>
+		public virtual bool Update()
 		{
 			bool Handled = false;
 			if (FActionList != null && FActionList.OnUpdate != null)
 				FActionList.OnUpdate(this, ref Handled);
 			if (!Handled && OnUpdate != null)
 				OnUpdate(this);
+			return Handled || OnUpdate != null;
 		}
 	}
 

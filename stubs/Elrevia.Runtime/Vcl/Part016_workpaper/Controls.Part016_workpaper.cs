@@ -117,6 +117,8 @@ namespace Elrevia.Vcl.Units
 		public const int WM_VSCROLL = 0x0115;
 		public const int SB_TOP = 6;
 		public const int CB_SETDROPPEDWIDTH = 0x0160;
+		public const int LVM_GETHEADER = 0x101F;
+		public const int TVM_SETITEMHEIGHT = 0x111B;
 
 		/// <summary>The handle of the control that has the input focus (IntPtr.Zero: none of this program's).</summary>
 		public static IntPtr GetFocus()
@@ -126,7 +128,8 @@ namespace Elrevia.Vcl.Units
 		}
 
 		/// <summary>Sends a message to the control of handle hWnd: the edit messages (cut, copy, paste) to a text control, a
-		/// scroll to the top (WM_VSCROLL, SB_TOP) to a scrolling control, the drop-down width to a combo box.</summary>
+		/// scroll to the top (WM_VSCROLL, SB_TOP) to a scrolling control, the drop-down width to a combo box, the header of a list
+		/// view (LVM_GETHEADER), the item height of a tree view (TVM_SETITEMHEIGHT; returns the old one).</summary>
 		public static IntPtr SendMessage(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam)
 		{
 			Control C = Control.FromHandle(hWnd);
@@ -141,6 +144,20 @@ namespace Elrevia.Vcl.Units
 					if (C is ScrollableControl) ((ScrollableControl)C).AutoScrollPosition = new Point(-((ScrollableControl)C).AutoScrollPosition.X, 0);
 					break;
 				case CB_SETDROPPEDWIDTH: if (C is ComboBox) ((ComboBox)C).DropDownWidth = (int)wParam; break;
+				case LVM_GETHEADER:
+				{
+					// The column header of a list view (Mono keeps it as the list view's field header_control).
+					System.Reflection.FieldInfo F = typeof(ListView).GetField("header_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+					Control H = C is ListView && F != null ? F.GetValue(C) as Control : null;
+					return H == null ? IntPtr.Zero : H.Handle;
+				}
+				case TVM_SETITEMHEIGHT:
+				{
+					if (!(C is TreeView)) break;
+					int Old = ((TreeView)C).ItemHeight;
+					((TreeView)C).ItemHeight = (int)wParam;
+					return new IntPtr(Old);
+				}
 				default: throw new NotSupportedException("SendMessage(" + Msg + ")");
 			}
 			return IntPtr.Zero;

@@ -1,0 +1,103 @@
+// WeltaTix.Classes.TMainForm (not in the tree): the audit application's main window, the MainFormInterface.IMainForm
+// that the core reaches through AuditAppUnit.NewMainForm (TWeltaTixAuditApp.InitMainForm makes it). The shell's own
+// main window is a WPF window that is not in the tree and does not run under Mono; this one is a VCL form of the
+// runtime: a header, the container in which the view manager shows the pages, and a start page. Its timer hands the
+// application its idle work (TAuditApp.IdleAction: the auto-store). The template guide it runs is the VCL guide of the
+// tree. Usage statistics (analytics) go to the log: this build has no analytics service. Members that nothing in the
+// tree calls (tree toggling, tabs, update check, menu bar, view size) keep only their state.
+using Elrevia.Vcl;
+using LogNetUnit;
+using MainFormInterface;
+
+namespace WeltaTix.Classes
+{
+	public class TMainForm : TForm, IMainForm
+	{
+		internal TLabel Header_Label;
+		internal TWinControl View_Container;
+		internal TPanel StartPage_Panel;
+		internal TTimer Idle_Timer;
+		internal CYVEVIAViewManagerUnit.TMEPViewManager FViewManager;
+		internal bool FViewLocked, FLargeIkons, FTreeVisible = true, FShowStartPage = true;
+		internal int FTimerTick;
+
+		public TMainForm() : base(null)
+		{
+			Text = "WeltaTix";
+			Width = 1000; Height = 700;
+			View_Container = new TWinControl(this) { Dock = System.Windows.Forms.DockStyle.Fill, Parent = this };
+			StartPage_Panel = new TPanel(this) { Dock = System.Windows.Forms.DockStyle.Fill, Parent = this };
+			new TLabel(this) { Caption = "Opret eller åbn en opgave.", AutoSize = true, Left = 20, Top = 20, Parent = StartPage_Panel };
+			Header_Label = new TLabel(this) { Dock = System.Windows.Forms.DockStyle.Top, Height = 28, Parent = this };
+			FViewManager = new CYVEVIAViewManagerUnit.TMEPViewManager(View_Container);
+			Idle_Timer = new TTimer(this) { Interval = 1000 };
+			Idle_Timer.OnTimer = (Sender) => HandleApplicationTimerOrIdle();
+			Idle_Timer.Enabled = true;
+			FormClosed += (s, e) => Idle_Timer.Enabled = false;
+		}
+
+		public bool ViewLocked { get { return FViewLocked; } set { FViewLocked = value; } }
+		public void SetLargeIkons(bool LargeIkons) { FLargeIkons = LargeIkons; }
+		public int TimerTick { get { return FTimerTick; } set { FTimerTick = value; } }
+		public string HeaderText { get { return Header_Label.Caption; } set { Header_Label.Caption = value; } }
+		public DataModelTypes.IViewManager ViewManager { get { return FViewManager; } }
+
+		/// <summary>The start page stands in place of the views while no audit file is open.</summary>
+		public bool ShowStartPage
+		{
+			get { return FShowStartPage; }
+			set { FShowStartPage = value; StartPage_Panel.Visible = value; View_Container.Visible = !value; }
+		}
+
+		/// <summary>Goes to the navigation's next (or previous) menu item and, if asked, opens it.</summary>
+		public bool SelectTab(bool aNext, bool aExecute)
+		{
+			MvNavigationTreeUnit.TItemMd Item = NavigationViewInterface.TNavigationViewServices.NavigationView?.GetNextMenuItemToFocus(aNext);
+			if (Item == null) return false;
+			if (aExecute) Item.Execute();
+			return true;
+		}
+
+		public bool CheckForUpdatesOnVersion(bool ShowMsg) { return AuditAppUnit.Units.AuditAppUnit.AuditApp.CheckForUpdates(); }
+		public void ToggleShowHideTree() { FTreeVisible = !FTreeVisible; }
+		public bool TreeViewVisible() { return FTreeVisible; }
+		public void SetRevControl() { }
+		public void MakeOpenWpTemplatesVisible() { }
+		public MenuBarGeneratorInterfaceUnit.IMenuBarGenerator MenuBarGenerator { get { return null; } }
+
+		/// <summary>The application's idle work (auto-store), on the window's timer.</summary>
+		public void HandleApplicationTimerOrIdle()
+		{
+			if (AuditAppUnit.Units.AuditAppUnit.AuditApp != null)
+				AuditAppUnit.Units.AuditAppUnit.AuditApp.IdleAction();
+		}
+
+		public void AnalyticSendSingleEvent(string analyticName, string freeText1 = "", string freeText2 = "", string freeText3 = "")
+		{
+			TLog.Msg(TLog.LogFactory.Audit, "{5B1E0C52-3F0A-4C55-9E0B-2A7D8C1F4E61}", TLogLevel.llNormal, TLogType.ltInfo, $"Analytic [{analyticName}] [{freeText1}] [{freeText2}] [{freeText3}]");
+		}
+
+		public bool InitAnalytics() { return false; }
+
+		public bool TemplateGuideWPFExecute(BaseAppStorageUnit.TBaseAppStorageUnit appStorageUnit, bool LockToNewestChartOfAccount, TemplateGuideTypeUnit.TCalledFromType CalledFrom)
+		{
+			return false;
+		}
+
+		public void StartPageShow() { ShowStartPage = true; }
+		public void InitUpdateTimer() { }
+
+		/// <summary>Hands what was typed in the open view to its model (before a save, a close or a new file).</summary>
+		public void ProcessField()
+		{
+			CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView?.SaveDataToModel();
+		}
+
+		public void SetMainViewSize(bool IsOutOfProcServer) { }
+
+		public void Idle()
+		{
+			NavigationViewInterface.TNavigationViewServices.NavigationView?.Idle();
+		}
+	}
+}

@@ -1,0 +1,18 @@
+// Missing piece of MvClosingAuditCheckListViewUnit (not in the tree): the frame's class reference (GetHelpId names it).
+using System;
+using System.Runtime.InteropServices;
+using Elrevia.Vcl;
+
+namespace MvClosingAuditCheckListViewUnit
+{
+	public partial class TClosingAuditCheckListFrame
+	{
+		[CLSCompliant(false)]
+		[ComVisible(false)]
+		public partial class ClosingAuditCheckListFrameClassRef : TFrame.__nfdc455896f880c51fe8dffc6
+		{
+			public static new ClosingAuditCheckListFrameClassRef __nb235c1e93c71e7796b98d39c = new ClosingAuditCheckListFrameClassRef();
+			public ClosingAuditCheckListFrameClassRef() { FInstanceTypeHandle = typeof(TClosingAuditCheckListFrame).TypeHandle; FClassParent = TFrame.__nfdc455896f880c51fe8dffc6.__nb235c1e93c71e7796b98d39c; }
+		}
+	}
+}

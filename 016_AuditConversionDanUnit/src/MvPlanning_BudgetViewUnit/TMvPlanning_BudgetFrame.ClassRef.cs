@@ -1,0 +1,18 @@
+// Missing piece of MvPlanning_BudgetViewUnit (not in the tree): the frame's class reference (GetHelpId names it).
+using System;
+using System.Runtime.InteropServices;
+using Elrevia.Vcl;
+
+namespace MvPlanning_BudgetViewUnit
+{
+	public partial class TMvPlanning_BudgetFrame
+	{
+		[CLSCompliant(false)]
+		[ComVisible(false)]
+		public partial class BudgetFrameClassMarker : TControl.__n4ca8c4fc9c8d6b046098b255
+		{
+			public static new BudgetFrameClassMarker __nb235c1e93c71e7796b98d39c = new BudgetFrameClassMarker();
+			public BudgetFrameClassMarker() { FInstanceTypeHandle = typeof(TMvPlanning_BudgetFrame).TypeHandle; FClassParent = TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c; }
+		}
+	}
+}

@@ -1,0 +1,18 @@
+// Missing piece of MvPlanning_EvaluationOfInternalControlViewUnit (not in the tree): the frame's class reference (GetHelpId names it).
+using System;
+using System.Runtime.InteropServices;
+using Elrevia.Vcl;
+
+namespace MvPlanning_EvaluationOfInternalControlViewUnit
+{
+	public partial class TMvPlanning_EvaluationOfInternalControlFrame
+	{
+		[CLSCompliant(false)]
+		[ComVisible(false)]
+		public partial class EvalFrameClassMarker : TControl.__n4ca8c4fc9c8d6b046098b255
+		{
+			public static new EvalFrameClassMarker __nb235c1e93c71e7796b98d39c = new EvalFrameClassMarker();
+			public EvalFrameClassMarker() { FInstanceTypeHandle = typeof(TMvPlanning_EvaluationOfInternalControlFrame).TypeHandle; FClassParent = TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c; }
+		}
+	}
+}

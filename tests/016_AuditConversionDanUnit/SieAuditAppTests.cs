@@ -62,6 +62,8 @@ namespace AuditConversionDanUnit.Tests
 		static TAuditStorageUnit NewAuditFile()
 		{
 			if (FApp == null)
+				FApp = AuditAppUnit.Units.AuditAppUnit.AuditApp as TAuditApp; // made by another test of the collection
+			if (FApp == null)
 			{
 				CyveviaSystemTypes.TMEPGlobal.GetInstance().LocaleId = 1030;
 				LogNetUnit.TLog.Init(new TNoLog());
@@ -157,6 +159,118 @@ namespace AuditConversionDanUnit.Tests
 			Assert.Equal(100m, Model.AccountCollection.FindAccountById("1910").FindOpeningBalance(0).Amount);
 			Assert.Equal(350.50m, Model.AccountCollection.FindAccountById("1910").FindClosingBalance(0).Amount);
 			Assert.Equal(-250.50m, Model.AccountCollection.FindAccountById("3010").FindResult(0).Amount);
+		}
+
+		/// <summary>Runs Import while a timer answers the dialogs it shows through their controls: the file dialog
+		/// titled FileDialogTitle gets FileToChoose typed and opened (Seen is shown its controls first), the closing
+		/// accounts import dialog is given its closing-of-books source, the chart-of-accounts type dialog the new type.</summary>
+		static TResult ImportAnswering<TResult>(Func<TResult> Import, string FileDialogTitle = null, string FileToChoose = null, Action<Control[]> Seen = null)
+		{
+			Timer T = new Timer { Interval = 200 };
+			T.Tick += (s, e) =>
+			{
+				Form D = FileDialogTitle == null ? null : Application.OpenForms.OfType<Form>().FirstOrDefault(Fm => Fm.Visible && Fm.Text == FileDialogTitle);
+				if (D != null)
+				{
+					Control[] Cs = All(D).ToArray();
+					Seen?.Invoke(Cs);
+					Cs.OfType<ComboBox>().First(C => C.DropDownStyle == ComboBoxStyle.DropDown).Text = FileToChoose;
+					Cs.OfType<Button>().First(C => C.Text.Replace("&", "") == "Open").PerformClick();
+					return;
+				}
+				ClosingAccImpDlgUnit.TClosingAccImportDlg Source = Application.OpenForms.OfType<ClosingAccImpDlgUnit.TClosingAccImportDlg>().FirstOrDefault(Fm => Fm.Visible);
+				if (Source != null)
+				{
+					Source.imp00A_RadioButton.Checked = true;
+					Source.OkButton.PerformClick();
+					return;
+				}
+				TSieChartOfAccountsTypeForm F = Application.OpenForms.OfType<TSieChartOfAccountsTypeForm>().FirstOrDefault(Fm => Fm.Visible);
+				if (F == null) return;
+				F.NewChartOfAccountsTypeRadioButton.Checked = true;
+				F.OKButton.PerformClick();
+			};
+			T.Start();
+			try { return Import(); }
+			finally { T.Dispose(); }
+		}
+
+		static System.Collections.Generic.IEnumerable<Control> All(Control Parent)
+		{
+			foreach (Control C in Parent.Controls)
+			{
+				yield return C;
+				foreach (Control Child in All(C)) yield return Child;
+			}
+		}
+
+		[Fact]
+		public void ClosingOfBooksArchiveIsImportedIntoTheAuditFile()
+		{
+			// The closing-of-books program's archive (.bks) holding its SIE export.
+			byte[] SieBytes = PC8.GetBytes(Sie("#SIETYP 1", "#FNAMN \"Bager Bö AB\"", "#ORGNR 556000-1234", "#RAR 0 20240101 20241231",
+				"#KONTO 1930 \"Bank\"", "#KONTO 2099 \"Årets resultat\"",
+				"#IB 0 1930 10.00", "#IB 0 2099 -10.00", "#UB 0 1930 25.50", "#UB 0 2099 -25.50"));
+			string Archive = Path.Combine(FDir, "year.bks"), Copy = Path.Combine(FDir, "copy.se");
+			StorageManagerUnit.TStorageManager.WriteArchive(Archive, new StorageTypes.TStorageMetaData(),
+				new StorageTypes.IStorageWriter[] { new SieTransferTests.TSieExportEntry { Sie = SieBytes } }, new StorageTypes.TWriteSettings());
+			File.WriteAllBytes(Copy, SieBytes);
+			TAuditStorageUnit AuditFile = NewAuditFile();
+
+			// The user chooses the closing-of-books file as the source, then the archive in the file dialog that opens; the
+			// chosen file is imported (as the dialog's lost caller did).
+			string OldPath = RePaths.Units.RePaths.GetBokslutImportPath(false), Types = null, Chosen = null;
+			try
+			{
+				Assert.True(ImportAnswering(() => ClosingAccImpDlgUnit.TClosingAccImportDlg.ShowDlg(null, out Chosen, false, false),
+					"Import fra Årsafslutning", Archive, Cs => Types = Cs.OfType<ComboBox>().First(C => C.GetType() == typeof(ComboBox) && C.DropDownStyle == ComboBoxStyle.DropDownList).Text));
+			}
+			finally { RePaths.Units.RePaths.SetBokslutImportPath(OldPath); }
+			Assert.Equal(Archive, Chosen);
+			Assert.StartsWith("Årsafslutning (*.bks", Types);
+			Assert.True(ImportAnswering(() => SieImportUnit.TSieFileReader.Import(AuditFile, SieImportUnit.TSieImportType.sitBokslut, Chosen, false)));
+
+			Assert.Equal("Bager Bö AB", TCompData.GetFirmName(AuditFile));
+			Assert.Equal(1, TCompData.GetFinancialYearCount(AuditFile));
+			Assert.Equal(25.50m, Closing(AuditFile.AccountsManager, "1930", new DateTime(2024, 1, 1)));
+			// The archive is what the audit file names as its source; the checksum is the extracted SIE file's (what
+			// ReadAll and TSieUtils compare after extracting again).
+			Assert.Equal(Archive, TCompData.GetFileImport_FileName(AuditFile));
+			Assert.Equal(Cyvevia.Security.Crc32.Crc(Copy), TCompData.GetFileImport_CheckSum(AuditFile));
+			Assert.NotEqual(Cyvevia.Security.Crc32.Crc(Archive), TCompData.GetFileImport_CheckSum(AuditFile));
+		}
+
+		[Fact]
+		public void CompactFileChosenInItsDialogIsImportedIntoTheAuditFile()
+		{
+			string Start = Path.Combine(FDir, "start"), Export = Path.Combine(FDir, "compact");
+			Directory.CreateDirectory(Start);
+			Directory.CreateDirectory(Export);
+			string FileName = Path.Combine(Export, "firma.00a");
+			File.WriteAllBytes(FileName, PC8.GetBytes(Sie("#SIETYP 1", "#FNAMN \"Bager Bö AB\"", "#RAR 0 20240101 20241231",
+				"#KONTO 1910 \"Kassa\"", "#KONTO 2099 \"Årets resultat\"", "#UB 0 1910 77.00", "#UB 0 2099 -77.00")));
+			string OldPath = RePaths.Units.RePaths.GetCompactImportPath(false);
+			RePaths.Units.RePaths.SetCompactImportPath(Start + Path.DirectorySeparatorChar);
+			TAuditStorageUnit AuditFile = NewAuditFile();
+			string Types = null, Folder = null;
+			try
+			{
+				// No file given: the user chooses one in Compact's file dialog, which opens in Compact's import folder.
+				Assert.True(ImportAnswering(() => SieImportUnit.TSieFileReader.Import(AuditFile, SieImportUnit.TSieImportType.sitCompact, "", false),
+					"Import fra Compact", FileName, Cs =>
+					{
+						Types = Cs.OfType<ComboBox>().First(C => C.GetType() == typeof(ComboBox) && C.DropDownStyle == ComboBoxStyle.DropDownList).Text;
+						Folder = Cs.First(C => C.GetType().Name == "DirComboBox").Text;
+					}));
+
+				Assert.StartsWith("Compact (*.00a", Types);
+				Assert.Equal("start", Folder);
+				Assert.Equal(77m, Closing(AuditFile.AccountsManager, "1910", new DateTime(2024, 1, 1)));
+				Assert.Equal(FileName, TCompData.GetFileImport_FileName(AuditFile));
+				// The folder the file came from is Compact's import folder from now on.
+				Assert.Equal(Export + Path.DirectorySeparatorChar, RePaths.Units.RePaths.GetCompactImportPath(false));
+			}
+			finally { RePaths.Units.RePaths.SetCompactImportPath(OldPath); }
 		}
 
 		static TSieModel Read(string FileName)

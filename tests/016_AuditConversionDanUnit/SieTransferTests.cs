@@ -24,7 +24,7 @@ namespace AuditConversionDanUnit.Tests
 	public class SieTransferTests : IDisposable
 	{
 		/// <summary>A closing-of-books program's archive entry holding its SIE export.</summary>
-		class TSieExportEntry : IStorageWriter, IStorageWriteEntry
+		internal class TSieExportEntry : IStorageWriter, IStorageWriteEntry
 		{
 			public byte[] Sie;
 			public void Write(IWriteManager WriteManager, IXMLEntryType ParentEntry = null) { WriteManager.AddEntry(this, ParentEntry); }

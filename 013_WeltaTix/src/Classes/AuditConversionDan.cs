@@ -65,7 +65,7 @@ namespace WeltaTix.Classes
    /// <summary>
    /// Removes bookmarks from every word-processor model's RTF file during conversion.
    /// </summary>
-   internal class AuditConversionDan : AuditConversionDanUnit.TAuditConversionDan
+   internal partial class AuditConversionDan : AuditConversionDanUnit.TAuditConversionDan
    {
       /// <summary>
       /// The argument must be a TAuditStorageUnit, otherwise the cast throws InvalidCastException.

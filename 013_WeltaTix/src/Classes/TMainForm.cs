@@ -4,14 +4,16 @@
 // runtime: a header, the container in which the view manager shows the pages, and a start page. Its timer hands the
 // application its idle work (TAuditApp.IdleAction: the auto-store). The template guide it runs is the VCL guide of the
 // tree. Usage statistics (analytics) go to the log: this build has no analytics service. Members that nothing in the
-// tree calls (tree toggling, tabs, update check, menu bar, view size) keep only their state.
+// tree calls (tree toggling, tabs, update check, menu bar, view size) keep only their state. It is also the navigation
+// view (INavigationView, which the core reaches through TNavigationViewServices): it keeps the audit file's active
+// tree item and stage and steps through the menu items; the shell's drawn tree (a WPF view) is not in this build.
 using Elrevia.Vcl;
 using LogNetUnit;
 using MainFormInterface;
 
 namespace WeltaTix.Classes
 {
-	public class TMainForm : TForm, IMainForm
+	public class TMainForm : TForm, IMainForm, NavigationViewInterface.INavigationView
 	{
 		internal TLabel Header_Label;
 		internal TWinControl View_Container;
@@ -34,6 +36,7 @@ namespace WeltaTix.Classes
 			Idle_Timer.OnTimer = (Sender) => HandleApplicationTimerOrIdle();
 			Idle_Timer.Enabled = true;
 			FormClosed += (s, e) => Idle_Timer.Enabled = false;
+			NavigationViewInterface.TNavigationViewServices.NavigationView = this;
 		}
 
 		public bool ViewLocked { get { return FViewLocked; } set { FViewLocked = value; } }
@@ -98,6 +101,46 @@ namespace WeltaTix.Classes
 		public void Idle()
 		{
 			NavigationViewInterface.TNavigationViewServices.NavigationView?.Idle();
+		}
+
+		// The navigation view
+		internal MvNavigationTreeUnit.TItemMd FActiveItem;
+		public NavigationViewTypesUnit.TActiveStage ActiveStage { get; set; }
+		public MvNavigationTreeUnit.TItemMd ActiveItem { get { return FActiveItem; } set { FActiveItem = value; } }
+		public NavigationViewTypesUnit.TWorkPaperFilterOptions WorkPaperFilter { get { return NavigationViewTypesUnit.TWorkPaperFilterOptions.wpfoAll; } }
+		void NavigationViewInterface.INavigationView.Idle() { }
+
+		/// <summary>The items of the active audit file's tree in tree order.</summary>
+		static System.Collections.Generic.List<MvNavigationTreeUnit.TItemMd> TreeItems()
+		{
+			System.Collections.Generic.List<MvNavigationTreeUnit.TItemMd> Items = new System.Collections.Generic.List<MvNavigationTreeUnit.TItemMd>();
+			AuditStorageUnit.TAuditStorageUnit Unit = AuditAppUnit.Units.AuditAppUnit.AuditApp?.ActiveStorageUnit;
+			System.Action<MvNavigationTreeUnit.TItemMd> Add = null;
+			Add = Item => { if (Item == null) return; Items.Add(Item); for (int I = 0; I < Item.ModelCount(); I++) Add(Item.GetModel(I) as MvNavigationTreeUnit.TItemMd); };
+			Add(Unit?.GetTreeModel(false));
+			return Items;
+		}
+
+		/// <summary>Makes the tree's default item the active one (it is opened when the user goes to it).</summary>
+		public void SetDefaultPage()
+		{
+			FActiveItem = TreeItems().Find(Item => Item.IsDefault);
+		}
+
+		public void ActivateStartPage()
+		{
+			FActiveItem = null;
+			ShowStartPage = true;
+		}
+
+		/// <summary>The next (or previous) menu item after the active item, in tree order; null when there is none.</summary>
+		public MvNavigationTreeUnit.TItemMd GetNextMenuItemToFocus(bool aForward)
+		{
+			System.Collections.Generic.List<MvNavigationTreeUnit.TItemMd> Items = TreeItems();
+			int I = Items.IndexOf(FActiveItem);
+			for (I = aForward ? I + 1 : (I < 0 ? Items.Count : I) - 1; I >= 0 && I < Items.Count; I += aForward ? 1 : -1)
+				if (Items[I].IsMenu) return Items[I];
+			return null;
 		}
 	}
 }

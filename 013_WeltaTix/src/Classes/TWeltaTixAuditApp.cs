@@ -24,6 +24,8 @@ namespace WeltaTix.Classes
 			UpdateAllegationsUnit.TUpdateAllegations.SetInterface(new UpdateAllegationsUnit.TUpdateAllegationsForm(null));
 			LogNetUnit.TLog.Init(Log.Instance);
 			TAuditApp App = new TWeltaTixAuditApp();
+			// the Danish build's conversion of older audit files (ReadAll checks each file's version against it)
+			App.Cnv = new AuditConversionDan();
 			AuditAppUnit.Units.AuditAppUnit.AuditApp = App;
 			CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo = App.CreateCustomerInfo();
 			App.InitParams();

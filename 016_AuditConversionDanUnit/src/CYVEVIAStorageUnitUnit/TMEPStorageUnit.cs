@@ -258,6 +258,10 @@ namespace CYVEVIAStorageUnitUnit
 				Dialog.Filter = FOptions.DialogFileFilter;
 				Dialog.DefaultExt = FOptions.DefaultFileExtention.TrimStart('*', '.');
 				Dialog.FileName = AFileName ?? "";
+				// it opens in the suggested file's folder, else in the current folder (as the Windows dialog does; Mono's
+				// would open in the folder it last used, which may be gone)
+				string Folder = System.IO.Path.GetDirectoryName(AFileName ?? "");
+				Dialog.InitialDirectory = string.IsNullOrEmpty(Folder) ? System.Environment.CurrentDirectory : Folder;
 				if (Dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) return false;
 				AFileName = Dialog.FileName;
 				return true;

@@ -258,9 +258,9 @@ namespace TemplateGuideFormDanUnit
 		/// </summary>
 		public void FormClose(object Sender, ref global::Elrevia.Vcl.TCloseAction Action)
 		{
-			FMetaDataList.Free();
-			_AuditStepTemplateList.Free();
-			_WpColl.Free();
+			FMetaDataList?.Free();
+			_AuditStepTemplateList?.Free();
+			_WpColl?.Free();
 		}
 		
 		public void ChkBehallAvsnClick(object Sender)

@@ -16,6 +16,9 @@ namespace WordProcessorModelUnit
 		public int NrOfPagesInDocument;
 		/// <summary>The document (as the word processor saves it).</summary>
 		public readonly TMemoryStream Document = new TMemoryStream();
+		/// <summary>The document's RTF file when the word processor keeps it on disk (the shell's conversion takes the
+		/// bookmarks out of it); empty while the document is kept in Document.</summary>
+		public string RTFFileName = "";
 
 		public TWordProcessorModel(DataModelTypes.IMEPModelManager ModelManager, int Identifier) : base(ModelManager)
 		{

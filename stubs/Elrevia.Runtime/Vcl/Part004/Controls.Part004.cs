@@ -300,7 +300,8 @@ namespace Elrevia.Vcl
 		public TNotifyEvent OnClick;
 		public readonly TStringList Items = new TStringList();
 		private int FColumns = 1;
-		private readonly List<RadioButton> FButtons = new List<RadioButton>();
+		// As in the VCL, the group owns its buttons: they are its components (TRadioButton), in item order.
+		private readonly List<TRadioButton> FButtons = new List<TRadioButton>();
 
 		public TRadioGroup(Component AOwner) { Items.OnChange = Sender => Rebuild(); }
 
@@ -315,12 +316,13 @@ namespace Elrevia.Vcl
 
 		private void Rebuild()
 		{
-			foreach (RadioButton B in FButtons) { Controls.Remove(B); B.Dispose(); }
+			foreach (TRadioButton B in FButtons) { Controls.Remove(B); B.Dispose(); }
 			FButtons.Clear();
 			int Count = Items.Count, Rows = (Count + FColumns - 1) / Math.Max(FColumns, 1), Width = (ClientSize.Width - 16) / FColumns;
 			for (int I = 0; I < Count; I++)
 			{
-				RadioButton B = new RadioButton { Text = Items.get_Strings(I), Left = 8 + (I / Math.Max(Rows, 1)) * Width, Top = 16 + (I % Math.Max(Rows, 1)) * 20, Width = Width };
+				TRadioButton B = new TRadioButton(this) { Text = Items.get_Strings(I), Left = 8 + (I / Math.Max(Rows, 1)) * Width, Top = 16 + (I % Math.Max(Rows, 1)) * 20, Width = Width };
+				TComponentHelper.Create(B, this);
 				B.CheckedChanged += (s, e) => { if (((RadioButton)s).Checked && OnClick != null) OnClick(this); };
 				FButtons.Add(B);
 				Controls.Add(B);

@@ -82,9 +82,31 @@ namespace WeltaTix.Classes
 
 		public bool InitAnalytics() { return false; }
 
+		/// <summary>Runs the template guide (TTemplateGuideDanForm) on the audit file and applies what was chosen; false when
+		/// it was cancelled. Its first page works on the file's documentation guide page: a file without one (a new file
+		/// of this tree's Danish navigation tree has none) is not guided.</summary>
 		public bool TemplateGuideWPFExecute(BaseAppStorageUnit.TBaseAppStorageUnit appStorageUnit, bool LockToNewestChartOfAccount, TemplateGuideTypeUnit.TCalledFromType CalledFrom)
 		{
-			return false;
+			AuditFormMdUnit.TAuditFormMd DocGuide = MvDocumentationGuideUnit.TMvDocumentationGuideModel.GetDocumentationGuideModel(
+				MvDocumentationGuideUnit.TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance, appStorageUnit, "/root/years[1]/");
+			if (DocGuide == null)
+				return false;
+			TemplateGuideTypeUnit.TTemplateGuideRec Rec = new TemplateGuideTypeUnit.TTemplateGuideRec
+			{
+				AppStorageUnit = appStorageUnit,
+				LockToNewestChartOfAccount = LockToNewestChartOfAccount,
+				CalledFromNew = CalledFrom == TemplateGuideTypeUnit.TCalledFromType.cftNew,
+				CalledFromNewYear = CalledFrom == TemplateGuideTypeUnit.TCalledFromType.cftNewFinancialYear,
+				NewChartOfAccounts = "", NewChartOfAccountsFilter = "",
+				NewAccountsManagerFilePath = "", NewAccountsManagerTemplateName = "", NewAccountsManagerDescription = "",
+				NewAuditStepTemplateFilePath = "", NewWpMallName = "", NewWpFilePath = "",
+				AuditStepTemplate = TemplateGuideTypeUnit.TAuditStepOptions.asoKeepAuditSteps,
+			};
+			TemplateGuideFormDanUnit.TTemplateGuideDanForm.FormSelfHandle Self = TemplateGuideFormDanUnit.TTemplateGuideDanForm.FormSelfHandle.Instance;
+			if (!TemplateGuideFormDanUnit.TTemplateGuideDanForm.ShowDlg(Self, ref Rec, DocGuide))
+				return false;
+			TemplateGuideFormDanUnit.TTemplateGuideDanForm.UpdateFromTemplate(Self, Rec);
+			return true;
 		}
 
 		public void StartPageShow() { ShowStartPage = true; }

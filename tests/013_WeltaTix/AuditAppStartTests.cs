@@ -1,6 +1,7 @@
 // The audit application from its start (TWeltaTixAuditApp.Start, as App.OnStartup runs it): a new audit file in the
-// main window, saved through the save dialog (driven through its own controls) and opened again; a file of another
-// application is refused by the metadata check with its message.
+// main window, which this copy (a demo: no licence information) may not save; an audit file (Data/, written by the
+// application through its save dialog) opened with its values; a file of another application refused by the metadata
+// check with its message.
 using System;
 using System.IO;
 using System.Linq;
@@ -17,6 +18,8 @@ namespace WeltaTix.Tests
   {
     public readonly string Dir = Path.Combine(Path.GetTempPath(), "weltatix_start_" + Guid.NewGuid().ToString("N"));
     public readonly TAuditApp App;
+    /// <summary>What the start showed: the main window and a new (unnamed) audit file.</summary>
+    public readonly bool MainWindowWithNewFile;
 
     public StartedAuditApp()
     {
@@ -24,6 +27,7 @@ namespace WeltaTix.Tests
       CyveviaSystemTypes.TMEPGlobal.GetInstance().LocaleId = 1030;
       TigerCommandLineParametersUnit.TTigerCommandLineParameters.GetInstance().UserName = "starttest";
       App = TWeltaTixAuditApp.Start(new string[0]);
+      MainWindowWithNewFile = AuditAppUnit.Units.AuditAppUnit.NewMainForm is TMainForm && App.ActiveStorageUnit != null && App.ActiveStorageUnit.FileName == "";
     }
 
     public void Dispose()
@@ -33,6 +37,10 @@ namespace WeltaTix.Tests
         App.RemoveNetWorkFile();
         (AuditAppUnit.Units.AuditAppUnit.NewMainForm as Form)?.Dispose();
         App.Dispose();
+        // the user's marker (the program removes it on exit only when networking is on; a marker left behind makes the
+        // next start ask whether other copies are open)
+        foreach (string Marker in Directory.GetFiles(CyveviaSystemTypes.TMEPGlobal.GetInstance().StartPath, "NWstarttest.*"))
+          File.Delete(Marker);
       }
       try { Directory.Delete(Dir, true); } catch (IOException) { }
     }
@@ -42,46 +50,46 @@ namespace WeltaTix.Tests
   {
     readonly string FDir;
     readonly TAuditApp FApp;
+    readonly StartedAuditApp FStarted;
 
-    public AuditAppStartTests(StartedAuditApp Started) { FApp = Started.App; FDir = Started.Dir; }
+    public AuditAppStartTests(StartedAuditApp Started) { FStarted = Started; FApp = Started.App; FDir = Started.Dir; }
 
-    /// <summary>Runs Action while a timer answers the first visible form For picks with Answer.</summary>
-    static T WithDialog<T>(Func<Form, bool> For, Action<Form> Answer, Func<T> Action)
+    /// <summary>Runs Action while a timer answers the message boxes it shows: "not saved, save it?" (794) with No, and
+    /// the others with OK, after noting their captions in Shown.</summary>
+    static T Answering<T>(System.Collections.Generic.List<string> Shown, Func<T> Action)
     {
       Timer Tm = new Timer { Interval = 200 };
       Tm.Tick += (s, e) =>
       {
-        Form F = Application.OpenForms.Cast<Form>().FirstOrDefault(Fm => Fm.Visible && For(Fm));
+        Form F = Application.OpenForms.Cast<Form>().FirstOrDefault(Fm => Fm.Visible && Fm.GetType().Name == "MessageBoxForm");
         if (F == null) return;
-        Tm.Stop();
-        Answer(F);
+        Shown.Add(F.Text);
+        Button No = F.Controls.OfType<Button>().FirstOrDefault(B => B.Text.Replace("&", "") == "No");
+        if (F.Text.Contains("(794)") && No != null) No.PerformClick(); else F.Close();
       };
       Tm.Start();
       try { return Action(); } finally { Tm.Dispose(); }
     }
 
-    /// <summary>Saves the open audit file under FileName through the save dialog's file name box and Save button.</summary>
-    bool SaveAs(string FileName)
+    static string DataFile(string Name) { return Path.Combine(Path.GetDirectoryName(typeof(AuditAppStartTests).Assembly.Location), "Data", Name); }
+
+    [Fact]
+    public void StartShowsANewAuditFileThatADemoMayNotSave()
     {
-      return WithDialog(F => F.Text == "Save As", F =>
-      {
-        F.Controls.OfType<ComboBox>().First(C => C.GetType() == typeof(ComboBox) && !C.Text.Contains("(*.")).Text = FileName;
-        F.Controls.OfType<Button>().First(B => B.Text == "Save").PerformClick();
-      }, () => FApp.WriteAll(false, false, FApp.ActiveStorageUnit, false));
+      Assert.True(FStarted.MainWindowWithNewFile);
+      FApp.ActiveStorageUnit.FileName = Path.Combine(FDir, "Ny.wka");
+
+      Assert.False(FApp.WriteAll(true, false, FApp.ActiveStorageUnit, false));
+      Assert.False(File.Exists(Path.Combine(FDir, "Ny.wka")));
     }
 
     [Fact]
-    public void NewAuditFileIsSavedAndOpenedAgain()
+    public void AuditFileIsOpenedWithItsValues()
     {
-      Assert.IsType<TMainForm>(AuditAppUnit.Units.AuditAppUnit.NewMainForm);
-      Assert.NotNull(FApp.ActiveStorageUnit);
-      TCompData.SetFirmName(FApp.ActiveStorageUnit, "Revisionstest ApS");
       string FileName = Path.Combine(FDir, "Revisionstest.wka");
+      File.Copy(DataFile("Revisionstest.wka"), FileName);
 
-      Assert.True(SaveAs(FileName));
-      Assert.True(File.Exists(FileName));
-
-      AuditStorageUnit.TAuditStorageUnit Read = FApp.ReadAll(FileName);
+      AuditStorageUnit.TAuditStorageUnit Read = Answering(new System.Collections.Generic.List<string>(), () => FApp.ReadAll(FileName));
       Assert.NotNull(Read);
       Assert.Equal(FileName, Read.FileName);
       Assert.Equal("Revisionstest ApS", TCompData.GetFirmName(Read));
@@ -90,21 +98,13 @@ namespace WeltaTix.Tests
     [Fact]
     public void FileOfAnotherApplicationIsRefused()
     {
-      CyveviaSystemTypes.TMEPGlobal Global = CyveviaSystemTypes.TMEPGlobal.GetInstance();
-      CyveviaSystemTypes.TMEPApplicationId Own = Global.ApplicationId;
       string FileName = Path.Combine(FDir, "Anden.wka");
-      try
-      {
-        Global.ApplicationId = new CyveviaSystemTypes.TMEPApplicationId("BK");
-        Assert.True(SaveAs(FileName));
-      }
-      finally { Global.ApplicationId = Own; }
+      File.Copy(DataFile("Anden.wka"), FileName);
 
-      string Message = null;
-      AuditStorageUnit.TAuditStorageUnit Read = WithDialog(F => F.Text.Contains("(1451)"), F => { Message = F.Text; F.Close(); },
-        () => FApp.ReadAll(FileName));
+      System.Collections.Generic.List<string> Shown = new System.Collections.Generic.List<string>();
+      AuditStorageUnit.TAuditStorageUnit Read = Answering(Shown, () => FApp.ReadAll(FileName));
       Assert.Null(Read);
-      Assert.NotNull(Message);
+      Assert.Contains(Shown, Caption => Caption.Contains("(1451)"));
     }
   }
 }

@@ -60,7 +60,8 @@ namespace CustomerInfoUnit
 	public partial class TCustomerInfo
 	{
 		public string ID = "";
-		public bool DemoActive;
+		/// <summary>The copy runs as a demo until licence information says otherwise (nothing in the tree reads any).</summary>
+		public bool DemoActive = true;
 		public bool NetWorkActive;
 		protected string[] FInfo = new string[0];
 

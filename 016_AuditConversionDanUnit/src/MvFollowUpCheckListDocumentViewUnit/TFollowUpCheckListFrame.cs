@@ -9,7 +9,7 @@ namespace MvFollowUpCheckListDocumentViewUnit {
     /// Represents the Delphi class TFollowUpCheckListFrame.
     /// </summary>
     [Elrevia.Delphi.TUnitNameAttribute("MvFollowUpCheckListDocumentViewUnit")]
-    public class TFollowUpCheckListFrame : Elrevia.Vcl.TFrame, AuditMvViewUnit.IAuditViewGui {
+    public partial class TFollowUpCheckListFrame : Elrevia.Vcl.TFrame, AuditMvViewUnit.IAuditViewGui {
         
         public Elrevia.Vcl.TScrollBox BottomScrollBox;
         
@@ -725,6 +725,7 @@ namespace MvFollowUpCheckListDocumentViewUnit {
         
         public TFollowUpCheckListFrame(System.ComponentModel.Component AOwner) : 
                 base(AOwner) {
+            CreateControls();
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace MvCheckListViewUnit
 	/// are drawn bold and cannot be selected.
 	/// </summary>
 	[TUnitName("MvCheckListViewUnit")]
-	public class TMvCheckListViewFrame : TFrame, IAuditViewGui
+	public partial class TMvCheckListViewFrame : TFrame, IAuditViewGui
 	{
 		public TScrollBox BottomScrollBox;
 		public TPanel CheckListPanel;
@@ -51,6 +51,7 @@ namespace MvCheckListViewUnit
 
 		public TMvCheckListViewFrame(Component AOwner) : base(AOwner)
 		{
+			CreateControls();
 		}
 
         #region IAuditViewGui Members

@@ -72,6 +72,7 @@ namespace MvKeyRatioSummaryReviewViewUnit
     public TMvKeyRatioSummaryReviewFrame(Component AOwner)
       : base(AOwner)
     {
+      CreateControls();
     }
   }
 }

@@ -1,0 +1,94 @@
+// Pages of an audit file opened from its navigation tree (TMvFormItemMd.Execute, as a click in the tree runs it) in the
+// started application's main window: the page opens with its controls, and a value typed into it reaches the page's
+// model. The test file's tree holds planning only: the pages' items are added where the Danish conversion adds them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MvModelUnit;
+using MvNavigationTreeUnit;
+using Xunit;
+
+namespace WeltaTix.Tests
+{
+  [Collection("AuditApp")]
+  public class FramePagesBTests
+  {
+    readonly StartedAuditApp FStarted;
+
+    public FramePagesBTests(StartedAuditApp Started) { FStarted = Started; }
+
+    static IEnumerable<Control> All(Control Parent)
+    {
+      foreach (Control C in Parent.Controls)
+      {
+        yield return C;
+        foreach (Control Child in All(C)) yield return Child;
+      }
+    }
+
+    /// <summary>The test file opened, and the conclusion node of its tree.</summary>
+    TItemMd ConclusionOfOpenedFile()
+    {
+      string FileName = Path.Combine(FStarted.Dir, Guid.NewGuid().ToString("N") + ".wka");
+      File.Copy(AuditAppStartTests.DataFile("Revisionstest.wka"), FileName);
+      AuditStorageUnit.TAuditStorageUnit Read = AuditAppStartTests.Answering(new List<string>(), () => FStarted.App.ReadAll(FileName));
+      return TItemMd.FindItemMdFromGuid("{F470ED0C-8625-4BEA-9F87-8BCF4744B179}", Read);
+    }
+
+    /// <summary>Adds the form item to the node and opens it as the tree does: the page shown in the main window.</summary>
+    static T Open<T>(TItemMd Node, TMvFormItemMd Item) where T : Control
+    {
+      Node.AddModel(Item, true);
+      Item.Execute();
+      return All((Form)AuditAppUnit.Units.AuditAppUnit.NewMainForm).OfType<T>().Single();
+    }
+
+    static MvModelViewControlsUnit.TMvMemo Memo(Control Page, string Address)
+    {
+      return All(Page).OfType<MvModelViewControlsUnit.TMvMemo>().First(M => M.Visible && M.Address == Address);
+    }
+
+    [Fact]
+    public void CheckListPagesOpenWithTheirControlsAndKeepWhatIsTyped()
+    {
+      TItemMd Conclusion = ConclusionOfOpenedFile();
+      TMvFormItemMd FollowUp = new TMvFormItemMd(ModelNode.ClassName(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance),
+        "followup", "Opfølgning", 1491, "{445C7733-B13B-49FC-B6DA-447E7C66E8C3}", false, false, TItemType.itForm, true, TVisible.vsAlways);
+      var Page = Open<MvFollowUpCheckListDocumentViewUnit.TFollowUpCheckListFrame>(Conclusion, FollowUp);
+
+      Assert.Equal(5, Page.CheckListMvEndless.ColCount);
+      Assert.Equal("Vælg modifikation/fremhævelse", Page.ModifyedText_Button.Caption);
+      Page.SummationMvMemo.Text = "Alt er fulgt op";
+      Page.AddToPmMvCheckBox.Checked = true;
+      ModelNode Form = FollowUp.FormDataNeeded();
+      Assert.Equal("Alt er fulgt op", ((TStrMd)Form.FindModel("followup-summation")).Value);
+      Assert.True(((TBoolMd)Form.FindModel("add-to-pm-conclusion")).Value);
+
+      // A checklist page of a file (its note and checklist are the file's).
+      TMvFormItemMd CheckList = new TMvFormItemMd("TMvCheckListModel", "checklist-test", "Tjekliste", 0, "{0B7F2C51-3E0A-4D7B-9C2E-6A5D1F3B8E42}", false, false, TItemType.itForm, true, TVisible.vsAlways);
+      Conclusion.AddModel(CheckList, true);
+      ModelNode CheckListForm = CheckList.FormDataNeeded();
+      CheckListForm.AddModel(new TStrMd("note", ""), true);
+      var CheckListPage = Open<MvCheckListViewUnit.TMvCheckListViewFrame>(Conclusion, CheckList);
+
+      Assert.Equal(6, CheckListPage.ChecklistMvEndless.Columns.Count);
+      CheckListPage.MvMemo1.Text = "Tjekket";
+      Assert.Equal("Tjekket", ((TStrMd)CheckListForm.FindModel("note")).Value);
+    }
+
+    [Fact]
+    public void KeyRatioSummaryOpensWithItsKeyRatiosAndKeepsTheAnnotations()
+    {
+      TItemMd Conclusion = ConclusionOfOpenedFile();
+      TMvFormItemMd Item = new TMvFormItemMd(ModelNode.ClassName(MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz),
+        "KeyRatioSummaryReview", "Nøgletal", 0, "{5C1E9A77-2D4B-4F0E-8B3A-91D6E2C4A7F0}", false, false, TItemType.itForm, true, TVisible.vsAlways);
+      var Page = Open<MvKeyRatioSummaryReviewViewUnit.TMvKeyRatioSummaryReviewFrame>(Conclusion, Item);
+
+      Assert.Contains(Page.BottomScrollBox.Controls.Cast<Control>(), C => C is KeyRatioFrameUnit.TKeyRatio_Frame);
+      Memo(Page, "annotations").Text = "Nøgletal gennemgået";
+      Assert.Equal("Nøgletal gennemgået", ((TStrMd)Item.FormDataNeeded().FindModel("annotations")).Value);
+    }
+  }
+}

@@ -46,7 +46,12 @@ namespace WeltaTix.Tests
     }
   }
 
-  public class AuditAppStartTests : IClassFixture<StartedAuditApp>
+  /// <summary>The tests that run in the started application share it (one per program) and run one after another.</summary>
+  [CollectionDefinition("AuditApp")]
+  public class AuditAppCollection : ICollectionFixture<StartedAuditApp> { }
+
+  [Collection("AuditApp")]
+  public class AuditAppStartTests
   {
     readonly string FDir;
     readonly TAuditApp FApp;
@@ -56,7 +61,7 @@ namespace WeltaTix.Tests
 
     /// <summary>Runs Action while a timer answers the message boxes it shows: "not saved, save it?" (794) with No, and
     /// the others with OK, after noting their captions in Shown.</summary>
-    static T Answering<T>(System.Collections.Generic.List<string> Shown, Func<T> Action)
+    internal static T Answering<T>(System.Collections.Generic.List<string> Shown, Func<T> Action)
     {
       Timer Tm = new Timer { Interval = 200 };
       Tm.Tick += (s, e) =>
@@ -71,7 +76,7 @@ namespace WeltaTix.Tests
       try { return Action(); } finally { Tm.Dispose(); }
     }
 
-    static string DataFile(string Name) { return Path.Combine(Path.GetDirectoryName(typeof(AuditAppStartTests).Assembly.Location), "Data", Name); }
+    internal static string DataFile(string Name) { return Path.Combine(Path.GetDirectoryName(typeof(AuditAppStartTests).Assembly.Location), "Data", Name); }
 
     [Fact]
     public void StartShowsANewAuditFileThatADemoMayNotSave()

@@ -253,6 +253,7 @@ namespace AuditAppUnit {
 			Int32 QuotePos;
 			Param.Data = new byte[256];
 			CommandLine = TigerCommandLineParametersUnit.TTigerCommandLineParameters.GetInstance();
+			FSimpleCheckoutManager = new SimpleCheckoutTypesUnit.TSimpleCheckoutManager();
 			CurrentClientIDS.TgUserName = CommandLine.UserName;
 			CurrentClientIDS.Respite_Id = CommandLine.Respite_Id;
 			CurrentClientIDS.Respite_Form = CommandLine.Respite_Form;

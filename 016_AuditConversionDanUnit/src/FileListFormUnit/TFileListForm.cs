@@ -7,7 +7,7 @@ namespace FileListFormUnit
     using System.Runtime.InteropServices;
 
     [Elrevia.Delphi.TUnitNameAttribute("FileListFormUnit")]
-    public class TFileListForm : Elrevia.Vcl.TForm
+    public partial class TFileListForm : Elrevia.Vcl.TForm
     {
         public Elrevia.Vcl.TShape Shape;
         public Elrevia.Vcl.TLabel HelpInfoLabel;

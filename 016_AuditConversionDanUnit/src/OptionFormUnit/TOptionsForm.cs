@@ -13,6 +13,7 @@ using OptionsUnit;
 using SimpleCheckoutTypesUnit;
 using tiTigerConnectionUnit;
 using tiTigerUtilsUnit;
+using YearConvTaskDialog;
 using static AuditAppUnit.Units.AuditAppUnit;
 using static Elrevia.Vcl.Units.Forms;
 using static tiTigerConnectionUnit.Units.tiTigerConnectionUnit;
@@ -23,7 +24,7 @@ namespace OptionFormUnit
 {
   [TUnitNameAttribute("OptionFormUnit")]
   
-  public class TOptionsForm : TForm
+  public partial class TOptionsForm : TForm
   {
     public TButton CancelButton;
     public TButton OKButton;

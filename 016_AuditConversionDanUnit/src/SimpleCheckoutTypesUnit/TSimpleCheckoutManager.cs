@@ -13,7 +13,9 @@ namespace SimpleCheckoutTypesUnit
 	/// <summary>Off, check-out from the network folder (both folders used) or the local folder only; coAlfaTestDummy
 	/// (TOptions.GetSavePath: save to the check-out folder) is the alpha test's state, which nothing sets.</summary>
 	[TUnitName("SimpleCheckoutTypesUnit")]
-	public enum TSimpleCheckoutState { scoOff, scoNetwork, scoLocal, coAlfaTestDummy, UseBothLocalAndNetworkPath = scoNetwork, UseLocalPathOnly = scoLocal }
+	public enum TSimpleCheckoutState { scoOff, scoNetwork, scoLocal, coAlfaTestDummy, UseBothLocalAndNetworkPath = scoNetwork, UseLocalPathOnly = scoLocal,
+		// the file list's names (another version): network and local folder in use, the bound of the network states, local folder only
+		scsNetworkAndLocalFilesFound = scoNetwork, scsNetworkLocalFilesNotFound = scoLocal, scsLocalFilesFound = scoLocal }
 
 	[TUnitName("SimpleCheckoutTypesUnit")]
 	public partial class TSimpleCheckoutManager

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace Elrevia.Vcl
 {
 	public enum TModalResult { mrNone = 0, mrOk = 1, mrCancel = 2, mrAbort = 3, mrRetry = 4, mrIgnore = 5, mrYes = 6, mrNo = 7, mrOK = mrOk }
-	public enum TCursor : short { crDefault = 0, crArrow = -2, crHourGlass = -11 }
+	public enum TCursor : short { crDefault = 0, crArrow = -2, crHourGlass = -11, crHourglass = crHourGlass }
 	[Flags] public enum TAnchors { akLeft = 1, akTop = 2, akRight = 4, akBottom = 8 }
 	public enum TCloseAction { caNone, caHide, caFree, caMinimize }
 	[Flags] public enum TFontStyles { fsBold = 1, fsItalic = 2, fsUnderline = 4, fsStrikeOut = 8 }

@@ -73,6 +73,7 @@ namespace Elrevia.Vcl.Units
 			{
 				case SM_CXVSCROLL: case SM_CXHSCROLL: return SystemInformation.VerticalScrollBarWidth;
 				case SM_CYHSCROLL: case SM_CYVSCROLL: return SystemInformation.HorizontalScrollBarHeight;
+				case 71: return SystemInformation.MenuCheckSize.Width; // SM_CXMENUCHECK
 				default: throw new NotSupportedException("GetSystemMetrics(" + Index + ")");
 			}
 		}

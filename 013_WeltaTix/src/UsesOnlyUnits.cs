@@ -49,3 +49,6 @@ namespace WeltaTix.Controls { }
 namespace WeltaTix.umForms { }
 namespace BaseFormUnit.Common { }
 namespace QActions { }
+namespace ExternalFile { }
+namespace NavigationViewFactory { }
+namespace ReportGeneratorPUnit { }

@@ -44,6 +44,7 @@ namespace AccountAndBalanceFormUnit.Tests
 			public int AccountUniqueId, FinancialYearUniqueId;
 			public void SetAccountUniqueId(int A) { AccountUniqueId = A; }
 			public void SetFinancialYearUniqueId(int A) { FinancialYearUniqueId = A; }
+			public int GetFinancialYearUniqueId() { return FinancialYearUniqueId; }
 			public void SetPeriodUniqueId(int A) { throw new NotSupportedException(); }
 		}
 

@@ -70,6 +70,7 @@ namespace AccountsManagerInterfaceUnit
 	{
 		void SetAccountUniqueId(int AAccountUniqueId);
 		void SetFinancialYearUniqueId(int AFinancialYearUniqueId);
+		int GetFinancialYearUniqueId();
 		void SetPeriodUniqueId(int APeriodUniqueId);
 	}
 

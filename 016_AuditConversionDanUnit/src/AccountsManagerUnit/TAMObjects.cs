@@ -109,6 +109,7 @@ namespace AccountsManagerUnit
 		internal int AccountUniqueId = -1, FinancialYearUniqueId = -1, PeriodUniqueId = -1;
 		public void SetAccountUniqueId(int AAccountUniqueId) { AccountUniqueId = AAccountUniqueId; }
 		public void SetFinancialYearUniqueId(int AFinancialYearUniqueId) { FinancialYearUniqueId = AFinancialYearUniqueId; }
+		public int GetFinancialYearUniqueId() { return FinancialYearUniqueId; }
 		public void SetPeriodUniqueId(int APeriodUniqueId) { PeriodUniqueId = APeriodUniqueId; }
 	}
 

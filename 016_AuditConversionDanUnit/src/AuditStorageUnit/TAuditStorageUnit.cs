@@ -185,6 +185,9 @@ namespace AuditStorageUnit
 			{
 				CompDataUnit.TCompData.SetFinancialYear(this, (TDateTime)StartDate, (TDateTime)EndDate, (Index + 1));
 			}
+			// the accounts manager keeps the file's years too (the imports read them there)
+			if (AMUtilitiesUnit.TAMUtilities.GetFinancialYearByDates(StartDate, EndDate, AccountsManager) == null)
+				AccountsManager.ClearAndNewFinancialYear(null, StartDate, EndDate);
 		}
 		internal void ChangeFinancialYear([System.Runtime.InteropServices.In] [Elrevia.Delphi.TDate]TDateTime NewStartDate, [System.Runtime.InteropServices.In] [Elrevia.Delphi.TDate]TDateTime NewEndDate, [System.Runtime.InteropServices.In] [Elrevia.Delphi.TDate]TDateTime OldStartDate, [System.Runtime.InteropServices.In] [Elrevia.Delphi.TDate]TDateTime OldEndDate)
 		{

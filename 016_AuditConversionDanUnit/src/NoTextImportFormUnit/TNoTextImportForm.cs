@@ -1,7 +1,7 @@
 namespace NoTextImportFormUnit
 {
 	[Elrevia.Delphi.TUnitNameAttribute("NoTextImportFormUnit")]
-	public class TNoTextImportForm : Elrevia.Vcl.TForm
+	public partial class TNoTextImportForm : Elrevia.Vcl.TForm
 	{
 		public Elrevia.Vcl.TOpenDialog OpenDialog;
 		public Elrevia.Vcl.TPanel EmbeddedHelpPanel;
@@ -201,7 +201,7 @@ namespace NoTextImportFormUnit
 				if (this.IsColumnChoosen(kind))
 				{
 					yearIndex = NoTextImportFormUnit.Units.NoTextImportFormUnit.ImportColumnYearIndex[(int)kind];
-					if (this.FAccountsManager.AnyBalancesExist(this.FFinancialYears.GetFinancialYear(yearIndex).GetUniqueId(), false))
+					if (this.FAccountsManager.AnyBalancesExist(this.FFinancialYears.GetFinancialYear(yearIndex).GetUniqueId()))
 					{
 						Answer = AuditMessageDlg.Units.AuditMessageDlg.AuMessageDlg(Elrevia.Vcl.Units.StrUtils.IfThen(NumOfChosenFinancialYears == 1, @"Regnskabsåret eksisterer i forvejen. Ønsker du overskrive saldobalance for den valgte periode?", @"Regnskabsåret eksisterer i forvejen. Ønsker du overskrive saldobalance for de valgte perioder?"), Elrevia.Vcl.TMsgDlgType.mtConfirmation, new Elrevia.Vcl.TMsgDlgBtn[] {Elrevia.Vcl.TMsgDlgBtn.mbYes, Elrevia.Vcl.TMsgDlgBtn.mbCancel}, 0);
 						// One confirmation covers all chosen years. The break stops the check
@@ -226,7 +226,7 @@ namespace NoTextImportFormUnit
 						yearIndex = NoTextImportFormUnit.Units.NoTextImportFormUnit.ImportColumnYearIndex[(int)kind];
 						process = this.FProgressDialog.Processes.Add(TImportProcess.ImportProcessRef.Instance);
 						(process).Count = this.FAccountList.GetCount();
-						(process).Text = @"Nullstiller saldobalanse for " + Elrevia.Vcl.Units.SysUtils.FormatDateTime(@"yyyy", (Elrevia.Delphi.TDateTime)(this.FFinancialYears.GetFinancialYear(yearIndex).GetBeginDate())) + @"...";
+						(process).Text = @"Nullstiller saldobalanse for " + Elrevia.Vcl.Units.SysUtils.FormatDateTime(@"yyyy", (Elrevia.Delphi.TDateTime)(this.FFinancialYears.GetFinancialYear(yearIndex).GetStartDate())) + @"...";
 						(process).OnProgress = this.ResetBalancesProgress;
 						((TImportProcess)(process)).Kind = kind;
 						((TImportProcess)(process)).YearIndex = yearIndex;
@@ -248,7 +248,7 @@ namespace NoTextImportFormUnit
 				{
 					process = this.FProgressDialog.Processes.Add(TImportProcess.ImportProcessRef.Instance);
 					(process).Count = this.FData.Count;
-					(process).Text = @"Importerer saldobalanse for " + Elrevia.Vcl.Units.SysUtils.FormatDateTime(@"yyyy", (Elrevia.Delphi.TDateTime)(this.FFinancialYears.GetFinancialYear(yearIndex).GetBeginDate())) + @"...";
+					(process).Text = @"Importerer saldobalanse for " + Elrevia.Vcl.Units.SysUtils.FormatDateTime(@"yyyy", (Elrevia.Delphi.TDateTime)(this.FFinancialYears.GetFinancialYear(yearIndex).GetStartDate())) + @"...";
 					(process).OnProgress = this.ImportBalancesProgress;
 					((TImportProcess)(process)).Kind = kind;
 					((TImportProcess)(process)).YearIndex = yearIndex;
@@ -295,7 +295,7 @@ namespace NoTextImportFormUnit
 						SetInputDate(this);
 						SetInputType(this, @"Tekstimport");
 						SetInputFile(this, Elrevia.Vcl.Units.SysUtils.ExtractFileName(this.FileNameEdit.Text));
-						this.ModalResult = Elrevia.Vcl.Units.Controls.mrOk;
+						this.ModalResult = (Elrevia.Vcl.TModalResult)Elrevia.Vcl.Units.Controls.mrOk;
 					}
 				}
 				finally

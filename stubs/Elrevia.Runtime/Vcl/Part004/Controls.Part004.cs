@@ -357,7 +357,12 @@ namespace Elrevia.Vcl
 		private readonly ListView FListView;
 		public TListItems(ListView AListView) { FListView = AListView; }
 		public TListItem Add() { TListItem Item = new TListItem(); FListView.Items.Add(Item); return Item; }
-		public int Count { get { return FListView.Items.Count; } }
+		/// <summary>The rows; setting the count makes the list virtual (its rows come from the list view's OnData).</summary>
+		public int Count
+		{
+			get { return FListView.VirtualMode ? FListView.VirtualListSize : FListView.Items.Count; }
+			set { FListView.VirtualListSize = value; FListView.VirtualMode = true; }
+		}
 		public TListItem this[int Index] { get { return (TListItem)FListView.Items[Index]; } }
 		public void Clear() { FListView.Items.Clear(); }
 	}

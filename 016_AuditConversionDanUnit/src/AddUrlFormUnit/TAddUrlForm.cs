@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 namespace AddUrlFormUnit
 {
     [TUnitName("AddUrlFormUnit")]
-    public class TAddUrlForm: TForm
+    public partial class TAddUrlForm: TForm
     {
         public TLabel UrlLabel;
         public TEdit UrlEdit;

@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 namespace AttachExternalFileFormUnit
 {
     [TUnitName("AttachExternalFileFormUnit")]
-    public class TAttachExternalFileForm: TForm
+    public partial class TAttachExternalFileForm: TForm
     {
         public TLabel OriginalFileNameLabel;
         public TEdit OriginalFileNameEdit;

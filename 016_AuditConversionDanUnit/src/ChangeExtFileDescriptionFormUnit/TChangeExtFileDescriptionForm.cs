@@ -14,7 +14,7 @@ using Elrevia.Vcl;
 namespace ChangeExtFileDescriptionFormUnit
 {
     [TUnitName("ChangeExtFileDescriptionFormUnit")]
-    public class TChangeExtFileDescriptionForm : TForm
+    public partial class TChangeExtFileDescriptionForm : TForm
     {
         public TEdit Description_Edit;
         public TButton Ok_Button;

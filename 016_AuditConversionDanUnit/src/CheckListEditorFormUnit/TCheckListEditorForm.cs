@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 namespace CheckListEditorFormUnit
 {
     [TUnitName("CheckListEditorFormUnit")]
-    public class TCheckListEditorForm : TForm
+    public partial class TCheckListEditorForm : TForm
     {
         public TEdit NoteCaptionEdit;
         public TEdit ConclusionCaptionEdit;

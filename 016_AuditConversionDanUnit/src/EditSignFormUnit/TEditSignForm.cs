@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace EditSignFormUnit
 {
     [TUnitName("EditSignFormUnit")]
-    public class TEditSignForm : TForm
+    public partial class TEditSignForm : TForm
     {
         public TPanel Bottom_Panel;
         public TButton Ok_Button;

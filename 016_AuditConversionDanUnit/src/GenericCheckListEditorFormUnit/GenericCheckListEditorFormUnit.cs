@@ -11,7 +11,7 @@ namespace GenericCheckListEditorFormUnit {
     
     
     [TUnitNameAttribute("GenericCheckListEditorFormUnit")]
-    public class TGenericCheckListEditorForm : TForm {
+    public partial class TGenericCheckListEditorForm : TForm {
         
         public TEdit FileNameEdit;
         

@@ -7,7 +7,7 @@ namespace OwnReportOptionsFormUnit
     using ReTypes;
     
     [TUnitName("OwnReportOptionsFormUnit")]
-    public class TOwnReportOptionsForm : TForm
+    public partial class TOwnReportOptionsForm : TForm
     {
         
         public TMemo HeadLineMemoCol1;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace YearConvTaskDialog
 {
     [Elrevia.Delphi.TUnitName("YearConvTaskDialog")]
-    public class TYearConvTaskDialog : TForm
+    public partial class TYearConvTaskDialog : TForm
     {
         public TPanel Button_Panel;
         public TButton CancelButton;

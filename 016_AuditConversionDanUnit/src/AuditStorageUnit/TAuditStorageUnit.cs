@@ -453,7 +453,7 @@ namespace AuditStorageUnit
 			// Default metadata must exist before SetMetadataValue runs. SetMetadataValue silently
 			// ignores variables that are not there.
 			InsertDefaultMetadata(LocalLanguage);
-			SetMetadataValue(BaseAppStorageUnit.TReMetaData.mdLastOwnReportOptions, "New in " + AuditAppUnit.Units.AuditAppUnit.AuditApp.Version.Internal.ToString() + " (visual " + AuditAppUnit.Units.AuditAppUnit.AuditApp.Version.Visual.ToString() + ")");
+			SetMetadataValue(BaseAppStorageUnit.TReMetaData.mdConversionHistory, "New in " + AuditAppUnit.Units.AuditAppUnit.AuditApp.Version.Internal.ToString() + " (visual " + AuditAppUnit.Units.AuditAppUnit.AuditApp.Version.Visual.ToString() + ")");
 
 			//
 			// Standard path

@@ -1,5 +1,5 @@
 // The controls of TSelectHelpTextOptionsForm (its form resource, not in the tree): the printout options as a radio group,
-// one line per THelpTextOptions value in its order (the texts CnvPrintoutOptionsToString gives), OK and Cancel.
+// one line per THelpTextOptions value in its order, OK and Cancel.
 using System.Windows.Forms;
 using Elrevia.Vcl;
 
@@ -17,8 +17,9 @@ namespace SelectHelpTextOptionsFormUnit
 			MaximizeBox = false;
 			MinimizeBox = false;
 			HelpOptionsRadioGroup = new TRadioGroup(this) { Caption = "Udskriv", Left = 12, Top = 8, Width = 336, Height = 96 };
-			for (THelpTextOptions O = THelpTextOptions.htoDescriptionWithoutHelptext; O <= THelpTextOptions.htoFormWithHelptext; O++)
-				HelpOptionsRadioGroup.Items.Add(CnvPrintoutOptionsToString(null, O));
+			HelpOptionsRadioGroup.Items.Add("Beskrivelse uden hjælpetekst");
+			HelpOptionsRadioGroup.Items.Add("Beskrivelse med hjælpetekst");
+			HelpOptionsRadioGroup.Items.Add("Formular med hjælpetekst");
 			OkButton = new TButton(this) { Caption = "OK", ModalResult = TModalResult.mrOk, Left = 188, Top = 116 };
 			CancelButton = new TButton(this) { Caption = "Annuller", ModalResult = TModalResult.mrCancel, Left = 272, Top = 116 };
 			Controls.AddRange(new Control[] { HelpOptionsRadioGroup, OkButton, CancelButton });

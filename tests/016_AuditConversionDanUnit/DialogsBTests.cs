@@ -1,0 +1,99 @@
+// 016's dialogs whose controls are made in code (issue 17, second half), each run as its caller runs it, on input made
+// for it, with the answer it gives back: the printout, name and import option dialogs and the work-in-progress message
+// (nothing in the tree opens most of them), the process controls chosen for a test plan, and on an audit file of the
+// audit application the own report options, the signers from the staff, the year change's tasks, the shared files to
+// merge, the modified audit report's text blocks and the check list editor.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Elrevia.Vcl;
+using Xunit;
+
+namespace AuditConversionDanUnit.Tests
+{
+	[Collection("modal dialogs")]
+	public class DialogsBTests
+	{
+		/// <summary>Once a visible TF shows, Drive works it (a failure closes it and is thrown when the dialog is over).</summary>
+		sealed class Driver<TF> : IDisposable where TF : Form
+		{
+			readonly Timer FTimer = new Timer { Interval = 100 };
+			Exception FFailed;
+			public Driver(Action<TF> Drive)
+			{
+				FTimer.Tick += (s, e) =>
+				{
+					TF F = Application.OpenForms.OfType<TF>().FirstOrDefault(Fm => Fm.Visible);
+					if (F == null) return;
+					FTimer.Stop();
+					try { Drive(F); }
+					catch (Exception X) { FFailed = X; F.Close(); }
+				};
+				FTimer.Start();
+			}
+			public void Dispose()
+			{
+				FTimer.Dispose();
+				if (FFailed != null) throw new Exception("while driving " + typeof(TF).Name, FFailed);
+			}
+		}
+
+		[Fact]
+		public void OptionDialogsGiveBackTheChoiceOnOkOnly()
+		{
+			SelectHelpTextOptionsFormUnit.THelpTextOptions Help = SelectHelpTextOptionsFormUnit.THelpTextOptions.htoDescriptionWithoutHelptext;
+			using (new Driver<SelectHelpTextOptionsFormUnit.TSelectHelpTextOptionsForm>(F => { F.HelpOptionsRadioGroup.ItemIndex = 2; F.OkButton.PerformClick(); }))
+				Assert.True(SelectHelpTextOptionsFormUnit.TSelectHelpTextOptionsForm.ShowDlg(null, ref Help));
+			Assert.Equal(SelectHelpTextOptionsFormUnit.THelpTextOptions.htoFormWithHelptext, Help);
+			using (new Driver<SelectHelpTextOptionsFormUnit.TSelectHelpTextOptionsForm>(F => { Assert.Equal(2, F.HelpOptionsRadioGroup.ItemIndex); F.HelpOptionsRadioGroup.ItemIndex = 0; F.CancelButton.PerformClick(); }))
+				Assert.False(SelectHelpTextOptionsFormUnit.TSelectHelpTextOptionsForm.ShowDlg(null, ref Help));
+			Assert.Equal(SelectHelpTextOptionsFormUnit.THelpTextOptions.htoFormWithHelptext, Help);
+
+			SelectWokPaperPrintoutOptionsFormUnit.TWorkPaperPrintoutOptions Wp = SelectWokPaperPrintoutOptionsFormUnit.TWorkPaperPrintoutOptions.aspoNormal;
+			using (new Driver<SelectWokPaperPrintoutOptionsFormUnit.TSelectWorkPaperPrintoutOptions>(F => { Assert.False(F.LongText_CheckBox.Checked); F.LongText_CheckBox.Checked = true; F.OKBtn.PerformClick(); }))
+				Assert.True(SelectWokPaperPrintoutOptionsFormUnit.TSelectWorkPaperPrintoutOptions.ShowDlg(null, ref Wp));
+			Assert.Equal(SelectWokPaperPrintoutOptionsFormUnit.TWorkPaperPrintoutOptions.aspoNormalWLongText, Wp);
+
+			// The graph's name comes back with three spaces; an empty name is still a yes, with no name (the caller checks).
+			string Name;
+			using (new Driver<SaveGraph_NameDlg.TSaveGraph_Name>(F => { F.Graph_Name_Edit.Text = "Omsætning"; F.OKBtn.PerformClick(); }))
+				Assert.True(SaveGraph_NameDlg.TSaveGraph_Name.ShowDlg(null, out Name));
+			Assert.Equal("Omsætning   ", Name);
+			using (new Driver<SaveGraph_NameDlg.TSaveGraph_Name>(F => F.OKBtn.PerformClick()))
+				Assert.True(SaveGraph_NameDlg.TSaveGraph_Name.ShowDlg(null, out Name));
+			Assert.Equal("", Name);
+			using (new Driver<SaveGraph_NameDlg.TSaveGraph_Name>(F => { F.Graph_Name_Edit.Text = "Resultat"; F.CancelBtn.PerformClick(); }))
+				Assert.False(SaveGraph_NameDlg.TSaveGraph_Name.ShowDlg(null, out Name));
+
+			// The SIE file's values are listed beside their captions; the previous year's import is asked for.
+			TStringList Data = new TStringList();
+			foreach (string S in new[] { "Bager Bö AB", "556000-1234", "2024", "2023", "17", "Storgatan 1", "11122", "Stockholm" })
+				Data.Add(S);
+			bool PrevYear = true;
+			string Shown = null;
+			using (new Driver<TemporarySveSieOptionDlgUnit.TTmpSieOptionsForm>(F =>
+			{
+				Shown = F.FileInfoListView.Items.Count + " " + F.FileInfoListView.Items[0].SubItems.get_Strings(0) + " " + F.FileInfoListView.Items[7].SubItems.get_Strings(0);
+				F.ImportPrevYearCheckBox.Checked = false;
+				F.Button1.PerformClick();
+			}))
+				Assert.True(TemporarySveSieOptionDlgUnit.TTmpSieOptionsForm.ShowDlg(null, Data, ref PrevYear));
+			Assert.Equal("8 Bager Bö AB Stockholm", Shown);
+			Assert.False(PrevYear);
+
+			// Only the closing of books can be chosen (the SIE choice is hidden); cancelling gives none.
+			using (new Driver<ImportFileDlgUnit.TImportFromDlgForm>(F => { Assert.False(F.SieFileRadioButton.Visible); F.Button1.PerformClick(); }))
+				Assert.Equal(ImportFileDlgUnit.TImportFrom.ifClosingTheBooks, ImportFileDlgUnit.TImportFromDlgForm.Execute(null, false));
+			using (new Driver<ImportFileDlgUnit.TImportFromDlgForm>(F => F.Button2.PerformClick()))
+				Assert.Equal(ImportFileDlgUnit.TImportFrom.ifNone, ImportFileDlgUnit.TImportFromDlgForm.Execute(null, false));
+
+			// The message shown while the application connects (TAuditApp.ConnectTiger) and hidden afterwards.
+			WorkInProgressMessageFormUnit.TWorkInProgressMessageForm.ShowMessage(WorkInProgressMessageFormUnit.TWorkInProgressMessageForm.FormClassRef.Instance, "Tilslutter ClientView...");
+			WorkInProgressMessageFormUnit.TWorkInProgressMessageForm Msg = WorkInProgressMessageFormUnit.TWorkInProgressMessageForm.FInstance;
+			Assert.True(Msg.Visible);
+			Assert.Equal("Tilslutter ClientView...", Msg.MessageLabel.Caption);
+			WorkInProgressMessageFormUnit.TWorkInProgressMessageForm.HideMessage(WorkInProgressMessageFormUnit.TWorkInProgressMessageForm.FormClassRef.Instance);
+			Assert.False(Msg.Visible);
+		}
+	}
+}

@@ -95,5 +95,50 @@ namespace AuditConversionDanUnit.Tests
 			WorkInProgressMessageFormUnit.TWorkInProgressMessageForm.HideMessage(WorkInProgressMessageFormUnit.TWorkInProgressMessageForm.FormClassRef.Instance);
 			Assert.False(Msg.Visible);
 		}
+
+		/// <summary>The routine description page's "test plan" button (GetTestplanICButtonClick) on a process: the controls of
+		/// its WCGWs that are on, with or without special risk as the page's two boxes say; the ones ticked (with their test
+		/// when it is on) become the test plan text on OK only.</summary>
+		[Fact]
+		public void ProcessControlsTickedBecomeTheTestPlan()
+		{
+			MvModelUnit.TModelManager Manager = new MvModelUnit.TModelManager(null);
+			Manager.Model = new MvModelUnit.TMd("root");
+			MvAuditStepModelsUnit.TProcessMd Process = Manager.AddModel(Manager.Model, new MvAuditStepModelsUnit.TProcessMd("process", "Salg", "debtors"));
+			MvModelUnit.ModelNode Ctrls = Process.AddModel(new MvModelUnit.TMd("control-list"), true);
+			MvModelUnit.ModelNode Wcgws = Process.AddModel(new MvModelUnit.TMd("wcgw-list"), true);
+			Ctrls.AddModel(new MvAuditStepModelsUnit.TCtrlMd("{C1}", "Kreditgrænse godkendes", true, false, MvAuditStepModelsUnit.TTypeOfControl.tocBlank, true, "Stikprøve"), true);
+			Ctrls.AddModel(new MvAuditStepModelsUnit.TCtrlMd("{C2}", "Afstemning af debitorer", true, true, MvAuditStepModelsUnit.TTypeOfControl.tocManualControls, false, ""), true);
+			Ctrls.AddModel(new MvAuditStepModelsUnit.TCtrlMd("{C3}", "Slukket kontrol", false, false, MvAuditStepModelsUnit.TTypeOfControl.tocBlank, false, ""), true);
+			MvAuditStepModelsUnit.TWcgwMd W = Wcgws.AddModel(new MvAuditStepModelsUnit.TWcgwMd("{W1}", "Salg uden kredit", true, false, ""), true);
+			W.CtrlRefs.Add("{C1}"); W.CtrlRefs.Add("{C2}"); W.CtrlRefs.Add("{C3}");
+
+			// The page's own controls that the button reads and writes.
+			MvRoutineDescriptionViewUnit.TMvRoutineDescriptionFrame Page = new MvRoutineDescriptionViewUnit.TMvRoutineDescriptionFrame(null);
+			Page.FProcessMd = Process;
+			Page.HoldControlsWithSpecialRiskFromActionlistMvCheckBox = new MvModelViewControlsUnit.TMvCheckBox(null) { Checked = true };
+			Page.ShowDetailsMvCheckBox = new MvModelViewControlsUnit.TMvCheckBox(null) { Checked = true };
+			Page.TestplanICMvMemo = new MvModelViewControlsUnit.TMvMemo(null) { Text = "Før" };
+			string Listed = null;
+			using (new Driver<SelectProcessControlsFormUnit.TSelectProcessControlsForm>(F =>
+			{
+				Listed = string.Join("|", Enumerable.Range(0, F.CheckListBox.Count).Select(I => F.CheckListBox.Items.get_Strings(I)));
+				F.CheckListBox.set_Checked(0, true);
+				F.CancelButton.PerformClick();
+			}))
+				Page.GetTestplanICButtonClick(null);
+			Assert.Equal("Kreditgrænse godkendes|Afstemning af debitorer", Listed);
+			Assert.Equal("Før", Page.TestplanICMvMemo.Text);
+			using (new Driver<SelectProcessControlsFormUnit.TSelectProcessControlsForm>(F => { F.CheckListBox.set_Checked(0, true); F.CheckListBox.set_Checked(1, true); F.OkButton.PerformClick(); }))
+				Page.GetTestplanICButtonClick(null);
+			Assert.Equal("Kreditgrænse godkendes\r\n  Stikprøve\r\nAfstemning af debitorer", Page.TestplanICMvMemo.Text);
+			// Neither box ticked: no control is offered, and OK gives an empty test plan.
+			Page.HoldControlsWithSpecialRiskFromActionlistMvCheckBox.Checked = false;
+			Page.ShowDetailsMvCheckBox.Checked = false;
+			using (new Driver<SelectProcessControlsFormUnit.TSelectProcessControlsForm>(F => { Listed = F.CheckListBox.Count.ToString(); F.OkButton.PerformClick(); }))
+				Page.GetTestplanICButtonClick(null);
+			Assert.Equal("0", Listed);
+			Assert.Equal("", Page.TestplanICMvMemo.Text);
+		}
 	}
 }

@@ -140,5 +140,63 @@ namespace AuditConversionDanUnit.Tests
 			Assert.Equal("0", Listed);
 			Assert.Equal("", Page.TestplanICMvMemo.Text);
 		}
+
+		static AuditStorageUnit.TAuditStorageUnit NewAuditFile()
+		{
+			return (AuditStorageUnit.TAuditStorageUnit)typeof(SieAuditAppTests).GetMethod("NewAuditFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+		}
+
+		/// <summary>The form page of the form model class FormMd, made as the navigation tree makes it when its item is opened.</summary>
+		static AuditFormMdUnit.TAuditFormMd Page(AuditStorageUnit.TAuditStorageUnit AuditFile, string FormMd)
+		{
+			MvNavigationTreeUnit.TMvFormItemMd Item = new MvNavigationTreeUnit.TMvFormItemMd(FormMd, FormMd, 0, "{" + Guid.NewGuid().ToString().ToUpper() + "}", false, false, MvNavigationTreeUnit.TItemType.itForm, true);
+			MvUtilsUnit.TMvUtil.AddModel(AuditFile, "/root", Item);
+			Item.ExecuteCreateAuditFormMd();
+			return (AuditFormMdUnit.TAuditFormMd)AuditFile.ModelManager.GetModelWithAddress(Item.GetMvAddress());
+		}
+
+		/// <summary>The audit report page's "get signers" button: the client-responsible auditors of the assignment's staff
+		/// are offered; the ones ticked are added to the page's signers on OK, none on Cancel.</summary>
+		[Fact]
+		public void SignersChosenFromTheStaffAreAddedToTheAuditReport()
+		{
+			AuditStorageUnit.TAuditStorageUnit AuditFile = NewAuditFile();
+			// The assignment page's staff grid (the page itself needs its templates shipped beside the program).
+			MvModelUnit.ModelNode Assignment = MvUtilsUnit.TMvUtil.GetGroupModel(AuditFile, "/root/years[1]", "fundamentaldata", true).AddModel(new MvModelUnit.TMd("assignmententry"), true);
+			MvModelUnit.TGridMd Staff = Assignment.AddModel(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentGridModelFactory(Assignment, "assignmentstaff-model-endless"), true);
+			foreach (string[] Row in new[] { new[] { "Anne", "Berg", "Statsaut. revisor", "Klientansv./godkendt revisor(KA)", "mne1234" },
+				new[] { "Carl", "Dam", "Assistent", "Medarbejder", "" }, new[] { "Eva", "Friis", "Reg. revisor", "Klientansv./godkendt revisor(KA)", "mne5678" } })
+			{
+				Staff.AddRow();
+				int R = Staff.RowCount();
+				MvUtilsUnit.TMvUtil.SetGridCell(Staff, "first-name-edit", R, Row[0]);
+				MvUtilsUnit.TMvUtil.SetGridCell(Staff, "surname-edit", R, Row[1]);
+				MvUtilsUnit.TMvUtil.SetGridCell(Staff, "titlevalue-position-strcombo", R, Row[2]);
+				MvUtilsUnit.TMvUtil.SetGridCell(Staff, "value-position-strcombo", R, Row[3]);
+				MvUtilsUnit.TMvUtil.SetGridCell(Staff, "mneno-edit", R, Row[4]);
+			}
+			AuditFormMdUnit.TAuditFormMd Report = Page(AuditFile, "TMvAuditReportDanModel");
+			AuditMvViewUnit.TAuditMvView View = new AuditMvViewUnit.TAuditMvView(null);
+			View.SetModel(AuditFile.AuditManager.InsertAuditMvModel(Report.GetAddress().GetAsString()), null);
+			View.ViewOpen();
+			AuditReportDanFrameUnit.TAuditReportDanFrame Frame = (AuditReportDanFrameUnit.TAuditReportDanFrame)View.FGui;
+			MvModelUnit.TGridMd Signers = Frame.GetSignerGridMd();
+			int Before = Signers.RowCount();
+			string Offered = null;
+			using (new Driver<GetStaffForSigningFormUnit.TSigningStaffForm>(F => { F.SignerCheckListBox.set_Checked(0, true); F.Button2.PerformClick(); }))
+				Frame.GetSigersSpeedButtonClick(Frame.GetSigersSpeedButton);
+			Assert.Equal(Before, Signers.RowCount());
+			using (new Driver<GetStaffForSigningFormUnit.TSigningStaffForm>(F =>
+			{
+				Offered = string.Join("|", Enumerable.Range(0, F.SignerCheckListBox.Count).Select(I => F.SignerCheckListBox.Items.get_Strings(I)));
+				F.SignerCheckListBox.set_Checked(1, true);
+				F.OkButton.PerformClick();
+			}))
+				Frame.GetSigersSpeedButtonClick(Frame.GetSigersSpeedButton);
+			Assert.Equal("Berg, Anne, Statsaut. revisor, mne1234|Friis, Eva, Reg. revisor, mne5678", Offered);
+			int Last = Signers.RowCount();
+			Assert.Equal(new[] { "Eva", "Friis", "Reg. revisor", "mne5678" }, Enumerable.Range(0, 4).Select(C => ((MvModelUnit.TStrMd)((MvModelUnit.TColMd)Signers.GetModel(C)).get_Value(Last - 1)).Value));
+			View.ViewClose(default(DataModelTypes.TViewResult));
+		}
 	}
 }

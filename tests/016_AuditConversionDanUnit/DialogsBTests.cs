@@ -198,5 +198,40 @@ namespace AuditConversionDanUnit.Tests
 			Assert.Equal(new[] { "Eva", "Friis", "Reg. revisor", "mne5678" }, Enumerable.Range(0, 4).Select(C => ((MvModelUnit.TStrMd)((MvModelUnit.TColMd)Signers.GetModel(C)).get_Value(Last - 1)).Value));
 			View.ViewClose(default(DataModelTypes.TViewResult));
 		}
+
+		/// <summary>The own report's options (TOwnReportOptionsForm.ShowDlg, which nothing in the tree opens): kept in the audit
+		/// file on OK (preview) and Create (a work paper), shown again next time; "no status" clears the step statuses; Cancel
+		/// keeps the file's options.</summary>
+		[Fact]
+		public void OwnReportOptionsAreKeptInTheAuditFileAndShownAgain()
+		{
+			AuditStorageUnit.TAuditStorageUnit AuditFile = NewAuditFile();
+			ReTypes.TOwnReportOptions Options;
+			using (new Driver<OwnReportOptionsFormUnit.TOwnReportOptionsForm>(F =>
+			{
+				F.RptNameEdit.Text = "Lagerrapport";
+				F.PageGroup1CheckBox.Checked = true;
+				F.rnNoRemarkCheckBox.Checked = true;
+				F.OkButton.PerformClick();
+			}))
+				Assert.Equal(OwnReportOptionsFormUnit.TOwnReportDlgResult.ordrPreview, OwnReportOptionsFormUnit.TOwnReportOptionsForm.ShowDlg(AuditFile, out Options));
+			Assert.Equal("Lagerrapport", Options.Caption);
+			string Shown = null;
+			using (new Driver<OwnReportOptionsFormUnit.TOwnReportOptionsForm>(F =>
+			{
+				Shown = F.RptNameEdit.Text + " " + F.PageGroup1CheckBox.Checked + " " + F.rnNoRemarkCheckBox.Checked;
+				F.rnNoStatusCheckbox.Checked = true;
+				F.CreateReportButton.PerformClick();
+			}))
+				Assert.Equal(OwnReportOptionsFormUnit.TOwnReportDlgResult.ordrMakeWp, OwnReportOptionsFormUnit.TOwnReportOptionsForm.ShowDlg(AuditFile, out Options));
+			Assert.Equal("Lagerrapport True True", Shown);
+			Assert.True(Options.IncludePostsWithoutStatus1);
+			Assert.Equal(ReTypes.TReportIncludePageSet.pgPageGroup1, Options.Pages);
+			Assert.Equal(default(ReTypes.TWhenStatusSet), Options.Status & ReTypes.TWhenStatusSet.wsNoRemark);
+			string Kept = AuditFile.GetMetadataValue(BaseAppStorageUnit.TReMetaData.mdLastOwnReportOptions);
+			using (new Driver<OwnReportOptionsFormUnit.TOwnReportOptionsForm>(F => { F.RptNameEdit.Text = "Andet"; F.CancelButton.PerformClick(); }))
+				Assert.Equal(OwnReportOptionsFormUnit.TOwnReportDlgResult.ordrCancel, OwnReportOptionsFormUnit.TOwnReportOptionsForm.ShowDlg(AuditFile, out Options));
+			Assert.Equal(Kept, AuditFile.GetMetadataValue(BaseAppStorageUnit.TReMetaData.mdLastOwnReportOptions));
+		}
 	}
 }

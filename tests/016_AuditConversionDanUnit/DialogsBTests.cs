@@ -233,5 +233,30 @@ namespace AuditConversionDanUnit.Tests
 				Assert.Equal(OwnReportOptionsFormUnit.TOwnReportDlgResult.ordrCancel, OwnReportOptionsFormUnit.TOwnReportOptionsForm.ShowDlg(AuditFile, out Options));
 			Assert.Equal(Kept, AuditFile.GetMetadataValue(BaseAppStorageUnit.TReMetaData.mdLastOwnReportOptions));
 		}
+
+		/// <summary>The year change's tasks (TYearConvTaskDialog.Execute, what the WPF template guide's year change runs): the
+		/// conversion by task runs on OK only.</summary>
+		[Fact]
+		public void YearChangeTasksRunTheConversionOnOkOnly()
+		{
+			AuditStorageUnit.TAuditStorageUnit AuditFile = NewAuditFile();
+			AuditAppUnit.TAuditApp App = AuditAppUnit.Units.AuditAppUnit.AuditApp;
+			AuditConversionUnit.TAuditConversion Cnv = App.Cnv;
+			App.Cnv = Cnv ?? new AuditConversionDanUnit.TAuditConversionDan();
+			try
+			{
+				string Shown = null;
+				using (new Driver<YearConvTaskDialog.TYearConvTaskDialog>(F =>
+				{
+					Shown = F.Caption + ": " + F.ConversionByTask_Label.Caption;
+					F.CancelButton.PerformClick();
+				}))
+					Assert.False(YearConvTaskDialog.TYearConvTaskDialog.Execute());
+				Assert.Equal("Årskifte: Automatiske hændelser ved årsskifte", Shown);
+				using (new Driver<YearConvTaskDialog.TYearConvTaskDialog>(F => F.OkButton.PerformClick()))
+					Assert.True(YearConvTaskDialog.TYearConvTaskDialog.Execute());
+			}
+			finally { App.Cnv = Cnv; }
+		}
 	}
 }

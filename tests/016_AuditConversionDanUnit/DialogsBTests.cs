@@ -258,5 +258,57 @@ namespace AuditConversionDanUnit.Tests
 			}
 			finally { App.Cnv = Cnv; }
 		}
+
+		/// <summary>The follow-up page's "modified text" button on its row of a modification (area "Varelager"): the report's
+		/// text blocks of the firm's system file are listed; a block ticked gets the area, is selected and marks the row.</summary>
+		[Fact]
+		public void TextBlockTickedForTheAreaMarksTheFollowUpRow()
+		{
+			AuditStorageUnit.TAuditStorageUnit AuditFile = NewAuditFile();
+			MvFollowUpCheckListUnit.TMvFollowUpCheckListModel FollowUp = (MvFollowUpCheckListUnit.TMvFollowUpCheckListModel)Page(AuditFile, "TMvFollowUpCheckListModel");
+			MvModelUnit.TGridMd Modified = (MvModelUnit.TGridMd)FollowUp.FindModel("followup-endless-modified", false);
+			Modified.AddRow();
+			MvUtilsUnit.TMvUtil.SetGridCell(Modified, "caption", 1, "Varelager");
+			// The system file (beside the program) with the audit report's modified text blocks, as the page establishes them.
+			string SystemFile = CyveviaSystemTypes.TMEPGlobal.GetInstance().ProgramPath + "modreport_" + Guid.NewGuid().ToString("N") + ".zip";
+			using (ICSharpCode.SharpZipLib.Zip.ZipOutputStream Zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(System.IO.File.Create(SystemFile)))
+			{
+				Zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("data-modauditreport.xml"));
+				byte[] Xml = System.Text.Encoding.UTF8.GetBytes("<modauditreport><modauditreport-list><moditem-group><category>Forbehold</category>"
+					+ "<moditem-item><adress>blok1</adress><caption>Lager</caption><text-org>Vi har ikke kunnet konstatere lagerets eksistens.</text-org></moditem-item>"
+					+ "<moditem-item><adress>blok2</adress><caption>Debitorer</caption><text-org>Debitorerne er ikke afstemt.</text-org></moditem-item>"
+					+ "</moditem-group></modauditreport-list></modauditreport>");
+				Zip.Write(Xml, 0, Xml.Length);
+			}
+			try
+			{
+				ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.SetWWWSystemFileName(AuditFile, SystemFile);
+				ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.Establish(AuditFile);
+				// The page as its view holds it (its own controls are not made here).
+				MvFollowUpCheckListDocumentViewUnit.TFollowUpCheckListFrame Frame = new MvFollowUpCheckListDocumentViewUnit.TFollowUpCheckListFrame(null);
+				Frame.FAppStorageUnit = AuditFile;
+				Frame.FFormData = FollowUp;
+				Frame.FActiveRow = 0;
+				Frame.FollowUpCheckListView = new MvViewUnit.TView(null) { ModelManager = AuditFile.ModelManager, BaseAddress = FollowUp.GetAddress().GetAsString() };
+				string Shown = null;
+				using (new Driver<ModifyedAuditReportEditFormUnit.TModifyedAuditReportEditForm>(F =>
+				{
+					CheckedListBox List = F.Modifyed_Text_Block_CheckListBox;
+					Shown = F.Aria_Label.Caption + " | " + string.Join(", ", List.Items.Cast<string>());
+					List.SelectedIndex = 0;
+					List.SetItemChecked(0, true); // as the user's click: OnClickCheck follows
+					Timer Ok = new Timer { Interval = 200 };
+					Ok.Tick += (s, e) => { Ok.Dispose(); F.OKButton.PerformClick(); };
+					Ok.Start();
+				}))
+					Frame.ModifyedText_ButtonClick(null);
+				Assert.Equal("Område:  Varelager | Forbehold: Lager, Forbehold: Debitorer", Shown);
+				Assert.Equal("Varelager", ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetAria(AuditFile, "blok1"));
+				Assert.True(ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetcSelectedText(AuditFile, "blok1"));
+				Assert.False(ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetcSelectedText(AuditFile, "blok2"));
+				Assert.True(((MvModelUnit.TBoolMd)((MvModelUnit.TColMd)Modified.FindModel("col-hasmod", false)).get_Value(0)).Value);
+			}
+			finally { System.IO.File.Delete(SystemFile); }
+		}
 	}
 }

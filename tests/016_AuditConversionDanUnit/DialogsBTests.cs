@@ -310,5 +310,62 @@ namespace AuditConversionDanUnit.Tests
 			}
 			finally { System.IO.File.Delete(SystemFile); }
 		}
+
+		/// <summary>The shared files to merge into a shared audit file (TSharedFileListForm.ShowDlg, as the assignment page's
+		/// merge calls it): the copies of this file's sharing in its folder are offered ticked; the ones left ticked and the
+		/// completion choice come back on OK; with "all files" every audit file of the sharing is offered; none ticked gives
+		/// nothing.</summary>
+		[Fact]
+		public void SharedFilesTickedComeBackForTheMerge()
+		{
+			AuditStorageUnit.TAuditStorageUnit AuditFile = NewAuditFile();
+			AuditAppUnit.TAuditApp App = AuditAppUnit.Units.AuditAppUnit.AuditApp;
+			AuditConversionUnit.TAuditConversion Cnv = App.Cnv;
+			App.Cnv = Cnv ?? new AuditConversionDanUnit.TAuditConversionDan();
+			string Dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "share_" + Guid.NewGuid().ToString("N")) + System.IO.Path.DirectorySeparatorChar;
+			System.IO.Directory.CreateDirectory(Dir);
+			try
+			{
+				AuditFile.FileName = Dir + "Kunde.wka";
+				AuditFile.AccessManager.OriginalFileName = "Kunde.wka";
+				AuditFile.AccessManager.ShareGuid = "{S1}";
+				foreach (string[] F in new[] { new[] { "Kunde_anne.wka", "{S1}" }, new[] { "Kunde_bo.wka", "{S1}" }, new[] { "Kunde_x.wka", "{S2}" }, new[] { "Andet.wka", "{S1}" } })
+				{
+					StorageTypes.TStorageMetaData Meta = new StorageTypes.TStorageMetaData();
+					Meta.set_MetaData("FileVersion", App.Version.Internal.ToString());
+					Meta.set_MetaData("shareguid", F[1]);
+					StorageManagerUnit.TStorageManager.WriteArchive(Dir + F[0], Meta, new StorageTypes.IStorageWriter[0], new StorageTypes.TWriteSettings());
+				}
+				string Offered = null;
+				SharedFileListFormUnit.TSharedFormResObj Res;
+				using (new Driver<SharedFileListFormUnit.TSharedFileListForm>(F =>
+				{
+					Offered = string.Join(" ", Enumerable.Range(0, F.CheckListBox.Count).Select(I => F.CheckListBox.Items.get_Strings(I) + ":" + F.CheckListBox.get_Checked(I)).OrderBy(X => X));
+					F.CheckListBox.set_Checked(F.CheckListBox.Items.IndexOf("Kunde_bo.wka"), false);
+					F.DoCompleteFileSharingRadioButton.Checked = true;
+					F.OkButton.PerformClick();
+				}))
+					Res = SharedFileListFormUnit.TSharedFileListForm.ShowDlg(SharedFileListFormUnit.TSharedFileListForm.SharedFileListFormSelf.Default, AuditFile);
+				Assert.Equal("Kunde_anne.wka:True Kunde_bo.wka:True", Offered);
+				Assert.True(Res.Complete);
+				Assert.Equal(new[] { Dir + "Kunde_anne.wka" }, Enumerable.Range(0, Res.FileList.Count).Select(I => Res.FileList.get_Strings(I)));
+
+				using (new Driver<SharedFileListFormUnit.TSharedFileListForm>(F =>
+				{
+					F.AllFiles_Button.PerformClick();
+					Offered = F.Caption + ": " + string.Join(" ", Enumerable.Range(0, F.CheckListBox.Count).Select(I => F.CheckListBox.Items.get_Strings(I)).OrderBy(X => X));
+					for (int I = 0; I < F.CheckListBox.Count; I++) F.CheckListBox.set_Checked(I, false);
+					F.OkButton.PerformClick();
+				}))
+					Res = SharedFileListFormUnit.TSharedFileListForm.ShowDlg(SharedFileListFormUnit.TSharedFileListForm.SharedFileListFormSelf.Default, AuditFile);
+				Assert.Equal("Delte filer: *.wka: Andet.wka Kunde_anne.wka Kunde_bo.wka", Offered);
+				Assert.Null(Res);
+			}
+			finally
+			{
+				App.Cnv = Cnv;
+				System.IO.Directory.Delete(Dir, true);
+			}
+		}
 	}
 }

@@ -14,7 +14,8 @@ namespace AuditReportGeneratorUnit
 	{
 		rgrkNormal,
 		rgrkSpecial,
-		rgrkControl
+		rgrkControl,
+		rgrkRisk = rgrkNormal // the report generator's name of the other (not special) inherent risks
 	}
 	
 	#endregion

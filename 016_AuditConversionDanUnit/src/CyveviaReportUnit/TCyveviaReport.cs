@@ -105,7 +105,7 @@ namespace CyveviaReportUnit
 		private readonly Stack<bool> FAnythingInFields = new Stack<bool>();
 
 		/// <summary>Margins in mm (top, left, right, bottom of the page).</summary>
-		public int DefaultUserTopMargin = 15, DefaultUserLeftMargin = 15, DefaultUserRightMargin = 15, DefaultUserBottomMargin = 15;
+		public double DefaultUserTopMargin = 15, DefaultUserLeftMargin = 15, DefaultUserRightMargin = 15, DefaultUserBottomMargin = 15;
 		public TPrinterOrientation DefaultPageOrientation = TPrinterOrientation.poPortrait;
 		public readonly TFontList FontList = new TFontList();
 

@@ -23,6 +23,7 @@ namespace WeltaTix.Classes
 			TransferToKlientDataModuleUnit.Units.TransferToKlientDataModuleUnit.TransferToKlientDataModule = new TransferToKlientDataModuleUnit.TTransferToKlientDataModule(null);
 			UpdateAllegationsUnit.TUpdateAllegations.SetInterface(new UpdateAllegationsUnit.TUpdateAllegationsForm(null));
 			LogNetUnit.TLog.Init(Log.Instance);
+			DelphiUnityUnit.TDelphiUnity.GetInstance().RegisterInstance(typeof(AuditPrint_FormToReport.IReports), new AuditPrint_FormToReport.TReports());
 			TAuditApp App = new TWeltaTixAuditApp();
 			// the Danish build's conversion of older audit files (ReadAll checks each file's version against it)
 			App.Cnv = new AuditConversionDan();

@@ -7,7 +7,7 @@ using Elrevia.Vcl.Units;
 
 namespace PrintReportGeneratorSettingsFormUnit {
   [TUnitName("PrintReportGeneratorSettingsFormUnit")]
-  public class TPrintReportGeneratorSettingsForm : TForm {
+  public partial class TPrintReportGeneratorSettingsForm : TForm {
     public global::Elrevia.Vcl.TLabel Label1;
     public global::Elrevia.Vcl.TRadioButton LetterToBoardRadioButton;
     public global::Elrevia.Vcl.TButton PreviewButton;

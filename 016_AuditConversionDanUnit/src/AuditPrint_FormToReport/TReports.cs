@@ -2,11 +2,11 @@
 // in TDelphiUnity and TAuditApp.Reports holds. A form item is printed by the printout of its page's form model: the
 // TAuditMvPrintout subclass named after the model (TMvXxxModel or TXxxModel -> TPrintXxx, also TPrintMvXxx and
 // TPrintXxxDoc, without a trailing "List"/"CheckList", a year digit or "_"; else the printout of the model's parent
-// class), made by its class reference (AuditMvPrintoutClassBase.CreatePrintout). A word-processor document is printed
-// as its title and its text. Each printout type is printed with the settings GetSettings gives it (the header with
-// signers, the footer, the attachment list and the help text when the program's options ask for it; margins in mm;
-// the fonts of the printouts' font roles). Printing is the report generator's (TReportGeneratorManager: the printer,
-// the preview, or the PDF export running).
+// class; a page whose model has none prints nothing), made with the constructor the printouts' class references call
+// (CreatePrintout: report name, audit file, form item, form address). A word-processor document is printed as its title and its text. Each printout type is printed with
+// the settings GetSettings gives it (the header with signers, the footer, the attachment list and the help text when
+// the program's options ask for it; margins in mm; the fonts of the printouts' font roles). Printing is the report
+// generator's (TReportGeneratorManager: the printer, the preview, or the PDF export running).
 using System;
 using System.Collections.Generic;
 using AuditPrint;
@@ -28,7 +28,9 @@ namespace AuditPrint_FormToReport
 
 		public void Print(TMvFormItemMd MvFormItemMd, TReportBehaviour ReportBehaviour, int NoOfPrintOuts)
 		{
-			Output(CreatePrintout(MvFormItemMd), ReportBehaviour, NoOfPrintOuts);
+			TAuditMvPrintout Printout = CreatePrintout(MvFormItemMd);
+			if (Printout != null)
+				Output(Printout, ReportBehaviour, NoOfPrintOuts);
 		}
 
 		public void Print(TBaseAppStorageUnit AppStorageUnit, WordProcessorModelUnit.TWordProcessorModel WpModel, TReportBehaviour ReportBehaviour, int NoOfPrintOuts)
@@ -39,6 +41,7 @@ namespace AuditPrint_FormToReport
 		public void PrintNoPageBreakReportPart(TMvFormItemMd MvFormItemMd, TAuditMvPrintout Report)
 		{
 			TAuditMvPrintout Printout = CreatePrintout(MvFormItemMd);
+			if (Printout == null) return;
 			try { Printout.PrintNoPageBreakReportPart(MvFormItemMd, Report); }
 			finally { Printout.Free(); }
 		}
@@ -68,15 +71,15 @@ namespace AuditPrint_FormToReport
 			finally { Report.Free(); }
 		}
 
-		/// <summary>The printout of the page of MvFormItemMd (its form data is made when the page has none yet).</summary>
+		/// <summary>The printout of the page of MvFormItemMd (its form data is made when the page has none yet); null when
+		/// its form model has no printout (the page prints nothing).</summary>
 		static TAuditMvPrintout CreatePrintout(TMvFormItemMd MvFormItemMd)
 		{
 			MvModelUnit.ModelNode FormMd = MvFormItemMd.FormDataNeeded();
 			Type PrintoutType = GetPrintoutType(FormMd.GetType());
 			if (PrintoutType == null)
-				throw new Exception("No printout for " + FormMd.GetType().Name + " (" + MvFormItemMd.Caption + ")");
-			AuditMvPrintoutClassBase ClassRef = (AuditMvPrintoutClassBase)Elrevia.Delphi.TObjectHelper.MetaOf(PrintoutType);
-			return (TAuditMvPrintout)ClassRef.CreatePrintout(MvFormItemMd.Caption, MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(MvFormItemMd), MvFormItemMd, MvFormItemMd.GetMvAddress());
+				return null;
+			return (TAuditMvPrintout)Activator.CreateInstance(PrintoutType, MvFormItemMd.Caption, MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(MvFormItemMd), MvFormItemMd, MvFormItemMd.GetMvAddress());
 		}
 
 		/// <summary>The printout class of a form model class (null when neither it nor a parent class has one).</summary>

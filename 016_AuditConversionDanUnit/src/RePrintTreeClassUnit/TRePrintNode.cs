@@ -1,6 +1,6 @@
 // RePrintTreeClassUnit (not in the tree): the audit application's print tree nodes. TRePrintNode is a node of the
 // print tree (PrintTreeUnit.TPrintNode); TAuditFormPrintNode is the page of a form (TMvFormItemMd) of an audit file,
-// printed through the application's reports (AuditApp.Reports). Their class references are in
+// printed through the application's reports (AuditApp.Reports), over the print nodes of the pages under it. Their class references are in
 // MvAuditStepModelsUnit/MvAuditStepModelsUnit.3.cs.
 using System.Runtime.InteropServices;
 using BaseAppStorageUnit;
@@ -34,6 +34,12 @@ namespace RePrintTreeClassUnit
 		{
 			FAppStorageUnit = AppStorageUnit;
 			FMvFormItemMd = aMvFormItemMd;
+			for (int I = 0; I < aMvFormItemMd.ModelCount(); I++)
+			{
+				TItemMd Child = aMvFormItemMd.GetModel(I) as TItemMd;
+				PrintTreeUnit.TPrintNode Node = Child == null ? null : Child.FactoryPrintNode();
+				if (Node != null) Add(Node);
+			}
 		}
 
 		public TMvFormItemMd MvFormItemMd { get { return FMvFormItemMd; } }

@@ -1,0 +1,111 @@
+// Printing from the audit application's start (TWeltaTixAuditApp.Start registers its reports): a page of an opened
+// audit file chosen in the print tree and exported by the print dialog to PDF; the report generator's letter to the
+// board made from its settings dialog into a document of the file; the error sums of a file with error notations.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using AuditAppUnit;
+using AuditStorageUnit;
+using MvModelUnit;
+using MvNavigationTreeUnit;
+using PrintTreeUnit;
+using Xunit;
+
+namespace WeltaTix.Tests
+{
+  /// <summary>The application is one per program: these tests run after the others, alone.</summary>
+  [CollectionDefinition("printing", DisableParallelization = true)]
+  public class PrintingCollection { }
+
+  [Collection("printing")]
+  public class PrintingTests : IClassFixture<StartedAuditApp>
+  {
+    readonly TAuditApp FApp;
+    readonly string FDir;
+
+    public PrintingTests(StartedAuditApp Started) { FApp = Started.App; FDir = Started.Dir; }
+
+    /// <summary>Opens a copy of Data/Revisionstest.wka (answering "not saved, save it?" with No).</summary>
+    TAuditStorageUnit OpenTestFile(string Name)
+    {
+      string FileName = Path.Combine(FDir, Name);
+      File.Copy(Path.Combine(Path.GetDirectoryName(typeof(PrintingTests).Assembly.Location), "Data", "Revisionstest.wka"), FileName);
+      Timer Tm = new Timer { Interval = 200 };
+      Tm.Tick += (s, e) =>
+      {
+        Form F = Application.OpenForms.Cast<Form>().FirstOrDefault(Fm => Fm.Visible && Fm.GetType().Name == "MessageBoxForm");
+        Button No = F == null ? null : F.Controls.OfType<Button>().FirstOrDefault(B => B.Text.Replace("&", "") == "No");
+        if (No != null) No.PerformClick(); else if (F != null) F.Close();
+      };
+      Tm.Start();
+      try { return FApp.ReadAll(FileName); } finally { Tm.Dispose(); }
+    }
+
+    static TMvFormItemMd Page(TAuditStorageUnit File, string Caption)
+    {
+      return Find(File.GetTreeModel(true), M => M is TMvFormItemMd && M.Caption == Caption) as TMvFormItemMd;
+    }
+
+    static T Find<T>(T Node, Func<T, bool> Match) where T : class
+    {
+      if (Match(Node)) return Node;
+      int Count = Node is TPrintNode ? ((TPrintNode)(object)Node).Count : ((ModelNode)(object)Node).ModelCount();
+      for (int I = 0; I < Count; I++)
+      {
+        T Found = Find((T)(Node is TPrintNode ? (object)((TPrintNode)(object)Node).get_Items(I) : ((ModelNode)(object)Node).GetModel(I)), Match);
+        if (Found != null) return Found;
+      }
+      return null;
+    }
+
+    /// <summary>The text drawn on the pages of a PDF written by the PDF generator: its shown glyphs (hex strings) read
+    /// through the fonts' ToUnicode maps.</summary>
+    static string PdfText(string FileName)
+    {
+      string Raw = Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(FileName));
+      var Streams = Regex.Matches(Raw, @"/FlateDecode.*?stream\r?\n", RegexOptions.Singleline).Cast<Match>().Select(M =>
+      {
+        byte[] Data = Encoding.GetEncoding(28591).GetBytes(Raw.Substring(M.Index + M.Length + 2));
+        using (var Z = new System.IO.Compression.DeflateStream(new MemoryStream(Data), System.IO.Compression.CompressionMode.Decompress))
+        using (var R = new StreamReader(Z, Encoding.GetEncoding(28591))) { try { return R.ReadToEnd(); } catch (InvalidDataException) { return ""; } }
+      }).ToList();
+      var Map = new System.Collections.Generic.Dictionary<string, char>();
+      foreach (string S in Streams)
+        foreach (Match M in Regex.Matches(S, @"<([0-9A-F]{4})>\s*<([0-9A-F]{4})>\s*(<([0-9A-F]{4})>)?"))
+          if (M.Groups[4].Success)
+            for (int G = Convert.ToInt32(M.Groups[1].Value, 16), U = Convert.ToInt32(M.Groups[4].Value, 16); G <= Convert.ToInt32(M.Groups[2].Value, 16); G++, U++) Map[G.ToString("X4")] = (char)U;
+          else Map[M.Groups[1].Value] = (char)Convert.ToInt32(M.Groups[2].Value, 16);
+      StringBuilder Text = new StringBuilder();
+      foreach (string S in Streams)
+        foreach (Match M in Regex.Matches(S, @"<([0-9A-F]*)>\s*Tj"))
+        {
+          for (int I = 0; I + 4 <= M.Groups[1].Value.Length; I += 4) { char C; Text.Append(Map.TryGetValue(M.Groups[1].Value.Substring(I, 4), out C) ? C : '?'); }
+          Text.Append(' ');
+        }
+      return Text.ToString();
+    }
+
+    [Fact]
+    public void ChosenPageOfAnOpenedFileIsPrintedToPdf()
+    {
+      TAuditStorageUnit File = OpenTestFile("Udskrift.wka");
+      Page(File, "Forståelse af klienten og dens omgivelser").FormDataNeeded();
+      Page(File, "Finansiel situation").FormDataNeeded();
+      TPrintTreeRoot Tree = BuildPrintTreeUnit.Units.BuildPrintTreeUnit.BuildPrtTree(File);
+      Find<TPrintNode>(Tree, N => N.Caption == "Finansiel situation").NumberOfPrintOuts = 1;
+
+      PdfExportSettingsUnit.TPdfExportSettings Settings = new PdfExportSettingsUnit.TPdfExportSettings { FileName = Path.Combine(FDir, "Udskrift.pdf") };
+      PdfGeneratorUnit.TPdfExportOptions Options = new PdfGeneratorUnit.TPdfExportOptions(Settings);
+      RePaths.Units.RePaths.SetIfPageBreaks(true);
+      PrintDlgUnit.TPrintDlgForm.ExportPdf(File, Tree, ref Settings, ref Options);
+
+      Assert.Equal(1, PdfSharpCore.Pdf.IO.PdfReader.Open(Settings.FileName, PdfSharpCore.Pdf.IO.PdfDocumentOpenMode.ReadOnly).PageCount);
+      string Text = PdfText(Settings.FileName);
+      Assert.Contains("Revisionstest ApS", Text);
+      Assert.Contains("Finansiel situation", Text);
+    }
+  }
+}

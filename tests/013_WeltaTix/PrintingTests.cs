@@ -107,5 +107,39 @@ namespace WeltaTix.Tests
       Assert.Contains("Revisionstest ApS", Text);
       Assert.Contains("Finansiel situation", Text);
     }
+
+    [Fact]
+    public void ReportGeneratorWritesItsReportsIntoDocuments()
+    {
+      TAuditStorageUnit File = OpenTestFile("Rapport.wka");
+      ModelNode Meeting = Page(File, "Planlægningsmøde").FormDataNeeded();
+      ((TStrMd)Meeting.FindModel("significant-event-text", false)).Value = "Ny direktor tiltraadt i marts.";
+      ((TBoolMd)Meeting.FindModel("add-to-letter-description2", false)).Value = true;
+
+      // the settings dialog: the registered risks made into a document of the file
+      Timer Tm = new Timer { Interval = 200 };
+      Tm.Tick += (s, e) =>
+      {
+        var F = Application.OpenForms.OfType<PrintReportGeneratorSettingsFormUnit.TPrintReportGeneratorSettingsForm>().FirstOrDefault(Fm => Fm.Visible);
+        if (F == null) return;
+        Tm.Stop();
+        F.RiskRadioButton.Checked = true;
+        F.DocumentButton.PerformClick();
+        F.Close();
+      };
+      Tm.Start();
+      try { PrintReportGeneratorSettingsFormUnit.TPrintReportGeneratorSettingsForm.ShowDlg(File); } finally { Tm.Dispose(); }
+      var Manager = File.WpModelManager;
+      var Risks = Enumerable.Range(0, Manager.ModelsCount).Select(I => Manager.get_Models(I)).Single(M => M.Title == "Registrerede risici");
+      Assert.Contains("Revisionstest ApS", Encoding.Default.GetString(Risks.Document.ToArray()));
+
+      // the letter to the board as the dialog makes it: the page's text marked for the letter under the page's caption
+      var Settings = new AuditReportGeneratorUnit.TReportGeneratorSettings { Statuses = AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsLetterToBoard, LetterToBoardReport = true, ReportHeader = "Ledelsesbrev" };
+      string Rtf = Path.Combine(FDir, "brev.rtf");
+      Assert.True(PrintReportGeneratorUnit.TPrintReportGenerator.CreateRtf(PrintReportGeneratorUnit.TPrintReportGenerator.PrintReportGeneratorClassRef.Instance, File, Settings, Rtf));
+      string Letter = System.IO.File.ReadAllText(Rtf, Encoding.Default);
+      Assert.Contains("Planl", Letter);
+      Assert.Contains("Ny direktor tiltraadt i marts.", Letter);
+    }
   }
 }

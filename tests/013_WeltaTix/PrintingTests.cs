@@ -141,5 +141,45 @@ namespace WeltaTix.Tests
       Assert.Contains("Planl", Letter);
       Assert.Contains("Ny direktor tiltraadt i marts.", Letter);
     }
+
+    /// <summary>Adds an error to the error notation of Post (made when missing).</summary>
+    static void AddError(TAuditStorageUnit File, string Post, string Text, bool Corrected, int Deviation, int Class)
+    {
+      ModelNode Notation = MvErrorOnPostUnit.TErrorOnPost.GetErrorNotationModel(File, Post, true);
+      TGridMd Errors = (TGridMd)Notation.FindModel("realized-error-model-endless", false);
+      int Row = Errors.AddRow();
+      ((TStrMd)((TColMd)Errors.FindModel("confirmederror-stredit", false)).get_Value(Row)).Value = Text;
+      ((TBoolMd)((TColMd)Errors.FindModel("corrected-checkbox", false)).get_Value(Row)).Value = Corrected;
+      ((TIntMd)((TColMd)Errors.FindModel("deviation-intedit", false)).get_Value(Row)).Value = Deviation;
+      ((TIntMd)((TColMd)Errors.FindModel("class-intedit", false)).get_Value(Row)).Value = Class;
+    }
+
+    [Fact]
+    public void ErrorSummarySumsTheErrorNotationsOfAllPosts()
+    {
+      TAuditStorageUnit File = OpenTestFile("Fejl.wka");
+      ModelNode Materiality = Page(File, "Væsentlighedsniveau").FormDataNeeded();
+      Materiality.AddModel(new TFloatMd("total-result-error-in-qualified-opinion", 50000), true);
+      Materiality.AddModel(new TIntMd("classification-error", 20000), true);
+      AddError(File, "Debitorer", "Manglende nedskrivning", false, 12000, 0);
+      AddError(File, "Varelager", "Forkert optalt", true, 3000, 1000);
+      AddError(File, "Debitorer", "Fejlklassificeret", false, 0, 5000);
+      ((TFloatMd)MvErrorOnPostUnit.TErrorOnPost.GetErrorNotationModel(File, "Debitorer", false).FindModel("estimated-dev-error", false)).Value = 2500;
+
+      var Sums = new MvErrorOnPostUnit.TTotalErrorOnPosts(File, null);
+      try
+      {
+        TColMd Posts = (TColMd)Sums.AllErrorsGrid.FindModel("post", false);
+        Assert.Equal(new[] { "Debitorer", "Debitorer", "Varelager" }, Enumerable.Range(0, Sums.AllErrorsGrid.RowCount()).Select(R => ((TStrMd)Posts.get_Value(R)).Value));
+        Assert.Equal(3000, ((TIntMd)((TColMd)Sums.AllErrorsGrid.FindModel("corr-deviation", false)).get_Value(2)).Value);
+        Assert.Equal(15000, Sums.SumConfirmedDevError.Value);
+        Assert.Equal(3000, Sums.SumCorrectedDevError.Value);
+        Assert.Equal(12000 + 2500, Sums.SumDevErrorBeforeConsideringLastYear.Value);
+        Assert.Equal(5000, Sums.SumRemainingClassError.Value);
+        Assert.Equal(50000 - 14500, Sums.MarginDevError.Value);
+        Assert.Equal(20000 - 5000, Sums.MarginClassError.Value);
+      }
+      finally { Sums.Free(); }
+    }
   }
 }

@@ -55,7 +55,7 @@ namespace MvErrorOnPostUnit
 			ModelNode MatModel = MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetMaterialityNumberModel(MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys.DefaultInstance, AppStorageUnit, TErrorOnPost.YearStr);
 			if (MatModel != null)
 			{
-				Sum("accepted-dev").Value = MvUtilsUnit.TMvUtil.GetIntModelValue(MatModel, "total-result-error-in-qualified-opinion");
+				Sum("accepted-dev").Value = MvUtilsUnit.TMvUtil.GetFloatModelValue(MatModel, "total-result-error-in-qualified-opinion");
 				Sum("accepted-class").Value = MvUtilsUnit.TMvUtil.GetIntModelValue(MatModel, "classification-error");
 			}
 			Sum("margin-dev").Value = Sum("accepted-dev").Value - System.Math.Abs(Sum("total-dev").Value);

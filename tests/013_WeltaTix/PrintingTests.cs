@@ -16,12 +16,12 @@ using Xunit;
 
 namespace WeltaTix.Tests
 {
-  /// <summary>The application is one per program: these tests run after the others, alone.</summary>
-  [CollectionDefinition("printing", DisableParallelization = true)]
-  public class PrintingCollection { }
+  /// <summary>The application is one per program: its tests share one start.</summary>
+  [CollectionDefinition("audit application")]
+  public class AuditApplicationCollection : ICollectionFixture<StartedAuditApp> { }
 
-  [Collection("printing")]
-  public class PrintingTests : IClassFixture<StartedAuditApp>
+  [Collection("audit application")]
+  public class PrintingTests
   {
     readonly TAuditApp FApp;
     readonly string FDir;

@@ -56,7 +56,7 @@ namespace WeltaTix.Tests
 
     /// <summary>Runs Action while a timer answers the message boxes it shows: "not saved, save it?" (794) with No, and
     /// the others with OK, after noting their captions in Shown.</summary>
-    static T Answering<T>(System.Collections.Generic.List<string> Shown, Func<T> Action)
+    internal static T Answering<T>(System.Collections.Generic.List<string> Shown, Func<T> Action)
     {
       Timer Tm = new Timer { Interval = 200 };
       Tm.Tick += (s, e) =>

@@ -459,7 +459,8 @@ namespace MvModelUnit
 				Id = Part.Substring(0, B);
 				if (!int.TryParse(Part.Substring(B + 1, Part.Length - B - 2), out N)) return null;
 			}
-			ModelNode M = IsSelf ? (FId == Id ? this : null) : FindModel(Id, false);
+			// ids are matched regardless of case, as the form pages' addresses are lower case and their callers' are not
+			ModelNode M = IsSelf ? (string.Equals(FId, Id, StringComparison.OrdinalIgnoreCase) ? this : null) : FindModel(Id, false) ?? FModels.Find(C => string.Equals(C.FId, Id, StringComparison.OrdinalIgnoreCase));
 			if (M == null || N == 0) return M;
 			return N >= 1 && N <= M.FModels.Count ? M.FModels[N - 1] : null;
 		}

@@ -15,7 +15,9 @@ namespace CountrySpecificDanUnit
 namespace CountrySpecificDanUnit
 {
 	// The members of TDanCountrySpecific the tree lacks: its constructor (TAuditModelManager.GetCountrySpecific), its
-	// language, and the phases whose Danish forms are not in the tree: their nodes (made by TreeFactory) stay empty.
+	// language, the fundamental data with the one page of it whose form is in the tree (the assignment entry, under the guid
+	// the conversions give it), and the phases whose Danish forms are not in the tree: their nodes (made by TreeFactory)
+	// stay empty.
 	public partial class TDanCountrySpecific
 	{
 		/// <summary>The item kinds of the other version's tree under the names the Danish tree gives them: a desktop item
@@ -33,7 +35,12 @@ namespace CountrySpecificDanUnit
 
 		protected internal override string GetLocalLanguage() { return "DAN"; }
 
-		public override void CreateFundamentalData(MvNavigationTreeUnit.TItemMd TreeItem) { }
+		public override void CreateFundamentalData(MvNavigationTreeUnit.TItemMd TreeItem)
+		{
+			TreeItem.AddModel(SetAmountOfDocumentation(CountryContext.Instance, new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance), "Opgaveindtastning", 0, "{9956C756-CCA8-4919-BB28-84FCE9020905}", true, false, TItemType.itNormal, true), AllDocumentation), true);
+		}
+
+		const MvNavigationTreeUnit.TAmountOfDocumentationSet AllDocumentation = MvNavigationTreeUnit.TAmountOfDocumentationSet.amMinimal | MvNavigationTreeUnit.TAmountOfDocumentationSet.amLimited | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Min | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Lim | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Full | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Add | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Acc | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFound | MvNavigationTreeUnit.TAmountOfDocumentationSet.amChange | MvNavigationTreeUnit.TAmountOfDocumentationSet.amBudg | MvNavigationTreeUnit.TAmountOfDocumentationSet.amMoms | MvNavigationTreeUnit.TAmountOfDocumentationSet.amTaxcre | MvNavigationTreeUnit.TAmountOfDocumentationSet.amCovidEnd;
 		public override void CreateExameningData(MvNavigationTreeUnit.TItemMd TreeItem) { }
 		public override void CreateConclusionData(MvNavigationTreeUnit.TItemMd TreeItem) { }
 		public override void CreateReportingData(MvNavigationTreeUnit.TItemMd ParentItem) { }

@@ -1,7 +1,7 @@
 // Missing piece of MvAssignmentEntryUnit.TMvAssignmentEntryModel: its class reference AssignmentEntryFormInfo (the Self of
 // its class methods; Instance, bpk). The assignment entry page is converted with the fundamental data tree
-// (TAuditConversionDan.Cnv2011_3_TO_2012_1FundamentalDataTree) and kept in its group; its form id is not in the tree
-// ("assignment-entry" is assumed).
+// (TAuditConversionDan.Cnv2011_3_TO_2012_1FundamentalDataTree) and kept in its group under the form id the calculations
+// and the conversion address it by (/root/years[1]/fundamentaldata/AssignmentEntry).
 using System;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl;
@@ -21,7 +21,7 @@ namespace MvAssignmentEntryUnit
 			public AssignmentEntryFormInfo() { FInstanceTypeHandle = typeof(TMvAssignmentEntryModel).TypeHandle; FClassParent = AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory.Instance; }
 			static AssignmentEntryFormInfo() { Instance = new AssignmentEntryFormInfo(); }
 			public override string GroupString() { return "fundamentaldata"; }
-			public override string HardCodedFormId() { return "assignment-entry"; }
+			public override string HardCodedFormId() { return "AssignmentEntry"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvAssignmentEntryModel(ItemMd); }
 			public override object CreateFromXml(IXMLNode ModelElement, string FileVersion, [In] ModelNode.OptionalModelFlag Flag = default(ModelNode.OptionalModelFlag))
 			{

@@ -108,6 +108,7 @@ using TemplateManagementUnit.Units;
 using WordProcessorModelUnit;
 using WordProcessorRoutinesUnit;
 using WorkPaperRoutinesUnit;
+using TXml = BasicXmlUnit.TXml;
 
 namespace MvAssignmentEntryViewUnit
 {

@@ -53,9 +53,9 @@ namespace SafTModelUnit { }
 namespace ScreenCaptureInfoUnit { }
 namespace SendMailServicesUnit { }
 namespace SendMailUnit { }
-namespace ShareFileNamesFormUnit { }
+
 namespace SignMailTextUnit { }
-namespace SigningUtilsUnit { }
+
 namespace SruStructureUnit { }
 namespace SruUnit { }
 namespace SsnUnit { }

@@ -25,6 +25,8 @@ namespace MvUtilsUnit
 			return null;
 		}
 
+		public static TAttachedFilesExtender GetAttachedFilesExtender(ModelNode ItemMd) { return GetAttachedFilesExtender(ItemMd as MvNavigationTreeUnit.TItemMd); }
+
 		/// <summary>Removes the embedded document from the audit file (its stored file goes with it).</summary>
 		public static void DeleteAttachedPhysicalFile(ExternalDocumentUnit.TExternalDocument ExternalDocument, TBaseAppStorageUnit AppStorageUnit)
 		{

@@ -6,6 +6,8 @@ namespace MvUtilsUnit
 {
 	public partial class TMvUtil
 	{
+		public static TAttachedFilesExtender GetOrCreateAttachedFilesExtender(MvModelUnit.ModelNode ItemMd) { return GetOrCreateAttachedFilesExtender(ItemMd as MvNavigationTreeUnit.TItemMd); }
+
 		public static TAttachedFilesExtender GetOrCreateAttachedFilesExtender(MvNavigationTreeUnit.TItemMd ItemMd)
 		{
 			TAttachedFilesExtender Result = GetAttachedFilesExtender(ItemMd);

@@ -16,6 +16,10 @@ namespace ReMultiUser
 		/// <summary>Added in this copy after the file was shared.</summary>
 		public bool NewItem;
 		public bool Removed;
+		internal TAccessManager FOwner;
+
+		/// <summary>Takes the item out of its list.</summary>
+		public void Free() { if (FOwner != null) FOwner.Remove(this); }
 	}
 
 	[TUnitName("ReMultiUser")]
@@ -32,7 +36,7 @@ namespace ReMultiUser
 
 		public TAccessItem Add()
 		{
-			TAccessItem Result = new TAccessItem();
+			TAccessItem Result = new TAccessItem { FOwner = this };
 			FItems.Add(Result);
 			return Result;
 		}

@@ -9,6 +9,7 @@ namespace RePaths.Units
 
 		public static string GetSavePath(bool Expand, bool ForceNetworkPath) { return Options.GetSavePath(Expand, ForceNetworkPath); }
 		public static string GetBackupPath(bool Expand) { return Options.GetBackupPath(Expand); }
+		public static string GetBackupPath2(bool Expand) { return Options.GetBackupPath2(Expand); }
 		public static string GetTemplatesPath(bool Expand) { return Options.GetTemplatesPath(Expand); }
 		public static string GetPDFExportPath(bool Expand) { return Options.GetPDFExportPath(Expand); }
 		public static string GetSIEPath(bool Expand) { return Options.GetSIEPath(Expand); }

@@ -59,7 +59,7 @@ namespace WeltaTix.Tests
           Control View = CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView?.GetInstance() as Control;
           if (View == null || View.Controls.Count == 0) Failed.Add(Item.Caption + ": no page");
         }
-        catch (Exception E) { Failed.Add(Item.Caption + ": " + E.GetType().Name + " " + E.Message + " " + E.StackTrace); }
+        catch (Exception E) { if (Item is TMvFormItemMd F) { var G = App.ActiveStorageUnit.ModelManager.GetModelWithAddress(F.GetMvAddress().Substring(0, F.GetMvAddress().LastIndexOf('/'))); string Ids = ""; for (int I = 0; G != null && I < G.ModelCount(); I++) Ids += G.GetModel(I).Id + "|" + G.GetModel(I).GetType().Name + ","; Failed.Add("DEBUG " + F.GetMvAddress() + " group: " + Ids); } Failed.Add(Item.Caption + ": " + E.GetType().Name + " " + E.Message + " " + E.StackTrace); }
       }
       File.AppendAllText("/tmp/pages.txt", "----\n" + string.Join("\n", Failed) + "\n");
       return Failed;

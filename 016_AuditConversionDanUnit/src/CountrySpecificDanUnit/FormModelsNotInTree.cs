@@ -24,6 +24,7 @@ namespace MvStartPlanningHeadUnit
 		{
 			public static new StartPlanningHeadKind Instance = new StartPlanningHeadKind();
 			public StartPlanningHeadKind() { FInstanceTypeHandle = typeof(TMvStartPlanningHeadModel).TypeHandle; FClassParent = AuditFormMdFactoryInstance; }
+			public override string GroupString() { return "planning"; }
 		}
 		public TMvStartPlanningHeadModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvStartPlanningHeadModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
@@ -135,6 +136,7 @@ namespace MvRoutineDescriptionUnit
 		{
 			public static new RoutineDescriptionHeadKind Instance = new RoutineDescriptionHeadKind();
 			public RoutineDescriptionHeadKind() { FInstanceTypeHandle = typeof(TMvRoutineDescriptionHeadModel).TypeHandle; FClassParent = AuditFormMdFactoryInstance; }
+			public override string GroupString() { return "routine-description"; }
 		}
 		public TMvRoutineDescriptionHeadModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvRoutineDescriptionHeadModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }

@@ -1,7 +1,8 @@
 // The multi-user frame of unit ReMultiUserUnit (not in the tree: neither its code nor its form file), as
 // TMvAssignmentEntryFrame uses it: the topic tree (the parts of the audit file, TopicsTreeView, each topic with the user
-// it is given to), the list of users (name and guid) and OnUserChanged. How a user is picked for a topic on screen
-// is not in the tree and not written; the frame's controls come from its form file, as the other frames'.
+// it is given to), the list of users (name and guid) and OnUserChanged. Its controls are made in code: the topic tree
+// and below it the user of the chosen topic (a list of the users and none), which, unless ReadOnly, gives the topic to
+// that user and tells OnUserChanged.
 using System.ComponentModel;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
@@ -114,10 +115,46 @@ namespace ReMultiUserUnit
 		internal TUserChanged FOnUserChanged;
 		internal bool FReadOnly;
 
+		public TComboBox User_ComboBox;
+
 		public TMultiUserFrame(Component AOwner) : base(AOwner)
 		{
 			FTopics = new TTopicTreeNodes(this);
 			FUsers = new TMultiUserList();
+			User_ComboBox = new TComboBox(this) { Dock = System.Windows.Forms.DockStyle.Bottom, DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList };
+			TopicsTreeView = new TTreeView(this) { Dock = System.Windows.Forms.DockStyle.Fill, HideSelection = false };
+			Controls.Add(TopicsTreeView);
+			Controls.Add(User_ComboBox);
+			TopicsTreeView.AfterSelect += (S, E) => ShowUser();
+			User_ComboBox.OnChange = UserChosen;
+		}
+
+		TTopicTreeNode Topic { get { return TopicsTreeView.SelectedNode as TTopicTreeNode; } }
+
+		/// <summary>The combo box lists the users (the last item: none) and shows the chosen topic's user.</summary>
+		void ShowUser()
+		{
+			User_ComboBox.Items.Clear();
+			for (int I = 0; I < FUsers.Count; I++)
+				User_ComboBox.Items.Add(FUsers.get_Names(I));
+			User_ComboBox.Items.Add("");
+			int Index = FUsers.Count;
+			for (int I = 0; Topic != null && I < FUsers.Count; I++)
+				if (FUsers[I] == Topic.UserGuid) Index = I;
+			User_ComboBox.ItemIndex = Index;
+			User_ComboBox.Enabled = Topic != null && !FReadOnly;
+		}
+
+		void UserChosen(object Sender)
+		{
+			TTopicTreeNode Node = Topic;
+			if (Node == null || FReadOnly)
+				return;
+			int Index = User_ComboBox.ItemIndex;
+			Node.UserName = Index >= 0 && Index < FUsers.Count ? FUsers.get_Names(Index) : "";
+			Node.UserGuid = Index >= 0 && Index < FUsers.Count ? FUsers[Index] : "";
+			if (FOnUserChanged != null)
+				FOnUserChanged(this, Node);
 		}
 
 		public TTopicTreeNodes Topics { get { return FTopics; } }

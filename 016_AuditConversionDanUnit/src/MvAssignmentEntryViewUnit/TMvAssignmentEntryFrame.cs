@@ -113,7 +113,7 @@ using TXml = BasicXmlUnit.TXml;
 namespace MvAssignmentEntryViewUnit
 {
 	[Elrevia.Delphi.TUnitName("MvAssignmentEntryViewUnit")]
-	public class TMvAssignmentEntryFrame : Elrevia.Vcl.TFrame, AuditMvViewUnit.IAuditViewGui, AuditMvViewUnit.ILockView
+	public partial class TMvAssignmentEntryFrame : Elrevia.Vcl.TFrame, AuditMvViewUnit.IAuditViewGui, AuditMvViewUnit.ILockView
 	{
 		internal System.Double FScaleRatio;
 		public Elrevia.Vcl.TPanel MainTopPanel;
@@ -239,6 +239,7 @@ namespace MvAssignmentEntryViewUnit
 
 		public TMvAssignmentEntryFrame(System.ComponentModel.Component AOwner) : base(AOwner)
 		{
+			CreateControls();
 		}
 
 		public void MultiUserTabSheetHide(System.Object Sender)

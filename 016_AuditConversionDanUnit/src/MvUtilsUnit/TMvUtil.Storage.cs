@@ -53,7 +53,8 @@ namespace MvUtilsUnit
 		public static ModelNode GetGroupModel(TBaseAppStorageUnit AppStorageUnit, [In] string YearStr, [In] string Group, bool Create)
 		{
 			ModelNode Year = GetModel(AppStorageUnit, YearStr);
-			if (Year == null) return null;
+			// a form of no group stands under the year itself (TMvFormItemMd.GetMvAddress)
+			if (Year == null || Group == "") return Year;
 			ModelNode Result = Year.FindModel(Group, false);
 			if (Result == null && Create) Result = AddModel(AppStorageUnit, Year, new TMd(Group));
 			return Result;

@@ -19,6 +19,8 @@ namespace TopPanelFrameUnit
 			Controls.Add(HelptextMemo);
 			Controls.Add(CaptionLabel);
 			CaptionLabel.Click += (S, E) => { Maximized = !Maximized; };
+			// as TExtentEndlessFrame: a panel given as owner (the page's top panel) holds the frame
+			if (AOwner is TPanel) Parent = (TPanel)AOwner;
 		}
 
 		/// <summary>Shows the caption and guide text of the page's model Md; with ShowHelp the guide text is shown too.</summary>

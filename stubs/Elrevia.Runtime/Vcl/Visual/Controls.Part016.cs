@@ -52,8 +52,8 @@ namespace Elrevia.Vcl
 
 	public partial class TApplication
 	{
-		/// <summary>The full path of the program file.</summary>
-		public string ExeName { get { return Application.ExecutablePath; } }
+		/// <summary>The full path of the program file, in the folder of the program's assemblies (under a test host: the tests' folder).</summary>
+		public string ExeName { get { return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(TApplication).Assembly.Location), System.IO.Path.GetFileName(Application.ExecutablePath)); } }
 	}
 }
 

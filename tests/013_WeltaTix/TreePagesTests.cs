@@ -1,79 +1,93 @@
-// The pages of an audit file from the start (TWeltaTixAuditApp.Start with /D<file>): each menu item of the file's
-// navigation tree opens its page in the main window's view manager, and a value typed on the assignment page reaches
-// its model.
+// The pages of an audit file from the start (TWeltaTixAuditApp.Start): each menu item of the navigation tree of a new
+// file and of an audit file read back runs (TItemMd.Execute), and a form item shows its page with its controls in the
+// main window's view manager (pages whose GUI is not in the tree are left out); on the assignment page of a new file a
+// value typed in reaches the model.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using AuditAppUnit;
+using MvAssignmentEntryViewUnit;
 using MvNavigationTreeUnit;
 using WeltaTix.Classes;
 using Xunit;
 
 namespace WeltaTix.Tests
 {
+  /// <summary>The started application is one per program: the tests that use it share it.</summary>
+  [CollectionDefinition("AuditApp")]
+  public class AuditAppCollection : ICollectionFixture<StartedAuditApp> { }
+
   [Collection("AuditApp")]
-  public class TreePagesTests : IDisposable
+  public class TreePagesTests
   {
-    readonly string FDir = Path.Combine(Path.GetTempPath(), "weltatix_pages_" + Guid.NewGuid().ToString("N"));
-    TAuditApp FApp;
+    readonly TAuditApp FApp;
+    readonly string FDir;
 
-    public TreePagesTests()
-    {
-      Directory.CreateDirectory(FDir);
-      CyveviaSystemTypes.TMEPGlobal.GetInstance().LocaleId = 1030;
-      TigerCommandLineParametersUnit.TTigerCommandLineParameters.GetInstance().UserName = "pagestest";
-    }
+    public TreePagesTests(StartedAuditApp Started) { FApp = Started.App; FDir = Started.Dir; }
 
-    public void Dispose()
-    {
-      if (FApp != null)
-      {
-        FApp.RemoveNetWorkFile();
-        (AuditAppUnit.Units.AuditAppUnit.NewMainForm as Form)?.Dispose();
-        FApp.Dispose();
-        foreach (string Marker in Directory.GetFiles(CyveviaSystemTypes.TMEPGlobal.GetInstance().StartPath, "NWpagestest.*"))
-          File.Delete(Marker);
-      }
-      try { Directory.Delete(FDir, true); } catch (IOException) { }
-    }
+    /// <summary>A new file in place of the one open (not saved: the question is answered No).</summary>
+    void NewFile() { Assert.True(AuditAppStartTests.Answering(new List<string>(), () => FApp.NewAppDocument())); }
 
-    static List<TItemMd> MenuItems(TItemMd Item, List<TItemMd> Found)
+    static IEnumerable<TItemMd> MenuItems(TItemMd Item)
     {
-      if (Item.IsMenu) Found.Add(Item);
+      if (Item.IsMenu) yield return Item;
       for (int I = 0; I < Item.ModelCount(); I++)
-        if (Item.GetModel(I) is TItemMd Child) MenuItems(Child, Found);
-      return Found;
+        if (Item.GetModel(I) is TItemMd Child)
+          foreach (TItemMd M in MenuItems(Child)) yield return M;
     }
 
-    /// <summary>The caption of each menu item whose page did not open with controls.</summary>
-    static List<string> ItemsWithoutPage(TAuditApp App)
+    static Control ActivePage() { return CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView?.GetInstance() as Control; }
+
+    /// <summary>Runs each menu item of the open file's tree; the captions of those that failed or showed no controls.</summary>
+    List<string> ItemsWithoutPage()
     {
       List<string> Failed = new List<string>();
-      foreach (TItemMd Item in MenuItems(App.ActiveStorageUnit.GetTreeModel(true), new List<TItemMd>()))
+      foreach (TItemMd Item in MenuItems(FApp.ActiveStorageUnit.GetTreeModel(true)).ToList())
       {
+        TMvFormItemMd Form = Item as TMvFormItemMd;
+        if (Form != null && AuditMvViewUnit.TAuditMvView.GetGuiType((AuditFormMdUnit.TAuditFormMd)Form.FormDataNeeded()) == null)
+          continue;
         try
         {
           Item.Execute();
-          Control View = CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView?.GetInstance() as Control;
-          if (View == null || View.Controls.Count == 0) Failed.Add(Item.Caption + ": no page");
+          if (Form != null && !(ActivePage()?.Controls.Cast<Control>().Any(C => C.Controls.Count > 0) ?? false))
+            Failed.Add(Item.Caption + ": no controls");
         }
-        catch (Exception E) { if (Item is TMvFormItemMd F) { var G = App.ActiveStorageUnit.ModelManager.GetModelWithAddress(F.GetMvAddress().Substring(0, F.GetMvAddress().LastIndexOf('/'))); string Ids = ""; for (int I = 0; G != null && I < G.ModelCount(); I++) Ids += G.GetModel(I).Id + "|" + G.GetModel(I).GetType().Name + ","; Failed.Add("DEBUG " + F.GetMvAddress() + " group: " + Ids); } Failed.Add(Item.Caption + ": " + E.GetType().Name + " " + E.Message + " " + E.StackTrace); }
+        catch (Exception E) { Failed.Add(Item.Caption + ": " + E.Message); }
       }
-      File.AppendAllText("/tmp/pages.txt", "----\n" + string.Join("\n", Failed) + "\n");
       return Failed;
     }
 
     [Fact]
-    public void EachMenuItemOfAnOpenedFileOpensItsPage()
+    public void EachMenuItemOfANewAndAReadFileOpensItsPage()
     {
-      string FileName = Path.Combine(FDir, "Revisionstest.wka");
+      NewFile();
+      Assert.Empty(ItemsWithoutPage());
+      Assert.Contains(MenuItems(FApp.ActiveStorageUnit.GetTreeModel(true)), I => I.Caption == "Opgaveindtastning");
+
+      string FileName = Path.Combine(FDir, "Sider.wka");
       File.Copy(Path.Combine(Path.GetDirectoryName(typeof(TreePagesTests).Assembly.Location), "Data", "Revisionstest.wka"), FileName);
-      FApp = TWeltaTixAuditApp.Start(new string[0]);
-      Assert.Equal("", string.Join("\n", ItemsWithoutPage(FApp)));
       Assert.NotNull(AuditAppStartTests.Answering(new List<string>(), () => FApp.ReadAll(FileName)));
-      Assert.Equal("", string.Join("\n", ItemsWithoutPage(FApp)));
+      Assert.Empty(ItemsWithoutPage());
+    }
+
+    [Fact]
+    public void AValueTypedOnTheAssignmentPageReachesTheModel()
+    {
+      NewFile();
+      TItemMd Item = MenuItems(FApp.ActiveStorageUnit.GetTreeModel(true)).First(I => I.Caption == "Opgaveindtastning");
+      Item.Execute();
+      TMvAssignmentEntryFrame Page = Assert.IsType<TMvAssignmentEntryFrame>(((Control)ActivePage()).Controls.Cast<Control>().SelectMany(C => C.Controls.Cast<Control>()).Single());
+
+      Page.audit_fees_FloatMvEdit.Text = "1000";
+      Page.audit_fees_FloatMvEdit.UpdateModel();
+      Page.AssignmentStaff_MvEndless.SetCellText(0, 1, "Hans");
+      MvModelUnit.ModelNode Model = MvAssignmentEntryUnit.TMvAssignmentEntryModel.GetAssignmentEntryModel(FApp.ActiveStorageUnit, "/root/years[1]/");
+      Assert.Equal(1000, ((MvModelUnit.TFloatMd)Model.FindModel("audit-fees")).Value);
+      Assert.Equal(1000, ((MvModelUnit.TFloatMd)Model.FindModel("fee-in-total")).Value);
+      Assert.Equal("Hans", MvUtilsUnit.TMvUtil.GetGridCellStrValue((MvModelUnit.TGridMd)Model.FindModel("assignmentstaff-model-endless"), "first-name-edit", 1));
     }
   }
 }

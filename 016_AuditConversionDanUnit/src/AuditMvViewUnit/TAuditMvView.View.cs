@@ -27,16 +27,20 @@ namespace AuditMvViewUnit
 		}
 
 		/// <summary>The GUI frame class of a form model: the frame implementing IAuditViewGui named after the model
-		/// (TMvXxxModel -> TMvXxxFrame, TXxxFrame or TMvXxxViewFrame), null when there is none.</summary>
+		/// (TMvXxxModel -> TMvXxxFrame, TXxxFrame or TMvXxxViewFrame), else after the model class it derives from (a
+		/// summary company description is shown by the company description frame), null when there is none.</summary>
 		public static Type GetGuiType(TAuditFormMd FormMd)
 		{
-			string Name = FormMd.GetType().Name;
-			if (Name.EndsWith("Model", StringComparison.Ordinal))
-				Name = Name.Substring(0, Name.Length - 5);
-			string[] Candidates = { Name + "Frame", Name + "ViewFrame", Name.StartsWith("TMv", StringComparison.Ordinal) ? "T" + Name.Substring(3) + "Frame" : null };
-			foreach (Type T in typeof(TAuditMvView).Assembly.GetTypes())
-				if (typeof(IAuditViewGui).IsAssignableFrom(T) && !T.IsAbstract && Array.IndexOf(Candidates, T.Name) >= 0)
-					return T;
+			for (Type ModelType = FormMd.GetType(); ModelType != typeof(TAuditFormMd); ModelType = ModelType.BaseType)
+			{
+				string Name = ModelType.Name;
+				if (Name.EndsWith("Model", StringComparison.Ordinal))
+					Name = Name.Substring(0, Name.Length - 5);
+				string[] Candidates = { Name + "Frame", Name + "ViewFrame", Name.StartsWith("TMv", StringComparison.Ordinal) ? "T" + Name.Substring(3) + "Frame" : null };
+				foreach (Type T in typeof(TAuditMvView).Assembly.GetTypes())
+					if (typeof(IAuditViewGui).IsAssignableFrom(T) && !T.IsAbstract && Array.IndexOf(Candidates, T.Name) >= 0)
+						return T;
+			}
 			return null;
 		}
 

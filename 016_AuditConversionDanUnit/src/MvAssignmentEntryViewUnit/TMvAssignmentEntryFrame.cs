@@ -108,11 +108,12 @@ using TemplateManagementUnit.Units;
 using WordProcessorModelUnit;
 using WordProcessorRoutinesUnit;
 using WorkPaperRoutinesUnit;
+using TXml = BasicXmlUnit.TXml;
 
 namespace MvAssignmentEntryViewUnit
 {
 	[Elrevia.Delphi.TUnitName("MvAssignmentEntryViewUnit")]
-	public class TMvAssignmentEntryFrame : Elrevia.Vcl.TFrame, AuditMvViewUnit.IAuditViewGui, AuditMvViewUnit.ILockView
+	public partial class TMvAssignmentEntryFrame : Elrevia.Vcl.TFrame, AuditMvViewUnit.IAuditViewGui, AuditMvViewUnit.ILockView
 	{
 		internal System.Double FScaleRatio;
 		public Elrevia.Vcl.TPanel MainTopPanel;
@@ -238,6 +239,7 @@ namespace MvAssignmentEntryViewUnit
 
 		public TMvAssignmentEntryFrame(System.ComponentModel.Component AOwner) : base(AOwner)
 		{
+			CreateControls();
 		}
 
 		public void MultiUserTabSheetHide(System.Object Sender)

@@ -16,6 +16,14 @@ namespace AuditWpRoutinesUnit
 			return Id;
 		}
 
+		/// <summary>The free identifier of a new document template (TWpTemplateArchive.Extract), found as above.</summary>
+		public static int FirstEmptyTemplateId(DocumentGeneratorModelManagerUnit.TDocumentGeneratorModelManager DgdModelManager)
+		{
+			int Id = 0;
+			while (DgdModelManager.FindModel(Id) != null) Id++;
+			return Id;
+		}
+
 		public static int FirstEmptyWpId(AuditStorageUnit.TAuditStorageUnit AuditStorageUnit)
 		{
 			return FirstEmptyWpId(AuditStorageUnit == null ? null : AuditStorageUnit.WpModelManager);

@@ -14,7 +14,11 @@ namespace AuditWpRoutinesUnit
 		/// <summary>The template with this TemplateDocIdGuid, or null.</summary>
 		public static TDocumentGeneratorModel GetTemplateFromTemplateDocIdGuid(TBaseAppStorageUnit AppStorageUnit, string TemplateDocIdGuid)
 		{
-			TDocumentGeneratorModelManager DgdModelManager = ((AuditStorageUnit.TAuditStorageUnit)AppStorageUnit).DgdModelManager;
+			return GetTemplateFromTemplateDocIdGuid(((AuditStorageUnit.TAuditStorageUnit)AppStorageUnit).DgdModelManager, TemplateDocIdGuid);
+		}
+
+		public static TDocumentGeneratorModel GetTemplateFromTemplateDocIdGuid(TDocumentGeneratorModelManager DgdModelManager, string TemplateDocIdGuid)
+		{
 			for (int I = 0; I < DgdModelManager.ModelsCount; I++)
 			{
 				IWordProcessorAttribute Attribute = DgdModelManager[I].Attributes.Find(TAuditWpTemplateAttribute.cId);

@@ -8,7 +8,9 @@ namespace AuditWpTemplateArchiveUnit
 	public enum TTemplateUse : byte
 	{
 		tuUseForReports,
-		tuUseForEditTheTemplate
+		tuUseForEditTheTemplate,
+		/// <summary>Taken in as a document of the file: a template that is not a pure document gets its connected document.</summary>
+		tuOwnDocument
 	}
 	
 	#endregion

@@ -55,6 +55,6 @@ namespace CYVEVIAZipFileUnit
 
 		public void Delete(string EntryName) { Update(() => FZip.Delete(EntryName)); }
 
-		public void Zip(Stream Stream, string EntryName) { Update(() => FZip.Add(new TStreamSource(Stream), EntryName)); }
+		public void Zip(Stream Stream, string EntryName) { if (!Cache(Stream, EntryName)) Update(() => FZip.Add(new TStreamSource(Stream), EntryName)); }
 	}
 }

@@ -519,7 +519,7 @@ namespace MainFormInterface {
         MenuBarGeneratorInterfaceUnit.IMenuBarGenerator MenuBarGenerator { get; }
 
         void HandleApplicationTimerOrIdle();
-        void AnalyticSendSingleEvent(string analyticName, [DefaultParameterValue("")] string freeText1, [DefaultParameterValue("")] string freeText2, [DefaultParameterValue("")] string freeText3);
+        void AnalyticSendSingleEvent(string analyticName, [Optional, DefaultParameterValue("")] string freeText1, [Optional, DefaultParameterValue("")] string freeText2, [Optional, DefaultParameterValue("")] string freeText3);
         bool InitAnalytics();
         bool TemplateGuideWPFExecute(BaseAppStorageUnit.TBaseAppStorageUnit appStorageUnit, bool LockToNewestChartOfAccount, TemplateGuideTypeUnit.TCalledFromType CalledFrom);
         void StartPageShow();

@@ -62,6 +62,7 @@ namespace VersionUnit
 			return Result;
 		}
 
+		public TCmpValue Compare(string S) { return Compare(Parsed(S)); }
 		public bool LessThan(string S) { return Compare(Parsed(S)) == TCmpValue.cvLessThan; }
 		public bool GreaterThan(string S) { return Compare(Parsed(S)) == TCmpValue.cvGreaterThan; }
 		public bool Equal(string S) { return Compare(Parsed(S)) == TCmpValue.cvEqual; }

@@ -12,7 +12,7 @@ using WordProcessorModelUnit;
 
 namespace WeltaTix.Classes
 {
-	public class TWeltaTixAuditApp : TAuditApp
+	public partial class TWeltaTixAuditApp : TAuditApp
 	{
 		/// <summary>Creates the audit application and runs its start-up in the order the core expects (App.OnStartup);
 		/// opens the file InitParams takes from the command line (Args: /D<file> or a first argument that is a file), else a new document. Null when another user has the program open.</summary>

@@ -2,7 +2,7 @@
 // uses (units DocumentGeneratorModelUnit, DocumentGeneratorModelManagerUnit, DGDStreamUnit: not in the tree): the
 // template's .dgd file (DgdFileName, a file of the temporary folder, one per model) which the archive writes an
 // extracted template into and DGDStream (the template itself) is loaded from; SaveXMLFile writes the template to a file;
-// AnythingChanged: the template was edited since it was last saved; SaveAllViews: the edits of the view open on one of the
+// AnythingChanged: the template was edited since it was last saved; Models: the manager's templates; SaveAllViews: the edits of the view open on one of the
 // manager's templates go into it.
 using System.IO;
 using Elrevia.Vcl;
@@ -36,6 +36,9 @@ namespace DocumentGeneratorModelManagerUnit
 			Result.Title = Title;
 			return Result;
 		}
+
+		/// <summary>The templates in their order (the shell's SelectWpModelsDlg reads the first).</summary>
+		public System.Collections.Generic.IReadOnlyList<DocumentGeneratorModelUnit.TDocumentGeneratorModel> Models => FModels.ConvertAll(M => (DocumentGeneratorModelUnit.TDocumentGeneratorModel)M);
 
 		public void SaveAllViews()
 		{

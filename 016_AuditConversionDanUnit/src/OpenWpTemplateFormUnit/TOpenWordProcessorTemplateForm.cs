@@ -9,7 +9,7 @@ using Elrevia.Vcl.Units;
 namespace OpenWpTemplateFormUnit
 {
     [TUnitName("OpenWpTemplateFormUnit")]
-    public class TOpenWordProcessorTemplateForm : TForm
+    public partial class TOpenWordProcessorTemplateForm : TForm
     {
         public TListView ListView;
         public TButton OpenButton;

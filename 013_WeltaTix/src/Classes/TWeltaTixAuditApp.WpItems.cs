@@ -1,0 +1,13 @@
+// The shell's part of the navigation tree's word-processor items: each audit file gets the builder of its items.
+using AuditStorageUnit;
+
+namespace WeltaTix.Classes
+{
+	public partial class TWeltaTixAuditApp
+	{
+		public override WpItemMdTreeBuilderInterfaceUnit.IWpItemMdTreeBuilder WpItemMdTreeBuilderFactory(TAuditStorageUnit AuditStorageUnit)
+		{
+			return new TWpItemMdTreeBuilder(AuditStorageUnit);
+		}
+	}
+}

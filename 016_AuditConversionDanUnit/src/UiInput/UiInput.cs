@@ -1,33 +1,37 @@
-// UiInput (not in the tree): the input box the audit application asks a single text with: a caption, a prompt, the
-// text (at most MaxLength characters), and a check of the text that must pass before OK closes the box.
+// Unit UiInput (not in the tree): InputBox, the dialog asking the user for one text (the name of a document template
+// archive, a company name): at most MaxLength characters; OK closes it only when the check ValidFunc (if any) takes
+// the text. Returns the modal result (1 = OK).
 using Elrevia.Vcl;
 
 namespace UiInput
 {
-	/// <summary>True when the text may be taken; else the box stays open.</summary>
 	public delegate bool TValidFunc(string Value);
 }
 
 namespace UiInput.Units
 {
-	public static class UiInput
+	[Elrevia.Delphi.TUnitName("UiInput")]
+	public sealed partial class UiInput
 	{
-		/// <summary>Shows the box; 1 (mrOk) with Value changed when OK was chosen, else 2 (mrCancel).</summary>
-		public static int InputBox(string Caption, string Prompt, ref string Value, int MaxLength, int HelpContext, global::UiInput.TValidFunc Valid, int Flags)
+		public static int InputBox(string ACaption, string APrompt, ref string Value, int MaxLength, int Flags, global::UiInput.TValidFunc ValidFunc, int HelpContext)
 		{
-			TForm Form = new TForm(null) { Caption = Caption, ClientWidth = 360, ClientHeight = 96 };
-			try
+			using (TForm Form = new TForm(null))
 			{
-				new TLabel(Form) { Caption = Prompt, Left = 8, Top = 8, Parent = Form };
-				TEdit Edit = new TEdit(Form) { Text = Value, MaxLength = MaxLength, Left = 8, Top = 28, Width = 344, Parent = Form };
-				TButton Ok = new TButton(Form) { Caption = "OK", Left = 196, Top = 62, Default = true, Parent = Form };
-				new TButton(Form) { Caption = "Annuller", Left = 276, Top = 62, ModalResult = TModalResult.mrCancel, Parent = Form };
-				Ok.OnClick = Sender => { if (Valid == null || Valid(Edit.Text)) Form.ModalResult = TModalResult.mrOk; };
-				if (Form.ShowModal() != (int)TModalResult.mrOk) return (int)TModalResult.mrCancel;
-				Value = Edit.Text;
-				return (int)TModalResult.mrOk;
+				Form.Caption = ACaption;
+				Form.Name = "InputBoxForm";
+				Form.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+				Form.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+				Form.ClientSize = new System.Drawing.Size(340, 100);
+				TLabel Prompt = new TLabel(Form) { Caption = APrompt, Left = 12, Top = 12, Width = 316 };
+				TEdit Edit = new TEdit(Form) { Name = "InputEdit", Text = Value ?? "", MaxLength = MaxLength, Left = 12, Top = 34, Width = 316 };
+				TButton OkButton = new TButton(Form) { Name = "OkButton", Caption = "OK", Left = 172, Top = 66, Width = 75 };
+				TButton CancelButton = new TButton(Form) { Caption = "Annuller", ModalResult = TModalResult.mrCancel, Left = 253, Top = 66, Width = 75 };
+				OkButton.OnClick = Sender => { if (ValidFunc == null || ValidFunc(Edit.Text)) Form.ModalResult = TModalResult.mrOk; };
+				Form.Controls.AddRange(new System.Windows.Forms.Control[] { Prompt, Edit, OkButton, CancelButton });
+				int Result = Form.ShowModal();
+				if (Result == 1) Value = Edit.Text;
+				return Result;
 			}
-			finally { Form.Free(); }
 		}
 	}
 }

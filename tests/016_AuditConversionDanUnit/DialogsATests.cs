@@ -1,0 +1,115 @@
+// Dialogs of 016 opened by their callers (or, where nothing in the tree opens them, by their own class method) and
+// answered through their controls by a timer, with the answer that reaches the caller: the routine description's
+// control and "what can go wrong" dialogs, the attached-file dialogs, the small entry dialogs, the copy dialog and the
+// checklist editor.
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ActionControlFormUnit;
+using ActionControlListFormUnit;
+using ActionWcgwFormUnit;
+using AuditStorageUnit;
+using MvAuditStepModelsUnit;
+using MvModelUnit;
+using MvUtilsUnit;
+using Xunit;
+
+namespace AuditConversionDanUnit.Tests
+{
+	[Collection("modal dialogs")]
+	public class DialogsATests : IDisposable
+	{
+		readonly string FDir = Path.Combine(Path.GetTempPath(), "dialogsa_" + Guid.NewGuid().ToString("N"));
+
+		public DialogsATests() { Directory.CreateDirectory(FDir); }
+		public void Dispose() { try { Directory.Delete(FDir, true); } catch (IOException) { } }
+
+		/// <summary>A new audit file of the audit application (one per program, made as SieAuditAppTests makes it).</summary>
+		static TAuditStorageUnit NewAuditFile()
+		{
+			return (TAuditStorageUnit)typeof(SieAuditAppTests).GetMethod("NewAuditFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+		}
+
+		/// <summary>Runs Open while a timer answers the dialogs it shows in turn: each step waits for the top visible form of
+		/// the type named (a message box is "MessageBoxForm") and acts on it, outside the tick (Mono's timer does not tick
+		/// again while its tick runs, so a dialog opened in the tick would get no answer). A form left waiting for 10 s is
+		/// closed.</summary>
+		static void Answering(Action Open, params (string Form, Action<Form> Act)[] Steps)
+		{
+			int I = 0, Idle = 0;
+			string Stuck = null;
+			Timer T = new Timer { Interval = 100 };
+			T.Tick += (s, e) =>
+			{
+				Form F = Application.OpenForms.Cast<Form>().LastOrDefault(Fm => Fm.Visible);
+				if (I < Steps.Length && F != null && F.GetType().Name == Steps[I].Form) { Idle = 0; Action<Form> Act = Steps[I++].Act; F.BeginInvoke((Action)(() => Act(F))); }
+				else if (++Idle > 100 && F != null) { Stuck = F.GetType().Name + " " + F.Text + " at step " + I; F.Close(); }
+			};
+			T.Start();
+			try { Open(); } finally { T.Dispose(); }
+			Assert.Null(Stuck);
+			Assert.Equal(Steps.Length, I);
+		}
+
+		/// <summary>A process of the audit file's audit template (where the template guide puts it) over a post type with two
+		/// account claims, with its (empty) control and "what can go wrong" lists.</summary>
+		static TProcessMd Process(TAuditStorageUnit AuditFile)
+		{
+			ModelNode Template = TMvUtil.AddModel(AuditFile, "/root/years[1]", new TMd("audit-template"));
+			TPostTypeMd PostType = TMvUtil.AddModel(AuditFile, TMvUtil.AddModel(AuditFile, Template, new TMd("post-type-list")), new TPostTypeMd("debtors", "Debitorer", "{D1}", true, false));
+			PostType.AddModel(new TShortStrMd("existence", "Eksistens", "E"), true);
+			PostType.AddModel(new TShortStrMd("valuation", "Værdiansættelse", "V"), true);
+			TProcessMd P = TMvUtil.AddModel(AuditFile, TMvUtil.AddModel(AuditFile, Template, new TMd("audit-process-list")), new TProcessMd("sales", "Salg", "debtors"));
+			P.AddModel(new TMd("control-list"), true);
+			P.AddModel(new TMd("wcgw-list"), true);
+			return P;
+		}
+
+		[Fact]
+		public void RoutineDescriptionsControlAndWcgwDialogsWriteTheProcess()
+		{
+			TAuditStorageUnit AuditFile = NewAuditFile();
+			TProcessMd P = Process(AuditFile);
+			MvRoutineDescriptionViewUnit.TMvRoutineDescriptionFrame Page = new MvRoutineDescriptionViewUnit.TMvRoutineDescriptionFrame(null) { FAppStorageUnit = AuditFile, FProcessMd = P };
+			// the page's New control: cancelled adds nothing; typed and confirmed adds the control
+			Answering(() => Page.NewControlButtonClick(null), ("TActionControlForm", F => ((TActionControlForm)F).CancelButton.PerformClick()));
+			Assert.Equal(0, P.CtrlCount);
+			Answering(() => Page.NewControlButtonClick(null), ("TActionControlForm", F =>
+			{
+				TActionControlForm D = (TActionControlForm)F;
+				D.TextEdit.Text = "Kreditgrænse godkendes";
+				D.AppRadioButton.Checked = true;
+				D.TestControlCheckBox.Checked = true;
+				D.TestOfControlEdit.Text = "Stikprøve";
+				D.OkButton.PerformClick();
+			}));
+			Assert.Equal(1, P.CtrlCount);
+			Assert.Equal(("Kreditgrænse godkendes", TTypeOfControl.tocApplicationControls, true, "Stikprøve"), (P[0].Text, P[0].TypeOfControl, P[0].TestIsOn, P[0].TestOfControl));
+			// the page's control list (as its Show list button opens it): New opens the control dialog; the grid grows by a row
+			int Rows = 0;
+			Answering(() => TActionControlListForm.ShowDialog(TActionControlListForm.ListFormHost.ControlList, AuditFile, P),
+				("TActionControlListForm", F => ((TActionControlListForm)F).NewButton.PerformClick()),
+				("TActionControlForm", F => { TActionControlForm D = (TActionControlForm)F; D.TextEdit.Text = "Afstemning"; D.ManualRadioButton.Checked = true; D.OkButton.PerformClick(); }),
+				("TActionControlListForm", F => { Rows = ((TActionControlListForm)F).DrawGrid.RowCount; ((TActionControlListForm)F).CloseButton.PerformClick(); }));
+			Assert.Equal((2, 3), (P.CtrlCount, Rows));
+			Assert.Equal(("Afstemning", TTypeOfControl.tocManualControls), (P[1].Text, P[1].TypeOfControl));
+			// what can go wrong (the page's New / Change): the post type's claims and the process's controls are listed; the checks come back as references
+			TWcgwMd W = new TWcgwMd("{W1}", "", true, false, "");
+			bool Ok = false;
+			string[] Claims = null;
+			Answering(() => Ok = TActionWcgwForm.ShowDialog(TActionWcgwForm.ActionWcgwFormHost.ActionWcgwDefault, AuditFile, P, W, P.PostTypeRef), ("TActionWcgwForm", F =>
+			{
+				TActionWcgwForm D = (TActionWcgwForm)F;
+				Claims = Enumerable.Range(0, D.AuditClaimsCheckListBox.Count).Select(I => D.AuditClaimsCheckListBox.Items.get_Strings(I)).ToArray();
+				D.DescriptionEdit.Text = "Salg uden kreditgodkendelse";
+				D.AuditClaimsCheckListBox.set_Checked(1, true);
+				D.ControlsCheckListBox.set_Checked(0, true);
+				D.OkButton.PerformClick();
+			}));
+			Assert.True(Ok);
+			Assert.Equal(new[] { "Eksistens [E]", "Værdiansættelse [V]" }, Claims);
+			Assert.Equal(("Salg uden kreditgodkendelse", "valuation", 1, P[0].Id), (W.Text, W.AccountClaimRefs, W.CtrlRefs.Count, W.CtrlRefs.get_Strings(0)));
+		}
+	}
+}

@@ -9,6 +9,14 @@ using System.Windows.Forms;
 using ActionControlFormUnit;
 using ActionControlListFormUnit;
 using ActionWcgwFormUnit;
+using AddUrlFormUnit;
+using AttachExternalFileFormUnit;
+using ChangeExtFileDescriptionFormUnit;
+using CheckListEditorFormUnit;
+using CopyAllDlgUnit;
+using EditSignFormUnit;
+using AddPositionDlgUnit;
+using ReConvertChoicesDlg;
 using AuditStorageUnit;
 using MvAuditStepModelsUnit;
 using MvModelUnit;
@@ -110,6 +118,159 @@ namespace AuditConversionDanUnit.Tests
 			Assert.True(Ok);
 			Assert.Equal(new[] { "Eksistens [E]", "Værdiansættelse [V]" }, Claims);
 			Assert.Equal(("Salg uden kreditgodkendelse", "valuation", 1, P[0].Id), (W.Text, W.AccountClaimRefs, W.CtrlRefs.Count, W.CtrlRefs.get_Strings(0)));
+		}
+
+		[Fact]
+		public void AttachedFileDialogsGiveBackTheDescriptionAndKind()
+		{
+			NewAuditFile(); // the open audit file, whose attached files the attach dialog looks for the name in
+			string FileName = Path.Combine(FDir, "Aftale.txt");
+			File.WriteAllText(FileName, "aftale");
+			string Description = "", Url = "", Suggested = "";
+			bool AsLink = false, YearIndep = false, Ok = true, YearIndepEnabled = true;
+			// a folder dropped on the navigation tree is refused with its message, before any dialog
+			Answering(() => Ok = TAttachExternalFileForm.ShowDlg(FDir, ref Description, ref AsLink, ref YearIndep), ("MessageBoxForm", F => F.Close()));
+			Assert.False(Ok);
+			Answering(() => Ok = TAttachExternalFileForm.ShowDlg(FileName, ref Description, ref AsLink, ref YearIndep), ("TAttachExternalFileForm", F =>
+			{
+				TAttachExternalFileForm D = (TAttachExternalFileForm)F;
+				Suggested = D.DescriptionEdit.Text;
+				D.YearIndependent_CheckBox.Checked = true;
+				D.AsLinkCheckBox.Checked = true; // a link is never of this year only
+				YearIndepEnabled = D.YearIndependent_CheckBox.Enabled;
+				D.DescriptionEdit.Text = "Lejeaftale";
+				D.OkButton.PerformClick();
+			}));
+			Assert.True(Ok);
+			Assert.False(YearIndepEnabled);
+			Assert.Equal(("Aftale.txt", "Lejeaftale", true, true), (Suggested, Description, AsLink, YearIndep));
+			// a changed description: an empty one keeps the old
+			Answering(() => Ok = TChangeExtFileDescriptionForm.ShowDlg(ref Description), ("TChangeExtFileDescriptionForm", F =>
+			{
+				((TChangeExtFileDescriptionForm)F).Description_Edit.Text = "";
+				((TChangeExtFileDescriptionForm)F).Ok_Button.PerformClick();
+			}));
+			Assert.Equal((false, "Lejeaftale"), (Ok, Description));
+			Answering(() => Ok = TChangeExtFileDescriptionForm.ShowDlg(ref Description), ("TChangeExtFileDescriptionForm", F =>
+			{
+				((TChangeExtFileDescriptionForm)F).Description_Edit.Text = "Lejeaftale 2024";
+				((TChangeExtFileDescriptionForm)F).Ok_Button.PerformClick();
+			}));
+			Assert.Equal((true, "Lejeaftale 2024"), (Ok, Description));
+			// a link: the address and its description on OK, nothing on Cancel
+			Answering(() => Ok = TAddUrlForm.ShowDlg(ref Url, ref Description), ("TAddUrlForm", F =>
+			{
+				TAddUrlForm D = (TAddUrlForm)F;
+				D.UrlEdit.Text = "https://example.dk/aftale";
+				D.DescriptionEdit.Text = "Aftalen";
+				D.OkButton.PerformClick();
+			}));
+			Assert.Equal((true, "https://example.dk/aftale", "Aftalen"), (Ok, Url, Description));
+			Answering(() => Ok = TAddUrlForm.ShowDlg(ref Url, ref Description), ("TAddUrlForm", F =>
+			{
+				((TAddUrlForm)F).UrlEdit.Text = "x";
+				((TAddUrlForm)F).CancelButton.PerformClick();
+			}));
+			Assert.Equal((false, "https://example.dk/aftale"), (Ok, Url));
+		}
+
+		[Fact]
+		public void SignPositionAndConversionChoiceDialogsGiveBackWhatWasEntered()
+		{
+			string Sign = "ABC", Date = "2024-01-31", Position = "";
+			bool Ok = true, UpdateAI = true, UseFI = true, UseFIEnabled = true;
+			// signature and date: an emptied field changes nothing; else the date comes back in the date rules' form
+			Answering(() => Ok = TEditSignForm.ShowDlg(ref Sign, ref Date), ("TEditSignForm", F =>
+			{
+				((TEditSignForm)F).Sign_Edit.Text = "";
+				((TEditSignForm)F).Ok_Button.PerformClick();
+			}));
+			Assert.Equal((false, "ABC", "2024-01-31"), (Ok, Sign, Date));
+			Answering(() => Ok = TEditSignForm.ShowDlg(ref Sign, ref Date), ("TEditSignForm", F =>
+			{
+				((TEditSignForm)F).Sign_Edit.Text = "JKL";
+				((TEditSignForm)F).Date_Edit.Text = "20241231";
+				((TEditSignForm)F).Ok_Button.PerformClick();
+			}));
+			Assert.Equal((true, "JKL", "2024-12-31"), (Ok, Sign, Date));
+			// a new position's title on OK (Enter in the field does not close the dialog), none on Cancel
+			Answering(() => Position = TAddPositionDlg.ShowDlg(TAddPositionDlg.AddPositionDlgClassRef.Default), ("TAddPositionDlg", F =>
+			{
+				((TAddPositionDlg)F).NewTitleEdit.Text = "Bogholder";
+				((TAddPositionDlg)F).OkButton.PerformClick();
+			}));
+			Assert.Equal("Bogholder", Position);
+			Answering(() => Position = TAddPositionDlg.ShowDlg(TAddPositionDlg.AddPositionDlgClassRef.Default), ("TAddPositionDlg", F => ((TAddPositionDlg)F).CancelButton.PerformClick()));
+			Assert.Null(Position);
+			// the conversion's choices: No turns the FI choice off
+			Answering(() => TConvertChoicesDlg.ShowDlg(new TConvertChoicesDlg.ChoicesDlgSelf(), ref UpdateAI, ref UseFI), ("TConvertChoicesDlg", F =>
+			{
+				TConvertChoicesDlg D = (TConvertChoicesDlg)F;
+				D.cb_UseFI.Checked = true;
+				D.rbNo.Checked = true;
+				UseFIEnabled = D.cb_UseFI.Enabled;
+				D.OkButton.PerformClick();
+			}));
+			Assert.Equal((false, true, false), (UpdateAI, UseFI, UseFIEnabled));
+		}
+
+		[Fact]
+		public void CopyDialogChecksBothFoldersBeforeItGivesThemBack()
+		{
+			string From = Path.Combine(FDir, "fra"), To = "", NotAFolder = Path.Combine(FDir, "fil.txt");
+			File.WriteAllText(NotAFolder, "");
+			bool Ok = false, OkEnabled = true;
+			string Refused = null;
+			Answering(() => Ok = TCopyAllDlg.DlgCopyAll(new TCopyAllDlg.ya(), ref From, ref To, 200, 201, ""),
+				("TCopyAllDlg", F =>
+				{
+					TCopyAllDlg D = (TCopyAllDlg)F;
+					OkEnabled = D.OKButton.Enabled; // no folder to copy to yet
+					D.ToComboBox.Text = Path.Combine(NotAFolder, "til");
+					D.OKButton.PerformClick();
+				}),
+				("MessageBoxForm", F => { Refused = F.Text; F.Close(); }),
+				("TCopyAllDlg", F =>
+				{
+					((TCopyAllDlg)F).ToComboBox.Text = Path.Combine(FDir, "til");
+					((TCopyAllDlg)F).OKButton.PerformClick();
+				}));
+			Assert.False(OkEnabled);
+			Assert.Contains("10243", Refused);
+			Assert.True(Ok);
+			Assert.Equal((Path.Combine(FDir, "fra"), Path.Combine(FDir, "til")), (From, To));
+			Assert.True(Directory.Exists(To));
+		}
+
+		[Fact]
+		public void ChecklistEditorKeepsItsQuestionsInTheTemplateFile()
+		{
+			NewAuditFile(); // the application whose version the template states
+			string Template = Path.Combine(FDir, "Lager.xcl");
+			string[] Read = null;
+			Answering(() => TCheckListEditorForm.ShowDlg(), ("TCheckListEditorForm", F =>
+			{
+				TCheckListEditorForm D = (TCheckListEditorForm)F;
+				D.QuestionMemo.Text = "Er lageret optalt?";
+				D.InsertAfterButton.PerformClick();
+				D.QuestionMemo.Text = "Lager";
+				D.MenuCheckBox.Checked = true;
+				D.InsertAfterButton.PerformClick();
+				D.MoveUpBitBtn.PerformClick(); // the menu first
+				D.QuestionListBox.ItemIndex = 1;
+				D.DeleteButton.PerformClick();
+				D.QuestionListBox.ItemIndex = 0;
+				D.QuestionMemo.Text = "Er lageret optalt den 31-12?";
+				D.MenuCheckBox.Checked = false;
+				D.InsertAfterButton.PerformClick();
+				D.NoteCaptionEdit.Text = "Note";
+				D.SaveTemplateFile(Template); // what Save does with the file its dialog gives
+				D.NewButton.PerformClick();
+				D.LoadTemplateFile(Template); // what Open does
+				Read = Enumerable.Range(0, D.QuestionListBox.Count).Select(I => D.QuestionListBox.Items.get_Strings(I) + (((TCheckListItem)D.QuestionListBox.Items.get_Objects(I)).FIsMenu ? " (menu)" : "")).Append(D.NoteCaptionEdit.Text).ToArray();
+				D.CloseButton.PerformClick();
+			}));
+			Assert.Equal(new[] { "Lager (menu)", "Er lageret optalt den 31-12?", "Note" }, Read);
 		}
 	}
 }

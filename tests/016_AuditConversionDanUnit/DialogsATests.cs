@@ -193,7 +193,7 @@ namespace AuditConversionDanUnit.Tests
 				((TEditSignForm)F).Ok_Button.PerformClick();
 			}));
 			Assert.Equal((true, "JKL", "2024-12-31"), (Ok, Sign, Date));
-			// a new position's title on OK (Enter in the field does not close the dialog), none on Cancel
+			// a new position's title on OK, none on Cancel
 			Answering(() => Position = TAddPositionDlg.ShowDlg(TAddPositionDlg.AddPositionDlgClassRef.Default), ("TAddPositionDlg", F =>
 			{
 				((TAddPositionDlg)F).NewTitleEdit.Text = "Bogholder";

@@ -84,10 +84,20 @@ namespace WeltaTix.Tests
       Page.audit_fees_FloatMvEdit.Text = "1000";
       Page.audit_fees_FloatMvEdit.UpdateModel();
       Page.AssignmentStaff_MvEndless.SetCellText(0, 1, "Hans");
+      Page.AssignmentStaff_MvEndless.SetCellText(2, 1, "HH");
       MvModelUnit.ModelNode Model = MvAssignmentEntryUnit.TMvAssignmentEntryModel.GetAssignmentEntryModel(FApp.ActiveStorageUnit, "/root/years[1]/");
       Assert.Equal(1000, ((MvModelUnit.TFloatMd)Model.FindModel("audit-fees")).Value);
       Assert.Equal(1000, ((MvModelUnit.TFloatMd)Model.FindModel("fee-in-total")).Value);
-      Assert.Equal("Hans", MvUtilsUnit.TMvUtil.GetGridCellStrValue((MvModelUnit.TGridMd)Model.FindModel("assignmentstaff-model-endless"), "first-name-edit", 1));
+      MvModelUnit.TGridMd Staff = (MvModelUnit.TGridMd)Model.FindModel("assignmentstaff-model-endless");
+      Assert.Equal("Hans", MvUtilsUnit.TMvUtil.GetGridCellStrValue(Staff, "first-name-edit", 1));
+
+      // the budget: the staff member's hours on an operation cost the hours at the member's tariff
+      MvUtilsUnit.TMvUtil.SetGridCell(Staff, "tariff-floatedit", 1, 500.0);
+      Page.AssignmetEntry_PageControl.SelectedTab = Page.TabSheet3;
+      Page.AssignmetEntry_PageControlChange(Page.AssignmetEntry_PageControl);
+      Assert.Equal("HH", Page.BudgetMvEndless.Columns.get_List(2).Caption);
+      Page.BudgetMvEndless.SetCellText(2, 1, "3");
+      Assert.Equal(1500, ((MvModelUnit.TFloatMd)Model.FindModel("budget-grid").FindModel("cost").GetModel(0)).Value);
     }
   }
 }

@@ -27,6 +27,8 @@ namespace MvEndlessControlUnit
 		public string Address = "";
 		public bool Visible = true;
 		public bool ReadOnly;
+		/// <summary>The column's editor: a column of no Address shows the model column its editor's address ends in.</summary>
+		public IMvControl Control;
 	}
 
 	public partial class TEndlessColumns
@@ -120,8 +122,10 @@ namespace MvEndlessControlUnit
 		/// <summary>The grid model shown (null when the view has none at the address).</summary>
 		public TCustomGridMd GridModel { get { return FView == null ? null : FView.GetModel(FAddress) as TCustomGridMd; } }
 
+		/// <summary>Binds the grid to View (nil: to the view it has, reloading its rows, as the pages call it).</summary>
 		public void ReconnectToView(TView View)
 		{
+			View = View ?? FView;
 			if (FView != null) FView.RemoveControl(this);
 			FView = View;
 			if (FView != null) FView.AddControl(this);
@@ -135,6 +139,8 @@ namespace MvEndlessControlUnit
 			if (G == null) return null;
 			if (Col < FColumns.Count && FColumns.get_List(Col).Address != "")
 				return G.FindModel(FColumns.get_List(Col).Address, false) as TColMd;
+			if (Col < FColumns.Count && FColumns.get_List(Col).Control != null)
+				return G.FindModel(FColumns.get_List(Col).Control.Address.Substring(FColumns.get_List(Col).Control.Address.LastIndexOf('/') + 1), false) as TColMd;
 			return Col < G.ColCount() ? G.GetColumn(Col) : null;
 		}
 

@@ -20,8 +20,10 @@ namespace MvModelViewControlsUnit
 
 		internal ModelNode Model { get { return View == null ? null : View.GetModel(Address); } }
 
+		/// <summary>Binds the control to NewView (nil: to the view it has, reloading its model, as the pages call it).</summary>
 		internal void Reconnect(IMvControl Control, TView NewView)
 		{
+			NewView = NewView ?? View;
 			if (View != null) View.RemoveControl(Control);
 			View = NewView;
 			if (View != null) View.AddControl(Control);

@@ -77,7 +77,8 @@ namespace MvViewUnit
 
 		void IObserver.Changed(IObserverMessage Msg)
 		{
-			foreach (IMvControl C in FControls.ToArray()) C.ModelChanged();
+			foreach (IMvControl C in FControls.ToArray())
+				if (C is System.Windows.Forms.Control && ((System.Windows.Forms.Control)C).IsDisposed) FControls.Remove(C); else C.ModelChanged();
 			if (OnUpdated != null) OnUpdated(this, Msg);
 		}
 

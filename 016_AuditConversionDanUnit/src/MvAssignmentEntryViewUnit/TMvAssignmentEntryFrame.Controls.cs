@@ -2,9 +2,10 @@
 // to the addresses of the assignment entry model (TMvAssignmentEntryModel.PageFactory). Top: the page's top panel.
 // Pages: the staff ("assignmentstaff-model-endless": names, initials, personal number, function, employee and MNE
 // numbers, title; the elected period, the fees, multi-user and lock options and the extent of the assignment), other
-// services ("other-services-endless" and its remarks), the budget ("budget-grid" with five staff columns at a time and
-// the sums) and the file sharing (the multi-user frame with share, merge and complete). The staff grid's columns are
-// in the order InitGui deletes from (personal number 3 and employee number 5 are Swedish, MNE number 6 Danish).
+// services ("other-services-endless" and its remarks), the budget ("budget-grid" with five staff columns at a time, each
+// showing the hours column its editor is given, and the sums) and the file sharing (the multi-user frame with share,
+// merge and complete). The staff grid's columns are in the order InitGui deletes from (personal number 3 and employee
+// number 5 are Swedish, MNE number 6 Danish).
 using System.Windows.Forms;
 using Elrevia.Vcl;
 using MvModelViewControlsUnit;
@@ -190,6 +191,9 @@ namespace MvAssignmentEntryViewUnit
 			SumTimeFloatMvEdit = Bound(new TFloatMvEdit(this) { ReadOnly = true }, "tot-operation-hours", null, 0, 0, 90);
 			SumMoneyFloatMvEdit = Bound(new TFloatMvEdit(this) { ReadOnly = true }, "cost", null, 0, 0, 90);
 			SumMoneyLastYearFloatMvEdit = Bound(new TFloatMvEdit(this) { ReadOnly = true }, "cost-last-year", null, 0, 0, 90);
+			TFloatMvEdit[] Times = { Time1FloatMvEdit, Time2FloatMvEdit, Time3FloatMvEdit, Time4FloatMvEdit, Time5FloatMvEdit };
+			for (int I = 0; I < Times.Length; I++)
+				BudgetMvEndless.Columns.get_List(2 + I).Control = Times[I];
 			StartDateStrMvEdit = Bound(new TStrMvEdit(this), "start", null, 0, 0, 90);
 			EndDateStrMvEdit = Bound(new TStrMvEdit(this), "end", null, 0, 0, 90);
 			Shape6 = At(new TShape(this), ScrollBox4, 8, 386, 1100, 1);

@@ -35,12 +35,14 @@ namespace CountrySpecificDanUnit
 
 		protected internal override string GetLocalLanguage() { return "DAN"; }
 
+		/// <summary>The assignment entry page, shown for every documentation amount (0x3FFF: all of them), as its stage.</summary>
 		public override void CreateFundamentalData(MvNavigationTreeUnit.TItemMd TreeItem)
 		{
-			TreeItem.AddModel(SetAmountOfDocumentation(CountryContext.Instance, new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance), "Opgaveindtastning", 0, "{9956C756-CCA8-4919-BB28-84FCE9020905}", true, false, TItemType.itNormal, true), AllDocumentation), true);
+			TreeItem.AddModel(SetAmountOfDocumentation(CountryContext.Instance, new MvNavigationTreeUnit.TMvFormItemMd(
+				MvModelUnit.ModelNode.ClassName(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance), "Opgaveindtastning", 0,
+				"{9956C756-CCA8-4919-BB28-84FCE9020905}", true, false, TItemType.itNormal, true), (MvNavigationTreeUnit.TAmountOfDocumentationSet)0x3FFF), true);
 		}
 
-		const MvNavigationTreeUnit.TAmountOfDocumentationSet AllDocumentation = MvNavigationTreeUnit.TAmountOfDocumentationSet.amMinimal | MvNavigationTreeUnit.TAmountOfDocumentationSet.amLimited | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Min | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Lim | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Full | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Add | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Acc | MvNavigationTreeUnit.TAmountOfDocumentationSet.amFound | MvNavigationTreeUnit.TAmountOfDocumentationSet.amChange | MvNavigationTreeUnit.TAmountOfDocumentationSet.amBudg | MvNavigationTreeUnit.TAmountOfDocumentationSet.amMoms | MvNavigationTreeUnit.TAmountOfDocumentationSet.amTaxcre | MvNavigationTreeUnit.TAmountOfDocumentationSet.amCovidEnd;
 		public override void CreateExameningData(MvNavigationTreeUnit.TItemMd TreeItem) { }
 		public override void CreateConclusionData(MvNavigationTreeUnit.TItemMd TreeItem) { }
 		public override void CreateReportingData(MvNavigationTreeUnit.TItemMd ParentItem) { }

@@ -53,9 +53,7 @@ namespace SafTModelUnit { }
 namespace ScreenCaptureInfoUnit { }
 namespace SendMailServicesUnit { }
 namespace SendMailUnit { }
-
 namespace SignMailTextUnit { }
-
 namespace SruStructureUnit { }
 namespace SruUnit { }
 namespace SsnUnit { }

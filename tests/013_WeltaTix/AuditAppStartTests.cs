@@ -46,6 +46,10 @@ namespace WeltaTix.Tests
     }
   }
 
+  /// <summary>The tests that run in the started application share it (one per program) and run one after another.</summary>
+  [CollectionDefinition("AuditApp")]
+  public class AuditAppCollection : ICollectionFixture<StartedAuditApp> { }
+
   [Collection("AuditApp")]
   public class AuditAppStartTests
   {
@@ -72,7 +76,7 @@ namespace WeltaTix.Tests
       try { return Action(); } finally { Tm.Dispose(); }
     }
 
-    static string DataFile(string Name) { return Path.Combine(Path.GetDirectoryName(typeof(AuditAppStartTests).Assembly.Location), "Data", Name); }
+    internal static string DataFile(string Name) { return Path.Combine(Path.GetDirectoryName(typeof(AuditAppStartTests).Assembly.Location), "Data", Name); }
 
     [Fact]
     public void StartShowsANewAuditFileThatADemoMayNotSave()

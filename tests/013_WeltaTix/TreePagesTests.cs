@@ -15,10 +15,6 @@ using Xunit;
 
 namespace WeltaTix.Tests
 {
-  /// <summary>The started application is one per program: the tests that use it share it.</summary>
-  [CollectionDefinition("AuditApp")]
-  public class AuditAppCollection : ICollectionFixture<StartedAuditApp> { }
-
   [Collection("AuditApp")]
   public class TreePagesTests
   {
@@ -68,7 +64,7 @@ namespace WeltaTix.Tests
       Assert.Contains(MenuItems(FApp.ActiveStorageUnit.GetTreeModel(true)), I => I.Caption == "Opgaveindtastning");
 
       string FileName = Path.Combine(FDir, "Sider.wka");
-      File.Copy(Path.Combine(Path.GetDirectoryName(typeof(TreePagesTests).Assembly.Location), "Data", "Revisionstest.wka"), FileName);
+      File.Copy(AuditAppStartTests.DataFile("Revisionstest.wka"), FileName);
       Assert.NotNull(AuditAppStartTests.Answering(new List<string>(), () => FApp.ReadAll(FileName)));
       Assert.Empty(ItemsWithoutPage());
     }

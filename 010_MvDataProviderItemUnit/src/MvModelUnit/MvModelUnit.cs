@@ -459,8 +459,10 @@ namespace MvModelUnit
 				Id = Part.Substring(0, B);
 				if (!int.TryParse(Part.Substring(B + 1, Part.Length - B - 2), out N)) return null;
 			}
-			// ids are matched regardless of case, as the form pages' addresses are lower case and their callers' are not
-			ModelNode M = IsSelf ? (string.Equals(FId, Id, StringComparison.OrdinalIgnoreCase) ? this : null) : FindModel(Id, false) ?? FModels.Find(C => string.Equals(C.FId, Id, StringComparison.OrdinalIgnoreCase));
+			// Addresses match ids ignoring case (the tree's code names "/fundamentaldata/AssignmentEntry/" for the form
+			// stored as "assignmententry").
+			ModelNode M = IsSelf ? (string.Equals(FId, Id, StringComparison.OrdinalIgnoreCase) ? this : null)
+				: FindModel(Id, false) ?? FModels.Find(C => string.Equals(C.FId, Id, StringComparison.OrdinalIgnoreCase));
 			if (M == null || N == 0) return M;
 			return N >= 1 && N <= M.FModels.Count ? M.FModels[N - 1] : null;
 		}

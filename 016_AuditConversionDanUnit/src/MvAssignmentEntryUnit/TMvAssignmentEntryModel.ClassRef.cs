@@ -1,7 +1,7 @@
 // Missing piece of MvAssignmentEntryUnit.TMvAssignmentEntryModel: its class reference AssignmentEntryFormInfo (the Self of
 // its class methods; Instance, bpk). The assignment entry page is converted with the fundamental data tree
-// (TAuditConversionDan.Cnv2011_3_TO_2012_1FundamentalDataTree) and kept in its group under the form id the calculations
-// and the conversion address it by (/root/years[1]/fundamentaldata/AssignmentEntry).
+// (TAuditConversionDan.Cnv2011_3_TO_2012_1FundamentalDataTree) and kept in its group; its form id is AssignmentEntry, as
+// the tree's addresses of its staff grid name it (TSigningStaffForm, UpdateAssignmentStaffInBudget).
 using System;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl;

@@ -26,17 +26,35 @@ namespace AuditMvViewUnit
 			FGuiParent.Dock = System.Windows.Forms.DockStyle.Fill;
 		}
 
+		/// <summary>The frames of the form models whose names differ (the view units registered them; their
+		/// registrations are not in the tree).</summary>
+		static readonly System.Collections.Generic.Dictionary<Type, Type> FGuiTypes = new System.Collections.Generic.Dictionary<Type, Type>
+		{
+			{ typeof(MvRoutineDescriptionUnit.TMvRoutineDescription_Model), typeof(MvRoutineDescriptionViewUnit.TMvRoutineDescriptionFrame) },
+			{ typeof(MvPlanningUnit.TMvBudgetPlanningModel), typeof(MvPlanning_BudgetViewUnit.TMvPlanning_BudgetFrame) },
+			{ typeof(MvPlanningUnit.TMvEvalOfInternalControlPlanningModel), typeof(MvPlanning_EvaluationOfInternalControlViewUnit.TMvPlanning_EvaluationOfInternalControlFrame) },
+			{ typeof(MvPlanningUnit.TMvEvalOfMaterialityAndRiskPlanningModel), typeof(MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit.TEvaluationOfMaterialityAndRiskFrame) },
+			{ typeof(MvPlanningUnit.TMvPreparationMeetingModel), typeof(MvPlanning_PreparationMeetingViewUnit.TMvPlanning_PreparationMeetingFrame) },
+		};
+
 		/// <summary>The GUI frame class of a form model: the frame implementing IAuditViewGui named after the model
-		/// (TMvXxxModel -> TMvXxxFrame, TXxxFrame or TMvXxxViewFrame), null when there is none.</summary>
+		/// (TMvXxxModel -> TMvXxxFrame, TXxxFrame or TMvXxxViewFrame) or after the nearest model class it derives from
+		/// (the company description forms show TMvCompanyDescriptionFrame), null when there is none.</summary>
 		public static Type GetGuiType(TAuditFormMd FormMd)
 		{
-			string Name = FormMd.GetType().Name;
-			if (Name.EndsWith("Model", StringComparison.Ordinal))
-				Name = Name.Substring(0, Name.Length - 5);
-			string[] Candidates = { Name + "Frame", Name + "ViewFrame", Name.StartsWith("TMv", StringComparison.Ordinal) ? "T" + Name.Substring(3) + "Frame" : null };
-			foreach (Type T in typeof(TAuditMvView).Assembly.GetTypes())
-				if (typeof(IAuditViewGui).IsAssignableFrom(T) && !T.IsAbstract && Array.IndexOf(Candidates, T.Name) >= 0)
-					return T;
+			for (Type ModelType = FormMd.GetType(); ModelType != typeof(TAuditFormMd); ModelType = ModelType.BaseType)
+			{
+				Type Result;
+				if (FGuiTypes.TryGetValue(ModelType, out Result))
+					return Result;
+				string Name = ModelType.Name;
+				if (Name.EndsWith("Model", StringComparison.Ordinal))
+					Name = Name.Substring(0, Name.Length - 5);
+				string[] Candidates = { Name + "Frame", Name + "ViewFrame", Name.StartsWith("TMv", StringComparison.Ordinal) ? "T" + Name.Substring(3) + "Frame" : null };
+				foreach (Type T in typeof(TAuditMvView).Assembly.GetTypes())
+					if (typeof(IAuditViewGui).IsAssignableFrom(T) && !T.IsAbstract && Array.IndexOf(Candidates, T.Name) >= 0)
+						return T;
+			}
 			return null;
 		}
 

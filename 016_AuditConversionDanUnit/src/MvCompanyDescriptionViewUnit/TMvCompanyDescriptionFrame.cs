@@ -291,6 +291,7 @@ namespace MvCompanyDescriptionViewUnit {
 			// The event object has no owner, so Destroy frees it explicitly.
 			this.ApplicationEvents = new CSharpApplicationEventsUnit.TCSharpApplicationEvents((System.ComponentModel.Component)(null));
 			this.ApplicationEvents.OnIdle = new Elrevia.Vcl.TIdleEvent(this.ApplicationEventsIdle);
+			CreateControls();
 		}
 		
 		public void GetPreviousYearMvLinkLabelClick(object Sender) {

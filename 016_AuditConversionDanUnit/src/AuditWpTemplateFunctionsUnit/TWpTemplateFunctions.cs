@@ -47,7 +47,8 @@ namespace AuditWpTemplateFunctionsUnit
 					try { Archive.LoadMetadata(FileName); }
 					catch (System.Exception) { continue; }
 					if (((int)TemplateTypes & (1 << (int)Archive.Metadata.TemplateType)) == 0) continue;
-					bool Master = Path.GetFileNameWithoutExtension(FileName).ToUpperInvariant() == "RWMASTER";
+					// the shared archives of a network install (alone, the user's own archives are named RWMASTER too)
+					bool Master = CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo.NetWorkActive && Path.GetFileNameWithoutExtension(FileName).ToUpperInvariant() == "RWMASTER";
 					SelColl.Add(new TWpTemplateItem(Archive.Metadata.Name, FileName, Master, IsSystem, Archive.Metadata.Version, Archive.Metadata.TemplateType));
 				}
 				finally

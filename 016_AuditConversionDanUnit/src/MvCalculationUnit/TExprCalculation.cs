@@ -47,8 +47,8 @@ namespace MvCalculationUnit
 			{
 				vGridModel = MvUtilsUnit.TMvUtil.GetGridModel(vAuditStorageUnit, "/root/years[1]/fundamentaldata/AssignmentEntry/assignmentstaff-model-endless");
 				// Only a position change inside the staff grid itself triggers the full budget
-				// rebuild; position changes in other grids are ignored.
-				if (System.String.Compare(Msg.GetAddress().GetAsString(), vGridModel.GetAddress().GetAsString(), StringComparison.Ordinal) == 0)
+				// rebuild; position changes elsewhere (a tree item opened) and in a file without the grid are ignored.
+				if (vGridModel != null && System.String.Compare(Msg.GetAddress().GetAsString(), vGridModel.GetAddress().GetAsString(), StringComparison.Ordinal) == 0)
 				{
 					TGridMd vBudgetGrid = MvAssignmentEntryUnit.TMvAssignmentEntryModel.GetBudgetGrid(vAuditStorageUnit);
 					if (vBudgetGrid != null)

@@ -66,17 +66,9 @@ namespace WeltaTix.Tests
       return Answering(F => F.Close(), () => FApp.ReadAll(FileName));
     }
 
-    static WordProcessorManagerView ShownView()
-    {
-      return new WordProcessorManagerView(CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView as TWordProcessorView);
-    }
-
-    class WordProcessorManagerView
-    {
-      public readonly TWordProcessorView View;
-      public WordProcessorManagerView(TWordProcessorView AView) { View = AView; }
-      public TWordProcessorModel Model => View == null ? null : (TWordProcessorModel)View.GetModel();
-    }
+    /// <summary>The view open in the main window (a word-processor view) and its document.</summary>
+    static TWordProcessorView ShownView() { return CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView as TWordProcessorView; }
+    static TWordProcessorModel ShownDocument() { return ShownView() == null ? null : (TWordProcessorModel)ShownView().GetModel(); }
 
     [Fact]
     public void DocumentOfAnOpenedFileIsInTheTreeAndOpensFromIt()
@@ -91,15 +83,15 @@ namespace WeltaTix.Tests
       Assert.Equal("Notat", Item.Caption);
       Item.Execute();
 
-      WordProcessorManagerView Shown = ShownView();
-      Assert.Same(Wp, Shown.Model);
-      Assert.Contains("Hej verden", Shown.View.Editor.Text);
+      TWordProcessorView Shown = ShownView();
+      Assert.Same(Wp, ShownDocument());
+      Assert.Contains("Hej verden", Shown.Editor.Text);
       Assert.IsType<AuditWpNavigatorUnit.TAuditWpNavigator>(FApp.NavigatorList.get_Items(FApp.NavigatorList.Count - 1));
       // the edit goes into the document when the view is saved
-      Assert.False(Shown.View.Editor.ReadOnly);
-      Shown.View.Editor.AppendText(" igen");
-      Shown.View.Editor.Modified = true;
-      Shown.View.SaveDataToModel();
+      Assert.False(Shown.Editor.ReadOnly);
+      Shown.Editor.AppendText(" igen");
+      Shown.Editor.Modified = true;
+      Shown.SaveDataToModel();
       using (RichTextBox R = new RichTextBox())
       {
         R.LoadFile(new MemoryStream(Wp.Document.ToArray()), RichTextBoxStreamType.RichText);
@@ -123,10 +115,9 @@ namespace WeltaTix.Tests
       Assert.Equal("Ledelsesbrev", Wp.Title);
       Assert.Equal(Attribute.TemplateDocIdGuid, TWpRoutines.GetWpAttribute(Wp).TemplateDocIdGuid);
 
-      // the queued command finds the document's item by its id (the builder's, once told of the new document) and opens it
-      File1.WpItemMdTreeBuilder.DataUpdated();
-      for (int I = 0; I < 50 && ShownView().Model != Wp; I++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-      Assert.Same(Wp, ShownView().Model);
+      // the queued command finds the item of the document by its id (the template's item, which now has it) and opens it
+      for (int I = 0; I < 50 && ShownDocument() != Wp; I++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+      Assert.Same(Wp, ShownDocument());
     }
 
     [Fact]

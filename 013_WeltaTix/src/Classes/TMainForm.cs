@@ -1,19 +1,25 @@
 // WeltaTix.Classes.TMainForm (not in the tree): the audit application's main window, the MainFormInterface.IMainForm
 // that the core reaches through AuditAppUnit.NewMainForm (TWeltaTixAuditApp.InitMainForm makes it). The shell's own
 // main window is a WPF window that is not in the tree and does not run under Mono; this one is a VCL form of the
-// runtime: a header, the container in which the view manager shows the pages, and a start page. Its timer hands the
-// application its idle work (TAuditApp.IdleAction: the auto-store). The template guide it runs is the VCL guide of the
-// tree. Usage statistics (analytics) go to the log: this build has no analytics service. Members that nothing in the
-// tree calls (tree toggling, tabs, update check, menu bar, view size) keep only their state. It is also the navigation
-// view (INavigationView, which the core reaches through TNavigationViewServices): it keeps the audit file's active
-// tree item and stage and steps through the menu items; the shell's drawn tree (a WPF view) is not in this build.
+// runtime (controls in TMainForm.Controls.cs): a menu bar, a header naming the open file, the navigation tree of the
+// open file beside the container in which the view manager shows the pages, and a start page. Choosing a tree item
+// runs it (TItemMd.Execute). The menu bar has the file items (new, open, save, save as, close, quit), one item per
+// shell command (made when it is clicked: their base, BaseCommand, needs WPF) and the items its menu bar generator
+// makes from the tree's menu items. The tree and the generated items are made again when a file is made or opened
+// (SetDefaultPage) and taken away when the start page shows (the file is closed). Its timer hands the application its
+// idle work (TAuditApp.IdleAction: the auto-store); at idle it runs the application's queued commands. The template
+// guide it runs is the VCL guide of the tree. Usage statistics (analytics) go to the log: this build has no analytics
+// service. Members that nothing in the tree calls (tree toggling, tabs, update check, view size) keep only their state.
+// It is also the navigation view (INavigationView, which the core reaches through TNavigationViewServices): it keeps the
+// audit file's active tree item and stage and steps through the menu items.
 using Elrevia.Vcl;
 using LogNetUnit;
 using MainFormInterface;
+using R = WeltaTix.Properties.Resources;
 
 namespace WeltaTix.Classes
 {
-	public class TMainForm : TForm, IMainForm, NavigationViewInterface.INavigationView
+	public partial class TMainForm : TForm, IMainForm, NavigationViewInterface.INavigationView
 	{
 		internal TLabel Header_Label;
 		internal TWinControl View_Container;
@@ -25,17 +31,15 @@ namespace WeltaTix.Classes
 
 		public TMainForm() : base(null)
 		{
-			Text = "WeltaTix";
-			Width = 1000; Height = 700;
-			View_Container = new TWinControl(this) { Dock = System.Windows.Forms.DockStyle.Fill, Parent = this };
-			StartPage_Panel = new TPanel(this) { Dock = System.Windows.Forms.DockStyle.Fill, Parent = this };
-			new TLabel(this) { Caption = "Opret eller åbn en opgave.", AutoSize = true, Left = 20, Top = 20, Parent = StartPage_Panel };
-			Header_Label = new TLabel(this) { Dock = System.Windows.Forms.DockStyle.Top, Height = 28, Parent = this };
+			CreateControls();
+			FMenuBarGenerator = new TMenuBarGenerator(this);
 			FViewManager = new CYVEVIAViewManagerUnit.TMEPViewManager(View_Container);
 			Idle_Timer = new TTimer(this) { Interval = 1000 };
 			Idle_Timer.OnTimer = (Sender) => HandleApplicationTimerOrIdle();
 			Idle_Timer.Enabled = true;
-			FormClosed += (s, e) => Idle_Timer.Enabled = false;
+			FormClosing += (s, e) => e.Cancel = AuditAppUnit.Units.AuditAppUnit.AuditApp != null && !AuditAppUnit.Units.AuditAppUnit.AuditApp.OkToQuit();
+			FormClosed += (s, e) => { Idle_Timer.Enabled = false; System.Windows.Forms.Application.Idle -= ApplicationIdle; };
+			System.Windows.Forms.Application.Idle += ApplicationIdle;
 			NavigationViewInterface.TNavigationViewServices.NavigationView = this;
 		}
 
@@ -49,7 +53,11 @@ namespace WeltaTix.Classes
 		public bool ShowStartPage
 		{
 			get { return FShowStartPage; }
-			set { FShowStartPage = value; StartPage_Panel.Visible = value; View_Container.Visible = !value; }
+			set
+			{
+				FShowStartPage = value; StartPage_Panel.Visible = value; View_Container.Visible = !value;
+				if (value) { Navigation_TreeView.Items.Clear(); FMenuBarGenerator.ClearGeneratedMenu(); File_Label.Caption = ""; }
+			}
 		}
 
 		/// <summary>Goes to the navigation's next (or previous) menu item and, if asked, opens it.</summary>
@@ -66,7 +74,7 @@ namespace WeltaTix.Classes
 		public bool TreeViewVisible() { return FTreeVisible; }
 		public void SetRevControl() { }
 		public void MakeOpenWpTemplatesVisible() { }
-		public MenuBarGeneratorInterfaceUnit.IMenuBarGenerator MenuBarGenerator { get { return null; } }
+		public MenuBarGeneratorInterfaceUnit.IMenuBarGenerator MenuBarGenerator { get { return FMenuBarGenerator; } }
 
 		/// <summary>The application's idle work (auto-store), on the window's timer.</summary>
 		public void HandleApplicationTimerOrIdle()
@@ -143,9 +151,14 @@ namespace WeltaTix.Classes
 			return Items;
 		}
 
-		/// <summary>Makes the tree's default item the active one (it is opened when the user goes to it).</summary>
+		/// <summary>A file was made or opened: its tree and menu items are shown, the header names it, and the tree's default
+		/// item is the active one (it is opened when the user goes to it).</summary>
 		public void SetDefaultPage()
 		{
+			AuditStorageUnit.TAuditStorageUnit Unit = AuditAppUnit.Units.AuditAppUnit.AuditApp?.ActiveStorageUnit;
+			File_Label.Caption = Unit == null ? "" : (Unit.FileName == "" ? "Ny opgave" : System.IO.Path.GetFileName(Unit.FileName)) + "  ";
+			FillNavigationTree(Unit);
+			FMenuBarGenerator.GenerateMenuFromRootItem();
 			FActiveItem = TreeItems().Find(Item => Item.IsDefault);
 		}
 
@@ -163,6 +176,179 @@ namespace WeltaTix.Classes
 			for (I = aForward ? I + 1 : (I < 0 ? Items.Count : I) - 1; I >= 0 && I < Items.Count; I += aForward ? 1 : -1)
 				if (Items[I].IsMenu) return Items[I];
 			return null;
+		}
+			// The navigation tree, the menu and the commands
+
+		internal readonly TMenuBarGenerator FMenuBarGenerator;
+
+		/// <summary>Shows the visible items of the file's tree (none when no file is open).</summary>
+		void FillNavigationTree(AuditStorageUnit.TAuditStorageUnit Unit)
+		{
+			Navigation_TreeView.Items.Clear();
+			System.Action<TTreeNode, MvNavigationTreeUnit.TItemMd> Add = null;
+			Add = (Parent, Item) =>
+			{
+				for (int I = 0; I < Item.ModelCount(); I++)
+				{
+					MvNavigationTreeUnit.TItemMd Child = Item.GetModel(I) as MvNavigationTreeUnit.TItemMd;
+					if (Child != null && Child.GetVisible(Unit))
+						Add(Navigation_TreeView.Items.AddChildObject(Parent, Child.Caption, Child), Child);
+				}
+			};
+			MvNavigationTreeUnit.TItemMd Root = Unit?.GetTreeModel(false);
+			if (Root != null) Add(null, Root);
+			Navigation_TreeView.FullExpand();
+		}
+
+		void NavigationTreeViewClick(TTreeNode Node)
+		{
+			ExecuteItem(Node.Data as MvNavigationTreeUnit.TItemMd);
+		}
+
+		/// <summary>Runs a tree item (its page shows in the view container) and makes it the active one.</summary>
+		internal void ExecuteItem(MvNavigationTreeUnit.TItemMd Item)
+		{
+			if (Item == null) return;
+			FActiveItem = Item;
+			Item.Execute();
+		}
+
+		void ApplicationIdle(object Sender, System.EventArgs E)
+		{
+			(AuditAppUnit.Units.AuditAppUnit.AuditApp as TWeltaTixAuditApp)?.RunQueuedCommands();
+		}
+
+		void NewMenuItemClick(object Sender)
+		{
+			AuditAppUnit.Units.AuditAppUnit.AuditApp.NewAppDocument();
+		}
+
+		void OpenMenuItemClick(object Sender)
+		{
+			string Path = RePaths.Units.RePaths.GetSavePath(true, false), FileName = "";
+			int FilterIndex = 1;
+			if (StdDialogUnit.TStdDialog.FileOpenDlg(StdDialogUnit.TStdDialog.FileDialogKind.fdkImport, "Åbn", "wka", "Revisionsfiler (*.wka)|*.wka", 0, 0, ref Path, ref FileName, ref FilterIndex))
+				AuditAppUnit.Units.AuditAppUnit.AuditApp.ReadAll(Path + FileName);
+		}
+
+		void SaveMenuItemClick(object Sender) { Save(true); }
+		void SaveAsMenuItemClick(object Sender) { Save(false); }
+
+		/// <summary>Saves the open file (asking for its name when CtrlL is false or it has none).</summary>
+		void Save(bool CtrlL)
+		{
+			AuditAppUnit.TAuditApp App = AuditAppUnit.Units.AuditAppUnit.AuditApp;
+			if (App.ActiveStorageUnit != null && App.WriteAll(CtrlL, false, App.ActiveStorageUnit))
+				File_Label.Caption = System.IO.Path.GetFileName(App.ActiveStorageUnit.FileName) + "  ";
+		}
+
+		void CloseMenuItemClick(object Sender)
+		{
+			AuditAppUnit.Units.AuditAppUnit.AuditApp.ExecuteCommand("DeleteAllCommand");
+		}
+
+		/// <summary>A shell command of the menu: its description and how it is made.</summary>
+		internal class TShellCommandItem
+		{
+			public string Description;
+			public System.Func<System.Windows.Input.ICommand> Make;
+			public TShellCommandItem(string Description, System.Func<System.Windows.Input.ICommand> Make) { this.Description = Description; this.Make = Make; }
+		}
+
+		/// <summary>The shell's commands that the menu offers (those taking no parameter; closing the file is the file menu's).</summary>
+		static TShellCommandItem[] ShellCommands()
+		{
+			return new[]
+			{
+				new TShellCommandItem(R.Menu_LockFile, () => new Commands.LockFileCommand(R.Menu_LockFile)),
+				new TShellCommandItem(R.Menu_Import_CSV_File, () => new Commands.ImportCSVTextDataCommand(R.Menu_Import_CSV_File)),
+				new TShellCommandItem(R.Menu_Operation_Status, () => new Commands.OperationStatusCommand(R.Menu_Operation_Status)),
+				new TShellCommandItem(R.Menu_Edit_Checklist, () => new Commands.EditCheckListCommand(R.Menu_Edit_Checklist)),
+				new TShellCommandItem(R.Menu_RepairDb, () => new Commands.RepairDbCommand(R.Menu_RepairDb)),
+				new TShellCommandItem(R.Menu_SaveDb, () => new Commands.SaveDbCommand(R.Menu_SaveDb)),
+				new TShellCommandItem(R.Menu_Generate_Flat_MvModel_File, () => new Commands.GenerateFlatMvModelFileCommand(R.Menu_Generate_Flat_MvModel_File)),
+				new TShellCommandItem(R.Menu_LoggingActive, () => new Commands.LoggingActiveCommand(R.Menu_LoggingActive)),
+				new TShellCommandItem(R.Menu_CheckInstalationDianostic, () => new Commands.DianosticCommand(R.Menu_CheckInstalationDianostic)),
+				new TShellCommandItem(R.Menu_Show_The_Program_Folder, () => new Commands.ExploreProgramPathCommand(R.Menu_Show_The_Program_Folder)),
+				new TShellCommandItem(R.Menu_Show_The_Folder_X, () => new Commands.ExploreFirstFixedDiskCommand(R.Menu_Show_The_Folder_X)),
+				new TShellCommandItem(R.Menu_ShowGuide, () => new Commands.ShowGuideCommand(R.Menu_ShowGuide)),
+				new TShellCommandItem(R.Menu_Guide_WeltaTix, () => new Commands.GuideWeltaTixCommand(R.Menu_Guide_WeltaTix, R.Menu_Filename_Guide)),
+				new TShellCommandItem(R.Menu_QualityControl, () => new Commands.QualityControlCommand(R.Menu_QualityControl, R.Menu_Filename_QualityControl1)),
+				new TShellCommandItem(R.Menu_GeneralTermsOfUse, () => new Commands.GeneralTermsOfUseCommand(R.Menu_GeneralTermsOfUse, R.Menu_Filename_GeneralTerms)),
+				new TShellCommandItem(R.Menu_Faq, () => new Commands.FaqCommand(R.Menu_Faq)),
+				new TShellCommandItem(R.Menu_News, () => new Commands.NewsCommand(R.Menu_News)),
+				new TShellCommandItem(R.Menu_Shortcuts, () => new Commands.WwwShortcutCommand(R.Menu_Shortcuts)),
+				new TShellCommandItem(R.Menu_Renbenor_Direkt, () => new Commands.NjDirectCommand(R.Menu_Renbenor_Direkt)),
+			};
+		}
+
+		/// <summary>Makes a shell command and runs it when it may run. Their base (BaseCommand) needs WPF: where WPF does not
+		/// load (Mono) the command is not made; InPlace then does the command's work if given, else the user is told.</summary>
+		internal static void RunShellCommand(System.Func<System.Windows.Input.ICommand> Make, System.Action InPlace)
+		{
+			System.Windows.Input.ICommand Command;
+			try
+			{
+				Command = Make();
+			}
+			catch (System.Exception E) when (E is System.TypeLoadException || E is System.IO.FileNotFoundException)
+			{
+				if (InPlace != null)
+					InPlace();
+				else
+					CYVEVIAMessagesUnit.TMEPMessages.ErrMsg(CYVEVIAMessagesUnit.TErrMsgKind.emInformation, 0, "Funktionen kræver Windows (WPF).", "", "");
+				return;
+			}
+			if (Command.CanExecute(null))
+				Command.Execute(null);
+		}
+
+		/// <summary>The main menu's items made from the menu items of the open file's tree: one menu per item at the
+		/// top of the tree, with its menu items (the item itself first when it is one).</summary>
+		internal class TMenuBarGenerator : MenuBarGeneratorInterfaceUnit.IMenuBarGenerator
+		{
+			readonly TMainForm FForm;
+			internal readonly System.Collections.Generic.List<TMenuItem> FGenerated = new System.Collections.Generic.List<TMenuItem>();
+
+			public TMenuBarGenerator(TMainForm Form) { FForm = Form; }
+
+			public void GenerateMenuFromRootItem()
+			{
+				ClearGeneratedMenu();
+				AuditStorageUnit.TAuditStorageUnit Unit = AuditAppUnit.Units.AuditAppUnit.AuditApp?.ActiveStorageUnit;
+				MvNavigationTreeUnit.TItemMd Root = Unit?.GetTreeModel(false);
+				for (int I = 0; Root != null && I < Root.ModelCount(); I++)
+				{
+					MvNavigationTreeUnit.TItemMd Top = Root.GetModel(I) as MvNavigationTreeUnit.TItemMd;
+					if (Top == null || !Top.GetVisible(Unit)) continue;
+					TMenuItem TopItem = new TMenuItem(null) { Caption = Top.Caption };
+					AddMenuItems(TopItem, Top, Unit);
+					if (TopItem.Count == 0) continue;
+					FForm.Main_Menu.Items.Add(TopItem);
+					FGenerated.Add(TopItem);
+				}
+			}
+
+			void AddMenuItems(TMenuItem Menu, MvNavigationTreeUnit.TItemMd Item, AuditStorageUnit.TAuditStorageUnit Unit)
+			{
+				if (Item.IsMenu)
+				{
+					MvNavigationTreeUnit.TItemMd Target = Item;
+					MenuItem(Menu, Item.Caption, Sender => FForm.ExecuteItem(Target));
+				}
+				for (int I = 0; I < Item.ModelCount(); I++)
+				{
+					MvNavigationTreeUnit.TItemMd Child = Item.GetModel(I) as MvNavigationTreeUnit.TItemMd;
+					if (Child != null && Child.GetVisible(Unit)) AddMenuItems(Menu, Child, Unit);
+				}
+			}
+
+			public void ClearGeneratedMenu()
+			{
+				foreach (TMenuItem Item in FGenerated)
+					FForm.Main_Menu.Items.Remove(Item);
+				FGenerated.Clear();
+			}
 		}
 	}
 }

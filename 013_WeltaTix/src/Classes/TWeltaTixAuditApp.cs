@@ -2,7 +2,8 @@
 // what the core leaves to its host. A word-processor document is compiled again when it is made from a template and
 // not marked otherwise; saving a client template goes on (the template-clear options dialog is not in the tree);
 // queued messages are shown by the core's message box; each audit file gets a user-control handler. The shell's
-// qualified-opinion dialog is not in the tree: QualifiedOpininionDialog says so and shows nothing.
+// qualified-opinion dialog is not in the tree: QualifiedOpininionDialog says so and shows nothing. The commands the core
+// sends by name run at once (ExecuteCommand) or, queued, at the main window's idle (EnqueueCommand, RunQueuedCommands).
 using System.Collections.Generic;
 using AuditAppUnit;
 using AuditStorageUnit;
@@ -24,6 +25,7 @@ namespace WeltaTix.Classes
 			UpdateAllegationsUnit.TUpdateAllegations.SetInterface(new UpdateAllegationsUnit.TUpdateAllegationsForm(null));
 			LogNetUnit.TLog.Init(Log.Instance);
 			TAuditApp App = new TWeltaTixAuditApp();
+			DelphiUnityUnit.TDelphiUnity.GetInstance().RegisterInstance(typeof(ConvertMdbToSQLiteUnit.IConvertMdbToSQLite), new ConvertMdbSQLiteService.DelphiConvertMdbToSQLite());
 			// the Danish build's conversion of older audit files (ReadAll checks each file's version against it)
 			App.Cnv = new AuditConversionDan();
 			AuditAppUnit.Units.AuditAppUnit.AuditApp = App;
@@ -51,6 +53,94 @@ namespace WeltaTix.Classes
 			TMainForm MainForm = new TMainForm();
 			MainForm.Show();
 			return MainForm;
+		}
+
+		readonly Queue<CommandQueueUnit.TQueueCommand> FCommandQueue = new Queue<CommandQueueUnit.TQueueCommand>();
+
+		public override void ExecuteCommand(string Name)
+		{
+			ExecuteCommand(Name, null);
+		}
+
+		/// <summary>Runs the command Name: a tree item at an address (ExecuteItemMdCommand), the audit steps of a post
+		/// (AuditStepViewCommand; without a post those shown last), the page opened before (BrowseBackCommand), the audit
+		/// report (ShowAuditReportCommand), the balances and the account row types (the tree's command items), closing the
+		/// file (DeleteAllCommand).</summary>
+		public override void ExecuteCommand(string Name, object Param)
+		{
+			TAuditStorageUnit Unit = ActiveStorageUnit;
+			switch (Name)
+			{
+				case "ExecuteItemMdCommand":
+					new ItemMdQueueCommand.TItemMdQueueCommand(Unit, Param as string).Execute();
+					break;
+				case "AuditStepViewCommand":
+					if (Unit != null)
+						ShowModel(Unit.AuditManager.InsertAuditStepModel(CompDataUnit.TCompData.MakeYearsStr(1), Param as string ?? LastAuditStepPost(Unit)));
+					break;
+				case "BrowseBackCommand":
+					TItemMd.LatestItemMd?.Execute();
+					break;
+				case "ShowAuditReportCommand":
+					new NavigationViewTypesUnit.TExecuteMvForm(AuditReportDanDocumentUnit.TMvAuditReportDanModel.AuditReportDanModelFactory.AuditReportKind.HardCodedFormId()).Execute();
+					break;
+				case "ShowAccountBalanceView":
+					if (Unit != null) ShowModel(Unit.AuditManager.InsertAccountsBalancesModel());
+					break;
+				case "ShowAccountRowManagerView":
+					if (Unit != null) ShowModel(Unit.AuditManager.InsertReRowManagerModel());
+					break;
+				case "DeleteAllCommand":
+					TMainForm.RunShellCommand(() => new Commands.DeleteAllCommand(""), () => DeleteAll(true));
+					break;
+			}
+		}
+
+		static void ShowModel(CYVEVIAModelUnit.TMEPModel Model)
+		{
+			AuditAppUnit.Units.AuditAppUnit.NewMainForm.ViewManager.ShowView(Model, null);
+		}
+
+		/// <summary>The post of the audit steps shown last ("" when none were shown).</summary>
+		static string LastAuditStepPost(TAuditStorageUnit Unit)
+		{
+			for (int I = 0; I < Unit.AuditManager.ModelsCount; I++)
+				if (Unit.AuditManager.get_Models(I) is MvAuditStepUnit.TMvAuditStepModel)
+					return ((MvAuditStepUnit.TMvAuditStepModel)Unit.AuditManager.get_Models(I)).Post;
+			return "";
+		}
+
+		public override void EnqueueCommand(string Name)
+		{
+			EnqueueCommand(Name, null);
+		}
+
+		public override void EnqueueCommand(string Name, object Param)
+		{
+			EnqueueCommand(new TNamedCommand(this, Name, Param));
+		}
+
+		/// <summary>Queues the command; the main window runs it when it is idle.</summary>
+		public override void EnqueueCommand(CommandQueueUnit.TQueueCommand Command)
+		{
+			FCommandQueue.Enqueue(Command);
+		}
+
+		/// <summary>Runs the queued commands in their order (the main window's idle).</summary>
+		public void RunQueuedCommands()
+		{
+			while (FCommandQueue.Count > 0)
+				FCommandQueue.Dequeue().Execute();
+		}
+
+		/// <summary>A command queued by name: ExecuteCommand runs it.</summary>
+		class TNamedCommand : CommandQueueUnit.TQueueCommand
+		{
+			readonly TAuditApp FApp;
+			readonly string FName;
+			readonly object FParam;
+			public TNamedCommand(TAuditApp App, string Name, object Param) { FApp = App; FName = Name; FParam = Param; }
+			public override void Execute() { FApp.ExecuteCommand(FName, FParam); }
 		}
 
 		protected internal override bool CheckCompilationNeeded(TWordProcessorModel WordProcessorModel)

@@ -76,9 +76,10 @@ namespace WeltaTix.Classes
 		public void MakeOpenWpTemplatesVisible() { }
 		public MenuBarGeneratorInterfaceUnit.IMenuBarGenerator MenuBarGenerator { get { return FMenuBarGenerator; } }
 
-		/// <summary>The application's idle work (auto-store), on the window's timer.</summary>
+		/// <summary>The application's idle work (its queued commands, the auto-store), on the window's timer.</summary>
 		public void HandleApplicationTimerOrIdle()
 		{
+			ApplicationIdle(this, System.EventArgs.Empty);
 			if (AuditAppUnit.Units.AuditAppUnit.AuditApp != null)
 				AuditAppUnit.Units.AuditAppUnit.AuditApp.IdleAction();
 		}
@@ -213,6 +214,7 @@ namespace WeltaTix.Classes
 			Item.Execute();
 		}
 
+		/// <summary>Runs the application's queued commands.</summary>
 		void ApplicationIdle(object Sender, System.EventArgs E)
 		{
 			(AuditAppUnit.Units.AuditAppUnit.AuditApp as TWeltaTixAuditApp)?.RunQueuedCommands();

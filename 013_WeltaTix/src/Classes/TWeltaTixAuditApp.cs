@@ -16,7 +16,8 @@ namespace WeltaTix.Classes
 	public class TWeltaTixAuditApp : TAuditApp
 	{
 		/// <summary>Creates the audit application and runs its start-up in the order the core expects (App.OnStartup);
-		/// opens the file InitParams takes from the command line (Args: /D<file> or a first argument that is a file), else a new document. Null when another user has the program open.</summary>
+		/// opens the file InitParams takes from the program's command line (/D<file> or a first argument that is a file; App's
+		/// Args are that command line), else a new document. Null when another user has the program open.</summary>
 		public static TAuditApp Start(string[] Args)
 		{
 			// what the program file made before the application ran: the bureau import's data module and the

@@ -26,13 +26,13 @@ namespace MvNavigationTreeUnit
 		/// <summary>
 		/// Shown in the tree: a node the user hid (vsOff) is not, one the user showed (vsOn) is; otherwise it is shown
 		/// when the documentation amount chosen for the file is one of its AmountOfDocumentation (a node without
-		/// amounts always).
+		/// amounts always, and every node while the file has no documentation amount: its documentation guide is not made).
 		/// </summary>
 		public virtual bool GetVisible(TBaseAppStorageUnit AppStorageUnit)
 		{
 			if (FManuallyChecked == TVisible.vsOff) return false;
 			if (FManuallyChecked == TVisible.vsOn) return true;
-			if (FAmountOfDocumentation == 0) return Visible;
+			if (FAmountOfDocumentation == 0 || MvUtilsUnit.TMvUtil.GetModel(AppStorageUnit, "/root/years[1]/fundamentaldata/documentation-guide/amount-of-doc") == null) return Visible;
 			return Visible && CountrySpecificBaseUnit.TBaseCountrySpecific.VisibleAmountOfDocumentation(
 				CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, this);
 		}

@@ -1,0 +1,72 @@
+// The main window from the start, its new file closed (DeleteAllCommand, the close item) and an audit file opened in it
+// (ReadAll, as its open item does after the file dialog): its
+// navigation tree, header, menu (file items, shell commands and the items made from the tree's menu items); closing the
+// file as the core queues it (DeleteAllCommand) runs at idle and takes the tree and the generated items away.
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AuditAppUnit;
+using MvNavigationTreeUnit;
+using WeltaTix.Classes;
+using Xunit;
+
+namespace WeltaTix.Tests
+{
+  [CollectionDefinition("MainWindow", DisableParallelization = true)]
+  public class MainWindowCollection { }
+
+  [Collection("MainWindow")]
+  public class MainWindowTests : IDisposable
+  {
+    readonly string FDir = Path.Combine(Path.GetTempPath(), "weltatix_main_" + Guid.NewGuid().ToString("N"));
+    readonly TAuditApp FApp;
+
+    public MainWindowTests()
+    {
+      Directory.CreateDirectory(FDir);
+      string FileName = Path.Combine(FDir, "Revisionstest.wka");
+      File.Copy(Path.Combine(Path.GetDirectoryName(typeof(MainWindowTests).Assembly.Location), "Data", "Revisionstest.wka"), FileName);
+      CyveviaSystemTypes.TMEPGlobal.GetInstance().LocaleId = 1030;
+      TigerCommandLineParametersUnit.TTigerCommandLineParameters.GetInstance().UserName = "maintest";
+      FApp = TWeltaTixAuditApp.Start(new string[0]);
+      FApp.ExecuteCommand("DeleteAllCommand");
+      FApp.ReadAll(FileName);
+    }
+
+    public void Dispose()
+    {
+      FApp.RemoveNetWorkFile();
+      (AuditAppUnit.Units.AuditAppUnit.NewMainForm as Form)?.Dispose();
+      FApp.Dispose();
+      foreach (string Marker in Directory.GetFiles(CyveviaSystemTypes.TMEPGlobal.GetInstance().StartPath, "NWmaintest.*"))
+        File.Delete(Marker);
+      try { Directory.Delete(FDir, true); } catch (IOException) { }
+    }
+
+    static ToolStripMenuItem[] Items(ToolStripItemCollection Items) { return Items.OfType<ToolStripMenuItem>().ToArray(); }
+
+    [Fact]
+    public void MainWindowShowsTheFilesTreeAndMenusUntilAQueuedCloseRunsAtIdle()
+    {
+      Form Main = (Form)AuditAppUnit.Units.AuditAppUnit.NewMainForm;
+      TItemMd Root = FApp.ActiveStorageUnit.GetTreeModel(false);
+      TreeView Tree = Main.Controls.OfType<TreeView>().Single();
+      Assert.Equal(Enumerable.Range(0, Root.ModelCount()).Select(I => ((TItemMd)Root.GetModel(I)).Caption), Tree.Nodes.Cast<TreeNode>().Select(N => N.Text));
+      Assert.Contains(Main.Controls.OfType<Panel>().Single(P => P.Dock == DockStyle.Top).Controls.Cast<Control>(), C => C.Text.Contains("Revisionstest.wka"));
+
+      ToolStripMenuItem[] Bar = Items(Main.MainMenuStrip.Items);
+      Assert.Equal(new[] { "Ny", "Åbn...", "Gem", "Gem som...", "Luk", "Afslut" }, Items(Bar[0].DropDownItems).Select(I => I.Text));
+      Assert.Equal(19, Items(Bar[1].DropDownItems).Length);
+      ToolStripMenuItem[] Generated = Bar.Skip(2).SelectMany(M => Items(M.DropDownItems)).ToArray();
+      Assert.NotEmpty(Generated);
+
+      FApp.EnqueueCommand("DeleteAllCommand");
+      Assert.NotNull(FApp.ActiveStorageUnit);
+      for (int I = 0; I < 30 && FApp.ActiveStorageUnit != null; I++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+      Assert.Null(FApp.ActiveStorageUnit);
+      Assert.Empty(Tree.Nodes);
+      Assert.Equal(2, Items(Main.MainMenuStrip.Items).Length);
+    }
+  }
+}

@@ -1,5 +1,6 @@
 // TAuditApp's destructor (not in the tree; IDisposable is declared on the class): marks the application as
-// destroying, tells the observers, frees the open audit files and stops the idle events.
+// destroying, tells the observers, frees the open audit files, stops the idle events and frees its DDE conversation
+// (owned by the Application object, it would keep its name taken).
 namespace AuditAppUnit
 {
 	public abstract partial class TAuditApp
@@ -13,6 +14,7 @@ namespace AuditAppUnit
 			for (int I = FAuditStorageUnitList.Count - 1; I >= 0; I--)
 				FAuditStorageUnitList.Delete(I);
 			CApplicationEvents.Free();
+			AarsafslutDdeServerConv.Free();
 			Disposed_ = true;
 		}
 	}

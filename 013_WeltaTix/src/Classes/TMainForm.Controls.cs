@@ -25,7 +25,7 @@ namespace WeltaTix.Classes
 			new TLabel(this) { Caption = "Opret eller åbn en opgave.", AutoSize = true, Left = 20, Top = 20, Parent = StartPage_Panel };
 			Navigation_Splitter = new TSplitter(this) { Dock = DockStyle.Left, Parent = this };
 			Navigation_TreeView = new TTreeView(this) { Dock = DockStyle.Left, Width = 260, Parent = this };
-			Navigation_TreeView.NodeMouseClick += (s, e) => NavigationTreeViewClick((TTreeNode)e.Node);
+			Navigation_TreeView.NodeMouseClick += (s, e) => { if (Navigation_TreeView.HitTest(e.Location).Location != TreeViewHitTestLocations.PlusMinus) NavigationTreeViewClick((TTreeNode)e.Node); };
 			Navigation_TreeView.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && Navigation_TreeView.Selected != null) NavigationTreeViewClick(Navigation_TreeView.Selected); };
 			Header_Panel = new TPanel(this) { Dock = DockStyle.Top, Height = 28, Parent = this };
 			Header_Label = new TLabel(this) { Dock = DockStyle.Fill, Parent = Header_Panel };

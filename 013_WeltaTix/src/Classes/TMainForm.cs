@@ -199,6 +199,7 @@ namespace WeltaTix.Classes
 			MvNavigationTreeUnit.TItemMd Root = Unit?.GetTreeModel(false);
 			if (Root != null) Add(null, Root);
 			Navigation_TreeView.FullExpand();
+			if (Navigation_TreeView.Items.Count > 0) Navigation_TreeView.TopItem = Navigation_TreeView.Items[0];
 		}
 
 		void NavigationTreeViewClick(TTreeNode Node)

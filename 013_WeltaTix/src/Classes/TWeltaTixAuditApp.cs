@@ -65,7 +65,7 @@ namespace WeltaTix.Classes
 
 		/// <summary>Runs the command Name: a tree item at an address (ExecuteItemMdCommand), the audit steps of a post
 		/// (AuditStepViewCommand; without a post those shown last), the page opened before (BrowseBackCommand), the audit
-		/// report (ShowAuditReportCommand), the balances and the account row types (the tree's command items), closing the
+		/// report (ShowAuditReportCommand: the document made from the file's current audit report template, when made), the balances and the account row types (the tree's command items), closing the
 		/// file (DeleteAllCommand).</summary>
 		public override void ExecuteCommand(string Name, object Param)
 		{
@@ -83,7 +83,9 @@ namespace WeltaTix.Classes
 					TItemMd.LatestItemMd?.Execute();
 					break;
 				case "ShowAuditReportCommand":
-					new NavigationViewTypesUnit.TExecuteMvForm(AuditReportDanDocumentUnit.TMvAuditReportDanModel.AuditReportDanModelFactory.AuditReportKind.HardCodedFormId()).Execute();
+					DocumentGeneratorModelUnit.TDocumentGeneratorModel Template = Unit == null ? null : AuditWpRoutinesUnit.TWpRoutines.GetTemplateFromTemplateDocIdGuid(Unit, Unit.CountrySpecific.GetCurrentAuditReportGuid());
+					TWordProcessorModel Report = Template == null ? null : AuditWpRoutinesUnit.TWpRoutines.FindWpConnectedToTemplate(Unit, Template);
+					if (Report != null) ShowModel(Report);
 					break;
 				case "ShowAccountBalanceView":
 					if (Unit != null) ShowModel(Unit.AuditManager.InsertAccountsBalancesModel());
@@ -97,7 +99,7 @@ namespace WeltaTix.Classes
 			}
 		}
 
-		static void ShowModel(CYVEVIAModelUnit.TMEPModel Model)
+		static void ShowModel(DataModelTypes.IMEPModel Model)
 		{
 			AuditAppUnit.Units.AuditAppUnit.NewMainForm.ViewManager.ShowView(Model, null);
 		}

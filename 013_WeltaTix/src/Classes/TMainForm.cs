@@ -178,7 +178,8 @@ namespace WeltaTix.Classes
 				if (Items[I].IsMenu) return Items[I];
 			return null;
 		}
-			// The navigation tree, the menu and the commands
+
+		// The navigation tree, the menu and the commands
 
 		internal readonly TMenuBarGenerator FMenuBarGenerator;
 

@@ -65,8 +65,8 @@ namespace WeltaTix.Classes
 
 		/// <summary>Runs the command Name: a tree item at an address (ExecuteItemMdCommand), the audit steps of a post
 		/// (AuditStepViewCommand; without a post those shown last), the page opened before (BrowseBackCommand), the audit
-		/// report (ShowAuditReportCommand: the document made from the file's current audit report template, when made), the balances and the account row types (the tree's command items), closing the
-		/// file (DeleteAllCommand).</summary>
+		/// report (ShowAuditReportCommand: the document made from the file's current audit report template, once made), the
+		/// balances and the account row types (the tree's command items), closing the file (DeleteAllCommand).</summary>
 		public override void ExecuteCommand(string Name, object Param)
 		{
 			TAuditStorageUnit Unit = ActiveStorageUnit;

@@ -13,35 +13,18 @@ using Xunit;
 
 namespace WeltaTix.Tests
 {
-  [CollectionDefinition("MainWindow", DisableParallelization = true)]
-  public class MainWindowCollection { }
-
-  [Collection("MainWindow")]
-  public class MainWindowTests : IDisposable
+  [Collection("AuditApp")]
+  public class MainWindowTests
   {
-    readonly string FDir = Path.Combine(Path.GetTempPath(), "weltatix_main_" + Guid.NewGuid().ToString("N"));
     readonly TAuditApp FApp;
 
-    public MainWindowTests()
+    public MainWindowTests(StartedAuditApp Started)
     {
-      Directory.CreateDirectory(FDir);
-      string FileName = Path.Combine(FDir, "Revisionstest.wka");
-      File.Copy(Path.Combine(Path.GetDirectoryName(typeof(MainWindowTests).Assembly.Location), "Data", "Revisionstest.wka"), FileName);
-      CyveviaSystemTypes.TMEPGlobal.GetInstance().LocaleId = 1030;
-      TigerCommandLineParametersUnit.TTigerCommandLineParameters.GetInstance().UserName = "maintest";
-      FApp = TWeltaTixAuditApp.Start(new string[0]);
+      string FileName = Path.Combine(Started.Dir, "Hoved.wka");
+      File.Copy(Path.Combine(Path.GetDirectoryName(typeof(MainWindowTests).Assembly.Location), "Data", "Revisionstest.wka"), FileName, true);
+      FApp = Started.App;
       FApp.ExecuteCommand("DeleteAllCommand");
       FApp.ReadAll(FileName);
-    }
-
-    public void Dispose()
-    {
-      FApp.RemoveNetWorkFile();
-      (AuditAppUnit.Units.AuditAppUnit.NewMainForm as Form)?.Dispose();
-      FApp.Dispose();
-      foreach (string Marker in Directory.GetFiles(CyveviaSystemTypes.TMEPGlobal.GetInstance().StartPath, "NWmaintest.*"))
-        File.Delete(Marker);
-      try { Directory.Delete(FDir, true); } catch (IOException) { }
     }
 
     static ToolStripMenuItem[] Items(ToolStripItemCollection Items) { return Items.OfType<ToolStripMenuItem>().ToArray(); }
@@ -53,7 +36,7 @@ namespace WeltaTix.Tests
       TItemMd Root = FApp.ActiveStorageUnit.GetTreeModel(false);
       TreeView Tree = Main.Controls.OfType<TreeView>().Single();
       Assert.Equal(Enumerable.Range(0, Root.ModelCount()).Select(I => ((TItemMd)Root.GetModel(I)).Caption), Tree.Nodes.Cast<TreeNode>().Select(N => N.Text));
-      Assert.Contains(Main.Controls.OfType<Panel>().Single(P => P.Dock == DockStyle.Top).Controls.Cast<Control>(), C => C.Text.Contains("Revisionstest.wka"));
+      Assert.Contains(Main.Controls.OfType<Panel>().Single(P => P.Dock == DockStyle.Top).Controls.Cast<Control>(), C => C.Text.Contains("Hoved.wka"));
 
       ToolStripMenuItem[] Bar = Items(Main.MainMenuStrip.Items);
       Assert.Equal(new[] { "Ny", "Åbn...", "Gem", "Gem som...", "Luk", "Afslut" }, Items(Bar[0].DropDownItems).Select(I => I.Text));

@@ -89,21 +89,32 @@ namespace WeltaTix.Tests
     }
 
     [Fact]
-    public void ChosenPageOfAnOpenedFileIsPrintedToPdf()
+    public void ChosenPageOfAnOpenedFileIsPrintedToPdfFromThePrintDialog()
     {
       TAuditStorageUnit File = OpenTestFile("Udskrift.wka");
       Page(File, "Forståelse af klienten og dens omgivelser").FormDataNeeded();
       Page(File, "Finansiel situation").FormDataNeeded();
       TPrintTreeRoot Tree = BuildPrintTreeUnit.Units.BuildPrintTreeUnit.BuildPrtTree(File);
       Find<TPrintNode>(Tree, N => N.Caption == "Finansiel situation").NumberOfPrintOuts = 1;
+      string Pdf = Path.Combine(FDir, "Udskrift.pdf");
 
-      PdfExportSettingsUnit.TPdfExportSettings Settings = new PdfExportSettingsUnit.TPdfExportSettings { FileName = Path.Combine(FDir, "Udskrift.pdf") };
-      PdfGeneratorUnit.TPdfExportOptions Options = new PdfGeneratorUnit.TPdfExportOptions(Settings);
-      RePaths.Units.RePaths.SetIfPageBreaks(true);
-      PrintDlgUnit.TPrintDlgForm.ExportPdf(File, Tree, ref Settings, ref Options);
+      // the print dialog without page breaks (one combined report): its PDF button, then the save dialog's file name
+      RePaths.Units.RePaths.SetIfPageBreaks(false);
+      bool Clicked = false, Saved = false;
+      Timer Tm = new Timer { Interval = 200 };
+      Tm.Tick += (s, e) =>
+      {
+        Form Save = Application.OpenForms.Cast<Form>().FirstOrDefault(F => F.Visible && F.Text == "Gem PDF");
+        var Dlg = Application.OpenForms.OfType<PrintDlgUnit.TPrintDlgForm>().FirstOrDefault(F => F.Visible);
+        if (Save != null && !Saved) { Saved = true; Save.Controls.OfType<TextBox>().First().Text = Pdf; Save.BeginInvoke((Action)(() => ((Button)Save.AcceptButton).PerformClick())); }
+        else if (Dlg != null && !Clicked && Dlg.PrintPDFButton.Enabled) { Clicked = true; Dlg.BeginInvoke((Action)(() => Dlg.PrintPDFButton.PerformClick())); }
+        else if (Dlg != null && Saved && Save == null) Dlg.Close();
+      };
+      Tm.Start();
+      try { PrintDlgUnit.TPrintDlgForm.ShowDlg(Tree); } finally { Tm.Dispose(); }
 
-      Assert.Equal(1, PdfSharpCore.Pdf.IO.PdfReader.Open(Settings.FileName, PdfSharpCore.Pdf.IO.PdfDocumentOpenMode.ReadOnly).PageCount);
-      string Text = PdfText(Settings.FileName);
+      Assert.Single(Regex.Matches(System.IO.File.ReadAllText(Pdf, Encoding.GetEncoding(28591)), @"/Type\s*/Page\b"));
+      string Text = PdfText(Pdf);
       Assert.Contains("Revisionstest ApS", Text);
       Assert.Contains("Finansiel situation", Text);
     }

@@ -1,6 +1,7 @@
 // Printing from the audit application's start (TWeltaTixAuditApp.Start registers its reports): a page of an opened
-// audit file chosen in the print tree and exported by the print dialog to PDF; the report generator's letter to the
-// board made from its settings dialog into a document of the file; the error sums of a file with error notations.
+// audit file chosen in the print tree and exported by the print dialog to PDF; the report generator's reports (the
+// registered risks made into a document of the file from its settings dialog, the letter to the board with the page
+// text marked for it); the error summary's sums over a file's error notations.
 using System;
 using System.IO;
 using System.Linq;

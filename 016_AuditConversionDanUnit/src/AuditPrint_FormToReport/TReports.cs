@@ -1,12 +1,13 @@
 // AuditPrint_FormToReport.TReports (not in the tree): the application's reports (IReports), which the start registers
 // in TDelphiUnity and TAuditApp.Reports holds. A form item is printed by the printout of its page's form model: the
-// TAuditMvPrintout subclass named after the model (TMvXxxModel or TXxxModel -> TPrintXxx, also TPrintMvXxx and
-// TPrintXxxDoc, without a trailing "List"/"CheckList", a year digit or "_"; else the printout of the model's parent
+// TAuditMvPrintout subclass named after the model (TMvXxxModel or TXxxModel -> TPrintXxx in any case, also TPrintMvXxx
+// and TPrintXxxDoc, without a trailing "List"/"CheckList", a year digit or "_"; else the printout of the model's parent
 // class; a page whose model has none prints nothing), made with the constructor the printouts' class references call
-// (CreatePrintout: report name, audit file, form item, form address). A word-processor document is printed as its title and its text. Each printout type is printed with
-// the settings GetSettings gives it (the header with signers, the footer, the attachment list and the help text when
-// the program's options ask for it; margins in mm; the fonts of the printouts' font roles). Printing is the report
-// generator's (TReportGeneratorManager: the printer, the preview, or the PDF export running).
+// (CreatePrintout: report name, audit file, form item, form address). A word-processor document is printed as its
+// title and its text. Each printout type is printed with the settings GetSettings gives it (the header with signers,
+// the footer, the attachment list and the help text when the program's options ask for it; margins in mm; the fonts
+// of the printouts' font roles). Printing is the report generator's (TReportGeneratorManager: the printer, the
+// preview, or the PDF export running).
 using System;
 using System.Collections.Generic;
 using AuditPrint;
@@ -87,7 +88,7 @@ namespace AuditPrint_FormToReport
 		{
 			if (FPrintoutTypes == null)
 			{
-				Dictionary<string, Type> Types = new Dictionary<string, Type>();
+				Dictionary<string, Type> Types = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
 				foreach (Type T in typeof(TAuditMvPrintout).Assembly.GetTypes())
 					if (typeof(TAuditMvPrintout).IsAssignableFrom(T) && !T.IsAbstract && T != typeof(PrintDlgUnit.TNoPageBreakReport))
 						Types[T.Name] = T;

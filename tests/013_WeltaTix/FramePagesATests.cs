@@ -13,7 +13,7 @@ using Xunit;
 
 namespace WeltaTix.Tests
 {
-  public class FramePagesATests : IClassFixture<StartedAuditApp>
+  public partial class FramePagesATests : IClassFixture<StartedAuditApp>
   {
     readonly StartedAuditApp FStarted;
     static TAuditStorageUnit FFile;

@@ -143,6 +143,7 @@ namespace MvPlanning_BudgetViewUnit
         Guid = MvPlanningUnit.TMvBudgetPlanningModel.GetGuidForAssignmentStaffPerson(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.bxx, Self.FAppStorageUnit, Column + Self.FStartIndex);
         SignatureFrameUnit.TSignatureFrame.AssignmentstaffSignersFromGuid(Self.FAppStorageUnit, Guid, out Person);
         TimeCol.Address = Self.BudgetMvEndless.Address + "/" + Guid;
+        Self.BudgetMvEndless.Columns.get_List((2 + Column)).Address = Guid;
         TimeCol.Enabled = true;
         // Grid columns 0 and 1 hold code and operation, so staff column n is grid column 2 + n.
         Self.BudgetMvEndless.Columns.get_List((2 + Column)).Caption = Person.Sign;
@@ -157,6 +158,7 @@ namespace MvPlanning_BudgetViewUnit
       else
       {
         TimeCol.Address = "";
+        Self.BudgetMvEndless.Columns.get_List((2 + Column)).Address = "";
         TimeCol.Enabled = false;
         Self.BudgetMvEndless.Columns.get_List((2 + Column)).Caption = "";
         PositionLabel.Caption = "";
@@ -264,6 +266,7 @@ namespace MvPlanning_BudgetViewUnit
     public TMvPlanning_BudgetFrame(Component AOwner)
       : base(AOwner)
     {
+      CreateControls();
     }
   }
 }

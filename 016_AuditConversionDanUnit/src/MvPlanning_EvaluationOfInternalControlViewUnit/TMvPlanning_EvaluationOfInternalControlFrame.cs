@@ -89,6 +89,7 @@ namespace MvPlanning_EvaluationOfInternalControlViewUnit
     public TMvPlanning_EvaluationOfInternalControlFrame(Component AOwner)
       : base(AOwner)
     {
+      CreateControls();
     }
   }
 }

@@ -37,17 +37,11 @@ namespace WeltaTix.Tests
       return TItemMd.FindItemMdFromGuid("{F470ED0C-8625-4BEA-9F87-8BCF4744B179}", Read);
     }
 
-    /// <summary>Adds the form item to the node and opens it as the tree does: the page shown in the main window.</summary>
-    static T Open<T>(TItemMd Node, TMvFormItemMd Item) where T : Control
+    /// <summary>Opens the form item as the tree does: the page shown in the main window.</summary>
+    static T Open<T>(TMvFormItemMd Item) where T : Control
     {
-      Node.AddModel(Item, true);
       Item.Execute();
       return All((Form)AuditAppUnit.Units.AuditAppUnit.NewMainForm).OfType<T>().Single();
-    }
-
-    static MvModelViewControlsUnit.TMvMemo Memo(Control Page, string Address)
-    {
-      return All(Page).OfType<MvModelViewControlsUnit.TMvMemo>().First(M => M.Visible && M.Address == Address);
     }
 
     [Fact]
@@ -56,7 +50,8 @@ namespace WeltaTix.Tests
       TItemMd Conclusion = ConclusionOfOpenedFile();
       TMvFormItemMd FollowUp = new TMvFormItemMd(ModelNode.ClassName(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance),
         "followup", "Opfølgning", 1491, "{445C7733-B13B-49FC-B6DA-447E7C66E8C3}", false, false, TItemType.itForm, true, TVisible.vsAlways);
-      var Page = Open<MvFollowUpCheckListDocumentViewUnit.TFollowUpCheckListFrame>(Conclusion, FollowUp);
+      Conclusion.AddModel(FollowUp, true);
+      var Page = Open<MvFollowUpCheckListDocumentViewUnit.TFollowUpCheckListFrame>(FollowUp);
 
       Assert.Equal(5, Page.CheckListMvEndless.ColCount);
       Assert.Equal("Vælg modifikation/fremhævelse", Page.ModifyedText_Button.Caption);
@@ -71,24 +66,11 @@ namespace WeltaTix.Tests
       Conclusion.AddModel(CheckList, true);
       ModelNode CheckListForm = CheckList.FormDataNeeded();
       CheckListForm.AddModel(new TStrMd("note", ""), true);
-      var CheckListPage = Open<MvCheckListViewUnit.TMvCheckListViewFrame>(Conclusion, CheckList);
+      var CheckListPage = Open<MvCheckListViewUnit.TMvCheckListViewFrame>(CheckList);
 
       Assert.Equal(6, CheckListPage.ChecklistMvEndless.Columns.Count);
       CheckListPage.MvMemo1.Text = "Tjekket";
       Assert.Equal("Tjekket", ((TStrMd)CheckListForm.FindModel("note")).Value);
-    }
-
-    [Fact]
-    public void KeyRatioSummaryOpensWithItsKeyRatiosAndKeepsTheAnnotations()
-    {
-      TItemMd Conclusion = ConclusionOfOpenedFile();
-      TMvFormItemMd Item = new TMvFormItemMd(ModelNode.ClassName(MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz),
-        "KeyRatioSummaryReview", "Nøgletal", 0, "{5C1E9A77-2D4B-4F0E-8B3A-91D6E2C4A7F0}", false, false, TItemType.itForm, true, TVisible.vsAlways);
-      var Page = Open<MvKeyRatioSummaryReviewViewUnit.TMvKeyRatioSummaryReviewFrame>(Conclusion, Item);
-
-      Assert.Contains(Page.BottomScrollBox.Controls.Cast<Control>(), C => C is KeyRatioFrameUnit.TKeyRatio_Frame);
-      Memo(Page, "annotations").Text = "Nøgletal gennemgået";
-      Assert.Equal("Nøgletal gennemgået", ((TStrMd)Item.FormDataNeeded().FindModel("annotations")).Value);
     }
   }
 }

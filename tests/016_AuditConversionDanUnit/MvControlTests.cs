@@ -49,6 +49,11 @@ namespace AuditConversionDanUnit.Tests
 			Assert.False(Liability.Value);
 			Assert.Equal("Nordea", TMvUtil.GetStrModelValue(Company, TMvCompanyInfoModel.cBankNameEdit));
 			Assert.Equal(2000.25, Amount.Value);
+
+			// A change of one model leaves a text being typed into another control as it is.
+			BankEdit.Text = "Jyske Bank";
+			Liability.Value = true;
+			Assert.Equal("Jyske Bank", BankEdit.Text);
 		}
 	}
 }

@@ -75,10 +75,19 @@ namespace MvViewUnit
 
 		public void RemoveControl(IMvControl Control) { FControls.Remove(Control); }
 
+		/// <summary>Whether a change at Changed ("" for any) concerns the control: the control's model, one above it or one in it.</summary>
+		bool Concerns(string Changed, IMvControl Control)
+		{
+			if (string.IsNullOrEmpty(Changed)) return true;
+			string Own = FullAddress(Control.Address);
+			return Own.StartsWith(Changed, StringComparison.OrdinalIgnoreCase) || Changed.StartsWith(Own, StringComparison.OrdinalIgnoreCase);
+		}
+
 		void IObserver.Changed(IObserverMessage Msg)
 		{
+			string Changed = Msg == null || Msg.GetAddress() == null ? "" : Msg.GetAddress().GetAsString();
 			foreach (IMvControl C in FControls.ToArray())
-				if (C is System.Windows.Forms.Control && ((System.Windows.Forms.Control)C).IsDisposed) FControls.Remove(C); else C.ModelChanged();
+				if (C is System.Windows.Forms.Control && ((System.Windows.Forms.Control)C).IsDisposed) FControls.Remove(C); else if (Concerns(Changed, C)) C.ModelChanged();
 			if (OnUpdated != null) OnUpdated(this, Msg);
 		}
 

@@ -74,8 +74,8 @@ namespace AuditKeyRatioUnit
         // This sums year1 over the first nine rows, which is the number of ids in the Swedish
         // default list. A nonzero sum means year1 already holds values. In that case each row
         // recalculates only year1 and keeps the stored older years. A zero sum recalculates all
-        // four years.
-        for (int row = 0; row < 9; row++)
+        // four years. A shorter list is summed over the rows it has.
+        for (int row = 0; row < 9 && row < grid.RowCount(); row++)
           sum = sum + GetValue(grid, row, 1).Value;
       }
       int rowCount = grid.RowCount();

@@ -28,12 +28,12 @@ namespace WeltaTix.Tests
       }
     }
 
-    /// <summary>The test file opened, and the conclusion node of its tree.</summary>
-    TItemMd ConclusionOfOpenedFile()
+    /// <summary>The test file opened (Read), and the conclusion node of its tree.</summary>
+    TItemMd ConclusionOfOpenedFile(out AuditStorageUnit.TAuditStorageUnit Read)
     {
       string FileName = Path.Combine(FStarted.Dir, Guid.NewGuid().ToString("N") + ".wka");
       File.Copy(AuditAppStartTests.DataFile("Revisionstest.wka"), FileName);
-      AuditStorageUnit.TAuditStorageUnit Read = AuditAppStartTests.Answering(new List<string>(), () => FStarted.App.ReadAll(FileName));
+      Read = AuditAppStartTests.Answering(new List<string>(), () => FStarted.App.ReadAll(FileName));
       return TItemMd.FindItemMdFromGuid("{F470ED0C-8625-4BEA-9F87-8BCF4744B179}", Read);
     }
 
@@ -47,7 +47,7 @@ namespace WeltaTix.Tests
     [Fact]
     public void CheckListPagesOpenWithTheirControlsAndKeepWhatIsTyped()
     {
-      TItemMd Conclusion = ConclusionOfOpenedFile();
+      TItemMd Conclusion = ConclusionOfOpenedFile(out AuditStorageUnit.TAuditStorageUnit Read);
       TMvFormItemMd FollowUp = new TMvFormItemMd(ModelNode.ClassName(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance),
         "followup", "Opfølgning", 1491, "{445C7733-B13B-49FC-B6DA-447E7C66E8C3}", false, false, TItemType.itForm, true, TVisible.vsAlways);
       Conclusion.AddModel(FollowUp, true);
@@ -60,6 +60,20 @@ namespace WeltaTix.Tests
       ModelNode Form = FollowUp.FormDataNeeded();
       Assert.Equal("Alt er fulgt op", ((TStrMd)Form.FindModel("followup-summation")).Value);
       Assert.True(((TBoolMd)Form.FindModel("add-to-pm-conclusion")).Value);
+
+      // "Opdater" fetches the notes to the audit memo from the file's pages; a row is concluded and cleared.
+      ModelNode Evaluation = TMvFormItemMd.FindMvForm(Read.GetTreeModel(true), "data-evaluation").FormDataNeeded();
+      ((TStrMd)Evaluation.FindModel("conclusion")).Value = "Uafklaret risiko";
+      ((TBoolMd)Evaluation.FindModel("add-to-pm-conclusion")).Value = true;
+      Page.ButtonUpdate.PerformClick();
+      Assert.Equal(2, Page.CheckListMvEndless.RowCount);
+      Assert.StartsWith("Planlægning. Opgavevurdering og professionel risiko", Page.CheckListMvEndless.GetCellText(0, 1));
+      Assert.Equal("Uafklaret risiko", Page.CheckListMvEndless.GetCellText(1, 1));
+      Page.CheckListMvEndless.SetCellText(3, 1, "Drøftet med ledelsen");
+      Page.ClearedButton.PerformClick();
+      TGridMd List = (TGridMd)Form.FindModel("followup-endless");
+      Assert.Equal("Drøftet med ledelsen", ((TStrMd)((TColMd)List.FindModel("col-status")).get_Value(0)).Value);
+      Assert.StartsWith("starttest ", ((TStrMd)((TColMd)List.FindModel("col-clear")).get_Value(0)).Value);
 
       // A checklist page of a file (its note and checklist are the file's).
       TMvFormItemMd CheckList = new TMvFormItemMd("TMvCheckListModel", "checklist-test", "Tjekliste", 0, "{0B7F2C51-3E0A-4D7B-9C2E-6A5D1F3B8E42}", false, false, TItemType.itForm, true, TVisible.vsAlways);

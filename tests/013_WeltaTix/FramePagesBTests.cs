@@ -69,6 +69,8 @@ namespace WeltaTix.Tests
       Assert.Equal(2, Page.CheckListMvEndless.RowCount);
       Assert.StartsWith("Planlægning. Opgavevurdering og professionel risiko", Page.CheckListMvEndless.GetCellText(0, 1));
       Assert.Equal("Uafklaret risiko", Page.CheckListMvEndless.GetCellText(1, 1));
+      using (var Picture = new System.Drawing.Bitmap(800, 100))
+        Page.CheckListMvEndless.DrawToBitmap(Picture, new System.Drawing.Rectangle(0, 0, 800, 100));
       Page.CheckListMvEndless.SetCellText(3, 1, "Drøftet med ledelsen");
       Page.ClearedButton.PerformClick();
       TGridMd List = (TGridMd)Form.FindModel("followup-endless");

@@ -73,6 +73,8 @@ namespace MvEndlessControlUnit
 		public void Dispose() { FHandlers.Clear(); }
 	}
 
+	public delegate bool TSpecialDrawCellEvent(object Sender, int ACol, int ARow, TRect ARect, TGridDrawState AState);
+
 	/// <summary>
 	/// The grid of a grid model: row 0 holds the column titles, row n the model's row n-1. A column shows the
 	/// model column whose id is its Address (by default the model column of the same index). The user's edits
@@ -106,9 +108,14 @@ namespace MvEndlessControlUnit
 			return C.Visible ? C.Width : 0;
 		}
 
-		/// <summary>A cell shows its text (the column title in the title row).</summary>
+		/// <summary>Draws a cell itself and gives false (the page's own drawing, such as a heading row), or gives true to
+		/// have the grid draw it.</summary>
+		public TSpecialDrawCellEvent SpecialDrawCellEvent;
+
+		/// <summary>A cell shows its text (the column title in the title row), unless SpecialDrawCellEvent drew it.</summary>
 		protected override void DrawCell(int ACol, int ARow, TRect Rect, TGridDrawState State)
 		{
+			if (SpecialDrawCellEvent != null && !SpecialDrawCellEvent(this, ACol, ARow, Rect, State)) return;
 			Canvas.TextRect(Rect, Rect.Left + 2, Rect.Top + 2, GetCellText(ACol, ARow));
 		}
 

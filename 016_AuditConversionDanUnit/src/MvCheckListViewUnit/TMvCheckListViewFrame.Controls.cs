@@ -54,6 +54,7 @@ namespace MvCheckListViewUnit
 				Col.Width = Widths[I];
 			}
 			ChecklistMvEndless.ReconnectToView(CheckListView);
+			ChecklistMvEndless.SpecialDrawCellEvent = ChecklistMvEndlessSpecialDrawCellEvent;
 			ChecklistMvEndless.Click += (S, E) =>
 			{
 				bool CanSelect = true;

@@ -94,6 +94,7 @@ namespace MvFollowUpCheckListDocumentViewUnit
                 new string[] { "caption", "col-note", "col-ref", "col-status", "col-clear" },
                 new string[] { "Hentet fra", "Bemærkning", "Reference", "Konklusion/status", "Afsluttet" });
             CheckListMvEndless.ContextMenuStrip = Checklist_PopupMenu;
+            CheckListMvEndless.SpecialDrawCellEvent = CheckListMvEndlessSpecialDrawCellEvent;
             RegisterMvMemo = Editor(Panel4, "caption");
             NotesMvMemo = Editor(Panel4, "col-note");
             RefMvMemo = Editor(Panel4, "col-ref");

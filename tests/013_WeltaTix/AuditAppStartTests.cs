@@ -46,7 +46,8 @@ namespace WeltaTix.Tests
     }
   }
 
-  public class AuditAppStartTests : IClassFixture<StartedAuditApp>
+  [Collection("started audit application")]
+  public class AuditAppStartTests
   {
     readonly string FDir;
     readonly TAuditApp FApp;

@@ -9,11 +9,14 @@ using MvModelUnit;
 using MvNavigationTreeUnit;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace WeltaTix.Tests
 {
-  public partial class FramePagesATests : IClassFixture<StartedAuditApp>
+  /// <summary>The application is started once per program: the tests that use it share it.</summary>
+  [CollectionDefinition("started audit application")]
+  public class StartedAuditAppCollection : ICollectionFixture<StartedAuditApp> { }
+
+  [Collection("started audit application")]
+  public class FramePagesATests
   {
     readonly StartedAuditApp FStarted;
     static TAuditStorageUnit FFile;
@@ -28,18 +31,37 @@ namespace WeltaTix.Tests
         string FileName = Path.Combine(FStarted.Dir, "Sider.wka");
         System.IO.File.Copy(Path.Combine(Path.GetDirectoryName(typeof(FramePagesATests).Assembly.Location), "Data", "Revisionstest.wka"), FileName, true);
         FFile = Answering(() => FStarted.App.ReadAll(FileName));
+        // its documentation guide page, as a file made from the template has it (the process pages read the amount of
+        // documentation from it)
+        TMvFormItemMd Guide = new TMvFormItemMd("TMvDocumentationGuideModel", "Dokumentationsguide", 0, "{5B0C7E1A-2D44-4F0B-9A61-3C8E2F7D9B10}", false, false, TItemType.itForm, true);
+        MvUtilsUnit.TMvUtil.AddModel(FFile, "/root", Guide);
+        Guide.FormDataNeeded();
       }
       return FFile;
     }
 
-    /// <summary>Opens the page of the tree item of Caption as its Execute does (the form's model made by the item, its
-    /// view shown by the main window's view manager; Execute itself first stops on the tree's calculations, whose
-    /// assignment entry models the file lacks) and gives the page (of type T) the main window shows.</summary>
+    /// <summary>Opens the page of the tree item of Caption (see OpenItem).</summary>
     T OpenPage<T>(string Caption) where T : Control
     {
-      TAuditStorageUnit Unit = File();
-      TMvFormItemMd Item = TItemMd.FindNodeItem(Caption, Unit) as TMvFormItemMd;
+      TMvFormItemMd Item = TItemMd.FindNodeItem(Caption, File()) as TMvFormItemMd;
       Assert.NotNull(Item);
+      return OpenItem<T>(Item);
+    }
+
+    /// <summary>Opens the page of a form item (of a page the Danish tree does not hold) made in the file.</summary>
+    T OpenNewItem<T>(string FormMdStr, string Caption, string Guid) where T : Control
+    {
+      TMvFormItemMd Item = new TMvFormItemMd(FormMdStr, Caption, 0, Guid, false, false, TItemType.itForm, true);
+      MvUtilsUnit.TMvUtil.AddModel(File(), "/root", Item);
+      return OpenItem<T>(Item);
+    }
+
+    /// <summary>Opens the page of Item as its Execute does (the form's model made by the item, its view shown by the
+    /// main window's view manager; Execute itself first stops on the tree's calculations, whose assignment entry models
+    /// the file lacks) and gives the page (of type T) the main window shows.</summary>
+    T OpenItem<T>(TMvFormItemMd Item) where T : Control
+    {
+      TAuditStorageUnit Unit = File();
       Answering(() =>
       {
         DataModelTypes.IMEPModel View = Unit.AuditManager.InsertAuditMvModel(Item.GetMvAddress());
@@ -114,6 +136,40 @@ namespace WeltaTix.Tests
       Assert.Same(It.ITPanel_TabSheet, It.PageControl.ActivePage);
       It.HardwareMvMemo.Text = "Bærbare";
       Assert.Equal("Bærbare", ((TStrMd)It.DescriptionModelView.GetModel("hardware-memo")).Value);
+    }
+
+    [Fact]
+    public void ProcessPagesShowTheirControlsAndKeepWhatIsTyped()
+    {
+      var Sale = OpenPage<MvRoutineDescriptionViewUnit.TMvRoutineDescriptionFrame>("Salg");
+      Assert.Same(Sale.ProcessPageTabSheet, Sale.PageControl.ActivePage);
+      Assert.True(Sale.ShowDetailsMvCheckBox.Checked);
+      Sale.WalkThroughMvMemo.Text = "Ordre, faktura, betaling";
+      Assert.Equal("Ordre, faktura, betaling", ((TStrMd)Sale.DescriptionModelView.GetModel("walk-through-text")).Value);
+      Assert.Equal("Ordre, faktura, betaling", ReadBack(Sale.DescriptionModelView.BaseAddress + "/walk-through-text"));
+
+      var It = OpenPage<MvRoutineDescriptionViewUnit.TMvRoutineDescriptionFrame>("Generelle IT-kontroller");
+      Assert.False(It.TabSet.Visible);
+      It.ObservationsTextMvMemo.Text = "Ingen";
+      Assert.Equal("Ingen", ((TStrMd)It.DescriptionModelView.GetModel("observations")).Value);
+    }
+
+    [Fact]
+    public void TopPanelShowsThePagesApprovalsAndKeepsWhatIsTyped()
+    {
+      var Page = OpenPage<MvCompanyDescriptionViewUnit.TMvCompanyDescriptionFrame>("Interessegrupper og rammevilkår");
+      var Top = Find<TopPanelFrameUnit.TTopPanel_Frame>(Page.MainTopPanel);
+      Assert.NotNull(Top);
+      var Sign = Top.Controls.Cast<Control>().SelectMany(C => C.Controls.Cast<Control>()).OfType<MvModelViewControlsUnit.TStrMvEdit>().First(E => E.Address == "approved-by-sign");
+      Sign.Text = "AB";
+      Sign.UpdateModel();
+      Assert.Equal("AB", ((TStrMd)Page.DescriptionModelView.GetModel("approved-by-sign")).Value);
+
+      var Consider = OpenNewItem<MvRoutineDescriptionConsiderFrameUnit.TMvRoutineDescriptionConsiderFrame>("TMvRoutineDescriptionConsiderModel", "Overvejelser", "{7A1C2E44-0B1D-4C55-9E3A-6F2B8D9C1E03}");
+      Assert.NotNull(Find<TopPanelFrameUnit.TTopPanel_Frame>(Consider));
+
+      Answering(() => { AuditAppUnit.Units.AuditAppUnit.NewMainForm.ViewManager.ShowView(File().AuditManager.InsertEmptyModel(), null); return 0; });
+      Assert.NotNull(Find<EmptyViewUnit.TEmptyFrame>((Control)AuditAppUnit.Units.AuditAppUnit.NewMainForm));
     }
   }
 }

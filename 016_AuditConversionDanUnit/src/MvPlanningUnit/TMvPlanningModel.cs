@@ -146,12 +146,12 @@ namespace MvPlanningUnit
 
 
 		/// <summary>
-		/// Builds the path from this kind's own group and fixed form id. The year prefix must end
-		/// with a slash, as the default does.
+		/// Builds the path from this kind's own group and fixed form id (lower-cased, as the form's id is). The year prefix
+		/// must end with a slash, as the default does.
 		/// </summary>
 		public static TMvPlanningModel GetPlanningModel(PlanningKind Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, string aYear = "/root/years[1]/")
 		{
-			return (TMvPlanningModel)(AppStorageUnit as AuditStorageUnit.TAuditStorageUnit).ModelManager.GetModelWithAddress(aYear + Self.GroupString() + "/" + Self.HardCodedFormId());
+			return (TMvPlanningModel)(AppStorageUnit as AuditStorageUnit.TAuditStorageUnit).ModelManager.GetModelWithAddress(SysUtils.AnsiLowerCase(aYear + Self.GroupString() + "/" + Self.HardCodedFormId()));
 		}
 
 

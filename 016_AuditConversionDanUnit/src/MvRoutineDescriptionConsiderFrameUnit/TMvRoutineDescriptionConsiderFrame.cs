@@ -1,6 +1,7 @@
 // MvRoutineDescriptionConsiderFrameUnit.TMvRoutineDescriptionConsiderFrame (not in the tree, nor its form file; its class
 // reference stands in MvAptaTestUnit/AptaTestConsiderUnit.cs): the view of the "consider" routine description page, with
-// the members of IAuditViewGui. Its controls are not in the tree.
+// the members of IAuditViewGui. Its controls (TMvRoutineDescriptionConsiderFrame.Controls.cs): the top panel, the only
+// models its page factory makes.
 using AuditFormMdUnit;
 using BaseAppStorageUnit;
 using Elrevia.Vcl;
@@ -12,12 +13,13 @@ namespace MvRoutineDescriptionConsiderFrameUnit
 		internal TBaseAppStorageUnit FAppStorageUnit;
 		internal MvRoutineDescriptionUnit.TMvRoutineDescriptionConsiderModel FFormData;
 
-		public TMvRoutineDescriptionConsiderFrame(System.ComponentModel.Component AOwner) : base(AOwner) { }
+		public TMvRoutineDescriptionConsiderFrame(System.ComponentModel.Component AOwner) : base(AOwner) { CreateControls(); }
 
 		public void InitGui(TWinControl ParentGui, TBaseAppStorageUnit AppStorageUnit, TAuditFormMd AuditFormMd)
 		{
 			FAppStorageUnit = AppStorageUnit;
 			FFormData = (MvRoutineDescriptionUnit.TMvRoutineDescriptionConsiderModel)AuditFormMd;
+			MainTopPanel.Height = TopPanel_Frame.Init(AppStorageUnit, FFormData, true);
 		}
 
 		public void DoneGui() { }

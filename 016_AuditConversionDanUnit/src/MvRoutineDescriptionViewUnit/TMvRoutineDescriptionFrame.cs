@@ -1653,6 +1653,7 @@ namespace MvRoutineDescriptionViewUnit
         }
         public TMvRoutineDescriptionFrame(System.ComponentModel.Component AOwner) : base(AOwner)
         {
+            CreateControls();
         }
         /// <summary>
         /// The grid panel height is the sum of the row heights, so hidden rows (0) take no space

@@ -16,6 +16,8 @@ namespace TopPanelFrameUnit
 		public TTopPanel_Frame(System.ComponentModel.Component AOwner) : base(AOwner)
 		{
 			CreateControls();
+			// the pages make it in their top panel (its owner) and only align it there
+			(AOwner as System.Windows.Forms.Control)?.Controls.Add(this);
 		}
 
 		/// <summary>Shows the caption and guide text of the page's model Md; with ShowHelp the guide text is shown too.</summary>

@@ -155,6 +155,16 @@ namespace WeltaTix.Tests
     }
 
     [Fact]
+    public void RiskPlanningPageShowsThePostsAndKeepsWhatIsChosen()
+    {
+      var Risk = OpenPage<MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit.TEvaluationOfMaterialityAndRiskFrame>("Anslået risiko");
+      Assert.True(Risk.PostMvEndless.GridModel.RowCount() > 0);
+      Assert.Equal(Risk.PostMvEndless.GridModel.RowCount() + 1, Risk.PostMvEndless.Rows);
+      Risk.HideRowsWithoutBalanceMvCheckBox.Checked = true;
+      Assert.True(((TBoolMd)Risk.PlanningModelView.GetModel("hide-posts-without-balance")).Value);
+    }
+
+    [Fact]
     public void TopPanelShowsThePagesApprovalsAndKeepsWhatIsTyped()
     {
       var Page = OpenPage<MvCompanyDescriptionViewUnit.TMvCompanyDescriptionFrame>("Interessegrupper og rammevilkår");

@@ -9,7 +9,7 @@ using Elrevia.Vcl;
 namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
 {
     [Elrevia.Delphi.TUnitName("MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit")]
-    public class TEvaluationOfMaterialityAndRiskFrame : TFrame, AuditMvViewUnit.IAuditViewGui, AuditMvViewUnit.ILockView
+    public partial class TEvaluationOfMaterialityAndRiskFrame : TFrame, AuditMvViewUnit.IAuditViewGui, AuditMvViewUnit.ILockView
     {
         public TPopupMenu? AccountClaimPopupMenu;
         public TMenuItem? Allinherentrisk1;
@@ -1440,6 +1440,7 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
 
         public TEvaluationOfMaterialityAndRiskFrame(System.ComponentModel.Component AOwner) : base(AOwner)
         {
+            CreateControls();
         }
 
         /// <summary>

@@ -244,7 +244,7 @@ namespace Elrevia.Vcl
 		public override int GetCount() { return FComboBox.Items.Count; }
 		public override void Clear() { FComboBox.Items.Clear(); }
 		public override void Delete(int Index) { FComboBox.Items.RemoveAt(Index); }
-		public override void Insert(int Index, string S) { FComboBox.Items.Insert(Index, S); }
+		public override void Insert(int Index, string S) { FComboBox.Items.Insert(Index, S ?? ""); } // a nil string is empty
 	}
 
 	public partial class TComboBox : ComboBox

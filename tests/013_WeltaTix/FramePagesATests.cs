@@ -11,11 +11,7 @@ using Xunit;
 
 namespace WeltaTix.Tests
 {
-  /// <summary>The application is started once per program: the tests that use it share it.</summary>
-  [CollectionDefinition("started audit application")]
-  public class StartedAuditAppCollection : ICollectionFixture<StartedAuditApp> { }
-
-  [Collection("started audit application")]
+  [Collection("AuditApp")]
   public class FramePagesATests
   {
     readonly StartedAuditApp FStarted;
@@ -28,9 +24,9 @@ namespace WeltaTix.Tests
     {
       if (FFile == null)
       {
-        string FileName = Path.Combine(FStarted.Dir, "Sider.wka");
+        string FileName = Path.Combine(FStarted.Dir, "SiderA.wka");
         System.IO.File.Copy(Path.Combine(Path.GetDirectoryName(typeof(FramePagesATests).Assembly.Location), "Data", "Revisionstest.wka"), FileName, true);
-        FFile = Answering(() => FStarted.App.ReadAll(FileName));
+        FFile = AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () => FStarted.App.ReadAll(FileName));
         // its documentation guide page, as a file made from the template has it (the process pages read the amount of
         // documentation from it)
         TMvFormItemMd Guide = new TMvFormItemMd("TMvDocumentationGuideModel", "Dokumentationsguide", 0, "{5B0C7E1A-2D44-4F0B-9A61-3C8E2F7D9B10}", false, false, TItemType.itForm, true);
@@ -62,7 +58,7 @@ namespace WeltaTix.Tests
     T OpenItem<T>(TMvFormItemMd Item) where T : Control
     {
       TAuditStorageUnit Unit = File();
-      Answering(() =>
+      AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () =>
       {
         DataModelTypes.IMEPModel View = Unit.AuditManager.InsertAuditMvModel(Item.GetMvAddress());
         ((AuditFormMdUnit.TAuditFormMd)Item.FormDataNeeded()).ItemMd = Item;
@@ -73,25 +69,6 @@ namespace WeltaTix.Tests
       Assert.NotNull(Page);
       return Page;
     }
-
-    /// <summary>Runs Action while a timer answers the message boxes it shows: "not saved, save it?" (794) with No, the
-    /// others by closing them (noting their texts in Shown).</summary>
-    static T Answering<T>(System.Func<T> Action)
-    {
-      Timer Tm = new Timer { Interval = 200 };
-      Tm.Tick += (s, e) =>
-      {
-        Form F = Application.OpenForms.Cast<Form>().FirstOrDefault(Fm => Fm.Visible && Fm.Modal);
-        if (F == null) return;
-        Shown.Add(F.GetType().Name + ": " + F.Text + " " + string.Join(" ", F.Controls.Cast<Control>().Select(C => C.Text)));
-        Button No = F.Controls.OfType<Button>().FirstOrDefault(B => B.Text.Replace("&", "") == "No");
-        if (F.Text.Contains("(794)") && No != null) No.PerformClick(); else F.Close();
-      };
-      Tm.Start();
-      try { return Action(); } finally { Tm.Dispose(); }
-    }
-
-    static readonly System.Collections.Generic.List<string> Shown = new System.Collections.Generic.List<string>();
 
     static T Find<T>(Control Parent) where T : Control
     {
@@ -178,7 +155,7 @@ namespace WeltaTix.Tests
       var Consider = OpenNewItem<MvRoutineDescriptionConsiderFrameUnit.TMvRoutineDescriptionConsiderFrame>("TMvRoutineDescriptionConsiderModel", "Overvejelser", "{7A1C2E44-0B1D-4C55-9E3A-6F2B8D9C1E03}");
       Assert.NotNull(Find<TopPanelFrameUnit.TTopPanel_Frame>(Consider));
 
-      Answering(() => { AuditAppUnit.Units.AuditAppUnit.NewMainForm.ViewManager.ShowView(File().AuditManager.InsertEmptyModel(), null); return 0; });
+      AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () => { AuditAppUnit.Units.AuditAppUnit.NewMainForm.ViewManager.ShowView(File().AuditManager.InsertEmptyModel(), null); return 0; });
       Assert.NotNull(Find<EmptyViewUnit.TEmptyFrame>((Control)AuditAppUnit.Units.AuditAppUnit.NewMainForm));
     }
   }

@@ -2,7 +2,8 @@
 // what the core leaves to its host. A word-processor document is compiled again when it is made from a template and
 // not marked otherwise; saving a client template goes on (the template-clear options dialog is not in the tree);
 // queued messages are shown by the core's message box; each audit file gets a user-control handler. The shell's
-// qualified-opinion dialog is not in the tree: QualifiedOpininionDialog says so and shows nothing.
+// qualified-opinion dialog is not in the tree: QualifiedOpininionDialog says so and shows nothing. The commands the core
+// sends by name run at once (ExecuteCommand) or, queued, at the main window's idle (EnqueueCommand, RunQueuedCommands).
 using System.Collections.Generic;
 using AuditAppUnit;
 using AuditStorageUnit;
@@ -12,10 +13,11 @@ using WordProcessorModelUnit;
 
 namespace WeltaTix.Classes
 {
-	public class TWeltaTixAuditApp : TAuditApp
+	public partial class TWeltaTixAuditApp : TAuditApp
 	{
 		/// <summary>Creates the audit application and runs its start-up in the order the core expects (App.OnStartup);
-		/// opens the file InitParams takes from the command line (Args: /D<file> or a first argument that is a file), else a new document. Null when another user has the program open.</summary>
+		/// opens the file InitParams takes from the program's command line (/D<file> or a first argument that is a file; App's
+		/// Args are that command line), else a new document. Null when another user has the program open.</summary>
 		public static TAuditApp Start(string[] Args)
 		{
 			// what the program file made before the application ran: the bureau import's data module and the
@@ -23,7 +25,9 @@ namespace WeltaTix.Classes
 			TransferToKlientDataModuleUnit.Units.TransferToKlientDataModuleUnit.TransferToKlientDataModule = new TransferToKlientDataModuleUnit.TTransferToKlientDataModule(null);
 			UpdateAllegationsUnit.TUpdateAllegations.SetInterface(new UpdateAllegationsUnit.TUpdateAllegationsForm(null));
 			LogNetUnit.TLog.Init(Log.Instance);
+			DelphiUnityUnit.TDelphiUnity.GetInstance().RegisterInstance(typeof(AuditPrint_FormToReport.IReports), new AuditPrint_FormToReport.TReports());
 			TAuditApp App = new TWeltaTixAuditApp();
+			DelphiUnityUnit.TDelphiUnity.GetInstance().RegisterInstance(typeof(ConvertMdbToSQLiteUnit.IConvertMdbToSQLite), new ConvertMdbSQLiteService.DelphiConvertMdbToSQLite());
 			// the Danish build's conversion of older audit files (ReadAll checks each file's version against it)
 			App.Cnv = new AuditConversionDan();
 			AuditAppUnit.Units.AuditAppUnit.AuditApp = App;
@@ -51,6 +55,96 @@ namespace WeltaTix.Classes
 			TMainForm MainForm = new TMainForm();
 			MainForm.Show();
 			return MainForm;
+		}
+
+		readonly Queue<CommandQueueUnit.TQueueCommand> FCommandQueue = new Queue<CommandQueueUnit.TQueueCommand>();
+
+		public override void ExecuteCommand(string Name)
+		{
+			ExecuteCommand(Name, null);
+		}
+
+		/// <summary>Runs the command Name: a tree item at an address (ExecuteItemMdCommand), the audit steps of a post
+		/// (AuditStepViewCommand; without a post those shown last), the page opened before (BrowseBackCommand), the audit
+		/// report (ShowAuditReportCommand: the document made from the file's current audit report template, once made), the
+		/// balances and the account row types (the tree's command items), closing the file (DeleteAllCommand).</summary>
+		public override void ExecuteCommand(string Name, object Param)
+		{
+			TAuditStorageUnit Unit = ActiveStorageUnit;
+			switch (Name)
+			{
+				case "ExecuteItemMdCommand":
+					new ItemMdQueueCommand.TItemMdQueueCommand(Unit, Param as string).Execute();
+					break;
+				case "AuditStepViewCommand":
+					if (Unit != null)
+						ShowModel(Unit.AuditManager.InsertAuditStepModel(CompDataUnit.TCompData.MakeYearsStr(1), Param as string ?? LastAuditStepPost(Unit)));
+					break;
+				case "BrowseBackCommand":
+					TItemMd.LatestItemMd?.Execute();
+					break;
+				case "ShowAuditReportCommand":
+					DocumentGeneratorModelUnit.TDocumentGeneratorModel Template = Unit == null ? null : AuditWpRoutinesUnit.TWpRoutines.GetTemplateFromTemplateDocIdGuid(Unit, Unit.CountrySpecific.GetCurrentAuditReportGuid());
+					TWordProcessorModel Report = Template == null ? null : AuditWpRoutinesUnit.TWpRoutines.FindWpConnectedToTemplate(Unit, Template);
+					if (Report != null) ShowModel(Report);
+					break;
+				case "ShowAccountBalanceView":
+					if (Unit != null) ShowModel(Unit.AuditManager.InsertAccountsBalancesModel());
+					break;
+				case "ShowAccountRowManagerView":
+					if (Unit != null) ShowModel(Unit.AuditManager.InsertReRowManagerModel());
+					break;
+				case "DeleteAllCommand":
+					TMainForm.RunShellCommand(() => new Commands.DeleteAllCommand(""), () => DeleteAll(true));
+					break;
+			}
+		}
+
+		static void ShowModel(DataModelTypes.IMEPModel Model)
+		{
+			AuditAppUnit.Units.AuditAppUnit.NewMainForm.ViewManager.ShowView(Model, null);
+		}
+
+		/// <summary>The post of the audit steps shown last ("" when none were shown).</summary>
+		static string LastAuditStepPost(TAuditStorageUnit Unit)
+		{
+			for (int I = 0; I < Unit.AuditManager.ModelsCount; I++)
+				if (Unit.AuditManager.get_Models(I) is MvAuditStepUnit.TMvAuditStepModel)
+					return ((MvAuditStepUnit.TMvAuditStepModel)Unit.AuditManager.get_Models(I)).Post;
+			return "";
+		}
+
+		public override void EnqueueCommand(string Name)
+		{
+			EnqueueCommand(Name, null);
+		}
+
+		public override void EnqueueCommand(string Name, object Param)
+		{
+			EnqueueCommand(new TNamedCommand(this, Name, Param));
+		}
+
+		/// <summary>Queues the command; the main window runs it when it is idle.</summary>
+		public override void EnqueueCommand(CommandQueueUnit.TQueueCommand Command)
+		{
+			FCommandQueue.Enqueue(Command);
+		}
+
+		/// <summary>Runs the queued commands in their order (the main window's idle).</summary>
+		public void RunQueuedCommands()
+		{
+			while (FCommandQueue.Count > 0)
+				FCommandQueue.Dequeue().Execute();
+		}
+
+		/// <summary>A command queued by name: ExecuteCommand runs it.</summary>
+		class TNamedCommand : CommandQueueUnit.TQueueCommand
+		{
+			readonly TAuditApp FApp;
+			readonly string FName;
+			readonly object FParam;
+			public TNamedCommand(TAuditApp App, string Name, object Param) { FApp = App; FName = Name; FParam = Param; }
+			public override void Execute() { FApp.ExecuteCommand(FName, FParam); }
 		}
 
 		protected internal override bool CheckCompilationNeeded(TWordProcessorModel WordProcessorModel)

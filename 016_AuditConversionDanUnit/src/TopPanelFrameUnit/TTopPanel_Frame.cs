@@ -16,8 +16,8 @@ namespace TopPanelFrameUnit
 		public TTopPanel_Frame(System.ComponentModel.Component AOwner) : base(AOwner)
 		{
 			CreateControls();
-			// the pages make it in their top panel (its owner) and only align it there
-			(AOwner as System.Windows.Forms.Control)?.Controls.Add(this);
+			// as TExtentEndlessFrame: a panel given as owner (the page's top panel) holds the frame
+			if (AOwner is TPanel) Parent = (TPanel)AOwner;
 		}
 
 		/// <summary>Shows the caption and guide text of the page's model Md; with ShowHelp the guide text is shown too.</summary>

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace Elrevia.Vcl
 {
 	public enum TModalResult { mrNone = 0, mrOk = 1, mrCancel = 2, mrAbort = 3, mrRetry = 4, mrIgnore = 5, mrYes = 6, mrNo = 7, mrOK = mrOk }
-	public enum TCursor : short { crDefault = 0, crArrow = -2, crHourGlass = -11 }
+	public enum TCursor : short { crDefault = 0, crArrow = -2, crHourGlass = -11, crHourglass = crHourGlass }
 	[Flags] public enum TAnchors { akLeft = 1, akTop = 2, akRight = 4, akBottom = 8 }
 	public enum TCloseAction { caNone, caHide, caFree, caMinimize }
 	[Flags] public enum TFontStyles { fsBold = 1, fsItalic = 2, fsUnderline = 4, fsStrikeOut = 8 }
@@ -357,7 +357,12 @@ namespace Elrevia.Vcl
 		private readonly ListView FListView;
 		public TListItems(ListView AListView) { FListView = AListView; }
 		public TListItem Add() { TListItem Item = new TListItem(); FListView.Items.Add(Item); return Item; }
-		public int Count { get { return FListView.Items.Count; } }
+		/// <summary>The rows; setting the count makes the list virtual (its rows come from the list view's OnData).</summary>
+		public int Count
+		{
+			get { return FListView.VirtualMode ? FListView.VirtualListSize : FListView.Items.Count; }
+			set { FListView.VirtualListSize = value; FListView.VirtualMode = true; }
+		}
 		public TListItem this[int Index] { get { return (TListItem)FListView.Items[Index]; } }
 		public void Clear() { FListView.Items.Clear(); }
 	}

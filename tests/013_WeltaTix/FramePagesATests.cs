@@ -52,19 +52,11 @@ namespace WeltaTix.Tests
       return OpenItem<T>(Item);
     }
 
-    /// <summary>Opens the page of Item as its Execute does (the form's model made by the item, its view shown by the
-    /// main window's view manager; Execute itself first stops on the tree's calculations, whose assignment entry models
-    /// the file lacks) and gives the page (of type T) the main window shows.</summary>
+    /// <summary>Executes Item (its page shown in the main window) and gives the page (of type T).</summary>
     T OpenItem<T>(TMvFormItemMd Item) where T : Control
     {
       TAuditStorageUnit Unit = File();
-      AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () =>
-      {
-        DataModelTypes.IMEPModel View = Unit.AuditManager.InsertAuditMvModel(Item.GetMvAddress());
-        ((AuditFormMdUnit.TAuditFormMd)Item.FormDataNeeded()).ItemMd = Item;
-        AuditAppUnit.Units.AuditAppUnit.NewMainForm.ViewManager.ShowView(View, new AuditMvViewUnit.TAuditMvViewOptions(false));
-        return 0;
-      });
+      AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () => { Item.Execute(); return 0; });
       T Page = Find<T>((Control)AuditAppUnit.Units.AuditAppUnit.NewMainForm);
       Assert.NotNull(Page);
       return Page;
@@ -132,8 +124,13 @@ namespace WeltaTix.Tests
     }
 
     [Fact]
-    public void RiskPlanningPageShowsThePostsAndKeepsWhatIsChosen()
+    public void PlanningPagesShowTheirControlsAndKeepWhatIsTyped()
     {
+      var Budget = OpenNewItem<MvPlanning_BudgetViewUnit.TMvPlanning_BudgetFrame>("TMvBudgetPlanningModel", "Budget", "{7A1C2E44-0B1D-4C55-9E3A-6F2B8D9C1E01}");
+      Assert.True(Budget.BudgetMvEndless.GridModel.RowCount() > 0);
+      Budget.MvMemo1.Text = "Som sidste år";
+      Assert.Equal("Som sidste år", ((TStrMd)Budget.PlanningModelView.GetModel("annotations")).Value);
+
       var Risk = OpenPage<MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit.TEvaluationOfMaterialityAndRiskFrame>("Anslået risiko");
       Assert.True(Risk.PostMvEndless.GridModel.RowCount() > 0);
       Assert.Equal(Risk.PostMvEndless.GridModel.RowCount() + 1, Risk.PostMvEndless.Rows);

@@ -109,6 +109,7 @@ namespace MvEndlessControlUnit
 		/// <summary>A cell shows its text (the column title in the title row).</summary>
 		protected override void DrawCell(int ACol, int ARow, TRect Rect, TGridDrawState State)
 		{
+			if (OnSpecialDrawCellEvent != null && !OnSpecialDrawCellEvent(this, ACol, ARow, Rect, State)) return;
 			Canvas.TextRect(Rect, Rect.Left + 2, Rect.Top + 2, GetCellText(ACol, ARow));
 		}
 

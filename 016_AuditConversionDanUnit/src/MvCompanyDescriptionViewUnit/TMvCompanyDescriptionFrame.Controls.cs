@@ -253,6 +253,8 @@ namespace MvCompanyDescriptionViewUnit
 			TEndlessColumn Answer = CompanyMvEndless.Columns.Add();
 			Answer.Address = "answer"; Answer.Caption = "Svar"; Answer.Width = 80;
 			CompanyMvEndless.ContextMenuStrip = Checklist_PopupMenu;
+			CompanyMvEndless.OnSelectCell = CompanyMvEndlessSelectCell;
+			CompanyMvEndless.OnSpecialDrawCellEvent = CompanyMvEndlessSpecialDrawCellEvent;
 			YesMvCheckBox = Editor(new TMvCheckBox(this) { Caption = "Ja" }, P, "answer");
 			YesMvCheckBox.Click += (S, E) => YesMvCheckBoxClick(YesMvCheckBox);
 			NoMvCheckBox = Editor(new TMvCheckBox(this) { Caption = "Nej" }, P, "answer");
@@ -313,6 +315,8 @@ namespace MvCompanyDescriptionViewUnit
 			CustomerKnowledgeMvEndless.Columns.Add().Caption = "Nr.";
 			TEndlessColumn Question = CustomerKnowledgeMvEndless.Columns.Add();
 			Question.Address = "caption"; Question.Caption = "Spørgsmål"; Question.Width = 380; Question.ReadOnly = true;
+			CustomerKnowledgeMvEndless.OnSelectCell = CustomerKnowledgeMvEndlessSelectCell;
+			CustomerKnowledgeMvEndless.OnSpecialDrawCellEvent = CompanyMvEndlessSpecialDrawCellEvent;
 			TEndlessColumn Answer = CustomerKnowledgeMvEndless.Columns.Add();
 			Answer.Address = "answer"; Answer.Caption = "Svar"; Answer.Width = 80;
 			YesMvCheckBox2 = Editor(new TMvCheckBox(this) { Caption = "Ja" }, P, "answer");

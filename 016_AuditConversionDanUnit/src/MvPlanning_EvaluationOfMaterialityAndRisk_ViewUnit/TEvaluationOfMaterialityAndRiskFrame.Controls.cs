@@ -110,6 +110,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
                 new[] { "Regnskabspost", "Saldo", "Primo", "Væsentlighed", "Betydelig risiko", "Iboende risiko", "Kontrolrisiko", "Samlet risiko", "Substanshandlinger" },
                 new[] { 200, 90, 90, 80, 35, 80, 80, 80, 100 });
             PostMvEndless.ContextMenuStrip = RiskPopupMenu;
+            PostMvEndless.OnSelectCell = PostMvEndlessSelectCell;
+            PostMvEndless.OnSpecialDrawCellEvent = PostMvEndlessSpecialDrawCellEvent;
             PostStrMvEdit = Editor(new TStrMvEdit(this), P, "post-name");
             ClosingBalanceFloatMvEdit = Editor(new TFloatMvEdit(this), P, "closing-balance");
             OpeningBalanceFloatMvEdit = Editor(new TFloatMvEdit(this), P, "opening-balance");
@@ -131,6 +133,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             MvLinkLabel1.Click += (S, E) => MvLinkLabel1Click(MvLinkLabel1);
             AccountClaimMvEndless = Grid(P, "/account-claims", 106, 110, new[] { "text", "inherent-risk", "control-risk" }, new[] { "Revisionsmål", "Iboende risiko", "Kontrolrisiko" }, new[] { 500, 150, 150 });
             AccountClaimMvEndless.ContextMenuStrip = AccountClaimPopupMenu;
+            AccountClaimMvEndless.OnSelectCell = AccountClaimMvEndlessSelectCell;
+            AccountClaimMvEndless.OnSpecialDrawCellEvent = AccountClaimMvEndlessSpecialDrawCellEvent;
             AccountClaimTextStrMvEdit = Editor(new TStrMvEdit(this), P, "text");
             InherentRiskOnAccountingClaimStrMvComboBox = Editor(new TStrMvComboBox(this), P, "inherent-risk");
             InherentRiskOnAccountingClaimStrMvComboBox.SelectedIndexChanged += (S, E) => InherentRiskOnAccountingClaimStrMvComboBoxChange(InherentRiskOnAccountingClaimStrMvComboBox);

@@ -121,6 +121,7 @@ namespace MvRoutineDescriptionViewUnit
             P = ApplicationPanel = Row(1);
             ApplicationMvLabel = Editor(new TMvLabel(this), P, "");
             ApplicationMvEndless = Grid(P, "", 4, 110, new[] { "application", "effective" }, new[] { "Applikationer", "Effektiv" }, new[] { 600, 80 });
+            ApplicationMvEndless.OnSpecialDrawCellEvent = ApplicationMvEndlessSpecialDrawCellEvent;
             EffectiveMvCheckBox = Editor(new TMvCheckBox(this), P, "");
             FillInApplicationMvEndless = Grid(P, "applications", 4, 110, new[] { "application", "effective" }, new[] { "Applikationer", "Effektiv" }, new[] { 600, 80 });
             FillInApplicationMvEndless.ReconnectToView(DescriptionModelView);

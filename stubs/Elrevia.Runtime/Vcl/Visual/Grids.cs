@@ -11,6 +11,7 @@ namespace Elrevia.Vcl
 	[Flags] public enum TGridDrawState { gdSelected = 1, gdFocused = 2, gdFixed = 4 }
 
 	public delegate void TDrawCellEvent(object Sender, int ACol, int ARow, TRect Rect, TGridDrawState State);
+	public delegate void TSelectCellEvent(object Sender, int ACol, int ARow, ref bool CanSelect);
 
 	/// <summary>The grid's geometry and cursor (the VCL's TCustomGrid members): the Mv grid (TMvEndless) derives from it.</summary>
 	[Flags] public enum TGridOptions { goFixedVertLine = 1, goFixedHorzLine = 2, goVertLine = 4, goHorzLine = 8, goRangeSelect = 16, goDrawFocusSelected = 32, goRowSizing = 64, goColSizing = 128, goRowMoving = 256, goColMoving = 512, goEditing = 1024, goTabs = 2048, goRowSelect = 4096, goAlwaysShowEditor = 8192, goThumbTracking = 16384 }
@@ -72,6 +73,9 @@ namespace Elrevia.Vcl
 		/// <summary>Draws a cell: an empty cell in the brush colour.</summary>
 		protected virtual void DrawCell(int ACol, int ARow, TRect Rect, TGridDrawState State) { Canvas.FillRect(Rect); }
 
+		/// <summary>Whether the cell may become the current one (a grid with OnSelectCell asks it).</summary>
+		protected virtual bool SelectCell(int ACol, int ARow) { return true; }
+
 		/// <summary>A cell was clicked (TDrawGrid calls its OnClick).</summary>
 		protected virtual void CellClicked() { }
 
@@ -85,6 +89,7 @@ namespace Elrevia.Vcl
 					TRect Rect = CellRect(C, R);
 					if (e.X >= Rect.Left && e.X < Rect.Right && e.Y >= Rect.Top && e.Y < Rect.Bottom)
 					{
+						if (!SelectCell(C, R)) return;
 						FRow = R; FCol = C; Invalidate();
 						CellClicked();
 						return;

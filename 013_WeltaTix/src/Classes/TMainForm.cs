@@ -129,9 +129,13 @@ namespace WeltaTix.Classes
 
 		public void SetMainViewSize(bool IsOutOfProcServer) { }
 
+		/// <summary>The application's idle work on the main window: the navigation view's, and the registered error seekers
+		/// run over the open audit file (their warnings reach the error register).</summary>
 		public void Idle()
 		{
 			NavigationViewInterface.TNavigationViewServices.NavigationView?.Idle();
+			if (!ShowStartPage && AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit != null)
+				ErrorRegistrationUnit.TRegisterErrorSeeker.GetInstance().SeekErrors(AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit, ErrorRegistrationUnit.TTimePoint.tpIdle);
 		}
 
 		// The navigation view

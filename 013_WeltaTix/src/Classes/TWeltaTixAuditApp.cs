@@ -25,6 +25,8 @@ namespace WeltaTix.Classes
 			TransferToKlientDataModuleUnit.Units.TransferToKlientDataModuleUnit.TransferToKlientDataModule = new TransferToKlientDataModuleUnit.TTransferToKlientDataModule(null);
 			UpdateAllegationsUnit.TUpdateAllegations.SetInterface(new UpdateAllegationsUnit.TUpdateAllegationsForm(null));
 			LogNetUnit.TLog.Init(Log.Instance);
+			// the program's units start before it runs: the balances view's unit registers its error seeker then
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AccountsBalancesDocumentViewUnit.Units.AccountsBalancesDocumentViewUnit).TypeHandle);
 			DelphiUnityUnit.TDelphiUnity.GetInstance().RegisterInstance(typeof(AuditPrint_FormToReport.IReports), new AuditPrint_FormToReport.TReports());
 			TAuditApp App = new TWeltaTixAuditApp();
 			DelphiUnityUnit.TDelphiUnity.GetInstance().RegisterInstance(typeof(ConvertMdbToSQLiteUnit.IConvertMdbToSQLite), new ConvertMdbSQLiteService.DelphiConvertMdbToSQLite());

@@ -10,8 +10,8 @@ namespace AccountsBalancesDocumentViewUnit.Units
       RegisterAccountsBalancesErrorHandler();
     }
 
-    internal static string CheckOpeningS;
-    internal static string CheckClosingS;
+    internal static string CheckOpeningS = "Summen af primosaldi i saldobalancen er ikke 0";
+    internal static string CheckClosingS = "Summen af ultimosaldi i saldobalancen er ikke 0";
     
     /// <summary>
     /// Nothing to release at shutdown.

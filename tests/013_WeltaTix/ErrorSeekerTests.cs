@@ -44,16 +44,16 @@ namespace WeltaTix.Tests
       IAccountsManager AM = Unit.AccountsManager;
       int Year = AM.LastFinancialYearUniqueId();
 
-      SetBalance(AM, Year, "1010", 100, 250);
-      SetBalance(AM, Year, "2010", -100, -200);
+      SetBalance(AM, Year, "8010", 100, 250);
+      SetBalance(AM, Year, "8020", -100, -200);
       FStarted.App.IdleAction();
       Assert.Equal(new[] { "Summen af ultimosaldi i saldobalancen er ikke 0" }, Warnings());
 
-      SetBalance(AM, Year, "2010", -90, -250);
+      SetBalance(AM, Year, "8020", -90, -250);
       FStarted.App.IdleAction();
       Assert.Equal(new[] { "Summen af primosaldi i saldobalancen er ikke 0" }, Warnings());
 
-      SetBalance(AM, Year, "2010", -100, -250);
+      SetBalance(AM, Year, "8020", -100, -250);
       FStarted.App.IdleAction();
       Assert.Empty(Warnings());
     }

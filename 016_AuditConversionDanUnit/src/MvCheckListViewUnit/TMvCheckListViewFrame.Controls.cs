@@ -54,12 +54,8 @@ namespace MvCheckListViewUnit
 				Col.Width = Widths[I];
 			}
 			ChecklistMvEndless.ReconnectToView(CheckListView);
-			ChecklistMvEndless.SpecialDrawCellEvent = ChecklistMvEndlessSpecialDrawCellEvent;
-			ChecklistMvEndless.Click += (S, E) =>
-			{
-				bool CanSelect = true;
-				ChecklistMvEndlessSelectCell(ChecklistMvEndless, ChecklistMvEndless.Col, ChecklistMvEndless.Row, ref CanSelect);
-			};
+			ChecklistMvEndless.OnSpecialDrawCellEvent = ChecklistMvEndlessSpecialDrawCellEvent;
+			ChecklistMvEndless.OnSelectCell = ChecklistMvEndlessSelectCell;
 			YesMvCheckBox = new TMvCheckBox(this) { Visible = false };
 			NoMvCheckBox = new TMvCheckBox(this) { Visible = false };
 			NotApplicableMvCheckBox = new TMvCheckBox(this) { Visible = false };

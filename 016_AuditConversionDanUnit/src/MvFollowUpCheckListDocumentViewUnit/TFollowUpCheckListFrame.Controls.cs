@@ -94,7 +94,7 @@ namespace MvFollowUpCheckListDocumentViewUnit
                 new string[] { "caption", "col-note", "col-ref", "col-status", "col-clear" },
                 new string[] { "Hentet fra", "Bemærkning", "Reference", "Konklusion/status", "Afsluttet" });
             CheckListMvEndless.ContextMenuStrip = Checklist_PopupMenu;
-            CheckListMvEndless.SpecialDrawCellEvent = CheckListMvEndlessSpecialDrawCellEvent;
+            CheckListMvEndless.OnSpecialDrawCellEvent = CheckListMvEndlessSpecialDrawCellEvent;
             RegisterMvMemo = Editor(Panel4, "caption");
             NotesMvMemo = Editor(Panel4, "col-note");
             RefMvMemo = Editor(Panel4, "col-ref");
@@ -140,11 +140,7 @@ namespace MvFollowUpCheckListDocumentViewUnit
             CheckListMvEndlessModified = Endless(Panel19, Panel20 = new TPanel(this), Panel21 = new TPanel(this), Panel22 = new TPanel(this), "followup-endless-modified",
                 new string[] { "caption", "col-note", "col-ref", "col-status", "col-status2", "col-clear" },
                 new string[] { "Hentet fra", "Bemærkning", "Reference", "Konklusion/status", "Valg", "Afsluttet" });
-            CheckListMvEndlessModified.Click += (S, E) =>
-            {
-                bool CanSelect = true;
-                ChecklistMvEndlessSelectCell(CheckListMvEndlessModified, CheckListMvEndlessModified.Col, CheckListMvEndlessModified.Row, ref CanSelect);
-            };
+            CheckListMvEndlessModified.OnSelectCell = ChecklistMvEndlessSelectCell;
             RegisterMvMemoModified = Editor(Panel18, "caption");
             NotesMvMemoModified = Editor(Panel18, "col-note");
             RefMvMemoModified = Editor(Panel18, "col-ref");

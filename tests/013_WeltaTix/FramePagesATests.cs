@@ -134,6 +134,13 @@ namespace WeltaTix.Tests
       var Risk = OpenPage<MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit.TEvaluationOfMaterialityAndRiskFrame>("Anslået risiko");
       Assert.True(Risk.PostMvEndless.GridModel.RowCount() > 0);
       Assert.Equal(Risk.PostMvEndless.GridModel.RowCount() + 1, Risk.PostMvEndless.Rows);
+      // a post chosen in the grid is the one last visited (its note and account claims shown)
+      TAuditStorageUnit Active = FStarted.App.ActiveStorageUnit;
+      Active.LastVisitedPost = "-";
+      Elrevia.Vcl.TRect Cell = Risk.PostMvEndless.CellRect(0, 1);
+      typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+        .Invoke(Risk.PostMvEndless, new object[] { new MouseEventArgs(MouseButtons.Left, 1, Cell.Left + 2, Cell.Top + 2, 0) });
+      Assert.NotEqual("-", Active.LastVisitedPost);
       Risk.HideRowsWithoutBalanceMvCheckBox.Checked = true;
       Assert.True(((TBoolMd)Risk.PlanningModelView.GetModel("hide-posts-without-balance")).Value);
     }

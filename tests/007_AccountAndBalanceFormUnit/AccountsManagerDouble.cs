@@ -37,6 +37,7 @@ namespace AccountAndBalanceFormUnit.Tests
 			public void SetOpening(Currency AOpening) { Opening = AOpening; }
 			public Currency GetClosing() { return Closing; }
 			public void SetClosing(Currency AClosing) { Closing = AClosing; }
+			public Currency GetUnknownLedgerEntries() { throw new NotSupportedException(); }
 		}
 
 		private class BalanceQuery : IBalanceQuery
@@ -93,6 +94,7 @@ namespace AccountAndBalanceFormUnit.Tests
 		public IAccountList GetAccountList(IAccountQuery AQuery) { throw new NotSupportedException(); }
 		public bool AnyBalancesExist(int A) { throw new NotSupportedException(); }
 		public bool AnyNonZeroFinancialYearClosingBalancesExist(TDateTime A, TDateTime B) { throw new NotSupportedException(); }
+		public bool AnyUnknownLedgerEntriesBalancesExist(int A) { throw new NotSupportedException(); }
 		public IFinancialYearQuery NewFinancialYearQuery() { throw new NotSupportedException(); }
 		public IFinancialYearList GetFinancialYearList(IFinancialYearQuery A) { throw new NotSupportedException(); }
 		public IFinancialYearList GetLastXFinancialYearList(int A) { throw new NotSupportedException(); }

@@ -49,6 +49,8 @@ namespace AccountsManagerInterfaceUnit
 		void SetOpening(Currency AOpening);
 		Currency GetClosing();
 		void SetClosing(Currency AClosing);
+		/// <summary>The part of the year's change (closing - opening) that the year's ledger entries of the account do not give.</summary>
+		Currency GetUnknownLedgerEntries();
 	}
 
 	public interface IAccountQuery
@@ -198,6 +200,7 @@ namespace AccountsManagerInterfaceUnit
 		void AddOrModifyBalance(IBalance ABalance);
 		bool AnyBalancesExist(int AFinancialYearUniqueId);
 		bool AnyNonZeroFinancialYearClosingBalancesExist(TDateTime AStartDate, TDateTime AEndDate);
+		bool AnyUnknownLedgerEntriesBalancesExist(int AFinancialYearUniqueId);
 		/// <summary>The posted ledger entries of the account in the year or period: rows of [amount, kind] (index 1, 2), or Null (DBNull.Value) when there are none.</summary>
 		object GetLedgerEntryInfoArray(int APeriodOrFinancialYearUniqueId, bool AIsPeriod, int AAccountUniqueId);
 		// financial years

@@ -28,6 +28,7 @@ namespace AccountsManagerUnit
 	{
 		internal int FUniqueId = -1, FAccountUniqueId, FFinancialYearUniqueId, FPeriodUniqueId = -1;
 		internal Currency FOpening, FClosing;
+		internal TAccountsManager FManager;
 		public int GetUniqueId() { return FUniqueId; }
 		public int GetAccountUniqueId() { return FAccountUniqueId; }
 		public int GetFinancialYearUniqueId() { return FFinancialYearUniqueId; }
@@ -36,6 +37,7 @@ namespace AccountsManagerUnit
 		public void SetOpening(Currency AOpening) { FOpening = AOpening; }
 		public Currency GetClosing() { return FClosing; }
 		public void SetClosing(Currency AClosing) { FClosing = AClosing; }
+		public Currency GetUnknownLedgerEntries() { return FManager == null ? new Currency(0m) : FManager.GetUnknownLedgerEntries(this); }
 	}
 
 	internal class TAMFinancialYear : IFinancialYear

@@ -138,7 +138,7 @@ namespace AccountsManagerUnit
 		// ------------------------------------------------------------ balances
 		TAMBalance ReadBalance(SqliteDataReader R)
 		{
-			return new TAMBalance { FUniqueId = R.GetInt32(0), FAccountUniqueId = R.GetInt32(1), FFinancialYearUniqueId = R.GetInt32(2), FPeriodUniqueId = R.GetInt32(3), FOpening = Money(R.GetInt64(4)), FClosing = Money(R.GetInt64(5)) };
+			return new TAMBalance { FUniqueId = R.GetInt32(0), FAccountUniqueId = R.GetInt32(1), FFinancialYearUniqueId = R.GetInt32(2), FPeriodUniqueId = R.GetInt32(3), FOpening = Money(R.GetInt64(4)), FClosing = Money(R.GetInt64(5)), FManager = this };
 		}
 
 		public IBalanceQuery NewBalanceQuery() { return new TAMBalanceQuery(); }
@@ -180,7 +180,7 @@ namespace AccountsManagerUnit
 		/// <summary>A new balance of an account in a financial year (stored by AddOrModifyBalance).</summary>
 		public IBalance NewBalance(int AAccountUniqueId, int AFinancialYearUniqueId)
 		{
-			return new TAMBalance { FUniqueId = -1, FAccountUniqueId = AAccountUniqueId, FFinancialYearUniqueId = AFinancialYearUniqueId, FPeriodUniqueId = -1 };
+			return new TAMBalance { FUniqueId = -1, FAccountUniqueId = AAccountUniqueId, FFinancialYearUniqueId = AFinancialYearUniqueId, FPeriodUniqueId = -1, FManager = this };
 		}
 
 		public bool AnyBalancesExist(int AFinancialYearUniqueId)
@@ -191,6 +191,19 @@ namespace AccountsManagerUnit
 		public bool AnyNonZeroFinancialYearClosingBalancesExist(TDateTime AStartDate, TDateTime AEndDate)
 		{
 			return Scalar("select count(*) from Balances b join FinancialYears y on y.UniqueId = b.FinancialYearUniqueId where y.StartDate = @p0 and y.EndDate = @p1 and b.Closing <> 0", (double)AStartDate, (double)AEndDate) > 0;
+		}
+
+		const string cPostedInYear = "select coalesce(sum(l.Amount), 0) from LedgerEntries l join JournalEntries e on e.UniqueId = l.JournalEntryUniqueId join FinancialYears y on e.Date between y.StartDate and y.EndDate where y.UniqueId = @p0 and l.AccountUniqueId = @p1 and e.Cancelled = 0";
+
+		/// <summary>Closing - opening - the posted ledger entries of the balance's account in its year.</summary>
+		internal Currency GetUnknownLedgerEntries(TAMBalance B)
+		{
+			return B.FClosing - B.FOpening - Money(Scalar(cPostedInYear, B.FFinancialYearUniqueId, B.FAccountUniqueId));
+		}
+
+		public bool AnyUnknownLedgerEntriesBalancesExist(int AFinancialYearUniqueId)
+		{
+			return Scalar("select count(*) from Balances b where b.FinancialYearUniqueId = @p0 and b.PeriodUniqueId = -1 and b.Closing - b.Opening <> (" + cPostedInYear.Replace("@p0", "b.FinancialYearUniqueId").Replace("@p1", "b.AccountUniqueId") + ")", AFinancialYearUniqueId) > 0;
 		}
 
 		/// <summary>The account's ledger entries in the year (of journal entries not cancelled): rows [amount, kind]

@@ -610,7 +610,7 @@ namespace AuditStorageUnit
 		/// </summary>
 		/// <param name="AutoCreate"></param>
 		/// <returns></returns>
-		public MvNavigationTreeUnit.TItemMd GetTreeModel([System.Runtime.InteropServices.DefaultParameterValue(true)] bool AutoCreate)
+		public MvNavigationTreeUnit.TItemMd GetTreeModel([System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(true)] bool AutoCreate)
 		{
 			return AuditManager.GetTreeModel(AutoCreate);
 		}

@@ -102,6 +102,12 @@ namespace MvNavigationTreeUnit {
         itRoadMap = 9,
         itExternalDoc = 10,
         itReportAsWp = 11,
+        itEnv = 12,
+        itClient = 13,
+        itRISKanalyse = 14,
+        BusinessProcess = 15,
+        Document = 16,
+        Entity = 17,
     }
     
     /// <summary>
@@ -394,6 +400,9 @@ namespace NavigationViewInterface {
     public enum TNavigationViewEvent : byte {
         nveInterfaceChanged = 0,
         nveActiveNodeUpdated = 1,
+        navSelectItemChanged = 2,
+        navHoveredItemChanged = 3,
+        RedrawTree = 4,
     }
     
     /// <summary>

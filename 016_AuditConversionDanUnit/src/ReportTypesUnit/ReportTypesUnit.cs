@@ -25,7 +25,7 @@ namespace ReportTypesUnit
 		taLeftJustify = taLeft, ta_leftjust = taLeft, LeftTab = taLeft,
 		Right = taRight, taRightJustify = taRight, taRightAlignment = taRight, taRightAligned = taRight, RightAligned = taRight,
 		RightAlign = taRight, ta_Right = taRight, ta_rightjust = taRight,
-		Center = taCenter, taAbsLeft = taLeft, AuditTabInCol = taLeft, taNoTab = taLeft, taNone = taLeft
+		Center = taCenter, TA_LEFT = taLeft, TA_CENTER = taCenter, taAbsLeft = taLeft, AuditTabInCol = taLeft, taNoTab = taLeft, taNone = taLeft
 	}
 
 	/// <summary>The engine's fonts (AuditPrint.CnvFontAlias gives their style names H0, H1, H2, BL... FM: B bold, I italic, N normal,

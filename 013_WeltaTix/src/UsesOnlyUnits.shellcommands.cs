@@ -1,0 +1,9 @@
+// Units that the shell's commands, import checks and views name only in their uses clauses (`using X;`) and that hold
+// no type they use: empty namespaces, as src/UsesOnlyUnits.cs has for the other files.
+namespace AccountRowManagerInterfaceUnit { }
+namespace AddressManagerInterfaceUnit { }
+namespace AppUtilsStorageUnit { }
+namespace CyveviaAppControlsUnit { }
+namespace CyveviaCalendarUtilUnit { }
+namespace MerMainFormUnit { }
+namespace MMLicenseHandler { }

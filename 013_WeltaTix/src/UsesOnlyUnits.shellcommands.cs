@@ -7,3 +7,15 @@ namespace CyveviaAppControlsUnit { }
 namespace CyveviaCalendarUtilUnit { }
 namespace MerMainFormUnit { }
 namespace MMLicenseHandler { }
+namespace AuditErrorList { }
+namespace Cyvevia.Utils.Exchange.Classes { }
+namespace Cyvevia.Utils.Exchange.Sie { }
+namespace CyveviaDataClassUnit { }
+namespace CyveviaProgressUnit { }
+namespace DatasetUnit { }
+namespace LandStorageUnit { }
+namespace MvDatasetDef { }
+namespace MvDatasetUnit { }
+namespace MvDataTypeUnit { }
+namespace MvDateUnit { }
+namespace SieAssembly { }

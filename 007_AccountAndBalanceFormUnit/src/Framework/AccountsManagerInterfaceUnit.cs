@@ -87,6 +87,8 @@ namespace AccountsManagerInterfaceUnit
 	{
 		int GetUniqueId();
 		TDateTime GetStartDate();
+		/// <summary>The start date under the name the import checks use.</summary>
+		TDateTime GetBeginDate();
 		TDateTime GetEndDate();
 	}
 

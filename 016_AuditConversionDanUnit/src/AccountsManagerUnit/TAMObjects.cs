@@ -46,6 +46,7 @@ namespace AccountsManagerUnit
 		internal TDateTime FStartDate, FEndDate;
 		public int GetUniqueId() { return FUniqueId; }
 		public TDateTime GetStartDate() { return FStartDate; }
+		public TDateTime GetBeginDate() { return FStartDate; }
 		public TDateTime GetEndDate() { return FEndDate; }
 	}
 

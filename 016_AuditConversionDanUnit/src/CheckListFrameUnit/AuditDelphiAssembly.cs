@@ -426,6 +426,7 @@ namespace ISieImportControlServiceUnit {
         siciDuplicateJournalEntries = 4,
         siciIncorrectBalance = 5,
         siciJournalEntryNotBalanced = 6,
+        parseErrors = siciJournalEntryNotBalanced,
     }
 }
 

@@ -10,5 +10,6 @@ namespace CyveviaSystemTypes
 		rbDisplayInModalDialog = 2,
 		// the translator's other spellings in the printouts:
 		apPreview = rbPreview, fsPreview = rbPreview, rrPreview = rbPreview, apPrinter = rbPrint, fsPrint = rbPrint, rrPrint = rbPrint,
+		Preview = rbPreview, Print = rbPrint,
 	}
 }

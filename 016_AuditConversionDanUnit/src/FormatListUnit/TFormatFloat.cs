@@ -10,12 +10,13 @@ namespace FormatListUnit
 		/// <summary>The kind of number (printed alike).</summary>
 		public enum FloatFormatKind { ffNumber, ffZero = ffNumber, Standard = ffNumber }
 
-		private readonly TShowZero FShowZero;
-		private readonly TShowThousandOptions FShowThousand;
+		private TShowZero FShowZero;
+		private TShowThousandOptions FShowThousand;
 		private readonly string FSuffix;
 		private readonly bool FNegativeInBrackets;
-		private readonly TDecimalSeparator FDecimalSeparator;
-		private readonly int FMinDecimals, FMaxDecimals;
+		private TDecimalSeparator FDecimalSeparator;
+		private int FMinDecimals, FMaxDecimals;
+		private bool FChangeSign;
 
 		public TFormatFloat(TShowZero ShowZero, TShowThousandOptions ShowThousand, string Suffix, bool NegativeInBrackets = false, TDecimalSeparator DecimalSeparator = TDecimalSeparator.dsDefault, int MinDecimals = 0, int MaxDecimals = 0, FloatFormatKind Kind = FloatFormatKind.ffNumber)
 		{
@@ -25,8 +26,21 @@ namespace FormatListUnit
 
 		public string Format(double Value)
 		{
-			return TCyveviaFormatting.FormatNumberExt(Value, true, FShowZero, FDecimalSeparator, FMinDecimals, FMaxDecimals, FShowThousand, FSuffix, FNegativeInBrackets);
+			return TCyveviaFormatting.FormatNumberExt(FChangeSign ? -Value : Value, true, FShowZero, FDecimalSeparator, FMinDecimals, FMaxDecimals, FShowThousand, FSuffix, FNegativeInBrackets);
 		}
+
+		/// <summary>A format with only a suffix (zeros shown, no thousands separator, no decimals), its settings then set one by one.</summary>
+		public TFormatFloat(string Suffix) : this(TShowZero.szShowZero, TShowThousandOptions.stoNone, Suffix) { }
+
+		public TShowZero ShowZero { get { return FShowZero; } set { FShowZero = value; } }
+		public TShowThousandOptions ShowThousandOptions { get { return FShowThousand; } set { FShowThousand = value; } }
+		/// <summary>A thousands separator of the user's own (empty: the one ShowThousandOptions gives).</summary>
+		public string ShowThousandCustom { get; set; }
+		/// <summary>Prints the value with its sign changed.</summary>
+		public bool ChangeSign { get { return FChangeSign; } set { FChangeSign = value; } }
+		public TDecimalSeparator DecSeparator { get { return FDecimalSeparator; } set { FDecimalSeparator = value; } }
+		public int MinDec { get { return FMinDecimals; } set { FMinDecimals = value; } }
+		public int MaxDec { get { return FMaxDecimals; } set { FMaxDecimals = value; } }
 
 		public void Free() { }
 	}

@@ -752,6 +752,9 @@ namespace RePrintTreeClassUnit {
         ptsNormal = 0,
         ptsNoPagebreak = 1,
         ptsNoPageBreak_ReportsThatMustBeSeparated = 2,
+        STPPS_ELEMENTS = ptsNormal,
+        STPPS_NO_PAGE_BREAK_PART = ptsNoPagebreak,
+        STPPS_FORM = ptsNoPageBreak_ReportsThatMustBeSeparated,
     }
 }
 namespace ReRowManagerDocumentUnit {

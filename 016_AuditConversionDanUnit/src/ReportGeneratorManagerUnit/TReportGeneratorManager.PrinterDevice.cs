@@ -2,6 +2,7 @@
 // printout may set before printing (the shell's unknown-ledger-entries report turns it to landscape).
 using System.Drawing.Printing;
 using Elrevia.Vcl;
+using ReportTypesUnit;
 
 namespace ReportGeneratorManagerUnit
 {
@@ -20,5 +21,14 @@ namespace ReportGeneratorManagerUnit
 		{
 			FPrinterSettings.DefaultPageSettings.Landscape = Orientation == TPrinterOrientation.poLandscape;
 		}
+	}
+}
+
+namespace ReportGeneratorManagerUnit
+{
+	public partial class TReportGeneratorManager
+	{
+		/// <summary>The preview of a report with the copies and the owner window the print calls give (a preview shows it once).</summary>
+		public void Preview(IRendableReportData Report, int NoOfCopies, object Owner) { Preview(Report); }
 	}
 }

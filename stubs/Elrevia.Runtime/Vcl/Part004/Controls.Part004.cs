@@ -15,7 +15,7 @@ namespace Elrevia.Vcl
 	[Flags] public enum TFontStyles { fsBold = 1, fsItalic = 2, fsUnderline = 4, fsStrikeOut = 8 }
 	public enum TViewStyle { vsIcon, vsSmallIcon, vsList, vsReport }
 	/// <summary>A colour: $00BBGGRR, or a system colour ($FF0000nn, nn the system colour index).</summary>
-	public enum TColor : int { clBlack = 0, clGray = 0x808080, clWhite = 0xFFFFFF, clWindowText = unchecked((int)0xFF000008), clWindow = unchecked((int)0xFF000005) }
+	public enum TColor : int { clBlack = 0, clRed = 0x0000FF, clGray = 0x808080, clWhite = 0xFFFFFF, clWindowText = unchecked((int)0xFF000008), clWindow = unchecked((int)0xFF000005) }
 
 	public delegate void TCloseEvent(object Sender, ref TCloseAction Action);
 	public delegate void TKeyPressEvent(object Sender, ref char Key);

@@ -104,7 +104,12 @@ namespace MvNavigationTreeUnit
 				AuditAppUnit.Units.AuditAppUnit.AuditApp.ExecuteCommand(FCommandName);
 		}
 
-		/// <summary>Commands are no pages of the audit file: nothing to print.</summary>
-		public override PrintTreeUnit.TPrintNode FactoryPrintNode() { return null; }
+		/// <summary>Commands are no pages of the audit file: a command prints what the host's print node factory makes of it
+		/// (the shell's import control printout), nothing without one.</summary>
+		public override PrintTreeUnit.TPrintNode FactoryPrintNode()
+		{
+			IFactoryPrintNode_Command Factory = ServiceProviderUnit.TServiceProvider.GetInstance().FactoryPrintNode_Command;
+			return Factory == null ? null : Factory.CreatePrintNode(MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(this), this);
+		}
 	}
 }

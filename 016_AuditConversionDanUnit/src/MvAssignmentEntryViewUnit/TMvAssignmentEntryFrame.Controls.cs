@@ -2,9 +2,10 @@
 // to the addresses of the assignment entry model (TMvAssignmentEntryModel.PageFactory). Top: the page's top panel.
 // Pages: the staff ("assignmentstaff-model-endless": names, initials, personal number, function, employee and MNE
 // numbers, title; the elected period, the fees, multi-user and lock options and the extent of the assignment), other
-// services ("other-services-endless" and its remarks), the budget ("budget-grid" with five staff columns at a time and
-// the sums) and the file sharing (the multi-user frame with share, merge and complete). The staff grid's columns are
-// in the order InitGui deletes from (personal number 3 and employee number 5 are Swedish, MNE number 6 Danish).
+// services ("other-services-endless" and its remarks), the budget ("budget-grid" with five staff columns at a time, each
+// showing the hours column its editor is given, and the sums) and the file sharing (the multi-user frame with share,
+// merge and complete). The staff grid's columns are in the order InitGui deletes from (personal number 3 and employee
+// number 5 are Swedish, MNE number 6 Danish).
 using System.Windows.Forms;
 using Elrevia.Vcl;
 using MvModelViewControlsUnit;
@@ -160,22 +161,22 @@ namespace MvAssignmentEntryViewUnit
 			ScrollBox4 = Put(new TScrollBox(this), TabSheet3, DockStyle.Fill, 0);
 			Label4 = Label(ScrollBox4, "Budget", 8, 4);
 			Shape2 = At(new TShape(this), ScrollBox4, 8, 24, 900, 1);
-			MoveLeftSpeedButton = At(new TSpeedButton(this) { Text = "<" }, ScrollBox4, 200, 30, 23, 23);
+			MoveLeftSpeedButton = At(new TSpeedButton(this) { Text = "<" }, ScrollBox4, 252, 30, 23, 23);
 			MoveLeftSpeedButton.OnClick = MoveLeftSpeedButtonClick;
-			MoveRightSpeedButton = At(new TSpeedButton(this) { Text = ">" }, ScrollBox4, 690, 30, 23, 23);
+			MoveRightSpeedButton = At(new TSpeedButton(this) { Text = ">" }, ScrollBox4, 729, 30, 23, 23);
 			MoveRightSpeedButton.OnClick = MoveRightSpeedButtonClick;
 			Label5 = Label(ScrollBox4, "Funktion", 8, 34);
 			Label6 = Label(ScrollBox4, "Takst", 8, 58);
-			Position1Label = Label(ScrollBox4, "", 230, 34);
-			Position2Label = Label(ScrollBox4, "", 320, 34);
-			Position3Label = Label(ScrollBox4, "", 410, 34);
-			Position4Label = Label(ScrollBox4, "", 500, 34);
-			Position5Label = Label(ScrollBox4, "", 590, 34);
-			Tariff1FloatMvEdit = Bound(new TFloatMvEdit(this), "", ScrollBox4, 230, 56, 86);
-			Tariff2FloatMvEdit = Bound(new TFloatMvEdit(this), "", ScrollBox4, 320, 56, 86);
-			Tariff3FloatMvEdit = Bound(new TFloatMvEdit(this), "", ScrollBox4, 410, 56, 86);
-			Tariff4FloatMvEdit = Bound(new TFloatMvEdit(this), "", ScrollBox4, 500, 56, 86);
-			Tariff5FloatMvEdit = Bound(new TFloatMvEdit(this), "", ScrollBox4, 590, 56, 86);
+			Position1Label = Label(ScrollBox4, "", 279, 34);
+			Position2Label = Label(ScrollBox4, "", 369, 34);
+			Position3Label = Label(ScrollBox4, "", 459, 34);
+			Position4Label = Label(ScrollBox4, "", 549, 34);
+			Position5Label = Label(ScrollBox4, "", 639, 34);
+			Tariff1FloatMvEdit = Bound(new TFloatMvEdit(this), "", ScrollBox4, 279, 56, 86);
+			Tariff2FloatMvEdit = Bound(new TFloatMvEdit(this), "", ScrollBox4, 369, 56, 86);
+			Tariff3FloatMvEdit = Bound(new TFloatMvEdit(this), "", ScrollBox4, 459, 56, 86);
+			Tariff4FloatMvEdit = Bound(new TFloatMvEdit(this), "", ScrollBox4, 549, 56, 86);
+			Tariff5FloatMvEdit = Bound(new TFloatMvEdit(this), "", ScrollBox4, 639, 56, 86);
 			BudgetMvEndless = Endless(ScrollBox4, "budget-grid",
 				new[] { "code", "text", "", "", "", "", "", "tot-operation-hours", "cost", "cost-last-year", "start", "end" },
 				new[] { "Kode", "Handling", "", "", "", "", "", "Timer i alt", "Beløb", "Sidste år", "Start", "Slut" }, 8, 82, 1100, 300);
@@ -190,24 +191,27 @@ namespace MvAssignmentEntryViewUnit
 			SumTimeFloatMvEdit = Bound(new TFloatMvEdit(this) { ReadOnly = true }, "tot-operation-hours", null, 0, 0, 90);
 			SumMoneyFloatMvEdit = Bound(new TFloatMvEdit(this) { ReadOnly = true }, "cost", null, 0, 0, 90);
 			SumMoneyLastYearFloatMvEdit = Bound(new TFloatMvEdit(this) { ReadOnly = true }, "cost-last-year", null, 0, 0, 90);
+			TFloatMvEdit[] Times = { Time1FloatMvEdit, Time2FloatMvEdit, Time3FloatMvEdit, Time4FloatMvEdit, Time5FloatMvEdit };
+			for (int I = 0; I < Times.Length; I++)
+				BudgetMvEndless.Columns.get_List(2 + I).Control = Times[I];
 			StartDateStrMvEdit = Bound(new TStrMvEdit(this), "start", null, 0, 0, 90);
 			EndDateStrMvEdit = Bound(new TStrMvEdit(this), "end", null, 0, 0, 90);
 			Shape6 = At(new TShape(this), ScrollBox4, 8, 386, 1100, 1);
 			Label7 = Label(ScrollBox4, "Timer", 8, 392);
 			Label8 = Label(ScrollBox4, "Beløb", 8, 410);
-			SumHoursCol1Label = Label(ScrollBox4, "", 230, 392);
-			SumMoneyCol1Label = Label(ScrollBox4, "", 230, 410);
-			SumHoursCol2Label = Label(ScrollBox4, "", 320, 392);
-			SumMoneyCol2Label = Label(ScrollBox4, "", 320, 410);
-			SumHoursCol3Label = Label(ScrollBox4, "", 410, 392);
-			SumMoneyCol3Label = Label(ScrollBox4, "", 410, 410);
-			SumHoursCol4Label = Label(ScrollBox4, "", 500, 392);
-			SumMoneyCol4Label = Label(ScrollBox4, "", 500, 410);
-			SumHoursCol5Label = Label(ScrollBox4, "", 590, 392);
-			SumMoneyCol5Label = Label(ScrollBox4, "", 590, 410);
-			TotalSumHoursLabel = Label(ScrollBox4, "", 680, 392);
-			TotalSumMoneyLabel = Label(ScrollBox4, "", 770, 410);
-			TotalSumMoneyLastYearLabel = Label(ScrollBox4, "", 860, 410);
+			SumHoursCol1Label = Label(ScrollBox4, "", 279, 392);
+			SumMoneyCol1Label = Label(ScrollBox4, "", 279, 410);
+			SumHoursCol2Label = Label(ScrollBox4, "", 369, 392);
+			SumMoneyCol2Label = Label(ScrollBox4, "", 369, 410);
+			SumHoursCol3Label = Label(ScrollBox4, "", 459, 392);
+			SumMoneyCol3Label = Label(ScrollBox4, "", 459, 410);
+			SumHoursCol4Label = Label(ScrollBox4, "", 549, 392);
+			SumMoneyCol4Label = Label(ScrollBox4, "", 549, 410);
+			SumHoursCol5Label = Label(ScrollBox4, "", 639, 392);
+			SumMoneyCol5Label = Label(ScrollBox4, "", 639, 410);
+			TotalSumHoursLabel = Label(ScrollBox4, "", 729, 392);
+			TotalSumMoneyLabel = Label(ScrollBox4, "", 819, 410);
+			TotalSumMoneyLastYearLabel = Label(ScrollBox4, "", 909, 410);
 			Shape7 = At(new TShape(this), ScrollBox4, 8, 430, 1100, 1);
 			Shape8 = At(new TShape(this), ScrollBox4, 8, 436, 1100, 1);
 			AnnotationMvMemo = Bound(new TMvMemo(this), "annotations", ScrollBox4, 8, 444, 900);

@@ -1,8 +1,8 @@
 // The shell's import checks and reports on the started application's audit file: the unknown ledger entries of a year
 // (its accounts' change not given by their ledger entries) found and printed; the SAF-T import control's journal info
 // (numbers missing and given twice) and its check of journal entries that do not balance, shown in the import control
-// dialog (Cancel stops the import); the import control printout of the tree's "Grundlæggende kontroller" printed through
-// the print node the shell's factory makes; the developer's model dump; the client register refused by its licence.
+// dialog (Cancel stops the import); the import control printout of the tree's "Grundlæggende kontroller" (the node the
+// Danish conversion adds) printed through the print node the shell's factory makes; the developer's model dump; the client register refused by its licence.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -116,18 +116,14 @@ namespace WeltaTix.Tests
     public void ImportControlPrintoutOfTheTreeIsPrintedThroughItsPrintNode()
     {
       TAuditStorageUnit Unit = AuditFile();
+      // the command node the Danish conversion adds under the analysis (a new file's tree has none)
+      MvNavigationTreeUnit.TItemMd Tree = Unit.GetTreeModel(true);
+      CountrySpecificDanUnit.TDanCountrySpecific.AddImportControlToItemMd(Tree);
+      MvNavigationTreeUnit.TCommandItemMd Item = MvNavigationTreeUnit.TCommandItemMd.FindItemMdFromCommandName("ShowImportControlView", Unit);
       ServiceProviderUnit.TServiceProvider.GetInstance().FactoryPrintNode_Command = new WeltaTix.Classes.PrintNodeFactory();
       try
       {
-        PrintTreeUnit.TPrintTreeRoot Tree = BuildPrintTreeUnit.Units.BuildPrintTreeUnit.BuildPrtTree(Unit);
-        Stack<PrintTreeUnit.TPrintNode> Open = new Stack<PrintTreeUnit.TPrintNode>(new[] { (PrintTreeUnit.TPrintNode)Tree });
-        SieImportControlPrintNode Node = null;
-        while (Node == null && Open.Count > 0)
-        {
-          PrintTreeUnit.TPrintNode N = Open.Pop();
-          Node = N as SieImportControlPrintNode;
-          for (int I = 0; I < N.Count; I++) Open.Push(N.get_Items(I));
-        }
+        SieImportControlPrintNode Node = (SieImportControlPrintNode)Item.FactoryPrintNode();
         Assert.Equal("Grundlæggende kontroller", Node.Caption);
         Node.NumberOfPrintOuts = 1;
         string Pdf = Path.Combine(FStarted.Dir, "kontrol.pdf");
@@ -135,10 +131,15 @@ namespace WeltaTix.Tests
         var Generator = ReportGeneratorManagerUnit.TReportGeneratorManager.GetInstance();
         Assert.True(Generator.StartExportJob(PdfGeneratorUnit.TPdfGenerator.Id(), Options));
         try { Node.PrintNode(false); } finally { Generator.EndExportJob(); }
-        Assert.Equal(1, PdfSharpCore.Pdf.IO.PdfReader.Open(Pdf, PdfSharpCore.Pdf.IO.PdfDocumentOpenMode.ReadOnly).PageCount);
+        // one page (PdfSharpCore's reader refuses the file's outline of a caption with "æ", so the page tree is read as text)
+        Assert.Contains("/Type /Pages\n/Count 1\n", File.ReadAllText(Pdf).Replace("\r", ""));
         Assert.Contains("Ingen SIE eller fil import", Texts(new SieImportControlReport(Unit.GetDataProvider(), Unit)));
       }
-      finally { ServiceProviderUnit.TServiceProvider.GetInstance().FactoryPrintNode_Command = null; }
+      finally
+      {
+        ServiceProviderUnit.TServiceProvider.GetInstance().FactoryPrintNode_Command = null;
+        Tree.RemoveModel(Item);
+      }
     }
 
     [Fact]

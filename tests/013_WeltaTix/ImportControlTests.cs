@@ -1,4 +1,4 @@
-// The shell's import checks and reports on the started application's audit file: the unknown ledger entries of a year
+// The shell's import checks and reports on an audit file opened in the started application: the unknown ledger entries of a year
 // (its accounts' change not given by their ledger entries) found and printed; the SAF-T import control's journal info
 // (numbers missing and given twice) and its check of journal entries that do not balance, shown in the import control
 // dialog (Cancel stops the import); the import control printout of the tree's "Grundlæggende kontroller" (the node the
@@ -25,9 +25,12 @@ namespace WeltaTix.Tests
     readonly StartedAuditApp FStarted;
     public ImportControlTests(StartedAuditApp Started) { FStarted = Started; }
 
+    /// <summary>A copy of Data/Revisionstest.wka opened in the application, with a financial year.</summary>
     TAuditStorageUnit AuditFile()
     {
-      TAuditStorageUnit Unit = FStarted.App.ActiveStorageUnit;
+      string FileName = Path.Combine(FStarted.Dir, "Kontrol" + Guid.NewGuid().ToString("N") + ".wka");
+      File.Copy(AuditAppStartTests.DataFile("Revisionstest.wka"), FileName);
+      TAuditStorageUnit Unit = AuditAppStartTests.Answering(new List<string>(), () => FStarted.App.ReadAll(FileName));
       if (Unit.AccountsManager.GetLastXFinancialYearList(1).GetCount() == 0)
         Unit.FinancialYears.AddFinancialYear(new TDateTime(new DateTime(2025, 1, 1)), new TDateTime(new DateTime(2025, 12, 31)));
       return Unit;
@@ -130,6 +133,7 @@ namespace WeltaTix.Tests
         var Options = new PdfGeneratorUnit.TPdfExportOptions(new PdfExportSettingsUnit.TPdfExportSettings { FileName = Pdf });
         var Generator = ReportGeneratorManagerUnit.TReportGeneratorManager.GetInstance();
         Assert.True(Generator.StartExportJob(PdfGeneratorUnit.TPdfGenerator.Id(), Options));
+        RePrintTreeClassUnit.Units.RePrintTreeClassUnit.PrintTreeStatus = RePrintTreeClassUnit.TPrintTreePrintingStatus.ptsNormal; // as the print dialog's export
         try { Node.PrintNode(false); } finally { Generator.EndExportJob(); }
         // one page (PdfSharpCore's reader refuses the file's outline of a caption with "æ", so the page tree is read as text)
         Assert.Contains("/Type /Pages\n/Count 1\n", File.ReadAllText(Pdf).Replace("\r", ""));

@@ -19,3 +19,5 @@ namespace MvDatasetUnit { }
 namespace MvDataTypeUnit { }
 namespace MvDateUnit { }
 namespace SieAssembly { }
+namespace ReportGeneratorUnit { }
+namespace DevExpress.Office.PInvoke { }

@@ -76,9 +76,9 @@ namespace CyveviaReportUnit
 		public int Number;
 		public TPrinterOrientation Orientation;
 		public double Width, Height;
-		public readonly List<TRowObj> Header = new List<TRowObj>();
-		public readonly List<TRowObj> Body = new List<TRowObj>();
-		public readonly List<TRowObj> Footer = new List<TRowObj>();
+		public readonly TRowObjList Header = new TRowObjList();
+		public readonly TRowObjList Body = new TRowObjList();
+		public readonly TRowObjList Footer = new TRowObjList();
 	}
 
 	[Elrevia.Delphi.TUnitName("CyveviaReportUnit")]

@@ -21,3 +21,11 @@ namespace MvDateUnit { }
 namespace SieAssembly { }
 namespace ReportGeneratorUnit { }
 namespace DevExpress.Office.PInvoke { }
+namespace AttachedFileInterfacesUnit { }
+namespace AttachedFileModelUnit { }
+namespace ExternalFile { }
+namespace IxviLia { }
+namespace WeltaTix.Converters { }
+// BaseDocumentUnit.TBaseDocument (the documents' base class, not in the tree) is named only in a using alias
+// (SaveExtFileInArchiveToPlaceOutsideArchiveCommand's TDocumentUnit), which needs the type; nothing of it is used.
+namespace BaseDocumentUnit { public class TBaseDocument { } }

@@ -1,8 +1,8 @@
 // The errors the shell's import control finds (ISieImportControlServiceUnit.TSieImportError's kinds, not in the tree):
 // an account's error (SieAccountImportError, the base of the opening balance difference between two years), a year
 // whose balances do not sum to zero (SieBalanceImportError), and a journal entry whose debit and credit differ
-// (JournalEntryNotBalancedError). An error says which tab of the import control dialog lists it and its text there;
-// an account's error is written to and read from XML and printed as a row of the control's printout.
+// (JournalEntryNotBalancedError), each with its text in the import control dialog. An account's error says which tab
+// lists it, is written to and read from XML and is printed as a row of the control's printout.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;

@@ -12,7 +12,7 @@ using Xunit;
 namespace WeltaTix.Tests
 {
   [Collection("AuditApp")]
-  public partial class FramePagesATests
+  public class FramePagesATests
   {
     readonly StartedAuditApp FStarted;
     static TAuditStorageUnit FFile;
@@ -26,49 +26,41 @@ namespace WeltaTix.Tests
       {
         string FileName = Path.Combine(FStarted.Dir, "SiderA.wka");
         System.IO.File.Copy(Path.Combine(Path.GetDirectoryName(typeof(FramePagesATests).Assembly.Location), "Data", "Revisionstest.wka"), FileName, true);
-        FFile = Answering(() => FStarted.App.ReadAll(FileName));
+        FFile = AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () => FStarted.App.ReadAll(FileName));
+        // its documentation guide page, as a file made from the template has it (the process pages read the amount of
+        // documentation from it)
+        TMvFormItemMd Guide = new TMvFormItemMd("TMvDocumentationGuideModel", "Dokumentationsguide", 0, "{5B0C7E1A-2D44-4F0B-9A61-3C8E2F7D9B10}", false, false, TItemType.itForm, true);
+        MvUtilsUnit.TMvUtil.AddModel(FFile, "/root", Guide);
+        Guide.FormDataNeeded();
       }
       return FFile;
     }
 
-    /// <summary>Opens the page of the tree item of Caption as its Execute does (the form's model made by the item, its
-    /// view shown by the main window's view manager; Execute itself first stops on the tree's calculations, whose
-    /// assignment entry models the file lacks) and gives the page (of type T) the main window shows.</summary>
+    /// <summary>Opens the page of the tree item of Caption (see OpenItem).</summary>
     T OpenPage<T>(string Caption) where T : Control
     {
-      TAuditStorageUnit Unit = File();
-      TMvFormItemMd Item = TItemMd.FindNodeItem(Caption, Unit) as TMvFormItemMd;
+      TMvFormItemMd Item = TItemMd.FindNodeItem(Caption, File()) as TMvFormItemMd;
       Assert.NotNull(Item);
-      Answering(() =>
-      {
-        DataModelTypes.IMEPModel View = Unit.AuditManager.InsertAuditMvModel(Item.GetMvAddress());
-        ((AuditFormMdUnit.TAuditFormMd)Item.FormDataNeeded()).ItemMd = Item;
-        AuditAppUnit.Units.AuditAppUnit.NewMainForm.ViewManager.ShowView(View, new AuditMvViewUnit.TAuditMvViewOptions(false));
-        return 0;
-      });
+      return OpenItem<T>(Item);
+    }
+
+    /// <summary>Opens the page of a form item (of a page the Danish tree does not hold) made in the file.</summary>
+    T OpenNewItem<T>(string FormMdStr, string Caption, string Guid) where T : Control
+    {
+      TMvFormItemMd Item = new TMvFormItemMd(FormMdStr, Caption, 0, Guid, false, false, TItemType.itForm, true);
+      MvUtilsUnit.TMvUtil.AddModel(File(), "/root", Item);
+      return OpenItem<T>(Item);
+    }
+
+    /// <summary>Executes Item (its page shown in the main window) and gives the page (of type T).</summary>
+    T OpenItem<T>(TMvFormItemMd Item) where T : Control
+    {
+      TAuditStorageUnit Unit = File();
+      AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () => { Item.Execute(); return 0; });
       T Page = Find<T>((Control)AuditAppUnit.Units.AuditAppUnit.NewMainForm);
       Assert.NotNull(Page);
       return Page;
     }
-
-    /// <summary>Runs Action while a timer answers the message boxes it shows: "not saved, save it?" (794) with No, the
-    /// others by closing them (noting their texts in Shown).</summary>
-    static T Answering<T>(System.Func<T> Action)
-    {
-      Timer Tm = new Timer { Interval = 200 };
-      Tm.Tick += (s, e) =>
-      {
-        Form F = Application.OpenForms.Cast<Form>().FirstOrDefault(Fm => Fm.Visible && Fm.Modal);
-        if (F == null) return;
-        Shown.Add(F.GetType().Name + ": " + F.Text + " " + string.Join(" ", F.Controls.Cast<Control>().Select(C => C.Text)));
-        Button No = F.Controls.OfType<Button>().FirstOrDefault(B => B.Text.Replace("&", "") == "No");
-        if (F.Text.Contains("(794)") && No != null) No.PerformClick(); else F.Close();
-      };
-      Tm.Start();
-      try { return Action(); } finally { Tm.Dispose(); }
-    }
-
-    static readonly System.Collections.Generic.List<string> Shown = new System.Collections.Generic.List<string>();
 
     static T Find<T>(Control Parent) where T : Control
     {
@@ -113,6 +105,55 @@ namespace WeltaTix.Tests
       Assert.Same(It.ITPanel_TabSheet, It.PageControl.ActivePage);
       It.HardwareMvMemo.Text = "Bærbare";
       Assert.Equal("Bærbare", ((TStrMd)It.DescriptionModelView.GetModel("hardware-memo")).Value);
+    }
+
+    [Fact]
+    public void ProcessPagesShowTheirControlsAndKeepWhatIsTyped()
+    {
+      var Sale = OpenPage<MvRoutineDescriptionViewUnit.TMvRoutineDescriptionFrame>("Salg");
+      Assert.Same(Sale.ProcessPageTabSheet, Sale.PageControl.ActivePage);
+      Assert.True(Sale.ShowDetailsMvCheckBox.Checked);
+      Sale.WalkThroughMvMemo.Text = "Ordre, faktura, betaling";
+      Assert.Equal("Ordre, faktura, betaling", ((TStrMd)Sale.DescriptionModelView.GetModel("walk-through-text")).Value);
+      Assert.Equal("Ordre, faktura, betaling", ReadBack(Sale.DescriptionModelView.BaseAddress + "/walk-through-text"));
+
+      var It = OpenPage<MvRoutineDescriptionViewUnit.TMvRoutineDescriptionFrame>("Generelle IT-kontroller");
+      Assert.False(It.TabSet.Visible);
+      It.ObservationsTextMvMemo.Text = "Ingen";
+      Assert.Equal("Ingen", ((TStrMd)It.DescriptionModelView.GetModel("observations")).Value);
+    }
+
+    [Fact]
+    public void PlanningPagesShowTheirControlsAndKeepWhatIsTyped()
+    {
+      var Budget = OpenNewItem<MvPlanning_BudgetViewUnit.TMvPlanning_BudgetFrame>("TMvBudgetPlanningModel", "Budget", "{7A1C2E44-0B1D-4C55-9E3A-6F2B8D9C1E01}");
+      Assert.True(Budget.BudgetMvEndless.GridModel.RowCount() > 0);
+      Budget.MvMemo1.Text = "Som sidste år";
+      Assert.Equal("Som sidste år", ((TStrMd)Budget.PlanningModelView.GetModel("annotations")).Value);
+
+      var Risk = OpenPage<MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit.TEvaluationOfMaterialityAndRiskFrame>("Anslået risiko");
+      Assert.True(Risk.PostMvEndless.GridModel.RowCount() > 0);
+      Assert.Equal(Risk.PostMvEndless.GridModel.RowCount() + 1, Risk.PostMvEndless.Rows);
+      Risk.HideRowsWithoutBalanceMvCheckBox.Checked = true;
+      Assert.True(((TBoolMd)Risk.PlanningModelView.GetModel("hide-posts-without-balance")).Value);
+    }
+
+    [Fact]
+    public void TopPanelShowsThePagesApprovalsAndKeepsWhatIsTyped()
+    {
+      var Page = OpenPage<MvCompanyDescriptionViewUnit.TMvCompanyDescriptionFrame>("Interessegrupper og rammevilkår");
+      var Top = Find<TopPanelFrameUnit.TTopPanel_Frame>(Page.MainTopPanel);
+      Assert.NotNull(Top);
+      var Sign = Top.Controls.Cast<Control>().SelectMany(C => C.Controls.Cast<Control>()).OfType<MvModelViewControlsUnit.TStrMvEdit>().First(E => E.Address == "approved-by-sign");
+      Sign.Text = "AB";
+      Sign.UpdateModel();
+      Assert.Equal("AB", ((TStrMd)Page.DescriptionModelView.GetModel("approved-by-sign")).Value);
+
+      var Consider = OpenNewItem<MvRoutineDescriptionConsiderFrameUnit.TMvRoutineDescriptionConsiderFrame>("TMvRoutineDescriptionConsiderModel", "Overvejelser", "{7A1C2E44-0B1D-4C55-9E3A-6F2B8D9C1E03}");
+      Assert.NotNull(Find<TopPanelFrameUnit.TTopPanel_Frame>(Consider));
+
+      AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () => { AuditAppUnit.Units.AuditAppUnit.NewMainForm.ViewManager.ShowView(File().AuditManager.InsertEmptyModel(), null); return 0; });
+      Assert.NotNull(Find<EmptyViewUnit.TEmptyFrame>((Control)AuditAppUnit.Units.AuditAppUnit.NewMainForm));
     }
   }
 }

@@ -102,6 +102,12 @@ namespace MvNavigationTreeUnit {
         itRoadMap = 9,
         itExternalDoc = 10,
         itReportAsWp = 11,
+        itEnv = 12,
+        itClient = 13,
+        itRISKanalyse = 14,
+        BusinessProcess = 15,
+        Document = 16,
+        Entity = 17,
     }
     
     /// <summary>
@@ -394,6 +400,9 @@ namespace NavigationViewInterface {
     public enum TNavigationViewEvent : byte {
         nveInterfaceChanged = 0,
         nveActiveNodeUpdated = 1,
+        navSelectItemChanged = 2,
+        navHoveredItemChanged = 3,
+        RedrawTree = 4,
     }
     
     /// <summary>
@@ -743,6 +752,9 @@ namespace RePrintTreeClassUnit {
         ptsNormal = 0,
         ptsNoPagebreak = 1,
         ptsNoPageBreak_ReportsThatMustBeSeparated = 2,
+        STPPS_ELEMENTS = ptsNormal,
+        STPPS_NO_PAGE_BREAK_PART = ptsNoPagebreak,
+        STPPS_FORM = ptsNoPageBreak_ReportsThatMustBeSeparated,
     }
 }
 namespace ReRowManagerDocumentUnit {

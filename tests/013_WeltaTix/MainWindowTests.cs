@@ -40,7 +40,7 @@ namespace WeltaTix.Tests
 
       ToolStripMenuItem[] Bar = Items(Main.MainMenuStrip.Items);
       Assert.Equal(new[] { "Ny", "Åbn...", "Gem", "Gem som...", "Luk", "Afslut" }, Items(Bar[0].DropDownItems).Select(I => I.Text));
-      Assert.Equal(19, Items(Bar[1].DropDownItems).Length);
+      Assert.Equal(25, Items(Bar[1].DropDownItems).Length);
       ToolStripMenuItem[] Generated = Bar.Skip(2).SelectMany(M => Items(M.DropDownItems)).ToArray();
       Assert.NotEmpty(Generated);
 

@@ -287,6 +287,12 @@ namespace WeltaTix.Classes
 				new TShellCommandItem(R.Menu_News, () => new Commands.NewsCommand(R.Menu_News)),
 				new TShellCommandItem(R.Menu_Shortcuts, () => new Commands.WwwShortcutCommand(R.Menu_Shortcuts)),
 				new TShellCommandItem(R.Menu_Renbenor_Direkt, () => new Commands.NjDirectCommand(R.Menu_Renbenor_Direkt)),
+				new TShellCommandItem(R.Menu_Import_Text_File, () => new Commands.ImportTextFileCommand(R.Menu_Import_Text_File)),
+				new TShellCommandItem(R.Menu_GoTo_ImportData_Form, () => new Commands.GoToImportDataFormCommand(R.Menu_GoTo_ImportData_Form)),
+				new TShellCommandItem(R.Menu_GetCurrentMvAdress_Hint, () => new Commands.GetCurrentMvAdressCommand(R.Menu_GetCurrentMvAdress_Hint)),
+				new TShellCommandItem(R.Menu_Dump_MvXmlStructure, () => new Commands.DumpMvXmlStructureCommand(R.Menu_Dump_MvXmlStructure)),
+				new TShellCommandItem(R.Menu_Run_Renbenor_Clientprogram, () => new Commands.RunClientRegisterCommand(R.Menu_Run_Renbenor_Clientprogram)),
+				new TShellCommandItem(R.Menu_Newsletter_Subscription, () => new Commands.RegisterNewsCommand(R.Menu_Newsletter_Subscription)),
 			};
 		}
 

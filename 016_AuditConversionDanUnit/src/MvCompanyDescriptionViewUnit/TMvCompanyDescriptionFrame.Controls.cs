@@ -136,7 +136,8 @@ namespace MvCompanyDescriptionViewUnit
 				out Print_to_PM_Conclusion_MvCheckBox, out AddToLetterMvCheckBox, out AddToModifiedMvCheckBox, "description");
 
 			MultCompanyPanel = Put(new TPanel(this), BottomScrollBox, DockStyle.Top, 600);
-			PageControl = Put(new TPageControl(this), MultCompanyPanel, DockStyle.Fill, 0);
+			// Init chooses the form's page: the page control shows no tabs
+			PageControl = Put(new TPageControl(this) { Appearance = TabAppearance.FlatButtons, ItemSize = new System.Drawing.Size(0, 1), SizeMode = TabSizeMode.Fixed }, MultCompanyPanel, DockStyle.Fill, 0);
 			TabSheet1 = Sheet("Generelt");
 			CreateBookkeepingControls();
 			CreateErrorControls();
@@ -145,12 +146,12 @@ namespace MvCompanyDescriptionViewUnit
 			CreateEvaluationControls();
 
 			Company_TabSheet = Sheet("Virksomhed");
-			CompanyPanel = Put(new TPanel(this), Company_TabSheet, DockStyle.Top, 290);
+			CompanyPanel = Put(new TPanel(this), Company_TabSheet, DockStyle.Top, 300);
 			int Y = Note(CompanyPanel, 0, out Shape7, out Label9, "Virksomhedens forretningsmål", out MvMemo1, "businessgoal-memo", out MvCheckBox1, out MvCheckBox10, out MvCheckBox45, "business");
 			Note(CompanyPanel, Y, out Shape19, out Label20, "Ledelsens mål", out MvMemo2, "managementgoal-memo", out MvCheckBox2, out MvCheckBox11, out MvCheckBox46, "management");
 
 			OwnerManagement_TabSheet = Sheet("Ejere og ledelse");
-			OwnerManagementPanel = Put(new TPanel(this), OwnerManagement_TabSheet, DockStyle.Top, 290);
+			OwnerManagementPanel = Put(new TPanel(this), OwnerManagement_TabSheet, DockStyle.Top, 300);
 			Y = Note(OwnerManagementPanel, 0, out Shape29, out Label29, "Særlige interesser", out MvMemo6, "specialinterest-memo", out MvCheckBox3, out MvCheckBox16, out MvCheckBox44, "special-interest");
 			Note(OwnerManagementPanel, Y, out Shape30, out Label30, "Generelle forhold", out MvMemo7, "generalcondition-memo", out MvCheckBox5, out MvCheckBox15, out MvCheckBox43, "general-condition");
 
@@ -161,7 +162,7 @@ namespace MvCompanyDescriptionViewUnit
 		private void CreateBookkeepingControls()
 		{
 			Bookkeeping_Text_TabSheet = Sheet("Regnskabsprincipper");
-			Bookkeeping_TextPanel = Put(new TPanel(this), Bookkeeping_Text_TabSheet, DockStyle.Top, 1410);
+			Bookkeeping_TextPanel = Put(new TPanel(this), Bookkeeping_Text_TabSheet, DockStyle.Top, 1420);
 			TPanel P = Bookkeeping_TextPanel;
 			int Y = Note(P, 0, out Shape16, out Label17, "Regnskabs- og værdiansættelsesprincipper", out MvMemo3, "accounting-and-valuation-principles", out MvCheckBox4, out MvCheckBox9, out MvCheckBox57, "accounting-and-valuation-principles");
 			FlexPanel = At(new TPanel(this), P, 0, Y, 866, 280);

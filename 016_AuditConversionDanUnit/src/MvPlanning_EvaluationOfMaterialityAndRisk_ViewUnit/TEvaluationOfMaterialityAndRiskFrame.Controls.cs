@@ -37,7 +37,7 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
 
         private TMvCheckBox Filter(string Caption, string Address, int Left, int Top, int Width)
         {
-            TMvCheckBox Result = At(new TMvCheckBox(this) { Caption = Caption, Address = Address }, BottomPanel, Left, Top, Width, 17);
+            TMvCheckBox Result = At(new TMvCheckBox(this) { Caption = Caption, Address = Address }, ScrollBox1, Left, Top, Width, 17);
             Result.ReconnectToView(PlanningModelView);
             return Result;
         }
@@ -71,8 +71,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             Controls.Add(BottomScrollBox);
             Controls.Add(MainTopPanel);
             BottomPanel = At(new TPanel(this), BottomScrollBox, 0, 0, 880, 1000);
-            ScrollBox1 = At(new TScrollBox(this), BottomPanel, 0, 0, 880, 1000);
-            ScrollBox1.SendToBack();
+            ScrollBox1 = new TScrollBox(this) { Dock = DockStyle.Fill };
+            BottomPanel.Controls.Add(ScrollBox1);
 
             RiskPopupMenu = new TPopupMenu(this);
             RestoreCalculation = Item(RiskPopupMenu.Items, "Gendan beregning", RestoreCalculationClick);
@@ -88,7 +88,7 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             CrMediumMenuItem = Item(Allcontrolriskto1, "Middel", CrMediumMenuItemClick);
             CrHighMenuItem = Item(Allcontrolriskto1, "Høj", CrHighMenuItemClick);
 
-            TPanel P = BottomPanel;
+            Control P = ScrollBox1;
             Shape1 = At(new TShape(this), P, 8, 0, 850, 1);
             Label2 = Lbl(P, "Regnskabsposter", 8, 4);
             CnvMsgMvLinkLabel = At(new TMvLinkLabel(this) { Text = "Om konverteringen", AutoSize = true }, P, 600, 4, 120, 15);

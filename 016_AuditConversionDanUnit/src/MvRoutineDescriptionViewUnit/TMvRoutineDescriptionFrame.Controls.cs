@@ -85,7 +85,8 @@ namespace MvRoutineDescriptionViewUnit
         {
             DescriptionModelView = new TView(this);
             ImageList = new TImageList(this);
-            PageControl = new TPageControl(this) { Dock = DockStyle.Fill };
+            // the tab set chooses the page: the page control shows no tabs
+            PageControl = new TPageControl(this) { Dock = DockStyle.Fill, Appearance = TabAppearance.FlatButtons, ItemSize = new System.Drawing.Size(0, 1), SizeMode = TabSizeMode.Fixed };
             TabSet = new TTabSet(this) { Dock = DockStyle.Top };
             TabSet.TabPages.Add("Procesbeskrivelse");
             TabSet.TabPages.Add("Handlingsdatabase");

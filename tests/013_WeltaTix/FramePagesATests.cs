@@ -131,6 +131,10 @@ namespace WeltaTix.Tests
       Budget.MvMemo1.Text = "Som sidste år";
       Assert.Equal("Som sidste år", ((TStrMd)Budget.PlanningModelView.GetModel("annotations")).Value);
 
+      var Control = OpenNewItem<MvPlanning_EvaluationOfInternalControlViewUnit.TMvPlanning_EvaluationOfInternalControlFrame>("TMvEvalOfInternalControlPlanningModel", "Intern kontrol", "{7A1C2E44-0B1D-4C55-9E3A-6F2B8D9C1E02}");
+      Assert.NotNull(Control.InternalControlTextMvMemo.Parent);
+      Assert.Equal("Intern kontrol", ((TStrMd)Control.PlanningModelView.GetModel("caption-label")).Value);
+
       var Risk = OpenPage<MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit.TEvaluationOfMaterialityAndRiskFrame>("Anslået risiko");
       Assert.True(Risk.PostMvEndless.GridModel.RowCount() > 0);
       Assert.Equal(Risk.PostMvEndless.GridModel.RowCount() + 1, Risk.PostMvEndless.Rows);

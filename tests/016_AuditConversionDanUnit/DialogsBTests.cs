@@ -367,5 +367,54 @@ namespace AuditConversionDanUnit.Tests
 				System.IO.Directory.Delete(Dir, true);
 			}
 		}
+
+		/// <summary>The check list template editor (TGenericCheckListEditorForm.ShowDlg, which nothing in the tree opens): a new
+		/// template with its questions in the order set by the move buttons, saved as Save does with the name its dialog gives,
+		/// and read back as Open does; a caption "not used" is saved empty; a changed question keeps its version.</summary>
+		[Fact]
+		public void CheckListTemplateIsSavedWithItsQuestionsInOrder()
+		{
+			NewAuditFile(); // the editor runs in the audit application (the template is stamped with its version)
+			string Xcl = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tjek_" + Guid.NewGuid().ToString("N") + ".xcl");
+			string Read = null;
+			try
+			{
+				using (new Driver<GenericCheckListEditorFormUnit.TGenericCheckListEditorForm>(F =>
+				{
+					F.NewButton.PerformClick();
+					Assert.True(F.PageControl1.Enabled);
+					F.ColumnsComboBox.ItemIndex = 1;
+					F.DoNotUseNoteButton.PerformClick();
+					F.PageControl1.ActivePage = F.ItemsTabSheet;
+					F.QuestionMemo.Text = "Er lageret optalt?";
+					F.InsertAfterButton.PerformClick();
+					F.QuestionMemo.Text = "Er debitorerne afstemt?";
+					F.VersionEdit.Text = "3";
+					F.MenuCheckBox.Checked = true;
+					F.InsertAfterButton.PerformClick();
+					F.MoveUpBitBtn.PerformClick();
+					F.MoveUpBitBtn.PerformClick(); // the first row stays first
+					F.QuestionMemo.Text = "Er debitorerne afstemt pr. statusdag?";
+					F.VersionEdit.Text = "4";
+					F.ChangeButton.PerformClick();
+					F.SaveTemplateFile(Xcl);
+					F.CloseButton.PerformClick();
+				}))
+					GenericCheckListEditorFormUnit.TGenericCheckListEditorForm.ShowDlg();
+				using (new Driver<GenericCheckListEditorFormUnit.TGenericCheckListEditorForm>(F =>
+				{
+					F.LoadTemplateFile(Xcl);
+					F.QuestionListBox.ItemIndex = 0;
+					F.QuestionListBoxClick(F.QuestionListBox);
+					Read = F.ColumnsComboBox.ItemIndex + " '" + F.NoteCaptionEdit.Text + "' '" + F.ConclusionCaptionEdit.Text + "' "
+						+ string.Join("|", Enumerable.Range(0, F.QuestionListBox.Count).Select(I => F.QuestionListBox.Items.get_Strings(I)))
+						+ " " + F.VersionEdit.Text + " " + F.MenuCheckBox.Checked;
+					F.CloseButton.PerformClick();
+				}))
+					GenericCheckListEditorFormUnit.TGenericCheckListEditorForm.ShowDlg();
+			}
+			finally { System.IO.File.Delete(Xcl); }
+			Assert.Equal("1 '' 'Slutsats' Er debitorerne afstemt pr. statusdag?|Er lageret optalt? 3 True", Read);
+		}
 	}
 }

@@ -62,7 +62,9 @@ namespace GenericCheckListEditorFormUnit
 			{
 				if (E.Index < 0) return;
 				TOwnerDrawState State = (E.State & DrawItemState.Selected) != 0 ? TOwnerDrawState.odSelected : 0;
-				QuestionListBoxDrawItem(QuestionListBox, E.Index, new TRect(E.Bounds.Left, E.Bounds.Top, E.Bounds.Right, E.Bounds.Bottom), State);
+				QuestionListBox.Canvas.FGraphics = E.Graphics;
+				try { QuestionListBoxDrawItem(QuestionListBox, E.Index, new TRect(E.Bounds.Left, E.Bounds.Top, E.Bounds.Right, E.Bounds.Bottom), State); }
+				finally { QuestionListBox.Canvas.FGraphics = null; }
 			};
 			QuestionListBox.Click += (Sender, E) => QuestionListBoxClick(QuestionListBox);
 			MoveUpBitBtn = new TBitBtn(this) { Caption = "▲", Left = 576, Top = 26, Width = 32 };

@@ -16,7 +16,8 @@ namespace tiCustomClientUnit
 		ptDkKommanditselskab, ptDkEnkeltmandsvirksomhed, ptDkFilial, ptDkAndelsselskab, ptDkAndelsselskabMBA,
 		ptDkAndelsboligforening, ptDkAndelsmejeri, ptDkBrugsforening, ptDkAndenForening, ptDkForeningMBA,
 		ptDkFrivilligForening, ptDkSelskabMBA, ptDkErhvervsdrivendeFond, ptDkFondSelvejendeInstitution,
-		ptDkInvesteringsforening, ptDkMedarbejderinvesteringsselskab, ptDkOffentligEjetVirksomhed, ptDkEnergiselskab
+		ptDkInvesteringsforening, ptDkMedarbejderinvesteringsselskab, ptDkOffentligEjetVirksomhed, ptDkEnergiselskab,
+		pytUnknown = ptUnknown // the WPF template guide's (013) name
 	}
 
 	public partial class TtiCustomClient
@@ -33,6 +34,8 @@ namespace tiCustomClientUnit
 		public string Admin = "";
 		/// <summary>A politically exposed person.</summary>
 		public bool IsPEP;
+		/// <summary>The client's regulatory: an id of the program's regulatory.xml list (read by the WPF template guide).</summary>
+		public int RegulatoryId;
 		public tiAddressUnit.TtiAddressList Addresses = new tiAddressUnit.TtiAddressList();
 		public tiPhoneNumberUnit.TtiPhonenumberList Phonenumbers = new tiPhoneNumberUnit.TtiPhonenumberList();
 	}

@@ -28,7 +28,12 @@ namespace BaseAppStorageUnit
 		mdAccountsManagerTemplateName,
 		mdAuditStepTemplateFileName,
 		mdAuditStepTemplateName,
-		mdWWSystemFile
+		mdWWSystemFile,
+		// the names the WPF template guide (013) uses
+		mdAccountingClassGuid = mdChartOfAccounts, mdAccountClassPersonSelectedLawID = mdChartOfAccounts_Company,
+		mdAccountListPersonTypeFilter = mdChartOfAccounts_Filter, mdAccountRowManagerTemplateDescription = mdAccountsManagerDescription,
+		mdAccountRowManagerTemplateName = mdAccountsManagerTemplateName, mdAuditStepDescriptionID = mdAuditStepTemplateName,
+		mdAuditStepDescriptionFullFileName = mdAuditStepTemplateFileName
 	}
 	#endregion
 } /* namespace BaseAppStorageUnit */

@@ -840,6 +840,7 @@ namespace ReTypes {
     public enum TAuditStepTempVersion : byte {
         astvVer100 = 0,
         astvVer101 = 1,
+        ast_nonMvAuditStepTemp = astvVer100, ast_MvAuditStepTemp = astvVer101, // the WPF template guide's (013) names
     }
     
     /// <summary>

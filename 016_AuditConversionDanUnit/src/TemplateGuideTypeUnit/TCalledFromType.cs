@@ -8,6 +8,8 @@ namespace TemplateGuideTypeUnit
 		cftNew,
 		cftNewFinancialYear,
 		cftSieImport,
-		cftOther
+		cftOther,
+		// the names the WPF template guide (013) uses: a new file (File menu or toolbar), a year conversion
+		tcfFileMenuOrToolbar = cftNew, tcfYearConversion = cftNewFinancialYear
 	}
 }

@@ -11,6 +11,7 @@ namespace TemplatesUnit
 		tpAuditStepTemplateUtv,
 		tpAuditStepTemplateAss,
 		tpCheckList,
+		ttcStd = tpAuditStepTemplate, // the WPF template guide's (013) name of the standard audit-step templates
 	}
 
 	public partial struct TTemplateMetaDataRec

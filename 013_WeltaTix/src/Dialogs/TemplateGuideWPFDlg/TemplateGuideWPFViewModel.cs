@@ -474,7 +474,7 @@ namespace WeltaTix.Dialogs.TemplateGuideWPFDlg
             get
             {
                 
-                if (TWpRoutines.WpTemplateExist(templateGuideStruct.AppStorageUnit, ref OldWpVersion, ref OldTemplateType, ref OldWpTemplateName, ref OldWpFilePath))
+                if (TWpRoutines.WpTemplateExist(templateGuideStruct.AppStorageUnit, out OldWpVersion, out OldTemplateType, out OldWpTemplateName, out OldWpFilePath))
                     return OldWpTemplateName;
                 else
                     return "";
@@ -1922,9 +1922,9 @@ namespace WeltaTix.Dialogs.TemplateGuideWPFDlg
                     }
                 }
             }
-            // WpTemplateExist fills the Old* fields by ref. CurrentWpTemplate calls it again on
+            // WpTemplateExist fills the Old* fields (out). CurrentWpTemplate calls it again on
             // every read.
-            KeepWpTemplate = TWpRoutines.WpTemplateExist(templateGuideStruct.AppStorageUnit, ref OldWpVersion, ref OldTemplateType, ref OldWpTemplateName, ref OldWpFilePath);
+            KeepWpTemplate = TWpRoutines.WpTemplateExist(templateGuideStruct.AppStorageUnit, out OldWpVersion, out OldTemplateType, out OldWpTemplateName, out OldWpFilePath);
             TTemplateType templateTypeDummy = default(TTemplateType);
             if (KeepWpTemplate)
             {
@@ -1937,7 +1937,7 @@ namespace WeltaTix.Dialogs.TemplateGuideWPFDlg
             else
             {
                 string templateFileDummy = null;
-                if (templateGuideStruct.AuditStorageUnit.CountrySpecific.GetDefaultWpTemplateArchive(ref templateFileDummy, ref templateTypeDummy))
+                if (templateGuideStruct.AuditStorageUnit.CountrySpecific.GetDefaultWpTemplateArchive(out templateFileDummy, out templateTypeDummy))
                 {
                     LastActiveTemplateArchive = templateFileDummy;
                     SetWpTemplateInDropBox(LastActiveTemplateArchive);

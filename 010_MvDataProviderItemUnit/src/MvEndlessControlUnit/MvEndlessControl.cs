@@ -158,6 +158,8 @@ namespace MvEndlessControlUnit
 			if (Row == 0) return Col < FColumns.Count ? FColumns.get_List(Col).Caption : "";
 			TFldMd Cell = GetCell(Col, Row);
 			if (Cell == null) return "";
+			MvModelViewControlsUnit.TStrMvEdit Edit = Col < FColumns.Count ? FColumns.get_List(Col).Control as MvModelViewControlsUnit.TStrMvEdit : null;
+			if (Edit != null && Edit.OnConvertMdTextToUiText != null) return Edit.OnConvertMdTextToUiText(Cell.ValueAsString());
 			IEndlessColumnControl H = FHandlers.Find(Cell.GetType());
 			return H == null ? Cell.ValueAsString() : H.CellText(Cell);
 		}

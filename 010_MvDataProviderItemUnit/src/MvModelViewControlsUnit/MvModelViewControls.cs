@@ -215,8 +215,8 @@ namespace MvModelViewControlsUnit
 	{
 		public TStrMvEdit(Component AOwner) : base(AOwner) { }
 
-		protected override string ModelText(ModelNode Model) { return Model.ValueAsString(); }
-		protected override void WriteModel(ModelNode Model, string Text) { if (Model is TStrMd) ((TStrMd)Model).Value = Text; }
+		protected override string ModelText(ModelNode Model) { return OnConvertMdTextToUiText != null ? OnConvertMdTextToUiText(Model.ValueAsString()) : Model.ValueAsString(); }
+		protected override void WriteModel(ModelNode Model, string Text) { if (Model is TStrMd && OnConvertMdTextToUiText == null) ((TStrMd)Model).Value = Text; }
 	}
 
 	[TUnitName("MvModelViewControlsUnit")]

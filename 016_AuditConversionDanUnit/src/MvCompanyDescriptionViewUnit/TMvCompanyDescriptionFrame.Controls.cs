@@ -224,6 +224,8 @@ namespace MvCompanyDescriptionViewUnit
 			InherentRiskSRMvMemo = Editor(new TMvMemo(this), P, "inherentrisknot-str");
 			ConnectedAccountClaim_StrMvEdit = Editor(new TStrMvEdit(this), P, "accountclaimconnection-str");
 			ConnectedAccountClaim_StrMvEdit.DoubleClick += (S, E) => ConnectedAccountClaim_StrMvEditDblClick(ConnectedAccountClaim_StrMvEdit);
+			ConnectedAccountClaim_StrMvEdit.OnConvertMdTextToUiText = ConnectedAccountClaim_StrMvEditConvertMdTextToUiText;
+			InherentRiskWithSRMvEndless.Columns.get_List(3).Control = ConnectedAccountClaim_StrMvEdit;
 			ConnectedPostsButton = Button(P, "Regnskabsposter...", 270, 798, ConnectedPostsButtonClick);
 			ConnectAccountClaimButton = Button(P, "Revisionsmål...", 415, 798, ConnectAccountClaimButtonClick);
 			ConnectToSomethingButton = Button(P, "Gå til handlinger", 560, 798, ConnectToSomethingButtonClick);
@@ -274,6 +276,7 @@ namespace MvCompanyDescriptionViewUnit
 			ApplicationMvEndless = Grid(P, "applications", 142, 120, new[] { "application", "effective", "connections" }, new[] { "Applikation", "Effektiv", "Processer" });
 			ApplicationStrMvEdit = Editor(new TStrMvEdit(this), P, "application");
 			EffectiveMvCheckBox = Editor(new TMvCheckBox(this), P, "effective");
+			ApplicationMvEndless.OnDeleteEndlessRow = ApplicationMvEndlessDeleteEndlessRow;
 			Shape6 = Line(P, 270);
 			Label7 = Lbl(P, "Systemansvarlig", 8, 274);
 			SystemManagerMvMemo = Memo(P, "systemmanager-memo", 292, 90);

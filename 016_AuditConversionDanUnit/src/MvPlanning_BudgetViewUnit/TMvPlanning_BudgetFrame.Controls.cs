@@ -75,6 +75,7 @@ namespace MvPlanning_BudgetViewUnit
 				Column.Width = Widths[I];
 			}
 			BudgetMvEndless.ReconnectToView(PlanningModelView);
+			BudgetMvEndless.OnDeleteEndlessRow = BudgetMvEndlessDeleteEndlessRow;
 			CodeStrMvEdit = Editor(new TStrMvEdit(this), "code");
 			OperationStrMvEdit = Editor(new TStrMvEdit(this), "text");
 			Time1FloatMvEdit = Editor(new TFloatMvEdit(this), "");

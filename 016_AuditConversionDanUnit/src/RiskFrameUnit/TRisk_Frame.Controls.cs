@@ -75,6 +75,8 @@ namespace RiskFrameUnit
 			ConnectedPostList_StrMvEdit = new TStrMvEdit(this) { Address = "postconnectionlist-str", Visible = false };
 			ConnectedAccountClaim_StrMvEdit = new TStrMvEdit(this) { Address = "accountclaimconnection-str", Visible = false };
 			ConnectedAccountClaim_StrMvEdit.DoubleClick += (S, E) => ConnectedAccountClaim_StrMvEditDblClick(ConnectedAccountClaim_StrMvEdit);
+			ConnectedAccountClaim_StrMvEdit.OnConvertMdTextToUiText = ConnectedAccountClaim_StrMvEditConvertMdTextToUiText;
+			InherentRisk_MvEndless.Columns.get_List(3).Control = ConnectedAccountClaim_StrMvEdit;
 			InherentRiskTextPanel.Controls.AddRange(new Control[] { RiskNotation_MvMemo, InherentSpecialRisk_MvCheckBox, ConnectedPostList_StrMvEdit, ConnectedAccountClaim_StrMvEdit });
 		}
 	}

@@ -104,6 +104,7 @@ namespace MvAssignmentEntryViewUnit
 				new[] { "first-name-edit", "surname-edit", "initials-edit", "perscode-edit", "value-position-strcombo", "employeno-edit", "mneno-edit", "titlevalue-position-strcombo" },
 				new[] { "Fornavn", "Efternavn", "Initialer", "Personnr.", "Funktion", "Medarb.nr.", "MNE-nr.", "Titel" }, 8, 30, 780, 160);
 			AssignmentStaff_MvEndless.ContextMenuStrip = AssignmentStaff_PopupMenu;
+			AssignmentStaff_MvEndless.OnDeleteEndlessRow = AssignmentStaff_MvEndlessDeleteEndlessRow;
 			AssignStaff_FirstName_StrMvEdit = Bound(new TStrMvEdit(this), "first-name-edit", null, 0, 0, 90);
 			AssignStaff_FirstName_StrMvEdit.OnExit = AssignStaff_FirstName_StrMvEditExit;
 			AssignStaff_Surname_StrMvEdit = Bound(new TStrMvEdit(this), "surname-edit", null, 0, 0, 90);
@@ -181,6 +182,7 @@ namespace MvAssignmentEntryViewUnit
 				new[] { "code", "text", "", "", "", "", "", "tot-operation-hours", "cost", "cost-last-year", "start", "end" },
 				new[] { "Kode", "Handling", "", "", "", "", "", "Timer i alt", "Beløb", "Sidste år", "Start", "Slut" }, 8, 82, 1100, 300);
 			BudgetMvEndless.Columns.get_List(1).Width = 180;
+			BudgetMvEndless.OnDeleteEndlessRow = BudgetMvEndlessDeleteEndlessRow;
 			CodeStrMvEdit = Bound(new TStrMvEdit(this), "code", null, 0, 0, 90);
 			OperationStrMvEdit = Bound(new TStrMvEdit(this), "text", null, 0, 0, 180);
 			Time1FloatMvEdit = Bound(new TFloatMvEdit(this), "", null, 0, 0, 90);

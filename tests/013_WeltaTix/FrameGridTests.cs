@@ -73,11 +73,14 @@ namespace WeltaTix.Tests
       Assert.Equal(Rows + 1, Budget.BudgetMvEndless.Rows);
       Assert.DoesNotContain("Ekstra", Enumerable.Range(1, Rows).Select(R => Budget.BudgetMvEndless.GetCellText(1, R)));
 
+      // the audit template's account claims (the file has none): claim "C1", short name "F"
+      TMd Template = MvUtilsUnit.TMvUtil.AddModel(Read, "/root/years[1]", new TMd("audit-template"));
+      Template.AddModel(new TMd("post-type-list")).AddModel(new MvAuditStepModelsUnit.TPostTypeMd("claims", "Revisionsmål", "{7A1C2E44-0B1D-4C55-9E3A-6F2B8D9C1E12}", false, true))
+        .AddModel(new MvAuditStepModelsUnit.TShortStrMd("C1", "Fuldstændighed", "", "F"));
       var Fraud = Open<MvCompanyDescriptionViewUnit.TMvCompanyDescriptionFrame>((TMvFormItemMd)TItemMd.FindNodeItem("Vurdering af risiko for besvigelse", Read));
-      ModelNode Claim = MvAuditStepModelsUnit.TAuditStepHandler.FindPostTypeList(Read, 1).GetModel(0).GetModel(0);
       TCustomGridMd Risks = Fraud.InherentRiskWithSRMvEndless.GridModel;
-      ((TStrMd)((TColMd)Risks.FindModel("accountclaimconnection-str", false)).get_Value(Risks.AddRow())).Value = Claim.Id;
-      Assert.Equal(((MvAuditStepModelsUnit.TShortStrMd)Claim).ShortValue, Fraud.InherentRiskWithSRMvEndless.GetCellText(3, Risks.RowCount()));
+      ((TStrMd)((TColMd)Risks.FindModel("accountclaimconnection-str", false)).get_Value(Risks.AddRow())).Value = "C1";
+      Assert.Equal("F", Fraud.InherentRiskWithSRMvEndless.GetCellText(3, Risks.RowCount()));
     }
   }
 }

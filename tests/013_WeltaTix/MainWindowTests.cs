@@ -1,5 +1,5 @@
-// The main window from the start, its new file closed (DeleteAllCommand, the close item) and an audit file opened in it
-// (ReadAll, as its open item does after the file dialog): its
+// The main window from the start, its new file closed (DeleteAllCommand, the close item) and an audit file opened from
+// its file menu (the open item's file dialog answered with the file): its
 // navigation tree, header, menu (file items, shell commands and the items made from the tree's menu items); closing the
 // file as the core queues it (DeleteAllCommand) runs at idle and takes the tree and the generated items away.
 using System;
@@ -24,7 +24,24 @@ namespace WeltaTix.Tests
       File.Copy(Path.Combine(Path.GetDirectoryName(typeof(MainWindowTests).Assembly.Location), "Data", "Revisionstest.wka"), FileName, true);
       FApp = Started.App;
       FApp.ExecuteCommand("DeleteAllCommand");
-      FApp.ReadAll(FileName);
+      Timer Tm = new Timer { Interval = 200 };
+      Tm.Tick += (s, e) =>
+      {
+        Form D = Application.OpenForms.Cast<Form>().FirstOrDefault(F => F.Visible && F.Text == "Åbn");
+        if (D == null) return;
+        Tm.Stop();
+        Control[] Cs = All(D).ToArray();
+        Cs.OfType<ComboBox>().First(C => C.DropDownStyle == ComboBoxStyle.DropDown).Text = FileName;
+        Cs.OfType<Button>().First(C => C.Text.Replace("&", "") == "Open").PerformClick();
+      };
+      Tm.Start();
+      try { Items(Items(((Form)AuditAppUnit.Units.AuditAppUnit.NewMainForm).MainMenuStrip.Items)[0].DropDownItems)[1].PerformClick(); }
+      finally { Tm.Dispose(); }
+    }
+
+    static System.Collections.Generic.IEnumerable<Control> All(Control Parent)
+    {
+      foreach (Control C in Parent.Controls) { yield return C; foreach (Control Child in All(C)) yield return Child; }
     }
 
     static ToolStripMenuItem[] Items(ToolStripItemCollection Items) { return Items.OfType<ToolStripMenuItem>().ToArray(); }

@@ -12,7 +12,7 @@ using Xunit;
 namespace WeltaTix.Tests
 {
   [Collection("AuditApp")]
-  public class FramePagesATests
+  public partial class FramePagesATests
   {
     readonly StartedAuditApp FStarted;
     static TAuditStorageUnit FFile;

@@ -140,6 +140,15 @@ namespace GraphDotNetImplementationAssembly
 				X[I] = I;
 			FSpecialCurves.Add(new GraphTrend { Description = ADescription, Order = AOrder, XValues = X, YValues = AYValues ?? new double[0], TrendType = ATrendType });
 		}
+
+		/// <summary>Adds a trend line through the points (AXValues, AYValues).</summary>
+		public void AddTrend(string ADescription, double[] AXValues, double[] AYValues, int AOrder, GraphTrendTypes ATrendType)
+		{
+			FSpecialCurves.Add(new GraphTrend { Description = ADescription, Order = AOrder, XValues = AXValues ?? new double[0], YValues = AYValues ?? new double[0], TrendType = ATrendType });
+		}
+
+		/// <summary>Whether the legend is drawn (the carrier's ShowLegend).</summary>
+		public bool LegendVisible { get { return ShowLegend; } set { ShowLegend = value; } }
 	}
 
 	public interface IGraphComponent

@@ -10,11 +10,18 @@ namespace CYVEVIADateUnit
 	{
 		public int Day
 		{
-			get { return DelphiDateFactor.ToDateTime().Day; }
-			set { DateTime D = DelphiDateFactor.ToDateTime(); DelphiDateFactor = new TDateTime(new DateTime(D.Year, D.Month, value)); }
+			get { return FDay; }
+			set { FDay = (ushort)value; }
 		}
 
 		/// <summary>The month's long name in the user's language (Delphi's LongMonthNames).</summary>
 		public string MonthName() { return SysUtils.LongMonthNames[Month - 1]; }
+
+		/// <summary>The month's short name (Delphi's ShortMonthNames: "jan" in Danish); Capital gives it a capital first letter.</summary>
+		public string ShortMonthName(bool Capital)
+		{
+			string Result = SysUtils.ShortMonthNames[Month - 1];
+			return Capital && Result.Length > 0 ? char.ToUpper(Result[0]) + Result.Substring(1) : Result;
+		}
 	}
 }

@@ -7,8 +7,8 @@ namespace CYVEVIADateUnit
 {
 	public partial class TCyveviaDate
 	{
-		public int Year { get { return DelphiDateFactor.ToDateTime().Year; } }
-		public int Month { get { return DelphiDateFactor.ToDateTime().Month; } }
+		public ushort Year { get { return FYear; } set { FYear = value; } }
+		public ushort Month { get { return FMonth; } set { FMonth = value; } }
 
 		/// <summary>Reads a typed date (see TDateRules.GetDate).</summary>
 		public bool FromString(string DateStr) { return TDateRules.GetInstance().GetDate(this, DateStr); }

@@ -169,7 +169,7 @@ namespace Diagram_AnalysisEngineUnit
 			DifferenceAccumulator accumulator = default;
 			accumulator.Result = null;
 			int column;
-			OleDbDataReader reader;
+			System.Data.Common.DbDataReader reader;
 			bool started;
 			int index;
 			TStringList accounts = new TStringList();
@@ -227,7 +227,7 @@ namespace Diagram_AnalysisEngineUnit
 								// lastPeriod is zero-based. A 12-month year gives 11, so column
 								// takes the values 0, 3, ..., 33 and column / 3 gives months 0 to
 								// 11.
-								lastPeriod = NoOfPeriods(Self, (Elrevia.Delphi.TDateTime)(DateTime)reader[1], (Elrevia.Delphi.TDateTime)(DateTime)reader[2]) - 1;
+								lastPeriod = NoOfPeriods(Self, (Elrevia.Delphi.TDateTime)reader.GetDateTime(1), (Elrevia.Delphi.TDateTime)reader.GetDateTime(2)) - 1;
 								while (true)
 								{
 									if (column > lastPeriod * 3)
@@ -237,11 +237,11 @@ namespace Diagram_AnalysisEngineUnit
 									// Both sides of the >= compare first-of-month dates, because
 									// GetPeriodDate always returns day 1. FirstPeriod from
 									// GetFirstPeriod already has that form.
-									if (started || GetPeriodDate(Self, (Elrevia.Delphi.TDateTime)(DateTime)reader[1], column / 3) >= FirstPeriod) started = true;
+									if (started || GetPeriodDate(Self, (Elrevia.Delphi.TDateTime)reader.GetDateTime(1), column / 3) >= FirstPeriod) started = true;
 									if (started)
 									{
 										sum = (Elrevia.Delphi.Currency)reader.GetDecimal(column + 3) + (Elrevia.Delphi.Currency)reader.GetDecimal(column + 4) + (Elrevia.Delphi.Currency)reader.GetDecimal(column + 5);
-										AddDifferenceData(ref accumulator, GetPeriodDate(Self, (Elrevia.Delphi.TDateTime)(DateTime)reader[1], column / 3), sum);
+										AddDifferenceData(ref accumulator, GetPeriodDate(Self, (Elrevia.Delphi.TDateTime)reader.GetDateTime(1), column / 3), sum);
 									}
 									column += 3;
 								}
@@ -283,7 +283,7 @@ namespace Diagram_AnalysisEngineUnit
 			TotalAccumulator accumulator = default;
 			accumulator.Result = null;
 			int column;
-			OleDbDataReader reader;
+			System.Data.Common.DbDataReader reader;
 			bool started;
 			int index;
 			TStringList accounts = new TStringList();
@@ -329,7 +329,7 @@ namespace Diagram_AnalysisEngineUnit
 							started = false;
 							while (reader.Read())
 							{
-								lastPeriod = NoOfPeriods(Self, (Elrevia.Delphi.TDateTime)(DateTime)reader[1], (Elrevia.Delphi.TDateTime)(DateTime)reader[2]) - 1;
+								lastPeriod = NoOfPeriods(Self, (Elrevia.Delphi.TDateTime)reader.GetDateTime(1), (Elrevia.Delphi.TDateTime)reader.GetDateTime(2)) - 1;
 								// The opening balance is reset for each financial year row.
 								balance = (Elrevia.Delphi.Currency)reader.GetDecimal(3);
 								while (true)
@@ -338,14 +338,14 @@ namespace Diagram_AnalysisEngineUnit
 									{
 										break;
 									}
-									if (started || GetPeriodDate(Self, (Elrevia.Delphi.TDateTime)(DateTime)reader[1], column / 3) >= FirstPeriod) started = true;
+									if (started || GetPeriodDate(Self, (Elrevia.Delphi.TDateTime)reader.GetDateTime(1), column / 3) >= FirstPeriod) started = true;
 									if (started)
 									{
 										// The figure for the month is the balance after that
 										// month's movement. For example, opening 1000 with a
 										// movement of -200 gives 800.
 										sum = balance + (Elrevia.Delphi.Currency)reader.GetDecimal(column + 4) + (Elrevia.Delphi.Currency)reader.GetDecimal(column + 5) + (Elrevia.Delphi.Currency)reader.GetDecimal(column + 6);
-										AddTotalData(ref accumulator, GetPeriodDate(Self, (Elrevia.Delphi.TDateTime)(DateTime)reader[1], column / 3), sum);
+										AddTotalData(ref accumulator, GetPeriodDate(Self, (Elrevia.Delphi.TDateTime)reader.GetDateTime(1), column / 3), sum);
 									}
 									// The balance grows even for months before FirstPeriod. This
 									// keeps the first plotted month's total correct and not just
@@ -588,11 +588,11 @@ namespace Diagram_AnalysisEngineUnit
 			// Var
 			FirstPeriodAccumulator accumulator = default;
 			int column;
-			OleDbDataReader reader;
+			System.Data.Common.DbDataReader reader;
 			bool found;
 			// MaxDateTime is used as the "nothing found" value, so a later >= FirstPeriod test
 			// never starts.
-			Elrevia.Delphi.TDateTime firstPeriod = SysUtils.MaxDateTime();
+			Elrevia.Delphi.TDateTime firstPeriod = SysUtils.MaxDateTime;
 			int index;
 			TStringList accounts = new TStringList();
 			// Begin
@@ -633,7 +633,7 @@ namespace Diagram_AnalysisEngineUnit
 							found = false;
 							while (reader.Read())
 							{
-								lastPeriod = NoOfPeriods(Self, (Elrevia.Delphi.TDateTime)(DateTime)reader[1], (Elrevia.Delphi.TDateTime)(DateTime)reader[2]) - 1;
+								lastPeriod = NoOfPeriods(Self, (Elrevia.Delphi.TDateTime)reader.GetDateTime(1), (Elrevia.Delphi.TDateTime)reader.GetDateTime(2)) - 1;
 								while (true)
 								{
 									if (column > lastPeriod * 3)
@@ -645,7 +645,7 @@ namespace Diagram_AnalysisEngineUnit
 									if (reader.GetDecimal(column + 3) != 0 || reader.GetDecimal(column + 4) != 0) found = true;
 									if (found)
 									{
-										firstPeriod = GetPeriodDate(Self, (Elrevia.Delphi.TDateTime)(DateTime)reader[1], column / 3);
+										firstPeriod = GetPeriodDate(Self, (Elrevia.Delphi.TDateTime)reader.GetDateTime(1), column / 3);
 										// Returning from inside the try blocks still runs the
 										// finally blocks, so the reader and both lists are
 										// released.

@@ -42,7 +42,7 @@ namespace Diagram_AnalysisUnit
 				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG2));
 			// MaxDateTime marks that no period was found. Gathering is skipped in that case, and
 			// null is passed on as the data list.
-			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime())
+			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime)
 				difference_Period_DiaData2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG2), FirstPeriod);
 			else
 				difference_Period_DiaData2 = null;
@@ -61,7 +61,7 @@ namespace Diagram_AnalysisUnit
 				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG7));
 			// MaxDateTime marks that no period was found. Gathering is skipped in that case, and
 			// null is passed on as the data list.
-			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime())
+			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime)
 				difference_Period_DiaData = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, ((AuditStorageUnit.TAuditStorageUnit)(object)AppStorageUnit).AccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG7), FirstPeriod);
 			else
 				difference_Period_DiaData = null;
@@ -78,7 +78,7 @@ namespace Diagram_AnalysisUnit
 				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG8));
 			// MaxDateTime marks that no period was found. Gathering is skipped in that case, and
 			// null is passed on as the data list.
-			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime())
+			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime)
 				difference_Period_DiaData = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, ((AuditStorageUnit.TAuditStorageUnit)(object)AppStorageUnit).AccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG8), FirstPeriod);
 			else
 				difference_Period_DiaData = null;

@@ -61,7 +61,7 @@ namespace MvDiagram_AnalysisFrameUnit
 			// Journal entries must exist within the start and end dates of the financial year
 			// passed as 1; without them every graph variant is refused and nothing is built or
 			// saved.
-			if (!AMUtilitiesUnit.TAMUtilities.CheckPresenceOfJournalEntrys(Elrevia.Delphi.TDateTime.op_Implicit(CompDataUnit.TCompData.GetStartFinancialYearTDateTime(Storage, 1)), Elrevia.Delphi.TDateTime.op_Implicit(CompDataUnit.TCompData.GetEndFinancialYearTDateTime(Storage, 1)), Storage.AccountsManager))
+			if (!AMUtilitiesUnit.TAMUtilities.CheckPresenceOfJournalEntrys(CompDataUnit.TCompData.GetStartFinancialYearTDateTime(Storage, 1), CompDataUnit.TCompData.GetEndFinancialYearTDateTime(Storage, 1), Storage.AccountsManager))
 			{
 				CYVEVIAMessagesUnit.TMEPMessages.ErrMsg(CYVEVIAMessagesUnit.TErrMsgKind.WrongUsage, 1498, "Du har ikke importeret en SIE4-fil.\r\n" + "\r\n" + "For at kunne anvende Flerårsdiagram, Test af transaktioner eller kontrolspørgsmål, kræves at en SIE4-fil, med alle transaktioner, er importeret i revisionsfilen.", "", "");
 			}
@@ -425,7 +425,7 @@ namespace MvDiagram_AnalysisFrameUnit
 						Model3 = Dates.GetModel(i);
 						CoordinateValue = (Elrevia.Delphi.Currency)MvUtilsUnit.TMvUtil.GetFloatModelValue(Model3, "coordinate-value");
 						CoordinateDate = MvUtilsUnit.TMvUtil.GetStrModelValue(Model3, "coordinate-date");
-						YearValues[i] = Elrevia.Vcl.Units.Math.IfThen(IsKrValue, CoordinateValue / (Elrevia.Delphi.Currency)1000, (double)CoordinateValue);
+						YearValues[i] = Elrevia.Vcl.Units.Math.IfThen(IsKrValue, (double)(CoordinateValue / (Elrevia.Delphi.Currency)1000), (double)CoordinateValue);
 						XYearValues[i] = CoordinateDate;
 					}
 					DataCarrier.XAxisValues = XYearValues;
@@ -470,6 +470,7 @@ namespace MvDiagram_AnalysisFrameUnit
 		
 		public TMvDiagram_AnalysisFrame(System.ComponentModel.Component AOwner) : base(AOwner)
 		{
+			CreateControls();
 		}
 	}
 }

@@ -174,9 +174,13 @@ namespace GraphDotNetImplementationAssembly
 
 		public void Init()
 		{
-			FComponent = new GraphComponentAssembly.GraphFactory().NewGraphInstance();
+			FComponent = GraphComponentAssembly.GraphBitmapComponent.WpfMissing ? new GraphComponentAssembly.GraphBitmapComponent() : WpfComponent();
 			FDataCarrier = new GraphDataCarrier();
 		}
+
+		/// <summary>The WPF component (made apart, so that where WPF is missing nothing loads it).</summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static IGraphComponent WpfComponent() { return new GraphComponentAssembly.GraphFactory().NewGraphInstance(); }
 
 		public GraphDataCarrier GetDataCarrier() { return FDataCarrier; }
 		public void SetDataCarrier(GraphDataCarrier ADataCarrier) { FDataCarrier = ADataCarrier; }

@@ -44,7 +44,7 @@ namespace CountrySpecificDanUnit
 		}
 
 		public override void CreateExameningData(MvNavigationTreeUnit.TItemMd TreeItem) { }
-		public override void CreateConclusionData(MvNavigationTreeUnit.TItemMd TreeItem) { }
+		public override void CreateConclusionData(MvNavigationTreeUnit.TItemMd TreeItem) { AddDiagramAnalysisItemMd(TreeItem); }
 		public override void CreateReportingData(MvNavigationTreeUnit.TItemMd ParentItem) { }
 	}
 }

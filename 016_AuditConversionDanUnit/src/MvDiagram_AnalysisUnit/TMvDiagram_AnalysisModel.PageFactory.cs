@@ -1,0 +1,34 @@
+// The models of a diagram analysis page (TMvDiagram_AnalysisModel.PageFactory, not in the tree), as its frame
+// (TMvDiagram_AnalysisFrame) and printout (TPrintDiagram_Analysis) address them: the top panel, the stored diagram
+// ("diagram-list", which the page's update replaces), the conclusion and summary texts with last year's texts that the
+// page's links fetch, and their add-to flags.
+using System.Runtime.InteropServices;
+using MvModelUnit;
+using MvNavigationTreeUnit;
+
+namespace MvDiagram_AnalysisUnit
+{
+	public partial class TMvDiagram_AnalysisModel
+	{
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			string HelpText = CustMsgUnit.TCustomerOverrideMsg.GetMsg(CustMsgUnit.TCustomerOverrideMsg.CustomerOverrideMsgClassRef.GuideTextMessage, ItemMd.GuideTextNumber);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishBasicMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, FormCaption, HelpText);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishApprovedByMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishClientRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0, false);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishAuditRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0, false);
+			AddModel(new ModelNode("diagram-list"), true);
+			foreach (string Text in new[] { "conclusion", "summary" })
+			{
+				AddModel(new TStrMd(Text + "-memo"), true);
+				AddModel(new TStrMd(Text + "-last-year"), true);
+			}
+			foreach (string Suffix in new[] { "", "-summary" })
+			{
+				AddModel(new TBoolMd("add-to-pm" + Suffix, false, true), true);
+				AddModel(new TBoolMd("add-to-letter-description" + Suffix, false, true), true);
+				AddModel(new TBoolMd("add-to-modified" + Suffix, false, true), true);
+			}
+		}
+	}
+}

@@ -1,5 +1,6 @@
 // What a graph shows (GraphDataCarrierBaseUnit.TDataCarrierForGraph, GraphDotNetImplementationAssembly
 // GraphDataCarrier): titles, sizes, colours, style, the data series and the trend lines.
+// The title alignments (WPF's TextAlignment) are kept as numbers: where WPF is missing (Mono) the carrier still loads.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows;
@@ -12,14 +13,16 @@ namespace GraphDataCarrierBaseUnit
 	{
 		public string GraphTitle = "";
 		public Font GraphTitleFont = new Font("Arial", 12, System.Drawing.FontStyle.Bold);
-		public TextAlignment TitleAlignment = TextAlignment.Center;
+		int FTitleAlignment = (int)TextAlignment.Center;
+		public TextAlignment TitleAlignment { get { return (TextAlignment)FTitleAlignment; } set { FTitleAlignment = (int)value; } }
 		public System.Drawing.Color TitleColor = System.Drawing.Color.Black;
 		public System.Drawing.Color TitleColorTo = System.Drawing.Color.Black;
 		public TGradientDirection TitleGradientDirection;
 		public TTitlePos TitlePosition = TTitlePos.tpTop;
 		public string GraphFootTitle = "";
 		public Font GraphFootTitleFont = new Font("Arial", 9);
-		public TextAlignment SubTitleAlignment = TextAlignment.Center;
+		int FSubTitleAlignment = (int)TextAlignment.Center;
+		public TextAlignment SubTitleAlignment { get { return (TextAlignment)FSubTitleAlignment; } set { FSubTitleAlignment = (int)value; } }
 		public System.Drawing.Color SubTitleColor = System.Drawing.Color.Black;
 		public System.Drawing.Color SubTitleColorTo = System.Drawing.Color.Black;
 		public TGradientDirection SubTitleGradientDirection;

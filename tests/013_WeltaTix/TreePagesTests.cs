@@ -47,7 +47,7 @@ namespace WeltaTix.Tests
           continue;
         try
         {
-          Item.Execute();
+          AuditAppStartTests.Answering(new List<string>(), () => { Item.Execute(); return true; }); // a page may tell of what it lacks (the diagram analysis: no journal entries)
           if (Form != null && !(ActivePage()?.Controls.Cast<Control>().Any(C => C.Controls.Count > 0) ?? false))
             Failed.Add(Item.Caption + ": no controls");
         }

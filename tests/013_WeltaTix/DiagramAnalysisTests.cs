@@ -86,6 +86,7 @@ namespace WeltaTix.Tests
       Assert.Equal(24, Months.Count);
       Assert.Equal(-1002m, ((TDiagramData)Months[13]).AccSummary.Value);
       Assert.Equal("24", ((TDiagramData)Months[13]).Year);
+      Assert.Equal(-1001m - 1002m, ((TDiagramData)TDiagramAnalysEngine.GatherData_Total_ToDiagram(Engine, AuditFile.AccountsManager, "3000", First)[1]).AccSummary.Value);
 
       // the result page from its tree item: the sales of each twelve months
       TMvFormItemMd Item = (TMvFormItemMd)Items(AuditFile.GetTreeModel(true)).Single(I => I.Caption == "Resultat");

@@ -16,8 +16,8 @@ namespace CountrySpecificDanUnit
 {
 	// The members of TDanCountrySpecific the tree lacks: its constructor (TAuditModelManager.GetCountrySpecific), its
 	// language, the fundamental data with the one page of it whose form is in the tree (the assignment entry, under the guid
-	// the conversions give it), and the phases whose Danish forms are not in the tree: their nodes (made by TreeFactory)
-	// stay empty.
+	// the conversions give it), the conclusion's diagram analysis (TDanCountrySpecific.Diagram.cs), and the phases whose
+	// Danish forms are not in the tree: their nodes (made by TreeFactory) stay empty.
 	public partial class TDanCountrySpecific
 	{
 		/// <summary>The item kinds of the other version's tree under the names the Danish tree gives them: a desktop item

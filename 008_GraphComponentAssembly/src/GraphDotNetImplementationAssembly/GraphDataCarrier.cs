@@ -1,5 +1,6 @@
 // What a graph shows (GraphDataCarrierBaseUnit.TDataCarrierForGraph, GraphDotNetImplementationAssembly
 // GraphDataCarrier): titles, sizes, colours, style, the data series and the trend lines.
+// The title alignments (WPF's TextAlignment) are kept as numbers: where WPF is missing (Mono) the carrier still loads.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows;
@@ -12,14 +13,16 @@ namespace GraphDataCarrierBaseUnit
 	{
 		public string GraphTitle = "";
 		public Font GraphTitleFont = new Font("Arial", 12, System.Drawing.FontStyle.Bold);
-		public TextAlignment TitleAlignment = TextAlignment.Center;
+		int FTitleAlignment = (int)TextAlignment.Center;
+		public TextAlignment TitleAlignment { get { return (TextAlignment)FTitleAlignment; } set { FTitleAlignment = (int)value; } }
 		public System.Drawing.Color TitleColor = System.Drawing.Color.Black;
 		public System.Drawing.Color TitleColorTo = System.Drawing.Color.Black;
 		public TGradientDirection TitleGradientDirection;
 		public TTitlePos TitlePosition = TTitlePos.tpTop;
 		public string GraphFootTitle = "";
 		public Font GraphFootTitleFont = new Font("Arial", 9);
-		public TextAlignment SubTitleAlignment = TextAlignment.Center;
+		int FSubTitleAlignment = (int)TextAlignment.Center;
+		public TextAlignment SubTitleAlignment { get { return (TextAlignment)FSubTitleAlignment; } set { FSubTitleAlignment = (int)value; } }
 		public System.Drawing.Color SubTitleColor = System.Drawing.Color.Black;
 		public System.Drawing.Color SubTitleColorTo = System.Drawing.Color.Black;
 		public TGradientDirection SubTitleGradientDirection;
@@ -140,6 +143,15 @@ namespace GraphDotNetImplementationAssembly
 				X[I] = I;
 			FSpecialCurves.Add(new GraphTrend { Description = ADescription, Order = AOrder, XValues = X, YValues = AYValues ?? new double[0], TrendType = ATrendType });
 		}
+
+		/// <summary>Adds a trend line through the points (AXValues, AYValues).</summary>
+		public void AddTrend(string ADescription, double[] AXValues, double[] AYValues, int AOrder, GraphTrendTypes ATrendType)
+		{
+			FSpecialCurves.Add(new GraphTrend { Description = ADescription, Order = AOrder, XValues = AXValues ?? new double[0], YValues = AYValues ?? new double[0], TrendType = ATrendType });
+		}
+
+		/// <summary>Whether the legend is drawn (the carrier's ShowLegend).</summary>
+		public bool LegendVisible { get { return ShowLegend; } set { ShowLegend = value; } }
 	}
 
 	public interface IGraphComponent
@@ -165,9 +177,13 @@ namespace GraphDotNetImplementationAssembly
 
 		public void Init()
 		{
-			FComponent = new GraphComponentAssembly.GraphFactory().NewGraphInstance();
+			FComponent = GraphComponentAssembly.GraphBitmapComponent.WpfMissing ? new GraphComponentAssembly.GraphBitmapComponent() : WpfComponent();
 			FDataCarrier = new GraphDataCarrier();
 		}
+
+		/// <summary>The WPF component (made apart, so that where WPF is missing nothing loads it).</summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static IGraphComponent WpfComponent() { return new GraphComponentAssembly.GraphFactory().NewGraphInstance(); }
 
 		public GraphDataCarrier GetDataCarrier() { return FDataCarrier; }
 		public void SetDataCarrier(GraphDataCarrier ADataCarrier) { FDataCarrier = ADataCarrier; }

@@ -42,7 +42,7 @@ namespace Diagram_AnalysisUnit
 				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG2));
 			// MaxDateTime marks that no period was found. Gathering is skipped in that case, and
 			// null is passed on as the data list.
-			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime())
+			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime)
 				difference_Period_DiaData2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG2), FirstPeriod);
 			else
 				difference_Period_DiaData2 = null;
@@ -61,7 +61,7 @@ namespace Diagram_AnalysisUnit
 				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG7));
 			// MaxDateTime marks that no period was found. Gathering is skipped in that case, and
 			// null is passed on as the data list.
-			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime())
+			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime)
 				difference_Period_DiaData = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, ((AuditStorageUnit.TAuditStorageUnit)(object)AppStorageUnit).AccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG7), FirstPeriod);
 			else
 				difference_Period_DiaData = null;
@@ -78,7 +78,7 @@ namespace Diagram_AnalysisUnit
 				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG8));
 			// MaxDateTime marks that no period was found. Gathering is skipped in that case, and
 			// null is passed on as the data list.
-			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime())
+			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime)
 				difference_Period_DiaData = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, ((AuditStorageUnit.TAuditStorageUnit)(object)AppStorageUnit).AccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG8), FirstPeriod);
 			else
 				difference_Period_DiaData = null;
@@ -190,7 +190,7 @@ namespace Diagram_AnalysisUnit
 						// FirstPeriod.
 						mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("coordinate-date", GetCoordinateDateRows2To6(ref a, b)), true);
 						mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TFloatMd("coordinate-value", (double)durationSum), true);
-						coordinateList.AddModel(mdPeriod, true);
+						coordinateList.AddModel(mdPeriod);
 						b = b + 1;
 					} while (b != l);
 				}
@@ -273,7 +273,7 @@ namespace Diagram_AnalysisUnit
 						mdPeriodData = new MvModelUnit.ModelNode("coordinate");
 						mdPeriodData.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("coordinate-date", GetCoordinateDateRows9To11(ref a, b)), true);
 						mdPeriodData.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TFloatMd("coordinate-value", (double)value), true);
-						mdPeriod.AddModel(mdPeriodData, true);
+						mdPeriod.AddModel(mdPeriodData);
 						b = b + 1;
 					} while (b != l);
 				}
@@ -381,22 +381,22 @@ namespace Diagram_AnalysisUnit
 			// Sales is added before products, so the container order is 1_2, 1_1, then 1_3 to 1_6.
 			diagram_DiaData1_2 = CreateGraph1_2Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_2 != null)
-				result.AddModel(diagram_DiaData1_2, true);
+				result.AddModel(diagram_DiaData1_2);
 			diagram_DiaData1_1 = CreateGraph1_1Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_1 != null)
-				result.AddModel(diagram_DiaData1_1, true);
+				result.AddModel(diagram_DiaData1_1);
 			diagram_DiaData1_3 = CreateGraph1_3Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_3 != null)
-				result.AddModel(diagram_DiaData1_3, true);
+				result.AddModel(diagram_DiaData1_3);
 			diagram_DiaData1_4 = CreateGraph1_4Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_4 != null)
-				result.AddModel(diagram_DiaData1_4, true);
+				result.AddModel(diagram_DiaData1_4);
 			diagram_DiaData1_5 = CreateGraph1_5Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_5 != null)
-				result.AddModel(diagram_DiaData1_5, true);
+				result.AddModel(diagram_DiaData1_5);
 			diagram_DiaData1_6 = CreateGraph1_6Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_6 != null)
-				result.AddModel(diagram_DiaData1_6, true);
+				result.AddModel(diagram_DiaData1_6);
 			// An empty container becomes null, so callers see the same "nothing to show" signal as
 			// from the single-chart builders.
 			if (result.ModelCount() < 1)
@@ -516,7 +516,7 @@ namespace Diagram_AnalysisUnit
 								mdPeriod = new MvModelUnit.ModelNode("coordinate");
 								mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("coordinate-date", GetCoordinateDateRows2To4(ref a, b)), true);
 								mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TFloatMd("coordinate-value", (double)resultLS), true);
-								coordinateList.AddModel(mdPeriod, true);
+								coordinateList.AddModel(mdPeriod);
 							}
 
 							b = b + 1;
@@ -597,7 +597,7 @@ namespace Diagram_AnalysisUnit
 						mdPeriod = new MvModelUnit.ModelNode("coordinate");
 						mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("coordinate-date", GetCoordinateDateBalanceRows(ref a, a.I)), true);
 						mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TFloatMd("coordinate-value", (double)resultSKG), true);
-						coordinateList.AddModel(mdPeriod, true);
+						coordinateList.AddModel(mdPeriod);
 
 						a.I = a.I + 1;
 					} while (a.I != l);

@@ -25,6 +25,9 @@ namespace DataProviderInterfaceUnit
 	public interface IDataProvider
 	{
 		void Add([In] string Name, DataProviderItemInterfaceUnit.IDataProviderItem Item);
+		/// <summary>The value at a report address (a CyveviaAddressInterfaceUnit.ICyveviaAddress) as a number, from the
+		/// first item that answers that kind of address; 0 when none does.</summary>
+		double ValueAsFloat(object Address);
 	}
 }
 

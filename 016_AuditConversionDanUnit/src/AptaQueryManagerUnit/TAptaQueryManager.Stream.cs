@@ -1,20 +1,19 @@
-// TAptaQueryManager (not in the tree), the APTA test questions as the assignment page's merge of shared files carries them
-// from a user's copy to the main file: the questions read (null while none are), written to a stream and read from one.
-using System.Xml;
+// TAptaQueryManager (not in the tree), the APTA test questions (the test page's list, one for the manager's life) as
+// the assignment page's merge of shared files carries them from a user's copy to the main file: written to a stream and
+// read from one.
 using Elrevia.Vcl;
 
 namespace AptaQueryManagerUnit
 {
 	public partial class TAptaQueryManager
 	{
-		public XmlDocument TestQuestions { get { return FTestQuestions; } }
+		public AptaTestTypesUnit.TAptaTestQueries TestQuestions { get { return FTestQuestions; } }
 
 		/// <summary>The questions as XML in a new stream (at its start); the caller frees it.</summary>
 		public TStream SaveTestQuestionsToStream()
 		{
 			TMemoryStream Stream = new TMemoryStream();
-			if (FTestQuestions != null)
-				FTestQuestions.Save(Stream);
+			FTestQuestions.SaveToStream(Stream);
 			Stream.Position = 0;
 			return Stream;
 		}
@@ -25,9 +24,7 @@ namespace AptaQueryManagerUnit
 			Stream.Position = 0;
 			if (Stream.Length == 0)
 				return;
-			XmlDocument Doc = new XmlDocument();
-			Doc.Load(Stream);
-			FTestQuestions = Doc;
+			FTestQuestions.LoadFromStream(Stream);
 		}
 	}
 }

@@ -1,6 +1,5 @@
 // The APTA query manager of unit AptaQueryManagerUnit (not in the tree): the storage unit's manager of the APTA test
 // questions, read from the program's question file (AptaTestQuestions.xml).
-using System.Xml;
 using Elrevia.Delphi;
 using CYVEVIAModelManagerUnit;
 
@@ -9,16 +8,14 @@ namespace AptaQueryManagerUnit
 	[TUnitName("AptaQueryManagerUnit")]
 	public partial class TAptaQueryManager : TMEPModelManager
 	{
-		XmlDocument FTestQuestions;
+		readonly AptaTestTypesUnit.TAptaTestQueries FTestQuestions = new AptaTestTypesUnit.TAptaTestQueries();
 
-		/// <summary>Reads the test questions from FileName; without the file the manager keeps the questions it has.</summary>
+		/// <summary>Reads the test questions from FileName into the list; without the file the manager keeps the questions it has.</summary>
 		public void LoadTestQuestionsFromFile(string FileName)
 		{
 			if (!System.IO.File.Exists(FileName))
 				return;
-			XmlDocument Doc = new XmlDocument();
-			Doc.Load(FileName);
-			FTestQuestions = Doc;
+			FTestQuestions.LoadFromFile(FileName);
 		}
 
 		public partial class AptaQueryManagerClass : MEPModelManagerClassRef

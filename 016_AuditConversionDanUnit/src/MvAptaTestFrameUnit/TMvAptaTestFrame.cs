@@ -108,7 +108,7 @@ namespace MvAptaTestFrameUnit
             // Row 0 is the header; every data row N shows query N-1 of FAptaTestQueries.
             if (a.ARow == 0)
             {
-                a.Canvas.Font.Style = new Elrevia.Vcl.TFontStyles(Elrevia.Vcl.TFontStyle.fsBold);
+                a.Canvas.Font.Style = Elrevia.Vcl.TFontStyles.fsBold;
                 a.Canvas.Brush.Color = TColorStyle.GetEndlessFixedColor(TColorStyle.ColorStyleClassRef.DefaultScheme);
             }
             else if (TestQuestionsStringGrid.Row == a.ARow)
@@ -126,7 +126,7 @@ namespace MvAptaTestFrameUnit
             // that sum must change together.
             if ((a.ACol == 0) && (a.ARow > 0))
             {
-                a.Canvas.Font.Style = new Elrevia.Vcl.TFontStyles(Elrevia.Vcl.TFontStyle.fsBold);
+                a.Canvas.Font.Style = Elrevia.Vcl.TFontStyles.fsBold;
                 string sCaption = FAptaTestQueries.get_Items(a.ARow - 1).Caption;
                 // Only measures the caption at the column width; its height moves the top edge for
                 // the second text.
@@ -731,6 +731,7 @@ namespace MvAptaTestFrameUnit
 
         public TMvAptaTestFrame(System.ComponentModel.Component AOwner) : base(AOwner)
         {
+            CreateControls();
         }
 
         /// <summary>
@@ -828,7 +829,7 @@ namespace MvAptaTestFrameUnit
         {
             int DrawDefaultTextCellHelper = 0;
             if (UseBold)
-                a.Canvas.Font.Style = new Elrevia.Vcl.TFontStyles(Elrevia.Vcl.TFontStyle.fsBold);
+                a.Canvas.Font.Style = Elrevia.Vcl.TFontStyles.fsBold;
             TRect DummyRect = Elrevia.Vcl.Units.Types.Rect(0, 0, Self.TestQuestionsStringGrid.get_ColWidths(a.Col), 0);
             DrawDefaultTextCellHelper = Elrevia.Vcl.Units.Windows.DrawText(a.Canvas.Handle, S, -1, ref DummyRect, a.Format);
             if (UseBold)

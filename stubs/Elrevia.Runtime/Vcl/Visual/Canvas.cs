@@ -101,7 +101,8 @@ namespace Elrevia.Vcl
 
 		private void Use(Action<Graphics> Draw)
 		{
-			if (FGraphics != null) { Draw(FGraphics); return; }
+			Graphics Painting = FGraphics ?? PaintGraphics();
+			if (Painting != null) { Draw(Painting); return; }
 			Graphics G = CreateGraphics();
 			if (G == null) return;
 			using (G) Draw(G);

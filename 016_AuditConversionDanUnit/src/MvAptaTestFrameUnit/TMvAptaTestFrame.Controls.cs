@@ -90,9 +90,8 @@ namespace MvAptaTestFrameUnit
 
 			TestPanel = Put(new TPanel(this), BottomPanel, DockStyle.Top, 480);
 			ButtonsPanel = Put(new TPanel(this), TestPanel, DockStyle.Bottom, 37);
-			TestQuestionsStringGrid = Put(new TStringGrid(this) { DefaultRowHeight = 18, FixedCols = 0, FixedRows = 1 }, TestPanel, DockStyle.Fill, 0);
+			TestQuestionsStringGrid = Put(new TStringGrid(this) { DefaultRowHeight = 18, FixedCols = 0, FixedRows = 1, RowCount = 1 }, TestPanel, DockStyle.Fill, 0);
 			TestQuestionsStringGrid.OnDrawCell = TestQuestionsStringGridDrawCell;
-			TestQuestionsStringGrid.Resize += (S, E) => UpdateRowHeights();
 			GenerateTestReportButton = Button(new TButton(this), "Testrapport...", 8, 100, GenerateTestReportButtonClick);
 			GenerateTestReportOptionsBitBtn = Button(new TBitBtn(this), "▼", 108, 22, GenerateTestReportOptionsBitBtnClick);
 			EditTestButton = Button(new TButton(this), "Rediger...", 140, 80, EditTestButtonClick);

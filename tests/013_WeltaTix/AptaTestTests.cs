@@ -1,7 +1,7 @@
 // The APTA test page of an audit file (the Danish tree's item "APTA-test" opens it in the main window): the page shows
 // the program's test questions (AptaTestQuestions.xml) in its grid; run on the file's journal entries (its hit list),
 // a question's rejected entries become its result and the grid's count, and the page's conclusion reaches the model;
-// the page's printout is written to PDF by the print dialog's export.
+// the page's printout is written to PDF by the print dialog's export; a new question is filled in its dialog and runs.
 using System;
 using System.IO;
 using System.Linq;
@@ -41,9 +41,9 @@ namespace WeltaTix.Tests
 
     /// <summary>The test file with a financial year 2024 whose journal holds a sale with 25 % VAT, one without VAT and a
     /// large cash payment.</summary>
-    TAuditStorageUnit OpenFileWithJournal()
+    TAuditStorageUnit OpenFileWithJournal(string Name)
     {
-      string FileName = Path.Combine(FStarted.Dir, "Apta.wka");
+      string FileName = Path.Combine(FStarted.Dir, Name);
       File.Copy(AuditAppStartTests.DataFile("Revisionstest.wka"), FileName);
       TAuditStorageUnit Unit = AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () => FStarted.App.ReadAll(FileName));
       // the program's questions, as the storage unit reads them beside the program (the test host is the program here)
@@ -68,11 +68,8 @@ namespace WeltaTix.Tests
     [Fact]
     public void TestQuestionsRunOnTheJournalAndThePagePrints()
     {
-      TAuditStorageUnit Unit = OpenFileWithJournal();
-      TItemMd Item = TItemMd.FindNodeItem("APTA-test", Unit);
-      AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () => { Item.Execute(); return 0; });
-      Control View = (Control)CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView.GetInstance();
-      TMvAptaTestFrame Page = View.Controls.Cast<Control>().SelectMany(C => C.Controls.OfType<TMvAptaTestFrame>()).Single();
+      TAuditStorageUnit Unit = OpenFileWithJournal("Apta.wka");
+      TMvAptaTestFrame Page = OpenPage(Unit);
       TAptaTestQueries Questions = Unit.AptaQueryManager.TestQuestions;
       Assert.Equal(3, Questions.Count);
       Assert.Equal(Questions.Count + 1, Page.TestQuestionsStringGrid.RowCount);
@@ -100,6 +97,41 @@ namespace WeltaTix.Tests
       RePaths.Units.RePaths.SetIfPageBreaks(true);
       PrintDlgUnit.TPrintDlgForm.ExportPdf(Unit, Tree, ref Settings, ref Options);
       Assert.True(PdfSharpCore.Pdf.IO.PdfReader.Open(Settings.FileName, PdfSharpCore.Pdf.IO.PdfDocumentOpenMode.ReadOnly).PageCount >= 1);
+    }
+
+    /// <summary>The page of the tree item "APTA-test" as the main window shows it.</summary>
+    static TMvAptaTestFrame OpenPage(TAuditStorageUnit Unit)
+    {
+      TItemMd Item = TItemMd.FindNodeItem("APTA-test", Unit);
+      AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () => { Item.Execute(); return 0; });
+      Control View = (Control)CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView.GetInstance();
+      return View.Controls.Cast<Control>().SelectMany(C => C.Controls.OfType<TMvAptaTestFrame>()).Single();
+    }
+
+    [Fact]
+    public void ANewQuestionIsEditedInItsDialogAndRuns()
+    {
+      TMvAptaTestFrame Page = OpenPage(OpenFileWithJournal("AptaNy.wka"));
+      Timer Tm = new Timer { Interval = 200 };
+      Tm.Tick += (s, e) =>
+      {
+        var F = Application.OpenForms.OfType<AptaTestQueryFormUnit.TAptaTestQueryForm>().FirstOrDefault(Fm => Fm.Visible);
+        if (F == null) return;
+        Tm.Stop();
+        F.DescriptionEdit.Text = "Store indbetalinger i banken";
+        F.BaseAccountsEdit.Text = "5800-5899";
+        F.DebitCreditComboBox.ItemIndex = 1;
+        F.SmallestSumBaseAccountEdit.Text = "10000";
+        F.OkButton.PerformClick();
+      };
+      Tm.Start();
+      try { Page.NewTestButtonClick(null); } finally { Tm.Dispose(); }
+      Assert.Equal(5, Page.TestQuestionsStringGrid.RowCount);
+      Assert.Equal("Store indbetalinger i banken", Page.TestQuestionsStringGrid.get_Cells(0, 4));
+      Assert.Equal("+", Page.TestQuestionsStringGrid.get_Cells(2, 4));
+
+      Page.GenerateHitListMenuItemClick(null);
+      Assert.Equal("1", Page.TestQuestionsStringGrid.get_Cells(10, 4)); // of the bank's three debits only 15.000 is large
     }
 
     static TPrintNode Find(TPrintNode Node, string Caption)

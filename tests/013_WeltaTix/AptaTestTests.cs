@@ -132,6 +132,15 @@ namespace WeltaTix.Tests
 
       Page.GenerateHitListMenuItemClick(null);
       Assert.Equal("1", Page.TestQuestionsStringGrid.get_Cells(10, 4)); // of the bank's three debits only 15.000 is large
+
+      // the test report: made into a document of the file, which the options menu then offers
+      Tm = new Timer { Interval = 200 };
+      Tm.Tick += (s, e) => Application.OpenForms.OfType<ReportNameFormUnit.TReportNameForm>().FirstOrDefault(Fm => Fm.Visible)?.OkButton.PerformClick();
+      Tm.Start();
+      try { Page.GenerateTestReportButtonClick(null); } finally { Tm.Dispose(); }
+      Page.GenerateTestReportOptionPopupMenuPopup(null);
+      Assert.Equal(1, Page.ShowReportMenuItem.Count);
+      Assert.StartsWith("Test rapport", Page.ShowReportMenuItem.get_Items(0).Caption);
     }
 
     static TPrintNode Find(TPrintNode Node, string Caption)

@@ -52,3 +52,4 @@ namespace QActions { }
 namespace ExternalFile { }
 namespace NavigationViewFactory { }
 namespace ReportGeneratorPUnit { }
+namespace TestReportToolUnit { }

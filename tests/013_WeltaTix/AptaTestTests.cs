@@ -133,6 +133,28 @@ namespace WeltaTix.Tests
       Page.GenerateHitListMenuItemClick(null);
       Assert.Equal("1", Page.TestQuestionsStringGrid.get_Cells(10, 4)); // of the bank's three debits only 15.000 is large
 
+      // a standard question deleted from the file is taken back through the shell's dialog
+      TAptaTestQueries Questions = FStarted.App.ActiveStorageUnit.AptaQueryManager.TestQuestions;
+      string Deleted = Questions.get_Items(0).Caption;
+      Page.TestQuestionsStringGrid.Row = 1;
+      Page.DeleteTestButtonClick(null);
+      Tm = new Timer { Interval = 200 };
+      Tm.Tick += (s, e) =>
+      {
+        var D = Application.OpenForms.OfType<WeltaTix.Dialogs.SelectDeletedAptaTestQueriesDlg.SelectDeletedAptaTestQueriesDlg>().FirstOrDefault(Fm => Fm.Visible);
+        if (D == null) return;
+        Tm.Stop();
+        D.QueriesCheckListBox.set_Checked(0, true);
+        D.OkButton.PerformClick();
+      };
+      Tm.Start();
+      // the program's folder is the test host's here: the program's question file is beside the tests
+      CyveviaSystemTypes.TMEPGlobal Global = CyveviaSystemTypes.TMEPGlobal.GetInstance();
+      string ProgramPath = Global.ProgramPath;
+      Global.ProgramPath = Path.GetDirectoryName(typeof(AptaTestTests).Assembly.Location) + Path.DirectorySeparatorChar;
+      try { Page.UndeleteSystemQueriesClick(null); } finally { Tm.Dispose(); Global.ProgramPath = ProgramPath; }
+      Assert.Equal(Deleted, Questions.get_Items(Questions.Count - 1).Caption);
+
       // the test report: made into a document of the file, which the options menu then offers
       Tm = new Timer { Interval = 200 };
       Tm.Tick += (s, e) => Application.OpenForms.OfType<ReportNameFormUnit.TReportNameForm>().FirstOrDefault(Fm => Fm.Visible)?.OkButton.PerformClick();

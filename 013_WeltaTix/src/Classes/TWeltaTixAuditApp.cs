@@ -32,6 +32,7 @@ namespace WeltaTix.Classes
 			DelphiUnityUnit.TDelphiUnity.GetInstance().RegisterInstance(typeof(ConvertMdbToSQLiteUnit.IConvertMdbToSQLite), new ConvertMdbSQLiteService.DelphiConvertMdbToSQLite());
 			// the print nodes of the tree's command items (the import control's printout)
 			ServiceProviderUnit.TServiceProvider.GetInstance().FactoryPrintNode_Command = new PrintNodeFactory();
+			ServiceProviderUnit.TServiceProvider.GetInstance().TaServices = new TaServices();
 			// the Danish build's conversion of older audit files (ReadAll checks each file's version against it)
 			App.Cnv = new AuditConversionDan();
 			AuditAppUnit.Units.AuditAppUnit.AuditApp = App;

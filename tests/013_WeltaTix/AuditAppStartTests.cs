@@ -25,6 +25,8 @@ namespace WeltaTix.Tests
     {
       Directory.CreateDirectory(Dir);
       CyveviaSystemTypes.TMEPGlobal.GetInstance().LocaleId = 1030;
+      // the program's folder (its templates beside it) is the tests' folder, not the test host's
+      CyveviaSystemTypes.TMEPGlobal.GetInstance().ProgramPath = Path.GetDirectoryName(typeof(StartedAuditApp).Assembly.Location) + Path.DirectorySeparatorChar;
       TigerCommandLineParametersUnit.TTigerCommandLineParameters.GetInstance().UserName = "starttest";
       App = TWeltaTixAuditApp.Start(new string[0]);
       MainWindowWithNewFile = AuditAppUnit.Units.AuditAppUnit.NewMainForm is TMainForm && App.ActiveStorageUnit != null && App.ActiveStorageUnit.FileName == "";

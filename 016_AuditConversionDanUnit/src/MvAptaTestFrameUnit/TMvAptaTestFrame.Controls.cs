@@ -5,6 +5,7 @@
 // APTA test model, last year's text fetched by the link labels). Also the two handlers of the report documents'
 // submenus: show a test report document, delete one (the menu item's Tag counts the documents with menu items).
 using System.Windows.Forms;
+using static ControlUtilsUnit.TControlPlacing;
 using Elrevia.Vcl;
 using MvModelViewControlsUnit;
 
@@ -12,23 +13,6 @@ namespace MvAptaTestFrameUnit
 {
 	public partial class TMvAptaTestFrame
 	{
-		private static T Put<T>(T C, Control Parent, DockStyle Dock, int Size) where T : Control
-		{
-			C.Dock = Dock;
-			if (Size > 0)
-				C.Height = Size;
-			Parent.Controls.Add(C);
-			C.BringToFront();
-			return C;
-		}
-
-		private static T At<T>(T C, Control Parent, int Left, int Top, int Width, int Height) where T : Control
-		{
-			C.SetBounds(Left, Top, Width, Height);
-			Parent.Controls.Add(C);
-			return C;
-		}
-
 		private T Button<T>(T Result, string Caption, int Left, int Width, TNotifyEvent Click) where T : TButton
 		{
 			Result.Caption = Caption;

@@ -4,6 +4,7 @@
 // captions InitGui sets. The bound controls take the addresses TMvDiagram_AnalysisModel.PageFactory makes; captions are
 // Danish words chosen here.
 using System.Windows.Forms;
+using static ControlUtilsUnit.TControlPlacing;
 using Elrevia.Vcl;
 using MvModelViewControlsUnit;
 
@@ -11,13 +12,6 @@ namespace MvDiagram_AnalysisFrameUnit
 {
 	public partial class TMvDiagram_AnalysisFrame
 	{
-		static T At<T>(T C, Control Parent, int Left, int Top, int Width, int Height) where T : Control
-		{
-			C.SetBounds(Left, Top, Width, Height);
-			Parent.Controls.Add(C);
-			return C;
-		}
-
 		T Bound<T>(T C, string Address, Control Parent, int Left, int Top, int Width, int Height) where T : Control, MvViewUnit.IMvControl
 		{
 			C.Address = Address;

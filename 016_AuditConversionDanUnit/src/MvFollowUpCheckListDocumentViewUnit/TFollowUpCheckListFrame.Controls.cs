@@ -5,6 +5,7 @@
 // bound controls are connected to FollowUpCheckListView, as the form file connected them; the grids' cell editors stand
 // hidden beside their grid.
 using System.Windows.Forms;
+using static ControlUtilsUnit.TControlPlacing;
 using Elrevia.Vcl;
 using MvEndlessControlUnit;
 using MvModelViewControlsUnit;
@@ -13,25 +14,6 @@ namespace MvFollowUpCheckListDocumentViewUnit
 {
     public partial class TFollowUpCheckListFrame
     {
-        private static T Put<T>(T C, Control Parent, DockStyle Dock, int Size) where T : Control
-        {
-            C.Dock = Dock;
-            if (Size > 0)
-            {
-                if (Dock == DockStyle.Left || Dock == DockStyle.Right) C.Width = Size; else C.Height = Size;
-            }
-            Parent.Controls.Add(C);
-            C.BringToFront();
-            return C;
-        }
-
-        private static T At<T>(T C, Control Parent, int Left, int Top, int Width, int Height) where T : Control
-        {
-            C.SetBounds(Left, Top, Width, Height);
-            Parent.Controls.Add(C);
-            return C;
-        }
-
         private TButton Button(Control Parent, string Caption, int Left, int Width, TNotifyEvent Click)
         {
             TButton Result = At(new TButton(this) { Caption = Caption }, Parent, Left, 3, Width, 23);

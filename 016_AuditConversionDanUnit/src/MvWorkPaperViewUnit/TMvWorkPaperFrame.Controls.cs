@@ -7,6 +7,7 @@
 // selection queries grid. The country's status buttons (UpdateStatusButtons) show the status actions, whose action
 // list handles them (StatusActionListExecute / StatusActionListUpdate; an action's Category is its status).
 using System.Windows.Forms;
+using static ControlUtilsUnit.TControlPlacing;
 using Elrevia.Vcl;
 using MvModelViewControlsUnit;
 
@@ -14,25 +15,6 @@ namespace MvWorkPaperViewUnit
 {
   public partial class TMvWorkPaperFrame
   {
-    private static T Put<T>(T C, Control Parent, DockStyle Dock, int Size) where T : Control
-    {
-      C.Dock = Dock;
-      if (Size > 0)
-      {
-        if (Dock == DockStyle.Left || Dock == DockStyle.Right) C.Width = Size; else C.Height = Size;
-      }
-      Parent.Controls.Add(C);
-      C.BringToFront();
-      return C;
-    }
-
-    private static T At<T>(T C, Control Parent, int Left, int Top, int Width, int Height) where T : Control
-    {
-      C.SetBounds(Left, Top, Width, Height);
-      Parent.Controls.Add(C);
-      return C;
-    }
-
     private TLabel Label(Control Parent, string Caption, int Left, int Top)
     {
       return At(new TLabel(this) { Caption = Caption, AutoSize = true }, Parent, Left, Top, 100, 15);

@@ -9,6 +9,7 @@
 // their printouts read); the flag captions are set by InitVisual (TCompData.SetCbCaption). A grid's cell editors are made
 // hidden, as the other pages make theirs.
 using System.Windows.Forms;
+using static ControlUtilsUnit.TControlPlacing;
 using Elrevia.Vcl;
 using MvEndlessControlUnit;
 using MvModelViewControlsUnit;
@@ -24,13 +25,6 @@ namespace MvCompanyDescriptionViewUnit
 			if (Height > 0) C.Height = Height;
 			Parent.Controls.Add(C);
 			C.BringToFront();
-			return C;
-		}
-
-		private T At<T>(T C, Control Parent, int Left, int Top, int Width, int Height) where T : Control
-		{
-			C.SetBounds(Left, Top, Width, Height);
-			Parent.Controls.Add(C);
 			return C;
 		}
 

@@ -5,6 +5,7 @@
 // hidden), the column sums (CalculateColumnSums) and the annotations ("annotations"), as TMvBudgetPlanningModel.PageFactory
 // makes them. The view's changes recalculate the sums (PlanningModelViewUpdated).
 using System.Windows.Forms;
+using static ControlUtilsUnit.TControlPlacing;
 using Elrevia.Vcl;
 using MvEndlessControlUnit;
 using MvModelViewControlsUnit;
@@ -14,13 +15,6 @@ namespace MvPlanning_BudgetViewUnit
 {
 	public partial class TMvPlanning_BudgetFrame
 	{
-		private T At<T>(T C, Control Parent, int Left, int Top, int Width, int Height) where T : Control
-		{
-			C.SetBounds(Left, Top, Width, Height);
-			Parent.Controls.Add(C);
-			return C;
-		}
-
 		private TLabel Lbl(string Caption, int Left, int Top)
 		{
 			return At(new TLabel(this) { Caption = Caption, AutoSize = true }, BottomPanel, Left, Top, 90, 15);

@@ -4,6 +4,7 @@
 // (a read-only text, double-click opens the editor), the internal control's text and the notes; the memos have no
 // address (the model makes none for them).
 using System.Windows.Forms;
+using static ControlUtilsUnit.TControlPlacing;
 using Elrevia.Vcl;
 using MvModelViewControlsUnit;
 using MvViewUnit;
@@ -12,13 +13,6 @@ namespace MvPlanning_EvaluationOfInternalControlViewUnit
 {
   public partial class TMvPlanning_EvaluationOfInternalControlFrame
   {
-    private T At<T>(T C, Control Parent, int Left, int Top, int Width, int Height) where T : Control
-    {
-      C.SetBounds(Left, Top, Width, Height);
-      Parent.Controls.Add(C);
-      return C;
-    }
-
     /// <summary>Makes the frame's controls (called in the constructor).</summary>
     private void CreateControls()
     {

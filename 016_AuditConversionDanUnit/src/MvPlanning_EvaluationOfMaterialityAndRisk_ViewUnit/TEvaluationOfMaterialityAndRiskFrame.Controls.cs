@@ -6,6 +6,7 @@
 // its account claims ("/account-claims"), inherent risks ("/inherentrisk-grid"), what can go wrong ("/wcgw-grid") and
 // the routine descriptions' internal control. A grid's cell editors are made hidden; the risk popup menus are wired.
 using System.Windows.Forms;
+using static ControlUtilsUnit.TControlPlacing;
 using Elrevia.Vcl;
 using MvEndlessControlUnit;
 using MvModelViewControlsUnit;
@@ -15,13 +16,6 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
 {
     public partial class TEvaluationOfMaterialityAndRiskFrame
     {
-        private T At<T>(T C, Control Parent, int Left, int Top, int Width, int Height) where T : Control
-        {
-            C.SetBounds(Left, Top, Width, Height);
-            Parent.Controls.Add(C);
-            return C;
-        }
-
         private TLabel Lbl(Control Parent, string Caption, int Left, int Top)
         {
             return At(new TLabel(this) { Caption = Caption, AutoSize = true }, Parent, Left, Top, 300, 15);

@@ -8,6 +8,7 @@
 // are connected by ReconnectControls; a grid's cell editors are made hidden. The action database page: the process's
 // "what can go wrong" and controls (WCGWTreeView, with its buttons) and the company's chosen ones.
 using System.Windows.Forms;
+using static ControlUtilsUnit.TControlPlacing;
 using Elrevia.Vcl;
 using MvEndlessControlUnit;
 using MvModelViewControlsUnit;
@@ -18,13 +19,6 @@ namespace MvRoutineDescriptionViewUnit
     public partial class TMvRoutineDescriptionFrame
     {
         private static readonly int[] FRowHeights = { 140, 150, 150, 137, 24, 160, 24, 190, 24, 150, 130, 130, 130, 130, 24 };
-
-        private T At<T>(T C, Control Parent, int Left, int Top, int Width, int Height) where T : Control
-        {
-            C.SetBounds(Left, Top, Width, Height);
-            Parent.Controls.Add(C);
-            return C;
-        }
 
         private T Bind<T>(T C, Control Parent, string Address, int Left, int Top, int Width, int Height) where T : Control, IMvControl
         {

@@ -96,6 +96,37 @@ namespace WeltaTix.Tests
     }
 
     [Fact]
+    public void DocumentTemplateAndAptaQuestionAreKeptWhenTheFileIsWrittenAndReadBack()
+    {
+      TAuditStorageUnit File1 = OpenedFile();
+      string Rtf = Path.Combine(FDir, "gemt.rtf");
+      File.WriteAllText(Rtf, @"{\rtf1\ansi Gemt notat\par}");
+      TWordProcessorModel Wp = TWpRoutines.CreateWpFromRtfFile(File1, true, "Gemt notat", false, Rtf);
+      TDocumentGeneratorModel Dgd = File1.DgdModelManager.InsertModel(7, "Ledelsesbrev");
+      Dgd.Template.Write(new byte[] { 1, 2, 3 }, 0, 3);
+      TWpRoutines.GetWpTemplateAttribute(Dgd).TemplateDocIdGuid = "{6F1C2B0E-3D4A-4B5C-8E9F-0A1B2C3D4E5F}";
+      File1.AptaQueryManager.TestQuestions.Add(new AptaTestTypesUnit.TAptaTestQuery { Description = "Store kontantbetalinger" });
+      // a demo may not save: the test allows it for this write only
+      CustomerInfoUnit.TCustomerInfo Info = CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo;
+      Info.DemoOkToSave = true;
+      try { Assert.True(Answering(F => F.Close(), () => FApp.WriteAll(true, false, File1, false))); }
+      finally { Info.DemoOkToSave = false; }
+
+      string Copy = Path.Combine(FDir, "Wp" + Guid.NewGuid().ToString("N") + ".wka");
+      File.Copy(File1.FileName, Copy);
+      TAuditStorageUnit Read = Answering(F => F.Close(), () => FApp.ReadAll(Copy));
+      TWordProcessorModel ReadWp = Read.WpModelManager.FindModel(Wp.Identifier);
+      Assert.Equal("Gemt notat", ReadWp.Title);
+      Assert.Equal(Wp.Document.ToArray(), ReadWp.Document.ToArray());
+      Assert.True(TWpRoutines.GetWpAttribute(ReadWp).IsConnectedToFinancialYear);
+      TDocumentGeneratorModel ReadDgd = Read.DgdModelManager.FindModel(7);
+      Assert.Equal(new byte[] { 1, 2, 3 }, ReadDgd.Template.ToArray());
+      Assert.Equal("{6F1C2B0E-3D4A-4B5C-8E9F-0A1B2C3D4E5F}", TWpRoutines.GetWpTemplateAttribute(ReadDgd).TemplateDocIdGuid);
+      AptaTestTypesUnit.TAptaTestQueries Questions = Read.AptaQueryManager.TestQuestions;
+      Assert.Equal("Store kontantbetalinger", Questions.get_Items(Questions.Count - 1).Description);
+    }
+
+    [Fact]
     public void TemplateItemMakesItsDocumentWhichTheQueuedCommandOpens()
     {
       TAuditStorageUnit File1 = OpenedFile();

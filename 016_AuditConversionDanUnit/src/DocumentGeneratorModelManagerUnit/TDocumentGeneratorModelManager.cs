@@ -1,9 +1,14 @@
 // The unit DocumentGeneratorModelManagerUnit (not in the tree): the manager of an audit file's document templates
-// (TAuditStorageUnit.DgdModelManager) and the attribute by which a word processor model names its template.
+// (TAuditStorageUnit.DgdModelManager) and the attribute by which a word processor model names its template. The templates
+// are written into the audit file as the entry "documentgenerator-models", one data block per template (its identifier,
+// title, flags, attributes and template; the entry's name and layout are this tree's own: the original's are not in the tree).
+using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using DocumentGeneratorModelUnit;
+using StorageTypes;
 using WordProcessorAttributes;
 using WordProcessorModelManagerUnit;
 using WordProcessorModelUnit;
@@ -11,8 +16,12 @@ using WordProcessorModelUnit;
 namespace DocumentGeneratorModelManagerUnit
 {
 	[TUnitName("DocumentGeneratorModelManagerUnit")]
-	public partial class TDocumentGeneratorModelManager : CYVEVIAModelManagerUnit.TMEPModelManager
+	public partial class TDocumentGeneratorModelManager : CYVEVIAModelManagerUnit.TMEPModelManager, IStorageWriter
 	{
+		public const string cEntryType = "documentgenerator-models";
+
+		static TDocumentGeneratorModelManager() { StorageManagerUnit.TStorageManager.RegisterReadEntryClass(cEntryType, typeof(TDgdModelsReadEntry)); }
+
 		public new TDocumentGeneratorModel get_Models(int Index) { return (TDocumentGeneratorModel)base.get_Models(Index); }
 		public TDocumentGeneratorModel this[int Index] => get_Models(Index);
 
@@ -67,9 +76,60 @@ namespace DocumentGeneratorModelManagerUnit
 			if (StorageUnit != null) StorageUnit.SetAnythingChanged(true);
 		}
 
+		public void Write(IWriteManager WriteManager, StorageXmlIndexUnit.IXMLEntryType ParentEntry = null)
+		{
+			WriteManager.AddEntry(new TStorageBlocksWriteEntry(cEntryType, ModelBlocks()), ParentEntry);
+		}
+
+		IEnumerable<TStream> ModelBlocks()
+		{
+			for (int I = 0; I < ModelsCount; I++)
+			{
+				TDocumentGeneratorModel Model = get_Models(I);
+				TMemoryStream Block = new TMemoryStream();
+				using (BinaryWriter W = new BinaryWriter(Block, Encoding.UTF8, true))
+				{
+					W.Write(Model.Identifier);
+					W.Write(Model.Title);
+					W.Write(Model.DoNotCompile);
+					W.Write(Model.DocumentCompiled);
+					W.Write(Model.UsePreCompile);
+					Model.Attributes.WriteTo(W);
+					W.Write(Model.Template.ToArray());
+				}
+				yield return Block;
+			}
+		}
+
+		/// <summary>Reads a template's block (ModelBlocks) into a new template of its Identifier.</summary>
+		internal void ReadModel(TStream Block)
+		{
+			using (BinaryReader R = new BinaryReader(Block, Encoding.UTF8, true))
+			{
+				TDocumentGeneratorModel Model = InsertModel(R.ReadInt32(), R.ReadString());
+				Model.DoNotCompile = R.ReadBoolean();
+				Model.DocumentCompiled = R.ReadBoolean();
+				Model.UsePreCompile = R.ReadBoolean();
+				Model.Attributes.ReadFrom(R);
+				Block.CopyTo(Model.Template);
+				Model.Template.Position = 0;
+			}
+		}
+
 		public partial class DocumentGeneratorModelManagerClass : MEPModelManagerClassRef
 		{
 			public static readonly DocumentGeneratorModelManagerClass Instance = new DocumentGeneratorModelManagerClass { FInstanceTypeHandle = typeof(TDocumentGeneratorModelManager).TypeHandle };
+		}
+	}
+
+	/// <summary>Reads a block of the entry "documentgenerator-models" into the templates of the storage unit given as aInfo.</summary>
+	internal class TDgdModelsReadEntry : TStorageReadEntry
+	{
+		public TDgdModelsReadEntry(StorageXmlIndexUnit.IXMLEntryType aIndexNode, TStorageMetaData MetaData) : base(aIndexNode, MetaData) { }
+
+		public override void ReadData(ref TStream aStream, int aIndex, object aInfo)
+		{
+			((TDocumentGeneratorModelManager)((CYVEVIAStorageUnitUnit.TMEPStorageUnit)aInfo).InsertModelManager(TDocumentGeneratorModelManager.DocumentGeneratorModelManagerClass.Instance)).ReadModel(aStream);
 		}
 	}
 

@@ -117,6 +117,28 @@ namespace StorageTypes
 		void Write(IWriteManager WriteManager, [In] IXMLEntryType ParentEntry = null);
 	}
 
+	/// <summary>An entry of the given type whose data blocks are the streams Blocks gives (made as they are written).</summary>
+	[TUnitName("StorageTypes")]
+	public class TStorageBlocksWriteEntry : IStorageWriteEntry
+	{
+		readonly string FEntryType;
+		readonly IEnumerator<TStream> FBlocks;
+
+		public TStorageBlocksWriteEntry(string EntryType, IEnumerable<TStream> Blocks)
+		{
+			FEntryType = EntryType;
+			FBlocks = Blocks.GetEnumerator();
+		}
+
+		public string GetDescription() { return ""; }
+		public string GetEntryType() { return FEntryType; }
+		public bool OkToWrite() { return true; }
+		public void WriteChildren(IWriteManager aWriteManager, [In] IXMLEntryType aParentEntry, TWriteSettings aSettings) { }
+		public TStream WriteFirst(TWriteSettings aSettings) { return WriteNext(aSettings); }
+		public TStream WriteNext(TWriteSettings aSettings) { return FBlocks.MoveNext() ? FBlocks.Current : null; }
+		public void WriteToIndex(IXMLNode aNode, TWriteSettings aSettings) { }
+	}
+
 	/// <summary>An entry being read: its index node and the archive's metadata; ReadData gets each data block.</summary>
 	[TUnitName("StorageTypes")]
 	public class TStorageReadEntry

@@ -47,5 +47,36 @@ namespace WordProcessorAttributes
 		}
 
 		public void Clear() { FItems.Clear(); }
+
+		/// <summary>Writes each attribute (its class and the stream its Write gives) for ReadFrom.</summary>
+		public void WriteTo(System.IO.BinaryWriter Writer)
+		{
+			Writer.Write(FItems.Count);
+			foreach (IWordProcessorAttribute A in FItems)
+			{
+				Writer.Write(A.GetType().FullName);
+				TStream S = A.Write();
+				Writer.Write((int)S.Length);
+				S.Position = 0;
+				S.CopyTo(Writer.BaseStream);
+				S.Free();
+			}
+		}
+
+		/// <summary>Takes the attributes WriteTo wrote, each a new one of its class read by its Read, in place of its own.</summary>
+		public void ReadFrom(System.IO.BinaryReader Reader)
+		{
+			Clear();
+			for (int I = Reader.ReadInt32(); I > 0; I--)
+			{
+				IWordProcessorAttribute A = (IWordProcessorAttribute)System.Activator.CreateInstance(typeof(TWordProcessorAttributeList).Assembly.GetType(Reader.ReadString(), true), true);
+				TMemoryStream S = new TMemoryStream();
+				byte[] B = Reader.ReadBytes(Reader.ReadInt32());
+				S.Write(B, 0, B.Length);
+				S.Position = 0;
+				A.Read(S);
+				Add(A);
+			}
+		}
 	}
 }

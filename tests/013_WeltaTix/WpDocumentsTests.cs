@@ -2,7 +2,8 @@
 // opened file in the navigation tree (the shell's tree builder, told as TAuditApp.WpCreatedNotification tells it) opened
 // from its item in the word-processor view; a template's item making its document and the queued
 // TExecuteWpItemWithIdCommand opening it; a document template archive saved, chosen in the template list, edited and
-// saved back (TWpTemplateFunctions: SaveEditableDgdTemplate, LoadEditableDgdTemplate), and renamed in the list.
+// saved back (TWpTemplateFunctions: SaveEditableDgdTemplate, LoadEditableDgdTemplate), and renamed in the list; a
+// document, a template and an APTA test question of a file kept when it is written (WriteAll) and read back (ReadAll).
 using System;
 using System.IO;
 using System.Linq;
@@ -106,6 +107,7 @@ namespace WeltaTix.Tests
       Dgd.Template.Write(new byte[] { 1, 2, 3 }, 0, 3);
       TWpRoutines.GetWpTemplateAttribute(Dgd).TemplateDocIdGuid = "{6F1C2B0E-3D4A-4B5C-8E9F-0A1B2C3D4E5F}";
       File1.AptaQueryManager.TestQuestions.Add(new AptaTestTypesUnit.TAptaTestQuery { Description = "Store kontantbetalinger" });
+      File1.WpItemMdTreeBuilder.DataUpdated();
       // a demo may not save: the test allows it for this write only
       CustomerInfoUnit.TCustomerInfo Info = CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo;
       Info.DemoOkToSave = true;
@@ -119,6 +121,7 @@ namespace WeltaTix.Tests
       Assert.Equal("Gemt notat", ReadWp.Title);
       Assert.Equal(Wp.Document.ToArray(), ReadWp.Document.ToArray());
       Assert.True(TWpRoutines.GetWpAttribute(ReadWp).IsConnectedToFinancialYear);
+      Assert.Equal("Gemt notat", TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.bxe, Wp.Identifier, Read.GetTreeModel(true)).Caption);
       TDocumentGeneratorModel ReadDgd = Read.DgdModelManager.FindModel(7);
       Assert.Equal(new byte[] { 1, 2, 3 }, ReadDgd.Template.ToArray());
       Assert.Equal("{6F1C2B0E-3D4A-4B5C-8E9F-0A1B2C3D4E5F}", TWpRoutines.GetWpTemplateAttribute(ReadDgd).TemplateDocIdGuid);

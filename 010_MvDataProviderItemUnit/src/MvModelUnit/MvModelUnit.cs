@@ -310,20 +310,12 @@ namespace MvModelUnit
 		}
 
 		/// <summary>
-		/// Adds Model as the last child and returns it; when SkipIfExists and a child of that id is there, the
-		/// new model is dropped and the one there returned.
+		/// Adds Model as the last child and returns it; when SkipIfExists and Model itself is already a child, it
+		/// stays where it is. Children of one id may stand side by side (lists): a caller that wants one looks first.
 		/// </summary>
 		public T AddModel<T>(T Model, bool SkipIfExists = false) where T : ModelNode
 		{
-			if (SkipIfExists)
-			{
-				ModelNode Existing = FindModel(Model.FId, false);
-				if (Existing != null)
-				{
-					if (Existing != Model) Model.Dispose();
-					return (T)Existing;
-				}
-			}
+			if (SkipIfExists && FModels.Contains(Model)) return Model;
 			return InsertModel(FModels.Count, Model, true);
 		}
 

@@ -495,7 +495,7 @@ namespace Diagram_AnalysisEngineUnit
 						coordinate.AddModel(new MvModelUnit.TStrMd("coordinate-date", dateCaption), true);
 						coordinate.AddModel(new MvModelUnit.TDateMd("coordinate-datetime", ((TDiagramData)(DiagramDataList[current])).Date), true);
 						coordinate.AddModel(new MvModelUnit.TFloatMd("coordinate-value", (double)sum), true);
-						coordinateList.AddModel(coordinate);
+						coordinateList.AddModel(coordinate, true);
 						current++;
 					}
 				}
@@ -547,7 +547,7 @@ namespace Diagram_AnalysisEngineUnit
 						coordinate.AddModel(new MvModelUnit.TStrMd("coordinate-date", dateCaption), true);
 						coordinate.AddModel(new MvModelUnit.TDateMd("coordinate-datetime", ((TDiagramData)(DiagramDataList[index])).Date), true);
 						coordinate.AddModel(new MvModelUnit.TFloatMd("coordinate-value", (double)value), true);
-						coordinateList.AddModel(coordinate);
+						coordinateList.AddModel(coordinate, true);
 						index++;
 					}
 				}

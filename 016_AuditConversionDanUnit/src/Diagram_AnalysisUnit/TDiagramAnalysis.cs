@@ -190,7 +190,7 @@ namespace Diagram_AnalysisUnit
 						// FirstPeriod.
 						mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("coordinate-date", GetCoordinateDateRows2To6(ref a, b)), true);
 						mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TFloatMd("coordinate-value", (double)durationSum), true);
-						coordinateList.AddModel(mdPeriod);
+						coordinateList.AddModel(mdPeriod, true);
 						b = b + 1;
 					} while (b != l);
 				}
@@ -273,7 +273,7 @@ namespace Diagram_AnalysisUnit
 						mdPeriodData = new MvModelUnit.ModelNode("coordinate");
 						mdPeriodData.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("coordinate-date", GetCoordinateDateRows9To11(ref a, b)), true);
 						mdPeriodData.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TFloatMd("coordinate-value", (double)value), true);
-						mdPeriod.AddModel(mdPeriodData);
+						mdPeriod.AddModel(mdPeriodData, true);
 						b = b + 1;
 					} while (b != l);
 				}
@@ -381,22 +381,22 @@ namespace Diagram_AnalysisUnit
 			// Sales is added before products, so the container order is 1_2, 1_1, then 1_3 to 1_6.
 			diagram_DiaData1_2 = CreateGraph1_2Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_2 != null)
-				result.AddModel(diagram_DiaData1_2);
+				result.AddModel(diagram_DiaData1_2, true);
 			diagram_DiaData1_1 = CreateGraph1_1Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_1 != null)
-				result.AddModel(diagram_DiaData1_1);
+				result.AddModel(diagram_DiaData1_1, true);
 			diagram_DiaData1_3 = CreateGraph1_3Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_3 != null)
-				result.AddModel(diagram_DiaData1_3);
+				result.AddModel(diagram_DiaData1_3, true);
 			diagram_DiaData1_4 = CreateGraph1_4Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_4 != null)
-				result.AddModel(diagram_DiaData1_4);
+				result.AddModel(diagram_DiaData1_4, true);
 			diagram_DiaData1_5 = CreateGraph1_5Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_5 != null)
-				result.AddModel(diagram_DiaData1_5);
+				result.AddModel(diagram_DiaData1_5, true);
 			diagram_DiaData1_6 = CreateGraph1_6Md(a.AppStorageUnit, aGraphSetting, FirstPeriod);
 			if (diagram_DiaData1_6 != null)
-				result.AddModel(diagram_DiaData1_6);
+				result.AddModel(diagram_DiaData1_6, true);
 			// An empty container becomes null, so callers see the same "nothing to show" signal as
 			// from the single-chart builders.
 			if (result.ModelCount() < 1)
@@ -516,7 +516,7 @@ namespace Diagram_AnalysisUnit
 								mdPeriod = new MvModelUnit.ModelNode("coordinate");
 								mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("coordinate-date", GetCoordinateDateRows2To4(ref a, b)), true);
 								mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TFloatMd("coordinate-value", (double)resultLS), true);
-								coordinateList.AddModel(mdPeriod);
+								coordinateList.AddModel(mdPeriod, true);
 							}
 
 							b = b + 1;
@@ -597,7 +597,7 @@ namespace Diagram_AnalysisUnit
 						mdPeriod = new MvModelUnit.ModelNode("coordinate");
 						mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("coordinate-date", GetCoordinateDateBalanceRows(ref a, a.I)), true);
 						mdPeriod.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TFloatMd("coordinate-value", (double)resultSKG), true);
-						coordinateList.AddModel(mdPeriod);
+						coordinateList.AddModel(mdPeriod, true);
 
 						a.I = a.I + 1;
 					} while (a.I != l);

@@ -48,5 +48,40 @@ namespace AuditConversionDanUnit.Tests
 		}
 	}
 
+	[Collection("audit application")]
+	public class ReadAuditFormMdTests
+	{
+		static string[] Ids(ModelNode M)
+		{
+			string[] R = new string[M.ModelCount()];
+			for (int I = 0; I < R.Length; I++) R[I] = M.GetModel(I).Id;
+			return R;
+		}
+
+		/// <summary>A page of the Danish tree made in a new audit file, its file's model written and read back: opened again
+		/// from the read tree, the page read is the one found (FormDataNeeded looks before it makes), its models not made
+		/// a second time.</summary>
+		[Fact]
+		public void APageOfAReadFileIsFoundNotMadeAgain()
+		{
+			AuditStorageUnit.TAuditStorageUnit AuditFile = (AuditStorageUnit.TAuditStorageUnit)typeof(SieAuditAppTests).GetMethod("NewAuditFile",
+				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+			ModelNode Page = TMvFormItemMd.FindMvForm(AuditFile.GetTreeModel(true), "data-evaluation").FormDataNeeded();
+			string[] Made = Ids(Page);
+			((TStrMd)Page.FindModel("note")).Value = "Ingen særlige risici";
+			TMemoryStream Stream = new TMemoryStream();
+			AuditFile.ModelManager.SaveToStream("2025.1", Stream, null);
+			Stream.Position = 0;
+			string FileAppVersion = null;
+			AuditFile.ModelManager.Model = AuditFile.ModelManager.LoadModel("2025.1", Stream, ref FileAppVersion);
+
+			ModelNode Read = TMvFormItemMd.FindMvForm(AuditFile.GetTreeModel(true), "data-evaluation").FormDataNeeded();
+			Assert.NotSame(Page, Read);
+			Assert.Equal("Ingen særlige risici", TMvUtilsTest.Str(Read, "note"));
+			Assert.Equal(Made, Ids(Read));
+			Assert.Single(Ids(Read.Owner), Id => Id == "data-evaluation");
+		}
+	}
+
 	static class TMvUtilsTest { public static string Str(ModelNode M, string Id) { return ((TStrMd)M.FindModel(Id)).Value; } }
 }

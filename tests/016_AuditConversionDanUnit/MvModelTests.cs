@@ -174,6 +174,25 @@ namespace AuditConversionDanUnit.Tests
 			Assert.Same(Company.FindModel("amount"), Years.GetModel(0).GetModelWithAddress("CompanyInfo/amount"));
 		}
 
+		/// <summary>The diagram analysis' rolling twelve-month chart over 14 months: a "coordinate" for each of months 12
+		/// to 14, side by side under the coordinate list (added with the flag set), each with the sum of its twelve months.</summary>
+		[Fact]
+		public void ChartCoordinatesOfOneIdAreAllKept()
+		{
+			TObjectList Months = new TObjectList();
+			for (int I = 1; I <= 14; I++)
+				Months.Add(new Diagram_AnalysisEngineUnit.TDiagramData { Year = "2024", Month = I.ToString(), AccSummary = I });
+			ModelNode Diagram = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance,
+				null, new Diagram_AnalysisEngineUnit.TGraphSetting { GraphName = "Omsætning" }, Months);
+			ModelNode List = Diagram.FindModel("coordinate-list");
+			Assert.Equal(3, List.ModelCount());
+			for (int I = 0; I < 3; I++)
+			{
+				Assert.Equal("coordinate", List.GetModel(I).Id);
+				Assert.Equal(78.0 + 12 * I, TMvUtil.GetFloatModelValue(List.GetModel(I), "coordinate-value"));
+			}
+		}
+
 		[Fact]
 		public void ReadingXmlThatNamesAnUnknownModelClassFails()
 		{

@@ -28,7 +28,7 @@ namespace WeltaTix.Tests
       // the program's folder (its templates beside it) is the tests' folder, not the test host's
       CyveviaSystemTypes.TMEPGlobal.GetInstance().ProgramPath = Path.GetDirectoryName(typeof(StartedAuditApp).Assembly.Location) + Path.DirectorySeparatorChar;
       TigerCommandLineParametersUnit.TTigerCommandLineParameters.GetInstance().UserName = "starttest";
-      App = TWeltaTixAuditApp.Start(new string[0]);
+      App = AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () => TWeltaTixAuditApp.Start(new string[0]));
       MainWindowWithNewFile = AuditAppUnit.Units.AuditAppUnit.NewMainForm is TMainForm && App.ActiveStorageUnit != null && App.ActiveStorageUnit.FileName == "";
     }
 
@@ -62,13 +62,15 @@ namespace WeltaTix.Tests
     public AuditAppStartTests(StartedAuditApp Started) { FStarted = Started; FApp = Started.App; FDir = Started.Dir; }
 
     /// <summary>Runs Action while a timer answers the message boxes it shows: "not saved, save it?" (794) with No, and
-    /// the others with OK, after noting their captions in Shown.</summary>
+    /// the others with OK, after noting their captions in Shown; the template guide a new file opens is cancelled.</summary>
     internal static T Answering<T>(System.Collections.Generic.List<string> Shown, Func<T> Action)
     {
       Timer Tm = new Timer { Interval = 200 };
       Tm.Tick += (s, e) =>
       {
         Form F = Application.OpenForms.Cast<Form>().FirstOrDefault(Fm => Fm.Visible && Fm.GetType().Name == "MessageBoxForm");
+        TemplateGuideFormDanUnit.TTemplateGuideDanForm Guide = Application.OpenForms.OfType<TemplateGuideFormDanUnit.TTemplateGuideDanForm>().FirstOrDefault(Fm => Fm.Visible);
+        if (F == null && Guide != null) { Shown.Add(Guide.Text); Guide.BtnCancel.PerformClick(); }
         if (F == null) return;
         Shown.Add(F.Text);
         Button No = F.Controls.OfType<Button>().FirstOrDefault(B => B.Text.Replace("&", "") == "No");

@@ -27,11 +27,6 @@ namespace WeltaTix.Tests
         string FileName = Path.Combine(FStarted.Dir, "SiderA.wka");
         System.IO.File.Copy(Path.Combine(Path.GetDirectoryName(typeof(FramePagesATests).Assembly.Location), "Data", "Revisionstest.wka"), FileName, true);
         FFile = AuditAppStartTests.Answering(new System.Collections.Generic.List<string>(), () => FStarted.App.ReadAll(FileName));
-        // its documentation guide page, as a file made from the template has it (the process pages read the amount of
-        // documentation from it)
-        TMvFormItemMd Guide = new TMvFormItemMd("TMvDocumentationGuideModel", "Dokumentationsguide", 0, "{5B0C7E1A-2D44-4F0B-9A61-3C8E2F7D9B10}", false, false, TItemType.itForm, true);
-        MvUtilsUnit.TMvUtil.AddModel(FFile, "/root", Guide);
-        Guide.FormDataNeeded();
       }
       return FFile;
     }

@@ -92,10 +92,14 @@ namespace WeltaTix.Classes
 		public bool InitAnalytics() { return false; }
 
 		/// <summary>Runs the template guide (TTemplateGuideDanForm) on the audit file and applies what was chosen; false when
-		/// it was cancelled. Its first page works on the file's documentation guide page: a file without one (a new file
-		/// of this tree's Danish navigation tree has none) is not guided.</summary>
+		/// it was cancelled. Its first page works on the file's documentation guide page, made here (as its tree item makes
+		/// it when opened) when the file does not hold it yet, as for a new file; a file whose tree has no such page is not
+		/// guided.</summary>
 		public bool TemplateGuideWPFExecute(BaseAppStorageUnit.TBaseAppStorageUnit appStorageUnit, bool LockToNewestChartOfAccount, TemplateGuideTypeUnit.TCalledFromType CalledFrom)
 		{
+			MvNavigationTreeUnit.TMvFormItemMd DocGuideItem = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw,
+				MvModelUnit.ModelNode.ClassName(MvDocumentationGuideUnit.TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance), ((AuditStorageUnit.TAuditStorageUnit)appStorageUnit).GetTreeModel(false));
+			DocGuideItem?.FormDataNeeded();
 			AuditFormMdUnit.TAuditFormMd DocGuide = MvDocumentationGuideUnit.TMvDocumentationGuideModel.GetDocumentationGuideModel(
 				MvDocumentationGuideUnit.TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance, appStorageUnit, "/root/years[1]/");
 			if (DocGuide == null)

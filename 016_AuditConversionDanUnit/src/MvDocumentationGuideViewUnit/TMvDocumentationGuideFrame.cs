@@ -284,6 +284,7 @@ namespace MvDocumentationGuideViewUnit
 		public TMvDocumentationGuideFrame(System.ComponentModel.Component AOwner)
 			: base(AOwner)
 		{
+			CreateControls();
 		}
 
 		private static void doResetManuallySetNodeStart(MvNavigationTreeUnit.TItemMd aNode)

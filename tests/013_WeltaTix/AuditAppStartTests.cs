@@ -104,6 +104,30 @@ namespace WeltaTix.Tests
       Assert.Equal("Revisionstest ApS", TCompData.GetFirmName(Read));
     }
 
+    /// <summary>A new file is guided (the template guide works on its documentation guide page), and of it and of the test
+    /// file read back the pages that read the documentation amount from that page open: a process and the estimated risk.</summary>
+    [Fact]
+    public void NewFileIsGuidedAndThePagesReadingItsDocumentationAmountOpen()
+    {
+      System.Collections.Generic.List<string> Shown = new System.Collections.Generic.List<string>();
+      Assert.True(Answering(Shown, () => FApp.NewAppDocument()));
+      Assert.Contains("Skabelonguide", Shown);
+      for (int I = 0; I < 2; I++)
+      {
+        if (I == 1)
+        {
+          File.Copy(DataFile("Revisionstest.wka"), Path.Combine(FDir, "Dokumentation.wka"));
+          Assert.NotNull(Answering(Shown, () => FApp.ReadAll(Path.Combine(FDir, "Dokumentation.wka"))));
+        }
+        foreach (string Caption in new[] { "Indkøb", "Anslået risiko" })
+        {
+          Answering(Shown, () => { MvNavigationTreeUnit.TItemMd.FindNodeItem(Caption, FApp.ActiveStorageUnit).Execute(); return 0; });
+          Control Page = CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView.GetInstance() as Control;
+          Assert.Contains(Page.Controls.Cast<Control>(), C => C.Controls.Count > 0);
+        }
+      }
+    }
+
     [Fact]
     public void FileOfAnotherApplicationIsRefused()
     {

@@ -35,6 +35,15 @@ namespace AuditMvViewUnit
 			{ typeof(MvPlanningUnit.TMvEvalOfInternalControlPlanningModel), typeof(MvPlanning_EvaluationOfInternalControlViewUnit.TMvPlanning_EvaluationOfInternalControlFrame) },
 			{ typeof(MvPlanningUnit.TMvEvalOfMaterialityAndRiskPlanningModel), typeof(MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit.TEvaluationOfMaterialityAndRiskFrame) },
 			{ typeof(MvPlanningUnit.TMvPreparationMeetingModel), typeof(MvPlanning_PreparationMeetingViewUnit.TMvPlanning_PreparationMeetingFrame) },
+			// the Danish tree's head and planning pages whose view units are not in the tree: the top panel with the page's memo
+			{ typeof(MvStartPlanningHeadUnit.TMvStartPlanningHeadModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
+			{ typeof(MvSummaryJudgeMentListUnit.TMvSummaryJudgementListModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
+			{ typeof(MvPlanningUnit.TMvRelationLetterModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
+			{ typeof(MvPlanningUnit.TMvEventsAndObservationsPlanningModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
+			{ typeof(MvPlanningUnit.TMvInstructionsPlanningModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
+			{ typeof(MvPlanningUnit.TMvEventsAndObservationsPlanning2Model), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
+			{ typeof(MvRoutineDescriptionUnit.TMvRoutineDescriptionHeadModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
+			{ typeof(MvPlanningUnit.TMvSummaryPlanningModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
 		};
 
 		/// <summary>The GUI frame class of a form model: the frame implementing IAuditViewGui named after the model

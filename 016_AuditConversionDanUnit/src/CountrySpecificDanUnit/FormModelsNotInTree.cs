@@ -1,6 +1,8 @@
 // The form models that the Danish audit tree (TDanCountrySpecific.CreatePlanningData, TDanCountrySpecific.2) and the
-// year change (TAuditConversion) name and whose units are not in the tree: each stands as a page of its family with no
-// models of its own, so the tree's items, the model manager and the year change can make, find, store and delete it.
+// year change (TAuditConversion) name and whose units are not in the tree: each stands as a page of its family, so the
+// tree's items, the model manager and the year change can make, find, store and delete it. A page makes the models the
+// tree's code reads at its address (its printout, TPrintReportGenerator, the Danish conversion) with its top panel; its
+// view is a page frame of the tree that shows such models (TAuditMvView.GetGuiType).
 // Form ids: the tree item's own where it gives one (TAuditConversionDan.2 gives "EventsAndObservations" and
 // "Instructions"); else the class name without TMv/Model, as for the other forms
 // whose ids are not in the tree. Groups: their family's (planning, routine description, summary review); the relation
@@ -28,6 +30,12 @@ namespace MvStartPlanningHeadUnit
 		}
 		public TMvStartPlanningHeadModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvStartPlanningHeadModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The top panel and the description TPrintStartPlanningHead prints under the page's checklist.</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			MvPlanningUnit.TMvPlanningModel.EstablishTopPanel(this, ItemMd, FormCaption);
+			AddModel(new TStrMd("descriptiontext-memo", ""), true);
+		}
 	}
 }
 
@@ -45,6 +53,21 @@ namespace MvSummaryJudgeMentListUnit
 		}
 		public TMvSummaryJudgementListModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvSummaryJudgementListModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The top panel and what TPrintSummaryJudgement reads: the statements ("toplist-endless": heading row,
+		/// text, yes/no), the conclusion (the first row of "bottomlist-endless"), the note and the description.</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			MvPlanningUnit.TMvPlanningModel.EstablishTopPanel(this, ItemMd, FormCaption);
+			TGridMd TopList = (TGridMd)AddModel(new TGridMd("toplist-endless"), true);
+			TopList.AddModel(new TColMd("menu", new TBoolMd("", false, true)), true);
+			TopList.AddModel(new TColMd("labeltext-edit", new TStrMd("", "")), true);
+			TopList.AddModel(new TColMd("YNchkbox", new TBoolMd("", false, true)), true);
+			TGridMd BottomList = (TGridMd)AddModel(new TGridMd("bottomlist-endless"), true);
+			BottomList.AddModel(new TColMd("YNchkbox", new TBoolMd("", false, true)), true);
+			BottomList.AddRow();
+			AddModel(new TStrMd("notetext-memo", ""), true);
+			AddModel(new TStrMd("descriptiontext-memo", ""), true);
+		}
 	}
 }
 
@@ -63,6 +86,12 @@ namespace MvPlanningUnit
 		}
 		public TMvRelationLetterModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvRelationLetterModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The top panel and the observations TPrintReportGenerator prints for the engagement letter.</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			TMvPlanningModel.EstablishTopPanel(this, ItemMd, FormCaption);
+			AddModel(new TStrMd("observations-previous-audits-text", ""), true);
+		}
 	}
 
 	public partial class TMvEventsAndObservationsPlanningModel : TMvPlanningModel
@@ -108,6 +137,14 @@ namespace MvPlanningUnit
 		}
 		public TMvInstructionsPlanningModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvInstructionsPlanningModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The instructions received and sent and the annotations (what TPrintReportGenerator prints).</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			base.PageFactory(ItemMd, FormCaption);
+			AddModel(new TStrMd("received", ""), true);
+			AddModel(new TStrMd("sent", ""), true);
+			AddModel(new TStrMd("annotations", ""), true);
+		}
 	}
 
 	public partial class TMvSummaryPlanningModel : TMvPlanningModel
@@ -123,6 +160,17 @@ namespace MvPlanningUnit
 		}
 		public TMvSummaryPlanningModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvSummaryPlanningModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The annotations and the selection (TPrintReportGenerator, GetSummaryText) and the risk, evaluation and
+		/// budget texts the Danish conversion moves into the page.</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			base.PageFactory(ItemMd, FormCaption);
+			AddModel(new TStrMd("annotations", ""), true);
+			AddModel(new TStrMd("selection", ""), true);
+			AddModel(new TStrMd("risk", ""), true);
+			AddModel(new TStrMd("evaluation", ""), true);
+			AddModel(new TStrMd("budget", ""), true);
+		}
 	}
 }
 
@@ -140,6 +188,13 @@ namespace MvRoutineDescriptionUnit
 		}
 		public TMvRoutineDescriptionHeadModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvRoutineDescriptionHeadModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The top panel and the description and conclusion TPrintRoutineDescriptionHead prints.</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			MvPlanningUnit.TMvPlanningModel.EstablishTopPanel(this, ItemMd, FormCaption);
+			AddModel(new TStrMd("descriptiontext-memo", ""), true);
+			AddModel(new TStrMd("conclusion-memo", ""), true);
+		}
 	}
 }
 

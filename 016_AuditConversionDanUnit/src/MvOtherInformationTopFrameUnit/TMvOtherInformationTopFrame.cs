@@ -64,7 +64,7 @@ namespace MvOtherInformationTopFrameUnit
 		public TMvCheckBox Print_to_PM_Conclusion_MvCheckBox;
 
 		internal BaseAppStorageUnit.TBaseAppStorageUnit FAppStorageUnit;
-		internal MvOtherInformationTopUnit.TMvOtherInformationTopModel FFormData;
+		internal AuditFormMdUnit.TAuditFormMd FFormData;
 		internal TopPanelFrameUnit.TTopPanel_Frame TopPanel_Frame;
 		internal FormCheckListFrameUnit.TFormCheckList_Frame FormCheckList_Frame;
 		
@@ -76,7 +76,7 @@ namespace MvOtherInformationTopFrameUnit
 		public void InitGui(TWinControl ParentGui, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, AuditFormMdUnit.TAuditFormMd AuditFormMd)
 		{       // Her fikser vi litt preparatiffer for det som kommer
 			FAppStorageUnit = AppStorageUnit;
-			FFormData = (MvOtherInformationTopUnit.TMvOtherInformationTopModel)AuditFormMd;
+			FFormData = AuditFormMd;
 			OtherInformationTopView.ModelManager = (FAppStorageUnit as AuditStorageUnit.TAuditStorageUnit).ModelManager;
 			OtherInformationTopView.BaseAddress = FFormData.GetAddress().GetAsString();
 			
@@ -99,6 +99,19 @@ namespace MvOtherInformationTopFrameUnit
 			
 			// The third checkbox is shown only when the shared setting asks for it.
 			AddToModifiedMvCheckBox.Visible = TCompData.GetShowThirdCBAddToModified();
+			// A page of another form (a head or planning page with no view of its own) shows its own memo, the first of
+			// these it has, and only the add-to flags it has.
+			string[] Memos = { MvOtherInformationTopUnit.TMvOtherInformationTopModel.cConclusionMemo, "descriptiontext-memo", "observations-previous-audits-text", "annotations" };
+			string[] Captions = { Label1.Caption, "Beskrivelse", "Forhold fra tidligere års revision", "Bemærkninger" };
+			int Memo = System.Array.FindIndex(Memos, A => FFormData.FindModel(A, false) != null);
+			if (Memo > 0)
+			{
+				DescriptionTextMvMemo.Address = Memos[Memo];
+				DescriptionTextMvMemo.ReconnectToView(OtherInformationTopView);
+				Label1.Caption = Captions[Memo];
+			}
+			foreach (TMvCheckBox CheckBox in new[] { Print_to_PM_Conclusion_MvCheckBox, AddToLetterMvCheckBox, AddToModifiedMvCheckBox })
+				CheckBox.Visible = CheckBox.Visible && (FFormData.FindModel(CheckBox.Address, false) != null);
 		}
 		
 		

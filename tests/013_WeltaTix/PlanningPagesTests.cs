@@ -1,0 +1,52 @@
+// The planning pages of a new file whose views are not in the tree (the generic checklist page in its checklist view,
+// the head and planning pages in the top panel frame with the page's memo): each opens from its tree item with its
+// controls, and a text typed into its memo is in the page's model at the address its printout reads.
+using System.Collections.Generic;
+using System.Windows.Forms;
+using AuditAppUnit;
+using MvModelUnit;
+using MvNavigationTreeUnit;
+using Xunit;
+
+namespace WeltaTix.Tests
+{
+  [Collection("AuditApp")]
+  public class PlanningPagesTests
+  {
+    readonly TAuditApp FApp;
+
+    public PlanningPagesTests(StartedAuditApp Started) { FApp = Started.App; }
+
+    static T Find<T>(Control Parent) where T : Control
+    {
+      foreach (Control C in Parent.Controls)
+      {
+        T Found = C as T ?? Find<T>(C);
+        if (Found != null) return Found;
+      }
+      return null;
+    }
+
+    [Fact]
+    public void EachPlanningPageOfANewFileKeepsWhatIsTypedWhereItsPrintoutReads()
+    {
+      Assert.True(AuditAppStartTests.Answering(new List<string>(), () => FApp.NewAppDocument()));
+      string[,] Pages = {
+        { "Opgavevurdering og professionel risiko", "conclusion" }, { "Indledende handlinger", "descriptiontext-memo" },
+        { "Uafhængighedsvurdering", "descriptiontext-memo" }, { "Aftalebrev", "observations-previous-audits-text" },
+        { "Forhold fra tidligere år", "observations-previous-audits-text" }, { "Instruktioner til/fra andre revisorer", "annotations" },
+        { "Væsentlige hændelser", "observations-previous-audits-text" }, { "Procesbeskrivelse med \"hvad kan gå galt\"", "conclusion-memo" },
+        { "Revisionsstrategi/sammenfatning", "annotations" } };
+      for (int I = 0; I < Pages.GetLength(0); I++)
+      {
+        TMvFormItemMd Item = (TMvFormItemMd)TItemMd.FindNodeItem(Pages[I, 0], FApp.ActiveStorageUnit);
+        AuditAppStartTests.Answering(new List<string>(), () => { Item.Execute(); return 0; });
+        Control Main = (Control)AuditAppUnit.Units.AuditAppUnit.NewMainForm;
+        MvModelViewControlsUnit.TMvMemo Memo = I == 0 ? Find<GenericCheckListFrameUnit.TGenericCheckListFrame>(Find<GenericCheckListFrameUnit.TGenericCheckListViewFrame>(Main)).ConclusionMvMemo
+          : Find<MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame>(Main).DescriptionTextMvMemo;
+        Memo.Text = "Tekst " + I;
+        Assert.Equal("Tekst " + I, ((TStrMd)FApp.ActiveStorageUnit.ModelManager.GetModelWithAddress(Item.GetMvAddress() + "/" + Pages[I, 1])).Value);
+      }
+    }
+  }
+}

@@ -1,7 +1,9 @@
 // The planning pages of a new file whose views are not in the tree (the generic checklist page in its checklist view,
 // the head and planning pages in the top panel frame with the page's memo): each opens from its tree item with its
-// controls, and a text typed into its memo is in the page's model at the address its printout reads.
+// controls (a head page its checklist of the pages under it), and a text typed into its memo is in the page's model at
+// the address its printout reads.
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using AuditAppUnit;
 using MvModelUnit;
@@ -44,6 +46,8 @@ namespace WeltaTix.Tests
         Control Main = (Control)AuditAppUnit.Units.AuditAppUnit.NewMainForm;
         MvModelViewControlsUnit.TMvMemo Memo = I == 0 ? Find<GenericCheckListFrameUnit.TGenericCheckListFrame>(Find<GenericCheckListFrameUnit.TGenericCheckListViewFrame>(Main)).ConclusionMvMemo
           : Find<MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame>(Main).DescriptionTextMvMemo;
+        if (I == 1) // a head page's checklist: the pages under it, as its printout lists them
+          Assert.Contains("Aftalebrev", Find<Elrevia.Vcl.TCheckListBox>(Main).Items.Cast<string>());
         Memo.Text = "Tekst " + I;
         Assert.Equal("Tekst " + I, ((TStrMd)FApp.ActiveStorageUnit.ModelManager.GetModelWithAddress(Item.GetMvAddress() + "/" + Pages[I, 1])).Value);
       }

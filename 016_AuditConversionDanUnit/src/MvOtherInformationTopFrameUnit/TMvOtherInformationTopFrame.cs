@@ -70,8 +70,8 @@ namespace MvOtherInformationTopFrameUnit
 		
 		/// <summary>
 		/// Must run before the frame is shown: it links the view to the model manager and the
-		/// form's address, builds the child frames and sets captions. AuditFormMd must be a
-		/// TMvOtherInformationTopModel, or the cast throws.
+		/// form's address, builds the child frames and sets captions. AuditFormMd is a
+		/// TMvOtherInformationTopModel or a head or planning page shown with its own memo.
 		/// </summary>
 		public void InitGui(TWinControl ParentGui, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, AuditFormMdUnit.TAuditFormMd AuditFormMd)
 		{       // Her fikser vi litt preparatiffer for det som kommer
@@ -93,6 +93,7 @@ namespace MvOtherInformationTopFrameUnit
 			MainTopPanel.Height = TopPanel_Frame.Init(FAppStorageUnit, OtherInformationTopView.GetModel(""), true);
 			TopPanel_Frame.Align = TAlign.alClient;
 			FormCheckList_Frame.Init(FAppStorageUnit, FFormData.ItemMd);
+			FormCheckList_Panel.Visible = FormCheckList_Frame.FormsCheckListBox.Items.Count > 0;
 			
 			TCompData.SetCbCaption(Print_to_PM_Conclusion_MvCheckBox, AddToLetterMvCheckBox, AddToModifiedMvCheckBox);
 			TCompData.SetConclusionMemoCaption(Label1);

@@ -51,6 +51,9 @@ namespace WeltaTix.Tests
         Memo.Text = "Tekst " + I;
         Assert.Equal("Tekst " + I, ((TStrMd)FApp.ActiveStorageUnit.ModelManager.GetModelWithAddress(Item.GetMvAddress() + "/" + Pages[I, 1])).Value);
       }
+      // where the report generator (TPrintReportGenerator) reads the summary judgement and the audit strategy
+      Assert.NotNull(FApp.ActiveStorageUnit.ModelManager.GetModelWithAddress("/root/years[1]/summary-judgement/summary-judgement/bottomlist-endless/YNchkbox[1]"));
+      Assert.Equal("Tekst 8", ((TStrMd)FApp.ActiveStorageUnit.ModelManager.GetModelWithAddress("/root/years[1]/planning/summary/annotations")).Value);
     }
   }
 }

@@ -4,9 +4,11 @@
 // tree's code reads at its address (its printout, TPrintReportGenerator, the Danish conversion) with its top panel; its
 // view is a page frame of the tree that shows such models (TAuditMvView.GetGuiType).
 // Form ids: the tree item's own where it gives one (TAuditConversionDan.2 gives "EventsAndObservations" and
-// "Instructions"); else the class name without TMv/Model, as for the other forms
+// "Instructions", the conversions "summary-judgement"); the summary planning's "Summary", where the conversions read it;
+// else the class name without TMv/Model, as for the other forms
 // whose ids are not in the tree. Groups: their family's (planning, routine description, summary review); the relation
-// letter's "starting-documents" is the address TAuditConversionDan reads it at. TDanCountrySpecific.AddAptaTestToItemMd
+// letter's "starting-documents" is the address TAuditConversionDan reads it at, the summary judgement's
+// "summary-judgement" the one TPrintReportGenerator reads it at. TDanCountrySpecific.AddAptaTestToItemMd
 // (not in the tree either) adds the APTA test's page (TMvAptaTestModel, form id "apta-test") under an item; its caption,
 // guide text number and GUID are not in the tree and are set here.
 using System;
@@ -49,7 +51,8 @@ namespace MvSummaryJudgeMentListUnit
 		{
 			public static new SummaryJudgementListKind Instance = new SummaryJudgementListKind();
 			public SummaryJudgementListKind() { FInstanceTypeHandle = typeof(TMvSummaryJudgementListModel).TypeHandle; FClassParent = AuditFormMdFactoryInstance; }
-			public override string HardCodedFormId() { return "SummaryJudgementList"; }
+			public override string GroupString() { return "summary-judgement"; }
+			public override string HardCodedFormId() { return "summary-judgement"; }
 		}
 		public TMvSummaryJudgementListModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvSummaryJudgementListModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
@@ -155,7 +158,7 @@ namespace MvPlanningUnit
 		{
 			public static new SummaryPlanningKind Instance = new SummaryPlanningKind();
 			public SummaryPlanningKind() { FInstanceTypeHandle = typeof(TMvSummaryPlanningModel).TypeHandle; FClassParent = PlanningKind.Instance; }
-			public override string HardCodedFormId() { return "SummaryPlanning"; }
+			public override string HardCodedFormId() { return "Summary"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvSummaryPlanningModel(ItemMd); }
 		}
 		public TMvSummaryPlanningModel(TMvFormItemMd ItemMd) : base(ItemMd) { }

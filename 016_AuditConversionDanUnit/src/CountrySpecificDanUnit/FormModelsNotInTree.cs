@@ -1,10 +1,14 @@
 // The form models that the Danish audit tree (TDanCountrySpecific.CreatePlanningData, TDanCountrySpecific.2) and the
-// year change (TAuditConversion) name and whose units are not in the tree: each stands as a page of its family with no
-// models of its own, so the tree's items, the model manager and the year change can make, find, store and delete it.
+// year change (TAuditConversion) name and whose units are not in the tree: each stands as a page of its family, so the
+// tree's items, the model manager and the year change can make, find, store and delete it. A page makes the models the
+// tree's code reads at its address (its printout, TPrintReportGenerator, the Danish conversion) with its top panel; its
+// view is a page frame of the tree that shows such models (TAuditMvView.GetGuiType).
 // Form ids: the tree item's own where it gives one (TAuditConversionDan.2 gives "EventsAndObservations" and
-// "Instructions"); else the class name without TMv/Model, as for the other forms
+// "Instructions", the conversions "summary-judgement"); the summary planning's "Summary", where the conversions read it;
+// else the class name without TMv/Model, as for the other forms
 // whose ids are not in the tree. Groups: their family's (planning, routine description, summary review); the relation
-// letter's "starting-documents" is the address TAuditConversionDan reads it at. TDanCountrySpecific.AddAptaTestToItemMd
+// letter's "starting-documents" is the address TAuditConversionDan reads it at, the summary judgement's
+// "summary-judgement" the one TPrintReportGenerator reads it at. TDanCountrySpecific.AddAptaTestToItemMd
 // (not in the tree either) adds the APTA test's page (TMvAptaTestModel, form id "apta-test") under an item; its caption,
 // guide text number and GUID are not in the tree and are set here.
 using System;
@@ -28,6 +32,12 @@ namespace MvStartPlanningHeadUnit
 		}
 		public TMvStartPlanningHeadModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvStartPlanningHeadModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The top panel and the description TPrintStartPlanningHead prints under the page's checklist.</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			MvPlanningUnit.TMvPlanningModel.EstablishTopPanel(this, ItemMd, FormCaption);
+			AddModel(new TStrMd("descriptiontext-memo", ""), true);
+		}
 	}
 }
 
@@ -41,10 +51,26 @@ namespace MvSummaryJudgeMentListUnit
 		{
 			public static new SummaryJudgementListKind Instance = new SummaryJudgementListKind();
 			public SummaryJudgementListKind() { FInstanceTypeHandle = typeof(TMvSummaryJudgementListModel).TypeHandle; FClassParent = AuditFormMdFactoryInstance; }
-			public override string HardCodedFormId() { return "SummaryJudgementList"; }
+			public override string GroupString() { return "summary-judgement"; }
+			public override string HardCodedFormId() { return "summary-judgement"; }
 		}
 		public TMvSummaryJudgementListModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvSummaryJudgementListModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The top panel and what TPrintSummaryJudgement reads: the statements ("toplist-endless": heading row,
+		/// text, yes/no), the conclusion (the first row of "bottomlist-endless"), the note and the description.</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			MvPlanningUnit.TMvPlanningModel.EstablishTopPanel(this, ItemMd, FormCaption);
+			TGridMd TopList = (TGridMd)AddModel(new TGridMd("toplist-endless"), true);
+			TopList.AddModel(new TColMd("menu", new TBoolMd("", false, true)), true);
+			TopList.AddModel(new TColMd("labeltext-edit", new TStrMd("", "")), true);
+			TopList.AddModel(new TColMd("YNchkbox", new TBoolMd("", false, true)), true);
+			TGridMd BottomList = (TGridMd)AddModel(new TGridMd("bottomlist-endless"), true);
+			BottomList.AddModel(new TColMd("YNchkbox", new TBoolMd("", false, true)), true);
+			BottomList.AddRow();
+			AddModel(new TStrMd("notetext-memo", ""), true);
+			AddModel(new TStrMd("descriptiontext-memo", ""), true);
+		}
 	}
 }
 
@@ -63,6 +89,12 @@ namespace MvPlanningUnit
 		}
 		public TMvRelationLetterModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvRelationLetterModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The top panel and the observations TPrintReportGenerator prints for the engagement letter.</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			TMvPlanningModel.EstablishTopPanel(this, ItemMd, FormCaption);
+			AddModel(new TStrMd("observations-previous-audits-text", ""), true);
+		}
 	}
 
 	public partial class TMvEventsAndObservationsPlanningModel : TMvPlanningModel
@@ -108,6 +140,14 @@ namespace MvPlanningUnit
 		}
 		public TMvInstructionsPlanningModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvInstructionsPlanningModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The instructions received and sent and the annotations (what TPrintReportGenerator prints).</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			base.PageFactory(ItemMd, FormCaption);
+			AddModel(new TStrMd("received", ""), true);
+			AddModel(new TStrMd("sent", ""), true);
+			AddModel(new TStrMd("annotations", ""), true);
+		}
 	}
 
 	public partial class TMvSummaryPlanningModel : TMvPlanningModel
@@ -118,11 +158,22 @@ namespace MvPlanningUnit
 		{
 			public static new SummaryPlanningKind Instance = new SummaryPlanningKind();
 			public SummaryPlanningKind() { FInstanceTypeHandle = typeof(TMvSummaryPlanningModel).TypeHandle; FClassParent = PlanningKind.Instance; }
-			public override string HardCodedFormId() { return "SummaryPlanning"; }
+			public override string HardCodedFormId() { return "Summary"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvSummaryPlanningModel(ItemMd); }
 		}
 		public TMvSummaryPlanningModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvSummaryPlanningModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The annotations and the selection (TPrintReportGenerator, GetSummaryText) and the risk, evaluation and
+		/// budget texts the Danish conversion moves into the page.</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			base.PageFactory(ItemMd, FormCaption);
+			AddModel(new TStrMd("annotations", ""), true);
+			AddModel(new TStrMd("selection", ""), true);
+			AddModel(new TStrMd("risk", ""), true);
+			AddModel(new TStrMd("evaluation", ""), true);
+			AddModel(new TStrMd("budget", ""), true);
+		}
 	}
 }
 
@@ -140,6 +191,13 @@ namespace MvRoutineDescriptionUnit
 		}
 		public TMvRoutineDescriptionHeadModel(TMvFormItemMd ItemMd) : base(ItemMd) { }
 		public TMvRoutineDescriptionHeadModel(IXMLNode ModelElement, string FileVersion, [In] OptionalModelFlag Flag = default(OptionalModelFlag)) : base(ModelElement, FileVersion, Flag) { }
+		/// <summary>The top panel and the description and conclusion TPrintRoutineDescriptionHead prints.</summary>
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			MvPlanningUnit.TMvPlanningModel.EstablishTopPanel(this, ItemMd, FormCaption);
+			AddModel(new TStrMd("descriptiontext-memo", ""), true);
+			AddModel(new TStrMd("conclusion-memo", ""), true);
+		}
 	}
 }
 

@@ -64,19 +64,19 @@ namespace MvOtherInformationTopFrameUnit
 		public TMvCheckBox Print_to_PM_Conclusion_MvCheckBox;
 
 		internal BaseAppStorageUnit.TBaseAppStorageUnit FAppStorageUnit;
-		internal MvOtherInformationTopUnit.TMvOtherInformationTopModel FFormData;
+		internal AuditFormMdUnit.TAuditFormMd FFormData;
 		internal TopPanelFrameUnit.TTopPanel_Frame TopPanel_Frame;
 		internal FormCheckListFrameUnit.TFormCheckList_Frame FormCheckList_Frame;
 		
 		/// <summary>
 		/// Must run before the frame is shown: it links the view to the model manager and the
-		/// form's address, builds the child frames and sets captions. AuditFormMd must be a
-		/// TMvOtherInformationTopModel, or the cast throws.
+		/// form's address, builds the child frames and sets captions. AuditFormMd is a
+		/// TMvOtherInformationTopModel or a head or planning page shown with its own memo.
 		/// </summary>
 		public void InitGui(TWinControl ParentGui, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, AuditFormMdUnit.TAuditFormMd AuditFormMd)
 		{       // Her fikser vi litt preparatiffer for det som kommer
 			FAppStorageUnit = AppStorageUnit;
-			FFormData = (MvOtherInformationTopUnit.TMvOtherInformationTopModel)AuditFormMd;
+			FFormData = AuditFormMd;
 			OtherInformationTopView.ModelManager = (FAppStorageUnit as AuditStorageUnit.TAuditStorageUnit).ModelManager;
 			OtherInformationTopView.BaseAddress = FFormData.GetAddress().GetAsString();
 			
@@ -93,12 +93,26 @@ namespace MvOtherInformationTopFrameUnit
 			MainTopPanel.Height = TopPanel_Frame.Init(FAppStorageUnit, OtherInformationTopView.GetModel(""), true);
 			TopPanel_Frame.Align = TAlign.alClient;
 			FormCheckList_Frame.Init(FAppStorageUnit, FFormData.ItemMd);
+			FormCheckList_Panel.Visible = FormCheckList_Frame.FormsCheckListBox.Items.Count > 0;
 			
 			TCompData.SetCbCaption(Print_to_PM_Conclusion_MvCheckBox, AddToLetterMvCheckBox, AddToModifiedMvCheckBox);
 			TCompData.SetConclusionMemoCaption(Label1);
 			
 			// The third checkbox is shown only when the shared setting asks for it.
 			AddToModifiedMvCheckBox.Visible = TCompData.GetShowThirdCBAddToModified();
+			// A page of another form (a head or planning page with no view of its own) shows its own memo, the first of
+			// these it has, and only the add-to flags it has.
+			string[] Memos = { MvOtherInformationTopUnit.TMvOtherInformationTopModel.cConclusionMemo, "descriptiontext-memo", "observations-previous-audits-text", "annotations" };
+			string[] Captions = { Label1.Caption, "Beskrivelse", "Forhold fra tidligere års revision", "Bemærkninger" };
+			int Memo = System.Array.FindIndex(Memos, A => FFormData.FindModel(A, false) != null);
+			if (Memo > 0)
+			{
+				DescriptionTextMvMemo.Address = Memos[Memo];
+				DescriptionTextMvMemo.ReconnectToView(OtherInformationTopView);
+				Label1.Caption = Captions[Memo];
+			}
+			foreach (TMvCheckBox CheckBox in new[] { Print_to_PM_Conclusion_MvCheckBox, AddToLetterMvCheckBox, AddToModifiedMvCheckBox })
+				CheckBox.Visible = CheckBox.Visible && (FFormData.FindModel(CheckBox.Address, false) != null);
 		}
 		
 		

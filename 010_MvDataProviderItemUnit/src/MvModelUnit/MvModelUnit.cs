@@ -1212,9 +1212,10 @@ namespace MvModelUnit
 			}
 		}
 
+		/// <summary>The model at Address, read from the root ("a/b" as "/a/b").</summary>
 		public ModelNode GetModelWithAddress([In] string Address)
 		{
-			return FModel == null ? null : FModel.GetModelWithAddress(Address);
+			return FModel == null || Address == null ? null : FModel.GetModelWithAddress(Address.StartsWith("/") ? Address : "/" + Address);
 		}
 
 		public ModelNode GetModelWithAddress(TAddress Address)

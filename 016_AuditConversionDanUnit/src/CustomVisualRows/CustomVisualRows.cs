@@ -59,7 +59,7 @@ namespace CustomVisualRows
 		{
 			DataRowManager = aDataRowManager;
 			Id = aId;
-			Root = new TCustomVisualRow { ID = aId, DataRowId = aDataRowManager.Id };
+			Root = new TCustomVisualDataRow { ID = aId, DataRowId = aDataRowManager.Id, DataRow = aDataRowManager.Root as CustomDataRows.TCustomDataRow };
 			Root.RowManager = this;
 		}
 

@@ -1452,7 +1452,7 @@ namespace MvWorkPaperViewUnit {
       }
       // Freeing the old list leaves every TMvWorkPaperStepItem taken from it dangling. Callers
       // that keep a selection capture a TActivationInfo first and call ActivateRow afterwards.
-      FWorkProgramList.Free();
+      FWorkProgramList?.Free();
       FWorkProgramList = FFormData.CreateWorkProgramList(FAppStorageUnit, (MvWorkPaperUnit.TStepItemViewOption)(byte)StepItemViewOptionComboBox.ItemIndex, TimeOfControlId, out FWorkProgramListSorted);
 
       WorkProgramListBox.Items.BeginUpdate();

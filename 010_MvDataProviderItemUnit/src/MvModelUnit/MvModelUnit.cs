@@ -289,11 +289,14 @@ namespace MvModelUnit
 			return -1;
 		}
 
-		/// <summary>The child with this id (searched through the whole subtree when Recursive), or null.</summary>
+		/// <summary>The child with this id, else one whose id differs only in case (a form page's id is its form id in
+		/// lower case: the work paper "14c" finds its post "14C"), searched through the whole subtree when Recursive; or null.</summary>
 		public ModelNode FindModel([In] string Id, bool Recursive = false)
 		{
 			foreach (ModelNode M in FModels)
 				if (M.FId == Id) return M;
+			foreach (ModelNode M in FModels)
+				if (string.Equals(M.FId, Id, StringComparison.OrdinalIgnoreCase)) return M;
 			if (Recursive)
 				foreach (ModelNode M in FModels)
 				{
@@ -703,7 +706,7 @@ namespace MvModelUnit
 
 		public override TFldMd Duplicate()
 		{
-			TStrMd R = new TStrMd(Id, Caption, Value);
+			TStrMd R = new TStrMd(Id, Caption, FValue);
 			R.FMultiLine = FMultiLine;
 			R.OnVirtualGetData = OnVirtualGetData;
 			R.OnVirtualSetData = OnVirtualSetData;
@@ -752,7 +755,7 @@ namespace MvModelUnit
 
 		public override TFldMd Duplicate()
 		{
-			TBoolMd R = new TBoolMd(Id, Value, FNotify);
+			TBoolMd R = new TBoolMd(Id, FValue, FNotify);
 			R.FCaption = Caption;
 			R.OnVirtualGetData = OnVirtualGetData;
 			R.OnVirtualSetData = OnVirtualSetData;
@@ -794,7 +797,7 @@ namespace MvModelUnit
 
 		public override TFldMd Duplicate()
 		{
-			TIntMd R = new TIntMd(Id, Caption, Value);
+			TIntMd R = new TIntMd(Id, Caption, FValue);
 			R.OnVirtualGetData = OnVirtualGetData;
 			R.OnVirtualSetData = OnVirtualSetData;
 			return R;
@@ -837,7 +840,7 @@ namespace MvModelUnit
 
 		public override TFldMd Duplicate()
 		{
-			TFloatMd R = new TFloatMd(Id, Caption, Value);
+			TFloatMd R = new TFloatMd(Id, Caption, FValue);
 			R.OnVirtualGetData = OnVirtualGetData;
 			R.OnVirtualSetData = OnVirtualSetData;
 			return R;
@@ -878,7 +881,7 @@ namespace MvModelUnit
 
 		public override TFldMd Duplicate()
 		{
-			TDateMd R = new TDateMd(Id, Caption, Value);
+			TDateMd R = new TDateMd(Id, Caption, FValue);
 			R.OnVirtualGetData = OnVirtualGetData;
 			R.OnVirtualSetData = OnVirtualSetData;
 			return R;

@@ -70,7 +70,7 @@ namespace WeltaTix.Classes
 		}
 
 		/// <summary>Runs the command Name: a tree item at an address (ExecuteItemMdCommand), the audit steps of a post
-		/// (AuditStepViewCommand; without a post those shown last), the page opened before (BrowseBackCommand), the audit
+		/// (AuditStepViewCommand; without a post those of the post visited last), the page opened before (BrowseBackCommand), the audit
 		/// report (ShowAuditReportCommand: the document made from the file's current audit report template, once made), the
 		/// balances and the account row types (the tree's command items), closing the file (DeleteAllCommand).</summary>
 		public override void ExecuteCommand(string Name, object Param)
@@ -83,7 +83,7 @@ namespace WeltaTix.Classes
 					break;
 				case "AuditStepViewCommand":
 					if (Unit != null)
-						ShowModel(Unit.AuditManager.InsertAuditStepModel(CompDataUnit.TCompData.MakeYearsStr(1), Param as string ?? LastAuditStepPost(Unit)));
+						ShowModel(Unit.AuditManager.InsertAuditStepModel(CompDataUnit.TCompData.MakeYearsStr(1), Param as string ?? Unit.LastVisitedPost ?? ""));
 					break;
 				case "BrowseBackCommand":
 					TItemMd.LatestItemMd?.Execute();
@@ -108,15 +108,6 @@ namespace WeltaTix.Classes
 		static void ShowModel(DataModelTypes.IMEPModel Model)
 		{
 			AuditAppUnit.Units.AuditAppUnit.NewMainForm.ViewManager.ShowView(Model, null);
-		}
-
-		/// <summary>The post of the audit steps shown last ("" when none were shown).</summary>
-		static string LastAuditStepPost(TAuditStorageUnit Unit)
-		{
-			for (int I = 0; I < Unit.AuditManager.ModelsCount; I++)
-				if (Unit.AuditManager.get_Models(I) is MvAuditStepUnit.TMvAuditStepModel)
-					return ((MvAuditStepUnit.TMvAuditStepModel)Unit.AuditManager.get_Models(I)).Post;
-			return "";
 		}
 
 		public override void EnqueueCommand(string Name)

@@ -35,6 +35,7 @@ namespace AuditMvViewUnit
 			{ typeof(MvPlanningUnit.TMvEvalOfInternalControlPlanningModel), typeof(MvPlanning_EvaluationOfInternalControlViewUnit.TMvPlanning_EvaluationOfInternalControlFrame) },
 			{ typeof(MvPlanningUnit.TMvEvalOfMaterialityAndRiskPlanningModel), typeof(MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit.TEvaluationOfMaterialityAndRiskFrame) },
 			{ typeof(MvPlanningUnit.TMvPreparationMeetingModel), typeof(MvPlanning_PreparationMeetingViewUnit.TMvPlanning_PreparationMeetingFrame) },
+			{ typeof(MvDiagram_AnalysisUnit.TMvDiagram_AnalysisHead_Model), typeof(MvDiagram_AnalysisHeadFrameUnit.TMvDiagram_AnalysisHeadFrame) },
 		};
 
 		/// <summary>The GUI frame class of a form model: the frame implementing IAuditViewGui named after the model
@@ -113,7 +114,10 @@ namespace AuditMvViewUnit
 			if (FGui != null)
 			{
 				FGui.DoneGui();
-				(FGui as IDisposable)?.Dispose();
+				if (FGui is TFrame)
+					((TFrame)FGui).Free(); // its Destroy (a frame's idle hook goes with it)
+				else
+					(FGui as IDisposable)?.Dispose();
 				FGui = null;
 			}
 		}

@@ -1,7 +1,8 @@
 // FormCheckListFrameUnit.TFormCheckList_Frame (not in the tree, nor its form file): the "form checklist" a section's head
-// page (company description summary, other information top) shows under its top panel: the other pages of the head
-// page's section in the navigation tree, each ticked when it holds data. The head pages' models keep nothing for it, so
-// the ticks are read from the pages (TItemMd.HasData) and the user cannot change them.
+// page (company description summary, other information top, diagram analysis head) shows under its top panel: the pages
+// under the head page in the navigation tree (those its printout lists, TAuditMvPrintout.PrintCheckList), each ticked
+// when it holds data. The head pages' models keep nothing for it, so the ticks are read from the pages (TItemMd.HasData)
+// and the user cannot change them.
 using System.ComponentModel;
 using System.Windows.Forms;
 using Elrevia.Delphi;
@@ -25,16 +26,15 @@ namespace FormCheckListFrameUnit
 			Align = TAlign.alClient;
 		}
 
-		/// <summary>Lists the visible pages beside ItemMd under its section node, ticked when they hold data.</summary>
+		/// <summary>Lists the visible pages under ItemMd, ticked when they hold data.</summary>
 		public void Init(TBaseAppStorageUnit AppStorageUnit, TMvFormItemMd ItemMd)
 		{
 			FormsCheckListBox.Items.Clear();
-			TItemMd Section = ItemMd == null ? null : ItemMd.Owner as TItemMd;
-			if (Section == null) return;
-			for (int I = 0; I < Section.ModelCount(); I++)
+			if (ItemMd == null) return;
+			for (int I = 0; I < ItemMd.ModelCount(); I++)
 			{
-				TItemMd Page = Section.GetModel(I) as TItemMd;
-				if (Page == null || Page == ItemMd || !Page.GetVisible(AppStorageUnit)) continue;
+				TItemMd Page = ItemMd.GetModel(I) as TItemMd;
+				if (Page == null || !Page.GetVisible(AppStorageUnit)) continue;
 				int Index = FormsCheckListBox.Items.Add(Page.Caption);
 				FormsCheckListBox.set_Checked(Index, Page.HasData(AppStorageUnit));
 				FormsCheckListBox.set_ItemEnabled(Index, false);

@@ -1,7 +1,9 @@
 // The models of a diagram analysis page (TMvDiagram_AnalysisModel.PageFactory, not in the tree), as its frame
 // (TMvDiagram_AnalysisFrame) and printout (TPrintDiagram_Analysis) address them: the top panel, the stored diagram
 // ("diagram-list", which the page's update replaces), the conclusion and summary texts with last year's texts that the
-// page's links fetch, and their add-to flags.
+// page's links fetch, and their add-to flags. The head page (TMvDiagram_AnalysisHead_Model, shown in
+// TMvDiagram_AnalysisHeadFrame) has what its printout (TPrintDiagram_AnalysisHead) reads: the top panel and the
+// conclusion; the Danish conversion from 2011.3 moves an older diagram page's models into it.
 using System.Runtime.InteropServices;
 using MvModelUnit;
 using MvNavigationTreeUnit;
@@ -29,6 +31,19 @@ namespace MvDiagram_AnalysisUnit
 				AddModel(new TBoolMd("add-to-letter-description" + Suffix, false, true), true);
 				AddModel(new TBoolMd("add-to-modified" + Suffix, false, true), true);
 			}
+		}
+	}
+
+	public partial class TMvDiagram_AnalysisHead_Model
+	{
+		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
+		{
+			string HelpText = CustMsgUnit.TCustomerOverrideMsg.GetMsg(CustMsgUnit.TCustomerOverrideMsg.CustomerOverrideMsgClassRef.GuideTextMessage, ItemMd.GuideTextNumber);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishBasicMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, FormCaption, HelpText);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishApprovedByMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishClientRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0, false);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishAuditRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0, false);
+			AddModel(new TStrMd("conclusion-memo"), true);
 		}
 	}
 }

@@ -2529,7 +2529,7 @@ namespace MvWorkPaperViewUnit {
         // WorkPaper_PageControlChange on half-freed data.
         WorkPaper_PageControl.OnChange = null;
         FOldStepNotes.Free();
-        FButtonFrame.Free();
+        FButtonFrame?.Free();
         base.Destroy();
 
         FAccountEndlessView.Free();
@@ -2809,7 +2809,7 @@ namespace MvWorkPaperViewUnit {
 
     private static void ChangeTempWorkPaperFrame(TMvWorkPaperFrame Self, Elrevia.Vcl.TFrame aFrame)
     {
-      Self.FButtonFrame.Free();
+      Self.FButtonFrame?.Free();
       Self.FButtonFrame = aFrame;
       Self.FButtonFrame.Width = Self.ButtonFramePanel.Width;
       Self.FButtonFrame.Height = Self.ButtonFramePanel.Height;

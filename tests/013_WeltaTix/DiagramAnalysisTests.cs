@@ -1,7 +1,8 @@
 // The diagram analysis from the start (TWeltaTixAuditApp.Start): a new audit file's accounts (two years of monthly
 // sales) give the engine its months through the accounts database's SQL; the result page opens from its tree item in the
 // conclusion with its controls and draws the sales diagram of the accounts under the net sales row (put there as the
-// rows' template would: the templates are not in the tree); its printout writes the diagram into a PDF.
+// rows' template would: the templates are not in the tree); its printout writes the diagram into a PDF. The head page
+// "Diagramanalyse" lists its graph pages and keeps its conclusion.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -109,6 +110,15 @@ namespace WeltaTix.Tests
       Assert.True(Generator.StartExportJob(PdfGeneratorUnit.TPdfGenerator.Id(), new PdfGeneratorUnit.TPdfExportOptions(new PdfExportSettingsUnit.TPdfExportSettings { FileName = Pdf })));
       try { FApp.Reports.Print(Item, CyveviaSystemTypes.TReportBehaviour.rbPrint, 1); } finally { Generator.EndExportJob(); }
       Assert.Contains("/Subtype /Image", File.ReadAllText(Pdf, Encoding.GetEncoding(28591)));
+
+      // the head page: the graph pages under it in its checklist; its conclusion (what its printout prints) reaches the model
+      TMvFormItemMd Head = (TMvFormItemMd)Items(AuditFile.GetTreeModel(true)).Single(I => I.Caption == "Diagramanalyse");
+      AuditAppStartTests.Answering(Shown, () => { Head.Execute(); return true; });
+      View = (Control)CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView.GetInstance();
+      var HeadPage = Assert.IsType<MvDiagram_AnalysisHeadFrameUnit.TMvDiagram_AnalysisHeadFrame>(View.Controls.Cast<Control>().SelectMany(C => C.Controls.Cast<Control>()).Single());
+      Assert.Equal(new[] { "Resultat", "Bruttoavance", "Likviditet", "Gennemgang" }, HeadPage.FormCheckList_Panel.Controls[0].Controls.OfType<Elrevia.Vcl.TCheckListBox>().Single().Items.Cast<object>().Select(O => O.ToString()));
+      HeadPage.ConclusionTextMvMemo.Text = "Ingen afvigelser";
+      Assert.Equal("Ingen afvigelser", ((MvModelUnit.TStrMd)Head.FormDataNeeded().GetModelWithAddress("conclusion-memo")).Value);
     }
   }
 }

@@ -1,7 +1,8 @@
 // The work paper page and its audit steps from the start (TWeltaTixAuditApp.Start): a new file gets work paper 14C in
 // "Udførelse" with its post and steps as the Danish conversion adds them (AuditConversionDanUnit, 2011.3 to 2012.1),
 // over an audit template of its own (the program's template is not in the tree); the tree item opens the work paper page
-// with its controls, and its New button the audit steps of the post (AuditStepViewCommand).
+// with its controls, and its New button the audit steps of the post (AuditStepViewCommand); before the template the
+// audit steps show no programmes.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using AuditAppUnit;
@@ -51,6 +52,10 @@ namespace WeltaTix.Tests
     {
       Assert.True(AuditAppStartTests.Answering(new List<string>(), () => FApp.NewAppDocument()));
       TAuditStorageUnit File = FApp.ActiveStorageUnit;
+      List<string> Shown = new List<string>();
+      // the audit steps of a file without an audit template (a risk page's "Gå til handlinger"): no programmes
+      AuditAppStartTests.Answering(Shown, () => { FApp.ExecuteCommand("AuditStepViewCommand", ""); return 0; });
+      Assert.Equal(0, Find<MvAuditStepViewUnit.TAuditStepFrame>((Control)AuditAppUnit.Units.AuditAppUnit.NewMainForm).ProgrammeComboBox.Items.Count);
       ModelNode PostList = AuditPostList(File);
       // the documentation amount the page reads, where the file has no documentation guide page
       if (TMvUtil.GetModel(File, "/root/years[1]/fundamentaldata/documentation-guide/amount-of-doc") == null)
@@ -69,7 +74,6 @@ namespace WeltaTix.Tests
       TAuditStepHandler.FindAuditStepListModelUnderPost(File, "14C", 1).AddModel(Step, true);
       Step.AddWhen(new TWhen(Step, "w2", "", "", "", default(ReTypes.TWhenStatusSet), "", false));
 
-      List<string> Shown = new List<string>();
       AuditAppStartTests.Answering(Shown, () => { Item.Execute(); return 0; });
       MvWorkPaperViewUnit.TMvWorkPaperFrame Page = Find<MvWorkPaperViewUnit.TMvWorkPaperFrame>((Control)AuditAppUnit.Units.AuditAppUnit.NewMainForm);
       Assert.NotNull(Page);

@@ -532,7 +532,8 @@ namespace MvAuditStepViewUnit
 				Post = FPostList.get_Strings(0);
 				FActivePostModel = MvAuditStepModelsUnit.TAuditStepHandler.FindAuditPostModel(FAppStorageUnit, FPost, 1);
 			}
-			ProgrammeComboBoxChange(null);
+			if (ProgrammeComboBox.ItemIndex >= 0) // a file without an audit template has no programmes
+				ProgrammeComboBoxChange(null);
 			MarkComboBox.ItemIndex = 0;
 			SetButtonStatus();
 			NavigationViewInterface.TNavigationViewServices.NavigationView.ActiveItem = null;
@@ -568,7 +569,7 @@ namespace MvAuditStepViewUnit
 			FPostList.Clear();
 			Md = MvAuditStepModelsUnit.TAuditStepHandler.FindAuditPostList(FAppStorageUnit, 1);
 			int TempCounter;
-			TempCounter = Md.ModelCount() - 1;
+			TempCounter = Md == null ? -1 : Md.ModelCount() - 1; // a file without an audit template has no posts
 			for (_ = 0; _ <= TempCounter; _++)
 			{
 				ModelId = Md.GetModel(_).Id;

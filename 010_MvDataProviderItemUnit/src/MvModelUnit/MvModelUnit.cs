@@ -289,11 +289,14 @@ namespace MvModelUnit
 			return -1;
 		}
 
-		/// <summary>The child with this id (searched through the whole subtree when Recursive), or null.</summary>
+		/// <summary>The child with this id, else one whose id differs only in case (a form page's id is its form id in
+		/// lower case: the work paper "14c" finds its post "14C"), searched through the whole subtree when Recursive; or null.</summary>
 		public ModelNode FindModel([In] string Id, bool Recursive = false)
 		{
 			foreach (ModelNode M in FModels)
 				if (M.FId == Id) return M;
+			foreach (ModelNode M in FModels)
+				if (string.Equals(M.FId, Id, StringComparison.OrdinalIgnoreCase)) return M;
 			if (Recursive)
 				foreach (ModelNode M in FModels)
 				{
@@ -695,7 +698,7 @@ namespace MvModelUnit
 
 		public override TFldMd Duplicate()
 		{
-			TStrMd R = new TStrMd(Id, Caption, Value);
+			TStrMd R = new TStrMd(Id, Caption, FValue);
 			R.FMultiLine = FMultiLine;
 			R.OnVirtualGetData = OnVirtualGetData;
 			R.OnVirtualSetData = OnVirtualSetData;
@@ -744,7 +747,7 @@ namespace MvModelUnit
 
 		public override TFldMd Duplicate()
 		{
-			TBoolMd R = new TBoolMd(Id, Value, FNotify);
+			TBoolMd R = new TBoolMd(Id, FValue, FNotify);
 			R.FCaption = Caption;
 			R.OnVirtualGetData = OnVirtualGetData;
 			R.OnVirtualSetData = OnVirtualSetData;
@@ -786,7 +789,7 @@ namespace MvModelUnit
 
 		public override TFldMd Duplicate()
 		{
-			TIntMd R = new TIntMd(Id, Caption, Value);
+			TIntMd R = new TIntMd(Id, Caption, FValue);
 			R.OnVirtualGetData = OnVirtualGetData;
 			R.OnVirtualSetData = OnVirtualSetData;
 			return R;
@@ -829,7 +832,7 @@ namespace MvModelUnit
 
 		public override TFldMd Duplicate()
 		{
-			TFloatMd R = new TFloatMd(Id, Caption, Value);
+			TFloatMd R = new TFloatMd(Id, Caption, FValue);
 			R.OnVirtualGetData = OnVirtualGetData;
 			R.OnVirtualSetData = OnVirtualSetData;
 			return R;
@@ -870,7 +873,7 @@ namespace MvModelUnit
 
 		public override TFldMd Duplicate()
 		{
-			TDateMd R = new TDateMd(Id, Caption, Value);
+			TDateMd R = new TDateMd(Id, Caption, FValue);
 			R.OnVirtualGetData = OnVirtualGetData;
 			R.OnVirtualSetData = OnVirtualSetData;
 			return R;
@@ -1204,9 +1207,10 @@ namespace MvModelUnit
 			}
 		}
 
+		/// <summary>The model at Address, read from the root ("a/b" as "/a/b").</summary>
 		public ModelNode GetModelWithAddress([In] string Address)
 		{
-			return FModel == null ? null : FModel.GetModelWithAddress(Address);
+			return FModel == null || Address == null ? null : FModel.GetModelWithAddress(Address.StartsWith("/") ? Address : "/" + Address);
 		}
 
 		public ModelNode GetModelWithAddress(TAddress Address)

@@ -44,6 +44,7 @@ namespace AuditMvViewUnit
 			{ typeof(MvPlanningUnit.TMvEventsAndObservationsPlanning2Model), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
 			{ typeof(MvRoutineDescriptionUnit.TMvRoutineDescriptionHeadModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
 			{ typeof(MvPlanningUnit.TMvSummaryPlanningModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
+			{ typeof(MvDiagram_AnalysisUnit.TMvDiagram_AnalysisHead_Model), typeof(MvDiagram_AnalysisHeadFrameUnit.TMvDiagram_AnalysisHeadFrame) },
 		};
 
 		/// <summary>The GUI frame class of a form model: the frame implementing IAuditViewGui named after the model
@@ -122,7 +123,10 @@ namespace AuditMvViewUnit
 			if (FGui != null)
 			{
 				FGui.DoneGui();
-				(FGui as IDisposable)?.Dispose();
+				if (FGui is TFrame)
+					((TFrame)FGui).Free(); // its Destroy (a frame's idle hook goes with it)
+				else
+					(FGui as IDisposable)?.Dispose();
 				FGui = null;
 			}
 		}

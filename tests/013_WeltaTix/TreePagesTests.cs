@@ -1,6 +1,6 @@
 // The pages of an audit file from the start (TWeltaTixAuditApp.Start): each menu item of the navigation tree of a new
 // file and of an audit file read back runs (TItemMd.Execute), and a form item shows its page with its controls in the
-// main window's view manager (pages whose GUI is not in the tree are left out); on the assignment page of a new file a
+// main window's view manager (none is left out); on the assignment page of a new file a
 // value typed in reaches the model.
 using System;
 using System.Collections.Generic;
@@ -43,8 +43,6 @@ namespace WeltaTix.Tests
       foreach (TItemMd Item in MenuItems(FApp.ActiveStorageUnit.GetTreeModel(true)).ToList())
       {
         TMvFormItemMd Form = Item as TMvFormItemMd;
-        if (Form != null && AuditMvViewUnit.TAuditMvView.GetGuiType((AuditFormMdUnit.TAuditFormMd)Form.FormDataNeeded()) == null)
-          continue;
         try
         {
           AuditAppStartTests.Answering(new List<string>(), () => { Item.Execute(); return true; }); // a page may tell of what it lacks (the diagram analysis: no journal entries)

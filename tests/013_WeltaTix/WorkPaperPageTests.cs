@@ -57,9 +57,6 @@ namespace WeltaTix.Tests
       AuditAppStartTests.Answering(Shown, () => { FApp.ExecuteCommand("AuditStepViewCommand", ""); return 0; });
       Assert.Equal(0, Find<MvAuditStepViewUnit.TAuditStepFrame>((Control)AuditAppUnit.Units.AuditAppUnit.NewMainForm).ProgrammeComboBox.Items.Count);
       ModelNode PostList = AuditPostList(File);
-      // the documentation amount the page reads, where the file has no documentation guide page
-      if (TMvUtil.GetModel(File, "/root/years[1]/fundamentaldata/documentation-guide/amount-of-doc") == null)
-        (TMvUtil.GetModel(File, "/root/years[1]/fundamentaldata") ?? TMvUtil.AddModel(File, "/root/years[1]", new TMd("fundamentaldata"))).AddModel(new TMd("documentation-guide"), true).AddModel(new TStrMd("amount-of-doc", "full"), true);
 
       // as TAuditConversionDan.Cnv2011_3_TO_2012_1ExameningDataTree adds 14C (in its group of "Udførelse")
       TItemMd Examining = TItemMd.FindItemMdFromGuid("{9C791C62-77C3-458D-B0D4-23097D70C8AC}", File);

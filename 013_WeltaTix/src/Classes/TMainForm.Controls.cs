@@ -1,4 +1,5 @@
-// The controls of the main window (TMainForm), made in code: the menu bar (file items and one item per shell command),
+// The controls of the main window (TMainForm), made in code: the menu bar (file items and one item per shell command;
+// the print, options and file list items have no caption in the resources: theirs are plain Danish words),
 // the header (the open file and the page's caption), the navigation tree beside the view container, and the start page.
 using Elrevia.Vcl;
 using System.Windows.Forms;
@@ -9,7 +10,7 @@ namespace WeltaTix.Classes
 	public partial class TMainForm
 	{
 		internal TMainMenu Main_Menu;
-		internal TMenuItem File_MenuItem, New_MenuItem, Open_MenuItem, Save_MenuItem, SaveAs_MenuItem, Close_MenuItem, Exit_MenuItem;
+		internal TMenuItem File_MenuItem, New_MenuItem, Open_MenuItem, FileList_MenuItem, Save_MenuItem, SaveAs_MenuItem, Close_MenuItem, Print_MenuItem, Options_MenuItem, Exit_MenuItem;
 		internal TMenuItem Tools_MenuItem;
 		internal TPanel Header_Panel;
 		internal TLabel File_Label;
@@ -35,9 +36,12 @@ namespace WeltaTix.Classes
 			File_MenuItem = MenuItem(Main_Menu.Items, R.Menu_File, null);
 			New_MenuItem = MenuItem(File_MenuItem, R.Menu_New, NewMenuItemClick);
 			Open_MenuItem = MenuItem(File_MenuItem, R.Menu_Open, OpenMenuItemClick);
+			FileList_MenuItem = MenuItem(File_MenuItem, "Filliste...", FileListMenuItemClick);
 			Save_MenuItem = MenuItem(File_MenuItem, R.Menu_Save, SaveMenuItemClick);
 			SaveAs_MenuItem = MenuItem(File_MenuItem, R.Menu_Save_As, SaveAsMenuItemClick);
 			Close_MenuItem = MenuItem(File_MenuItem, R.Menu_Close, CloseMenuItemClick);
+			Print_MenuItem = MenuItem(File_MenuItem, "Udskriv...", PrintMenuItemClick);
+			Options_MenuItem = MenuItem(File_MenuItem, "Indstillinger...", OptionsMenuItemClick);
 			Exit_MenuItem = MenuItem(File_MenuItem, R.Menu_Exit, Sender => Close());
 			Tools_MenuItem = MenuItem(Main_Menu.Items, R.Menu_Tools, null);
 			foreach (TShellCommandItem C in ShellCommands())

@@ -3,9 +3,10 @@
 // main window is a WPF window that is not in the tree and does not run under Mono; this one is a VCL form of the
 // runtime (controls in TMainForm.Controls.cs): a menu bar, a header naming the open file, the navigation tree of the
 // open file beside the container in which the view manager shows the pages, and a start page. Choosing a tree item
-// runs it (TItemMd.Execute). The menu bar has the file items (new, open, save, save as, close, quit), one item per
-// shell command (made when it is clicked: their base, BaseCommand, needs WPF) and the items its menu bar generator
-// makes from the tree's menu items. The tree and the generated items are made again when a file is made or opened
+// runs it (TItemMd.Execute). The menu bar has the file items (new, open, the save folder's file list, save, save as,
+// close, the print dialog, the options, quit), one item per shell command (made when it is clicked: their base,
+// BaseCommand, needs WPF) and the items its menu bar generator makes from the tree's menu items. The tree and the
+// generated items are made again when a file is made or opened
 // (SetDefaultPage) and taken away when the start page shows (the file is closed). Its timer hands the application its
 // idle work (TAuditApp.IdleAction: the auto-store); at idle it runs the application's queued commands. The template
 // guide it runs is the VCL guide of the tree. Usage statistics (analytics) go to the log: this build has no analytics
@@ -237,6 +238,27 @@ namespace WeltaTix.Classes
 			int FilterIndex = 1;
 			if (StdDialogUnit.TStdDialog.FileOpenDlg(StdDialogUnit.TStdDialog.FileDialogKind.fdkImport, "Åbn", "wka", "Revisionsfiler (*.wka)|*.wka", 0, 0, ref Path, ref FileName, ref FilterIndex))
 				AuditAppUnit.Units.AuditAppUnit.AuditApp.ReadAll(Path + FileName);
+		}
+
+		/// <summary>The file list of the save folder; the file chosen there is opened.</summary>
+		void FileListMenuItemClick(object Sender)
+		{
+			string Path, FileName;
+			if (FileListFormUnit.TFileListForm.ExecuteDlg(out Path, out FileName))
+				AuditAppUnit.Units.AuditAppUnit.AuditApp.ReadAll(Path + FileName);
+		}
+
+		/// <summary>The print dialog over the open file's print tree (nothing when no file is open).</summary>
+		void PrintMenuItemClick(object Sender)
+		{
+			AuditStorageUnit.TAuditStorageUnit Unit = AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit;
+			if (Unit != null)
+				PrintDlgUnit.TPrintDlgForm.ShowDlg(BuildPrintTreeUnit.Units.BuildPrintTreeUnit.BuildPrtTree(Unit));
+		}
+
+		void OptionsMenuItemClick(object Sender)
+		{
+			OptionFormUnit.TOptionsForm.Execute();
 		}
 
 		void SaveMenuItemClick(object Sender) { Save(true); }

@@ -45,6 +45,11 @@ namespace WeltaTix.Classes
 			App.ConnectTiger();
 			App.RegisterNeededClasses();
 			AuditAppUnit.Units.AuditAppUnit.NewMainForm = App.InitMainForm();
+			// the main window is the runtime's main form (the program file's Application.Title): its title names the
+			// program, its version and a demo
+			Elrevia.Vcl.Units.Forms.Application.Title = AuditStrings.Units.AuditStrings.cApplicationName;
+			Elrevia.Vcl.Units.Forms.Application.MainForm = (TMainForm)AuditAppUnit.Units.AuditAppUnit.NewMainForm;
+			App.SetMainFormCaption();
 			if (!string.IsNullOrEmpty(App.APPINParam_FileName))
 				App.ReadAll(App.APPINParam_FileName);
 			else

@@ -20,8 +20,9 @@ namespace WeltaTix.Classes
 		/// Args are that command line), else a new document. Null when another user has the program open.</summary>
 		public static TAuditApp Start(string[] Args)
 		{
-			// what the program file made before the application ran: the bureau import's data module and the
-			// questions' update dialog
+			// what the program file made before the application ran: the program's title, the bureau import's data module
+			// and the questions' update dialog
+			Elrevia.Vcl.Units.Forms.Application.Title = AuditStrings.Units.AuditStrings.cApplicationName;
 			TransferToKlientDataModuleUnit.Units.TransferToKlientDataModuleUnit.TransferToKlientDataModule = new TransferToKlientDataModuleUnit.TTransferToKlientDataModule(null);
 			UpdateAllegationsUnit.TUpdateAllegations.SetInterface(new UpdateAllegationsUnit.TUpdateAllegationsForm(null));
 			LogNetUnit.TLog.Init(Log.Instance);
@@ -45,9 +46,7 @@ namespace WeltaTix.Classes
 			App.ConnectTiger();
 			App.RegisterNeededClasses();
 			AuditAppUnit.Units.AuditAppUnit.NewMainForm = App.InitMainForm();
-			// the main window is the runtime's main form (the program file's Application.Title): its title names the
-			// program, its version and a demo
-			Elrevia.Vcl.Units.Forms.Application.Title = AuditStrings.Units.AuditStrings.cApplicationName;
+			// the main window is the runtime's main form: its title names the program, its version and a demo
 			Elrevia.Vcl.Units.Forms.Application.MainForm = (TMainForm)AuditAppUnit.Units.AuditAppUnit.NewMainForm;
 			App.SetMainFormCaption();
 			if (!string.IsNullOrEmpty(App.APPINParam_FileName))

@@ -35,13 +35,14 @@ namespace AuditMvViewUnit
 			{ typeof(MvPlanningUnit.TMvEvalOfInternalControlPlanningModel), typeof(MvPlanning_EvaluationOfInternalControlViewUnit.TMvPlanning_EvaluationOfInternalControlFrame) },
 			{ typeof(MvPlanningUnit.TMvEvalOfMaterialityAndRiskPlanningModel), typeof(MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit.TEvaluationOfMaterialityAndRiskFrame) },
 			{ typeof(MvPlanningUnit.TMvPreparationMeetingModel), typeof(MvPlanning_PreparationMeetingViewUnit.TMvPlanning_PreparationMeetingFrame) },
-			// the Danish tree's head and planning pages whose view units are not in the tree: the top panel with the page's memo
+			// the Danish tree's head and planning pages whose view units are not in the tree: the top panel with the page's memo;
+			// the summary judgement's yes/no list in the checklist view, the events pages' texts in the preparation meeting frame
 			{ typeof(MvStartPlanningHeadUnit.TMvStartPlanningHeadModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
-			{ typeof(MvSummaryJudgeMentListUnit.TMvSummaryJudgementListModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
+			{ typeof(MvSummaryJudgeMentListUnit.TMvSummaryJudgementListModel), typeof(MvCheckListViewUnit.TMvCheckListViewFrame) },
 			{ typeof(MvPlanningUnit.TMvRelationLetterModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
-			{ typeof(MvPlanningUnit.TMvEventsAndObservationsPlanningModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
+			{ typeof(MvPlanningUnit.TMvEventsAndObservationsPlanningModel), typeof(MvPlanning_PreparationMeetingViewUnit.TMvPlanning_PreparationMeetingFrame) },
 			{ typeof(MvPlanningUnit.TMvInstructionsPlanningModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
-			{ typeof(MvPlanningUnit.TMvEventsAndObservationsPlanning2Model), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
+			{ typeof(MvPlanningUnit.TMvEventsAndObservationsPlanning2Model), typeof(MvPlanning_PreparationMeetingViewUnit.TMvPlanning_PreparationMeetingFrame) },
 			{ typeof(MvRoutineDescriptionUnit.TMvRoutineDescriptionHeadModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
 			{ typeof(MvPlanningUnit.TMvSummaryPlanningModel), typeof(MvOtherInformationTopFrameUnit.TMvOtherInformationTopFrame) },
 			{ typeof(MvDiagram_AnalysisUnit.TMvDiagram_AnalysisHead_Model), typeof(MvDiagram_AnalysisHeadFrameUnit.TMvDiagram_AnalysisHeadFrame) },

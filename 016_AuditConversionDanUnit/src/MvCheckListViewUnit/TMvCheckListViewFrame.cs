@@ -46,7 +46,7 @@ namespace MvCheckListViewUnit
 		public TView CheckListView;
 		public TPanel MainTopPanel;
 		internal BaseAppStorageUnit.TBaseAppStorageUnit FAppStorageUnit;
-		internal TMvCheckListModel FFormData;
+		internal AuditFormMdUnit.TAuditFormMd FFormData;
 		internal TTopPanel_Frame TopPanel_Frame;
 
 		public TMvCheckListViewFrame(Component AOwner) : base(AOwner)
@@ -63,7 +63,7 @@ namespace MvCheckListViewUnit
 		public void InitGui(TWinControl ParentGui, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, AuditFormMdUnit.TAuditFormMd AuditFormMd)
 		{
 			FAppStorageUnit = AppStorageUnit;
-			FFormData = (TMvCheckListModel)AuditFormMd;
+			FFormData = AuditFormMd;
             CheckListView.ModelManager = ((AuditStorageUnit.TAuditStorageUnit)FAppStorageUnit).ModelManager;
 			CheckListView.BaseAddress = FFormData.GetAddress().GetAsString();
             MainTopPanel.Color = TColorStyle.GetTopPanelColor(TColorStyle.ColorStyleClassRef.DefaultScheme);
@@ -79,6 +79,27 @@ namespace MvCheckListViewUnit
             // The panel height is whatever the top panel frame reports from its Init.
             MainTopPanel.Height = TopPanel_Frame.Init(FAppStorageUnit, CheckListView.GetModel(""), true);
             TopPanel_Frame.Align = TAlign.alClient;
+            // A yes/no list page of another form (the summary judgement) shows its statements ("menu" rows as
+            // headings, the text, yes), its note and its description in the same places.
+            if (FFormData.FindModel("toplist-endless", false) != null)
+            {
+                ChecklistMvEndless.Address = "toplist-endless";
+                ChecklistMvEndless.Columns.Clear();
+                string[] Columns = { "labeltext-edit", "YNchkbox" }, Titles = { "Spørgsmål", "Ja" };
+                for (int I = 0; I < Columns.Length; I++)
+                {
+                    TEndlessColumn Col = ChecklistMvEndless.Columns.Add();
+                    Col.Address = Columns[I];
+                    Col.Caption = Titles[I];
+                    Col.Width = I == 0 ? 600 : 35;
+                }
+                MvMemo1.Address = "notetext-memo";
+                MvMemo2.Address = "descriptiontext-memo";
+                MvLabel1.Text = "Note";
+                MvLabel4.Text = "Beskrivelse";
+                foreach (IMvControl Control in new IMvControl[] { ChecklistMvEndless, MvMemo1, MvMemo2 })
+                    Control.ReconnectToView(CheckListView);
+            }
         }
 
 		public void DoneGui()
@@ -114,7 +135,7 @@ namespace MvCheckListViewUnit
         {
 			TCanvas LCanvas;
             bool Result = true;
-			if ((ARow > 0) && (TMvUtil.GetGridCellBoolValue((TGridMd)CheckListView.GetModel("checklist"), "menu", ARow))) 
+			if ((ARow > 0) && (TMvUtil.GetGridCellBoolValue((TGridMd)CheckListView.GetModel(ChecklistMvEndless.Address), "menu", ARow))) 
             {
 				LCanvas = ((Sender as TMvEndless).Canvas);
 
@@ -127,7 +148,7 @@ namespace MvCheckListViewUnit
 				// row reads as one grey band.
 				if (ACol == 0) 
                 {
-					String ACaption = TMvUtil.GetGridCellStrValue((TGridMd)CheckListView.GetModel("checklist"), "caption", ARow);
+					String ACaption = TMvUtil.GetGridCellStrValue((TGridMd)CheckListView.GetModel(ChecklistMvEndless.Address), "caption", ARow);
 					LCanvas.Font.Style = TFontStyles.fsBold;
 					// Centres the caption vertically on the default row height, e.g. height 20 and
 					// text height 14 gives a margin of 3.
@@ -149,7 +170,7 @@ namespace MvCheckListViewUnit
         {
 			// The heading test matches the draw handler, so rows drawn as headings are exactly the
 			// ones that cannot be selected.
-			CanSelect = !((ARow > 0) && (TMvUtil.GetGridCellBoolValue((TGridMd)CheckListView.GetModel("checklist"), "menu", ARow)));
+			CanSelect = !((ARow > 0) && (TMvUtil.GetGridCellBoolValue((TGridMd)CheckListView.GetModel(ChecklistMvEndless.Address), "menu", ARow)));
 		}
 
         #endregion

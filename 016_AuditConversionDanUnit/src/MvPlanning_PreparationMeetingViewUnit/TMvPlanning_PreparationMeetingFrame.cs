@@ -56,21 +56,20 @@ namespace MvPlanning_PreparationMeetingViewUnit
         public TMvCheckBox AddToMidified_Conclusion_MvCheckBox;
         internal double FScaleRatio;
         internal BaseAppStorageUnit.TBaseAppStorageUnit FAppStorageUnit;
-        internal MvPlanningUnit.TMvPreparationMeetingModel FFormData;
+        internal MvPlanningUnit.TMvPlanningModel FFormData;
         internal TopPanelFrameUnit.TTopPanel_Frame TopPanel_Frame;
         internal GenericCheckListFrameUnit.TGenericCheckListFrame FSignificantCheckList;
         /// <summary>
-        /// Shows either the free-text memo or the checklist, never both.
+        /// Shows either the free-text memo or the checklist, never both (the memo only on a page with no checklist).
         /// </summary>
         public void UseSignificantCheckListMvCheckBoxClick(Object Sender)
         {
-            SignificantMvMemo.Visible = !(UseSignificantCheckListMvCheckBox.Checked);
+            SignificantMvMemo.Visible = !(UseSignificantCheckListMvCheckBox.Checked) || ReferenceEquals(FSignificantCheckList, null);
             if (!(ReferenceEquals(FSignificantCheckList, null)))
                 FSignificantCheckList.Visible = UseSignificantCheckListMvCheckBox.Checked;
             // The panel gets memo height plus 55 for the label and checkboxes, or the checklist
-            // height. IfThen evaluates both arguments, so this reads FSignificantCheckList even
-            // when the memo is shown and needs Init to have created it.
-            SignificantPanel.Height = Elrevia.Vcl.Units.Math.IfThen(SignificantMvMemo.Visible, SignificantMvMemo.Height + 55, FSignificantCheckList.Height);
+            // height.
+            SignificantPanel.Height = SignificantMvMemo.Visible ? SignificantMvMemo.Height + 55 : FSignificantCheckList.Height;
         }
 
         protected internal override void ChangeScale(int M, int D)
@@ -90,6 +89,12 @@ namespace MvPlanning_PreparationMeetingViewUnit
 
         public void Init()
         {
+            // A page with no checklist (the events and observations pages) shows only the memo.
+            if (FFormData.FindModel("significant-checklist", false) == null)
+            {
+                UseSignificantCheckListMvCheckBoxClick(null);
+                return;
+            }
             // FreeAndNil takes a ref object, so the field goes through an object local and is cast
             // back. This makes repeated Init calls release the old frame first.
             object checkList = FSignificantCheckList;
@@ -120,9 +125,8 @@ namespace MvPlanning_PreparationMeetingViewUnit
             // stale reference.
             FSignificantCheckList = null;
             FAppStorageUnit = AppStorageUnit;
-            // The caller must pass a TMvPreparationMeetingModel; any other form type makes this
-            // cast throw.
-            FFormData = (MvPlanningUnit.TMvPreparationMeetingModel)(object)AuditFormMd;
+            // The caller must pass a planning page: the preparation meeting or an events and observations page.
+            FFormData = (MvPlanningUnit.TMvPlanningModel)(object)AuditFormMd;
             PlanningModelView.ModelManager = (FAppStorageUnit as AuditStorageUnit.TAuditStorageUnit).ModelManager;
             // The base address is set before GetModel("") so the top panel binds to this form's
             // model.
@@ -139,6 +143,20 @@ namespace MvPlanning_PreparationMeetingViewUnit
             AddToModified_Significant_MvCheckBox.Visible = TCompData.GetShowThirdCBAddToModified();
             TCompData.SetCbCaption(Print_to_PM_Conclusion_MvCheckBox, AddToLetter_Conclusion_MvCheckBox, AddToMidified_Conclusion_MvCheckBox);
             AddToMidified_Conclusion_MvCheckBox.Visible = TCompData.GetShowThirdCBAddToModified();
+            // The events and observations pages (TAuditConversionDan.4 turned their significant events text into
+            // "own-text" and added "editnotes", whether their printout prints the own text or last year's texts)
+            // show their own text and its flag where the significant events are, and only the add-to flags they have.
+            if (FFormData.FindModel("own-text", false) != null)
+            {
+                SignificantLabel.Caption = "Egen tekst";
+                SignificantMvMemo.Address = "own-text";
+                SignificantMvMemo.ReconnectToView(PlanningModelView);
+                UseSignificantCheckListMvCheckBox.Caption = "Udskriv egen tekst";
+                UseSignificantCheckListMvCheckBox.Address = "editnotes";
+                UseSignificantCheckListMvCheckBox.ReconnectToView(PlanningModelView);
+            }
+            foreach (TMvCheckBox CheckBox in new[] { Print_to_PM_Significant_MvCheckBox, AddToLetter_Significant_MvCheckBox, AddToModified_Significant_MvCheckBox, Print_to_PM_Conclusion_MvCheckBox, AddToLetter_Conclusion_MvCheckBox, AddToMidified_Conclusion_MvCheckBox })
+                CheckBox.Visible = CheckBox.Visible && (FFormData.FindModel(CheckBox.Address, false) != null);
             Init();
         }
 

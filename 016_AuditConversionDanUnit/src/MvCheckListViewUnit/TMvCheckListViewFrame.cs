@@ -85,13 +85,14 @@ namespace MvCheckListViewUnit
             {
                 ChecklistMvEndless.Address = "toplist-endless";
                 ChecklistMvEndless.Columns.Clear();
-                string[] Columns = { "labeltext-edit", "YNchkbox" }, Titles = { "Spørgsmål", "Ja" };
+                string[] Columns = { "labeltext-edit", "YNchkbox", "menu" }, Titles = { "Spørgsmål", "Ja", "" };
                 for (int I = 0; I < Columns.Length; I++)
                 {
                     TEndlessColumn Col = ChecklistMvEndless.Columns.Add();
                     Col.Address = Columns[I];
                     Col.Caption = Titles[I];
                     Col.Width = I == 0 ? 600 : 35;
+                    Col.Visible = I < 2;
                 }
                 MvMemo1.Address = "notetext-memo";
                 MvMemo2.Address = "descriptiontext-memo";

@@ -3,7 +3,8 @@
 // from its item in the word-processor view; a template's item making its document and the queued
 // TExecuteWpItemWithIdCommand opening it; a document template archive saved, chosen in the template list, edited and
 // saved back (TWpTemplateFunctions: SaveEditableDgdTemplate, LoadEditableDgdTemplate), and renamed in the list; a
-// document, a template and an APTA test question of a file kept when it is written (WriteAll) and read back (ReadAll).
+// document, a template and an APTA test question of a file kept when it is written (WriteAll) and read back (ReadAll);
+// a document made in the program in the tree (told by its manager), back with the file, gone when deleted.
 using System;
 using System.IO;
 using System.Linq;
@@ -127,6 +128,29 @@ namespace WeltaTix.Tests
       Assert.Equal("{6F1C2B0E-3D4A-4B5C-8E9F-0A1B2C3D4E5F}", TWpRoutines.GetWpTemplateAttribute(ReadDgd).TemplateDocIdGuid);
       AptaTestTypesUnit.TAptaTestQueries Questions = Read.AptaQueryManager.TestQuestions;
       Assert.Equal("Store kontantbetalinger", Questions.get_Items(Questions.Count - 1).Description);
+    }
+
+    [Fact]
+    public void DocumentMadeInTheProgramComesInTheTreeAndBackWithTheFileAndGoesWhenDeleted()
+    {
+      TAuditStorageUnit File1 = OpenedFile();
+      // a page sent to the word processor (TReportToWp) makes its document so; the manager tells the tree
+      TWordProcessorModel Wp = TWpRoutines.CreateWpFromRtfFile(File1, true, "Udskrift", false, "");
+      Func<TAuditStorageUnit, TWpItemMd> Item = F => TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.bxe, Wp.Identifier, F.GetTreeModel(true));
+      for (int I = 0; I < 50 && Item(File1)?.Caption != "Udskrift"; I++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+      Assert.Equal("Udskrift", Item(File1).Caption);
+
+      CustomerInfoUnit.TCustomerInfo Info = CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo;
+      Info.DemoOkToSave = true;
+      try { Assert.True(Answering(F => F.Close(), () => FApp.WriteAll(true, false, File1, false))); }
+      finally { Info.DemoOkToSave = false; }
+      string Copy = Path.Combine(FDir, "Wp" + Guid.NewGuid().ToString("N") + ".wka");
+      File.Copy(File1.FileName, Copy);
+      TAuditStorageUnit Read = Answering(F => F.Close(), () => FApp.ReadAll(Copy));
+      Assert.Equal("Udskrift", Item(Read).Caption);
+
+      Read.WpModelManager.DeleteModel(Wp.Identifier);
+      Assert.Null(Item(Read));
     }
 
     [Fact]

@@ -3,7 +3,9 @@
 // document or a template of the file was made or deleted: TAuditApp.WpCreatedNotification...) puts under the tree's item
 // "Dokumenter" (added at the end of the tree when missing) a TWpItemMd for each document not made from a template (its
 // identifier) and one for each template (its template id: the document made from it opens from it), captioned with
-// their titles; the items of documents and templates no longer in the file go.
+// their titles; the items of documents and templates no longer in the file go. A document's or template's maker fills it
+// (its title, its template) after the manager made it and told of it: the items are made again at the application's idle
+// (a queued command, before a command the maker queued to open it).
 using AuditStorageUnit;
 using AuditWpRoutinesUnit;
 using MvNavigationTreeUnit;
@@ -17,7 +19,29 @@ namespace WeltaTix.Classes
 
 		public TWpItemMdTreeBuilder(TAuditStorageUnit AuditStorageUnit) { FAuditStorageUnit = AuditStorageUnit; }
 
+		bool FQueued;
+
 		public void DataUpdated()
+		{
+			Build();
+			if (FQueued) return;
+			FQueued = true;
+			AuditAppUnit.Units.AuditAppUnit.AuditApp.EnqueueCommand(new TBuildCommand(this));
+		}
+
+		class TBuildCommand : CommandQueueUnit.TQueueCommand
+		{
+			readonly TWpItemMdTreeBuilder FBuilder;
+			public TBuildCommand(TWpItemMdTreeBuilder Builder) { FBuilder = Builder; }
+			public override void Execute()
+			{
+				FBuilder.FQueued = false;
+				// not when the file was closed meanwhile
+				if (AuditAppUnit.Units.AuditAppUnit.AuditApp.AuditStorageUnitList.Find(FBuilder.FAuditStorageUnit.StorageUnit.Id) == FBuilder.FAuditStorageUnit) FBuilder.Build();
+			}
+		}
+
+		void Build()
 		{
 			TItemMd Tree = FAuditStorageUnit.GetTreeModel(true);
 			if (Tree == null) return;

@@ -36,6 +36,13 @@ namespace AuditAppUnit
             FStorageUnitManagerComponent = new CYVEVIAStorageUnitManagerComponentUnit.TMEPStorageUnitManagerComponent(null);
             FStorageUnitManagerComponent.FileStorageOptions = FFileStorageOptionsComponent;
             FStorageUnitManagerComponent.OnInitModelManager = InitModelManager;
+            // The word processor's and the document generator's settings, which InitModelManager copies into each audit
+            // file's managers: these tell the file's tree of documents made or deleted.
+            FWpSettings = new WordProcessorModelManagerSettingsComponentUnit.TWordProcessorModelManagerSettingsComponent(null);
+            FWpSettings.OnModelCreated = WpCreatedNotification;
+            FWpSettings.OnModelDeleted = WpDeletedNotification;
+            FDgdSettings = new DocumentGeneratorModelManagerSettingsComponentUnit.TDocumentGeneratorModelManagerSettingsComponent(null);
+            InitializeDgdSettingsComponent(FDgdSettings);
         }
         
         public void DoneAppFileSystem()

@@ -2,6 +2,8 @@
 // (TAuditStorageUnit.DgdModelManager) and the attribute by which a word processor model names its template. The templates
 // are written into the audit file as the entry "documentgenerator-models", one data block per template (its identifier,
 // title, flags, attributes and template; the entry's name and layout are this tree's own: the original's are not in the tree).
+// The manager takes the application's settings (it derives from them) and tells it (OnModelCreated, OnModelDeleted) of a
+// template it makes or deletes; a template read from a file is not news.
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -16,7 +18,7 @@ using WordProcessorModelUnit;
 namespace DocumentGeneratorModelManagerUnit
 {
 	[TUnitName("DocumentGeneratorModelManagerUnit")]
-	public partial class TDocumentGeneratorModelManager : CYVEVIAModelManagerUnit.TMEPModelManager, IStorageWriter
+	public partial class TDocumentGeneratorModelManager : DocumentGeneratorModelManagerSettingsUnit.TDocumentGeneratorModelManagerSettings, IStorageWriter
 	{
 		public const string cEntryType = "documentgenerator-models";
 
@@ -61,6 +63,13 @@ namespace DocumentGeneratorModelManagerUnit
 
 		public TDocumentGeneratorModel InsertModel(int Identifier)
 		{
+			TDocumentGeneratorModel Result = NewModel(Identifier);
+			if (OnModelCreated != null) OnModelCreated(Result);
+			return Result;
+		}
+
+		TDocumentGeneratorModel NewModel(int Identifier)
+		{
 			DeleteModel(Identifier);
 			TDocumentGeneratorModel Result = new TDocumentGeneratorModel(this, Identifier);
 			AddModel(Result);
@@ -74,6 +83,7 @@ namespace DocumentGeneratorModelManagerUnit
 			if (Model == null) return;
 			RemoveModel(Model);
 			if (StorageUnit != null) StorageUnit.SetAnythingChanged(true);
+			if (OnModelDeleted != null && StorageUnit != null) OnModelDeleted(StorageUnit.Id, Identifier);
 		}
 
 		public void Write(IWriteManager WriteManager, StorageXmlIndexUnit.IXMLEntryType ParentEntry = null)
@@ -106,7 +116,8 @@ namespace DocumentGeneratorModelManagerUnit
 		{
 			using (BinaryReader R = new BinaryReader(Block, Encoding.UTF8, true))
 			{
-				TDocumentGeneratorModel Model = InsertModel(R.ReadInt32(), R.ReadString());
+				TDocumentGeneratorModel Model = NewModel(R.ReadInt32());
+				Model.Title = R.ReadString();
 				Model.DoNotCompile = R.ReadBoolean();
 				Model.DocumentCompiled = R.ReadBoolean();
 				Model.UsePreCompile = R.ReadBoolean();

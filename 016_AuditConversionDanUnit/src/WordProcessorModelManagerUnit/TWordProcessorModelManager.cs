@@ -1,7 +1,8 @@
 // The unit WordProcessorModelManagerUnit (not in the tree): the manager of an audit file's word processor models
 // (TAuditStorageUnit.WpModelManager), each known by its Identifier; written into the audit file as the entry
 // "wordprocessor-models", one data block per model (its identifier, title, flags, attributes and document; the entry's
-// name and layout are this tree's own: the original's are not in the tree).
+// name and layout are this tree's own: the original's are not in the tree). It tells the application (its settings'
+// OnModelCreated, OnModelDeleted) of a model it makes or deletes; a model read from a file is not news.
 using System.Collections.Generic;
 using System.IO;
 using Elrevia.Delphi;
@@ -12,7 +13,7 @@ using WordProcessorModelUnit;
 namespace WordProcessorModelManagerUnit
 {
 	[TUnitName("WordProcessorModelManagerUnit")]
-	public partial class TWordProcessorModelManager : CYVEVIAModelManagerUnit.TMEPModelManager, IStorageWriter
+	public partial class TWordProcessorModelManager : WordProcessorModelManagerSettingsUnit.TWordProcessorModelManagerSettings, IStorageWriter
 	{
 		public const string cEntryType = "wordprocessor-models";
 
@@ -32,6 +33,13 @@ namespace WordProcessorModelManagerUnit
 		/// <summary>A new empty model with the Identifier (one already there of that Identifier is replaced).</summary>
 		public TWordProcessorModel InsertModel(int Identifier)
 		{
+			TWordProcessorModel Result = NewModel(Identifier);
+			if (OnModelCreated != null) OnModelCreated(Result);
+			return Result;
+		}
+
+		TWordProcessorModel NewModel(int Identifier)
+		{
 			DeleteModel(Identifier);
 			TWordProcessorModel Result = new TWordProcessorModel(this, Identifier);
 			AddModel(Result);
@@ -45,6 +53,7 @@ namespace WordProcessorModelManagerUnit
 			if (Model == null) return;
 			RemoveModel(Model);
 			SetChanged();
+			if (OnModelDeleted != null && StorageUnit != null) OnModelDeleted(StorageUnit.Id, Identifier);
 		}
 
 		public void Write(IWriteManager WriteManager, StorageXmlIndexUnit.IXMLEntryType ParentEntry = null)
@@ -76,7 +85,7 @@ namespace WordProcessorModelManagerUnit
 		{
 			using (BinaryReader R = new BinaryReader(Block, System.Text.Encoding.UTF8, true))
 			{
-				TWordProcessorModel Model = InsertModel(R.ReadInt32());
+				TWordProcessorModel Model = NewModel(R.ReadInt32());
 				Model.Title = R.ReadString();
 				Model.DoNotCompile = R.ReadBoolean();
 				Model.NrOfPagesInDocument = R.ReadInt32();

@@ -37,7 +37,9 @@ namespace WeltaTix.Classes
 			{
 				FBuilder.FQueued = false;
 				// not when the file was closed meanwhile
-				if (AuditAppUnit.Units.AuditAppUnit.AuditApp.AuditStorageUnitList.Find(FBuilder.FAuditStorageUnit.StorageUnit.Id) == FBuilder.FAuditStorageUnit) FBuilder.Build();
+				AuditStorageUnitList.TAuditStorageUnitList Files = AuditAppUnit.Units.AuditAppUnit.AuditApp.AuditStorageUnitList;
+				for (int I = 0; I < Files.Count; I++)
+					if (Files[I] == FBuilder.FAuditStorageUnit) FBuilder.Build();
 			}
 		}
 

@@ -57,7 +57,7 @@ namespace WeltaTix.Classes
 			set
 			{
 				FShowStartPage = value; StartPage_Panel.Visible = value; View_Container.Visible = !value;
-				if (value) { Navigation_TreeView.Items.Clear(); FMenuBarGenerator.ClearGeneratedMenu(); File_Label.Caption = ""; }
+				if (value) { Navigation_TreeView.Items.Clear(); FMenuBarGenerator.ClearGeneratedMenu(); File_Label.Caption = ""; Header_Label.Caption = ""; }
 			}
 		}
 
@@ -161,12 +161,13 @@ namespace WeltaTix.Classes
 			return Items;
 		}
 
-		/// <summary>A file was made or opened: its tree and menu items are shown, the header names it, and the tree's default
+		/// <summary>A file was made or opened: its tree and menu items are shown, the header names it (no page yet), and the tree's default
 		/// item is the active one (it is opened when the user goes to it).</summary>
 		public void SetDefaultPage()
 		{
 			AuditStorageUnit.TAuditStorageUnit Unit = AuditAppUnit.Units.AuditAppUnit.AuditApp?.ActiveStorageUnit;
 			File_Label.Caption = Unit == null ? "" : (Unit.FileName == "" ? "Ny opgave" : System.IO.Path.GetFileName(Unit.FileName)) + "  ";
+			Header_Label.Caption = "";
 			FillNavigationTree(Unit);
 			FMenuBarGenerator.GenerateMenuFromRootItem();
 			FActiveItem = TreeItems().Find(Item => Item.IsDefault);

@@ -14,11 +14,7 @@ namespace MvDiagram_AnalysisUnit
 	{
 		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
 		{
-			string HelpText = CustMsgUnit.TCustomerOverrideMsg.GetMsg(CustMsgUnit.TCustomerOverrideMsg.CustomerOverrideMsgClassRef.GuideTextMessage, ItemMd.GuideTextNumber);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishBasicMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, FormCaption, HelpText);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishApprovedByMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishClientRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0, false);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishAuditRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0, false);
+			MvPlanningUnit.TMvPlanningModel.EstablishTopPanel(this, ItemMd, FormCaption);
 			AddModel(new ModelNode("diagram-list"), true);
 			foreach (string Text in new[] { "conclusion", "summary" })
 			{
@@ -38,11 +34,7 @@ namespace MvDiagram_AnalysisUnit
 	{
 		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
 		{
-			string HelpText = CustMsgUnit.TCustomerOverrideMsg.GetMsg(CustMsgUnit.TCustomerOverrideMsg.CustomerOverrideMsgClassRef.GuideTextMessage, ItemMd.GuideTextNumber);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishBasicMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, FormCaption, HelpText);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishApprovedByMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishClientRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0, false);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishAuditRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0.0, false);
+			MvPlanningUnit.TMvPlanningModel.EstablishTopPanel(this, ItemMd, FormCaption);
 			AddModel(new TStrMd("conclusion-memo"), true);
 		}
 	}

@@ -1,5 +1,5 @@
 // The placing of the controls the pages make in code (their *.Controls.cs): a control docked on its parent with its
-// width or height, or set at its bounds.
+// width or height, set at its bounds, or a grid's hidden cell editor.
 using System.Windows.Forms;
 
 namespace ControlUtilsUnit
@@ -23,6 +23,15 @@ namespace ControlUtilsUnit
 		public static T At<T>(T C, Control Parent, int Left, int Top, int Width, int Height) where T : Control
 		{
 			C.SetBounds(Left, Top, Width, Height);
+			Parent.Controls.Add(C);
+			return C;
+		}
+
+		/// <summary>A cell editor of a grid on Parent (hidden; the grid's column at the same address shows and edits the cells).</summary>
+		public static T Editor<T>(T C, Control Parent, string Address) where T : Control, MvViewUnit.IMvControl
+		{
+			C.Address = Address;
+			C.Visible = false;
 			Parent.Controls.Add(C);
 			return C;
 		}

@@ -35,15 +35,6 @@ namespace MvCompanyDescriptionViewUnit
 			return At(C, Parent, Left, Top, Width, Height);
 		}
 
-		/// <summary>A cell editor of a grid (hidden; the grid's column at the same address shows and edits the cells).</summary>
-		private T Editor<T>(T C, Control Parent, string Address) where T : Control, IMvControl
-		{
-			C.Address = Address;
-			C.Visible = false;
-			Parent.Controls.Add(C);
-			return C;
-		}
-
 		private TLabel Lbl(Control Parent, string Caption, int Left, int Top)
 		{
 			return At(new TLabel(this) { Caption = Caption, AutoSize = true }, Parent, Left, Top, 300, 15);

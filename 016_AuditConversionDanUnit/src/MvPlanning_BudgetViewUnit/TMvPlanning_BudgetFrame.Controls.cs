@@ -20,14 +20,6 @@ namespace MvPlanning_BudgetViewUnit
 			return At(new TLabel(this) { Caption = Caption, AutoSize = true }, BottomPanel, Left, Top, 90, 15);
 		}
 
-		private T Editor<T>(T C, string Address) where T : Control, IMvControl
-		{
-			C.Address = Address;
-			C.Visible = false;
-			BottomPanel.Controls.Add(C);
-			return C;
-		}
-
 		/// <summary>Makes the frame's controls (called in the constructor).</summary>
 		private void CreateControls()
 		{
@@ -70,18 +62,18 @@ namespace MvPlanning_BudgetViewUnit
 			}
 			BudgetMvEndless.ReconnectToView(PlanningModelView);
 			BudgetMvEndless.OnDeleteEndlessRow = BudgetMvEndlessDeleteEndlessRow;
-			CodeStrMvEdit = Editor(new TStrMvEdit(this), "code");
-			OperationStrMvEdit = Editor(new TStrMvEdit(this), "text");
-			Time1FloatMvEdit = Editor(new TFloatMvEdit(this), "");
-			Time2FloatMvEdit = Editor(new TFloatMvEdit(this), "");
-			Time3FloatMvEdit = Editor(new TFloatMvEdit(this), "");
-			Time4FloatMvEdit = Editor(new TFloatMvEdit(this), "");
-			Time5FloatMvEdit = Editor(new TFloatMvEdit(this), "");
-			SumTimeFloatMvEdit = Editor(new TFloatMvEdit(this), "tot-operation-hours");
-			StartDateStrMvEdit = Editor(new TStrMvEdit(this), "start");
-			EndDateStrMvEdit = Editor(new TStrMvEdit(this), "end");
-			SumMoneyFloatMvEdit = Editor(new TFloatMvEdit(this), "cost");
-			SumMoneyLastYearFloatMvEdit = Editor(new TFloatMvEdit(this), "cost-last-year");
+			CodeStrMvEdit = Editor(new TStrMvEdit(this), BottomPanel, "code");
+			OperationStrMvEdit = Editor(new TStrMvEdit(this), BottomPanel, "text");
+			Time1FloatMvEdit = Editor(new TFloatMvEdit(this), BottomPanel, "");
+			Time2FloatMvEdit = Editor(new TFloatMvEdit(this), BottomPanel, "");
+			Time3FloatMvEdit = Editor(new TFloatMvEdit(this), BottomPanel, "");
+			Time4FloatMvEdit = Editor(new TFloatMvEdit(this), BottomPanel, "");
+			Time5FloatMvEdit = Editor(new TFloatMvEdit(this), BottomPanel, "");
+			SumTimeFloatMvEdit = Editor(new TFloatMvEdit(this), BottomPanel, "tot-operation-hours");
+			StartDateStrMvEdit = Editor(new TStrMvEdit(this), BottomPanel, "start");
+			EndDateStrMvEdit = Editor(new TStrMvEdit(this), BottomPanel, "end");
+			SumMoneyFloatMvEdit = Editor(new TFloatMvEdit(this), BottomPanel, "cost");
+			SumMoneyLastYearFloatMvEdit = Editor(new TFloatMvEdit(this), BottomPanel, "cost-last-year");
 
 			Shape2 = At(new TShape(this), BottomPanel, 8, 338, 980, 1);
 			Label6 = Lbl("Sum timer / beløb", 8, 344);

@@ -21,14 +21,6 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             return At(new TLabel(this) { Caption = Caption, AutoSize = true }, Parent, Left, Top, 300, 15);
         }
 
-        private T Editor<T>(T C, Control Parent, string Address) where T : Control, IMvControl
-        {
-            C.Address = Address;
-            C.Visible = false;
-            Parent.Controls.Add(C);
-            return C;
-        }
-
         private TMvCheckBox Filter(string Caption, string Address, int Left, int Top, int Width)
         {
             TMvCheckBox Result = At(new TMvCheckBox(this) { Caption = Caption, Address = Address }, ScrollBox1, Left, Top, Width, 17);

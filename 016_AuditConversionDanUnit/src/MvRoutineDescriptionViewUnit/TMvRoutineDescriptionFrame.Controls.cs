@@ -27,14 +27,6 @@ namespace MvRoutineDescriptionViewUnit
             return At(C, Parent, Left, Top, Width, Height);
         }
 
-        private T Editor<T>(T C, Control Parent, string Address) where T : Control, IMvControl
-        {
-            C.Address = Address;
-            C.Visible = false;
-            Parent.Controls.Add(C);
-            return C;
-        }
-
         private TPanel Row(int Index)
         {
             TPanel Result = new TPanel(this) { Dock = DockStyle.Fill };

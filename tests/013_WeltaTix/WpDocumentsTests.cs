@@ -64,6 +64,18 @@ namespace WeltaTix.Tests
       return Answering(F => F.Close(), () => FApp.ReadAll(FileName));
     }
 
+    /// <summary>File1 written (a demo may not save: the test allows it for this write only) and a copy of it read.</summary>
+    TAuditStorageUnit WrittenAndReadBack(TAuditStorageUnit File1)
+    {
+      CustomerInfoUnit.TCustomerInfo Info = CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo;
+      Info.DemoOkToSave = true;
+      try { Assert.True(Answering(F => F.Close(), () => FApp.WriteAll(true, false, File1, false))); }
+      finally { Info.DemoOkToSave = false; }
+      string Copy = Path.Combine(FDir, "Wp" + Guid.NewGuid().ToString("N") + ".wka");
+      File.Copy(File1.FileName, Copy);
+      return Answering(F => F.Close(), () => FApp.ReadAll(Copy));
+    }
+
     /// <summary>The view open in the main window (a word-processor view) and its document.</summary>
     static TWordProcessorView ShownView() { return CYVEVIAViewManagerUnit.TMEPViewManager.ActiveView as TWordProcessorView; }
     static TWordProcessorModel ShownDocument() { return ShownView() == null ? null : (TWordProcessorModel)ShownView().GetModel(); }
@@ -109,15 +121,7 @@ namespace WeltaTix.Tests
       TWpRoutines.GetWpTemplateAttribute(Dgd).TemplateDocIdGuid = "{6F1C2B0E-3D4A-4B5C-8E9F-0A1B2C3D4E5F}";
       File1.AptaQueryManager.TestQuestions.Add(new AptaTestTypesUnit.TAptaTestQuery { Description = "Store kontantbetalinger" });
       File1.WpItemMdTreeBuilder.DataUpdated();
-      // a demo may not save: the test allows it for this write only
-      CustomerInfoUnit.TCustomerInfo Info = CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo;
-      Info.DemoOkToSave = true;
-      try { Assert.True(Answering(F => F.Close(), () => FApp.WriteAll(true, false, File1, false))); }
-      finally { Info.DemoOkToSave = false; }
-
-      string Copy = Path.Combine(FDir, "Wp" + Guid.NewGuid().ToString("N") + ".wka");
-      File.Copy(File1.FileName, Copy);
-      TAuditStorageUnit Read = Answering(F => F.Close(), () => FApp.ReadAll(Copy));
+      TAuditStorageUnit Read = WrittenAndReadBack(File1);
       TWordProcessorModel ReadWp = Read.WpModelManager.FindModel(Wp.Identifier);
       Assert.Equal("Gemt notat", ReadWp.Title);
       Assert.Equal(Wp.Document.ToArray(), ReadWp.Document.ToArray());
@@ -140,13 +144,7 @@ namespace WeltaTix.Tests
       for (int I = 0; I < 50 && Item(File1)?.Caption != "Udskrift"; I++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
       Assert.Equal("Udskrift", Item(File1).Caption);
 
-      CustomerInfoUnit.TCustomerInfo Info = CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo;
-      Info.DemoOkToSave = true;
-      try { Assert.True(Answering(F => F.Close(), () => FApp.WriteAll(true, false, File1, false))); }
-      finally { Info.DemoOkToSave = false; }
-      string Copy = Path.Combine(FDir, "Wp" + Guid.NewGuid().ToString("N") + ".wka");
-      File.Copy(File1.FileName, Copy);
-      TAuditStorageUnit Read = Answering(F => F.Close(), () => FApp.ReadAll(Copy));
+      TAuditStorageUnit Read = WrittenAndReadBack(File1);
       Assert.Equal("Udskrift", Item(Read).Caption);
 
       Read.WpModelManager.DeleteModel(Wp.Identifier);

@@ -35,7 +35,7 @@ public partial class TCommandParser
 	internal void GetTwoReals([In] string Line, out double X, out double Y)
 	{
 		int num = DelphiSystem.Pos(" ", Line);
-		string text = SysUtils.Trim(DelphiSystem.__n96faef23f3f411bd0cf79c45(Line, num, (Line?.Length ?? 0) - num));
+		string text = SysUtils.Trim(DelphiSystem.__n96faef23f3f411bd0cf79c45(Line, num, (Line?.Length ?? 0) - num + 1));
 		num = DelphiSystem.Pos(" ", text);
 		string value = DelphiSystem.__n96faef23f3f411bd0cf79c45(text, 1, num - 1);
 		string value2 = DelphiSystem.__n96faef23f3f411bd0cf79c45(text, num + 1, (text?.Length ?? 0) - num + 1);
@@ -72,7 +72,7 @@ public partial class TCommandParser
 	internal void GetBooleanAndByte([In] string Line, out bool A, out byte B)
 	{
 		int num = DelphiSystem.Pos(" ", Line);
-		string text = SysUtils.Trim(DelphiSystem.__n96faef23f3f411bd0cf79c45(Line, num, (Line?.Length ?? 0) - num));
+		string text = SysUtils.Trim(DelphiSystem.__n96faef23f3f411bd0cf79c45(Line, num, (Line?.Length ?? 0) - num + 1));
 		num = DelphiSystem.Pos(" ", text);
 		int num2 = SysUtils.StrToIntDef(DelphiSystem.__n96faef23f3f411bd0cf79c45(text, 1, num - 1), 0);
 		int num3 = SysUtils.StrToIntDef(DelphiSystem.__n96faef23f3f411bd0cf79c45(text, num + 1, (text?.Length ?? 0) - num + 1), 0);

@@ -107,10 +107,10 @@ namespace DecodeResultTypes.Units {
                 } else {
                     if (C < ' ') {
                         result += C;
-                        if (S[I - 1] == '<') {
+                        if (I < (S?.Length ?? 0) && S[I] == '<') {
                             do {
                                 I++;
-                            } while (!(I > (S?.Length ?? 0)-1 || S[I - 1] == '>'));
+                            } while (!(I > (S?.Length ?? 0)-1 || S[I] == '>'));
                             I++;
                         } else {
                             I++;

@@ -275,8 +275,9 @@ namespace TorbeRo
     public String GetImage()
     {
       String Result = "getting image...";
-      System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(global::TorbeRo.Units.TorbeRo.LastImage.GetThumbnailImage(128, 96, null, IntPtr.Zero));
-      Result = global::TorbeRo.Units.TorbeRo.BitMapToBase64(bitmap);
+      using (System.Drawing.Image thumbnail = global::TorbeRo.Units.TorbeRo.LastImage.GetThumbnailImage(128, 96, null, IntPtr.Zero))
+      using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(thumbnail))
+        Result = global::TorbeRo.Units.TorbeRo.BitMapToBase64(bitmap);
       return
         Result;
     }

@@ -465,6 +465,10 @@ namespace Elrevia.Vcl
 			{
 				FldDesc.efldrRights = FLDRights.fldrREADONLY;
 			}
+			else
+			{
+				FldDesc.efldrRights = default(FLDRights);
+			}
 		}
 		internal void ReadDesignerData(TReader Reader)
 		{
@@ -2988,6 +2992,7 @@ namespace Elrevia.Vcl
 			IDENTIFIEROption IDOption;
 			string SQLTableName, Query;
 			int Index;
+			bool Counted = false;
 			if (string.IsNullOrEmpty(CommandText))
 			{
 				Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Vcl.Units.SqlConst.SEmptySQLStatement, this);
@@ -3001,6 +3006,7 @@ namespace Elrevia.Vcl
 				if (SQLToken == TSQLToken.stSelect || CommandType == TSQLCommandType.ctTable)
 				{
 					FSQLConnection.FSelectStatements += (uint)1;
+					Counted = true;
 				}
 				if (CommandType == TSQLCommandType.ctTable)
 				{
@@ -3017,7 +3023,7 @@ namespace Elrevia.Vcl
 			{
 				Index = 1;
 				SQLToken = Elrevia.Vcl.Units.SqlExpr.Platform_NextSQLToken(Query, ref Index, out SQLTableName, SQLToken, IDOption);
-				if (SQLToken == TSQLToken.stSelect || CommandType == TSQLCommandType.ctTable)
+				if ((SQLToken == TSQLToken.stSelect || CommandType == TSQLCommandType.ctTable) && !Counted)
 				{
 					FSQLConnection.FSelectStatements += (uint)1;
 				}

@@ -13,7 +13,7 @@ namespace Elrevia.Vcl {
         
         /// <summary>
         /// Open select statements counted against the per-connection limit. OpenSchemaTable and
-        /// ExecuteDirect raise it, FreeSchemaTable lowers it, and disconnect zeroes it.
+        /// ExecuteDirect raise it, FreeSchemaTable and ExecuteDirect lower it, and disconnect zeroes it.
         /// </summary>
         internal uint FSelectStatements;
         
@@ -1031,7 +1031,10 @@ namespace Elrevia.Vcl {
                                 ColList.Duplicates = TDuplicates.dupIgnore;
                                 ColList.CaseSensitive = false;
                                 while (!DS.Eof) {
-                                    ColList.Add(DBPlatform.TPlatformField.AsWideString(FieldName));
+                                    string Value = DBPlatform.TPlatformField.AsWideString(FieldName);
+                                    if ((ColList.IndexOf(Value) < 0)) {
+                                        ColList.Add(Value);
+                                    }
                                     DS.Next();
                                 }
                                 // Sorting is switched on only after every row has been added, so
@@ -1420,6 +1423,12 @@ namespace Elrevia.Vcl {
             finally {
                 DBXReader.Free();
                 DBXCommand.Free();
+                if ((Connection != this)) {
+                    Connection.Free();
+                }
+                if ((Token == TSQLToken.stSelect)) {
+                    FSelectStatements = (FSelectStatements - 1);
+                }
             }
             return result_;
         }

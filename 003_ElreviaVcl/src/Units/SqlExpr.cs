@@ -363,12 +363,12 @@ namespace Elrevia.Vcl.Units {
                     pArgDesc.iUnits2 = (short)(pArgDesc.iUnits2 + 1);
                     ChildPos[I] = (ushort)(I - Index);
                     // A nested composite adds its own descendant count to this total, and the
-                    // index moves on by that count.
+                    // index moves past the composite and all of its descendants.
                     if (ArgDescInParams.iDataType == TFieldType.ftADT)
                     {
                         SqlExpr.CalcUnits(Params, ProcParams, I, ref ArgDescInParams, ref ChildPos);
                         pArgDesc.iUnits2 = (short)(pArgDesc.iUnits2 + ArgDescInParams.iUnits2);
-                        I += ArgDescInParams.iUnits2;
+                        I += ArgDescInParams.iUnits2 + 1;
                     }
                     else
                     {
@@ -1125,7 +1125,7 @@ namespace Elrevia.Vcl.Units {
                 }
                 Bcd1 = FMTBcd.BcdFromBytes(FieldBuffer);
                 bool Normalized = false;
-                if (Bcd2.SignSpecialPlaces == 38)
+                if (Bcd1.SignSpecialPlaces == 38)
                 {
                     ushort ZeroPlacesMask = (ushort)(Scale & 63);
                     if ((ZeroPlacesMask == 0) || (ZeroPlacesMask == 38))

@@ -97,7 +97,8 @@ namespace FileSelectionDlgUnit
 		public void FormDestroy(Object Sender)
 		{
 			FCyveviaFileInfo.Free();
-			FFileList.Free();
+			if (FFileList != null)
+				FFileList.Free();
 		}
 
 		public void FormKeyDown(Object Sender, ref ushort Key, TShiftState Shift)
@@ -801,7 +802,9 @@ namespace FileSelectionDlgUnit
 
 						if (FullUpdate)
 						{
-							FFileList.Free();
+							if (FFileList != null)
+								FFileList.Free();
+							FFileList = null;
 
 							if (FDirectSearch)
 							{

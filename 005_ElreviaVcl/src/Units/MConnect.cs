@@ -11,7 +11,7 @@ public static Guid IID_IUnknown;
 
 static MConnect()
 {
-    IID_IUnknown = new Guid("00020400-0000-0000-C000-000000000046");
+    IID_IUnknown = new Guid("00000000-0000-0000-C000-000000000046");
 
     Elrevia.Delphi.Units.System.__initializer();
     Windows.__initializer();
@@ -68,7 +68,7 @@ public static void GetMIDASAppServerList(TStringList List, String RegCheck)
         {
             if (!String.IsNullOrEmpty(RegCheck))
             {
-                S = "CLSID\\" + rgcatid[0].ToString() + "\\";
+                S = "CLSID\\" + rgcatid[0].ToString("B") + "\\";
                 // Only the exact string "1" keeps the class. Any other value, or no value at all,
                 // skips it.
                 if (ComObj.GetRegStringValue(S, RegCheck, 2147483648u) != "1")
@@ -87,7 +87,7 @@ public static void GetMIDASAppServerList(TStringList List, String RegCheck)
             List.Add(S);
         }
     }
-    else if (Windows.RegOpenKey(new IntPtr(unchecked((int)0x80000000)), "CLSID", out hk) != 0)
+    else if (Windows.RegOpenKey(new IntPtr(unchecked((int)0x80000000)), "CLSID", out hk) == 0)
     {
         // Each CLSID subkey is checked for an Implemented Categories entry for the
         // application-server category.
@@ -101,7 +101,12 @@ public static void GetMIDASAppServerList(TStringList List, String RegCheck)
             while (Windows.RegEnumKey(hk, (uint)Index, RegBuffer, (uint)(RegBuffer.Capacity)) == 0)
             {
                 S = SysUtils.Format("%s\\Implemented Categories\\%s", new Object[] {RegBuffer.ToString(), "{13E85B3C-9508-11D2-AB63-00C04FA35CFA}"});
-                if (Windows.RegQueryValue(hk, S, null, ref lpcbData) == 0 && !String.IsNullOrEmpty(RegCheck))
+                if (Windows.RegQueryValue(hk, S, null, ref lpcbData) != 0)
+                {
+                    Index++;
+                    continue;
+                }
+                if (!String.IsNullOrEmpty(RegCheck))
                 {
                     // Reset before each query, because RegQueryValueEx overwrites it with the
                     // number of bytes written.
@@ -110,8 +115,12 @@ public static void GetMIDASAppServerList(TStringList List, String RegCheck)
                         S = Buffer.ToString();
                     else
                         S = "";
+                    S = "CLSID\\" + RegBuffer.ToString() + "\\";
                     if (ComObj.GetRegStringValue(S, RegCheck, 2147483648u) != "1")
+                    {
+                        Index++;
                         continue;
+                    }
                 }
                 try
                 {

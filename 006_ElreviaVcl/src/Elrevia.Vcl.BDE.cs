@@ -111,6 +111,7 @@ public partial class TStoredProc : TDBDataSet {
     else  Handle = IntPtr.Zero;
     BindParams();
     DBTables.Check(BDE.DbiQExec(StmtHandle, out Handle));
+    if (GenHandle) Result = Handle;
     GetResults();
     return Result;
   }

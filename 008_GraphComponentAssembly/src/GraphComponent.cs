@@ -196,24 +196,30 @@ namespace GraphComponentAssembly
         public bool GetChartAsFile(string fileName, GraphFileFormat fileFormat)
         {
             RenderTargetBitmap bmp = CreateBitmap();
-            FileStream graphFile = new FileStream(fileName, FileMode.Create);
-            if (fileFormat == GraphFileFormat.gffPNG)
-            {
-                PngBitmapEncoder encoder = new PngBitmapEncoder();
-                encoder.Frames.Add(BitmapFrame.Create(bmp));
-                encoder.Save(graphFile);
-            }
-            else if (fileFormat == GraphFileFormat.gffBMP)
-            {
-                BmpBitmapEncoder encoder = new BmpBitmapEncoder();
-                encoder.Frames.Add(BitmapFrame.Create(bmp));
-                encoder.Save(graphFile);
-            }
-            else
+            if (fileFormat != GraphFileFormat.gffPNG && fileFormat != GraphFileFormat.gffBMP)
             {
                 return false;
             }
-            graphFile.Close();
+            using (FileStream graphFile = new FileStream(fileName, FileMode.Create))
+            {
+                if (fileFormat == GraphFileFormat.gffPNG)
+                {
+                    PngBitmapEncoder encoder = new PngBitmapEncoder();
+                    encoder.Frames.Add(BitmapFrame.Create(bmp));
+                    encoder.Save(graphFile);
+                }
+                else if (fileFormat == GraphFileFormat.gffBMP)
+                {
+                    BmpBitmapEncoder encoder = new BmpBitmapEncoder();
+                    encoder.Frames.Add(BitmapFrame.Create(bmp));
+                    encoder.Save(graphFile);
+                }
+                else
+                {
+                    return false;
+                }
+                graphFile.Close();
+            }
             return true;
         }
         public object GetChartAsCanvas()
@@ -241,6 +247,10 @@ namespace GraphComponentAssembly
             container.RowDefinitions.Add(row1);
             //putting graph content into container
             Canvas canvasContent = GetChartAsCanvas() as Canvas;
+            if (canvasContent.Parent is Panel)
+            {
+                ((Panel)canvasContent.Parent).Children.Remove(canvasContent);
+            }
             container.Children.Add(canvasContent);
             Grid.SetColumn(canvasContent, 0);
             Grid.SetRow(canvasContent, 0);

@@ -21,7 +21,18 @@ namespace WeltaTix.Commands
       if (storageUnit != null)
       {
         string file = storageUnit.AccountsManager.GetDatabaseFilename();
-        File.Copy(file, @"c:\debugdb.mdb", false);
+        try
+        {
+          File.Copy(file, @"c:\debugdb.mdb", true);
+        }
+        catch (IOException)
+        {
+          // The copy could not be written; the command has nothing further to do.
+        }
+        catch (System.UnauthorizedAccessException)
+        {
+          // The target location is not writable for this user.
+        }
       }
     }
   }

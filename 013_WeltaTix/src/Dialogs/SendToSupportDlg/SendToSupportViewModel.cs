@@ -534,7 +534,7 @@ namespace WeltaTix.Dialogs.SendToSupportDlg
             var client = GetSupportServiceClient();
 
             // Create zip file
-            string zipFilename = Path.GetDirectoryName(Path.GetFullPath(Log.LogFilePath)) + GenerateGuidString() + "_Support.ZIP";
+            string zipFilename = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Log.LogFilePath)), GenerateGuidString() + "_Support.ZIP");
             TMemoryStream stream = new TMemoryStream();
             var zip = TZipFileFactory.GetZipFile();
             zip.Password = "";

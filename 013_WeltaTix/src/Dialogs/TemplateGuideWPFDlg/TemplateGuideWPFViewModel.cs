@@ -1778,9 +1778,15 @@ namespace WeltaTix.Dialogs.TemplateGuideWPFDlg
             // Index 0 is treated as the newest chart. Locking forces it even over a stored match.
             // This relies on chart-of-account.xml listing the newest chart first.
             if(templateGuideStruct.CalledFromType == TCalledFromType.tcfFileMenuOrToolbar && accountingClassGuid == "")
+            {
                 selectedAccountingClassIndex = 0;//show NEW accountsmanager
+                ReadRowmanagerFiles();
+            }
             if (templateGuideStruct.LockToNewestChartOfAccount)
+            {
                 selectedAccountingClassIndex = 0;//show NEW amg.                
+                ReadRowmanagerFiles();
+            }
 
             // firstTime is true when index 0 ends up selected and the caller is not the file menu
             // or toolbar. Outside Danish files it disables the keep-class box.

@@ -8,7 +8,7 @@ namespace WeltaTix.ViewModel
 {
     /// <summary>
     /// Lists the document templates currently open in the app and shows the selected one in a view.
-    /// The list is only rebuilt when a template-opened notification arrives.
+    /// The list is rebuilt when a template-opened or template-closed notification arrives.
     /// </summary>
     internal class EditableDgdTemplatesViewModel: ViewModelBase
     {
@@ -75,6 +75,7 @@ namespace WeltaTix.ViewModel
                         break;
                     }
                 case TOpenDgdTemplatesEvent.evDgdTemplateUnOpened:
+                    UpdateList();
                     break;
             }
         }

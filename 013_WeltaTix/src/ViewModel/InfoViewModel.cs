@@ -287,7 +287,9 @@ namespace WeltaTix.ViewModel
                 AuditStorageUnit.TAuditStorageUnit storage = App.auditApp.ActiveStorageUnit;
                 // This is only recomputed when an item is active. With no active item, _hasAccess
                 // keeps its previous value, and it is false until the first selection change.
-                _hasAccess = storage.AccessManager.HasAccess(navigationView.ActiveItem.Id)
+                _hasAccess = (storage != null)
+                    && (storage.AccessManager != null)
+                    && storage.AccessManager.HasAccess(navigationView.ActiveItem.Id)
                     && !storage.UserHasLockedFile
                     && !App.auditApp.ActiveStorageUnit.UserControlHandler.Lock(navigationView.ActiveItem);
             }

@@ -56,7 +56,7 @@ namespace Elrevia.Web
             }
             catch (Exception)
             {
-                Result = null;
+                throw;
             }
             return Result;
         }
@@ -118,7 +118,11 @@ namespace Elrevia.Web
                     // the first value of its first row and closes the reader. Any other result is
                     // returned unchanged.
                     if ((Behavior == CommandBehavior.SingleResult) && ((ProcedureResult as DbDataReader) != null))
-                        ProcedureResult = CompleteExecuteScalar((DbDataReader)ProcedureResult);
+                    {
+                        DbDataReader ScalarReader = (DbDataReader)ProcedureResult;
+                        ProcedureResult = null;
+                        ProcedureResult = CompleteExecuteScalar(ScalarReader);
+                    }
                 }
                 finally
                 {
@@ -133,6 +137,7 @@ namespace Elrevia.Web
                             NewTrans.Commit();
                         NewTrans.Dispose();
                         NewTrans = null;
+                        Command.Transaction = null;
                     }
                 }
             }

@@ -89,7 +89,7 @@ namespace Elrevia.Web
 				LParams = null;
 				LCurPos = LParamPair.IndexOf("|DATADIRECTORY|", StringComparison.OrdinalIgnoreCase) + ("|DATADIRECTORY|".Length);
 				LPath = LParamPair.Substring(LCurPos).Trim();
-				LCurPath = Path.Combine(DataDirectory, LPath);
+				LCurPath = Path.Combine(DataDirectory, LPath.TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
 				// Cuts out the macro and the path text after it and puts the combined path in
 				// their place. With "Database=|DataDirectory|db.jds;User=x" the path is "db.jds"
 				// and the result is "Database=<DataDirectory>\db.jds;User=x".
@@ -280,9 +280,13 @@ namespace Elrevia.Web
 		}
 		public static string GetPropertyValue(DbConnection connection, [In] string PropName)
 		{
-			// Read without the lock. Throws KeyNotFoundException for a connection string that was
+			// Read under the lock. Throws KeyNotFoundException for a connection string that was
 			// never opened through a holder.
-			ConnectionHolder TempHolder = FConnections[connection.ConnectionString];
+			ConnectionHolder TempHolder;
+			lock (FConnections)
+			{
+				TempHolder = FConnections[connection.ConnectionString];
+			}
 			string Result = TempHolder.Properties[PropName];
 			return Result;
 		}

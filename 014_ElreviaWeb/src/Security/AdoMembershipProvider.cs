@@ -979,6 +979,14 @@ namespace Elrevia.Web.Security
 			string salt = default;
 			string PassEnc = default;
 			string passAnswerEnc = default;
+			if (username != null)
+			{
+				username = username.Trim();
+			}
+			if (email != null)
+			{
+				email = email.Trim();
+			}
 			if (this.ValidateUserParams(username, password, email, passwordQuestion, passwordAnswer, providerUserKey, ref salt, ref PassEnc, ref passAnswerEnc, out status))
 			{
 				Cnn = ConnectionHelper.GetConnection(FConnectionSettings, true);

@@ -307,7 +307,7 @@ namespace Elrevia.Vcl
             Buffer = new byte[Size];
             Stream.ReadBuffer(Buffer, Size);
             TempString.Data = Buffer;
-            Value = Elrevia.Delphi.Units.System.BytesOf(TempString);
+            Value = System.Text.Encoding.Default.GetString(TempString.Data);
             break;
           }
         case TFieldType.ftWideString:

@@ -284,13 +284,15 @@ namespace AccountRowModelCollectUnit
         if (ChildRow is AccountVisualRows.TVisualAccountRow || ChildRow is SplitAccountRowAttributeUnit.TSplitAccountRow)
         {
           RowAttributeUnit.IRowAttribute ChildPost = (((RowUnit.TRow) ChildRow).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId(WorkPageAttributeId);
-          RowAttributeUnit.IRowAttribute ParentPost = (((RowUnit.TRow) Row).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId(WorkPageAttributeId);
-          RowAttributeUnit.IRowAttribute GrandParentPost = (((RowUnit.TRow) Row).Parent.Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId(WorkPageAttributeId);
+          CustomVisualRows.TCustomVisualRow ParentRow = ((RowUnit.TRow) Row).Parent as CustomVisualRows.TCustomVisualRow;
+          CustomVisualRows.TCustomVisualRow GrandParentRow = (ParentRow != null) ? (((RowUnit.TRow) Row).Parent.Parent as CustomVisualRows.TCustomVisualRow) : null;
+          RowAttributeUnit.IRowAttribute ParentPost = (ParentRow != null) ? ParentRow.RowAttributes.ContainsId(WorkPageAttributeId) : null;
+          RowAttributeUnit.IRowAttribute GrandParentPost = (GrandParentRow != null) ? GrandParentRow.RowAttributes.ContainsId(WorkPageAttributeId) : null;
           if (ChildPost != null)
           {
             string ChildPostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute) ChildPost.GetInstance()).PostId;
-            string ParentPostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute) ParentPost.GetInstance()).PostId;
-            string GrandParentPostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute) GrandParentPost.GetInstance()).PostId;
+            string ParentPostId = (ParentPost != null) ? ((WorkPageRowAttributeUnit.TWorkPageRowAttribute) ParentPost.GetInstance()).PostId : null;
+            string GrandParentPostId = (GrandParentPost != null) ? ((WorkPageRowAttributeUnit.TWorkPageRowAttribute) GrandParentPost.GetInstance()).PostId : null;
             Result = SameStr(ChildPostId, PostIdName)
               || (SameStr(ParentPostId, PostIdName) && string.IsNullOrEmpty(ChildPostId))
               || (SameStr(GrandParentPostId, PostIdName) && string.IsNullOrEmpty(ChildPostId) && string.IsNullOrEmpty(ParentPostId));

@@ -127,7 +127,14 @@ namespace ActionControlListFormUnit
 					if (Screen.PixelsPerInch > 96f)
 					{
 						tmpImageList = TScaleUtils.ScaleImageList(TScaleUtils.ClassHandle.RtfScale, this.ImageList, checked((double)Screen.PixelsPerInch / 96f), 1, Graphics.clWindow);
-						tmpImageList.Draw(canvas, Rect.Left + 4, Rect.Top + 2, n, true);
+						try
+						{
+							tmpImageList.Draw(canvas, Rect.Left + 4, Rect.Top + 2, n, true);
+						}
+						finally
+						{
+							tmpImageList.Free();
+						}
 					}
 					else this.ImageList.Draw(canvas, Rect.Left + 4, Rect.Top + 2, n, true);
 				}

@@ -54,7 +54,7 @@ namespace AuditAppUnit
 						if (tiTigerConnectionUnit.Units.tiTigerConnectionUnit.IsBureauUsed())
 							tiTigerConnectionUnit.Units.tiTigerConnectionUnit.Tiger.AskTryConnectToBureau();
 						else
-							if (bureauCheck == tiTigerConnectionUnit.TServerState.Failed)
+							if ((int)TigerConnectionUnit.Units.TigerConnectionUnit.ReTiger.ServerState == (int)tiTigerConnectionUnit.TServerState.Failed)
 								TigerConnectionUnit.Units.TigerConnectionUnit.ReTiger.ServerState = TiConnectNetworkFailedFormUnit.TTiConnectNetworkFailedForm.ShowDialog(TiConnectNetworkFailedFormUnit.TTiConnectNetworkFailedForm.FormClassRef.Instance);
 							else
 								CYVEVIAMessagesUnit.TMEPMessages.ErrMsg(CYVEVIAMessagesUnit.TErrMsgKind.emSys, 851, "Tilkoblingen til ClientView fejlede. Revisionsprogrammet har, for at kunne starte, fjernet tilkoblingen ClientView. Tilkoblingen finder du under Værktøj/Indstillinger.", "", "");

@@ -250,6 +250,7 @@ namespace AuditAppUnit
 							TLog.Msg(TLog.LogFactory.Audit, "{459B66E2-EEC4-4BCD-B196-4FA153B2D2B2}", TLogLevel.llNormal, TLogType.ltInfo, "ReadAll Exception [" + TAuditBasic.StorageUnitToString(TAuditBasic.AuditBasicFactory.Full, ActiveStorageUnit) + "] " + SysUtils.Format("Fejl ved læsning af revisionsfil\r\nFelmeddelelse: \"%0:s\"", new object[] { E.Message }));
 							TMEPMessages.ErrMsg(TErrMsgKind.emSimple, 1451, SysUtils.Format("Fejl ved læsning af revisionsfil\r\nFelmeddelelse: \"%0:s\"", new object[] { E.Message }), "", "");
 							DeleteAll(true);
+							result = null;
 						}
 					}
 					// The analytics event is sent for whatever workbook is active after the read,

@@ -255,6 +255,8 @@ namespace AuditConversionDanUnit
 				if (InsertionPoint != null)
 					StepListMd = InsertionPoint.AddModel(new MvModelUnit.TIndLstMd("audit-step-list"), true);
 			}
+			if (StepListMd == null)
+				return;
 			StepListMd.AddModel(StepMd, true);
 			// The special value "w1w2" adds two conditions, "w1" and "w2". Any other value becomes
 			// a single condition with that name.

@@ -248,9 +248,10 @@ public partial class TAuditConversionDan : AuditConversionUnit.TAuditConversion 
 				TPostMd PostMd = (TPostMd)PostList.GetModel(i);
 				ModelNode PostTypeModel = MvAuditStepModelsUnit.TAuditStepHandler.FindPostTypeModel(AppStorageUnit, PostMd.Id, 1);
 				// Walks backwards so Delete(j) does not skip the next claim. The bound comes from
-				// the post type model, not from AccountClaimList, so both must have matching
-				// counts.
-				for (int j = PostTypeModel.ModelCount() - 1; j >= 0; j--) {
+				// the post type model, capped at the AccountClaimList count so the index stays
+				// within the list.
+				int ClaimBound = PostTypeModel == null ? 0 : Math.Min(PostTypeModel.ModelCount(), PostMd.AccountClaimList.Count);
+				for (int j = ClaimBound - 1; j >= 0; j--) {
 					TAccountClaim AccClaim = PostMd.AccountClaimList[j];
 					if (System.String.CompareOrdinal("d8",AccClaim.PostTypeItemRef) == 0) {
 						PostMd.AccountClaimList.Delete(j);

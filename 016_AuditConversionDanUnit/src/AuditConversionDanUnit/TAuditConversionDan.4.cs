@@ -37,10 +37,10 @@ namespace AuditConversionDanUnit
 				  FindTd = null;
 				  TMvDocumentationGuideModel DocumentationGuideModel = TMvDocumentationGuideModel.GetDocumentationGuideModel(TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/");
 				  // Skapa Dokumentationsalternativ
-				  FindTd = DocumentationGuideModel.GetModelWithAddress("documentation-options");
+				  if (DocumentationGuideModel != null) FindTd = DocumentationGuideModel.GetModelWithAddress("documentation-options");
 				  // The node is added only when it is missing, so running this again does not
 				  // create a duplicate "documentation-options".
-				  if (FindTd == null) DocumentationGuideModel.AddModel((ModelNode)(new TStrMd("documentation-options", "")), true);
+				  if (DocumentationGuideModel != null && FindTd == null) DocumentationGuideModel.AddModel((ModelNode)(new TStrMd("documentation-options", "")), true);
 				  // Byt ut värdet 'Limeted' mot 'Limited'
 				  TStrMd AmountStrMd = (TStrMd)TMvUtil.GetModel((TBaseAppStorageUnit)StorageUnit, "/root/years[1]/fundamentaldata/documentation-guide/amount-of-doc");
 				  if (AmountStrMd != null)

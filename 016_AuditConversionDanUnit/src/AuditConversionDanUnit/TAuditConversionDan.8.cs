@@ -151,11 +151,12 @@ namespace AuditConversionDanUnit {
 				TAmountOfDocumentationSet.amFull_Acc));
             // This uses the root found after the first block and the section created in the second
             // block. The move below therefore depends on the second block having run.
-            LFormItemMd1.InsertModel(6, LTopItemMd, true);
+            if ( LFormItemMd1 != null )
+                LFormItemMd1.InsertModel(6, LTopItemMd, true);
             // The loop only copies and never removes, so ModelCount stays the same throughout. The
             // matching forms are removed afterwards with RemoveForm, keyed on the "Generelle
             // handlinger" GUID.
-            for (i = 0; i <= LGeneralActionsItemMd.ModelCount() - 1; i++)
+            for (i = 0; LGeneralActionsItemMd != null && i <= LGeneralActionsItemMd.ModelCount() - 1; i++)
             {
                  
                 //Nu lägger vi koderna i "Andra revisionsåtgärder" men tar bort dem från "Genererelle handlinger"

@@ -254,11 +254,14 @@ public partial class TAuditConversionDan : TAuditConversion
             // for small documentation. They cover company founding, capital changes, tax and VAT,
             // ISAE 3000 and ISAE 3400.
             TItemMd checkListGroup = TItemMd.FindItemMdFromGuid("{361BE9C5-67E1-426A-BF68-34CD3F6B022E}", (TBaseAppStorageUnit)(storageUnit));
+            if (checkListGroup != null)
+            {
             (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.Instance), "founding-of-corporation", "Stiftelse af kapitalselskab", 0, "{DBA34E81-7A03-48D9-A7ED-A6DABC2E16F8}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
             (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.Instance), "changes-capital", "Kapitalforhøjelse og nedsættelse i Kapitalselskab", 0, "{E831954C-F6D7-4EA1-B1B8-AB11DD8E5569}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
             (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.Instance), "own-checklist", "Skatte- og momstjek", 0, "{764FCC4E-4C50-4783-A2EB-A9A63D9072A4}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
             (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.Instance), "ISAE3000", "Andre erklæringsopgaver med sikkerhed end... (ISAE 3000)", 0, "{156E615D-8DF3-4C68-A6F0-437A6A2D7490}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
             (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.Instance), "ISAE3400", "Erklæringsopgaver ifm. budgetter og fremskrivning (ISAE 3400)", 0, "{5EAD21C7-93C0-483A-990A-9F41AFC70FCB}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
+            }
 
             UpdateOwnReportOption();
 

@@ -251,8 +251,6 @@ if (column!=null) {
 // With 0 owner rows, the loop does not run and the new date columns stay empty.
 for ( index= 0; index <= (rowCount-1); index  += 1) {
 column.AddModel( new MvModelUnit.TDateMd("startdate", 0), true);
-column.AddModel( new MvModelUnit.TDateMd("enddate", 0), true);
-endColumn.AddModel( new MvModelUnit.TDateMd("startdate", 0), true);
 endColumn.AddModel( new MvModelUnit.TDateMd("enddate", 0), true);
 }//for
 }//if

@@ -916,6 +916,7 @@ namespace AuditConversionNorUnit
 				if (MvModel != null)
 				{
 					MB1 = false;
+					MB2 = false;
 					md = (ModelNode)MvModel.GetModelWithAddress("add-to-pm-punctual");
 					if (md != null)
 					{
@@ -950,6 +951,7 @@ namespace AuditConversionNorUnit
 						MvModel.RemoveModel(md);
 					}
 
+					MB2 = false;
 					md = (ModelNode)MvModel.GetModelWithAddress("add-to-letter-problems");
 					if (md != null)
 					{
@@ -974,6 +976,7 @@ namespace AuditConversionNorUnit
 						MvModel.RemoveModel(md);
 					}
 
+					MB2 = false;
 					md = (ModelNode)MvModel.GetModelWithAddress("add-to-letter-principles");
 					if (md != null)
 					{
@@ -998,6 +1001,7 @@ namespace AuditConversionNorUnit
 						MvModel.RemoveModel(md);
 					}
 
+					MB2 = false;
 					md = (ModelNode)MvModel.GetModelWithAddress("add-to-letter-otherprinciples");
 					if (md != null)
 					{
@@ -1022,6 +1026,7 @@ namespace AuditConversionNorUnit
 						MvModel.RemoveModel(md);
 					}
 
+					MB2 = false;
 					md = (ModelNode)MvModel.GetModelWithAddress("add-to-letter-fiscal");
 					if (md != null)
 					{
@@ -1046,6 +1051,7 @@ namespace AuditConversionNorUnit
 						MvModel.RemoveModel(md);
 					}
 
+					MB2 = false;
 					md = (ModelNode)MvModel.GetModelWithAddress("add-to-letter-charge");
 					if (md != null)
 					{
@@ -1070,6 +1076,7 @@ namespace AuditConversionNorUnit
 						MvModel.RemoveModel(md);
 					}
 
+					MB2 = false;
 					md = (ModelNode)MvModel.GetModelWithAddress("add-to-letter-audit");
 					if (md != null)
 					{
@@ -1096,6 +1103,7 @@ namespace AuditConversionNorUnit
 						MvModel.RemoveModel(md);
 					}
 
+					MB2 = false;
 					md = (ModelNode)MvModel.GetModelWithAddress("add-to-letter-conclusion");
 					if (md != null)
 					{

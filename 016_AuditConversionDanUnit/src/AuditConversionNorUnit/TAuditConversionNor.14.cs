@@ -198,15 +198,15 @@ namespace AuditConversionNorUnit
                     // touch templates.
                     if(FileVersion.LessThan("2014.1"))
                         ConvertWpModelsFromWin32IntoNET();
-                    // The 2012.1 step runs before the older-file conversion and sets the
+                    if(FileVersion.LessThan("2011.5"))
+                        OldFileConversion(FileVersion);
+                    // The 2012.1 step runs after the older-file conversion and sets the
                     // FromConvert flag, which stays set for the rest of the run.
                     if(FileVersion.LessThan("2012.1"))
                     {
                         From2011_6_TO_2012_1(FileVersion);
                         AuditBasicUnit.Units.AuditBasicUnit.FromConvert = true;
                     }
-                    if(FileVersion.LessThan("2011.5"))
-                        OldFileConversion(FileVersion);
                     // This matches only files saved exactly at 2012.1. Older files reach 2012.2
                     // through the steps above.
                     if(FileVersion.Equal("2012.1"))
@@ -571,7 +571,8 @@ namespace AuditConversionNorUnit
                 if(PostMd != null)
                     IndListPostMd = PostMd.AddModel(new MvModelUnit.TIndLstMd("audit-step-list"), true);
             }
-            IndListPostMd.AddModel(StepMd, true);
+            if(IndListPostMd != null)
+                IndListPostMd.AddModel(StepMd, true);
             // The program string "w1w2" is split into two separate conditions, "w1" and "w2". Any
             // other value becomes one condition with that text.
             if(ProgramStr != "w1w2")

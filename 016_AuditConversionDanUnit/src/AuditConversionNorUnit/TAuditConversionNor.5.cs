@@ -199,7 +199,7 @@ namespace AuditConversionNorUnit
             //	Asset or debt automatizations 3  
             AddUnsetBoolModelsOnForm(this, "{66AB0C7A-1BFA-4F5F-B883-5E86CCB28E53}", new string[] { "add-to-modified-conclusion" });
             //	Asset or debt automatizations 3  
-            SyncBoolModelValues(this, "{66AB0C7A-1BFA-4F5F-B883-5E86CCB28E53}", new string[] { "add-to-letter-conclusion" });
+            SyncBoolModelValues(this, "{66AB0C7A-1BFA-4F5F-B883-5E86CCB28E53}", new string[] { "add-to-pm-conclusion", "add-to-letter-conclusion" });
             //	Asset or debt automatizations 4
             AddUnsetBoolModelsOnForm(this, "{DBD41EE1-AAF6-4123-BC41-88AEF6C465EE}", new string[] { "add-to-modified-description" });
 

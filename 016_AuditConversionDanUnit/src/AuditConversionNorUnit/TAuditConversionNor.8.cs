@@ -138,7 +138,7 @@ namespace AuditConversionNorUnit {
         if (mvplanningmodel != null) {
           // These planning flags are added only when missing, so settings that already exist are
           // left as they are.
-          if (mvplanningmodel.GetModelWithAddress("hide-posts-without-balance") == null) mvplanningmodel.AddModel(new MvModelUnit.TBoolMd("hide-posts-without-balance", ""), true);
+          if (mvplanningmodel.GetModelWithAddress("hide-posts-without-balance") == null) mvplanningmodel.AddModel(new MvModelUnit.TBoolMd("hide-posts-without-balance", false, true), true);
           if (mvplanningmodel.GetModelWithAddress("show-only-essential-posts") == null) mvplanningmodel.AddModel(new MvModelUnit.TBoolMd("show-only-essential-posts", false, true), true);
         }
       }

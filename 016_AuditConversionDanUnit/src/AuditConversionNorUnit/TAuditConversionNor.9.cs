@@ -60,10 +60,10 @@ namespace AuditConversionNorUnit
 					{
 						EvalModel.AddModel((TMd) (new TColMd("add-to-pm", (TFldMd) (new TBoolMd("", false, true)))), true);
 						EvalColumnModel = EvalModel.GetModelWithAddress("add-to-pm");
-						// ModelCount is read after the new column is added, so the column itself
-						// is counted. For example, 4 existing models plus the new column gives
-						// lastIndex 4 and 5 cells.
-						int lastIndex = (EvalModel.ModelCount() - 1);
+						// The row count is read from the first column, so the new column gets one
+						// cell per row. For example, a first column with 5 cells gives lastIndex 4
+						// and 5 cells.
+						int lastIndex = (EvalModel.GetModel(0).ModelCount() - 1);
 						int i = 0;
 						// Guards the do-while, which always runs at least once. Without it, an
 						// empty model would still get one cell.

@@ -171,11 +171,10 @@ namespace AuditConversionNorUnit
 			ItemMd = TItemMd.FindItemMdFromGuid("{69AF2BA9-F6DD-408F-85A4-E263D430262B}", StorageUnit);
 			if (ItemMd != null)
 			{
-				// LastIndex is fixed before the loop while RemoveModel shrinks the list. With 4
-				// children, I = 2 asks for index 2 when only 2 children are left, so the loop
-				// depends on how GetModel treats an index past the end.
+				// Runs from the last index down so a removal does not shift the children not yet
+				// visited.
 				LastIndex = ItemMd.ModelCount() - 1;
-				for (I = 0; I <= LastIndex; I++)
+				for (I = LastIndex; I >= 0; I--)
 				{
 					TreeModel = (MvModelUnit.ModelNode)ItemMd.GetModel(I);
 					ItemMd.RemoveModel(TreeModel);

@@ -1079,8 +1079,8 @@ namespace AuditConversionSveUnit
         NoteMd.AddModel(new MvModelUnit.ModelNode("multichecklist-list"),/*Skip If Exists*/ true);
 
         ListMd = Self.AuditStorageUnit.ModelManager.GetModelWithAddress("/root/years[1]/note/multichecklist-list");
-        // The second add passes skip-if-exists with the same id, so a fresh list may end up with
-        // only one item, and GetModel(1) depends on that behaviour.
+        // Skip-if-exists passes over only the same object, so both new items are added and
+        // GetModel(1) finds the second.
         ListMd.AddModel(new MvModelUnit.ModelNode("checklist-item"),/*Skip If Exists*/ true);
 
         ListMd.AddModel(new MvModelUnit.ModelNode("checklist-item"),/*Skip If Exists*/ true);
@@ -1453,13 +1453,11 @@ namespace AuditConversionSveUnit
             EndColMd = (MvModelUnit.TColMd)((MvModelUnit.ModelNode)TempGrid).GetModelWithAddress("enddate");
             if ((object)ColMd != null)
             {
-              // Each row adds both start and end dates to both columns. EndColMd is not checked
+              // Each row adds one start date cell and one end date cell. EndColMd is not checked
               // for null.
               for (i = 0; i <= RowCount - 1; i++)
               {
                 ((MvModelUnit.ModelNode)ColMd).AddModel((MvModelUnit.ModelNode)new MvModelUnit.TDateMd("startdate", 0), true);
-                ((MvModelUnit.ModelNode)ColMd).AddModel((MvModelUnit.ModelNode)new MvModelUnit.TDateMd("enddate", 0), true);
-                ((MvModelUnit.ModelNode)EndColMd).AddModel((MvModelUnit.ModelNode)new MvModelUnit.TDateMd("startdate", 0), true);
                 ((MvModelUnit.ModelNode)EndColMd).AddModel((MvModelUnit.ModelNode)new MvModelUnit.TDateMd("enddate", 0), true);
               }
             }

@@ -1474,7 +1474,7 @@ namespace AuditConversionSveUnit
             TItemMd itmMd1 = TItemMd.FindItemMdFromGuid("{96DB7CD1-B733-4A5C-A12A-F240C2ABB34A}", CompSt);
             if (itmMd1 != null)
             {
-                itmMd1.Caption = "Vesentlige hendelser";
+                itmMd1.Caption = "Væsentlige hændelser";
             }
 
             TMvFundamentalDataModel FundamentalDataModel = TMvFundamentalDataModel.GetFundamentalModel(
@@ -2188,6 +2188,8 @@ namespace AuditConversionSveUnit
                 if (PostMd != null)
                     StepListMd = PostMd.AddModel(new TIndLstMd("audit-step-list"), true);
             }
+            if (StepListMd == null)
+                return;
             StepListMd.AddModel(StepMd, true);
             if (SysUtils.CompareStr(When, "w1w2") != 0)
                 StepMd.AddWhen(new TWhen(StepMd, When, "", "", "", default(TWhenStatusSet), "", false));

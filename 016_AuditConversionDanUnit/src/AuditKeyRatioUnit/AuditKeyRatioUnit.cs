@@ -76,7 +76,7 @@ namespace AuditKeyRatioUnit
         // recalculates only year1 and keeps the stored older years. A zero sum recalculates all
         // four years. A shorter list is summed over the rows it has.
         for (int row = 0; row < 9 && row < grid.RowCount(); row++)
-          sum = sum + GetValue(grid, row, 1).Value;
+          sum = sum + GetValue(grid, row, 0).Value;
       }
       int rowCount = grid.RowCount();
       for (int row = 0; row < rowCount; row++)

@@ -282,6 +282,9 @@ public partial class TWpTemplateArchive : TBaseWpTemplateArchive
 	public override void Dispose ()
 	{
 		if (!Disposed_) {
+			object UnZipObject = FUnZip;
+			SysUtils.FreeAndNil(ref UnZipObject);
+			FUnZip = null;
 			base.Dispose();
 			Disposed_ = true;
 		}

@@ -33,10 +33,10 @@ namespace CheckListAnswer_InfoSystDan3Unit
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TChLiAnswer_InfoSysDan3).TypeHandle);
 			}
 			/// <summary>
-			/// Hides the base Create; a call through a base-typed reference returns null, not a
+			/// Overrides the base Create; a call through a base-typed reference returns a
 			/// TChLiAnswer_InfoSysDan3.
 			/// </summary>
-			public virtual System.Object Create()
+			public override System.Object Create()
 			{
 				return new TChLiAnswer_InfoSysDan3();
 			}

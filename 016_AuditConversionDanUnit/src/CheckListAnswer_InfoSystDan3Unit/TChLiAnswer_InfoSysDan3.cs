@@ -557,10 +557,10 @@ namespace CheckListAnswer_InfoSystDan3Unit {
             }
             // StrWithRows is reused here to hold the '#n#' keys of rows locked by the current
             // answers. It no longer holds guidance text.
-            StrWithRows = BuildVisibilityKeys(AnswerColMd);
+            StrWithRows = ((AnswerColMd != null) ? BuildVisibilityKeys(AnswerColMd) : "");
             // The first pending claim can only pull UpdateIndex lower, never push it higher. A
             // value of -1 from the search is ignored.
-            Idx = FindFirstPendingClaim(AnswerColMd);
+            Idx = ((AnswerColMd != null) ? FindFirstPendingClaim(AnswerColMd) : -1);
             if (((Idx > -1) 
                         && (Idx < UpdateIndex))) {
                 UpdateIndex = Idx;

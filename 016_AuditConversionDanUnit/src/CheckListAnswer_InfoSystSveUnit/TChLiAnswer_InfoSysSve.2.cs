@@ -34,10 +34,10 @@ namespace CheckListAnswer_InfoSystSveUnit
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TChLiAnswer_InfoSysSve).TypeHandle);
 			}
 			/// <summary>
-			/// The derived factory declares a new virtual Create that hides the base one; a call
-			/// through a base-typed reference still reaches the base version and gets null.
+			/// The derived factory overrides Create, so a call through a base-typed reference
+			/// also reaches this version.
 			/// </summary>
-			public virtual System.Object Create()
+			public override System.Object Create()
 			{
 				return new TChLiAnswer_InfoSysSve();
 			}

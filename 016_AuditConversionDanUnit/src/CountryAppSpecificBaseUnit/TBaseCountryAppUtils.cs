@@ -37,7 +37,7 @@ namespace CountryAppSpecificBaseUnit
            
            // For a template file the status bar tells that it is a template
            if (IsTemplate)
-             return SysUtils.Format("Mal: ", new object[] {HelpStr, GetFinancialFromTo(ref S) });
+             return SysUtils.Format("Mal: " + "%0:S %1:S", new object[] {HelpStr, GetFinancialFromTo(ref S) });
            else
              return SysUtils.Format("Klient: " + "%0:S %1:S" , new object[] {HelpStr, GetFinancialFromTo(ref S) });
        }

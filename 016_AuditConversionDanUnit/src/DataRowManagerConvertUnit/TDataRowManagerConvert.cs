@@ -34,8 +34,8 @@ public partial class TDataRowManagerConvert : IDisposable {
     /// Loads the template used as the source of rows (FMasterRowManager). With UseSystemTemplate
     /// and a BasedOnName set, the template is looked up by name among the program's templates.
     /// Otherwise the stored file name is tried as is, then by bare file name under the program
-    /// path. If nothing is found FMasterRowManager stays null, and every later lookup in it will
-    /// fail.
+    /// path. If nothing is found FMasterRowManager stays null, and later lookups in it find
+    /// nothing.
     /// </summary>
     internal void LoadDefaultFromTemplate(bool UseSystemTemplate, [System.Runtime.InteropServices.DefaultParameterValueAttribute((AccountRowManagerTypes.TARMKind)(AccountRowManagerTypes.TARMKind.amkAuditRan))]AccountRowManagerTypes.TARMKind RowmanagerType) {
                 var val = FAuditStorageUnit.AccountRowModelManager.
@@ -91,7 +91,7 @@ public partial class TDataRowManagerConvert : IDisposable {
         if (!Disposed_) {
             // Runs only once thanks to Disposed_. FMasterRowManager may be null here if no
             // template file was found.
-            FMasterRowManager.Free();
+            FMasterRowManager?.Free();
             Disposed_ = true;
         }
     }
@@ -117,7 +117,7 @@ public partial class TDataRowManagerConvert : IDisposable {
     public bool AddRow(System.String aRowId, TAddOptions aOptions) {
         var result = FRowManager.FindRow(aRowId) != null;
         if (!result) {
-            CustomDataRows.TCustomDataRow row = FMasterRowManager.FindRow(aRowId);
+            CustomDataRows.TCustomDataRow row = FMasterRowManager?.FindRow(aRowId);
             if (row != null) {
                 CustomDataRows.TCustomDataRow destParentRow = FRowManager.FindRow(((CustomDataRows.TCustomDataRow)(((RowUnit.TRow)(row)).Parent)).ID);
                 if (destParentRow != null) { // destination found 
@@ -169,13 +169,12 @@ public partial class TDataRowManagerConvert : IDisposable {
                                     idx = sourceSibling.ListIndex;
                                     if (idx == 0) { // preppend
                                         result = DoAddRow(row, destParentRow, 0, AccountRowManagerTypes.TRowZone.rzInFront, aOptions);
-                                    } else if (idx == destParentRow.ChildCount - 1) { // append
-                                        result = DoAddRow(row, destParentRow, idx, AccountRowManagerTypes.TRowZone.rzInSide, aOptions);
+                                    } else if (idx == destParentRow.ChildCount - 1) { // insert before
+                                        result = DoAddRow(row, destParentRow, idx, AccountRowManagerTypes.TRowZone.rzInFront, aOptions);
                                     } else {
-                                        // This inserts in front of the child before the sibling,
-                                        // so the row lands one slot earlier than directly before
-                                        // it.
-                                        result = DoAddRow(row, destParentRow, idx - 1, AccountRowManagerTypes.TRowZone.rzInFront, aOptions);
+                                        // This inserts in front of the sibling, so the row lands
+                                        // directly before it.
+                                        result = DoAddRow(row, destParentRow, idx, AccountRowManagerTypes.TRowZone.rzInFront, aOptions);
                                     }
                                     break;
                                 }
@@ -197,7 +196,7 @@ public partial class TDataRowManagerConvert : IDisposable {
         var result = false;
         CustomDataRows.TCustomDataRow destRow = FRowManager.FindRow(aRowId);
         if (destRow != null) {
-            CustomDataRows.TCustomDataRow sourceRow = FMasterRowManager.FindRow(aRowId);
+            CustomDataRows.TCustomDataRow sourceRow = FMasterRowManager?.FindRow(aRowId);
             if (sourceRow != null) { // found source
                 if ((aOptions & TCopyOptions.coCaption) != 0) {
                     int j;
@@ -213,14 +212,15 @@ public partial class TDataRowManagerConvert : IDisposable {
     
     /// <summary>
     /// Deletes row aRowId. Its account intervals go to the first row listed in aMoveIntervalToRow
-    /// that exists. With aOnlyIfNotInMaster the row is kept if the template still has it. A null or
-    /// empty list, or no matching row, deletes the intervals along with the row.
+    /// that exists. With aOnlyIfNotInMaster the row is kept if the template still has it, or if no
+    /// template was found. A null or empty list, or no matching row, deletes the intervals along
+    /// with the row.
     /// </summary>
     public void DeleteRow(System.String aRowId, System.String[] aMoveIntervalToRow, [System.Runtime.InteropServices.DefaultParameterValueAttribute((bool)(false))]bool aOnlyIfNotInMaster) {
         CustomDataRows.TCustomDataRow intervalDestRow = default(CustomDataRows.TCustomDataRow);
         CustomDataRows.TCustomDataRow row = FRowManager.FindRow(aRowId);
         if (row != null) {
-            if (!aOnlyIfNotInMaster || FMasterRowManager.FindRow(aRowId) == null) {
+            if (!aOnlyIfNotInMaster || (FMasterRowManager != null && FMasterRowManager.FindRow(aRowId) == null)) {
                 int j;
                 int moveCount = aMoveIntervalToRow != null ? aMoveIntervalToRow.Length : 0;
                 for (j = 0; j < moveCount; j++) {

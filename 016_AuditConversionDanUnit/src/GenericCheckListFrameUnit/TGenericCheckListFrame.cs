@@ -1563,7 +1563,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 								((GridMd.GetModel(IsMenuIndex) as MvModelUnit.TColMd).get_Value(VirtualRowIndex) as MvModelUnit.TBoolMd).Value = (Elrevia.Vcl.Units.SysUtils.CompareStr(GetNodeText(RowNode, "menu"), "t") == 0) ? true : false;
 								((GridMd.GetModel(CaptionIndex) as MvModelUnit.TColMd).get_Value(VirtualRowIndex) as MvModelUnit.TStrMd).Value = GetNodeText(RowNode, "caption");
 								if(Elrevia.Vcl.Units.SysUtils.CompareStr(TmpIdStr, "") == 0) {
-									AuditMessageDlg.Units.AuditMessageDlg.AuMessageDlg("This question has no unique GUID. Make a mark on this Caption: " + ((GridMd.GetModel(2) as MvModelUnit.TColMd).get_Value(VirtualRowIndex) as MvModelUnit.TStrMd).Value, Elrevia.Vcl.TMsgDlgType.mtConfirmation, new Elrevia.Vcl.TMsgDlgBtn[]{Elrevia.Vcl.TMsgDlgBtn.mbYes}, 0);
+									AuditMessageDlg.Units.AuditMessageDlg.AuMessageDlg("This question has no unique GUID. Make a mark on this Caption: " + ((GridMd.GetModel(CaptionIndex) as MvModelUnit.TColMd).get_Value(VirtualRowIndex) as MvModelUnit.TStrMd).Value, Elrevia.Vcl.TMsgDlgType.mtConfirmation, new Elrevia.Vcl.TMsgDlgBtn[]{Elrevia.Vcl.TMsgDlgBtn.mbYes}, 0);
 								}
 								VirtualRowIndex += 1;
 							}

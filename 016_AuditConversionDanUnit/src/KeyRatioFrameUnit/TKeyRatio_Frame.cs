@@ -307,7 +307,7 @@ namespace KeyRatioFrameUnit {
                     }
                     else if (TComponentHelper.get_Components(this, iModel) is TStrMvComboBox c2)
                     {
-                        c2.Enabled = true;
+                        c2.Enabled = false;
                         c2.Color = ColorStyleUnit.TColorStyle.GetDisabledColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
                     }
                     else if (TComponentHelper.get_Components(this, iModel) is MvEndlessControlUnit.TMvEndless c3)

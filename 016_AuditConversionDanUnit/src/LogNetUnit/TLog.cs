@@ -53,10 +53,9 @@ namespace LogNetUnit
     [Elrevia.Delphi.TMethod((uint)4)]
     public static string PushMsg(TLog.LogFactory Self, string Text)
     {
-      // The returned value is never assigned, so callers always get the default string, not the id
-      // that the logger's PushMsg produced.
+      // The returned value is the id that the logger's PushMsg produced.
       string result = default(string);
-      FLog.PushMsg(Text);
+      result = FLog.PushMsg(Text);
       return result;
     }
 

@@ -25,7 +25,7 @@ namespace MessageRecordStreamHackUnit
 		{
 			// With KeepOpen, or in write mode, the stream stays open for the object's lifetime and
 			// is only released by Dispose.
-			if (!FKeepOpen)
+			if (!FKeepOpen && FStream != null)
 			{
 				FStream.Free();
 				FStream = null;

@@ -231,6 +231,14 @@ namespace ModifyedAuditReportHandlerUnit
 							MvModelList.AddModel(new MvModelUnit.TBoolMd(cOffensiveConclusion, false, true), true);
 							MvModelList.AddModel(new MvModelUnit.TBoolMd(cLackOfConclusion, false, true), true);
 							
+							MvModelList.AddModel(new MvModelUnit.TBoolMd(cConclusionWithReservation2, false, true), true);
+							MvModelList.AddModel(new MvModelUnit.TBoolMd(cOffensiveConclusion2, false, true), true);
+							MvModelList.AddModel(new MvModelUnit.TBoolMd(cLackOfConclusion2, false, true), true);
+							
+							MvModelList.AddModel(new MvModelUnit.TBoolMd(cConclusionWithReservation3, false, true), true);
+							MvModelList.AddModel(new MvModelUnit.TBoolMd(cOffensiveConclusion3, false, true), true);
+							MvModelList.AddModel(new MvModelUnit.TBoolMd(cLackOfConclusion3, false, true), true);
+							
 							MvModel = MvModelList.AddModel(new MvModelUnit.ModelNode(cModAuditReportList), true);
 							// The template must have a modauditreport-list element under the root.
 							// The code goes straight on to read its children.

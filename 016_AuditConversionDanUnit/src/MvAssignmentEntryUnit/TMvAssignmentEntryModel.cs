@@ -108,12 +108,15 @@ namespace MvAssignmentEntryUnit {
             aModel.AddModel(new TFloatMd("fee-in-total", 0), true);
         }
 		/// <summary>
-		/// Staff columns are brought in line first, then the rows are rebuilt from the template.
-		/// Rebuilding the rows resets every person's hours.
+		/// Staff columns are brought in line first, then the rows are built from the template
+		/// when the budget grid has no rows yet.
 		/// </summary>
 		public override void InitPage(TMvFormItemMd ItemMd) {
             UpdateAssignmentStaffInBudget(TMvUtil.GetAppStorageUnitFromModel(ItemMd));
-            UpdateBudgetRowsFromTemplate(TMvUtil.GetAppStorageUnitFromModel(ItemMd));
+            TGridMd budgetGridMd = GetBudgetGrid(TMvUtil.GetAppStorageUnitFromModel(ItemMd));
+            if (budgetGridMd.RowCount() == 0) {
+                UpdateBudgetRowsFromTemplate(TMvUtil.GetAppStorageUnitFromModel(ItemMd));
+            }
         }
 		public TMvAssignmentEntryModel GetAssignmentEntryModel() {
             return this;
@@ -198,6 +201,7 @@ namespace MvAssignmentEntryUnit {
                 assignmententryGridMd.AddRow();
                 TMvUtil.SetGridCell(assignmententryGridMd, "first-name-edit", assignmententryGridMd.RowCount(), aFirstName);
                 TMvUtil.SetGridCell(assignmententryGridMd, "surname-edit", assignmententryGridMd.RowCount(), aSurName);
+                TMvUtil.SetGridCell(assignmententryGridMd, "perscode-edit", assignmententryGridMd.RowCount(), aSSN);
                 TMvUtil.SetGridCell(assignmententryGridMd, "mneno-edit", assignmententryGridMd.RowCount(), aMNENumber);
                 int _ilocalexpr = AuditorTypeId;
                 // Only auditor types 7 and 8 set a title. Any other value leaves the title cell

@@ -291,8 +291,8 @@ namespace MvAssignmentEntryViewUnit
 
 		public void SetHintText(System.Object Sender)
 		{
-			System.String TmpStr = ((Sender as TStrMvEdit)).Text;
-			((Sender as TStrMvComboBox)).Hint = TmpStr;
+			System.String TmpStr = (Sender is TStrMvEdit) ? ((Sender as TStrMvEdit)).Text : ((Sender as TStrMvComboBox)).Text;
+			if (Sender is TStrMvEdit) ((Sender as TStrMvEdit)).Hint = TmpStr; else ((Sender as TStrMvComboBox)).Hint = TmpStr;
 		}
 
 		public void AssignStaff_PersCodeNo_StrMvEditChange(System.Object Sender)

@@ -138,13 +138,13 @@ public static Elrevia.Vcl.TStream GetAuditStepStream(BaseAppStorageUnit.TBaseApp
 				try {
 					TStepMd.ClearGuidReadWriteList(TStepMd.GuidListKind.Default);
 					ModelManager.SaveToStream(AuditAppUnit.Units.AuditAppUnit.AuditApp.Version.Internal.ToString(), Result, WriteXmlParam);
-					ModelManager.GetAndRemoveModel();
 				}
 				 finally {
 					WriteXmlParam.Free();
 				}
 			}
 			 finally {
+				ModelManager.GetAndRemoveModel();
 				ModelManager.Free();
 			}
 		}
@@ -219,7 +219,13 @@ public static void LoadTemplateStream(BaseAppStorageUnit.TBaseAppStorageUnit App
 		// reading this stream are neither shared with earlier loads nor left behind for later
 		// ones.
 		TStepMd.ClearGuidReadWriteList(TStepMd.GuidListKind.Default);
-		ModelManager.LoadFromStream("", Stream);
+		try {
+			ModelManager.LoadFromStream("", Stream);
+		}
+		catch {
+			if (OldTemplateMd != null) MvUtilsUnit.TMvUtil.AddModel(AppStorageUnit, "/root/years[1]/", OldTemplateMd);
+			throw;
+		}
 		// The new template is always added under year 1, whatever year the caller is working on.
 		MvUtilsUnit.TMvUtil.AddModel(AppStorageUnit, "/root/years[1]/", ModelManager.GetAndRemoveModel());
 		TStepMd.ClearGuidReadWriteList(TStepMd.GuidListKind.Default);
@@ -324,6 +330,7 @@ public static void ConvertFinancialYear(BaseAppStorageUnit.TBaseAppStorageUnit A
 	// Posts are walked from last to first, so the list of year 1 is reset in reverse order; the
 	// clearing below does not remove posts, so the order only matters if a post is deleted while
 	// the loop runs.
+	if (PostListMd != null)
 	for (Index = PostListMd.ModelCount() - 1; Index >= 0; Index--) {
 		PostMd = (TPostMd)PostListMd.GetModel(Index);
 		// Clear(false) is called on each account claim of the post; what the flag keeps or drops
@@ -343,6 +350,7 @@ public static void ConvertFinancialYear(BaseAppStorageUnit.TBaseAppStorageUnit A
 	// with neither are deleted, and index 3 runs backwards so each deletion leaves the steps still
 	// to visit at the same index.
 	PostListMd = FindAuditPostList(AppStorageUnit, 2);
+	if (PostListMd != null)
 	for (Index = PostListMd.ModelCount() - 1; Index >= 0; Index--) {
 		PostMd = (TPostMd)PostListMd.GetModel(Index);
 		StepListMd = PostMd.FindStepListMd();

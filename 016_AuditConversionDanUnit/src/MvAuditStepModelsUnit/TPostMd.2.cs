@@ -790,12 +790,15 @@ namespace MvAuditStepModelsUnit
 			int Index, u;
 			MvModelUnit.ModelNode EvaluationList = default;
 			EvaluationList = TAuditStepHandler.FindAuditPostList(AppStorageUnit, Year);
-			// Every post is rebuilt from year 1 post types regardless of the Year argument used to
-			// find the list.
+			if (EvaluationList == null)
+			{
+				return;
+			}
+			// Every post is rebuilt from the post types of the year it belongs to.
 			int _stop_31 = EvaluationList.ModelCount() - 1;
 			for (Index = 0; Index <= _stop_31; Index++)
 			{
-				(EvaluationList.GetModel(Index) as TPostMd).UpdateAccountClaimList(AppStorageUnit, 1);
+				(EvaluationList.GetModel(Index) as TPostMd).UpdateAccountClaimList(AppStorageUnit, Year);
 			}
 		} //RecreatePostAndAccountClaimRisks
 		[Elrevia.Delphi.TMethod(4u)]

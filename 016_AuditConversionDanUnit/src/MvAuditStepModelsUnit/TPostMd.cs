@@ -706,10 +706,14 @@ namespace MvAuditStepModelsUnit
 		public static void RecreatePostAndAccountClaimRisks(SelfHandle Self, TBaseAppStorageUnit AppStorageUnit, [DefaultParameterValue(1)] int Year)
 		{
 			TMd tMd = TAuditStepHandler.FindAuditPostList(AppStorageUnit, Year);
+			if (tMd == null)
+			{
+				return;
+			}
 			int count = tMd.ModelCount();
 			for (int i = 0; i < count; i++)
 			{
-				((TPostMd)tMd.GetModel(i)).UpdateAccountClaimList(AppStorageUnit, 1);
+				((TPostMd)tMd.GetModel(i)).UpdateAccountClaimList(AppStorageUnit, Year);
 			}
 		}
 

@@ -66,7 +66,7 @@ namespace MvAuditStepModelsUnit
 		}
 		
 		[TIdentifier("CreateXml")]
-		public TProcessMd(Elrevia.Vcl.IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(MvModelUnit.ModelNode.OptionalModelFlag.mCopyFull)] MvModelUnit.ModelNode.OptionalModelFlag ModelFlag) : base(ModelElement, FileVersion, MvModelUnit.ModelNode.OptionalModelFlag.mCopyFull)
+		public TProcessMd(Elrevia.Vcl.IXMLNode ModelElement, string FileVersion, [In] [DefaultParameterValue(MvModelUnit.ModelNode.OptionalModelFlag.mCopyFull)] MvModelUnit.ModelNode.OptionalModelFlag ModelFlag) : base(ModelElement, FileVersion, ModelFlag)
 		{
 			this.FPostTypeRef = BasicXmlUnit.TXml.GetTextElement(ModelElement, "pt-ref");
 		}
@@ -82,7 +82,7 @@ namespace MvAuditStepModelsUnit
 		
 		/// <summary>
 		/// Stops at the first referenced control that is on. A reference with no matching control
-		/// makes FindCtrlRef return null, which is then dereferenced.
+		/// makes FindCtrlRef return null, and is skipped.
 		/// </summary>
 		public bool HasWcgwControlsInCompany(TWcgwMd Wcgw)
 		{
@@ -97,7 +97,7 @@ namespace MvAuditStepModelsUnit
 				J++;
 				do
 				{
-					if (this.FindCtrlRef(((Elrevia.Vcl.TStrings) Wcgw.CtrlRefs).get_Strings((int) J2)).IsOn)
+					if (this.FindCtrlRef(((Elrevia.Vcl.TStrings) Wcgw.CtrlRefs).get_Strings((int) J2))?.IsOn == true)
 					{
 						Result = true;
 						break;

@@ -375,7 +375,7 @@ namespace MvAuditStepViewUnit
 				if (List != null)
 				{
 					CurrentPos = List.IndexOf(FActiveStepModel);
-					NewPos = CurrentPos + Direction;
+					NewPos = List.IndexOf((FList.get_Items(StepsListBox.ItemIndex + Direction) as TRow).StepModel);
 					List.Move(CurrentPos, NewPos, true);
 					int Index;
 					Index = StepsListBox.ItemIndex;
@@ -675,6 +675,7 @@ namespace MvAuditStepViewUnit
 			string FulFilledRef;
 			MvModelUnit.ModelNode Model;
 			Elrevia.Vcl.TObjectList PostTypeRefList;
+			int NoRefCount;
 			
 			FList.Clear();
 			StepsListBox.Items.Clear();
@@ -688,6 +689,7 @@ namespace MvAuditStepViewUnit
 				{
 					//by FulFilledRef
 					AddFulFilledHeaders();
+					NoRefCount = 0;
 					int TempCounter;
 					TempCounter = Model.ModelCount() - 1;
 					for (_ = 0; _ <= TempCounter; _++)
@@ -706,8 +708,9 @@ namespace MvAuditStepViewUnit
 									// Steps with no linked item go to the very top, above all
 									// headers, which is why SelectFirstRow skips index 0 only when
 									// sorted.
-									FList.Insert(0, new TRow("", StepModel));
-									StepsListBox.Items.Insert(0, "");
+									FList.Insert(NoRefCount, new TRow("", StepModel));
+									StepsListBox.Items.Insert(NoRefCount, "");
+									NoRefCount++;
 								}
 								else
 								{
@@ -1335,9 +1338,6 @@ namespace MvAuditStepViewUnit
 			base.ChangeScale(M, D);
 			// The item height is rounded up, so 13 at ratio 1.5 becomes 20, not 19.
 			FulFilledCheckListBox.ItemHeight = (int)(System.Math.Ceiling((FulFilledCheckListBox.ItemHeight * FScaleRatio)));
-			// InitPost runs again after scaling so the lists and row heights are rebuilt with the
-			// new ratio.
-			InitPost();
 			ScaleUtilsUnit.TScaleUtils.ScaleImageAutoTransparent(ScaleUtilsUnit.TScaleUtils.ClassHandle.RtfScale, Image1, true);
 			ScaleUtilsUnit.TScaleUtils.ScaleImageAutoTransparent(ScaleUtilsUnit.TScaleUtils.ClassHandle.RtfScale, Image2, true);
 			ScaleUtilsUnit.TScaleUtils.ScaleImageAutoTransparent(ScaleUtilsUnit.TScaleUtils.ClassHandle.RtfScale, Image3, true);
@@ -1349,6 +1349,10 @@ namespace MvAuditStepViewUnit
 			FScaledImageList = ScaleUtilsUnit.TScaleUtils.ScaleImageList(ScaleUtilsUnit.TScaleUtils.ClassHandle.RtfScale, ImageList, FScaleRatio, 1, Elrevia.Vcl.TColorValues.Window);
 			FScaledImageList1.Free();
 			FScaledImageList1 = ScaleUtilsUnit.TScaleUtils.ScaleImageList(ScaleUtilsUnit.TScaleUtils.ClassHandle.RtfScale, ImageList1, FScaleRatio, 1, Elrevia.Vcl.TColorValues.Window);
+			// InitPost runs again after scaling so the lists and row heights are rebuilt with the
+			// new ratio.
+			if (FPostList != null)
+				InitPost();
 		}
 		
 		public TAuditStepFrame(System.ComponentModel.Component AOwner) : base(AOwner)

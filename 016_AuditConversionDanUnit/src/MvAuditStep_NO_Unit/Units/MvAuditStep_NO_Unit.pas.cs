@@ -106,12 +106,12 @@ namespace MvAuditStep_NO_Unit.Units
                 PostListMd = TAuditStepHandler.FindAuditStepListModelUnderPost(session.AuditStorageUnit, Post, 1);
                 // If the post has no step list yet, one named "audit-step-list" is created under
                 // the post model. If the post itself is not found, PostListMd stays null and the
-                // AddModel call below is made on null.
+                // step is not added to any step list.
                 if(PostListMd is null) {
                     TPostMd r2 = TAuditStepHandler.FindAuditPostModel(session.AuditStorageUnit, Post, 1);
                     if( r2 != null) PostListMd = r2.AddModel((ModelNode)new TIndLstMd("audit-step-list"), true);
                 }
-                PostListMd.AddModel((ModelNode)StepMd, true);
+                if (PostListMd != null) PostListMd.AddModel((ModelNode)StepMd, true);
             }
             // Any period value other than "w1w2" becomes a single condition. "w1w2" means the step
             // applies in either period, so it is split into separate "w1" and "w2" conditions.

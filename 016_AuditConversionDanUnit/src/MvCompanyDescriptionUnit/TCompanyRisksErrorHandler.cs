@@ -164,6 +164,10 @@ namespace MvCompanyDescriptionUnit
                 {
                     ModelNode postMd = PostConnection.GetModel(rowIndex);
                     SpecialRiskConnected = false;
+                    PostId = null;
+                    PostIdToControl = null;
+                    PostList.Clear();
+                    ResultControlList.Clear();
                     if (!string.IsNullOrEmpty(InherentNot.GetModel(rowIndex).ValueAsString()) && !string.IsNullOrEmpty(postMd.ValueAsString()))
                         PostId = postMd.ValueAsString();
                     // CommaText splits the comma-separated account-line ids into one entry per id.
@@ -174,8 +178,8 @@ namespace MvCompanyDescriptionUnit
                         if (!string.IsNullOrEmpty(PostToControl))
                             PostIdToControl = PostToControl;
                         // The claim ids for the row are taken from the account-claim column and
-                        // split the same way. Like PostId, PostIdToControl keeps its last
-                        // non-empty value.
+                        // split the same way. Like PostId, PostIdToControl is reset for each
+                        // row.
                         if (PostIdToControl != null) ResultControlList.CommaText = PostIdToControl;
                         for (claimIndex = 0, lastClaimIndex = ResultControlList.Count - 1; claimIndex <= lastClaimIndex; claimIndex++)
                         {
@@ -216,6 +220,7 @@ namespace MvCompanyDescriptionUnit
                     // result is true.
                     for (controlIndex = 0, lastControlIndex = ResultControlList.Count - 1; controlIndex <= lastControlIndex; controlIndex++)
                     {
+                        SpecialRiskConnected = false;
                         if (AuditStepSpecialRiskPosts.Count != 0)
                         {
                             for (specialIndex = 0, lastSpecialIndex = AuditStepSpecialRiskPosts.Count - 1; specialIndex <= lastSpecialIndex; specialIndex++)

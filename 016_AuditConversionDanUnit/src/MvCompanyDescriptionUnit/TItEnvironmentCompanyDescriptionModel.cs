@@ -212,11 +212,11 @@ namespace MvCompanyDescriptionUnit
             string Result;
 
             Result = "";
-            // The address is fixed to the first years element and to the instance's hard-coded
-            // form id, not to Self.
+            // The address is fixed to the first years element and to the hard-coded form id of
+            // Self.
             GridMd = (TGridMd)((TAuditStorageUnit)AppStorageUnit).ModelManager.GetModelWithAddress(
                 "/root/years[1]/company-description/"
-                + CompanyDescriptionModelClass.Instance.HardCodedFormId() + "/"
+                + Self.HardCodedFormId() + "/"
                 + "controls-model-endless");
             if (GridMd != null)
             {

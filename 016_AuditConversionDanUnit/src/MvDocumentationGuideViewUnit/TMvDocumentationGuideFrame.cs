@@ -106,10 +106,10 @@ namespace MvDocumentationGuideViewUnit
 		{
 			MvNavigationTreeUnit.TItemMd LRootNode;
 			LRootNode = ((AuditStorageUnit.TAuditStorageUnit) FAppStorageUnit).GetTreeModel(true);
-			// The page reset runs only when at least one node was set by hand and the user answers
-			// Yes.
+			// The page reset runs only when at least one node was set by hand and the user does
+			// not answer Yes.
 			if (doCheckManuallySetNodes(LRootNode))
-				if (TMEPMessages.AskMsg(983, "Du har tilpasset egne valg af sider, der skal vises, udover dem som dokumentationguiden foreslår. Ønsker du at holde dem??", TAskMsgBtn.AmbYes_No) == TAskMsgResult.AmrYes)
+				if (TMEPMessages.AskMsg(983, "Du har tilpasset egne valg af sider, der skal vises, udover dem som dokumentationguiden foreslår. Ønsker du at holde dem??", TAskMsgBtn.AmbYes_No) != TAskMsgResult.AmrYes)
 					ResetManuallySetNode();
 		}
 

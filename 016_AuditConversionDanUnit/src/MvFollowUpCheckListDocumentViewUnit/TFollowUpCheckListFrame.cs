@@ -306,10 +306,10 @@ namespace MvFollowUpCheckListDocumentViewUnit {
         public void FrameResize(object Sender) {
             int dw;
             int wv;
-            // Above 500 px the free width beyond 700 px is shared equally: half each for the
+            // Above 700 px the free width beyond 700 px is shared equally: half each for the
             // two-column lists and a third each for the management list. Example: a width of 1300
-            // gives 300 and 200. Between 500 and 700 the widths go negative.
-            if ((this.Width > 500)) {
+            // gives 300 and 200.
+            if ((this.Width > 700)) {
                 dw = ((int)(System.Math.Round(((this.Width - 700) 
                                     / 2.0))));
                 wv = ((int)(System.Math.Round(((this.Width - 700) 
@@ -382,11 +382,11 @@ namespace MvFollowUpCheckListDocumentViewUnit {
                         MvUtilsUnit.TMvUtil.SetGridCell(md, "col-hasmod", (this.FActiveRow + 1), false);
                     }
                 }
-                // This loop reads md outside the null check above, so a missing grid fails here.
+                // This loop is skipped when the grid is missing.
                 fnd = false;
                 {
                     i = 0;
-                    int stop = (md.RowCount() - 1);
+                    int stop = ((md != null) ? (md.RowCount() - 1) : -1);
                     if ((i <= stop)) {
                         do {
                             // Model rows are read at i + 1 here, while FillEndless and DeleteRow
@@ -418,9 +418,7 @@ namespace MvFollowUpCheckListDocumentViewUnit {
             this.InitVisual();
             this.CheckListMvEndless.ReconnectToView(this.FollowUpCheckListView);
             this.CheckListMvEndlessManagment.ReconnectToView(this.FollowUpCheckListView);
-            // The management list is reconnected twice, and the modified list is not reconnected
-            // here.
-            this.CheckListMvEndlessManagment.ReconnectToView(this.FollowUpCheckListView);
+            this.CheckListMvEndlessModified.ReconnectToView(this.FollowUpCheckListView);
             this.SummationMvMemo.ReconnectToView(this.FollowUpCheckListView);
             this.MainTopPanel.Height = this.TopPanel_Frame.Init(this.FAppStorageUnit, this.FollowUpCheckListView.GetModel(""), true);
             this.TopPanel_Frame.Align = Elrevia.Vcl.TAlign.alClient;
@@ -815,10 +813,11 @@ namespace MvFollowUpCheckListDocumentViewUnit {
                                                 ((MvModelUnit.TCustomGridMd)(grid)).Move(Self.FRowInc, LineIdx, false);
                                             }
                                             // Grows DeleteLine by one, so it stays as long as the
-                                            // grid after the added row. The new slot is false by
-                                            // default, and the slot at LineIdx is cleared right
-                                            // after.
+                                            // grid after the added row, and shifts the flags from
+                                            // LineIdx on down with their rows. The slot at LineIdx
+                                            // is cleared right after.
                                             System.Array.Resize(ref context.DeleteLine, (context.DeleteLine.Length + 1));
+                                            System.Array.Copy(context.DeleteLine, LineIdx, context.DeleteLine, (LineIdx + 1), (Self.FRowInc - LineIdx));
                                             Self.FRowInc = (Self.FRowInc + 1);
                                         }
                                         else {

@@ -151,7 +151,9 @@ namespace MvFollowUpCheckListUnit {
                     ownGrid.AddRow();
                     string vUnikeId = GetXmlNodeText(vChild, "id");
                     ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(ownGrid.GetModel(0))).get_Value(vCount))).Value = vUnikeId;
-                    ((MvModelUnit.TBoolMd)(((MvModelUnit.TColMd)(ownGrid.GetModel(1))).get_Value(vCount))).Value = (GetXmlNodeText(vChild, "menu") == "t");
+                    MvModelUnit.TBoolMd vMenuMd = ((MvModelUnit.TColMd)(ownGrid.GetModel(1))).get_Value(vCount) as MvModelUnit.TBoolMd;
+                    if (vMenuMd != null)
+                      vMenuMd.Value = (GetXmlNodeText(vChild, "menu") == "t");
                     ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(ownGrid.GetModel(2))).get_Value(vCount))).Value = GetXmlNodeText(vChild, "caption");
                     // A missing or empty id still leaves the row in the grid; the dialog only
                     // reports the caption so the template can be marked, and loading continues

@@ -94,7 +94,7 @@ namespace MvNavigationTreeUnit
                     // The last argument is true, which presumably creates the year group when it
                     // is missing. The group name comes from the form type, so it matches the
                     // segment used in GetMvAddress.
-                    MvModelUnit.ModelNode groupModel = MvUtilsUnit.TMvUtil.GetGroupModel(storageUnit, GetYearStr(), formMdType.GroupString(), true);
+                    MvModelUnit.ModelNode groupModel = MvUtilsUnit.TMvUtil.GetGroupModel(storageUnit, GetYearStr(), SysUtils.Trim(formMdType.GroupString()), true);
                     if (groupModel != null)
                     {
                         AuditFormMdUnit.TAuditFormMd formMd = formMdType.CreateInstance(this) as AuditFormMdUnit.TAuditFormMd;
@@ -495,7 +495,7 @@ string FormId, string OldDocName, [TAliasType(typeof(MvModelUnit.ModelNode.Model
             {
                 Result = Item as TMvFormItemMd;
             }
-            else
+            else if (Item != null)
             {
                 for (I = 0, StopAt = Item.ModelCount() - 1; I <= StopAt; I++)
                 {

@@ -96,7 +96,11 @@ namespace MvPlanningUnit
 			// Staff columns are synced before the rows are reloaded, so the new rows get a cell in
 			// each current staff column.
 			TMvBudgetPlanningModel.UpdateAssignmentStaffInBudget(TObjectHelper.ClassType(this) as BudgetPlanningKind, TMvUtil.GetAppStorageUnitFromModel(ItemMd));
-			TMvBudgetPlanningModel.UpdateBudgetRowsFromTemplate(TObjectHelper.ClassType(this) as BudgetPlanningKind, TMvUtil.GetAppStorageUnitFromModel(ItemMd));
+			TGridMd BudgetGridMd = TMvBudgetPlanningModel.GetBudgetGrid(TObjectHelper.ClassType(this) as BudgetPlanningKind, TMvUtil.GetAppStorageUnitFromModel(ItemMd));
+			if (BudgetGridMd.RowCount() == 0)
+			{
+				TMvBudgetPlanningModel.UpdateBudgetRowsFromTemplate(TObjectHelper.ClassType(this) as BudgetPlanningKind, TMvUtil.GetAppStorageUnitFromModel(ItemMd));
+			}
 		}
 		
 		public override void AddOwnReportData(TBaseAppStorageUnit AppStorageUnit, TItemMd TreeMd, TOwnReportOptions ReportOptions, TOwnReportPage ReportPage)
@@ -210,7 +214,7 @@ namespace MvPlanningUnit
 			string AppVersion = null;
 			TGridMd BudgetGrid = TMvBudgetPlanningModel.GetBudgetGrid(Self, AppStorageUnit);
 			// All current rows, together with their hours and costs, are discarded before
-			// reloading, so values typed into the grid do not survive InitPage.
+			// reloading, so values typed into the grid do not survive this call.
 			while (BudgetGrid.RowCount() > 0)
 			{
 				BudgetGrid.DeleteRow(0);

@@ -819,10 +819,9 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
         internal bool OkToSetRisk(MvAuditStepModelsUnit.TPostMd PostMd)
         {
             bool result = default;
-            // With the option on, blank and low materiality, or a missing post, block risk
-            // editing. Medium and high are allowed, given the enum order blank < low < medium <
-            // high that the comparison relies on.
-            if (SetOnlyRisksOnPostWithHighMaterialityMvCheckBox.Value && ((PostMd == null) || (PostMd.Materiality <= MvAuditStepModelsUnit.TMateriality.mtLow)))
+            // With the option on, any materiality other than high, or a missing post, blocks risk
+            // editing. Only high is allowed.
+            if (SetOnlyRisksOnPostWithHighMaterialityMvCheckBox.Value && ((PostMd == null) || (PostMd.Materiality != MvAuditStepModelsUnit.TMateriality.mtHigh)))
                 result = false;
             else
                 result = true;

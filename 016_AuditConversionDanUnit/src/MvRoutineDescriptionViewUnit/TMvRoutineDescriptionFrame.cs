@@ -731,7 +731,7 @@ namespace MvRoutineDescriptionViewUnit
                             for (int CtrlIndex = 0, CtrlLast = Wcgw.CtrlRefs.Count - 1; CtrlIndex <= CtrlLast; CtrlIndex++)
                             {
                                 Ctrl = FProcessMd.FindCtrlRef(Wcgw.CtrlRefs.get_Strings(CtrlIndex));
-                                if (Ctrl.IsOn)
+                                if ((Ctrl != null) && Ctrl.IsOn)
                                 {
                                     CtrlNode = CompanysWcgwTreeView.Items.AddChild(WcgwNode, Ctrl.Text);
                                     if (Ctrl.TestIsOn)
@@ -973,7 +973,7 @@ namespace MvRoutineDescriptionViewUnit
                         for (int ControlIndex = 0, ControlLast = ControlList.Count - 1; ControlIndex <= ControlLast; ControlIndex++)
                         {
                             CtrlMd = FProcessMd.FindCtrlRef(ControlList.get_Strings(ControlIndex));
-                            if (CtrlMd.IsOn && CtrlMd.SpecialRisk)
+                            if ((CtrlMd != null) && CtrlMd.IsOn && CtrlMd.SpecialRisk)
                             {
                                 CtrlsWithSpecialRiskMvMemo.Value = (CtrlsWithSpecialRiskMvMemo.Value + CtrlMd.Text);
                                 CtrlsWithSpecialRiskMvMemo.Value = (CtrlsWithSpecialRiskMvMemo.Value + 
@@ -994,7 +994,7 @@ namespace MvRoutineDescriptionViewUnit
                     for (int ControlIndex = 0, ControlLast = ControlList.Count - 1; ControlIndex <= ControlLast; ControlIndex++)
                     {
                         CtrlMd = FProcessMd.FindCtrlRef(ControlList.get_Strings(ControlIndex));
-                        if (CtrlMd.IsOn && !CtrlMd.SpecialRisk)
+                        if ((CtrlMd != null) && CtrlMd.IsOn && !CtrlMd.SpecialRisk)
                         {
                             Gr.AddRow();
                             ((((Gr.GetModel(0) as TColMd).get_Value(Row) as TStrMd)).Value) = CtrlMd.Id;

@@ -408,7 +408,7 @@ namespace MvSummaryReviewUnit
 			// Height is -13.
 			RichEdit.Font.Height = - (int) System.Math.Round(Elrevia.Vcl.Units.Forms.Screen.PixelsPerInch * FontSize / 72.0);
 			PostList = MvAuditStepModelsUnit.TAuditStepHandler.FindAuditPostList(AppStorageUnit, 1);
-			postCount = PostList.ModelCount();
+			postCount = (PostList != null) ? PostList.ModelCount() : 0;
 			for (postIndex = 0; postIndex < postCount; postIndex++)
 			{
 				HasResultInPost = false;
@@ -532,7 +532,7 @@ namespace MvSummaryReviewUnit
 				Elrevia.Vcl.TList extraWcList;
 				MvModelUnit.ModelNode PostList = MvAuditStepModelsUnit.TAuditStepHandler.FindAuditPostList(AppStorageUnit, 1);
 				string PostId;
-				postCount = PostList.ModelCount();
+				postCount = (PostList != null) ? PostList.ModelCount() : 0;
 				for (postIndex = 0; postIndex < postCount; postIndex++)
 				{
 					HasResultInPost = false;

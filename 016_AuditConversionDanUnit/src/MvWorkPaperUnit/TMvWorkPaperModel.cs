@@ -685,6 +685,7 @@ namespace MvWorkPaperUnit
                             return RetVal;
                     }
                     PostTypeItem = MvAuditStepModelsUnit.TAuditStepHandler.FindAuditStepListModelUnderPost(State.AppStorageUnit, WorkPaperModel.Id, 1);
+                    if (PostTypeItem != null)
                     for (I = 0; I <= PostTypeItem.ModelCount() - 1; I++)
                     {
                         StepModel = (MvAuditStepModelsUnit.TStepMd)PostTypeItem.GetModel(I);

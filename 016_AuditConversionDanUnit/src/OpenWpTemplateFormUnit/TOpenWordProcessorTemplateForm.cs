@@ -45,7 +45,7 @@ namespace OpenWpTemplateFormUnit
                 if (!((AuditWpTemplateFunctionsUnit.TWpTemplateItem)SelectCollection.get_Items(Idx)).System)
                 {
                     if ((!((AuditWpTemplateFunctionsUnit.TWpTemplateItem)SelectCollection.get_Items(Idx)).Master) ||
-                        CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo.NetWorkActive && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AuditAppUnit.Units.AuditAppUnit.AuditApp.UserName, "MASTER") == 0)
+                        !CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo.NetWorkActive || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AuditAppUnit.Units.AuditAppUnit.AuditApp.UserName, "MASTER") == 0)
                     {
                         NewName = ((AuditWpTemplateFunctionsUnit.TWpTemplateItem)SelectCollection.get_Items(Idx)).MallName;
 

@@ -897,8 +897,14 @@ namespace OptionFormUnit
             opt.SetBokslutImportPath(path);
           else if (foldername == templates)
             opt.SetTemplatesPath(path);
+          else if (foldername == exttemplates)
+            opt.SetExternalTemplatesPath(path);
           else if (foldername == revbackup)
             opt.SetBackupPath(path);
+          else if (foldername == backup)
+            opt.SetBackupPath2(path);
+          else if (foldername == attachments)
+            opt.SetAttachmentPath(path);
           ++i;
         }
 

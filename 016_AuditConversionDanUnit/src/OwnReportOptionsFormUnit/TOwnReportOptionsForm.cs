@@ -540,8 +540,8 @@ namespace OwnReportOptionsFormUnit
             this.PageGroup7CheckBox.Visible = (this.PageGroup7CheckBox.Caption != "");
             this.PageGroup8CheckBox.Checked = ((ReportOptions.Pages & TReportIncludePageSet.pgPageGroup8) != 0);
             // SetText hides PageGroup8CheckBox directly while leaving its caption, so this line
-            // makes it visible again; its Top is shared with PageGroup9CheckBox after SetText.
-            this.PageGroup8CheckBox.Visible = (this.PageGroup8CheckBox.Caption != "");
+            // keeps it hidden; its Top is shared with PageGroup9CheckBox after SetText.
+            this.PageGroup8CheckBox.Visible = (this.PageGroup8CheckBox.Visible && (this.PageGroup8CheckBox.Caption != ""));
             this.PageGroup9CheckBox.Checked = ((ReportOptions.Pages & TReportIncludePageSet.pgPageGroup9) != 0);
             this.PageGroup9CheckBox.Visible = (this.PageGroup9CheckBox.Caption != "");
             this.CheckBox10.Checked = ((ReportOptions.Pages & TReportIncludePageSet.pgPageGroup10) != 0);

@@ -68,7 +68,8 @@ protected internal static void PrintRiskList(TPrintCompanyDescriptionBase.Compan
                     // column.
                     Report.TextPrint(StrList[4], RowFrame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afaBoldDisa), TTabAlignment.taAbsLeft);
                     Report.TextPrint(StrList[3], RowFrame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afaBoldDisa), TTabAlignment.taAbsLeft);
-                    Report.TextPrint(StrList[16], RowFrame.get_Cells(2).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afaBoldDisa), TTabAlignment.taAbsLeft);
+                    if (StrList.Count > 16)
+                        Report.TextPrint(StrList[16], RowFrame.get_Cells(2).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afaBoldDisa), TTabAlignment.taAbsLeft);
                     Report.NewRow(TRowSpacing.rswNoSpace, RowFrame);
                     // FindLastFilledRiskRow returns a 0-based index, or -1 when no row has text.
                     // Adding 1 turns it into a 1-based grid row. With -1 the result is 0 and the
@@ -487,9 +488,9 @@ protected internal static void PrintControlGrid(TPrintCompanyDescriptionBase.Com
                     RowFrame.get_Cells(2).EndPosition = RowFrame.get_Cells(3).EndPosition - 33;
                     RowFrame.get_Cells(1).EndPosition = RowFrame.get_Cells(2).EndPosition - 30;
                     RowFrame.get_Cells(0).EndPosition = RowFrame.get_Cells(1).EndPosition - 50;
-                    // Headings need StrList up to index 16, but the guard checks only for more
-                    // than 14 lines.
-                    if (StrList.Count > 14)
+                    // Headings need StrList up to index 16, so the guard checks for more than 16
+                    // lines.
+                    if (StrList.Count > 16)
                     {
                         Lines1 = Report.LongTextSplit(StrList[12], 1, RowFrame.get_Cells(0).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afaBoldDisa), false);
                         Lines2 = Report.LongTextSplit(StrList[14], RowFrame.get_Cells(0).EndPosition + 1, RowFrame.get_Cells(1).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afaBoldDisa), false);
@@ -582,6 +583,8 @@ protected internal static void PrintControlGrid(TPrintCompanyDescriptionBase.Com
                     FreeMemoLines(ref Lines4);
                 }
             }
+            else
+                Report.NoPgBreakEnd();
         }
     }
     finally

@@ -440,7 +440,6 @@ public partial class TPrintDlgForm : Elrevia.Vcl.TForm
         // The PDF goes to the bureau only for a bureau file whose dialog asked for it, and only if
         // the export actually wrote the file.
         if (Rec.AuditStorageUnit.IsBureauFile && Rec.ExportSettings.SaveToBureau && Elrevia.Vcl.Units.SysUtils.FileExists(FileName)) TigerConnectionUnit.Units.TigerConnectionUnit.ReTiger.SavePdfToClient(FileName);
-        Rec.ExportSettings.Free();
         // Rec.ExportSettings is released here and ExportOptions after it, so neither is used once
         // the export job has ended.
         Rec.ExportSettings.Free();

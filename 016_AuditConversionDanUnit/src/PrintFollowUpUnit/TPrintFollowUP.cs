@@ -336,8 +336,11 @@ namespace PrintFollowUpUnit {
                             I = 0;
                             while (((I < C1Lines.Count) 
                                         || ((I < C2Lines.Count) 
+                                        || ((I < C3Lines.Count) 
                                         || ((I < C4Lines.Count) 
-                                        || (I < C5Lines.Count))))) {
+                                        || ((I < C5Lines.Count) 
+                                        || (HasClearCol 
+                                        && (I < C6Lines.Count)))))))) {
                                 if ((I < C1Lines.Count)) {
                                     Report.TextPrint(C1Lines.get_Items(I).JustGetText(), 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.AFA_NORMAL), ReportTypesUnit.TTabAlignment.atLeft);
                                 }
@@ -362,8 +365,11 @@ namespace PrintFollowUpUnit {
                                 // This separates one grid row from the next.
                                 if ((((I >= C1Lines.Count) 
                                             && (I >= C2Lines.Count)) 
+                                            && ((I >= C3Lines.Count) 
                                             && ((I >= C4Lines.Count) 
-                                            && (I >= C5Lines.Count)))) {
+                                            && ((I >= C5Lines.Count) 
+                                            && (!HasClearCol 
+                                            || (I >= C6Lines.Count))))))) {
                                     Frame1.get_Cells(0).Borders = FrameTypesUnit.TBorderSet.bsBottom | FrameTypesUnit.TBorderSet.bsLeft;
                                     Frame1.get_Cells(1).Borders = FrameTypesUnit.TBorderSet.bsBottom | FrameTypesUnit.TBorderSet.bsLeft;
                                     Frame1.get_Cells(2).Borders = FrameTypesUnit.TBorderSet.bsBottom | FrameTypesUnit.TBorderSet.bsLeft;

@@ -135,9 +135,6 @@ namespace PrintOverallAuditPlanUnit
 			{
 				if (AuditPrint.Units.AuditPrint.FillStringListFromFile(sl, "CompanyDescriptionCommon.txt"))
 				{
-					// Keeps the headline, the column captions and the first grid row on one page.
-					// The block is closed after row 1 has printed.
-					NoPgBreakBegin();
 					string stGrid;
 					bool ab = true;
 					GridMd = (MvModelUnit.TGridMd)(((AuditStorageUnit.TAuditStorageUnit)(AppStorageUnit)).ModelManager.GetModelWithAddress(aGridAddress));
@@ -145,6 +142,9 @@ namespace PrintOverallAuditPlanUnit
 					stGrid = MvUtilsUnit.TMvUtil.GetGridCellStrValue(GridMd, "description-edit", 1);
 					if (!string.IsNullOrEmpty(stGrid))
 					{
+						// Keeps the headline, the column captions and the first grid row on one page.
+						// The block is closed after row 1 has printed.
+						NoPgBreakBegin();
 						TextPrint(aHeadline, 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fonth2), ReportTypesUnit.TTabAlignment.taLeftAligned);
 						NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
 						rowFrame = new CyveviaRowFrameUnit.TCyveviaRowFrame();
@@ -281,7 +281,7 @@ namespace PrintOverallAuditPlanUnit
 			TextFieldPrint(new NaCyveviaAddressUnit.TNaCyveviaAddress("ssn"), 0, cFontSizeCaption, ReportTypesUnit.TTabAlignment.taLeftAligned, false, -1, null);
 			NewRow();
 			NewRow();
-			TextPrint(SysUtils.Format("Overordnet revisjonsplan for regnskapsåret ", new object[] { CompDataUnit.TCompData.GetStartFinancialYear(FAppStorageUnit, 1), CompDataUnit.TCompData.GetEndFinancialYear(FAppStorageUnit, 1) }), 0, "H2", ReportTypesUnit.TTabAlignment.taLeftAligned);
+			TextPrint(SysUtils.Format("Overordnet revisjonsplan for regnskapsåret %s - %s", new object[] { CompDataUnit.TCompData.GetStartFinancialYear(FAppStorageUnit, 1), CompDataUnit.TCompData.GetEndFinancialYear(FAppStorageUnit, 1) }), 0, "H2", ReportTypesUnit.TTabAlignment.taLeftAligned);
 			NewRow();
 			NewRow();
 		}		public override void Body()

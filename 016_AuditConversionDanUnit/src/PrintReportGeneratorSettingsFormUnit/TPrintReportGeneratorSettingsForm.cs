@@ -176,7 +176,7 @@ namespace PrintReportGeneratorSettingsFormUnit {
       }
       else if (CompleteRadioButton.Checked) {
         Settings.CompleteReport = true;
-        Settings.ReportHeader = "På denne side kan du lave sammenfattende noteringer om de forskellige processer. Siden fungerer  som et kontrolpanel, hvor du kanindstille hvilke specifikke dele, du ønsker at beskrive nærmere. Ved at markere eller afmarkere ex \"Lager\" vises eller skjules den bestemte side.\r\nSe evt vejledning for tilpasning test og interne kontroller.";
+        Settings.ReportHeader = CompleteRadioButton.Caption;
       };
     }
     /// <summary>

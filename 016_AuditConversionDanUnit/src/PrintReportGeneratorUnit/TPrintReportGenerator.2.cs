@@ -103,9 +103,8 @@ namespace PrintReportGeneratorUnit {
                                 TextPrint(sl.get_Strings(19), startPosition, CnvFontAlias(TAuditFontAlias.afaBold));
                             }
                             // The subtotal is the sum of all deviations minus DevPosterror.
-                            // DevPosterror holds only the last row's corrected deviation, because
-                            // it is assigned, not added to. With deviations 5 and 3 and corrected
-                            // deviations 1 then 2, this prints 8 - 2 = 6.
+                            // DevPosterror sums every row's corrected deviation. With deviations
+                            // 5 and 3 and corrected deviations 1 then 2, this prints 8 - 3 = 5.
                             NumberPrint(totalconDev - DevPosterror, deviationi, CnvFontAlias(TAuditFontAlias.afaIndications),
                                         TTabAlignment.taRightJustify, ft);
                             // Classification works differently: ClassPosterror sums every row's
@@ -172,7 +171,7 @@ namespace PrintReportGeneratorUnit {
 
                     // Corrected Deviation
                     ILRi = ((TIntMd)((TColMd)ac.AllErrorsGrid.GetModelWithAddress("corr-deviation")).get_Value(AllErrorsCount)).Value;
-                    DevPosterror = ILRi;
+                    DevPosterror += ILRi;
                     NumberPrint(ILRi, corrclassi, CnvFontAlias(TAuditFontAlias.afaBold),
                                 TTabAlignment.taRightJustify, ft);
 

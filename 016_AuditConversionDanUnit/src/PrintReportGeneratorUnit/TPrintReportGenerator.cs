@@ -143,7 +143,7 @@ namespace PrintReportGeneratorUnit {
                         PrintAsmLabel(texts.get_Strings(12) + " ");
                         base.TextPrint(line + " *", (double) riskIndent, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 0), (ReportTypesUnit.TTabAlignment) 0);
                         base.NewRow((ReportTypesUnit.TRowSpacing) 0);
-                    } else if ("-" + line == riskDescription) {
+                    } else if (line == "-" + riskDescription) {
                         PrintAsmText(line);
                         PrintAsmLine(postConnections);
                         base.NewRow((ReportTypesUnit.TRowSpacing) 0);

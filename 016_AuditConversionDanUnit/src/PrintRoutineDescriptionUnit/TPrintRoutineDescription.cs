@@ -199,13 +199,11 @@ namespace PrintRoutineDescriptionUnit
                                 Frame.get_Cells(1).Borders = (FrameTypesUnit.TBorderSet)13;
                                 Frame.get_Cells(2).Borders = (FrameTypesUnit.TBorderSet)15;
                                 Frame.get_Cells(2).EndPosition = State.Report.GlueToRightMargin();
-                                Frame.get_Cells(1).EndPosition = (int)Math.Round(Frame.get_Cells(2).EndPosition * 0.6);
-                                // Column 0 ends 33 units before the right edge, so both number
-                                // columns share those last 33 units, split at 60 percent of the
-                                // width. With a right edge of 200, column 1 ends at 120 and column
-                                // 0 ends at 167. This means column 1 ends before column 0 whenever
-                                // the width is larger than about 82.
-                                Frame.get_Cells(0).EndPosition = Frame.get_Cells(2).EndPosition - 33;
+                                Frame.get_Cells(0).EndPosition = (int)Math.Round(Frame.get_Cells(2).EndPosition * 0.6);
+                                // Column 0 ends at 60 percent of the width and column 1 ends 33
+                                // units before the right edge. With a right edge of 200, column 0
+                                // ends at 120 and column 1 ends at 167.
+                                Frame.get_Cells(1).EndPosition = Frame.get_Cells(2).EndPosition - 33;
                                 State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(17), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
                                 State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(26), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
                                 State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(27), Frame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
@@ -505,9 +503,9 @@ namespace PrintRoutineDescriptionUnit
                                 {
                                     // Control references are collected across all active items
                                     // with duplicates removed, so a control shared by several
-                                    // items prints once. This relies on WalkThroughProcessModel
-                                    // not being null here.
-                                    int WcgwCount = WalkThroughProcessModel.WcgwCount;
+                                    // items prints once. With no WalkThroughProcessModel, no
+                                    // references are collected.
+                                    int WcgwCount = WalkThroughProcessModel != null ? WalkThroughProcessModel.WcgwCount : 0;
                                     for (i_3 = 0; i_3 < WcgwCount; i_3 += 1)
                                     {
                                         Wcgw = WalkThroughProcessModel.get_Wcgws(i_3);
@@ -545,7 +543,7 @@ namespace PrintRoutineDescriptionUnit
                                             // Only active controls without a special risk are
                                             // listed here; controls with a special risk appear in
                                             // the section above.
-                                            if (WcgwControlRef.IsOn && !WcgwControlRef.SpecialRisk)
+                                            if ((WcgwControlRef != null) && WcgwControlRef.IsOn && !WcgwControlRef.SpecialRisk)
                                             {
                                                 WrappedLines = State.Report.LongTextSplit(WcgwControlRef.Text, 1, Frame.get_Cells(0).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), false);
                                                 PostListLines = State.Report.LongTextSplit(TCtrlMd.TypeOfControlStr(TCtrlMd.CtrlMdFactory.Display, WcgwControlRef.TypeOfControl, false), Frame.get_Cells(0).EndPosition + 1, Frame.get_Cells(1).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), false);

@@ -46,9 +46,9 @@ namespace PrintRoutineDescriptionUnit
                     Report.NewRow(ReportTypesUnit.TRowSpacing.rsNoOffset);
                 }
                 num1 = 0;
-                // The conclusion list is read here even if it was null above. An empty list gives
+                // A missing conclusion list and an empty list both give
                 // -1, so the loop body never runs.
-                num2 = conclusionOfTestsAndObservations.FormCount - 1;
+                num2 = conclusionOfTestsAndObservations != null ? conclusionOfTestsAndObservations.FormCount - 1 : -1;
                 if (num2 >= num1)
                 {
                     // The loop runs from 0 to FormCount - 1 inclusive; num3 is the exclusive end.

@@ -29,11 +29,15 @@ namespace QualifiedOpininionHandlerUnit
         private static bool WaitForKitFile()
         {
             // This polls about once a second and has no time limit, so it returns only once
-            // kit.dat exists. Because Sleep runs as the loop step after each check, it also sleeps
-            // one more second after the file is found.
-            for (bool i = false; !i; Windows.Sleep(1000))
+            // kit.dat exists or the application is terminating. Messages are processed on each
+            // check so the main window stays responsive. Because Sleep runs as the loop step after
+            // each check, it also sleeps one more second after the file is found.
+            for (bool i = false; !i && !Forms.Application.Terminated; Windows.Sleep(1000))
+            {
+                Forms.Application.ProcessMessages();
                 // Om filen kit.dat finns i \Documents and Settings\Username\Local Settings\Temp\, så betyder det att det contents-modul programmet är nyttjat.
                 i = SysUtils.FileExists(SysUtils.IncludeTrailingBackslash(GetTempDirectory()) + "kit.dat");
+            }
             // Ta bort filen kit.dat. 
             Windows.DeleteFile(SysUtils.IncludeTrailingBackslash(GetTempDirectory()) + "kit.dat");
             // The file is deleted before returning, so the next launch starts without a marker.
@@ -521,8 +525,8 @@ namespace QualifiedOpininionHandlerUnit
                 {
                     // 259 is STILL_ACTIVE. The loop keeps pumping messages while the external
                     // program runs, so the main window stays responsive. It leaves the busy wait
-                    // once the program has exited or the user has closed AuditApp, and then blocks
-                    // in WaitForKitFile until kit.dat appears.
+                    // once the program has exited or the user has closed AuditApp, and then waits
+                    // in WaitForKitFile until kit.dat appears or AuditApp is closed.
                     while (true)
                     {
                         uint exitCode;

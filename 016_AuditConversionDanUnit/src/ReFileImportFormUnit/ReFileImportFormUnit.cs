@@ -421,6 +421,11 @@ namespace ReFileImportFormUnit
         /// </summary>
         public void ImportActionExecute(object Sender)
         {
+            if (string.IsNullOrEmpty(FinancialYearEdit.Text))
+            {
+                ImportAction.Enabled = false;
+                return;
+            }
             base.ImportActionExecute(Sender);
             if (ImportAction.Enabled)
                 ImportAction.Enabled = !string.IsNullOrEmpty(FinancialYearEdit.Text);

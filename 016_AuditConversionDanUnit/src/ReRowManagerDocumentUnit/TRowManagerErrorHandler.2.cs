@@ -102,9 +102,8 @@ namespace ReRowManagerDocumentUnit
 				ParentRow = ((TCustomVisualRowManager)(State.AuditStorageUnit.BalanceSheetVisualRowManager)).FindRow("{AFF595C1-1A22-453F-838F-E6278D977344}");
 				if (ParentRow != null)
 				{
-					// The upper bound ChildCount - 2 skips the last child. If several children
-					// share the caption, the last match wins.
-					for (Int32 Index = 0; Index <= ((TRow)(ParentRow)).ChildCount - 1 - 1; Index++)
+					// If several children share the caption, the last match wins.
+					for (Int32 Index = 0; Index <= ((TRow)(ParentRow)).ChildCount - 1; Index++)
 					{
 						ChildRow = ((TCustomVisualRow)(((TRow)(ParentRow)).get_Children(Index)));
 						if (String.CompareOrdinal(ChildRow.Caption, "Afrundingslinje") == 0)
@@ -162,9 +161,8 @@ namespace ReRowManagerDocumentUnit
 			BalanceRoot = ((TCustomVisualDataRow)(((TRowManager)(State.AuditStorageUnit.BalanceSheetVisualRowManager)).Root));
 			for (Int32 Index = 0; Index <= ((TRow)(BalanceRoot)).ChildCount - 1; Index++)
 			{
-				// Every iteration checks the root itself, not child Index, so the same row is
-				// tested ChildCount times.
-				CheckRow = BalanceRoot;
+				// Each iteration checks child Index of the root.
+				CheckRow = ((TCustomVisualRow)(((TRow)(BalanceRoot)).get_Children(Index)));
 				ShowRow = true;
 				// Rows that are not data rows are checked only when their first or second visual
 				// value is non-zero.
@@ -182,7 +180,7 @@ namespace ReRowManagerDocumentUnit
 				IncomeRoot = ((TCustomVisualDataRow)(((TRowManager)(State.AuditStorageUnit.IncomeStatementVisualRowManager)).Root));
 				for (Int32 Index = 0; Index <= ((TRow)(IncomeRoot)).ChildCount - 1; Index++)
 				{
-					// Unlike the balance loop, this one checks each child of the root.
+					// Like the balance loop, this one checks each child of the root.
 					CheckRow = ((TCustomVisualRow)(((TRow)(IncomeRoot)).get_Children(Index)));
 					ShowRow = true;
 					if (!(CheckRow is TCustomVisualDataRow))
@@ -222,89 +220,84 @@ namespace ReRowManagerDocumentUnit
 
 			if (ChildRow != null)
 			{
-				// The first five levels stop at ChildCount - 2, skipping each last child; only the
-				// sixth level visits every child. A row with a single child is therefore never
-				// descended into.
-				for (Int32 FirstIndex = 0; FirstIndex <= ((TRow)(ChildRow)).ChildCount - 1 - 1; FirstIndex++)
+				for (Int32 FirstIndex = 0; FirstIndex <= ((TRow)(ChildRow)).ChildCount - 1; FirstIndex++)
 				{
 					FirstRow = ((TCustomVisualRow)(((TRow)(ChildRow)).get_Children(FirstIndex)));
-					for (Int32 SecondIndex = 0; SecondIndex <= ((TRow)(FirstRow)).ChildCount - 1 - 1; SecondIndex++)
+					for (Int32 SecondIndex = 0; SecondIndex <= ((TRow)(FirstRow)).ChildCount - 1; SecondIndex++)
 					{
 						SecondRow = ((TCustomVisualRow)(((TRow)(FirstRow)).get_Children(SecondIndex)));
-						for (Int32 ThirdIndex = 0; ThirdIndex <= ((TRow)(SecondRow)).ChildCount - 1 - 1; ThirdIndex++)
+						for (Int32 ThirdIndex = 0; ThirdIndex <= ((TRow)(SecondRow)).ChildCount - 1; ThirdIndex++)
 						{
 							ThirdRow = ((TCustomVisualRow)(((TRow)(SecondRow)).get_Children(ThirdIndex)));
-							for (Int32 FourthIndex = 0; FourthIndex <= ((TRow)(ThirdRow)).ChildCount - 1 - 1; FourthIndex++)
+							for (Int32 FourthIndex = 0; FourthIndex <= ((TRow)(ThirdRow)).ChildCount - 1; FourthIndex++)
 							{
 								FourthRow = ((TCustomVisualRow)(((TRow)(ThirdRow)).get_Children(FourthIndex)));
-								for (Int32 FifthIndex = 0; FifthIndex <= ((TRow)(FourthRow)).ChildCount - 1 - 1; FifthIndex++)
+								// The checks are tested in order, fourth row, then fifth, then
+								// sixth. An account row at the shallowest level is checked and
+								// not descended into.
+								if (((FourthRow is TVisualAccountRow) || (FourthRow is TSplitAccountRow)))
+								{
+									RowAttribute = (((TRow)(FourthRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+									ParentAttribute = (((TRow)(ThirdRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+									GrandParentAttribute = (((TRow)(ThirdRow)).Parent.Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+									// A parent or grandparent without the attribute counts as
+									// having no PostId.
+									if (RowAttribute != null)
+									{
+										PostId = ((TWorkPageRowAttribute)(RowAttribute.GetInstance())).PostId;
+										ParentPostId = ParentAttribute == null ? null : ((TWorkPageRowAttribute)(ParentAttribute.GetInstance())).PostId;
+										GrandParentPostId = GrandParentAttribute == null ? null : ((TWorkPageRowAttribute)(GrandParentAttribute.GetInstance())).PostId;
+										if (String.IsNullOrEmpty(PostId) && String.IsNullOrEmpty(GrandParentPostId) && String.IsNullOrEmpty(ParentPostId))
+										{
+											// A later match overwrites the name, so the last one
+											// found is reported; the loops do not stop on a hit.
+											State.AccountName = FourthRow.Caption;
+											Result = true;
+										}
+									}
+								}
+								else
+								for (Int32 FifthIndex = 0; FifthIndex <= ((TRow)(FourthRow)).ChildCount - 1; FifthIndex++)
 								{
 									FifthRow = ((TCustomVisualRow)(((TRow)(FourthRow)).get_Children(FifthIndex)));
+									if (((FifthRow is TVisualAccountRow) || (FifthRow is TSplitAccountRow)))
+									{
+										RowAttribute = (((TRow)(FifthRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+										ParentAttribute = (((TRow)(FourthRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+										GrandParentAttribute = (((TRow)(FourthRow)).Parent.Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+										if (RowAttribute != null)
+										{
+											PostId = ((TWorkPageRowAttribute)(RowAttribute.GetInstance())).PostId;
+											ParentPostId = ParentAttribute == null ? null : ((TWorkPageRowAttribute)(ParentAttribute.GetInstance())).PostId;
+											GrandParentPostId = GrandParentAttribute == null ? null : ((TWorkPageRowAttribute)(GrandParentAttribute.GetInstance())).PostId;
+											if (String.IsNullOrEmpty(PostId) && String.IsNullOrEmpty(GrandParentPostId) && String.IsNullOrEmpty(ParentPostId))
+											{
+												State.AccountName = FifthRow.Caption;
+												Result = true;
+											}
+										}
+									}
+									else
 									for (Int32 SixthIndex = 0; SixthIndex <= ((TRow)(FifthRow)).ChildCount - 1; SixthIndex++)
 									{
 										SixthRow = ((TCustomVisualRow)(((TRow)(FifthRow)).get_Children(SixthIndex)));
-										// The checks are tested in order, fourth row, then fifth,
-										// then sixth. The first account row found at the
-										// shallowest level decides the branch for this innermost
-										// iteration.
-										if (((FourthRow is TVisualAccountRow) || (FourthRow is TSplitAccountRow)))
+										if (((SixthRow is TVisualAccountRow) || (SixthRow is TSplitAccountRow)))
 										{
-											RowAttribute = (((TRow)(FourthRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-											ParentAttribute = (((TRow)(ThirdRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-											GrandParentAttribute = (((TRow)(ThirdRow)).Parent.Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-											// The parent and grandparent attributes are
-											// dereferenced once the row attribute exists, so both
-											// must carry the same attribute id.
+											RowAttribute = (((TRow)(SixthRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+											ParentAttribute = (((TRow)(FifthRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+											GrandParentAttribute = (((TRow)(FifthRow)).Parent.Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
 											if (RowAttribute != null)
 											{
 												PostId = ((TWorkPageRowAttribute)(RowAttribute.GetInstance())).PostId;
-												ParentPostId = ((TWorkPageRowAttribute)(ParentAttribute.GetInstance())).PostId;
-												GrandParentPostId = ((TWorkPageRowAttribute)(GrandParentAttribute.GetInstance())).PostId;
+												ParentPostId = ParentAttribute == null ? null : ((TWorkPageRowAttribute)(ParentAttribute.GetInstance())).PostId;
+												GrandParentPostId = GrandParentAttribute == null ? null : ((TWorkPageRowAttribute)(GrandParentAttribute.GetInstance())).PostId;
 												if (String.IsNullOrEmpty(PostId) && String.IsNullOrEmpty(GrandParentPostId) && String.IsNullOrEmpty(ParentPostId))
 												{
-													// A later match overwrites the name, so the last one
-													// found is reported; the loops do not stop on a hit.
-													State.AccountName = FourthRow.Caption;
+													State.AccountName = SixthRow.Caption;
 													Result = true;
 												}
 											}
 										}
-										else
-											if (((FifthRow is TVisualAccountRow) || (FifthRow is TSplitAccountRow)))
-											{
-												RowAttribute = (((TRow)(FifthRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-												ParentAttribute = (((TRow)(FourthRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-												GrandParentAttribute = (((TRow)(FourthRow)).Parent.Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-												if (RowAttribute != null)
-												{
-													PostId = ((TWorkPageRowAttribute)(RowAttribute.GetInstance())).PostId;
-													ParentPostId = ((TWorkPageRowAttribute)(ParentAttribute.GetInstance())).PostId;
-													GrandParentPostId = ((TWorkPageRowAttribute)(GrandParentAttribute.GetInstance())).PostId;
-													if (String.IsNullOrEmpty(PostId) && String.IsNullOrEmpty(GrandParentPostId) && String.IsNullOrEmpty(ParentPostId))
-													{
-														State.AccountName = FifthRow.Caption;
-														Result = true;
-													}
-												}
-											}
-											else
-												if (((SixthRow is TVisualAccountRow) || (SixthRow is TSplitAccountRow)))
-												{
-													RowAttribute = (((TRow)(SixthRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-													ParentAttribute = (((TRow)(FifthRow)).Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-													GrandParentAttribute = (((TRow)(FifthRow)).Parent.Parent as TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-													if (RowAttribute != null)
-													{
-														PostId = ((TWorkPageRowAttribute)(RowAttribute.GetInstance())).PostId;
-														ParentPostId = ((TWorkPageRowAttribute)(ParentAttribute.GetInstance())).PostId;
-														GrandParentPostId = ((TWorkPageRowAttribute)(GrandParentAttribute.GetInstance())).PostId;
-														if (String.IsNullOrEmpty(PostId) && String.IsNullOrEmpty(GrandParentPostId) && String.IsNullOrEmpty(ParentPostId))
-														{
-															State.AccountName = SixthRow.Caption;
-															Result = true;
-														}
-													}
-												}
 									}
 								}
 							}

@@ -144,7 +144,7 @@ namespace ReRowManagerDocumentUnit
 				CustomVisualRow2 = Context.AuditStorageUnit.BalanceSheetVisualRowManager.FindRow("{AFF595C1-1A22-453F-838F-E6278D977344}");
 				if (CustomVisualRow2 != null)
 				{
-					for (i = 0; i < ((RowUnit.TRow)CustomVisualRow2).ChildCount - 1; i++)
+					for (i = 0; i < ((RowUnit.TRow)CustomVisualRow2).ChildCount; i++)
 					{
 						CustomVisualRow3 = (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)CustomVisualRow2).get_Children(i);
 						if (string.Equals(CustomVisualRow3.Caption, "Avrundingslinje"))
@@ -161,7 +161,7 @@ namespace ReRowManagerDocumentUnit
 				CustomVisualRow2 = Context.AuditStorageUnit.BalanceSheetVisualRowManager.FindRow("{E54832C6-DC11-408C-9ADD-1E3D54761C13}");
 				if (CustomVisualRow2 != null)
 				{
-					for (i = 0; i < ((RowUnit.TRow)CustomVisualRow2).ChildCount - 1; i++)
+					for (i = 0; i < ((RowUnit.TRow)CustomVisualRow2).ChildCount; i++)
 					{
 						CustomVisualRow3 = (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)CustomVisualRow2).get_Children(i);
 						if (string.Equals(CustomVisualRow3.Caption, "Avrundingslinje"))
@@ -218,7 +218,7 @@ namespace ReRowManagerDocumentUnit
 			BalanceRoot = (CustomVisualRows.TCustomVisualDataRow)Context.AuditStorageUnit.BalanceSheetVisualRowManager.Root;
 			for (i = 0; i < ((RowUnit.TRow)BalanceRoot).ChildCount; i++)
 			{
-				Row = BalanceRoot;
+				Row = (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)BalanceRoot).get_Children(i);
 				HasValues = true;
 				if (!(Row is CustomVisualRows.TCustomVisualDataRow))
 				{
@@ -272,67 +272,69 @@ namespace ReRowManagerDocumentUnit
 			string PostId, PreviousPostId, PreviousPreviousPostId;
 			if (ChildRow != null)
 			{
-				for (i1 = 0; i1 < ((RowUnit.TRow)ChildRow).ChildCount - 1; i1++)
+				for (i1 = 0; i1 < ((RowUnit.TRow)ChildRow).ChildCount; i1++)
 				{
 					FirstLevelRow = (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)ChildRow).get_Children(i1);
-					for (i2 = 0; i2 < ((RowUnit.TRow)FirstLevelRow).ChildCount - 1; i2++)
+					for (i2 = 0; i2 < ((RowUnit.TRow)FirstLevelRow).ChildCount; i2++)
 					{
 						SecondLevelRow = (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)FirstLevelRow).get_Children(i2);
-						for (i3 = 0; i3 < ((RowUnit.TRow)SecondLevelRow).ChildCount - 1; i3++)
+						for (i3 = 0; i3 < ((RowUnit.TRow)SecondLevelRow).ChildCount; i3++)
 						{
 							ThirdLevelRow = (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)SecondLevelRow).get_Children(i3);
-							for (i4 = 0; i4 < ((RowUnit.TRow)ThirdLevelRow).ChildCount - 1; i4++)
+							for (i4 = 0; i4 < ((RowUnit.TRow)ThirdLevelRow).ChildCount; i4++)
 							{
 								FourthLevelRow = (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)ThirdLevelRow).get_Children(i4);
-								for (i5 = 0; i5 < ((RowUnit.TRow)FourthLevelRow).ChildCount - 1; i5++)
+								// Because of the else order, the shallowest account
+								// level wins on each pass.
+								if (FourthLevelRow is AccountVisualRows.TVisualAccountRow || FourthLevelRow is SplitAccountRowAttributeUnit.TSplitAccountRow)
+								{
+									// The nearest ancestor must carry the work page
+									// attribute. Without it, this account row is not
+									// checked.
+									RowAttribute = (((RowUnit.TRow)FourthLevelRow).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+									RowAttribute2 = (((RowUnit.TRow)ThirdLevelRow).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+									RowAttribute3 = (((RowUnit.TRow)ThirdLevelRow).Parent.Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+									if (RowAttribute != null)
+									{
+										PostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute.GetInstance()).PostId;
+										PreviousPostId = RowAttribute2 == null ? null : ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute2.GetInstance()).PostId;
+										PreviousPreviousPostId = RowAttribute3 == null ? null : ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute3.GetInstance()).PostId;
+										// A PostId on any one of the three ancestors counts
+										// as connected.
+										if (string.IsNullOrEmpty(PostId) && string.IsNullOrEmpty(PreviousPreviousPostId) && string.IsNullOrEmpty(PreviousPostId))
+										{
+											Context.AccountName = FourthLevelRow.Caption;
+											Result = true;
+										}
+									}
+								}
+								else
+								for (i5 = 0; i5 < ((RowUnit.TRow)FourthLevelRow).ChildCount; i5++)
 								{
 									FifthLevelRow = (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)FourthLevelRow).get_Children(i5);
+									if (FifthLevelRow is AccountVisualRows.TVisualAccountRow || FifthLevelRow is SplitAccountRowAttributeUnit.TSplitAccountRow)
+									{
+										RowAttribute = (((RowUnit.TRow)FifthLevelRow).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+										RowAttribute2 = (((RowUnit.TRow)FourthLevelRow).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+										RowAttribute3 = (((RowUnit.TRow)FourthLevelRow).Parent.Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+										if (RowAttribute != null)
+										{
+											PostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute.GetInstance()).PostId;
+											PreviousPostId = RowAttribute2 == null ? null : ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute2.GetInstance()).PostId;
+											PreviousPreviousPostId = RowAttribute3 == null ? null : ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute3.GetInstance()).PostId;
+											if (string.IsNullOrEmpty(PostId) && string.IsNullOrEmpty(PreviousPreviousPostId) && string.IsNullOrEmpty(PreviousPostId))
+											{
+												Result = true;
+												Context.AccountName = FifthLevelRow.Caption;
+												Result = true;
+											}
+										}
+									}
+									else
 									for (i6 = 0; i6 < ((RowUnit.TRow)FifthLevelRow).ChildCount; i6++)
 									{
 										SixthLevelRow = (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)FifthLevelRow).get_Children(i6);
-										// Because of the else-if order, the shallowest account
-										// level wins on each pass.
-										if (FourthLevelRow is AccountVisualRows.TVisualAccountRow || FourthLevelRow is SplitAccountRowAttributeUnit.TSplitAccountRow)
-										{
-											// The nearest ancestor must carry the work page
-											// attribute. Without it, this account row is not
-											// checked.
-											RowAttribute = (((RowUnit.TRow)FourthLevelRow).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-											RowAttribute2 = (((RowUnit.TRow)ThirdLevelRow).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-											RowAttribute3 = (((RowUnit.TRow)ThirdLevelRow).Parent.Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-											if (RowAttribute != null)
-											{
-												PostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute.GetInstance()).PostId;
-												PreviousPostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute2.GetInstance()).PostId;
-												PreviousPreviousPostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute3.GetInstance()).PostId;
-												// A PostId on any one of the three ancestors counts
-												// as connected.
-												if (string.IsNullOrEmpty(PostId) && string.IsNullOrEmpty(PreviousPreviousPostId) && string.IsNullOrEmpty(PreviousPostId))
-												{
-													Context.AccountName = FourthLevelRow.Caption;
-													Result = true;
-												}
-											}
-										}
-										else if (FifthLevelRow is AccountVisualRows.TVisualAccountRow || FifthLevelRow is SplitAccountRowAttributeUnit.TSplitAccountRow)
-										{
-											RowAttribute = (((RowUnit.TRow)FifthLevelRow).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-											RowAttribute2 = (((RowUnit.TRow)FourthLevelRow).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-											RowAttribute3 = (((RowUnit.TRow)FourthLevelRow).Parent.Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
-											if (RowAttribute != null)
-											{
-												PostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute.GetInstance()).PostId;
-												PreviousPostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute2.GetInstance()).PostId;
-												PreviousPreviousPostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute3.GetInstance()).PostId;
-												if (string.IsNullOrEmpty(PostId) && string.IsNullOrEmpty(PreviousPreviousPostId) && string.IsNullOrEmpty(PreviousPostId))
-												{
-													Result = true;
-													Context.AccountName = FifthLevelRow.Caption;
-													Result = true;
-												}
-											}
-										}
-										else if (SixthLevelRow is AccountVisualRows.TVisualAccountRow || SixthLevelRow is SplitAccountRowAttributeUnit.TSplitAccountRow)
+										if (SixthLevelRow is AccountVisualRows.TVisualAccountRow || SixthLevelRow is SplitAccountRowAttributeUnit.TSplitAccountRow)
 										{
 											RowAttribute = (((RowUnit.TRow)SixthLevelRow).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
 											RowAttribute2 = (((RowUnit.TRow)FifthLevelRow).Parent as CustomVisualRows.TCustomVisualRow).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
@@ -340,8 +342,8 @@ namespace ReRowManagerDocumentUnit
 											if (RowAttribute != null)
 											{
 												PostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute.GetInstance()).PostId;
-												PreviousPostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute2.GetInstance()).PostId;
-												PreviousPreviousPostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute3.GetInstance()).PostId;
+												PreviousPostId = RowAttribute2 == null ? null : ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute2.GetInstance()).PostId;
+												PreviousPreviousPostId = RowAttribute3 == null ? null : ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)RowAttribute3.GetInstance()).PostId;
 												if (string.IsNullOrEmpty(PostId) && string.IsNullOrEmpty(PreviousPreviousPostId) && string.IsNullOrEmpty(PreviousPostId))
 												{
 													Context.AccountName = SixthLevelRow.Caption;

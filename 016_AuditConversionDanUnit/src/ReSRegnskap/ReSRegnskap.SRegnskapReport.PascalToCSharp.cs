@@ -472,26 +472,29 @@ namespace ReSRegnskap
                             lAccountItem.UBList[1] = lMyClosing;
                         if (Self.FNumOfYears > 1)
                         {
-                            // The result of GetFinancialYearBalance is used here without a null
-                            // check. An account with no balance row for that year reaches
-                            // GetClosing on a null reference.
+                            // An account with no balance row for that year keeps 0 in its
+                            // slot.
                             global::ReSRegnskap.Units.ReSRegnskap.Balance2 = global::ReSRegnskap.Units.ReSRegnskap.Balances2.GetFinancialYearBalance(lAccount.GetUniqueId(), global::ReSRegnskap.Units.ReSRegnskap.FinancialYears.GetFinancialYear(2).GetUniqueId());
-                            lAccountItem.UBList[2] = (double)global::ReSRegnskap.Units.ReSRegnskap.Balance2.GetClosing();
+                            if (global::ReSRegnskap.Units.ReSRegnskap.Balance2 != null)
+                                lAccountItem.UBList[2] = (double)global::ReSRegnskap.Units.ReSRegnskap.Balance2.GetClosing();
                         }
                         if (Self.FNumOfYears > 2)
                         {
                             global::ReSRegnskap.Units.ReSRegnskap.Balance3 = global::ReSRegnskap.Units.ReSRegnskap.Balances3.GetFinancialYearBalance(lAccount.GetUniqueId(), global::ReSRegnskap.Units.ReSRegnskap.FinancialYears.GetFinancialYear(3).GetUniqueId());
-                            lAccountItem.UBList[3] = (double)global::ReSRegnskap.Units.ReSRegnskap.Balance3.GetClosing();
+                            if (global::ReSRegnskap.Units.ReSRegnskap.Balance3 != null)
+                                lAccountItem.UBList[3] = (double)global::ReSRegnskap.Units.ReSRegnskap.Balance3.GetClosing();
                         }
                         if (Self.FNumOfYears > 3)
                         {
                             global::ReSRegnskap.Units.ReSRegnskap.Balance4 = global::ReSRegnskap.Units.ReSRegnskap.Balances4.GetFinancialYearBalance(lAccount.GetUniqueId(), global::ReSRegnskap.Units.ReSRegnskap.FinancialYears.GetFinancialYear(4).GetUniqueId());
-                            lAccountItem.UBList[4] = (double)global::ReSRegnskap.Units.ReSRegnskap.Balance4.GetClosing();
+                            if (global::ReSRegnskap.Units.ReSRegnskap.Balance4 != null)
+                                lAccountItem.UBList[4] = (double)global::ReSRegnskap.Units.ReSRegnskap.Balance4.GetClosing();
                         }
                         if (Self.FNumOfYears > 4)
                         {
                             global::ReSRegnskap.Units.ReSRegnskap.Balance5 = global::ReSRegnskap.Units.ReSRegnskap.Balances5.GetFinancialYearBalance(lAccount.GetUniqueId(), global::ReSRegnskap.Units.ReSRegnskap.FinancialYears.GetFinancialYear(5).GetUniqueId());
-                            lAccountItem.UBList[5] = (double)global::ReSRegnskap.Units.ReSRegnskap.Balance5.GetClosing();
+                            if (global::ReSRegnskap.Units.ReSRegnskap.Balance5 != null)
+                                lAccountItem.UBList[5] = (double)global::ReSRegnskap.Units.ReSRegnskap.Balance5.GetClosing();
                         }
                         for (int K = 0; K <=  lAccountItem.UBList?.Length - 1; K ++ )
                         {

@@ -108,9 +108,9 @@ namespace RiskFrameUnit
 					// The grid model is indexed from 0, while the control's Row is 1-based with
 					// row 0 as the header, so Row 1 maps to model index 0.
 					@i = InherentRisk_MvEndless.Row - 1;
-					// Row - 1 equal to RowCount still passes this test, so the index can be one
-					// past the last model row.
-					if (@a.RowCount() >= @i)
+					// Only an index inside the model rows passes this test, so the header row
+					// and rows past the last model row are skipped.
+					if (@i >= 0 && @i < @a.RowCount())
 					{
 						@lc = (MvModelUnit.TColMd) (@a.FindModel("postconnectionlist-str", false));
 						@j = (MvModelUnit.TStrMd) (@lc.get_Value(@i));

@@ -64,7 +64,7 @@ namespace RiskFrameUnit {
 							if (RiskObj is TInherentRiskObj) {
 								FRisk = RiskObj as TInherentRiskObj;
 								Memo.Lines.Add(FRisk.Notation);
-								if (FRisk.SpecialRisk) Memo.Lines.Add(FRisk.Notation);
+								if (FRisk.SpecialRisk) Memo.Lines.Add("[SR]");
 								Memo.Lines.Add(FRisk.PostConnections);
 							} else if (RiskObj is TControlRiskObj) {
 								Memo.Lines.Add(RiskObj.Notation);

@@ -146,7 +146,7 @@ namespace ScaleUtilsUnit
         public static TBitmap ScaleImage(ClassHandle Self, TBitmap Bitmap, double ScaleRatio, bool ImageUseAutoTransparent,
             TColor BackgroundColor)
         {
-            // Ratio 1.5 on a 20x10 bitmap asks for 30x15, before any DPI scaling.
+            // Ratio 1.5 on a 20x10 bitmap asks for 30x15.
             return ScaleImage(Self, Bitmap, (int)(Math.Round(Bitmap.Width * ScaleRatio)),
                 (int)(Math.Round(Bitmap.Height * ScaleRatio)), ImageUseAutoTransparent, BackgroundColor);
         }
@@ -155,12 +155,11 @@ namespace ScaleUtilsUnit
             TColor BackgroundColor)
         {
             TBitmap result = new TBitmap();
-            // Width and Height are not used here; the output size comes only from the source size
-            // times screen DPI / 96.
-            long d = (int) (Math.Round(unchecked(Bitmap.Width * Forms.Screen.PixelsPerInch) / 96D));
+            // The output size is the requested Width and Height.
+            long d = Width;
             var width = (int) (d);
 
-            long e = (int) (Math.Round(unchecked(Bitmap.Height * Forms.Screen.PixelsPerInch) / 96D));
+            long e = Height;
             var height = (int) (e);
 
             Graphics g;

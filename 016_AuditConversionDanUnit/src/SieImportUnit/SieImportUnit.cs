@@ -944,6 +944,10 @@ namespace SieImportUnit
             try
             {
                 resultBool = true;
+                // With no file name the closing archive is chosen first, so that the routing by
+                // extension below also applies to the chosen file.
+                if (ASieImportType == TSieImportType.sitBokslut && string.IsNullOrEmpty(iFileName))
+                    iFileName = GetFileName(ASieImportType);
                 if (SysUtils.AnsiSameText(SysUtils.ExtractFileExt(iFileName), ".bks")
                         || SysUtils.AnsiSameText(SysUtils.ExtractFileExt(iFileName), ".pbs")
                         )
@@ -962,7 +966,7 @@ namespace SieImportUnit
                     // On success iFileName now points at the extracted temporary file, and
                     // ClosingOfBooksFile keeps the archive name so that it is stored as the
                     // imported file's name.
-                    if (!ExtractSieFromClosingOfBooks(ref iFileName))
+                    if (string.IsNullOrEmpty(iFileName) || !ExtractSieFromClosingOfBooks(ref iFileName))
                     {
                         ClosingOfBooksFile = "";
                         resultBool = false;

@@ -528,7 +528,8 @@ namespace SieImportUnit
       var AuditStorage = (AuditStorageUnit.TAuditStorageUnit)AppStorageUnit;
       SieModelUnit.TSieModel SieModel = new SieModelUnit.TSieModel(null);
       SieReaderMessagesUnit.TSieReaderMessages SieReaderMessages = null;
-      AccountsManagerInterfaceUnit.IFinancialYear DestFinancialYear;
+      AccountsManagerInterfaceUnit.IFinancialYear DestFinancialYear = null;
+      bool ClearDestFinancialYear = false;
       int CurrFinancialYearDesignation;
       bool UPTransferObject;
       bool SetFinancialYearsCBsToZero;
@@ -705,9 +706,9 @@ namespace SieImportUnit
 
               // Views are closed before the year is cleared and refilled.
               ViewUtils.TViewUtils.CloseAllViews();
-              // Clearing happens before the KTYP and balance checks below, and those checks can
-              // still stop the import.
-              AuditStorage.AccountsManager.ClearAndNewFinancialYear(DestFinancialYear, FinancialYear.BeginningDate, FinancialYear.EndDate);
+              // Clearing waits until the KTYP and balance checks below have passed, and is done
+              // under the backup.
+              ClearDestFinancialYear = true;
             }
             else
             {
@@ -766,12 +767,14 @@ namespace SieImportUnit
             return Rslt;
           }
 
-          // The backup covers both the zeroing of closing balances and the transfer. Any exception
-          // restores it and is rethrown. A failed delete of the backup is swallowed, so it never
-          // triggers a restore.
+          // The backup covers the clearing of the year, the zeroing of closing balances and the
+          // transfer. Any exception restores it and is rethrown. A failed delete of the backup is
+          // swallowed, so it never triggers a restore.
           BackupAccFileName = AuditStorage.AccountsManager.CreateBackup();
           try
           {
+            if (ClearDestFinancialYear)
+              AuditStorage.AccountsManager.ClearAndNewFinancialYear(DestFinancialYear, FinancialYear.BeginningDate, FinancialYear.EndDate);
             LogNetUnit.TLog.Msg(LogNetUnit.TLog.fb.boc, "{150DDB24-D438-437E-8371-5F1A742DBD6C}", LogNetUnit.TLogLevel.llNormal, LogNetUnit.TLogType.ltInfo, "Before SetFinancialYearClosingBalancesToZero");
             AMUtilitiesUnit.TAMUtilities.SetFinancialYearClosingBalancesToZero(AuditStorage.AccountsManager, FinancialYear.BeginningDate,
                         FinancialYear.EndDate);
@@ -892,6 +895,10 @@ namespace SieImportUnit
       try
       {
         Rslt = true;
+        // With no file name the closing archive is chosen first, so that the extension check
+        // below also applies to the chosen file.
+        if ((ASieImportType == TSieImportType.sitBokslut) && string.IsNullOrEmpty(AFileName))
+          AFileName = GetFileName(ASieImportType);
         // The file extension overrides the requested type. Closing-of-books archives force
         // extraction, and .00a forces a plain read.
         if (((SysUtils.AnsiSameText(SysUtils.ExtractFileExt(AFileName), ".bks")) || (SysUtils.AnsiSameText(SysUtils.ExtractFileExt(AFileName), ".pbs"))))
@@ -904,6 +911,8 @@ namespace SieImportUnit
 
         if (ASieImportType == TSieImportType.sitBokslut)
         {
+          if (string.IsNullOrEmpty(AFileName))
+            return false;
           // TempFileName keeps the archive name. It is passed to Read as the name to store, and
           // while it is non-empty the finally block treats AFileName as a temporary file and
           // deletes it.
@@ -912,7 +921,7 @@ namespace SieImportUnit
           {
             // Cleared so that the finally block does not delete the archive the user chose.
             TempFileName = "";
-            return Rslt;
+            return false;
           }
         }
 

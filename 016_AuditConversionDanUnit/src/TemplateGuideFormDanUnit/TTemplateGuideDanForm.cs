@@ -166,6 +166,8 @@ namespace TemplateGuideFormDanUnit
 		internal string FTemplateFileName;
 		
 		internal string FDocumentationId;
+		
+		private bool FDocButtonsBuilt;
 		#endregion Fields
 		
 		#region Constructors
@@ -448,8 +450,8 @@ namespace TemplateGuideFormDanUnit
 		}
 		
 		/// <summary>
-		/// Builds one radio button per documentation level each time the form is activated. The
-		/// buttons are owned by the form, so a second activation adds another set on the same
+		/// Builds one radio button per documentation level the first time the form is activated.
+		/// The buttons are owned by the form, so later activations keep the same set on the
 		/// panel.
 		/// </summary>
 		public void FormActivate(object Sender)
@@ -465,7 +467,8 @@ namespace TemplateGuideFormDanUnit
 			MvView.BaseAddress = docguideaddress;
 			docmd = (global::MvModelUnit.TStrMd)global::MvUtilsUnit.TMvUtil.GetModel(global::AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit, "/root/years[1]/fundamentaldata/documentation-guide/amount-of-doc");
 			i = global::AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit.CountrySpecific;
-			maxj = i.AmountOfDocumentationCount();
+			maxj = FDocButtonsBuilt ? 0 : i.AmountOfDocumentationCount();
+			FDocButtonsBuilt = true;
 			for (j = 0; j < maxj; j++)
 			{
 				b = new global::Elrevia.Vcl.TRadioButton(this);

@@ -237,7 +237,7 @@ namespace TemplateGuideFormUnit
             System.Int32 Result = 1;
             if (Elrevia.Vcl.Units.SysUtils.AnsiSameText(((object)this._TemplateGuideRec.AppStorageUnit as AuditStorageUnit.TAuditStorageUnit).LocalLanguage, "nor"))
             {
-                if (Elrevia.Vcl.Units.SysUtils.AnsiSameText("old NS4102", ChartOfAccountsString))
+                if (Elrevia.Vcl.Units.SysUtils.AnsiSameText("Gammel NS4102", ChartOfAccountsString))
                     Result = 0;
                 else
                     if (Elrevia.Vcl.Units.SysUtils.AnsiSameText("NS4102", ChartOfAccountsString))

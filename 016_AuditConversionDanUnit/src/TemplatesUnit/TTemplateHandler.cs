@@ -337,13 +337,13 @@ namespace TemplatesUnit
                 Zip.Open(FileName, false);
                 try
                 {
-                    // A missing or unreadable metadata.xml leaves S empty and is swallowed here,
-                    // so the failure shows up only when ZipToMetaData tries to parse the empty
-                    // stream.
+                    // A missing or unreadable metadata.xml makes this method return false
+                    // without parsing.
                     Zip.UnZip(S, "metadata.xml");
                 }
                 catch (Exception)
                 {
+                    return result;
                 }
                 ZipToMetaData(out result, ref MetaData, S);
             }
@@ -450,7 +450,8 @@ namespace TemplatesUnit
             // files may have no metadata part.
             if (GetMetaDataFromFile(FileName, ref MetaData))
                 AuditStorageUnit.SetMetadataValue(TReMetaData.mdAuditStepTemplateName, MetaData.Name);
-            // result is never assigned, so this method always returns false.
+            // Reaching this point means the template file was loaded.
+            result = true;
             return result;
         }
 

@@ -1264,7 +1264,7 @@ namespace TigerConnectionUnit
         string RoleSSN = CompanyRolePerson.Ssn;
         string RoleMNE = CompanyRolePerson.MNENumber;
 
-        tiCustomClientUnit.TtiCustomClient Person = GetPerson("{" + RolePersonId + "}");
+        tiCustomClientUnit.TtiCustomClient Person = GetPerson(RolePersonId);
 
         {
           Elrevia.Delphi.TDateTime StartDate = default(Elrevia.Delphi.TDateTime);

@@ -501,7 +501,7 @@ namespace TransferAnnualAccountUnit
 							OKToImportAccBKS = false;
 						}
 						else
-							if (TMEPMessages.AskMsg(767, "Alle regnskabsår vil blive overført fra Årsafslutning, hvis ikke søge sti til at importere fra Årsafslutning ændret sig i Værktøj/Indstillinger/Directories.", TAskMsgBtn.ABOkCancel) == TAskMsgResult.ARCancel)
+							if (TMEPMessages.AskMsg(767, "Alle regnskabsår vil blive overført fra Årsafslutning, hvis ikke søge sti til at importere fra Årsafslutning ændret sig i Værktøj/Indstillinger/Directories.", TAskMsgBtn.ABOkCancel) != TAskMsgResult.ARCancel)
 						{
 							OKToImportAccSIE = false;
 							OKToImportAccBKS = true;
@@ -853,7 +853,7 @@ namespace TransferAnnualAccountUnit
 			// The transfer is refused when the open audit file is not the one named in
 			// DoTransferReFile. File names are compared upper-cased, so case differences do not
 			// count.
-			if ((ActiveStorageUnit != null) && !string.IsNullOrEmpty(ActiveStorageUnit.FileName) && !string.IsNullOrEmpty(ActiveStorageUnit.FileName) && (SysUtils.AnsiUpperCase(DoTransferReFile) != SysUtils.AnsiUpperCase(ActiveStorageUnit.FileName)))
+			if ((ActiveStorageUnit != null) && !string.IsNullOrEmpty(ActiveStorageUnit.FileName) && !string.IsNullOrEmpty(DoTransferReFile) && (SysUtils.AnsiUpperCase(DoTransferReFile) != SysUtils.AnsiUpperCase(ActiveStorageUnit.FileName)))
 			{
 				LogNetUnit.TLog.Msg(LogNetUnit.TLog.LogFactory.Audit, "{371358FA-B139-47D6-932B-B2CCF352683C}", LogNetUnit.TLogLevel.llNormal, LogNetUnit.TLogType.ltInfo, "DoTransferReFile <> ActiveStorageUnit.FileName: " + DoTransferReFile + " and " + ActiveStorageUnit.FileName + " is not the same when transfer from: " + DoTransferFromFile + "  " + "TTransferAnnualAccount.GetAnnualAccountParams");
 				Result = false;

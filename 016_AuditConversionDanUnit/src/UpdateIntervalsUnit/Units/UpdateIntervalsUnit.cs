@@ -112,10 +112,14 @@ namespace UpdateIntervalsUnit.Units
                             newInterval = dataRow.AccountIntervals.get_AccountInterval(0).GetInterval();
 
                         // With no current interval on the row, the whole old interval string is
-                        // added in one call.
+                        // added in one call, and its bounds are then collected below.
                         if (string.IsNullOrEmpty(newInterval))
+                        {
                             rowManager.AddAccounts(bounds.OldInterval, dataRow);
-                        else
+                            newInterval = bounds.OldInterval;
+                        }
+
+                        if (!string.IsNullOrEmpty(newInterval))
                         {
                             bool readingFirst = true;
                             bool completed = false;

@@ -63,7 +63,7 @@ namespace Elrevia.Vcl
 				
 				// Messages this window does not handle still need default processing.
 				default:
-					Windows.DefWindowProc(FHWnd, (uint)Message.Msg, Message.WParam, Message.LParam);
+					Message.Result = Windows.DefWindowProc(FHWnd, (uint)Message.Msg, Message.WParam, Message.LParam);
 					break;
 			}
 		}

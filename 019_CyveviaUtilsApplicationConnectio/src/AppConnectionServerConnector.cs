@@ -19,9 +19,9 @@ namespace Cyvevia.Utils.ApplicationConnection
                                       string AdminLoginId,
                                       IApplicationConnectionEvents ApplicationConnectionEvents)
         {
-            // Any failure, from the cast through Advise or registration, is only written to the
-            // console and never reaches the caller, so the sink may stay subscribed without the
-            // application being registered.
+            // Any failure, from the cast through Advise or registration, is written to the
+            // console, the sink is detached again if it was advised, and the error reaches the caller.
+            IConnectionPoint advisedPoint = null;
             try
             {
                 GetApplicationConnection(); 
@@ -37,6 +37,7 @@ namespace Cyvevia.Utils.ApplicationConnection
 
                 // Register the event sink (objeto ApplicationConnectionEvents)
                 connectionPoint.Advise(ApplicationConnectionEvents, out cookie);
+                advisedPoint = connectionPoint;
 
                 // The current process id ties this registration to this running instance, and
                 // UnregisterApplicationOneInstance sends the same id.
@@ -46,6 +47,11 @@ namespace Cyvevia.Utils.ApplicationConnection
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                if (advisedPoint != null)
+                {
+                    try { advisedPoint.Unadvise(cookie); } catch (COMException) { }
+                }
+                throw;
             }
         }
         public void UnregisterApplication(string ApplicationId, string ApplicationVersion)

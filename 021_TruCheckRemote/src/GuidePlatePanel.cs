@@ -50,9 +50,9 @@ namespace TruCheckRemote
             {
                 InitializeComponent();
 
-                // Integer division: with the designer width of 450 it is 5000 / 425 = 11, so
-                // pixelPerMil is 11 rather than about 11.76. A width of 25 would divide by zero.
-                pixelPerMil = 5000 / (this.Width - 25);
+                // With the designer width of 450 it is 5000 / 425, so pixelPerMil is about
+                // 11.76. A width of 25 would divide by zero.
+                pixelPerMil = 5000.0 / (this.Width - 25);
 
                 startPos = 0;
                 stopPos = 0;

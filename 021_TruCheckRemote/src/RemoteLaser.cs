@@ -483,6 +483,7 @@ namespace TruCheckRemote
                         continueSave = false;
                         break;
                     }
+                    configStrings[index] = "";
                 }
 
                 //File exists, go ahead and copy to .mfg file

@@ -381,9 +381,8 @@ namespace TruCheckRemote
 			{
 				if(!zoomedIn)
 				{
-					// Drawn before ScaleTransform, so the rectangle is given in control pixels
-					// divided by the scale.
-					Rectangle rect = new Rectangle(0, 0, (int)(Width / scaleFactorX), (int)(Height / scaleFactorY));
+					// Drawn before ScaleTransform, so the rectangle is given in control pixels.
+					Rectangle rect = new Rectangle(0, 0, Width, Height);
 					
 					graph.DrawImage(BackgroundImage, rect, 0, 0, BackgroundImage.Width, BackgroundImage.Height, GraphicsUnit.Pixel);
 				}
@@ -519,8 +518,8 @@ namespace TruCheckRemote
 					}
 					else
 					{
-						magnifyScaleFactorX = scaleFactorX;
-						magnifyScaleFactorY = scaleFactorY;
+						magnifyScaleFactorX = 1.0f;
+						magnifyScaleFactorY = 1.0f;
 						image = (Bitmap)BackgroundImage;
 					}
 

@@ -79,10 +79,14 @@ namespace TruCheckRemote.TruCheckUSBCamera {
                 return "INVALID_CAMERA_HANDLE";
             }
             // 64-byte buffer matching the read length; the string is built from it as
-            // null-terminated text.
+            // null-terminated text, read no further than the buffer length.
             sbyte* eepromBuffer = ((sbyte*)(Module1.@new(((uint)(64)))));
             Module1.is_ReadEEPROM(((uint)(this.cameraHandle)), 0, eepromBuffer, 64);
-            return new string(eepromBuffer);
+            int length = 0;
+            while (((length < 64) && (eepromBuffer[length] != 0))) {
+                length++;
+            }
+            return new string(eepromBuffer, 0, length);
         }
         
         public override string ReadSerialNumber() {

@@ -105,10 +105,13 @@ namespace TruCheckRemote.TruCheckUSBCamera {
                         if ((this.camInfo.modelName.Contains("Chameleon") == true)) {
                             this.cameraType = PTGCameraType.USB;
                             // Only Chameleon models get a video mode and start streaming here;
-                            // other models are not started.
+                            // other models are started below.
                             this.pgrCam.SetVideoModeAndFrameRate(VideoMode.VideoMode1280x960Y8, FrameRate.FrameRate7_5);
                             this.pgrCam.StartCapture();
                         }
+                    }
+                    if ((this.cameraType != PTGCameraType.USB)) {
+                        this.pgrCam.StartCapture();
                     }
                     if ((this.triggerPresent == true)) {
                         // Waits until the camera is ready before triggering, so the first retrieve
@@ -117,11 +120,13 @@ namespace TruCheckRemote.TruCheckUSBCamera {
                         FireSoftwareTrigger(this.pgrCam);
                     }
                     this.pgrCam.RetrieveBuffer(this.camImg);
+                    result = 0;
                 }
                 catch (Exception) {
+                    result = -1;
+                    this.isCameraOpen = false;
                 }
                 finally {
-                    result = 0;
                     if ((this.camImg != null)) {
                         // Dimensions come from the first retrieved image, which ProcessImage later
                         // uses to size the bitmap.
@@ -131,7 +136,7 @@ namespace TruCheckRemote.TruCheckUSBCamera {
                     }
                 }
             }
-            // -1 only when no camera is on the bus.
+            // -1 when no camera is on the bus or initialization fails.
             return result;
         }
         

@@ -349,6 +349,7 @@ namespace TruCheckRemote.TruCheckUSBCamera
 				dataPacket = packetBuffer;
 				do
 				{
+					dataPacket[2] = 0;
 					Read(dataPacket);
 					dataPacket = packetBuffer;
 					deviceFS.Write(dataPacket, 3, dataPacket[2]);

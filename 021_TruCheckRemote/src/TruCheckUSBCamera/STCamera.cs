@@ -39,6 +39,8 @@ namespace TruCheckRemote.TruCheckUSBCamera {
             if ((handle != 0)) {
                 Module1.Close(handle);
                 Module1.delete(((void*)(this.imgBuffer)));
+                this.cameraHandle = 0;
+                this.imgBuffer = null;
             }
         }
         

@@ -278,6 +278,7 @@ namespace TruCheckRemote.TruCheckUSBCamera {
             // multiple of 4, so widths that are not cause a failure here. The bitmap wraps the
             // camera memory without copying, so the buffer must outlive the displayed image.
             Bitmap bitmap = new Bitmap(this.imageWidth, this.imageHeight, this.imageWidth, System.Drawing.Imaging.PixelFormat.Format8bppIndexed, imageMem);
+            Bitmap previous = this.tmpBitmap;
             this.tmpBitmap = bitmap;
             // Palette must be reassigned after construction because a new indexed bitmap starts
             // with the default colour palette.
@@ -290,7 +291,14 @@ namespace TruCheckRemote.TruCheckUSBCamera {
                     this.tmpBitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
                     this.raise_ImagerFrameEvent(new Bitmap(ms));
                 }
+                System.Drawing.Image oldImage = this.Image;
                 this.Image = this.tmpBitmap;
+                if (((oldImage != null) && (oldImage != previous))) {
+                    oldImage.Dispose();
+                }
+            }
+            if (((previous != null) && (previous != this.Image))) {
+                previous.Dispose();
             }
             // Signalled even when the display update is suppressed, so waiters are never left
             // blocked by UpdateImage being false.

@@ -210,6 +210,8 @@ namespace TruCheckRemote.TruCheckUSBCamera
         {
             if (disposing)
             {
+                triggerTimer.Stop();
+                triggerTimer.Dispose();
                 try
                 {
                     CleanUp();

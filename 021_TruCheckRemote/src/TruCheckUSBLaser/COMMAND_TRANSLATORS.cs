@@ -583,7 +583,7 @@ namespace TruCheckRemote.TruCheckUSBLaser
                                 record8.m_PrevFatRecAddr = num3;
                                 if (bMarkDirty)
                                 {
-                                    record.m_bDirty = true;
+                                    record8.m_bDirty = true;
                                 }
                             }
                         }
@@ -648,7 +648,14 @@ namespace TruCheckRemote.TruCheckUSBLaser
                         {
                             num8 = 0x7fffffff;
                         }
-                        record2.m_PrevFileFatRecAddr = num8;
+                        if (record2.m_PrevFileFatRecAddr != num8)
+                        {
+                            record2.m_PrevFileFatRecAddr = num8;
+                            if (bMarkDirty)
+                            {
+                                record2.m_bDirty = true;
+                            }
+                        }
                         record2.m_NextFileFatRec = record7;
                         if (record7 != null)
                         {
@@ -658,7 +665,14 @@ namespace TruCheckRemote.TruCheckUSBLaser
                         {
                             num12 = 0x7fffffff;
                         }
-                        record2.m_NextFileFatRecAddr = num12;
+                        if (record2.m_NextFileFatRecAddr != num12)
+                        {
+                            record2.m_NextFileFatRecAddr = num12;
+                            if (bMarkDirty)
+                            {
+                                record2.m_bDirty = true;
+                            }
+                        }
                         num2++;
                     }
                     while (num2 < this.m_hRmtFileSysFat.Count);

@@ -536,16 +536,27 @@ namespace TruCheckRemote.TruCheckUSBLaser
 			if( m_FatRev <= 1 )
 			{
 				m_FatByteCnt = 1;
-				// The +1 is the one-byte length prefix BinaryWriter writes for strings shorter
-				// than 128 bytes. Length counts chars, so the size matches the written bytes only
-				// for single-byte characters.
-				m_FatByteCnt += this.m_hStrFileName.Length + 1;
-				// 51 = prefix 1 + double 8 + three ints 12 + two bytes 2 + four link ints 16 +
+				// Each string counts its UTF-8 bytes plus the 7-bit encoded length prefix that
+				// BinaryWriter writes before it.
+				m_FatByteCnt += WrittenStringSize( this.m_hStrFileName );
+				// 50 = double 8 + three ints 12 + two bytes 2 + four link ints 16 +
 				// file checksum 8 + FAT checksum 4. With name "a.txt" and directory "d" that is 1
-				// + 6 + 52 = 59 bytes.
-				m_FatByteCnt += this.m_hStrDirectory.Length + 51;
+				// + 6 + 2 + 50 = 59 bytes.
+				m_FatByteCnt += WrittenStringSize( this.m_hStrDirectory ) + 50;
 			}
 			return m_FatByteCnt;
+		}
+
+		private static int WrittenStringSize( string s )
+		{
+			int n = System.Text.Encoding.UTF8.GetByteCount( s );
+			int len = n;
+			do
+			{
+				++n;
+				len >>= 7;
+			} while( len != 0 );
+			return n;
 		}
 
 		public byte[] GetBytes()

@@ -40,6 +40,7 @@ public partial class TruRemoteControl : System.IDisposable {
     private readonly LzrRmtFS     m_trul_fs;
     private       int             scansToExpect;
     private       short           opCodeToWaitFor;
+    private       bool            ackArmed;
 
     private       CyUSBDevice     cyUSBDevice;
     private       CyIsocEndPoint  ep2In;
@@ -122,6 +123,10 @@ public partial class TruRemoteControl : System.IDisposable {
 		if ((threadEP2In != null) && threadEP2In.IsAlive ) {
 			ep2ThreadExitEvent.Set();
 			threadEP2In.Join();
+		}
+		if ((threadProcessScan != null) && threadProcessScan.IsAlive) {
+			ep2DataThreadExitEvent.Set();
+			threadProcessScan.Join();
 		}
 
 		if (sBuilder != null) {
@@ -371,6 +376,7 @@ public partial class TruRemoteControl : System.IDisposable {
 	}
 
 	public bool mRetrieveDeltaSOSArray() {
+		ArmOpCodeAck(1008);
 		if (mRequestDeltaSOSArray(null)) {
 			WaitForOpCodeAck(1008);
 		}
@@ -426,6 +432,7 @@ public partial class TruRemoteControl : System.IDisposable {
     public MotorMetrics mRetrieveMtrMetrics() {
 		MotorMetrics mMetrics = null;
 
+		ArmOpCodeAck(1001);
 		if (mRequestMotionMetrics(null)) {
 			WaitForOpCodeAck(1001);
 		}
@@ -443,6 +450,7 @@ public partial class TruRemoteControl : System.IDisposable {
 	public ConfigMetrics mRetrieveIdMetrics(ref string hStr) {
 		ConfigMetrics hIDMetrics = null;
 
+		ArmOpCodeAck(1002);
 		if (mRequestIdMetrics(null)) {
 			WaitForOpCodeAck(1002);
 		}
@@ -466,6 +474,7 @@ public partial class TruRemoteControl : System.IDisposable {
 	}
 
 	public RemoteConfiguration mRetrieveCfgMetrics() {
+		ArmOpCodeAck(1000);
 		if (mRequestConfigMetrics(null)) {
 			WaitForOpCodeAck(1000);
 		}
@@ -579,12 +588,13 @@ public partial class TruRemoteControl : System.IDisposable {
 			        }
 			    }
 			} else {
+			    ep2ThreadReadyEvent.Set();
 			    MessageBox.Show("Unable to acquire event handle", "Error");
 			}
 		}
 		finally {
 			// The acquisition time in milliseconds is sent as the notification message.
-			long elapsedTicksMSec = scanAcquireTimer.ElapsedMilliseconds;
+			long elapsedTicksMSec = (scanAcquireTimer != null) ? scanAcquireTimer.ElapsedMilliseconds : 0;
 			string scanTime = elapsedTicksMSec.ToString();
 			WorkItemState stateObj = new WorkItemState(WorkItemType.NotificationEvent, null, scanTime);
 			ThreadPool.QueueUserWorkItem(eventWorkItem, stateObj);
@@ -691,6 +701,8 @@ public partial class TruRemoteControl : System.IDisposable {
 		bool retVal = true;
 		int waitTime;
 
+		bool armed = ackArmed && (opCodeToWaitFor == opCode);
+		ackArmed = false;
 		opCodeToWaitFor = opCode;
 		// Opcodes 4002 and 4003 wait at most 4000 ms. Every other opcode waits without a timeout.
 		switch (opCode) {
@@ -705,7 +717,9 @@ public partial class TruRemoteControl : System.IDisposable {
 
 		// A debug device never blocks and always reports success.
 		if (!isDebugDevice) {
-			cdbSyncEvent.Reset();
+			if (!armed) {
+				cdbSyncEvent.Reset();
+			}
 			retVal = cdbSyncEvent.WaitOne(waitTime);
 			// On timeout the event is left signalled and false is returned.
 			if (retVal == false){
@@ -713,6 +727,12 @@ public partial class TruRemoteControl : System.IDisposable {
 			}
 		}			
 		return retVal;
+	}
+
+	private void ArmOpCodeAck(short opCode) {
+		opCodeToWaitFor = opCode;
+		cdbSyncEvent.Reset();
+		ackArmed = true;
 	}
 
 	private void SendNotification(object source, string message) { 

@@ -50,9 +50,9 @@ namespace TruCheckRemote
             int num2 = str.IndexOf(".", num4);
             this.build = Convert.ToInt16(str.Substring(num4, num2 - num4), SystemSettings.NFI);
             // Settings written by version 2.2.3 or earlier have an older layout and are read into
-            // OldSystemSettings instead. Each field is compared on its own, so 1.9.0 does not
-            // match because 9 > 2.
-            if (typeName.Equals("TruCheckUSB.SystemSettings") && (this.majorRev <= 2) && ((this.minorRev <= 2) && (this.build <= 3)))
+            // OldSystemSettings instead. The fields are compared in order, so 1.9.0 also
+            // matches.
+            if (typeName.Equals("TruCheckUSB.SystemSettings") && ((this.majorRev < 2) || ((this.majorRev == 2) && ((this.minorRev < 2) || ((this.minorRev == 2) && (this.build <= 3))))))
             {
                 typeName = "TruCheckRemote.OldSystemSettings";
             }
@@ -432,7 +432,7 @@ namespace TruCheckRemote
                     serializationStream.Close();
                     // Files from version 2.2.3 or earlier were bound to OldSystemSettings by the
                     // binder, so they are converted through that type.
-                    if ((binder1.MajorRev <= 2) && ((binder1.MinorRev <= 2) && (binder1.Build <= 3)))
+                    if ((binder1.MajorRev < 2) || ((binder1.MajorRev == 2) && ((binder1.MinorRev < 2) || ((binder1.MinorRev == 2) && (binder1.Build <= 3)))))
                         remoteConfig.CopyFrom(obj2 as OldSystemSettings);
                     else
                     {
@@ -448,7 +448,7 @@ namespace TruCheckRemote
 
                         // Up to version 2.3.5, the laser offset was stored in cutoutOffset. It is
                         // moved across, and the cutout fields are reset to -1.
-                        if ((binder1.MajorRev <= 2) && ((binder1.MinorRev <= 3) && (binder1.Build <= 5)))
+                        if ((binder1.MajorRev < 2) || ((binder1.MajorRev == 2) && ((binder1.MinorRev < 3) || ((binder1.MinorRev == 3) && (binder1.Build <= 5)))))
                         {
                             remoteConfig.laserOffset = remoteConfig.cutoutOffset;
                             remoteConfig.cutoutWidth = -1.0;
@@ -472,13 +472,12 @@ namespace TruCheckRemote
                 {
                     // The legacy files are deleted even if reading fails. The next save writes the
                     // per-serial file in their place.
+                    if (serializationStream != null)
+                        serializationStream.Dispose();
                     if (System.IO.File.Exists(this.workingDir + "usbset.dat"))
                         System.IO.File.Delete(this.workingDir + "usbset.dat");
                     if (System.IO.File.Exists(this.workingDir + "usbsetv2.dat"))
                         System.IO.File.Delete(this.workingDir + "usbsetv2.dat");
-
-                    if (serializationStream != null)
-                        serializationStream.Dispose();
 
                 }
             }

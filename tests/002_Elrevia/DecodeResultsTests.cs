@@ -67,5 +67,17 @@ namespace ControlWrapperAppVCL.Tests
 			Assert.Contains("MatrixSizeX=16", Text);
 			Assert.Contains("TR.Grade.1=3.0", Text);
 		}
+
+		[Fact]
+		public void SavesACodeThatStartsWithAControlCharacter()
+		{
+			TruCheckUSB.DecodeResults R = Report();
+			R.decodedData = "<GS>AB";
+			R.dataDetail = "Data:\r\n<GS>AB\r\nASCII Values:\r\n29 65 66\r\n\r\nData Matrix Codewords:\r\n30 66 67";
+			TParsedDecodeResults P = ParseDecodeResults.Units.ParseDecodeResults.GetParsedDecodeResults(R, NewControl());
+			TMemIniFile Ini = new TMemIniFile("");
+			PersistDecodeResults.Units.PersistDecodeResults.SaveResults(P, Ini);
+			Assert.EndsWith("&raquo;</small>AB", Ini.ReadString("Main", "CodeHTML", ""));
+		}
 	}
 }

@@ -101,6 +101,20 @@ namespace Tests006
 		}
 
 		[Fact]
+		public void StoredProcOpensItsRows()
+		{
+			Db.Execute("insert into bde_items (id, name) values (3, 'three')", null, false, 0);
+			Db.Execute("create or replace function bde_names() returns setof varchar as 'select name from bde_items' language sql", null, false, 0);
+			TStoredProc SP = new TStoredProc(null);
+			SP.DatabaseName = "bdetest";
+			SP.StoredProcName = "bde_names";
+			SP.Open();
+			Assert.False(SP.Eof);
+			Assert.Equal("three", SP.Fields.get_Fields(0).AsString);
+			SP.Close();
+		}
+
+		[Fact]
 		public void ListsTablesAndFields()
 		{
 			TStringList L = new TStringList();

@@ -43,6 +43,17 @@ namespace Elrevia.Web.Tests
 		}
 
 		[Fact]
+		public void CreateUser_StoresNameAndEmailTrimmed()
+		{
+			var P = DatabaseFixture.Membership("TrimApp");
+			var U = Create(P, "  judy ", " judy@example.org ", out var Status);
+			Assert.Equal(MembershipCreateStatus.Success, Status);
+			Assert.Equal("judy", U.UserName);
+			Assert.Equal("judy@example.org", P.GetUser("judy", false).Email);
+			Assert.Equal("judy", P.GetUserNameByEmail("judy@example.org"));
+		}
+
+		[Fact]
 		public void ChangePassword_AndQuestionAndAnswer()
 		{
 			var P = DatabaseFixture.Membership("ChangeApp");

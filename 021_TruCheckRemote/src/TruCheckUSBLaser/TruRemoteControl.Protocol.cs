@@ -190,6 +190,7 @@ public partial class TruRemoteControl {
 				mProcessXmitPayload(cmdList, (int)TRUL_PAYLD_TYPES.TRUL_INT16, &addr, sizeof(short)) &&
 				mProcessXmitPayload(cmdList, (int)TRUL_PAYLD_TYPES.TRUL_BYTES, pData, (short)data.Length)) {
 				cmdList.m_Ver = 0;
+				ArmOpCodeAck((short)TRUL_EEPROM_OPTS.EEPROM_WRT);
 				retVal = SendCDB(cmdList) && WaitForOpCodeAck((short)TRUL_EEPROM_OPTS.EEPROM_WRT);
 			}
 		}
@@ -231,6 +232,7 @@ public partial class TruRemoteControl {
 			}
 		}
 		cmdList.m_Ver = 0;
+		ArmOpCodeAck(fileOpt);
 		bool retVal = SendCDB(cmdList) && WaitForOpCodeAck(fileOpt);
 		if (retVal && fileOpt == (short)TRUL_FILE_OPTS.FILE_FORMAT) {
 			m_trul_fs.mFatImageReset();

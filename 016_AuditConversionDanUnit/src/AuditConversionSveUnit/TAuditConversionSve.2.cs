@@ -231,7 +231,9 @@ namespace AuditConversionSveUnit
         if ((object)PostMd != null)
           StepListMd = PostMd.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TIndLstMd("audit-step-list"), true);
       }
-      // Throws if the post has no step list and cannot be found either.
+      // A post with no step list that cannot be found either gets no step.
+      if ((object)StepListMd == null)
+        return;
       StepListMd.AddModel((MvModelUnit.ModelNode)StepMd, true);
       // "w1w2" stands for both timings and adds two when-entries.
       if (!String.Equals(WRef, "w1w2"))

@@ -33,10 +33,10 @@ namespace CheckListAnswer_InfoSystDanUnit
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TChLiAnswer_InfoSysDan).TypeHandle);
 			}
 			/// <summary>
-			/// Hides the base Create; a call through a base-typed reference returns null, not a
+			/// Overrides the base Create; a call through a base-typed reference returns a
 			/// TChLiAnswer_InfoSysDan.
 			/// </summary>
-			public virtual System.Object Create()
+			public override System.Object Create()
 			{
 				return new TChLiAnswer_InfoSysDan();
 			}

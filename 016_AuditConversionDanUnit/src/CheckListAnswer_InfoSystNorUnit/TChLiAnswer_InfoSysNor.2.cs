@@ -33,10 +33,10 @@ namespace CheckListAnswer_InfoSystNorUnit
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TChLiAnswer_InfoSysNor).TypeHandle);
 			}
 			/// <summary>
-			/// Declared virtual, not override, so it hides the base Create; only calls through this
-			/// factory type build a TChLiAnswer_InfoSysNor.
+			/// Overrides the base Create; a call through a base-typed reference also builds a
+			/// TChLiAnswer_InfoSysNor.
 			/// </summary>
-			public virtual System.Object Create()
+			public override System.Object Create()
 			{
 				return new TChLiAnswer_InfoSysNor();
 			}

@@ -272,5 +272,23 @@ namespace AuditConversionDanUnit.Tests
 			}));
 			Assert.Equal(new[] { "Lager (menu)", "Er lageret optalt den 31-12?", "Note" }, Read);
 		}
+
+		/// <summary>A check list template with a question that has no id, loaded into the check list's grid (id, ver, menu,
+		/// caption...): the question is read and the warning names its caption.</summary>
+		[Fact]
+		public void ChecklistTemplateQuestionWithoutIdIsNamedByItsCaption()
+		{
+			NewAuditFile();
+			string Template = Path.Combine(FDir, "Uden id.xcl");
+			Elrevia.Vcl.TMemoryStream Data = new Elrevia.Vcl.TMemoryStream();
+			byte[] Xml = System.Text.Encoding.UTF8.GetBytes("<checklist><list><item><id></id><default>t</default><ver>1</ver><menu>f</menu><caption>Er lageret optalt?</caption></item></list></checklist>");
+			Data.Write(Xml, 0, Xml.Length);
+			TemplatesUnit.TTemplateHandler.SaveTemplate(Template, new TemplatesUnit.TTemplateMetaDataRec { TemplateType = TemplatesUnit.TTemplate.tpCheckList }, Data);
+			TGridMd Grid = GenericCheckListFrameUnit.TGenericCheckListFrame.EstablishGridModels(GenericCheckListFrameUnit.TGenericCheckListFrame.CheckListFrameHost.bsq, null, GenericCheckListFrameUnit.TCheckListType.cltTemplateModel);
+			string HelpKeyWord = "";
+			Answering(() => GenericCheckListFrameUnit.TGenericCheckListFrame.LoadTemplateFile(GenericCheckListFrameUnit.TGenericCheckListFrame.CheckListFrameHost.bsq, Template, ref HelpKeyWord, null, Grid, true, false),
+				("MessageBoxForm", F => F.Close()));
+			Assert.Equal("Er lageret optalt?", ((TStrMd)((TColMd)Grid.FindModel("caption", false)).get_Value(0)).Value);
+		}
 	}
 }

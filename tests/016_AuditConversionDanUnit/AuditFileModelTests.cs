@@ -1,0 +1,59 @@
+// The models of a new audit file of the audit application, through 016's classes: the year change's audit-step part on
+// a file without an audit template, and the modified audit report's conclusion flags after its text blocks are loaded.
+using System;
+using Xunit;
+
+namespace AuditConversionDanUnit.Tests
+{
+	[Collection("audit application")]
+	public class AuditFileModelTests
+	{
+		static AuditStorageUnit.TAuditStorageUnit NewAuditFile()
+		{
+			return (AuditStorageUnit.TAuditStorageUnit)typeof(SieAuditAppTests).GetMethod("NewAuditFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+		}
+
+		/// <summary>A new file has no audit template (the program's standard one is not in the tree): the year change
+		/// finds no programmes to clear in either year and goes on.</summary>
+		[Fact]
+		public void YearChangeOfAFileWithoutAuditTemplateLeavesItsAuditSteps()
+		{
+			AuditStorageUnit.TAuditStorageUnit AuditFile = NewAuditFile();
+			Assert.Null(MvAuditStepModelsUnit.TAuditStepHandler.FindAuditPostList(AuditFile, 1));
+			MvAuditStepModelsUnit.TAuditStepHandler.ConvertFinancialYear(AuditFile);
+			Assert.Null(MvAuditStepModelsUnit.TAuditStepHandler.FindAuditStepTemplate(AuditFile));
+		}
+
+		/// <summary>The second and third conclusions of the modified audit report (the report's addresses read them) are
+		/// unset after the firm's text blocks are loaded, and keep what is set.</summary>
+		[Fact]
+		public void SecondAndThirdConclusionsExistOnceTheTextBlocksAreLoaded()
+		{
+			AuditStorageUnit.TAuditStorageUnit AuditFile = NewAuditFile();
+			// The follow-up page that holds them, made as the navigation tree makes it when its item is opened.
+			MvNavigationTreeUnit.TMvFormItemMd Item = new MvNavigationTreeUnit.TMvFormItemMd("TMvFollowUpCheckListModel", "TMvFollowUpCheckListModel", 0, "{" + Guid.NewGuid().ToString().ToUpper() + "}", false, false, MvNavigationTreeUnit.TItemType.itForm, true);
+			MvUtilsUnit.TMvUtil.AddModel(AuditFile, "/root", Item);
+			Item.ExecuteCreateAuditFormMd();
+			string SystemFile = CyveviaSystemTypes.TMEPGlobal.GetInstance().ProgramPath + "modreport_" + Guid.NewGuid().ToString("N") + ".zip";
+			using (ICSharpCode.SharpZipLib.Zip.ZipOutputStream Zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(System.IO.File.Create(SystemFile)))
+			{
+				Zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("data-modauditreport.xml"));
+				byte[] Xml = System.Text.Encoding.UTF8.GetBytes("<modauditreport><modauditreport-list><moditem-group><category>Forbehold</category>"
+					+ "<moditem-item><adress>blok1</adress><caption>Lager</caption><text-org>Vi har ikke kunnet konstatere lagerets eksistens.</text-org></moditem-item>"
+					+ "</moditem-group></modauditreport-list></modauditreport>");
+				Zip.Write(Xml, 0, Xml.Length);
+			}
+			try
+			{
+				ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.SetWWWSystemFileName(AuditFile, SystemFile);
+				ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.Establish(AuditFile);
+			}
+			finally { System.IO.File.Delete(SystemFile); }
+			Assert.False(ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetConclusionWithReservation2(AuditFile));
+			Assert.False(ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetOffensiveConclusion3(AuditFile));
+			ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.SetLackOfConclusion3(AuditFile, true);
+			Assert.True(ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetLackOfConclusion3(AuditFile));
+			Assert.False(ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetLackOfConclusion2(AuditFile));
+		}
+	}
+}

@@ -1,5 +1,6 @@
 // The models of a new audit file of the audit application, through 016's classes: the year change's audit-step part on
-// a file without an audit template, and the modified audit report's conclusion flags after its text blocks are loaded.
+// a file without an audit template, the assignment page's budget when the prior year's page is made, and the modified
+// audit report's conclusion flags after its text blocks are loaded.
 using System;
 using Xunit;
 
@@ -22,6 +23,25 @@ namespace AuditConversionDanUnit.Tests
 			Assert.Null(MvAuditStepModelsUnit.TAuditStepHandler.FindAuditPostList(AuditFile, 1));
 			MvAuditStepModelsUnit.TAuditStepHandler.ConvertFinancialYear(AuditFile);
 			Assert.Null(MvAuditStepModelsUnit.TAuditStepHandler.FindAuditStepTemplate(AuditFile));
+		}
+
+		/// <summary>The budget typed on the assignment page stays when the page of the prior year is made.</summary>
+		[Fact]
+		public void TheBudgetStaysWhenThePriorYearsAssignmentPageIsMade()
+		{
+			AuditStorageUnit.TAuditStorageUnit AuditFile = NewAuditFile();
+			MvNavigationTreeUnit.TMvFormItemMd ThisYear = new MvNavigationTreeUnit.TMvFormItemMd("TMvAssignmentEntryModel", "TMvAssignmentEntryModel", 0, "{" + Guid.NewGuid().ToString().ToUpper() + "}", false, false, MvNavigationTreeUnit.TItemType.itForm, true);
+			MvUtilsUnit.TMvUtil.AddModel(AuditFile, "/root", ThisYear);
+			ThisYear.ExecuteCreateAuditFormMd();
+			MvModelUnit.TGridMd Budget = MvAssignmentEntryUnit.TMvAssignmentEntryModel.GetBudgetGrid(AuditFile);
+			int Rows = Budget.RowCount();
+			Assert.True(Rows > 0);
+			MvUtilsUnit.TMvUtil.SetGridCell(Budget, "cost-last-year", 1, 2500.0);
+			MvNavigationTreeUnit.TMvFormItemMd PriorYear = new MvNavigationTreeUnit.TMvFormItemMd("TMvAssignmentEntryModel", "TMvAssignmentEntryModel", 1, "{" + Guid.NewGuid().ToString().ToUpper() + "}", false, false, MvNavigationTreeUnit.TItemType.itForm, true);
+			MvUtilsUnit.TMvUtil.AddModel(AuditFile, "/root", PriorYear);
+			PriorYear.ExecuteCreateAuditFormMd();
+			Assert.Equal(Rows, Budget.RowCount());
+			Assert.Equal(2500, ((MvModelUnit.TFloatMd)((MvModelUnit.TColMd)Budget.FindModel("cost-last-year", false)).get_Value(0)).Value);
 		}
 
 		/// <summary>The second and third conclusions of the modified audit report (the report's addresses read them) are

@@ -65,7 +65,7 @@ namespace SelectProcessControlsFormUnit
 								CtrlMd = ProcessMd.FindCtrlRef(WcgwMd.CtrlRefs.get_Strings(i));
 								// A control that several entries reference is listed once, at its
 								// first occurrence.
-								if (this.FCtrlGuidList.IndexOf(WcgwMd.CtrlRefs.get_Strings(i)) == -1 && CtrlMd.IsOn)
+								if (this.FCtrlGuidList.IndexOf(WcgwMd.CtrlRefs.get_Strings(i)) == -1 && (CtrlMd != null) && CtrlMd.IsOn)
 								{
 									// Passing both flags false leaves the list empty; passing both
 									// true shows every eligible control.

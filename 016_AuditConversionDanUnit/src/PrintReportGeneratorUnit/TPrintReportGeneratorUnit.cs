@@ -439,6 +439,8 @@ namespace PrintReportGeneratorUnit
 							FreeAndNilMemoLines(ref aMemoLines3);
 						}
 					}
+					else
+						NoPgBreakEnd();
 				}
 			}
 			finally

@@ -53,6 +53,19 @@ namespace WeltaTix.Tests
     }
 
     [Fact]
+    public void EditedFolderOfAttachmentsIsSaved()
+    {
+      string Folder = Path.Combine(FStarted.Dir, "Bilag");
+      Directory.CreateDirectory(Folder);
+      Assert.True(WithForm<OptionFormUnit.TOptionsForm, bool>(F =>
+      {
+        Enumerable.Range(0, F.PathsListView.Items.Count).Select(I => F.PathsListView.Items[I]).Single(I => I.Caption == "Vedhæftede filer").SubItems.set_Strings(0, Folder);
+        F.OKButton.PerformClick();
+      }, OptionFormUnit.TOptionsForm.Execute));
+      Assert.Equal(Folder, OptionsUnit.TOptions.GetInstance().GetAttachmentPath(false));
+    }
+
+    [Fact]
     public void FileListListsTheAuditFilesOfTheSaveFolder()
     {
       string Folder = Path.Combine(FStarted.Dir, "Liste");

@@ -1,5 +1,5 @@
 // 016's dialogs and picture helpers over the runtime's visual VCL: the rich-text edit dialog of the frames writes the
-// edit back on OK only; ScaleUtilsUnit scales a picture to the screen's resolution over its background colour.
+// edit back on OK only; ScaleUtilsUnit scales a picture by the ratio asked for over its background colour.
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -55,10 +55,9 @@ namespace AuditConversionDanUnit.Tests
 				using (Graphics G = Graphics.FromImage(B)) G.Clear(Color.Red);
 				Source.LoadFromBitmap(B);
 			}
-			int Dpi = Elrevia.Vcl.Units.Forms.Screen.PixelsPerInch;
 			TBitmap Scaled = TScaleUtils.ScaleImage(TScaleUtils.ClassHandle.RtfScale, Source, 1.5, false, TColor.clWhite);
-			Assert.Equal((int)System.Math.Round(20 * Dpi / 96D), Scaled.Width);
-			Assert.Equal((int)System.Math.Round(10 * Dpi / 96D), Scaled.Height);
+			Assert.Equal(30, Scaled.Width);
+			Assert.Equal(15, Scaled.Height);
 			Assert.Equal(0x0000FF, Scaled.Canvas.Pixels[Scaled.Width / 2, Scaled.Height / 2]); // red, as $00BBGGRR
 		}
 	}

@@ -241,6 +241,36 @@ namespace AuditConversionDanUnit.Tests
 		}
 
 		[Fact]
+		public void ClosingOfBooksArchiveChosenInItsDialogIsImportedIntoTheAuditFile()
+		{
+			byte[] SieBytes = PC8.GetBytes(Sie("#SIETYP 1", "#FNAMN \"Bager Bö AB\"", "#RAR 0 20240101 20241231",
+				"#KONTO 1930 \"Bank\"", "#KONTO 2099 \"Årets resultat\"", "#UB 0 1930 42.00", "#UB 0 2099 -42.00"));
+			string Archive = Path.Combine(FDir, "chosen.bks");
+			StorageManagerUnit.TStorageManager.WriteArchive(Archive, new StorageTypes.TStorageMetaData(),
+				new StorageTypes.IStorageWriter[] { new SieTransferTests.TSieExportEntry { Sie = SieBytes } }, new StorageTypes.TWriteSettings());
+			TAuditStorageUnit AuditFile = NewAuditFile();
+			string OldPath = RePaths.Units.RePaths.GetBokslutImportPath(false), Shown = null;
+			// A message box (an archive that cannot be read) is closed, so that the import returns.
+			Timer Boxes = new Timer { Interval = 300 };
+			Boxes.Tick += (s, e) =>
+			{
+				Form Box = Application.OpenForms.OfType<Form>().FirstOrDefault(Fm => Fm.Visible && Fm.GetType().Name == "MessageBoxForm");
+				if (Box != null) { Shown = Box.Text; Box.Close(); }
+			};
+			Boxes.Start();
+			try
+			{
+				// No file given: the user chooses the archive in the closing-of-books file dialog.
+				Assert.True(ImportAnswering(() => SieImportUnit.TSieFileReader.Import(AuditFile, SieImportUnit.TSieImportType.sitBokslut, "", false),
+					"Import fra Årsafslutning", Archive));
+			}
+			finally { Boxes.Dispose(); RePaths.Units.RePaths.SetBokslutImportPath(OldPath); }
+			Assert.Null(Shown);
+			Assert.Equal(42m, Closing(AuditFile.AccountsManager, "1930", new DateTime(2024, 1, 1)));
+			Assert.Equal(Archive, TCompData.GetFileImport_FileName(AuditFile));
+		}
+
+		[Fact]
 		public void CompactFileChosenInItsDialogIsImportedIntoTheAuditFile()
 		{
 			string Start = Path.Combine(FDir, "start"), Export = Path.Combine(FDir, "compact");

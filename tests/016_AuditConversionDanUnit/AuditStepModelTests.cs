@@ -1,6 +1,6 @@
 // The audit-step models of a routine description's process, through 016's classes: a post type with its account
 // claims, the process's controls and its "what can go wrong" list with the controls covering each, written into the
-// model stream and read back.
+// model stream and read back; an audit-step template file without its metadata part.
 using Elrevia.Vcl;
 using MvAuditStepModelsUnit;
 using MvModelUnit;
@@ -49,6 +49,22 @@ namespace AuditConversionDanUnit.Tests
 			Assert.Equal(("{W1}", "Salg til kunder uden kredit", true, true, "existence,valuation"), (W.Guid, W.Text, W.IsOn, W.SpecialRisk, W.AccountClaimRefs));
 			Assert.Equal(new[] { "{C1}", "{C2}" }, new[] { W.CtrlRefs.get_Strings(0), W.CtrlRefs.get_Strings(1) });
 			Assert.Equal(2, W.CtrlRefs.Count);
+		}
+
+		[Fact]
+		public void TemplateFileWithoutMetadataGivesNoMetadata()
+		{
+			// An audit-step template file holding only its data part (no metadata.xml).
+			string FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tpl_" + System.Guid.NewGuid().ToString("N") + ".dat");
+			CYVEVIAZipFileUnit.IZipFile Zip = CYVEVIAZipFileUnit.TZipFileFactory.GetZipFile();
+			Zip.Open(FileName, true);
+			Zip.Zip(new System.IO.MemoryStream(new byte[] { 1, 2, 3 }), "data.dat");
+			try
+			{
+				TemplatesUnit.TTemplateMetaDataRec MetaData = new TemplatesUnit.TTemplateMetaDataRec();
+				Assert.False(TemplatesUnit.TTemplateHandler.GetMetaDataFromFile(FileName, ref MetaData));
+			}
+			finally { System.IO.File.Delete(FileName); }
 		}
 	}
 }

@@ -328,14 +328,10 @@ namespace MvModelUnit
 			if (Model.FOwner != null) Model.FOwner.FModels.Remove(Model);
 			Model.FOwner = this;
 			FModels.Insert(Index, Model);
-			ModelInserted(Index, Model);
 			Changed = true;
 			if (Notify) NotifyObservers(new TObserverMessage(TObserverEvent.oeAfterAddModel, Model.GetAddress(), ""));
 			return Model;
 		}
-
-		/// <summary>Called after a child was inserted (a grid fills a new column with its rows).</summary>
-		protected internal virtual void ModelInserted(int Index, ModelNode Model) { }
 
 		/// <summary>Takes the child out of the tree without destroying it.</summary>
 		public void RemoveModel(ModelNode Model)
@@ -982,23 +978,22 @@ namespace MvModelUnit
 		/// <summary>The cell of column Col at row Row (both from 0).</summary>
 		public TFldMd GetCell(int Col, int Row) { return GetColumn(Col).get_Value(Row); }
 
-		/// <summary>A column added to a grid that has rows gets a cell for each of them.</summary>
-		protected internal override void ModelInserted(int Index, ModelNode Model)
-		{
-			TColMd Col = Model as TColMd;
-			if (Col == null || FModels.Count < 2) return;
-			int Rows = (Index == 0 ? FModels[1] : FModels[0]).ModelCount();
-			while (Col.ModelCount() < Rows)
-			{
-				TFldMd C = Col.NewCell();
-				C.FOwner = Col;
-				Col.FModels.Add(C);
-			}
-		}
-
+		/// <summary>
+		/// Inserts a column; a grid that has rows gives it a cell for each of them. A column added as a plain child
+		/// (AddModel) starts with no cells: the callers that add one that way fill it themselves.
+		/// </summary>
 		public TColMd InsertColumn(int Index, TColMd Column)
 		{
-			return InsertModel(Index, Column, true);
+			InsertModel(Index, Column, false);
+			int Rows = FModels.Count < 2 ? 0 : (Index == 0 ? FModels[1] : FModels[0]).ModelCount();
+			while (Column.ModelCount() < Rows)
+			{
+				TFldMd C = Column.NewCell();
+				C.FOwner = Column;
+				Column.FModels.Add(C);
+			}
+			NotifyObservers(new TObserverMessage(TObserverEvent.oeAfterAddModel, Column.GetAddress(), ""));
+			return Column;
 		}
 
 		/// <summary>Adds a row at the end and returns its index.</summary>

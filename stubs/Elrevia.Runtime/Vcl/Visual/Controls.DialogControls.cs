@@ -28,7 +28,7 @@ namespace Elrevia.Vcl
 		public static implicit operator int(TConstraintSize V) { return V.Value; }
 	}
 
-	internal static class VclPart004
+	internal static class VclConversions
 	{
 		internal static AnchorStyles ToAnchorStyles(TAnchors A)
 		{
@@ -130,7 +130,7 @@ namespace Elrevia.Vcl
 	{
 		private readonly Control FControl;
 		public TFont(Control AControl) { FControl = AControl; }
-		public TColor Color { set { FControl.ForeColor = VclPart004.ToColor(value); } }
+		public TColor Color { set { FControl.ForeColor = VclConversions.ToColor(value); } }
 		public TFontStyles Style
 		{
 			get
@@ -152,7 +152,7 @@ namespace Elrevia.Vcl
 	{
 		private TAction FAction;
 		public TModalResult ModalResult { get { return (TModalResult)DialogResult; } set { DialogResult = (DialogResult)value; } }
-		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TAnchors Anchors { get { return VclConversions.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclConversions.ToAnchorStyles(value); } }
 
 		/// <summary>The action the button shows (caption, enabled, visible) and executes when clicked.</summary>
 		public TAction Action
@@ -175,7 +175,7 @@ namespace Elrevia.Vcl
 		public TLabel(Component AOwner) { }
 		public string Caption { get { return Text; } set { Text = value; } }
 		public bool WordWrap { get { return !AutoSize; } set { AutoSize = !value; } }
-		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TAnchors Anchors { get { return VclConversions.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclConversions.ToAnchorStyles(value); } }
 	}
 
 	public partial class TCustomEdit
@@ -231,7 +231,7 @@ namespace Elrevia.Vcl
 		public TNotifyEvent OnClick;
 		public TRadioButton(Component AOwner) { }
 		public string Caption { get { return Text; } set { Text = value; } }
-		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TAnchors Anchors { get { return VclConversions.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclConversions.ToAnchorStyles(value); } }
 		protected override void OnCheckedChanged(EventArgs e) { base.OnCheckedChanged(e); if (Checked && OnClick != null) OnClick(this); }
 	}
 
@@ -266,14 +266,14 @@ namespace Elrevia.Vcl
 	public partial class TPanel : Panel
 	{
 		public TPanel(Component AOwner) { }
-		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TAnchors Anchors { get { return VclConversions.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclConversions.ToAnchorStyles(value); } }
 	}
 
 	/// <summary>A bevel: a sunken line.</summary>
 	public partial class TBevel : Label
 	{
 		public TBevel(Component AOwner) { BorderStyle = BorderStyle.Fixed3D; AutoSize = false; }
-		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TAnchors Anchors { get { return VclConversions.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclConversions.ToAnchorStyles(value); } }
 	}
 
 	/// <summary>A shape: a filled rectangle in its BackColor.</summary>
@@ -396,7 +396,7 @@ namespace Elrevia.Vcl
 			HideSelection = false;
 		}
 
-		public TAnchors Anchors { get { return VclPart004.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclPart004.ToAnchorStyles(value); } }
+		public TAnchors Anchors { get { return VclConversions.FromAnchorStyles(base.Anchor); } set { base.Anchor = VclConversions.ToAnchorStyles(value); } }
 		public TViewStyle ViewStyle { set { View = value == TViewStyle.vsReport ? View.Details : value == TViewStyle.vsList ? View.List : value == TViewStyle.vsSmallIcon ? View.SmallIcon : View.LargeIcon; } }
 		public bool RowSelect { get { return FullRowSelect; } set { FullRowSelect = value; } }
 		public bool ReadOnly { get { return !LabelEdit; } set { LabelEdit = !value; } }

@@ -1,4 +1,4 @@
-// 016's dialogs whose controls are made in code (issue 17, second half), each run as its caller runs it, on input made
+// 016's dialogs whose controls are made in code, each run as its caller runs it, on input made
 // for it, with the answer it gives back: the printout, name and import option dialogs and the work-in-progress message
 // (nothing in the tree opens most of them), the process controls chosen for a test plan, and on an audit file of the
 // audit application the own report options, the signers from the staff, the year change's tasks, the shared files to

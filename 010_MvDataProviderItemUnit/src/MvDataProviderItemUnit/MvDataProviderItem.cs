@@ -20,7 +20,7 @@ namespace DataProviderInterfaceUnit
 {
 	/// <summary>
 	/// A data provider: the items (sources of values) the report and document generators ask, each added under a
-	/// name. (The value members, which take report addresses, come with the address units in a later step.)
+	/// name. (Of the value members, which take report addresses, only ValueAsFloat is written here.)
 	/// </summary>
 	public interface IDataProvider
 	{

@@ -163,7 +163,7 @@ namespace MvPlanningUnit
 		public static int NumberOfAssignmentStaffInBudget(BudgetPlanningKind Self, TBaseAppStorageUnit AppStorageUnit)
 		{
 			// Seven is the number of fixed columns. The grid must exist, or this call fails.
-			return TMvBudgetPlanningModel.GetBudgetGrid(Self, AppStorageUnit).ModelCount() - 7;
+			return TMvBudgetPlanningModel.GetBudgetGrid(Self, AppStorageUnit).ModelCount() - TMvBudgetPlanningModel.cColumnBeforeFirstAssignmentGuid;
 		}
 		
 		[TMethod(0x00000004)]

@@ -801,7 +801,7 @@ namespace QualifiedOpininionHandlerUnit
                     LNewMd.AddModel(new MvModelUnit.TStrMd("m" + SysUtils.IntToStr(i) + c_TextBlock, ""), true);
                     i++;
                 }
-                while (!(i == 26 + 1));
+                while (!(i == NoTextBlocks + 1));
                 LNewMd.AddModel(new MvModelUnit.TStrMd(cUser_input_TextBlock, ""), true);
             }
         }

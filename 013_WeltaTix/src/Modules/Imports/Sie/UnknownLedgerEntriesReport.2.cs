@@ -155,8 +155,8 @@ namespace WeltaTix.Modules.Imports.Sie
             PrintTextCol(WeltaTix.Properties.Resources.UnknownLedgerEntriesReport_AccountNo, "BM", ref pos, AccountColWidth);
             PrintTextCol(WeltaTix.Properties.Resources.UnknownLedgerEntriesReport_AccountName, "BM", ref pos, AccountNameColWidth);
             PrintTextCol(WeltaTix.Properties.Resources.UnknownLedgerEntriesReport_FinancialYear, "BM", ref pos, FinacialYearColWidth);
-            PrintTextCol_RightAligned(WeltaTix.Properties.Resources.UnknownLedgerEntriesReport_UnknownLedgers, "BM", ref pos, 40);
-            PrintTextCol_RightAligned(WeltaTix.Properties.Resources.UnknownLedgerEntriesReport_YearChangeExcludeUnknownLedgers1, "BM", ref pos, 40);
+            PrintTextCol_RightAligned(WeltaTix.Properties.Resources.UnknownLedgerEntriesReport_UnknownLedgers, "BM", ref pos, UnknownAmountColWidth);
+            PrintTextCol_RightAligned(WeltaTix.Properties.Resources.UnknownLedgerEntriesReport_YearChangeExcludeUnknownLedgers1, "BM", ref pos, YearChangeAmountColWidth);
             TCyveviaRowFrame cyveviaRowFrame_AfterHeader1 = new TCyveviaRowFrame();
             cyveviaRowFrame_AfterHeader1.get_Cells(0).GrayBackground = 10;
             NewRow(cyveviaRowFrame_AfterHeader1);
@@ -165,8 +165,8 @@ namespace WeltaTix.Modules.Imports.Sie
             PrintTextCol("", "BM", ref pos, AccountColWidth);
             PrintTextCol("", "BM", ref pos, AccountNameColWidth);
             PrintTextCol("", "BM", ref pos, FinacialYearColWidth);
-            PrintTextCol_RightAligned("", "BM", ref pos, 40);
-            PrintTextCol_RightAligned(WeltaTix.Properties.Resources.UnknownLedgerEntriesReport_YearChangeExcludeUnknownLedgers2, "BM", ref pos, 40);
+            PrintTextCol_RightAligned("", "BM", ref pos, UnknownAmountColWidth);
+            PrintTextCol_RightAligned(WeltaTix.Properties.Resources.UnknownLedgerEntriesReport_YearChangeExcludeUnknownLedgers2, "BM", ref pos, YearChangeAmountColWidth);
             TCyveviaRowFrame cyveviaRowFrame_AfterHeader2 = new TCyveviaRowFrame();
             cyveviaRowFrame_AfterHeader2.get_Cells(0).GrayBackground = 10;
             NewRow(cyveviaRowFrame_AfterHeader2);
@@ -181,8 +181,8 @@ namespace WeltaTix.Modules.Imports.Sie
                 PrintTextCol(unknownLedgerList[i].Account, "NM", ref pos, AccountColWidth);
                 PrintTextCol(unknownLedgerList[i].AccountName, "NM", ref pos, AccountNameColWidth);
                 PrintTextCol(unknownLedgerList[i].FinacialYear, "NM", ref pos, FinacialYearColWidth);
-                PrintNumCol(unknownLedgerList[i].UnknownAmount, "NM", ref pos, 40);
-                PrintNumCol(unknownLedgerList[i].YearChangeAmount, "NM", ref pos, 40);
+                PrintNumCol(unknownLedgerList[i].UnknownAmount, "NM", ref pos, UnknownAmountColWidth);
+                PrintNumCol(unknownLedgerList[i].YearChangeAmount, "NM", ref pos, YearChangeAmountColWidth);
 
                 NewRow();
             }

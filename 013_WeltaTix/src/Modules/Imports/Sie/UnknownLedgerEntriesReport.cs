@@ -164,7 +164,7 @@ namespace WeltaTix.Modules.Imports.Sie
         /// True as soon as one of the first maxYear years has both unknown-ledger balances and
         /// journal entries. A maxYear of zero or less returns false.
         /// </summary>
-        public static bool CheckIfUnknownLedgersExist(BaseAppStorageUnit.TBaseAppStorageUnit appStorageUnit, int maxYear = 2)
+        public static bool CheckIfUnknownLedgersExist(BaseAppStorageUnit.TBaseAppStorageUnit appStorageUnit, int maxYear = DefaultNumberOfYears)
         {
             var auditStorageUnit = appStorageUnit as TAuditStorageUnit;
             var accountsManager = auditStorageUnit.AccountsManager;

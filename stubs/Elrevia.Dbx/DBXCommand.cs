@@ -149,8 +149,7 @@ namespace Elrevia.Data
 			if (FCommandType == TDBXCommandTypes.DbxMetaData)
 			{
 				FConnection.Trace(TDBXTraceFlags.MetaData, FText);
-				TDBXReader M = TDBXMetaDataReaders.Execute(FConnection, FText);
-				return M;
+				return TDBXMetaDataReaders.Execute(FConnection, FText);
 			}
 			List<TDBXParameter> Outputs;
 			using (NpgsqlCommand C = BuildCommand(out Outputs))

@@ -942,8 +942,7 @@ namespace MvModelUnit
 		/// <summary>A new cell made from the default value.</summary>
 		public TFldMd NewCell()
 		{
-			TFldMd C = FDefaultValue != null ? FDefaultValue.Duplicate() : new TStrMd(Id, "");
-			return C;
+			return FDefaultValue != null ? FDefaultValue.Duplicate() : new TStrMd(Id, "");
 		}
 
 		protected internal override void WriteValueXml(IXMLNode Element, TWriteXmlParam Param)

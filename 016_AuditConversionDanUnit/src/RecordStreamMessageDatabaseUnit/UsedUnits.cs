@@ -1,5 +1,5 @@
 // The unit Resources as TRecordStreamMessageDatabase's `using Resources;` finds it first (see
-// MessageRecordStreamHackUnit/UsedUnits.misc.cs), and the unit class of RecordStreamMessageDatabaseUnit (not in the
+// MessageRecordStreamHackUnit/UsedUnits.cs), and the unit class of RecordStreamMessageDatabaseUnit (not in the
 // tree): TRecordStreamMessageDatabase runs its class constructor first; the unit has no globals the tree reaches
 // through it.
 namespace RecordStreamMessageDatabaseUnit.Resources { }

@@ -10,21 +10,21 @@ namespace Elrevia.Vcl {
   public partial class TCLRDOMText : TCLRDOMCharacterData, IDOMText, IDOMNode, IDOMCharacterData {
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public partial class r : TCLRDOMCharacterData.p {
+    public partial class MetaTCLRDOMText : TCLRDOMCharacterData.MetaTCLRDOMCharacterData {
       /// <summary>
       /// Runs once per AppDomain. It stores the single helper in bp first, then forces
       /// TCLRDOMText's static constructor, so that class is initialized whenever this helper is
       /// used first. RunClassConstructor does nothing if it already ran.
       /// </summary>
-      static r() {
-        bp = new TCLRDOMText.r();
+      static MetaTCLRDOMText() {
+        Instance = new TCLRDOMText.MetaTCLRDOMText();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCLRDOMText).TypeHandle);
       }
-      public r() {
+      public MetaTCLRDOMText() {
         this.FInstanceTypeHandle = typeof(TCLRDOMText).TypeHandle;
         // The parent must match the wrapper's base class: TCLRDOMCharacterData here, TCLRDOMNode
         // for the other wrappers.
-        this.FClassParent = TCLRDOMCharacterData.p.bn;
+        this.FClassParent = TCLRDOMCharacterData.MetaTCLRDOMCharacterData.Instance;
       }
       /// <summary>
       /// Each call builds a separate wrapper. ANode is passed on without a check, including null.
@@ -42,17 +42,17 @@ namespace Elrevia.Vcl {
   public partial class TCLRDOMProcessingInstruction : TCLRDOMNode, IDOMProcessingInstruction, IDOMNode {
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public partial class s : TCLRDOMNode.c {
+    public partial class MetaTCLRDOMProcessingInstruction : TCLRDOMNode.MetaTCLRDOMNode {
       /// <summary>
-      /// Same order as TCLRDOMText.r: store into bq, then run the wrapper's static constructor.
+      /// Same order as TCLRDOMText.MetaTCLRDOMText: store into bq, then run the wrapper's static constructor.
       /// </summary>
-      static s() {
-        bq = new TCLRDOMProcessingInstruction.s();
+      static MetaTCLRDOMProcessingInstruction() {
+        Instance = new TCLRDOMProcessingInstruction.MetaTCLRDOMProcessingInstruction();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCLRDOMProcessingInstruction).TypeHandle);
       }
-      public s() {
+      public MetaTCLRDOMProcessingInstruction() {
         this.FInstanceTypeHandle = typeof(TCLRDOMProcessingInstruction).TypeHandle;
-        this.FClassParent = TCLRDOMNode.c.bb;
+        this.FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance;
       }
       public override object __n44d8890f883820620ec58307(XmlNode ANode) {
         object o = new TCLRDOMProcessingInstruction(ANode);
@@ -67,17 +67,17 @@ namespace Elrevia.Vcl {
   public partial class TCLRDOMEntityReference : TCLRDOMNode, IDOMEntityReference, IDOMNode {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public partial class t : TCLRDOMNode.c {
+    public partial class MetaTCLRDOMEntityReference : TCLRDOMNode.MetaTCLRDOMNode {
       /// <summary>
       /// Same order: store into br, then run the wrapper's static constructor.
       /// </summary>
-      static t() {
-        br = new TCLRDOMEntityReference.t();
+      static MetaTCLRDOMEntityReference() {
+        Instance = new TCLRDOMEntityReference.MetaTCLRDOMEntityReference();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCLRDOMEntityReference).TypeHandle);
       }
-      public t() {
+      public MetaTCLRDOMEntityReference() {
         this.FInstanceTypeHandle = typeof(TCLRDOMEntityReference).TypeHandle;
-        this.FClassParent = TCLRDOMNode.c.bb;
+        this.FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance;
       }
       public override object __n44d8890f883820620ec58307(XmlNode ANode) {
         object o = new TCLRDOMEntityReference(ANode);
@@ -92,17 +92,17 @@ namespace Elrevia.Vcl {
   public partial class TCLRDOMElement : TCLRDOMNode, IDOMElement, IDOMNode {
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public partial class u : TCLRDOMNode.c {
+    public partial class MetaTCLRDOMElement : TCLRDOMNode.MetaTCLRDOMNode {
       /// <summary>
       /// Same order: store into bs, then run the wrapper's static constructor.
       /// </summary>
-      static u() {
-        bs = new TCLRDOMElement.u();
+      static MetaTCLRDOMElement() {
+        Instance = new TCLRDOMElement.MetaTCLRDOMElement();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCLRDOMElement).TypeHandle);
       }
-      public u() {
+      public MetaTCLRDOMElement() {
         this.FInstanceTypeHandle = typeof(TCLRDOMElement).TypeHandle;
-        this.FClassParent = TCLRDOMNode.c.bb;
+        this.FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance;
       }
       public override object __n44d8890f883820620ec58307(XmlNode ANode) {
         object o = new TCLRDOMElement(ANode);

@@ -26,11 +26,11 @@ namespace Elrevia.Vcl
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class d : TCLRDOMInterfaceClass
+		public partial class MetaTCLRDOMInterface : TCLRDOMInterfaceClass
 		{
-			public static d bc = new d(typeof(TCLRDOMInterface), null);
-			public d() { }
-			protected d(Type AType, __na21253d601aa31a4612b438b AParent) { FInstanceTypeHandle = AType.TypeHandle; FClassParent = AParent; }
+			public static MetaTCLRDOMInterface Instance = new MetaTCLRDOMInterface(typeof(TCLRDOMInterface), null);
+			public MetaTCLRDOMInterface() { }
+			protected MetaTCLRDOMInterface(Type AType, __na21253d601aa31a4612b438b AParent) { FInstanceTypeHandle = AType.TypeHandle; FClassParent = AParent; }
 		}
 	}
 
@@ -38,7 +38,7 @@ namespace Elrevia.Vcl
 	{
 		public partial class MetaTCLRDOMImplementation
 		{
-			public static MetaTCLRDOMImplementation bk;
+			public static MetaTCLRDOMImplementation Instance;
 		}
 
 		internal XmlImplementation FCLRImplementation;
@@ -76,11 +76,11 @@ namespace Elrevia.Vcl
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class c : TCLRDOMInterface.d
+		public partial class MetaTCLRDOMNode : TCLRDOMInterface.MetaTCLRDOMInterface
 		{
-			public static c bb = new c(typeof(TCLRDOMNode), TCLRDOMInterface.d.bc);
-			public c() { }
-			protected c(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
+			public static MetaTCLRDOMNode Instance = new MetaTCLRDOMNode(typeof(TCLRDOMNode), TCLRDOMInterface.MetaTCLRDOMInterface.Instance);
+			public MetaTCLRDOMNode() { }
+			protected MetaTCLRDOMNode(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
 
 			/// <summary>Creates the wrapper of this class around ANode.</summary>
 			public virtual object __n44d8890f883820620ec58307(XmlNode ANode)
@@ -102,11 +102,11 @@ namespace Elrevia.Vcl
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class p : TCLRDOMNode.c
+		public partial class MetaTCLRDOMCharacterData : TCLRDOMNode.MetaTCLRDOMNode
 		{
-			public static p bn = new p(typeof(TCLRDOMCharacterData), TCLRDOMNode.c.bb);
-			public p() { }
-			protected p(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
+			public static MetaTCLRDOMCharacterData Instance = new MetaTCLRDOMCharacterData(typeof(TCLRDOMCharacterData), TCLRDOMNode.MetaTCLRDOMNode.Instance);
+			public MetaTCLRDOMCharacterData() { }
+			protected MetaTCLRDOMCharacterData(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
 			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMCharacterData(ANode); }
 		}
 
@@ -123,9 +123,9 @@ namespace Elrevia.Vcl
 
 	public partial class TCLRDOMText
 	{
-		public partial class r
+		public partial class MetaTCLRDOMText
 		{
-			public static r bp;
+			public static MetaTCLRDOMText Instance;
 		}
 
 		public TCLRDOMText(XmlNode ANode) : base(ANode) { }
@@ -138,11 +138,11 @@ namespace Elrevia.Vcl
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class o : TCLRDOMCharacterData.p
+		public partial class MetaTCLRDOMComment : TCLRDOMCharacterData.MetaTCLRDOMCharacterData
 		{
-			public static o bm = new o(typeof(TCLRDOMComment), TCLRDOMCharacterData.p.bn);
-			public o() { }
-			protected o(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
+			public static MetaTCLRDOMComment Instance = new MetaTCLRDOMComment(typeof(TCLRDOMComment), TCLRDOMCharacterData.MetaTCLRDOMCharacterData.Instance);
+			public MetaTCLRDOMComment() { }
+			protected MetaTCLRDOMComment(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
 			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMComment(ANode); }
 		}
 
@@ -154,10 +154,10 @@ namespace Elrevia.Vcl
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class q : TCLRDOMText.r
+		public partial class MetaTCLRDOMCDATASection : TCLRDOMText.MetaTCLRDOMText
 		{
-			public static q bo = new q();
-			public q() { FInstanceTypeHandle = typeof(TCLRDOMCDATASection).TypeHandle; FClassParent = TCLRDOMText.r.bp; }
+			public static MetaTCLRDOMCDATASection Instance = new MetaTCLRDOMCDATASection();
+			public MetaTCLRDOMCDATASection() { FInstanceTypeHandle = typeof(TCLRDOMCDATASection).TypeHandle; FClassParent = TCLRDOMText.MetaTCLRDOMText.Instance; }
 			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMCDATASection(ANode); }
 		}
 
@@ -166,9 +166,9 @@ namespace Elrevia.Vcl
 
 	public partial class TCLRDOMProcessingInstruction
 	{
-		public partial class s
+		public partial class MetaTCLRDOMProcessingInstruction
 		{
-			public static s bq;
+			public static MetaTCLRDOMProcessingInstruction Instance;
 		}
 
 		public TCLRDOMProcessingInstruction(XmlNode ANode) : base(ANode) { }
@@ -179,9 +179,9 @@ namespace Elrevia.Vcl
 
 	public partial class TCLRDOMEntityReference
 	{
-		public partial class t
+		public partial class MetaTCLRDOMEntityReference
 		{
-			public static t br;
+			public static MetaTCLRDOMEntityReference Instance;
 		}
 
 		public TCLRDOMEntityReference(XmlNode ANode) : base(ANode) { }
@@ -190,9 +190,9 @@ namespace Elrevia.Vcl
 	/// <summary>Wraps an XmlElement; the plain-name calls ignore namespaces, the NS ones match namespace URI and local name.</summary>
 	public partial class TCLRDOMElement
 	{
-		public partial class u
+		public partial class MetaTCLRDOMElement
 		{
-			public static u bs;
+			public static MetaTCLRDOMElement Instance;
 		}
 
 		public TCLRDOMElement(XmlNode ANode) : base(ANode) { }
@@ -222,10 +222,10 @@ namespace Elrevia.Vcl
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class v : TCLRDOMNode.c
+		public partial class MetaTCLRDOMAttr : TCLRDOMNode.MetaTCLRDOMNode
 		{
-			public static v bt = new v();
-			public v() { FInstanceTypeHandle = typeof(TCLRDOMAttr).TypeHandle; FClassParent = TCLRDOMNode.c.bb; }
+			public static MetaTCLRDOMAttr Instance = new MetaTCLRDOMAttr();
+			public MetaTCLRDOMAttr() { FInstanceTypeHandle = typeof(TCLRDOMAttr).TypeHandle; FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance; }
 			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMAttr(ANode); }
 		}
 	}
@@ -234,10 +234,10 @@ namespace Elrevia.Vcl
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class w : TCLRDOMNode.c
+		public partial class MetaTCLRDOMEntity : TCLRDOMNode.MetaTCLRDOMNode
 		{
-			public static w bu = new w();
-			public w() { FInstanceTypeHandle = typeof(TCLRDOMEntity).TypeHandle; FClassParent = TCLRDOMNode.c.bb; }
+			public static MetaTCLRDOMEntity Instance = new MetaTCLRDOMEntity();
+			public MetaTCLRDOMEntity() { FInstanceTypeHandle = typeof(TCLRDOMEntity).TypeHandle; FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance; }
 			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMEntity(ANode); }
 		}
 	}
@@ -246,10 +246,10 @@ namespace Elrevia.Vcl
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class x : TCLRDOMNode.c
+		public partial class MetaTCLRDOMNotation : TCLRDOMNode.MetaTCLRDOMNode
 		{
-			public static x bv = new x();
-			public x() { FInstanceTypeHandle = typeof(TCLRDOMNotation).TypeHandle; FClassParent = TCLRDOMNode.c.bb; }
+			public static MetaTCLRDOMNotation Instance = new MetaTCLRDOMNotation();
+			public MetaTCLRDOMNotation() { FInstanceTypeHandle = typeof(TCLRDOMNotation).TypeHandle; FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance; }
 			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMNotation(ANode); }
 		}
 	}
@@ -258,7 +258,7 @@ namespace Elrevia.Vcl
 	{
 		public partial class MetaTCLRDOMDocumentType
 		{
-			public static MetaTCLRDOMDocumentType bj;
+			public static MetaTCLRDOMDocumentType Instance;
 		}
 
 		public TCLRDOMDocumentType(XmlNode ANode) : base(ANode) { }
@@ -278,10 +278,10 @@ namespace Elrevia.Vcl
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class n : TCLRDOMNode.c
+		public partial class MetaTCLRDOMDocumentFragment : TCLRDOMNode.MetaTCLRDOMNode
 		{
-			public static n bl = new n();
-			public n() { FInstanceTypeHandle = typeof(TCLRDOMDocumentFragment).TypeHandle; FClassParent = TCLRDOMNode.c.bb; }
+			public static MetaTCLRDOMDocumentFragment Instance = new MetaTCLRDOMDocumentFragment();
+			public MetaTCLRDOMDocumentFragment() { FInstanceTypeHandle = typeof(TCLRDOMDocumentFragment).TypeHandle; FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance; }
 			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMDocumentFragment(ANode); }
 		}
 
@@ -297,10 +297,10 @@ namespace Elrevia.Vcl
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class k : TCLRDOMNode.c
+		public partial class MetaTCLRDOMDocument : TCLRDOMNode.MetaTCLRDOMNode
 		{
-			public static k bi = new k();
-			public k() { FInstanceTypeHandle = typeof(TCLRDOMDocument).TypeHandle; FClassParent = TCLRDOMNode.c.bb; }
+			public static MetaTCLRDOMDocument Instance = new MetaTCLRDOMDocument();
+			public MetaTCLRDOMDocument() { FInstanceTypeHandle = typeof(TCLRDOMDocument).TypeHandle; FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance; }
 			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMDocument(ANode); }
 		}
 

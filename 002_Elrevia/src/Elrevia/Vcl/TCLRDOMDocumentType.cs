@@ -17,12 +17,12 @@ namespace Elrevia.Vcl
 		/// </summary>
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class MetaTCLRDOMDocumentType : TCLRDOMNode.c
+		public partial class MetaTCLRDOMDocumentType : TCLRDOMNode.MetaTCLRDOMNode
 		{
 			public MetaTCLRDOMDocumentType()
 			{
 				FInstanceTypeHandle = typeof(TCLRDOMDocumentType).TypeHandle;
-				FClassParent = TCLRDOMNode.c.bb;
+				FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance;
 			}
 
 			/// <summary>
@@ -31,7 +31,7 @@ namespace Elrevia.Vcl
 			/// </summary>
 			static MetaTCLRDOMDocumentType()
 			{
-				bj = new TCLRDOMDocumentType.MetaTCLRDOMDocumentType();
+				Instance = new TCLRDOMDocumentType.MetaTCLRDOMDocumentType();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCLRDOMDocumentType).TypeHandle);
 			}
 

@@ -17,12 +17,12 @@ namespace Elrevia.Vcl
 		/// </summary>
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class MetaTCLRDOMImplementation : TCLRDOMInterface.d
+		public partial class MetaTCLRDOMImplementation : TCLRDOMInterface.MetaTCLRDOMInterface
 		{
 			public MetaTCLRDOMImplementation()
 			{
 				FInstanceTypeHandle = typeof(TCLRDOMImplementation).TypeHandle;
-				FClassParent = TCLRDOMInterface.d.bc;
+				FClassParent = TCLRDOMInterface.MetaTCLRDOMInterface.Instance;
 			}
 
 			/// <summary>
@@ -31,7 +31,7 @@ namespace Elrevia.Vcl
 			/// </summary>
 			static MetaTCLRDOMImplementation()
 			{
-				bk = new TCLRDOMImplementation.MetaTCLRDOMImplementation();
+				Instance = new TCLRDOMImplementation.MetaTCLRDOMImplementation();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCLRDOMImplementation).TypeHandle);
 			}
 

@@ -24,7 +24,7 @@ namespace Elrevia.Vcl.Units
     /// <summary>
     /// Indexed by the CLR XmlNodeType value; each entry wraps an XmlNode in the matching DOM class.
     /// </summary>
-    static TCLRDOMNode.c[] NodeFactories;
+    static TCLRDOMNode.MetaTCLRDOMNode[] NodeFactories;
     /// <summary>
     /// Runs through the finalize handler registered in the static constructor, so the vendor is
     /// unregistered before the factory is freed.
@@ -136,7 +136,7 @@ namespace Elrevia.Vcl.Units
       // SignificantWhitespace (13, 14) reuse the Text wrapper, EndElement reuses Element,
       // EndEntity reuses Entity, and XmlDeclaration reuses ProcessingInstruction. The order must
       // follow XmlNodeType's numbering.
-      NodeFactories = new TCLRDOMNode.c[]{null, TCLRDOMElement.u.bs, TCLRDOMAttr.v.bt, TCLRDOMText.r.bp, TCLRDOMCDATASection.q.bo, TCLRDOMEntityReference.t.br, TCLRDOMEntity.w.bu, TCLRDOMProcessingInstruction.s.bq, TCLRDOMComment.o.bm, TCLRDOMDocument.k.bi, TCLRDOMDocumentType.MetaTCLRDOMDocumentType.bj, TCLRDOMDocumentFragment.n.bl, TCLRDOMNotation.x.bv, TCLRDOMText.r.bp, TCLRDOMText.r.bp, TCLRDOMElement.u.bs, TCLRDOMEntity.w.bu, TCLRDOMProcessingInstruction.s.bq};
+      NodeFactories = new TCLRDOMNode.MetaTCLRDOMNode[]{null, TCLRDOMElement.MetaTCLRDOMElement.Instance, TCLRDOMAttr.MetaTCLRDOMAttr.Instance, TCLRDOMText.MetaTCLRDOMText.Instance, TCLRDOMCDATASection.MetaTCLRDOMCDATASection.Instance, TCLRDOMEntityReference.MetaTCLRDOMEntityReference.Instance, TCLRDOMEntity.MetaTCLRDOMEntity.Instance, TCLRDOMProcessingInstruction.MetaTCLRDOMProcessingInstruction.Instance, TCLRDOMComment.MetaTCLRDOMComment.Instance, TCLRDOMDocument.MetaTCLRDOMDocument.Instance, TCLRDOMDocumentType.MetaTCLRDOMDocumentType.Instance, TCLRDOMDocumentFragment.MetaTCLRDOMDocumentFragment.Instance, TCLRDOMNotation.MetaTCLRDOMNotation.Instance, TCLRDOMText.MetaTCLRDOMText.Instance, TCLRDOMText.MetaTCLRDOMText.Instance, TCLRDOMElement.MetaTCLRDOMElement.Instance, TCLRDOMEntity.MetaTCLRDOMEntity.Instance, TCLRDOMProcessingInstruction.MetaTCLRDOMProcessingInstruction.Instance};
       Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
       // Position 0 is ntElement, so a DOM node type of 1 is read at index 0; the order must match
       // the DOM node type enumeration.

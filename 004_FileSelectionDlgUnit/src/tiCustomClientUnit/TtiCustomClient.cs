@@ -9,18 +9,18 @@ namespace tiCustomClientUnit
 	public partial class TtiCustomClient
 	{
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
-		public class am : __na21253d601aa31a4612b438b
+		public class MetaTtiCustomClient : __na21253d601aa31a4612b438b
 		{
-			public static am ij;
+			public static MetaTtiCustomClient Instance;
 
-			public am()
+			public MetaTtiCustomClient()
 			{
 				FInstanceTypeHandle = typeof(TtiCustomClient).TypeHandle;
 			}
 
-			static am()
+			static MetaTtiCustomClient()
 			{
-				ij = new am();
+				Instance = new MetaTtiCustomClient();
 				RuntimeHelpers.RunClassConstructor(typeof(TtiCustomClient).TypeHandle);
 			}
 
@@ -42,19 +42,19 @@ namespace tiCustomClientUnit
 	public partial class TtiJuridicalPerson : TtiCustomClient
 	{
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
-		public class an : TtiCustomClient.am
+		public class MetaTtiJuridicalPerson : TtiCustomClient.MetaTtiCustomClient
 		{
-			public static an ik;
+			public static MetaTtiJuridicalPerson Instance;
 
-			public an()
+			public MetaTtiJuridicalPerson()
 			{
 				FInstanceTypeHandle = typeof(TtiJuridicalPerson).TypeHandle;
-				FClassParent = TtiCustomClient.am.ij;
+				FClassParent = TtiCustomClient.MetaTtiCustomClient.Instance;
 			}
 
-			static an()
+			static MetaTtiJuridicalPerson()
 			{
-				ik = new an();
+				Instance = new MetaTtiJuridicalPerson();
 				RuntimeHelpers.RunClassConstructor(typeof(TtiJuridicalPerson).TypeHandle);
 			}
 
@@ -69,19 +69,19 @@ namespace tiCustomClientUnit
 	public partial class TtiNaturalPerson : TtiCustomClient
 	{
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
-		public class av : TtiCustomClient.am
+		public class MetaTtiNaturalPerson : TtiCustomClient.MetaTtiCustomClient
 		{
-			public static av it;
+			public static MetaTtiNaturalPerson Instance;
 
-			public av()
+			public MetaTtiNaturalPerson()
 			{
 				FInstanceTypeHandle = typeof(TtiNaturalPerson).TypeHandle;
-				FClassParent = TtiCustomClient.am.ij;
+				FClassParent = TtiCustomClient.MetaTtiCustomClient.Instance;
 			}
 
-			static av()
+			static MetaTtiNaturalPerson()
 			{
-				it = new av();
+				Instance = new MetaTtiNaturalPerson();
 				RuntimeHelpers.RunClassConstructor(typeof(TtiNaturalPerson).TypeHandle);
 			}
 
@@ -96,19 +96,19 @@ namespace tiCustomClientUnit
 	public partial class TtiPartnership : TtiJuridicalPerson
 	{
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
-		public class az : TtiJuridicalPerson.an
+		public class MetaTtiPartnership : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public static az ix;
+			public static MetaTtiPartnership Instance;
 
-			public az()
+			public MetaTtiPartnership()
 			{
 				FInstanceTypeHandle = typeof(TtiPartnership).TypeHandle;
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static az()
+			static MetaTtiPartnership()
 			{
-				ix = new az();
+				Instance = new MetaTtiPartnership();
 				RuntimeHelpers.RunClassConstructor(typeof(TtiPartnership).TypeHandle);
 			}
 

@@ -24,33 +24,33 @@ namespace tiCustomClientUnit
 	{
 		/// <summary>
 		/// The "new" modifier hides the nested helper of the base class. Code that names
-		/// TtiSoleProprietorship.ba gets this class, while code that names TtiJuridicalPerson.an
+		/// TtiSoleProprietorship.MetaTtiSoleProprietorship gets this class, while code that names TtiJuridicalPerson.MetaTtiJuridicalPerson
 		/// still gets the base helper.
 		/// </summary>
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class ba : TtiJuridicalPerson.an
+		public new class MetaTtiSoleProprietorship : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public ba()
+			public MetaTtiSoleProprietorship()
 			{
 				// The handle must name the outer class exactly. If this block is copied for a new
 				// client kind and the typeof is left unchanged, the helper reports the wrong type
 				// while the factory below still builds the right one.
 				FInstanceTypeHandle = typeof(TtiSoleProprietorship).TypeHandle;
 				
-				// The parent is read from TtiJuridicalPerson.an.ik when each helper instance is
+				// The parent is read from TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance when each helper instance is
 				// constructed, not when it is later used. Whatever that field holds at this moment
 				// is what this helper keeps.
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static ba()
+			static MetaTtiSoleProprietorship()
 			{
 				// The static constructor runs at most once, before the first "new ba()" or the
 				// first use of a static member of ba. It stores one shared helper in
 				// TtiSoleProprietorship.iy, so that field holds this helper only after ba has been
 				// touched.
-				TtiSoleProprietorship.iy = new TtiSoleProprietorship.ba();
+				TtiSoleProprietorship.iy = new TtiSoleProprietorship.MetaTtiSoleProprietorship();
                 // RunClassConstructor runs the static constructor of TtiSoleProprietorship if it
                 // has not run yet, and does nothing if it has. The outer type is therefore
                 // initialised as soon as its helper is. Keep this after the assignment above so
@@ -72,29 +72,29 @@ namespace tiCustomClientUnit
 
 	/// <summary>
 	/// Limited partnership derives from TtiPartnership, not directly from TtiJuridicalPerson. Its
-	/// helper therefore records TtiPartnership.az.ix as its parent.
+	/// helper therefore records TtiPartnership.MetaTtiPartnership.Instance as its parent.
 	/// </summary>
 	[TUnitName("tiCustomClientUnit")]
 	public class TtiLimitedPartnership : TtiPartnership
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bb : TtiPartnership.az
+		public new class MetaTtiLimitedPartnership : TtiPartnership.MetaTtiPartnership
 		{
-			public bb()
+			public MetaTtiLimitedPartnership()
 			{
 				FInstanceTypeHandle = typeof(TtiLimitedPartnership).TypeHandle;
 				
-				// The parent here comes from TtiPartnership.az.ix. This differs from the sibling
-				// kinds, which all use TtiJuridicalPerson.an.ik.
-				FClassParent = TtiPartnership.az.ix;
+				// The parent here comes from TtiPartnership.MetaTtiPartnership.Instance. This differs from the sibling
+				// kinds, which all use TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance.
+				FClassParent = TtiPartnership.MetaTtiPartnership.Instance;
 			}
 
-			static bb()
+			static MetaTtiLimitedPartnership()
 			{
 				// Sets TtiLimitedPartnership.iz, the static field of this kind, before the outer
 				// type's class constructor is forced below.
-				TtiLimitedPartnership.iz = new TtiLimitedPartnership.bb();
+				TtiLimitedPartnership.iz = new TtiLimitedPartnership.MetaTtiLimitedPartnership();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiLimitedPartnership).TypeHandle);
 			}
 
@@ -116,20 +116,20 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bc : TtiJuridicalPerson.an
+		public new class MetaTtiEnkeltBolag : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bc()
+			public MetaTtiEnkeltBolag()
 			{
 				FInstanceTypeHandle = typeof(TtiEnkeltBolag).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bc()
+			static MetaTtiEnkeltBolag()
 			{
 				// Stores the helper in TtiEnkeltBolag.ja. Each kind writes its own distinct static
 				// field, so helpers of different kinds never overwrite each other.
-				TtiEnkeltBolag.ja = new TtiEnkeltBolag.bc();
+				TtiEnkeltBolag.ja = new TtiEnkeltBolag.MetaTtiEnkeltBolag();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEnkeltBolag).TypeHandle);
 			}
 
@@ -142,26 +142,26 @@ namespace tiCustomClientUnit
 	}
 
 	/// <summary>
-	/// Same helper pattern, with TtiJuridicalPerson.an.ik as the recorded parent.
+	/// Same helper pattern, with TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance as the recorded parent.
 	/// </summary>
 	[TUnitName("tiCustomClientUnit")]
 	public class TtiRegistreratTrossamfund : TtiJuridicalPerson
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bd : TtiJuridicalPerson.an
+		public new class MetaTtiRegistreratTrossamfund : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bd()
+			public MetaTtiRegistreratTrossamfund()
 			{
 				FInstanceTypeHandle = typeof(TtiRegistreratTrossamfund).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bd()
+			static MetaTtiRegistreratTrossamfund()
 			{
 				// The helper is kept in TtiRegistreratTrossamfund.jb.
-				TtiRegistreratTrossamfund.jb = new TtiRegistreratTrossamfund.bd();
+				TtiRegistreratTrossamfund.jb = new TtiRegistreratTrossamfund.MetaTtiRegistreratTrossamfund();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiRegistreratTrossamfund).TypeHandle);
 			}
 
@@ -174,26 +174,26 @@ namespace tiCustomClientUnit
 	}
 
 	/// <summary>
-	/// Same helper pattern, with TtiJuridicalPerson.an.ik as the recorded parent.
+	/// Same helper pattern, with TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance as the recorded parent.
 	/// </summary>
 	[TUnitName("tiCustomClientUnit")]
 	public class TtiBostadsrattsforening : TtiJuridicalPerson
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class be : TtiJuridicalPerson.an
+		public new class MetaTtiBostadsrattsforening : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public be()
+			public MetaTtiBostadsrattsforening()
 			{
 				FInstanceTypeHandle = typeof(TtiBostadsrattsforening).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static be()
+			static MetaTtiBostadsrattsforening()
 			{
 				// The helper is kept in TtiBostadsrattsforening.jc.
-				TtiBostadsrattsforening.jc = new TtiBostadsrattsforening.be();
+				TtiBostadsrattsforening.jc = new TtiBostadsrattsforening.MetaTtiBostadsrattsforening();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiBostadsrattsforening).TypeHandle);
 			}
 
@@ -206,26 +206,26 @@ namespace tiCustomClientUnit
 	}
 
 	/// <summary>
-	/// Same helper pattern, with TtiJuridicalPerson.an.ik as the recorded parent.
+	/// Same helper pattern, with TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance as the recorded parent.
 	/// </summary>
 	[TUnitName("tiCustomClientUnit")]
 	public class TtiKommunOrkommunalforbund : TtiJuridicalPerson
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bf : TtiJuridicalPerson.an
+		public new class MetaTtiKommunOrkommunalforbund : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bf()
+			public MetaTtiKommunOrkommunalforbund()
 			{
 				FInstanceTypeHandle = typeof(TtiKommunOrkommunalforbund).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bf()
+			static MetaTtiKommunOrkommunalforbund()
 			{
 				// The helper is kept in TtiKommunOrkommunalforbund.jd.
-				TtiKommunOrkommunalforbund.jd = new TtiKommunOrkommunalforbund.bf();
+				TtiKommunOrkommunalforbund.jd = new TtiKommunOrkommunalforbund.MetaTtiKommunOrkommunalforbund();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiKommunOrkommunalforbund).TypeHandle);
 			}
 
@@ -238,29 +238,29 @@ namespace tiCustomClientUnit
 	}
 
 	/// <summary>
-	/// Private person derives from TtiNaturalPerson. Its helper extends TtiNaturalPerson.av and
-	/// records TtiNaturalPerson.av.it as its parent, not the juridical helper.
+	/// Private person derives from TtiNaturalPerson. Its helper extends TtiNaturalPerson.MetaTtiNaturalPerson and
+	/// records TtiNaturalPerson.MetaTtiNaturalPerson.Instance as its parent, not the juridical helper.
 	/// </summary>
 	[TUnitName("tiCustomClientUnit")]
 	public class TtiPrivatePerson : TtiNaturalPerson
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bg : TtiNaturalPerson.av
+		public new class MetaTtiPrivatePerson : TtiNaturalPerson.MetaTtiNaturalPerson
 		{
-			public bg()
+			public MetaTtiPrivatePerson()
 			{
 				FInstanceTypeHandle = typeof(TtiPrivatePerson).TypeHandle;
 				
-				// Natural-person kinds take their parent from TtiNaturalPerson.av.it.
+				// Natural-person kinds take their parent from TtiNaturalPerson.MetaTtiNaturalPerson.Instance.
 				// TtiPrivatpersonDk does the same.
-				FClassParent = TtiNaturalPerson.av.it;
+				FClassParent = TtiNaturalPerson.MetaTtiNaturalPerson.Instance;
 			}
 
-			static bg()
+			static MetaTtiPrivatePerson()
 			{
 				// The helper is kept in TtiPrivatePerson.je.
-				TtiPrivatePerson.je = new TtiPrivatePerson.bg();
+				TtiPrivatePerson.je = new TtiPrivatePerson.MetaTtiPrivatePerson();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPrivatePerson).TypeHandle);
 			}
 
@@ -280,18 +280,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bh : TtiJuridicalPerson.an
+		public new class MetaTtiJointStockCompany : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bh()
+			public MetaTtiJointStockCompany()
 			{
 				FInstanceTypeHandle = typeof(TtiJointStockCompany).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bh()
+			static MetaTtiJointStockCompany()
 			{
-				TtiJointStockCompany.jf = new TtiJointStockCompany.bh();
+				TtiJointStockCompany.jf = new TtiJointStockCompany.MetaTtiJointStockCompany();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiJointStockCompany).TypeHandle);
 			}
 
@@ -310,18 +310,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bi : TtiJuridicalPerson.an
+		public new class MetaTtiTradingCompany : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bi()
+			public MetaTtiTradingCompany()
 			{
 				FInstanceTypeHandle = typeof(TtiTradingCompany).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bi()
+			static MetaTtiTradingCompany()
 			{
-				TtiTradingCompany.jg = new TtiTradingCompany.bi();
+				TtiTradingCompany.jg = new TtiTradingCompany.MetaTtiTradingCompany();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiTradingCompany).TypeHandle);
 			}
 
@@ -341,19 +341,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bj : TtiJuridicalPerson.an
+		public new class MetaTtiSoleProprietorshipNo : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bj()
+			public MetaTtiSoleProprietorshipNo()
 			{
 				FInstanceTypeHandle = typeof(TtiSoleProprietorshipNo).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bj()
+			static MetaTtiSoleProprietorshipNo()
 			{
 				// The helper is kept in TtiSoleProprietorshipNo.jh.
-				TtiSoleProprietorshipNo.jh = new TtiSoleProprietorshipNo.bj();
+				TtiSoleProprietorshipNo.jh = new TtiSoleProprietorshipNo.MetaTtiSoleProprietorshipNo();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiSoleProprietorshipNo).TypeHandle);
 			}
 
@@ -372,18 +372,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bk : TtiJuridicalPerson.an
+		public new class MetaTtiFoundationOrEndowmentOrFund : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bk()
+			public MetaTtiFoundationOrEndowmentOrFund()
 			{
 				FInstanceTypeHandle = typeof(TtiFoundationOrEndowmentOrFund).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bk()
+			static MetaTtiFoundationOrEndowmentOrFund()
 			{
-				TtiFoundationOrEndowmentOrFund.ji = new TtiFoundationOrEndowmentOrFund.bk();
+				TtiFoundationOrEndowmentOrFund.ji = new TtiFoundationOrEndowmentOrFund.MetaTtiFoundationOrEndowmentOrFund();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFoundationOrEndowmentOrFund).TypeHandle);
 			}
 
@@ -403,19 +403,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bl : TtiJuridicalPerson.an
+		public new class MetaTtiLimitedPartnershipNo : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bl()
+			public MetaTtiLimitedPartnershipNo()
 			{
 				FInstanceTypeHandle = typeof(TtiLimitedPartnershipNo).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bl()
+			static MetaTtiLimitedPartnershipNo()
 			{
 				// The helper is kept in TtiLimitedPartnershipNo.jj.
-				TtiLimitedPartnershipNo.jj = new TtiLimitedPartnershipNo.bl();
+				TtiLimitedPartnershipNo.jj = new TtiLimitedPartnershipNo.MetaTtiLimitedPartnershipNo();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiLimitedPartnershipNo).TypeHandle);
 			}
 
@@ -434,18 +434,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bm : TtiJuridicalPerson.an
+		public new class MetaTtiVoluntaryAssociation : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bm()
+			public MetaTtiVoluntaryAssociation()
 			{
 				FInstanceTypeHandle = typeof(TtiVoluntaryAssociation).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bm()
+			static MetaTtiVoluntaryAssociation()
 			{
-				TtiVoluntaryAssociation.jk = new TtiVoluntaryAssociation.bm();
+				TtiVoluntaryAssociation.jk = new TtiVoluntaryAssociation.MetaTtiVoluntaryAssociation();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiVoluntaryAssociation).TypeHandle);
 			}
 
@@ -464,18 +464,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bn : TtiJuridicalPerson.an
+		public new class MetaTtiEconomicAssociation : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bn()
+			public MetaTtiEconomicAssociation()
 			{
 				FInstanceTypeHandle = typeof(TtiEconomicAssociation).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bn()
+			static MetaTtiEconomicAssociation()
 			{
-				TtiEconomicAssociation.jl = new TtiEconomicAssociation.bn();
+				TtiEconomicAssociation.jl = new TtiEconomicAssociation.MetaTtiEconomicAssociation();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEconomicAssociation).TypeHandle);
 			}
 
@@ -495,18 +495,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bo : TtiJuridicalPerson.an
+		public new class MetaTtiGeneralPartnershipWithSharedResponsibility : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bo()
+			public MetaTtiGeneralPartnershipWithSharedResponsibility()
 			{
 				FInstanceTypeHandle = typeof(TtiGeneralPartnershipWithSharedResponsibility).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bo()
+			static MetaTtiGeneralPartnershipWithSharedResponsibility()
 			{
-				TtiGeneralPartnershipWithSharedResponsibility.jm = new TtiGeneralPartnershipWithSharedResponsibility.bo();
+				TtiGeneralPartnershipWithSharedResponsibility.jm = new TtiGeneralPartnershipWithSharedResponsibility.MetaTtiGeneralPartnershipWithSharedResponsibility();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiGeneralPartnershipWithSharedResponsibility).TypeHandle);
 			}
 
@@ -525,18 +525,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bp : TtiJuridicalPerson.an
+		public new class MetaTtiPublicLimitedCompany : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bp()
+			public MetaTtiPublicLimitedCompany()
 			{
 				FInstanceTypeHandle = typeof(TtiPublicLimitedCompany).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bp()
+			static MetaTtiPublicLimitedCompany()
 			{
-				TtiPublicLimitedCompany.jn = new TtiPublicLimitedCompany.bp();
+				TtiPublicLimitedCompany.jn = new TtiPublicLimitedCompany.MetaTtiPublicLimitedCompany();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPublicLimitedCompany).TypeHandle);
 			}
 
@@ -556,18 +556,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bq : TtiJuridicalPerson.an
+		public new class MetaTtiNorwegianRegisteredForeignCompany : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bq()
+			public MetaTtiNorwegianRegisteredForeignCompany()
 			{
 				FInstanceTypeHandle = typeof(TtiNorwegianRegisteredForeignCompany).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bq()
+			static MetaTtiNorwegianRegisteredForeignCompany()
 			{
-				TtiNorwegianRegisteredForeignCompany.jo = new TtiNorwegianRegisteredForeignCompany.bq();
+				TtiNorwegianRegisteredForeignCompany.jo = new TtiNorwegianRegisteredForeignCompany.MetaTtiNorwegianRegisteredForeignCompany();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiNorwegianRegisteredForeignCompany).TypeHandle);
 			}
 
@@ -586,18 +586,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class br : TtiJuridicalPerson.an
+		public new class MetaTtiResidentialCondominium : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public br()
+			public MetaTtiResidentialCondominium()
 			{
 				FInstanceTypeHandle = typeof(TtiResidentialCondominium).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static br()
+			static MetaTtiResidentialCondominium()
 			{
-				TtiResidentialCondominium.jp = new TtiResidentialCondominium.br();
+				TtiResidentialCondominium.jp = new TtiResidentialCondominium.MetaTtiResidentialCondominium();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiResidentialCondominium).TypeHandle);
 			}
 
@@ -616,18 +616,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bs : TtiJuridicalPerson.an
+		public new class MetaTtiHousingCooperative : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bs()
+			public MetaTtiHousingCooperative()
 			{
 				FInstanceTypeHandle = typeof(TtiHousingCooperative).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bs()
+			static MetaTtiHousingCooperative()
 			{
-				TtiHousingCooperative.jq = new TtiHousingCooperative.bs();
+				TtiHousingCooperative.jq = new TtiHousingCooperative.MetaTtiHousingCooperative();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiHousingCooperative).TypeHandle);
 			}
 
@@ -646,18 +646,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bt : TtiJuridicalPerson.an
+		public new class MetaTtiHousingAssociation : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bt()
+			public MetaTtiHousingAssociation()
 			{
 				FInstanceTypeHandle = typeof(TtiHousingAssociation).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bt()
+			static MetaTtiHousingAssociation()
 			{
-				TtiHousingAssociation.jr = new TtiHousingAssociation.bt();
+				TtiHousingAssociation.jr = new TtiHousingAssociation.MetaTtiHousingAssociation();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiHousingAssociation).TypeHandle);
 			}
 
@@ -676,18 +676,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bu : TtiJuridicalPerson.an
+		public new class MetaTtiPublicEnterprise : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bu()
+			public MetaTtiPublicEnterprise()
 			{
 				FInstanceTypeHandle = typeof(TtiPublicEnterprise).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bu()
+			static MetaTtiPublicEnterprise()
 			{
-				TtiPublicEnterprise.js = new TtiPublicEnterprise.bu();
+				TtiPublicEnterprise.js = new TtiPublicEnterprise.MetaTtiPublicEnterprise();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPublicEnterprise).TypeHandle);
 			}
 
@@ -706,18 +706,18 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bv : TtiJuridicalPerson.an
+		public new class MetaTtiOtherLegalPerson : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bv()
+			public MetaTtiOtherLegalPerson()
 			{
 				FInstanceTypeHandle = typeof(TtiOtherLegalPerson).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bv()
+			static MetaTtiOtherLegalPerson()
 			{
-				TtiOtherLegalPerson.jt = new TtiOtherLegalPerson.bv();
+				TtiOtherLegalPerson.jt = new TtiOtherLegalPerson.MetaTtiOtherLegalPerson();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiOtherLegalPerson).TypeHandle);
 			}
 
@@ -737,19 +737,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bw : TtiNaturalPerson.av
+		public new class MetaTtiPrivatpersonDk : TtiNaturalPerson.MetaTtiNaturalPerson
 		{
-			public bw()
+			public MetaTtiPrivatpersonDk()
 			{
 				FInstanceTypeHandle = typeof(TtiPrivatpersonDk).TypeHandle;
 				
-				FClassParent = TtiNaturalPerson.av.it;
+				FClassParent = TtiNaturalPerson.MetaTtiNaturalPerson.Instance;
 			}
 
-			static bw()
+			static MetaTtiPrivatpersonDk()
 			{
 				// The helper is kept in TtiPrivatpersonDk.ju.
-				TtiPrivatpersonDk.ju = new TtiPrivatpersonDk.bw();
+				TtiPrivatpersonDk.ju = new TtiPrivatpersonDk.MetaTtiPrivatpersonDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPrivatpersonDk).TypeHandle);
 			}
 
@@ -762,7 +762,7 @@ namespace tiCustomClientUnit
 	}
 
 	/// <summary>
-	/// The Danish juridical kinds from here on all follow the TtiJuridicalPerson.an pattern. Each
+	/// The Danish juridical kinds from here on all follow the TtiJuridicalPerson.MetaTtiJuridicalPerson pattern. Each
 	/// one writes its own static field.
 	/// </summary>
 	[TUnitName("tiCustomClientUnit")]
@@ -770,19 +770,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bx : TtiJuridicalPerson.an
+		public new class MetaTtiAktieselskabDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bx()
+			public MetaTtiAktieselskabDk()
 			{
 				FInstanceTypeHandle = typeof(TtiAktieselskabDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bx()
+			static MetaTtiAktieselskabDk()
 			{
 				// The helper is kept in TtiAktieselskabDk.jv.
-				TtiAktieselskabDk.jv = new TtiAktieselskabDk.bx();
+				TtiAktieselskabDk.jv = new TtiAktieselskabDk.MetaTtiAktieselskabDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAktieselskabDk).TypeHandle);
 			}
 
@@ -799,19 +799,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class bz : TtiJuridicalPerson.an
+		public new class MetaTtiAndelsboligforeningDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public bz()
+			public MetaTtiAndelsboligforeningDk()
 			{
 				FInstanceTypeHandle = typeof(TtiAndelsboligforeningDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static bz()
+			static MetaTtiAndelsboligforeningDk()
 			{
 				// The helper is kept in TtiAndelsboligforeningDk.jw.
-				TtiAndelsboligforeningDk.jw = new TtiAndelsboligforeningDk.bz();
+				TtiAndelsboligforeningDk.jw = new TtiAndelsboligforeningDk.MetaTtiAndelsboligforeningDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsboligforeningDk).TypeHandle);
 			}
 
@@ -828,19 +828,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class ca : TtiJuridicalPerson.an
+		public new class MetaTtiAndelsmejeriDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public ca()
+			public MetaTtiAndelsmejeriDk()
 			{
 				FInstanceTypeHandle = typeof(TtiAndelsmejeriDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static ca()
+			static MetaTtiAndelsmejeriDk()
 			{
 				// The helper is kept in TtiAndelsmejeriDk.jx.
-				TtiAndelsmejeriDk.jx = new TtiAndelsmejeriDk.ca();
+				TtiAndelsmejeriDk.jx = new TtiAndelsmejeriDk.MetaTtiAndelsmejeriDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsmejeriDk).TypeHandle);
 			}
 
@@ -857,19 +857,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class cb : TtiJuridicalPerson.an
+		public new class MetaTtiAndelsselskabDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public cb()
+			public MetaTtiAndelsselskabDk()
 			{
 				FInstanceTypeHandle = typeof(TtiAndelsselskabDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static cb()
+			static MetaTtiAndelsselskabDk()
 			{
 				// The helper is kept in TtiAndelsselskabDk.jy.
-				TtiAndelsselskabDk.jy = new TtiAndelsselskabDk.cb();
+				TtiAndelsselskabDk.jy = new TtiAndelsselskabDk.MetaTtiAndelsselskabDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsselskabDk).TypeHandle);
 			}
 
@@ -886,19 +886,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class cc : TtiJuridicalPerson.an
+		public new class MetaTtiAndelsselskabMedBegraensetAnsvarDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public cc()
+			public MetaTtiAndelsselskabMedBegraensetAnsvarDk()
 			{
 				FInstanceTypeHandle = typeof(TtiAndelsselskabMedBegraensetAnsvarDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static cc()
+			static MetaTtiAndelsselskabMedBegraensetAnsvarDk()
 			{
 				// The helper is kept in TtiAndelsselskabMedBegraensetAnsvarDk.jz.
-				TtiAndelsselskabMedBegraensetAnsvarDk.jz = new TtiAndelsselskabMedBegraensetAnsvarDk.cc();
+				TtiAndelsselskabMedBegraensetAnsvarDk.jz = new TtiAndelsselskabMedBegraensetAnsvarDk.MetaTtiAndelsselskabMedBegraensetAnsvarDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsselskabMedBegraensetAnsvarDk).TypeHandle);
 			}
 
@@ -915,19 +915,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class cd : TtiJuridicalPerson.an
+		public new class MetaTtiAndenForeningDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public cd()
+			public MetaTtiAndenForeningDk()
 			{
 				FInstanceTypeHandle = typeof(TtiAndenForeningDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static cd()
+			static MetaTtiAndenForeningDk()
 			{
 				// The helper is kept in TtiAndenForeningDk.ka.
-				TtiAndenForeningDk.ka = new TtiAndenForeningDk.cd();
+				TtiAndenForeningDk.ka = new TtiAndenForeningDk.MetaTtiAndenForeningDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndenForeningDk).TypeHandle);
 			}
 
@@ -944,19 +944,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class ce : TtiJuridicalPerson.an
+		public new class MetaTtiAnpartsselskabDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public ce()
+			public MetaTtiAnpartsselskabDk()
 			{
 				FInstanceTypeHandle = typeof(TtiAnpartsselskabDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static ce()
+			static MetaTtiAnpartsselskabDk()
 			{
 				// The helper is kept in TtiAnpartsselskabDk.kb.
-				TtiAnpartsselskabDk.kb = new TtiAnpartsselskabDk.ce();
+				TtiAnpartsselskabDk.kb = new TtiAnpartsselskabDk.MetaTtiAnpartsselskabDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAnpartsselskabDk).TypeHandle);
 			}
 
@@ -973,19 +973,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class cf : TtiJuridicalPerson.an
+		public new class MetaTtiBrugsforeningDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public cf()
+			public MetaTtiBrugsforeningDk()
 			{
 				FInstanceTypeHandle = typeof(TtiBrugsforeningDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static cf()
+			static MetaTtiBrugsforeningDk()
 			{
 				// The helper is kept in TtiBrugsforeningDk.kc.
-				TtiBrugsforeningDk.kc = new TtiBrugsforeningDk.cf();
+				TtiBrugsforeningDk.kc = new TtiBrugsforeningDk.MetaTtiBrugsforeningDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiBrugsforeningDk).TypeHandle);
 			}
 
@@ -1002,19 +1002,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class cg : TtiJuridicalPerson.an
+		public new class MetaTtiEnergiselskabDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public cg()
+			public MetaTtiEnergiselskabDk()
 			{
 				FInstanceTypeHandle = typeof(TtiEnergiselskabDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static cg()
+			static MetaTtiEnergiselskabDk()
 			{
 				// The helper is kept in TtiEnergiselskabDk.kd.
-				TtiEnergiselskabDk.kd = new TtiEnergiselskabDk.cg();
+				TtiEnergiselskabDk.kd = new TtiEnergiselskabDk.MetaTtiEnergiselskabDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEnergiselskabDk).TypeHandle);
 			}
 
@@ -1030,19 +1030,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class ch : TtiJuridicalPerson.an
+		public new class MetaTtiEnkeltmandsvirksomhedDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public ch()
+			public MetaTtiEnkeltmandsvirksomhedDk()
 			{
 				FInstanceTypeHandle = typeof(TtiEnkeltmandsvirksomhedDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static ch()
+			static MetaTtiEnkeltmandsvirksomhedDk()
 			{
 				// The helper is kept in TtiEnkeltmandsvirksomhedDk.ke.
-				TtiEnkeltmandsvirksomhedDk.ke = new TtiEnkeltmandsvirksomhedDk.ch();
+				TtiEnkeltmandsvirksomhedDk.ke = new TtiEnkeltmandsvirksomhedDk.MetaTtiEnkeltmandsvirksomhedDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEnkeltmandsvirksomhedDk).TypeHandle);
 			}
 
@@ -1058,19 +1058,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class ci : TtiJuridicalPerson.an
+		public new class MetaTtiErhvervsdrivendeFondDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public ci()
+			public MetaTtiErhvervsdrivendeFondDk()
 			{
 				FInstanceTypeHandle = typeof(TtiErhvervsdrivendeFondDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static ci()
+			static MetaTtiErhvervsdrivendeFondDk()
 			{
 				// The helper is kept in TtiErhvervsdrivendeFondDk.kf.
-				TtiErhvervsdrivendeFondDk.kf = new TtiErhvervsdrivendeFondDk.ci();
+				TtiErhvervsdrivendeFondDk.kf = new TtiErhvervsdrivendeFondDk.MetaTtiErhvervsdrivendeFondDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiErhvervsdrivendeFondDk).TypeHandle);
 			}
 
@@ -1086,19 +1086,19 @@ namespace tiCustomClientUnit
 	{
 				[System.Runtime.InteropServices.ComVisible(false),
 				System.CLSCompliant(false)]
-		public new class cj : TtiJuridicalPerson.an
+		public new class MetaTtiFilialDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public cj()
+			public MetaTtiFilialDk()
 			{
 				FInstanceTypeHandle = typeof(TtiFilialDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static cj()
+			static MetaTtiFilialDk()
 			{
 				// The helper is kept in TtiFilialDk.kg.
-				TtiFilialDk.kg = new TtiFilialDk.cj();
+				TtiFilialDk.kg = new TtiFilialDk.MetaTtiFilialDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFilialDk).TypeHandle);
 			}
 
@@ -1114,19 +1114,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class ck : TtiJuridicalPerson.an
+		public new class MetaTtiFondSelvejendeInstitutionDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public ck()
+			public MetaTtiFondSelvejendeInstitutionDk()
 			{
 				FInstanceTypeHandle = typeof(TtiFondSelvejendeInstitutionDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static ck()
+			static MetaTtiFondSelvejendeInstitutionDk()
 			{
 				// The helper is kept in TtiFondSelvejendeInstitutionDk.kh.
-				TtiFondSelvejendeInstitutionDk.kh = new TtiFondSelvejendeInstitutionDk.ck();
+				TtiFondSelvejendeInstitutionDk.kh = new TtiFondSelvejendeInstitutionDk.MetaTtiFondSelvejendeInstitutionDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFondSelvejendeInstitutionDk).TypeHandle);
 			}
 
@@ -1143,19 +1143,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class cl : TtiJuridicalPerson.an
+		public new class MetaTtiForeningMedBegraensetAnsvarDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public cl()
+			public MetaTtiForeningMedBegraensetAnsvarDk()
 			{
 				FInstanceTypeHandle = typeof(TtiForeningMedBegraensetAnsvarDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static cl()
+			static MetaTtiForeningMedBegraensetAnsvarDk()
 			{
 				// The helper is kept in TtiForeningMedBegraensetAnsvarDk.ki.
-				TtiForeningMedBegraensetAnsvarDk.ki = new TtiForeningMedBegraensetAnsvarDk.cl();
+				TtiForeningMedBegraensetAnsvarDk.ki = new TtiForeningMedBegraensetAnsvarDk.MetaTtiForeningMedBegraensetAnsvarDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiForeningMedBegraensetAnsvarDk).TypeHandle);
 			}
 
@@ -1172,19 +1172,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class cm : TtiJuridicalPerson.an
+		public new class MetaTtiFrivilligForeningDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public cm()
+			public MetaTtiFrivilligForeningDk()
 			{
 				FInstanceTypeHandle = typeof(TtiFrivilligForeningDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static cm()
+			static MetaTtiFrivilligForeningDk()
 			{
 				// The helper is kept in TtiFrivilligForeningDk.kj.
-				TtiFrivilligForeningDk.kj = new TtiFrivilligForeningDk.cm();
+				TtiFrivilligForeningDk.kj = new TtiFrivilligForeningDk.MetaTtiFrivilligForeningDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFrivilligForeningDk).TypeHandle);
 			}
 
@@ -1200,19 +1200,19 @@ namespace tiCustomClientUnit
 	{
 		[System.Runtime.InteropServices.ComVisible(false),
 		System.CLSCompliant(false)]
-		public new class cn : TtiJuridicalPerson.an
+		public new class MetaTtiInteressentskabDk : TtiJuridicalPerson.MetaTtiJuridicalPerson
 		{
-			public cn()
+			public MetaTtiInteressentskabDk()
 			{
 				FInstanceTypeHandle = typeof(TtiInteressentskabDk).TypeHandle;
 				
-				FClassParent = TtiJuridicalPerson.an.ik;
+				FClassParent = TtiJuridicalPerson.MetaTtiJuridicalPerson.Instance;
 			}
 
-			static cn()
+			static MetaTtiInteressentskabDk()
 			{
 				// The helper is kept in TtiInteressentskabDk.kk.
-				TtiInteressentskabDk.kk = new TtiInteressentskabDk.cn();
+				TtiInteressentskabDk.kk = new TtiInteressentskabDk.MetaTtiInteressentskabDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiInteressentskabDk).TypeHandle);
 			}
 

@@ -221,7 +221,7 @@ namespace AuditConversionDanUnit.Tests
 			File.WriteAllText(NotAFolder, "");
 			bool Ok = false, OkEnabled = true;
 			string Refused = null;
-			Answering(() => Ok = TCopyAllDlg.DlgCopyAll(new TCopyAllDlg.ya(), ref From, ref To, 200, 201, ""),
+			Answering(() => Ok = TCopyAllDlg.DlgCopyAll(new TCopyAllDlg.MetaTCopyAllDlg(), ref From, ref To, 200, 201, ""),
 				("TCopyAllDlg", F =>
 				{
 					TCopyAllDlg D = (TCopyAllDlg)F;

@@ -73,7 +73,7 @@ namespace AuditConversionDanUnit.Tests
 			TGridMd G = Assert.IsType<TGridMd>(C.FindModel(TMvCompanyInfoModel.cAgreementListEndless));
 			Assert.Equal(2, G.RowCount());
 			Assert.Equal("Leasing", TMvUtil.GetGridCellStrValue(G, "name", 2));
-			Assert.Equal(new DateTime(2024, 12, 31), TMvUtil.GetGridCellDateValue(TMvUtil.gk.bos, G, "date", 2).ToDateTime());
+			Assert.Equal(new DateTime(2024, 12, 31), TMvUtil.GetGridCellDateValue(TMvUtil.MetaTMvUtil.Instance, G, "date", 2).ToDateTime());
 			// A row added to the read grid gets its cells from the columns' default values.
 			G.AddRow();
 			Assert.IsType<TDateMd>(G.GetCell(1, 2));

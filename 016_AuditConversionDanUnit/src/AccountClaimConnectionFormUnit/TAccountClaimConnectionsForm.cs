@@ -21,14 +21,6 @@ namespace AccountClaimConnectionFormUnit
 			public override object Create(System.ComponentModel.Component AOwner) { return new TAccountClaimConnectionsForm(AOwner); }
 		}
 
-		/// <summary>The same class reference under the name the risk frame uses.</summary>
-		[System.CLSCompliant(false)]
-		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class kl : AccountClaimConnectionsFormFactory
-		{
-			public static AccountClaimConnectionsFormFactory bsp { get { return Instance; } }
-		}
-
 		public TCheckListBox ClaimsCheckListBox;
 		public TButton OkButton, CancelButton_;
 

@@ -198,7 +198,7 @@ namespace AuditAppUnit {
 					String ReFile;
 					ReFile = FindSettingValue(L, "REFILE");
 					TLog.Msg(TLog.LogFactory.Audit, "{155763B7-FF2D-49B5-874E-031CAF923544}", TLogLevel.llNormal, TLogType.ltInfo, "ParamReFile: " + ReFile);
-					Transfer = TransferAnnualAccountUnit.TTransferAnnualAccount.CheckIfTransfer(TransferAnnualAccountUnit.TTransferAnnualAccount.TransferAnnualAccountHandle.cdj, ActiveStorageUnit, ref APPINParam_FileName, BkFile, ReFile, TXACCMAN, TXROWMAN);
+					Transfer = TransferAnnualAccountUnit.TTransferAnnualAccount.CheckIfTransfer(TransferAnnualAccountUnit.TTransferAnnualAccount.TransferAnnualAccountHandle.Instance, ActiveStorageUnit, ref APPINParam_FileName, BkFile, ReFile, TXACCMAN, TXROWMAN);
 					if (Transfer && (ActiveStorageUnit == null) && !String.IsNullOrEmpty(APPINParam_FileName) && Elrevia.Vcl.Units.SysUtils.FileExists(APPINParam_FileName)) {
 						TLog.Msg(TLog.LogFactory.Audit, "{ABA531BF-88B2-4873-8D23-6F45D71A3CB6}", TLogLevel.llNormal, TLogType.ltInfo, "AarsafslutDdeServerConvExecuteMacro: TransferAnnualAccount = true and the Auditfile is loaded");
 						ReadAll(Elrevia.Vcl.Units.SysUtils.ExtractFileName(APPINParam_FileName), Elrevia.Vcl.Units.SysUtils.ExtractFilePath(APPINParam_FileName), CurrentClientIDS.Klient_Id, false);
@@ -208,7 +208,7 @@ namespace AuditAppUnit {
 								CYVEVIAMessagesUnit.TMEPMessages.ErrMsg(CYVEVIAMessagesUnit.TErrMsgKind.ekError, 2712, "Overførslen fra Aårsafslutning afbrydes. Filen er enten en delt fil eller ”låst og ikke redigerbar", "", "");
 							}
 					}
-					if (Transfer && (ActiveStorageUnit != null) && !(ActiveStorageUnit.AccessManager.FileShared() || ActiveStorageUnit.UserControlHandler.LockAccountManipulation())) TransferAnnualAccountUnit.TTransferAnnualAccount.TransferDataFromAnnualAccountProgram(TransferAnnualAccountUnit.TTransferAnnualAccount.TransferAnnualAccountHandle.cdj, ActiveStorageUnit, BkFile, ReFile, TXACCMAN, TXROWMAN, OLDROWMAN_, false, false);
+					if (Transfer && (ActiveStorageUnit != null) && !(ActiveStorageUnit.AccessManager.FileShared() || ActiveStorageUnit.UserControlHandler.LockAccountManipulation())) TransferAnnualAccountUnit.TTransferAnnualAccount.TransferDataFromAnnualAccountProgram(TransferAnnualAccountUnit.TTransferAnnualAccount.TransferAnnualAccountHandle.Instance, ActiveStorageUnit, BkFile, ReFile, TXACCMAN, TXROWMAN, OLDROWMAN_, false, false);
 					NavigationViewInterface.TNavigationViewServices.NavigationView.SetDefaultPage();
 				}
 			}

@@ -321,7 +321,7 @@ namespace AuditAppUnit
 
 		public void ShowStatus()
 		{
-		  TigerConnectionUnit.TReTigerConnection.ShowOperationStatusDialog(TigerConnectionUnit.TReTigerConnection.TReTigerConnectionMethods.bpd);
+		  TigerConnectionUnit.TReTigerConnection.ShowOperationStatusDialog(TigerConnectionUnit.TReTigerConnection.TReTigerConnectionMethods.Instance);
 		}
 
 
@@ -408,7 +408,7 @@ namespace AuditAppUnit
 		public string GetApplicationEnvironment()
 		{
 		  string tmp = "";
-		  tmp = "UserName:  " + CyveviaSystemTypes.TMEPGlobal.GetInstance().UserName + " ProgramPath: " + CyveviaSystemTypes.TMEPGlobal.GetInstance().ProgramPath + " StartPath: " + CyveviaSystemTypes.TMEPGlobal.GetInstance().StartPath + " NetWorkActive: " + BasicFunctionsUnit.TBasicFunction.BoolToStr(BasicFunctionsUnit.TBasicFunction.BoolTextFormat.bsj, CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo.NetWorkActive) + " IsBureauConnected: " + BasicFunctionsUnit.TBasicFunction.BoolToStr(BasicFunctionsUnit.TBasicFunction.BoolTextFormat.bsj, tiTigerConnectionUnit.Units.tiTigerConnectionUnit.IsBureauConnected());
+		  tmp = "UserName:  " + CyveviaSystemTypes.TMEPGlobal.GetInstance().UserName + " ProgramPath: " + CyveviaSystemTypes.TMEPGlobal.GetInstance().ProgramPath + " StartPath: " + CyveviaSystemTypes.TMEPGlobal.GetInstance().StartPath + " NetWorkActive: " + BasicFunctionsUnit.TBasicFunction.BoolToStr(BasicFunctionsUnit.TBasicFunction.BoolTextFormat.Instance, CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo.NetWorkActive) + " IsBureauConnected: " + BasicFunctionsUnit.TBasicFunction.BoolToStr(BasicFunctionsUnit.TBasicFunction.BoolTextFormat.Instance, tiTigerConnectionUnit.Units.tiTigerConnectionUnit.IsBureauConnected());
 		  return tmp;
 		}
 		public virtual string GetResourceValue(TResourceId Id)

@@ -6,10 +6,10 @@ namespace AuditBasicUnit
 	public partial class TEnumControls
 	{
 		[ComVisible(false)]
-		public partial class yb : Elrevia.Delphi.ClassReference
+		public partial class MetaTEnumControls : Elrevia.Delphi.ClassReference
 		{
-			public static readonly yb Instance = new yb();
-			public yb() { FInstanceTypeHandle = typeof(TEnumControls).TypeHandle; }
+			public static readonly MetaTEnumControls Instance = new MetaTEnumControls();
+			public MetaTEnumControls() { FInstanceTypeHandle = typeof(TEnumControls).TypeHandle; }
 		}
 	}
 }

@@ -68,15 +68,15 @@ namespace AuditBasicUnit
         public void Free() => TObjectHelper.Free(this);
         [return: TAliasType(typeof(ObjectClassRef))]
         public ObjectClassRef ClassType() => TObjectHelper.ClassType(this);
-        [TMethod(4)] public static string ClassName(TEnumControls.yb Self) => TObjectHelper.ClassName(Self);
-        [TMethod(4)] public static bool ClassNameIs(TEnumControls.yb Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+        [TMethod(4)] public static string ClassName(TEnumControls.MetaTEnumControls Self) => TObjectHelper.ClassName(Self);
+        [TMethod(4)] public static bool ClassNameIs(TEnumControls.MetaTEnumControls Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
         [TMethod(4)]
         [return: TAliasType(typeof(ObjectClassRef))]
-        public static ObjectClassRef ClassParent(TEnumControls.yb Self) => TObjectHelper.ClassParent(Self);
-        [TMethod(4)] public static Type ClassInfo(TEnumControls.yb Self) => TObjectHelper.ClassInfo(Self);
-        [TMethod(4)] public static bool InheritsFrom(TEnumControls.yb Self, ObjectClassRef AClass) => TObjectHelper.InheritsFrom(Self, AClass);
-        [TMethod(4)] public static MemberInfo MethodAddress(TEnumControls.yb Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
-        [TMethod(4)] public static string MethodName(TEnumControls.yb Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+        public static ObjectClassRef ClassParent(TEnumControls.MetaTEnumControls Self) => TObjectHelper.ClassParent(Self);
+        [TMethod(4)] public static Type ClassInfo(TEnumControls.MetaTEnumControls Self) => TObjectHelper.ClassInfo(Self);
+        [TMethod(4)] public static bool InheritsFrom(TEnumControls.MetaTEnumControls Self, ObjectClassRef AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+        [TMethod(4)] public static MemberInfo MethodAddress(TEnumControls.MetaTEnumControls Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+        [TMethod(4)] public static string MethodName(TEnumControls.MetaTEnumControls Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
         public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
         public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
         static TEnumControls() { RuntimeHelpers.RunClassConstructor(typeof(AuditBasicUnit.Units.AuditBasicUnit).TypeHandle); }

@@ -487,10 +487,10 @@ internal void Cnv2018_1_TO_2018_2()
   AddBoolModelsToForm(this, "{8459637E-BFC1-44C1-9B9B-563BDFDA7B59}", new string[] { "add-to-modified-summary" });
   // The follow-up checklist form is found through the audit manager's tree by its hard-coded form
   // id. If either lookup returns null, the splitter and grid changes are skipped.
-  vIM = aDoc.AuditManager.FindTreeItemMd(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk, MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId());
+  vIM = aDoc.AuditManager.FindTreeItemMd(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance, MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId());
   if (vIM != null)
   {
-    lGroupMD = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk, vIM);
+    lGroupMD = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance, vIM);
     if (lGroupMD != null)
     {
       // All three splitter positions start at 250.
@@ -548,7 +548,7 @@ lLoopIndex++;
   AddBoolModelsToForm(this, "{6B9F2B13-078A-4BB2-B65A-D0CD7DA2F70B}", new string[] { "add-to-modified-conclusion" });
   // Assignment entry form, located the same way through the tree by its hard-coded form id. Each
   // missing level is skipped.
-  vIM = aDoc.AuditManager.FindTreeItemMd(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.bpk, MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.bpk.HardCodedFormId());
+  vIM = aDoc.AuditManager.FindTreeItemMd(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance, MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance.HardCodedFormId());
   if (vIM != null)
   {
     lMd = MvAssignmentEntryUnit.TMvAssignmentEntryModel.GetAssignmentEntryModel(vIM);

@@ -1165,7 +1165,7 @@ namespace AuditConversionUnit
 						FormModelMd = (MvModelUnit.ModelNode) FormItemMd.GetModel(anIdx);
 						PostItemMd = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid(FormModelMd.Id, AuditTreeModel) as MvNavigationTreeUnit.TMvFormItemMd;
 						FormModelMd = null;
-						if (TMvUtil.GetModel(AppStorageUnit, SysUtils.AnsiLowerCase(PostItemMd.GetYearStr() + MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys.bqn.GroupString() + "/" + PostItemMd.FormId)) is MvCompanyDescriptionUnit.TMvCompanyDescriptionModel) 
+						if (TMvUtil.GetModel(AppStorageUnit, SysUtils.AnsiLowerCase(PostItemMd.GetYearStr() + MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys.Instance.GroupString() + "/" + PostItemMd.FormId)) is MvCompanyDescriptionUnit.TMvCompanyDescriptionModel) 
 						{
 							FormModelMd = MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetCompanyDescriptionModel(PostItemMd);
 						}
@@ -1459,7 +1459,7 @@ namespace AuditConversionUnit
 					ModelManager.DeleteModel("/root/years[1]/fundamentaldata/fundamental data");
 					ModelManager.DeleteModel("/root/years[1]/fundamentaldata/AssignmentEntry");
 					this.RemoveAllAccountsManagerData(AppStorageUnit);
-					ModelManager.DeleteModel("/root/years[1]/" + ((MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys) MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.bvx).GroupString() + "/" + MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.bvx.HardCodedFormId());
+					ModelManager.DeleteModel("/root/years[1]/" + ((MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys) MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.Instance).GroupString() + "/" + MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.Instance.HardCodedFormId());
 					ModelManager.DeleteModel("/root/years[1]/" + MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz.GroupString() + "/" + MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz.HardCodedFormId());
 					AuditStorage.AuditManager.ClearImportHistory();
 					ModelManager.DeleteModel("/root/years[1]/" + ((MvRoutineDescriptionUnit.TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory) MvAnalysisHeadUnit.TMvAnalysisHeadModel.AnalysisHeadKind.AnalysisHeadItem).GroupString() + "/" + MvAnalysisHeadUnit.TMvAnalysisHeadModel.AnalysisHeadKind.AnalysisHeadItem.HardCodedFormId());
@@ -1468,7 +1468,7 @@ namespace AuditConversionUnit
 					ModelManager.DeleteModel("/root/years[1]/company-description/graph2");
 					ModelManager.DeleteModel("/root/years[1]/company-description/graph3");
 					ModelManager.DeleteModel("/root/years[1]/company-description/graph4");
-					ModelManager.DeleteModel("/root/years[1]/" + ((MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys) MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.btv).GroupString() + "/" + MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.btv.HardCodedFormId());
+					ModelManager.DeleteModel("/root/years[1]/" + ((MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys) MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance).GroupString() + "/" + MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance.HardCodedFormId());
 					this.RemoveAllYears_ButNotCurrentYearsPageData(AppStorageUnit);
 					this.RemoveAllAttachedFiles(AppStorageUnit, Options);
 					this.RemoveNotConnectedWpFiles(AppStorageUnit, Options);

@@ -31,15 +31,15 @@ namespace AuditModelManagerUnit
         public void Free() => TObjectHelper.Free(this);
         [return: TAliasType(typeof(ObjectClassRef))]
         public ObjectClassRef ClassType() => TObjectHelper.ClassType(this);
-        [TMethod(4)] public static string ClassName(TAuditModelManagerCreator.yd Self) => TObjectHelper.ClassName(Self);
-        [TMethod(4)] public static bool ClassNameIs(TAuditModelManagerCreator.yd Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+        [TMethod(4)] public static string ClassName(TAuditModelManagerCreator.MetaTAuditModelManagerCreator Self) => TObjectHelper.ClassName(Self);
+        [TMethod(4)] public static bool ClassNameIs(TAuditModelManagerCreator.MetaTAuditModelManagerCreator Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
         [TMethod(4)]
         [return: TAliasType(typeof(ObjectClassRef))]
-        public static ObjectClassRef ClassParent(TAuditModelManagerCreator.yd Self) => TObjectHelper.ClassParent(Self);
-        [TMethod(4)] public static Type ClassInfo(TAuditModelManagerCreator.yd Self) => TObjectHelper.ClassInfo(Self);
-        [TMethod(4)] public static bool InheritsFrom(TAuditModelManagerCreator.yd Self, ObjectClassRef AClass) => TObjectHelper.InheritsFrom(Self, AClass);
-        [TMethod(4)] public static MemberInfo MethodAddress(TAuditModelManagerCreator.yd Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
-        [TMethod(4)] public static string MethodName(TAuditModelManagerCreator.yd Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+        public static ObjectClassRef ClassParent(TAuditModelManagerCreator.MetaTAuditModelManagerCreator Self) => TObjectHelper.ClassParent(Self);
+        [TMethod(4)] public static Type ClassInfo(TAuditModelManagerCreator.MetaTAuditModelManagerCreator Self) => TObjectHelper.ClassInfo(Self);
+        [TMethod(4)] public static bool InheritsFrom(TAuditModelManagerCreator.MetaTAuditModelManagerCreator Self, ObjectClassRef AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+        [TMethod(4)] public static MemberInfo MethodAddress(TAuditModelManagerCreator.MetaTAuditModelManagerCreator Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+        [TMethod(4)] public static string MethodName(TAuditModelManagerCreator.MetaTAuditModelManagerCreator Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
         public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
         public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
         static TAuditModelManagerCreator() { RuntimeHelpers.RunClassConstructor(typeof(AuditModelManagerUnit.Units.AuditModelManagerUnit).TypeHandle); }

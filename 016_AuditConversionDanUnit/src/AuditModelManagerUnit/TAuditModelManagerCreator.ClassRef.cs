@@ -5,9 +5,9 @@ namespace AuditModelManagerUnit
 {
 	internal partial class TAuditModelManagerCreator
 	{
-		public partial class yd : ObjectClassRef
+		public partial class MetaTAuditModelManagerCreator : ObjectClassRef
 		{
-			public static readonly yd Instance = new yd { FInstanceTypeHandle = typeof(TAuditModelManagerCreator).TypeHandle };
+			public static readonly MetaTAuditModelManagerCreator Instance = new MetaTAuditModelManagerCreator { FInstanceTypeHandle = typeof(TAuditModelManagerCreator).TypeHandle };
 		}
 	}
 }

@@ -128,7 +128,7 @@ namespace AuditStepSelectionQueriesFrameUnit
       // must draw only the background.
       if (ARow < Queries().Count)
       {
-        SelectionQueryCaption = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.bwp, FAppStorageUnit, Queries().get_Items(ARow));
+        SelectionQueryCaption = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.Instance, FAppStorageUnit, Queries().get_Items(ARow));
         // The caption height plus the caption/description gap moves the description down, e.g. a
         // 16 px caption puts the description 20 px below the caption's top.
         H = DrawLocalRect(Canvas, SelectionQueryCaption, true) + cVertOffsetCaptionDescription;
@@ -277,7 +277,7 @@ namespace AuditStepSelectionQueriesFrameUnit
             UpdateRowCountAndHeightsOfQueryList();
             UpdateAllTreeItemsConnectedToQuery(FActiveQuery);
           }
-          else AuditStepTreeView.Selected.Text = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.bwp, FAppStorageUnit, FActiveQuery);
+          else AuditStepTreeView.Selected.Text = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.Instance, FAppStorageUnit, FActiveQuery);
           UpdateQueryGridWithActiveQuery();
         };
         QueryStringGrid.Invalidate();
@@ -470,7 +470,7 @@ namespace AuditStepSelectionQueriesFrameUnit
       for (Index_ = 0; Index_ <= i; Index_++)
       {
         Query = PostMd.SelectionQueries.get_Items(Index_);
-        SelectionQueryCaption = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.bwp, FAppStorageUnit, Query);
+        SelectionQueryCaption = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.Instance, FAppStorageUnit, Query);
         TreeNode = AuditStepTreeView.Items.AddChildObject(PostNode, SelectionQueryCaption, Query);
         TreeNode.ImageIndex = 5;
         TreeNode.SelectedIndex = TreeNode.ImageIndex;
@@ -488,7 +488,7 @@ namespace AuditStepSelectionQueriesFrameUnit
       for (Index_ = 0; Index_ <= i; Index_++)
       {
         Query = StepMd.SelectionQueries.get_Items(Index_);
-        SelectionQueryCaption = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.bwp, FAppStorageUnit, Query);
+        SelectionQueryCaption = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.Instance, FAppStorageUnit, Query);
         TreeNode = AuditStepTreeView.Items.AddChildObject(StepNode, SelectionQueryCaption, Query);
         TreeNode.ImageIndex = 5;
         TreeNode.SelectedIndex = TreeNode.ImageIndex;
@@ -511,7 +511,7 @@ namespace AuditStepSelectionQueriesFrameUnit
         {
           String SelectionQueryCaption;
 
-          SelectionQueryCaption = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.bwp, FAppStorageUnit, Queries().get_Items(Index_));
+          SelectionQueryCaption = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.Instance, FAppStorageUnit, Queries().get_Items(Index_));
           // Row height = top margin + bold caption height + gap + description height + bottom
           // margin, e.g. 8 + 16 + 4 + 32 + 8 = 68 px.
           AllSelectionQueriesDrawGrid.set_RowHeights(Index_, cVertMargin + DrawLocalRect(Canvas, SelectionQueryCaption, true) + cVertOffsetCaptionDescription + DrawLocalRect(Canvas, Queries().get_Items(Index_).Description, false) + cVertMargin ); 
@@ -841,7 +841,7 @@ namespace AuditStepSelectionQueriesFrameUnit
         TAptaSelectionQuery NodeQuery;
 
         NodeQuery = TreeNode.Data as TAptaSelectionQuery;
-        if (object.Equals(NodeQuery, Query)) TreeNode.Text = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.bwp, FAppStorageUnit, NodeQuery);
+        if (object.Equals(NodeQuery, Query)) TreeNode.Text = TAptaSelectionQueriesHandler.GetSelectionQueryCaption(TAptaSelectionQueriesHandler.CaptionStyle.Instance, FAppStorageUnit, NodeQuery);
       };
       for (Index_ = 0; Index_ <= TreeNode.Count - 1; Index_++)
       {

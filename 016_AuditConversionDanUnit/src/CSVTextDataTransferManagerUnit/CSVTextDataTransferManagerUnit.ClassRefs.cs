@@ -19,7 +19,7 @@ namespace CSVTextDataTransferManagerUnit
 		[ComVisible(false)]
 		public partial class CsvTransferManagerSelfType : Elrevia.Delphi.ClassReference
 		{
-			public static readonly CsvTransferManagerSelfType cmq = new CsvTransferManagerSelfType();
+			public static readonly CsvTransferManagerSelfType Instance = new CsvTransferManagerSelfType();
 			public CsvTransferManagerSelfType() { FInstanceTypeHandle = typeof(TCSVTextDataTransferManager).TypeHandle; }
 		}
 	}

@@ -328,9 +328,9 @@ namespace CSVTextDataTransferManagerUnit
 
                 // The order matters. The items must exist before the mapping can mark them found,
                 // and only found items are transferred.
-                CreateCombinedDataList(TCSVTextDataTransferManager.CsvTransferManagerSelfType.cmq, AppStorageUnit, CSVData, CombinedDataList);
-                FillCombinedDataList(TCSVTextDataTransferManager.CsvTransferManagerSelfType.cmq, AppStorageUnit, CSVMatch, CombinedDataList);
-                MakeTransfer(TCSVTextDataTransferManager.CsvTransferManagerSelfType.cmq, AppStorageUnit, CombinedDataList);
+                CreateCombinedDataList(TCSVTextDataTransferManager.CsvTransferManagerSelfType.Instance, AppStorageUnit, CSVData, CombinedDataList);
+                FillCombinedDataList(TCSVTextDataTransferManager.CsvTransferManagerSelfType.Instance, AppStorageUnit, CSVMatch, CombinedDataList);
+                MakeTransfer(TCSVTextDataTransferManager.CsvTransferManagerSelfType.Instance, AppStorageUnit, CombinedDataList);
 
                 Result = true;
             }

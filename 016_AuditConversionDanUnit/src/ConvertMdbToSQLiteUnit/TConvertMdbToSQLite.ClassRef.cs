@@ -7,7 +7,7 @@ namespace ConvertMdbToSQLiteUnit
 	{
 		public partial class ClassRef : ClassReference
 		{
-			public static readonly ClassRef cdk = new ClassRef();
+			public static readonly ClassRef Instance = new ClassRef();
 			public ClassRef() { FInstanceTypeHandle = typeof(TConvertMdbToSQLite).TypeHandle; }
 		}
 	}

@@ -10,9 +10,9 @@ namespace CopyAllDlgUnit
 	public partial class TCopyAllDlg
 	{
 		[ComVisible(false)]
-		public partial class ya : TForm.FormClassRef
+		public partial class MetaTCopyAllDlg : TForm.FormClassRef
 		{
-			public ya() { FInstanceTypeHandle = typeof(TCopyAllDlg).TypeHandle; FClassParent = TForm.FormClassRef.Instance; }
+			public MetaTCopyAllDlg() { FInstanceTypeHandle = typeof(TCopyAllDlg).TypeHandle; FClassParent = TForm.FormClassRef.Instance; }
 		}
 
 		const string cHistorySection = "PathHistory";

@@ -108,7 +108,7 @@ namespace CopyAllDlgUnit
         /// path histories saved, only in that case; on cancel both refs keep their input values.
         /// </summary>
         [TMethod(4)]
-        public static bool DlgCopyAll(TCopyAllDlg.ya Self, ref string FromDir, ref string ToDir, byte FromHistId, byte ToHistId, [In, DefaultParameterValue("")] string KeyStr)
+        public static bool DlgCopyAll(TCopyAllDlg.MetaTCopyAllDlg Self, ref string FromDir, ref string ToDir, byte FromHistId, byte ToHistId, [In, DefaultParameterValue("")] string KeyStr)
         {
             var tempHisList = new CopyHistoryId();
             tempHisList.FromHistId = FromHistId;

@@ -23,13 +23,13 @@ namespace Diagram_AnalysisUnit
 			i = JoinAccountLists(i, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4));
 			i = JoinAccountLists(i, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG5));
 			i = JoinAccountLists(i, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG6));
-			difference_Period_DiaData = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, i, FirstPeriod);
+			difference_Period_DiaData = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, i, FirstPeriod);
 			// Each builder sets GraphName and ChangeSign itself, so what it produces does not
 			// depend on what an earlier builder left in the setting.
 			aGraphSetting.GraphName = AuditAppRes.Properties.Resources.Diagram_Analysis_Products;
 			aGraphSetting.YAxCaption = AuditAppRes.Properties.Resources.Diagram_Analysis_YTKrTitle;
 			aGraphSetting.ChangeSign = false;
-			return Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, difference_Period_DiaData);
+			return Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, difference_Period_DiaData);
 		}
 
 		internal static MvModelUnit.ModelNode CreateGraph1_2Md(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, Diagram_AnalysisEngineUnit.TGraphSetting aGraphSetting, Elrevia.Delphi.TDateTime FirstPeriod)
@@ -39,18 +39,18 @@ namespace Diagram_AnalysisUnit
 			// A FirstPeriod of 0 means no start was given, and the first period of the net sales
 			// row is used instead.
 			if (FirstPeriod == (Elrevia.Delphi.TDateTime)0)
-				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG2));
+				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG2));
 			// MaxDateTime marks that no period was found. Gathering is skipped in that case, and
 			// null is passed on as the data list.
 			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime)
-				difference_Period_DiaData2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG2), FirstPeriod);
+				difference_Period_DiaData2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG2), FirstPeriod);
 			else
 				difference_Period_DiaData2 = null;
 			aGraphSetting.GraphName = AuditAppRes.Properties.Resources.Diagram_Analysis_Sales;
 			// The net sales series is built with ChangeSign true, unlike the cost series in the
 			// sibling builders.
 			aGraphSetting.ChangeSign = true;
-			return Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, AppStorageUnit, aGraphSetting, difference_Period_DiaData2);
+			return Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, AppStorageUnit, aGraphSetting, difference_Period_DiaData2);
 		}
 
 		internal static MvModelUnit.ModelNode CreateGraph1_3Md(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, Diagram_AnalysisEngineUnit.TGraphSetting aGraphSetting, Elrevia.Delphi.TDateTime FirstPeriod)
@@ -58,16 +58,16 @@ namespace Diagram_AnalysisUnit
 			Elrevia.Vcl.TObjectList difference_Period_DiaData;
 			AccountsManagerInterfaceUnit.IAccountsManager aAccountsManager = ((AuditStorageUnit.TAuditStorageUnit)(object)AppStorageUnit).AccountsManager;
 			if (FirstPeriod == (Elrevia.Delphi.TDateTime)0)
-				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG7));
+				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG7));
 			// MaxDateTime marks that no period was found. Gathering is skipped in that case, and
 			// null is passed on as the data list.
 			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime)
-				difference_Period_DiaData = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, ((AuditStorageUnit.TAuditStorageUnit)(object)AppStorageUnit).AccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG7), FirstPeriod);
+				difference_Period_DiaData = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, ((AuditStorageUnit.TAuditStorageUnit)(object)AppStorageUnit).AccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG7), FirstPeriod);
 			else
 				difference_Period_DiaData = null;
 			aGraphSetting.GraphName = AuditAppRes.Properties.Resources.Diagram_Analysis_Staff;
 			aGraphSetting.ChangeSign = false;
-			return Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, AppStorageUnit, aGraphSetting, difference_Period_DiaData);
+			return Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, AppStorageUnit, aGraphSetting, difference_Period_DiaData);
 		}
 
 		internal static MvModelUnit.ModelNode CreateGraph1_4Md(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, Diagram_AnalysisEngineUnit.TGraphSetting aGraphSetting, Elrevia.Delphi.TDateTime FirstPeriod)
@@ -75,16 +75,16 @@ namespace Diagram_AnalysisUnit
 			Elrevia.Vcl.TObjectList difference_Period_DiaData;
 			AccountsManagerInterfaceUnit.IAccountsManager aAccountsManager = ((AuditStorageUnit.TAuditStorageUnit)(object)AppStorageUnit).AccountsManager;
 			if (FirstPeriod == (Elrevia.Delphi.TDateTime)0)
-				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG8));
+				FirstPeriod = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, aAccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG8));
 			// MaxDateTime marks that no period was found. Gathering is skipped in that case, and
 			// null is passed on as the data list.
 			if (FirstPeriod != Elrevia.Vcl.Units.SysUtils.MaxDateTime)
-				difference_Period_DiaData = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, ((AuditStorageUnit.TAuditStorageUnit)(object)AppStorageUnit).AccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG8), FirstPeriod);
+				difference_Period_DiaData = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, ((AuditStorageUnit.TAuditStorageUnit)(object)AppStorageUnit).AccountsManager, GetAccountListFromRow(AppStorageUnit, TRowType.rwIG8), FirstPeriod);
 			else
 				difference_Period_DiaData = null;
 			aGraphSetting.GraphName = AuditAppRes.Properties.Resources.Diagram_Analysis_Overheads;
 			aGraphSetting.ChangeSign = false;
-			return Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, AppStorageUnit, aGraphSetting, difference_Period_DiaData);
+			return Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, AppStorageUnit, aGraphSetting, difference_Period_DiaData);
 		}
 
 		internal static MvModelUnit.ModelNode CreateGraph1_5Md(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, Diagram_AnalysisEngineUnit.TGraphSetting aGraphSetting, Elrevia.Delphi.TDateTime FirstPeriod)
@@ -118,11 +118,11 @@ namespace Diagram_AnalysisUnit
 			grSetParam.ChangeSign = true;
 			if (FirstPeriod == (Elrevia.Delphi.TDateTime)0)
 				FirstPeriod = GetEarliestPeriodOfRows2To6Fields(ref a);
-			diagram_DiaData1_6 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, grSetParam, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2), FirstPeriod));
-			diagram_DiaData1_1 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3), FirstPeriod));
-			diagram_DiaData1_2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4), FirstPeriod));
-			diagram_DiaData1_3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG5), FirstPeriod));
-			diagram_DiaData1_4 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG6), FirstPeriod));
+			diagram_DiaData1_6 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, grSetParam, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2), FirstPeriod));
+			diagram_DiaData1_1 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3), FirstPeriod));
+			diagram_DiaData1_2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4), FirstPeriod));
+			diagram_DiaData1_3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG5), FirstPeriod));
+			diagram_DiaData1_4 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG6), FirstPeriod));
 			if (diagram_DiaData1_6 != null)
 				a.rwIG2_DiagramMdList = diagram_DiaData1_6.GetModelWithAddress("coordinate-list");
 			if (diagram_DiaData1_1 != null)
@@ -143,9 +143,9 @@ namespace Diagram_AnalysisUnit
 				result.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("graph-name", AuditAppRes.Properties.Resources.Diagram_Analysis_TB), true);
 				// InsertErrorMd takes the node by ref and is called after graph-name and before
 				// yax-caption. This keeps the child order the same as in CreateBaseMdInCalcDiag.
-				Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.InsertErrorMd(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, ref result);
+				Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.InsertErrorMd(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, ref result);
 				result.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("yax-caption", aGraphSetting.YAxCaption), true);
-				result.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("trend-type", Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.TrendToStr(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aGraphSetting.Trend)), true);
+				result.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("trend-type", Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.TrendToStr(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, aGraphSetting.Trend)), true);
 				coordinateList = result.AddModel(new MvModelUnit.ModelNode("coordinate-list"), true);
 				// The loop runs up to the longest list, so no period in any row is dropped. If
 				// every list is empty, c is 0, the loop is skipped, and the header nodes are still
@@ -226,9 +226,9 @@ namespace Diagram_AnalysisUnit
 			a.AM = ((AuditStorageUnit.TAuditStorageUnit)(object)a.AppStorageUnit).AccountsManager;
 			if (FirstPeriod == (Elrevia.Delphi.TDateTime)0)
 				FirstPeriod = GetEarliestPeriodOfRows9To11Fields(ref a);
-			diagram_DiaData1 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG9), FirstPeriod));
-			diagram_DiaData2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG10), FirstPeriod));
-			diagram_DiaData3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG11), FirstPeriod));
+			diagram_DiaData1 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG9), FirstPeriod));
+			diagram_DiaData2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG10), FirstPeriod));
+			diagram_DiaData3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG11), FirstPeriod));
 			if (diagram_DiaData1 != null)
 				a.rwIG9_DiagramMdList = diagram_DiaData1.GetModelWithAddress("coordinate-list");
 			if (diagram_DiaData2 != null)
@@ -242,9 +242,9 @@ namespace Diagram_AnalysisUnit
 				result = new MvModelUnit.ModelNode("diagram-data");
 				result.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("diagram-data-create-date", aGraphSetting.DiagramName + CompDataUnit.TCompData.GetStandardDateName()), true);
 				result.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("graph-name", AuditAppRes.Properties.Resources.Diagram_Analysis_Result), true);
-				Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.InsertErrorMd(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, ref result);
+				Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.InsertErrorMd(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, ref result);
 				result.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("yax-caption", aGraphSetting.YAxCaption), true);
-				result.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("trend-type", Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.TrendToStr(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aGraphSetting.Trend)), true);
+				result.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("trend-type", Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.TrendToStr(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, aGraphSetting.Trend)), true);
 				mdPeriod = result.AddModel(new MvModelUnit.ModelNode("coordinate-list"), true);
 				c = GetMaxModelCountRows9To11(ref a);
 				int b = 0;
@@ -295,9 +295,9 @@ namespace Diagram_AnalysisUnit
 			DiagramData = result.AddModel(new MvModelUnit.ModelNode("diagram-data"), true);
 			DiagramData.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("diagram-data-create-date", aGraphSetting.DiagramName + CompDataUnit.TCompData.GetStandardDateName()), true);
 			DiagramData.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("graph-name", ""), true);
-			Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.InsertErrorMd(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, AppStorageUnit, ref DiagramData);
+			Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.InsertErrorMd(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, AppStorageUnit, ref DiagramData);
 			DiagramData.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("yax-caption", aGraphSetting.YAxCaption), true);
-			DiagramData.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("trend-type", Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.TrendToStr(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, aGraphSetting.Trend)), true);
+			DiagramData.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("trend-type", Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.TrendToStr(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, aGraphSetting.Trend)), true);
 			CoordinateList = DiagramData.AddModel(new MvModelUnit.ModelNode("coordinate-list"), true);
 		}
 
@@ -430,9 +430,9 @@ namespace Diagram_AnalysisUnit
 			// unchanged.
 			grSetParam = aGraphSetting;
 			grSetParam.ChangeSign = true;
-			diagram_DiaData1 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, grSetParam, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2), FirstPeriod));
-			diagram_DiaData2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3), FirstPeriod));
-			diagram_DiaData3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4), FirstPeriod));
+			diagram_DiaData1 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, grSetParam, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2), FirstPeriod));
+			diagram_DiaData2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3), FirstPeriod));
+			diagram_DiaData3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.Create12MonthChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Difference_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4), FirstPeriod));
 			// Without a net sales series there is no divisor for the margin. The user is shown a
 			// message and null is returned. Note that this data builder has a UI side effect.
 			if (diagram_DiaData1 == null)
@@ -551,8 +551,8 @@ namespace Diagram_AnalysisUnit
 			Elrevia.Delphi.TDateTime FirstPeriod = GetEarliestPeriodBalanceRows(ref a);
 			// Balance rows use period totals and the per-period chart list, not the monthly
 			// differences used by the result charts.
-			diagram_DiaData1 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.CreatePeriodChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Total_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, ((AuditStorageUnit.TAuditStorageUnit)(object)a.AppStorageUnit).AccountsManager, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwBG1), FirstPeriod));
-			diagram_DiaData2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.CreatePeriodChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Total_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, ((AuditStorageUnit.TAuditStorageUnit)(object)a.AppStorageUnit).AccountsManager, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwBG2), FirstPeriod));
+			diagram_DiaData1 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.CreatePeriodChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Total_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, ((AuditStorageUnit.TAuditStorageUnit)(object)a.AppStorageUnit).AccountsManager, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwBG1), FirstPeriod));
+			diagram_DiaData2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.CreatePeriodChartModelList(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AppStorageUnit, aGraphSetting, Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GatherData_Total_ToDiagram(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, ((AuditStorageUnit.TAuditStorageUnit)(object)a.AppStorageUnit).AccountsManager, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwBG2), FirstPeriod));
 			if (diagram_DiaData1 != null)
 			{
 				a.rwBG1_DiagramMdList = diagram_DiaData1.GetModelWithAddress("coordinate-list");
@@ -637,10 +637,10 @@ namespace Diagram_AnalysisUnit
 		/// </summary>
 		private static Elrevia.Delphi.TDateTime GetEarliestPeriodRows3To6([System.Runtime.InteropServices.In] ref DiagramGraphContext a)
 		{
-			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3));
-			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4));
-			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG5));
-			Elrevia.Delphi.TDateTime temp_period3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG6));
+			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3));
+			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4));
+			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG5));
+			Elrevia.Delphi.TDateTime temp_period3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG6));
 			if (temp_period < result)
 				result = temp_period;
 			if (temp_period2 < result)
@@ -652,11 +652,11 @@ namespace Diagram_AnalysisUnit
 
 		private static Elrevia.Delphi.TDateTime GetEarliestPeriodOfRows2To6([System.Runtime.InteropServices.In] ref DiagramGraphContext a)
 		{
-			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2));
-			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3));
-			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4));
-			Elrevia.Delphi.TDateTime temp_period3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG5));
-			Elrevia.Delphi.TDateTime temp_period4 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG6));
+			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2));
+			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3));
+			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4));
+			Elrevia.Delphi.TDateTime temp_period3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG5));
+			Elrevia.Delphi.TDateTime temp_period4 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG6));
 			if (temp_period < result)
 				result = temp_period;
 			if (temp_period2 < result)
@@ -670,9 +670,9 @@ namespace Diagram_AnalysisUnit
 
 		private static Elrevia.Delphi.TDateTime GetEarliestPeriodRows9To11([System.Runtime.InteropServices.In] ref DiagramGraphContext a)
 		{
-			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG9));
-			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG10));
-			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG11));
+			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG9));
+			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG10));
+			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG11));
 			if (temp_period < result)
 				result = temp_period;
 			if (temp_period2 < result)
@@ -686,10 +686,10 @@ namespace Diagram_AnalysisUnit
 		/// </summary>
 		private static Elrevia.Delphi.TDateTime GetEarliestPeriodOfAllGraphs([System.Runtime.InteropServices.In] ref DiagramGraphContext a)
 		{
-			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2));
+			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2));
 			Elrevia.Delphi.TDateTime temp_period = GetEarliestPeriodRows3To6(ref a);
-			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG7));
-			Elrevia.Delphi.TDateTime temp_period3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG8));
+			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG7));
+			Elrevia.Delphi.TDateTime temp_period3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG8));
 			Elrevia.Delphi.TDateTime temp_period4 = GetEarliestPeriodOfRows2To6(ref a);
 			Elrevia.Delphi.TDateTime temp_period5 = GetEarliestPeriodRows9To11(ref a);
 			if (temp_period < result)
@@ -725,10 +725,10 @@ namespace Diagram_AnalysisUnit
 		/// </summary>
 		private static Elrevia.Delphi.TDateTime GetEarliestPeriodRows3To6Base([System.Runtime.InteropServices.In] ref DiagramBaseContext a)
 		{
-			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3));
-			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4));
-			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG5));
-			Elrevia.Delphi.TDateTime temp_period3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG6));
+			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3));
+			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4));
+			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG5));
+			Elrevia.Delphi.TDateTime temp_period3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG6));
 			if (temp_period < result)
 				result = temp_period;
 			if (temp_period2 < result)
@@ -784,11 +784,11 @@ namespace Diagram_AnalysisUnit
 
 		private static Elrevia.Delphi.TDateTime GetEarliestPeriodOfRows2To6Fields([System.Runtime.InteropServices.In] ref FiveRowDiagramContext a)
 		{
-			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2));
-			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3));
-			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4));
-			Elrevia.Delphi.TDateTime temp_period3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG5));
-			Elrevia.Delphi.TDateTime temp_period4 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG6));
+			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2));
+			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3));
+			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4));
+			Elrevia.Delphi.TDateTime temp_period3 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG5));
+			Elrevia.Delphi.TDateTime temp_period4 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG6));
 			if (temp_period < result)
 				result = temp_period;
 			if (temp_period2 < result)
@@ -836,9 +836,9 @@ namespace Diagram_AnalysisUnit
 
 		private static Elrevia.Delphi.TDateTime GetEarliestPeriodOfRows9To11Fields([System.Runtime.InteropServices.In] ref LateRowDiagramContext a)
 		{
-			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG9));
-			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG10));
-			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG11));
+			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG9));
+			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG10));
+			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG11));
 			if (temp_period < result)
 				result = temp_period;
 			if (temp_period2 < result)
@@ -886,9 +886,9 @@ namespace Diagram_AnalysisUnit
 		/// </summary>
 		private static Elrevia.Delphi.TDateTime GetEarliestPeriodRows2To4([System.Runtime.InteropServices.In] ref ThreeRowDiagramContext a)
 		{
-			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2));
-			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3));
-			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4));
+			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG2));
+			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG3));
+			Elrevia.Delphi.TDateTime temp_period2 = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwIG4));
 			if (temp_period < result)
 				result = temp_period;
 			if (temp_period2 < result)
@@ -930,8 +930,8 @@ namespace Diagram_AnalysisUnit
 		/// </summary>
 		private static Elrevia.Delphi.TDateTime GetEarliestPeriodBalanceRows([System.Runtime.InteropServices.In] ref BalanceGroupDiagramContext a)
 		{
-			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwBG1));
-			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.cjp, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwBG2));
+			Elrevia.Delphi.TDateTime result = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwBG1));
+			Elrevia.Delphi.TDateTime temp_period = Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.GetFirstPeriod(Diagram_AnalysisEngineUnit.TDiagramAnalysEngine.DiagramAnalysEngineFactory.Instance, a.AM, GetAccountListFromRow(a.AppStorageUnit, TRowType.rwBG2));
 			if (temp_period < result)
 				result = temp_period;
 			return result;

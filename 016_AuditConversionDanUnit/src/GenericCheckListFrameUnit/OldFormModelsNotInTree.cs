@@ -24,7 +24,6 @@ namespace MvDescriptionListUnit
 		public partial class DescriptionListKind : AuditFormMdFactory
 		{
 			public static new DescriptionListKind Instance = new DescriptionListKind();
-			public static DescriptionListKind bsw { get { return Instance; } }
 			public DescriptionListKind() { FInstanceTypeHandle = typeof(TMvDescriptionListModel).TypeHandle; FClassParent = AuditFormMdFactoryInstance; }
 			public override string GroupString() { return "description-list"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvDescriptionListModel(ItemMd); }
@@ -52,7 +51,6 @@ namespace MvAssessmentUnit
 		public partial class AssessmentKind : AuditFormMdFactory
 		{
 			public static new AssessmentKind Instance = new AssessmentKind();
-			public static AssessmentKind btf { get { return Instance; } }
 			public AssessmentKind() { FInstanceTypeHandle = typeof(TMvAssessmentModel).TypeHandle; FClassParent = AuditFormMdFactoryInstance; }
 			public override string GroupString() { return "assessment"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvAssessmentModel(ItemMd); }
@@ -80,7 +78,6 @@ namespace MvReviewAccountsUnit
 		public partial class ReviewAccountsKind : AuditFormMdFactory
 		{
 			public static new ReviewAccountsKind Instance = new ReviewAccountsKind();
-			public static ReviewAccountsKind btj { get { return Instance; } }
 			public ReviewAccountsKind() { FInstanceTypeHandle = typeof(TMvReviewAccountsModel).TypeHandle; FClassParent = AuditFormMdFactoryInstance; }
 			public override string GroupString() { return "review-accounts"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvReviewAccountsModel(ItemMd); }
@@ -108,7 +105,6 @@ namespace MvClosingAuditCheckListUnit
 		public partial class ClosingAuditKind : AuditFormMdFactory
 		{
 			public static new ClosingAuditKind Instance = new ClosingAuditKind();
-			public static ClosingAuditKind bta { get { return Instance; } }
 			public ClosingAuditKind() { FInstanceTypeHandle = typeof(TMvClosingAuditCheckListModel).TypeHandle; FClassParent = AuditFormMdFactoryInstance; }
 			public override string GroupString() { return "closing-audit-check-list"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvClosingAuditCheckListModel(ItemMd); }

@@ -328,7 +328,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	public void UpdateQuestionsBitBtnClick(object Sender) {
 		MvModelUnit.TGridMd VirtualGrid_;
 		string HelpKeyWord_ = null;
-		UpdateAllegationsUnit.TAskResultUpdateAllegation AskResult = UpdateAllegationsUnit.TUpdateAllegations.AskUpdateAllegations(UpdateAllegationsUnit.TUpdateAllegations.AllegationsClassRef.bss);
+		UpdateAllegationsUnit.TAskResultUpdateAllegation AskResult = UpdateAllegationsUnit.TUpdateAllegations.AskUpdateAllegations(UpdateAllegationsUnit.TUpdateAllegations.AllegationsClassRef.Instance);
 		if(AskResult == UpdateAllegationsUnit.TAskResultUpdateAllegation.uaOk) {
 			VirtualGrid_ = GetVirtualGrid();
 			VirtualGrid_.DeleteAllRows();
@@ -1104,7 +1104,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		MvModelUnit.TStrMd DestStrField;
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(FileName, "Incomming balance") == 0) {
 			GenericCheckListDocumentUnit.TGenericCheckListModel GenModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance, FAppStorageUnit, "/root/years[1]/", "Incomming balance");
-			MvIncommingBalanceUnit.TMvIncommingBalanceModel Model = MvIncommingBalanceUnit.TMvIncommingBalanceModel.GetIncommingModel(MvIncommingBalanceUnit.TMvIncommingBalanceModel.IncommingModelClassRef.bsu, FAppStorageUnit, "/root/years[1]/", "Incomming balance");
+			MvIncommingBalanceUnit.TMvIncommingBalanceModel Model = MvIncommingBalanceUnit.TMvIncommingBalanceModel.GetIncommingModel(MvIncommingBalanceUnit.TMvIncommingBalanceModel.IncommingModelClassRef.Instance, FAppStorageUnit, "/root/years[1]/", "Incomming balance");
 			if(Model != null) {
 				SrcStrField = Model.GetModelWithAddress("descriptiontext-memo") as MvModelUnit.TStrMd;
 				DestStrField = GenModel.GetModelWithAddress("note") as MvModelUnit.TStrMd;
@@ -1123,7 +1123,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		}
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(FileName, "AnalyseIndependent 9") == 0) {
 			GenericCheckListDocumentUnit.TGenericCheckListModel GenModel = GenericCheckListDocumentUnit.TGenericCheckListModel.GetCheckListModel(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance, FAppStorageUnit, "/root/years[1]/", "data-evaluation");
-			MvDescriptionListUnit.TMvDescriptionListModel Model = MvDescriptionListUnit.TMvDescriptionListModel.GetDescriptionListModel(MvDescriptionListUnit.TMvDescriptionListModel.DescriptionListKind.bsw, FAppStorageUnit, "/root/years[1]/", "AnalyseIndependent 9");
+			MvDescriptionListUnit.TMvDescriptionListModel Model = MvDescriptionListUnit.TMvDescriptionListModel.GetDescriptionListModel(MvDescriptionListUnit.TMvDescriptionListModel.DescriptionListKind.Instance, FAppStorageUnit, "/root/years[1]/", "AnalyseIndependent 9");
 			if(Model != null) {
 				SrcStrField = Model.GetModelWithAddress("notetext-memo") as MvModelUnit.TStrMd;
 				DestStrField = GenModel.GetModelWithAddress("note") as MvModelUnit.TStrMd;
@@ -1146,9 +1146,9 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					DestStrField = null;
 					MvAssessmentUnit.TMvAssessmentModel AssessmentModel;
 					if(Elrevia.Vcl.Units.SysUtils.CompareStr(FFileName, "assesm-head") == 0)
-						AssessmentModel = MvAssessmentUnit.TMvAssessmentModel.GetAssessmentModel(MvAssessmentUnit.TMvAssessmentModel.AssessmentKind.btf, FAppStorageUnit, "/root/years[1]/", "head");
+						AssessmentModel = MvAssessmentUnit.TMvAssessmentModel.GetAssessmentModel(MvAssessmentUnit.TMvAssessmentModel.AssessmentKind.Instance, FAppStorageUnit, "/root/years[1]/", "head");
 					else
-						AssessmentModel = MvAssessmentUnit.TMvAssessmentModel.GetAssessmentModel(MvAssessmentUnit.TMvAssessmentModel.AssessmentKind.btf, FAppStorageUnit, "/root/years[1]/", FFileName);
+						AssessmentModel = MvAssessmentUnit.TMvAssessmentModel.GetAssessmentModel(MvAssessmentUnit.TMvAssessmentModel.AssessmentKind.Instance, FAppStorageUnit, "/root/years[1]/", FFileName);
 					if(AssessmentModel != null) {
 						SrcStrField = AssessmentModel.GetModelWithAddress("descriptiontext-memo") as MvModelUnit.TStrMd;
 						DestStrField = GenModel.GetModelWithAddress("conclusion") as MvModelUnit.TStrMd;
@@ -1194,9 +1194,9 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					DestStrField = null;
 					MvReviewAccountsUnit.TMvReviewAccountsModel ReviewModel;
 					if(Elrevia.Vcl.Units.SysUtils.CompareStr(FFileName, "accounts-head") == 0)
-						ReviewModel = MvReviewAccountsUnit.TMvReviewAccountsModel.GetReviewAccountsModel(MvReviewAccountsUnit.TMvReviewAccountsModel.ReviewAccountsKind.btj, FAppStorageUnit, "/root/years[1]/", "head");
+						ReviewModel = MvReviewAccountsUnit.TMvReviewAccountsModel.GetReviewAccountsModel(MvReviewAccountsUnit.TMvReviewAccountsModel.ReviewAccountsKind.Instance, FAppStorageUnit, "/root/years[1]/", "head");
 					else
-						ReviewModel = MvReviewAccountsUnit.TMvReviewAccountsModel.GetReviewAccountsModel(MvReviewAccountsUnit.TMvReviewAccountsModel.ReviewAccountsKind.btj, FAppStorageUnit, "/root/years[1]/", FFileName);
+						ReviewModel = MvReviewAccountsUnit.TMvReviewAccountsModel.GetReviewAccountsModel(MvReviewAccountsUnit.TMvReviewAccountsModel.ReviewAccountsKind.Instance, FAppStorageUnit, "/root/years[1]/", FFileName);
 					if(ReviewModel != null) {
 						SrcStrField = ReviewModel.GetModelWithAddress("descriptiontext-memo") as MvModelUnit.TStrMd;
 						DestStrField = GenModel.GetModelWithAddress("conclusion") as MvModelUnit.TStrMd;
@@ -1236,7 +1236,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 						}
 					}
 				} else if(Elrevia.Vcl.Units.SysUtils.CompareStr(FFileName, "reviewing-audit-summery") == 0) {
-					MvEvaluationOfAchievedAuditCheckListUnit.TMvEvaluationOfAchievedAuditCheckListModel EvalModel = MvEvaluationOfAchievedAuditCheckListUnit.TMvEvaluationOfAchievedAuditCheckListModel.GetEvaluationOfAchievedAuditCheckListModel(MvEvaluationOfAchievedAuditCheckListUnit.TMvEvaluationOfAchievedAuditCheckListModel.AchievedAuditKind.btn, FAppStorageUnit, "/root/years[1]/", FFileName);
+					MvEvaluationOfAchievedAuditCheckListUnit.TMvEvaluationOfAchievedAuditCheckListModel EvalModel = MvEvaluationOfAchievedAuditCheckListUnit.TMvEvaluationOfAchievedAuditCheckListModel.GetEvaluationOfAchievedAuditCheckListModel(MvEvaluationOfAchievedAuditCheckListUnit.TMvEvaluationOfAchievedAuditCheckListModel.AchievedAuditKind.Instance, FAppStorageUnit, "/root/years[1]/", FFileName);
 					if(EvalModel != null) {
 						if(!AuditBasicUnit.Units.AuditBasicUnit.FromYearConvert) {
 							SrcStrField = EvalModel.GetModelWithAddress("conclusion") as MvModelUnit.TStrMd;
@@ -1264,7 +1264,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					}
 				} else {
 					//normal case
-					MvClosingAuditCheckListUnit.TMvClosingAuditCheckListModel ClosingModel = MvClosingAuditCheckListUnit.TMvClosingAuditCheckListModel.GetClosingAuditCheckListModel(MvClosingAuditCheckListUnit.TMvClosingAuditCheckListModel.ClosingAuditKind.bta, FAppStorageUnit, "/root/years[1]/", FFileName);
+					MvClosingAuditCheckListUnit.TMvClosingAuditCheckListModel ClosingModel = MvClosingAuditCheckListUnit.TMvClosingAuditCheckListModel.GetClosingAuditCheckListModel(MvClosingAuditCheckListUnit.TMvClosingAuditCheckListModel.ClosingAuditKind.Instance, FAppStorageUnit, "/root/years[1]/", FFileName);
 					if(ClosingModel != null) {
 						SrcStrField = ClosingModel.GetModelWithAddress("descriptiontext-memo") as MvModelUnit.TStrMd;
 						DestStrField = GenModel.GetModelWithAddress("conclusion") as MvModelUnit.TStrMd;
@@ -1484,7 +1484,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 			GridMd = FormHolder.FormMd.FindModel("checklist", false) as MvModelUnit.TGridMd;
 		else
 			GridMd = GridMdInput;
-		DocumentFileName = AuditBasicUnit.TCustomerExtensions.GetFileName(AuditBasicUnit.TCustomerExtensions.CustomerExtensionsFactory.bqp, TemplateName);
+		DocumentFileName = AuditBasicUnit.TCustomerExtensions.GetFileName(AuditBasicUnit.TCustomerExtensions.CustomerExtensionsFactory.Instance, TemplateName);
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(DocumentFileName, "") != 0) {
 			Elrevia.Vcl.TStream DataStream;
 			DataStream = TemplatesUnit.TTemplateHandler.GetDataStreamFromFile(DocumentFileName);
@@ -1619,7 +1619,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		Elrevia.Vcl.TStream DataStream;
 		string DocumentFileName;
 		string Result = "";
-		DocumentFileName = AuditBasicUnit.TCustomerExtensions.GetFileName(AuditBasicUnit.TCustomerExtensions.CustomerExtensionsFactory.bqp, TemplateName);
+		DocumentFileName = AuditBasicUnit.TCustomerExtensions.GetFileName(AuditBasicUnit.TCustomerExtensions.CustomerExtensionsFactory.Instance, TemplateName);
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(DocumentFileName, "") != 0) {
 			DataStream = TemplatesUnit.TTemplateHandler.GetDataStreamFromFile(DocumentFileName);
 			if(DataStream != null) {

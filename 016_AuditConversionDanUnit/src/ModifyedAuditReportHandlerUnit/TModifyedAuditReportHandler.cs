@@ -178,7 +178,7 @@ namespace ModifyedAuditReportHandlerUnit
 			MvModelUnit.ModelNode MvFollowUpCheckListModel;
 			bool Result = false;
 			Storage = (AuditStorageUnit.TAuditStorageUnit)AppStorageUnit;
-			MvFollowUpCheckListModel = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk, Storage, "/root/years[1]/", MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId());
+			MvFollowUpCheckListModel = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance, Storage, "/root/years[1]/", MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId());
 			if (MvFollowUpCheckListModel != null && MvFollowUpCheckListModel.FindModel(cModAuditReport, false) != null)
 			{
 				MvFollowUpCheckListModel.DeleteModelIfExists(cModAuditReport, true);
@@ -324,7 +324,7 @@ namespace ModifyedAuditReportHandlerUnit
 			MvModelUnit.ModelNode MvFollowUpCheckListModel;
 			MvModelUnit.ModelNode Result = null;
 			Storage = (AuditStorageUnit.TAuditStorageUnit)AppStorageUnit;
-			MvFollowUpCheckListModel = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk, Storage, "/root/years[1]/", MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId());
+			MvFollowUpCheckListModel = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance, Storage, "/root/years[1]/", MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId());
 			if (MvFollowUpCheckListModel != null)
 			{
 				Result = MvFollowUpCheckListModel.FindModel(cModAuditReport, false);

@@ -190,7 +190,7 @@ namespace MvAptaTestFrameUnit
             // The document is created and the temp RTF removed only when the dialog returns true;
             // the temp name is requested with "true" before the dialog, so on cancel nothing here
             // deletes it.
-            if (ReportNameFormUnit.TReportNameForm.ShowDlg(ReportNameFormUnit.TReportNameForm.ReportNameFormMeta.bxa, AuditStorageUnit, "{56DBB6F3-73E6-4ED7-BB53-04B4CE09851D}", ref sOriginalReportName, ref bReportTypeAsk, ref ReportDescription,
+            if (ReportNameFormUnit.TReportNameForm.ShowDlg(ReportNameFormUnit.TReportNameForm.ReportNameFormMeta.Instance, AuditStorageUnit, "{56DBB6F3-73E6-4ED7-BB53-04B4CE09851D}", ref sOriginalReportName, ref bReportTypeAsk, ref ReportDescription,
             ReportNameFormUnit.TReportNameFormOptions.rnfoPrevInstances, null))
             {
                 // The RTF export must finish before CreateWpFromRtfFile reads the same temp file.

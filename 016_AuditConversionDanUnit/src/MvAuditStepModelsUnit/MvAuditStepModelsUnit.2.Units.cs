@@ -11,7 +11,7 @@ namespace CnvToIncludeProcessUnit
 	{
 		public sealed partial class ProcessHandlerRef : ObjectClassRef
 		{
-			public static readonly ProcessHandlerRef bxp = new ProcessHandlerRef { FInstanceTypeHandle = typeof(TAuditStepWithProcessHandler).TypeHandle };
+			public static readonly ProcessHandlerRef Instance = new ProcessHandlerRef { FInstanceTypeHandle = typeof(TAuditStepWithProcessHandler).TypeHandle };
 		}
 	}
 }
@@ -22,7 +22,7 @@ namespace AuditStepStructureBaseUnit
 	{
 		public sealed partial class StructureHandlerRef : ObjectClassRef
 		{
-			public static readonly StructureHandlerRef bxq = new StructureHandlerRef { FInstanceTypeHandle = typeof(TAuditStepStructureHandler).TypeHandle };
+			public static readonly StructureHandlerRef Instance = new StructureHandlerRef { FInstanceTypeHandle = typeof(TAuditStepStructureHandler).TypeHandle };
 		}
 	}
 }

@@ -78,7 +78,7 @@ public static MvModelUnit.ModelNode FindAuditStepListModelUnderPost(BaseAppStora
 /// </summary>
 public static string GetPostTypeListText(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, [In] string PostTypeRef, [In] string PostTypeRefs) { string  Result = default(string); int Index = default(int); MvModelUnit.ModelNode PostTypeMd = default(MvModelUnit.ModelNode); string PostTypeText = default(string); Result = ""; PostTypeMd = FindPostTypeModelFromRef(AppStorageUnit, PostTypeRef, 1);
 		for (Index = 0; Index <= PostTypeMd.ModelCount() - 1; Index++) {
-			if (ExistInList(AuditStepHandlerFactory.bpu, PostTypeMd.GetModel(Index).Id, PostTypeRefs)) {
+			if (ExistInList(AuditStepHandlerFactory.Instance, PostTypeMd.GetModel(Index).Id, PostTypeRefs)) {
 				PostTypeText = ((TShortStrMd)PostTypeMd.GetModel(Index)).ShortValue;
 				// The comma is added before each item except the first, so there is no trailing
 				// separator.
@@ -99,7 +99,7 @@ public static TShortStrMd FindWhenRef(BaseAppStorageUnit.TBaseAppStorageUnit App
 public static bool HasPostTypeItemMarkedAuditSteps(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, [In] string Post, [In] string PostTypeItemRef) { bool  Result = default(bool); int Index = default(int); MvModelUnit.ModelNode StepListMd = default(MvModelUnit.ModelNode); TStepMd StepMd = default(TStepMd); TPostMd PostMd = default(TPostMd); Result = false; StepListMd = FindAuditStepListModelUnderPost(AppStorageUnit, Post, 1); PostMd = FindAuditPostModel(AppStorageUnit, Post, 1); if ((PostMd != null) && (StepListMd != null)) {
 			for (Index = 0; Index <= StepListMd.ModelCount() - 1; Index++) {
 				StepMd = StepListMd.GetModel(Index) as TStepMd;
-				if (ExistInList(AuditStepHandlerFactory.bpu, PostTypeItemRef, StepMd.FPostTypeRefs) && StepMd.ShowOnWorkpaper(PostMd)) {
+				if (ExistInList(AuditStepHandlerFactory.Instance, PostTypeItemRef, StepMd.FPostTypeRefs) && StepMd.ShowOnWorkpaper(PostMd)) {
 					Result = true;
 					break;
 				}
@@ -231,7 +231,7 @@ public static void LoadTemplateStream(BaseAppStorageUnit.TBaseAppStorageUnit App
 		TStepMd.ClearGuidReadWriteList(TStepMd.GuidListKind.Default);
 		// The risks of posts and account claims are only rebuilt when the loaded template has none
 		// of its own.
-		if (!TPostMd.ExistsPostAndAccountClaimRisks(TPostMd.PostMdClassInfo.bpv, AppStorageUnit, 1)) TPostMd.RecreatePostAndAccountClaimRisks(TPostMd.PostMdClassInfo.bpv, AppStorageUnit, 1);
+		if (!TPostMd.ExistsPostAndAccountClaimRisks(TPostMd.PostMdClassInfo.Instance, AppStorageUnit, 1)) TPostMd.RecreatePostAndAccountClaimRisks(TPostMd.PostMdClassInfo.Instance, AppStorageUnit, 1);
 	}
 	 finally {
 		ModelManager.Free();
@@ -266,8 +266,8 @@ public static void LoadTemplateStream(BaseAppStorageUnit.TBaseAppStorageUnit App
 	// If a template existed before, this frees it here. That makes the earlier old post references
 	// invalid from this point on.
 	if (OldTemplateMd != null) OldTemplateMd.Free();
-	CnvToIncludeProcessUnit.TAuditStepWithProcessHandler.AddProcessStructure(CnvToIncludeProcessUnit.TAuditStepWithProcessHandler.ProcessHandlerRef.bxp, AppStorageUnit);
-	AuditStepStructureBaseUnit.TAuditStepStructureHandler.AddAuditStepStructure(AuditStepStructureBaseUnit.TAuditStepStructureHandler.StructureHandlerRef.bxq, AppStorageUnit);
+	CnvToIncludeProcessUnit.TAuditStepWithProcessHandler.AddProcessStructure(CnvToIncludeProcessUnit.TAuditStepWithProcessHandler.ProcessHandlerRef.Instance, AppStorageUnit);
+	AuditStepStructureBaseUnit.TAuditStepStructureHandler.AddAuditStepStructure(AuditStepStructureBaseUnit.TAuditStepStructureHandler.StructureHandlerRef.Instance, AppStorageUnit);
 	// Only a template whose version reads as astvVer100 runs the conversion check. An empty or
 	// unknown file-version also counts as 1.0.0 here.
 	if (GetAuditStepVersion(AppStorageUnit) == ReTypes.TAuditStepTempVersion.astvVer100) AuditConversionUnit.TAuditConversion.ValidateAfterInsertOfAuditStepTemplate(AuditConversionUnit.TAuditConversion.ConversionHost.bxr, AppStorageUnit);

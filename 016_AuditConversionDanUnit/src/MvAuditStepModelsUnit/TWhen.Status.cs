@@ -10,17 +10,17 @@ namespace MvAuditStepModelsUnit
 {
 	public partial class TWhen
 	{
-		public sealed partial class fs : ObjectClassRef
+		public sealed partial class MetaTWhen : ObjectClassRef
 		{
-			public static readonly fs boa = new fs { FInstanceTypeHandle = typeof(TWhen).TypeHandle };
+			public static readonly MetaTWhen Instance = new MetaTWhen { FInstanceTypeHandle = typeof(TWhen).TypeHandle };
 		}
 
 		[TMethod(4u)]
-		public static string StatusAsLanguageIndependentStr(fs Self, TWhenStatus Status) { return Status.ToString(); }
+		public static string StatusAsLanguageIndependentStr(MetaTWhen Self, TWhenStatus Status) { return Status.ToString(); }
 
 		/// <summary>The status of the name (wsNone for an unknown one).</summary>
 		[TMethod(4u)]
-		public static TWhenStatus LanguageIndependentStrToWhenStatus(fs Self, [In] string S)
+		public static TWhenStatus LanguageIndependentStrToWhenStatus(MetaTWhen Self, [In] string S)
 		{
 			for (TWhenStatus Status = TWhenStatus.wsNotSet; Status < TWhenStatus.wsNone; Status++)
 				if (Status.ToString() == S) return Status;
@@ -29,7 +29,7 @@ namespace MvAuditStepModelsUnit
 
 		/// <summary>Current with Status turned on, or off when it is on (wsNone: unchanged).</summary>
 		[TMethod(4u)]
-		public static TWhenStatusSet ApplyStatusChange(fs Self, TWhenStatusSet Current, TWhenStatus Status)
+		public static TWhenStatusSet ApplyStatusChange(MetaTWhen Self, TWhenStatusSet Current, TWhenStatus Status)
 		{
 			if (Status >= TWhenStatus.wsConflict) return Current;
 			TWhenStatusSet Flag = (TWhenStatusSet)(1 << (int)Status);
@@ -37,7 +37,7 @@ namespace MvAuditStepModelsUnit
 		}
 
 		[TMethod(4u)]
-		public static string WhenStatusSetToStr(fs Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, TWhenStatusSet Status, bool GetCaptionStr = false)
+		public static string WhenStatusSetToStr(MetaTWhen Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, TWhenStatusSet Status, bool GetCaptionStr = false)
 		{
 			CountrySpecificBaseUnit.TBaseCountrySpecific CountrySpecific = ((AuditStorageUnit.TAuditStorageUnit)AppStorageUnit).CountrySpecific;
 			string Result = "";

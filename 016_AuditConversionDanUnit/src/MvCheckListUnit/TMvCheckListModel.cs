@@ -31,7 +31,7 @@ namespace MvCheckListUnit
 		public static void LoadTemplateFile(MvCheckListModelFactory Self, [In] string TemplateName, ModelNode FormMd, ModelNode GridMd)
 		{
 			TGridMd Grid = (GridMd ?? FormMd.FindModel(Keys.CCheckListGrid, false)) as TGridMd;
-			string FullTemplatePath = AuditBasicUnit.TCustomerExtensions.GetFileName(AuditBasicUnit.TCustomerExtensions.CustomerExtensionsFactory.bqp, TemplateName);
+			string FullTemplatePath = AuditBasicUnit.TCustomerExtensions.GetFileName(AuditBasicUnit.TCustomerExtensions.CustomerExtensionsFactory.Instance, TemplateName);
 			if (string.IsNullOrEmpty(FullTemplatePath)) return;
 			TStream TemplateStream = TemplatesUnit.TTemplateHandler.GetDataStreamFromFile(FullTemplatePath);
 			if (TemplateStream == null) return;

@@ -96,7 +96,6 @@ namespace MvCompanyDescriptionUnit
 		{
 			public static new KeyRatioKind Instance;
 			public static KeyRatioKind SourceGuid { get { return Instance; } }
-			public static KeyRatioKind bvx { get { return Instance; } }
 			public KeyRatioKind() { FInstanceTypeHandle = typeof(TMvKeyRatioModel).TypeHandle; FClassParent = CompanyDescriptionKeys.CompanyDescriptionKeysInstance; }
 			static KeyRatioKind() { Instance = new KeyRatioKind(); }
 			public override string HardCodedFormId() { return "key-ratio"; }
@@ -176,7 +175,6 @@ namespace MvCompanyDescriptionUnit
 		{
 			public static new MaterialityNumberModelFactory Instance;
 			public static MaterialityNumberModelFactory SourceGuid { get { return Instance; } }
-			public static MaterialityNumberModelFactory btv { get { return Instance; } }
 			public static MaterialityNumberModelFactory FormInstance { get { return Instance; } }
 			public MaterialityNumberModelFactory() { FInstanceTypeHandle = typeof(TMvMaterialityNumberModel).TypeHandle; FClassParent = CompanyDescriptionKeys.CompanyDescriptionKeysInstance; }
 			static MaterialityNumberModelFactory() { Instance = new MaterialityNumberModelFactory(); }
@@ -230,10 +228,10 @@ namespace MvCompanyDescriptionUnit
 		/// <summary>The class reference of TCompanyRisksErrorHandler (the Self of its class methods).</summary>
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class yc : Elrevia.Delphi.ObjectClassRef
+		public partial class MetaTCompanyRisksErrorHandler : Elrevia.Delphi.ObjectClassRef
 		{
-			public static yc Instance = new yc();
-			public yc() { FInstanceTypeHandle = typeof(TCompanyRisksErrorHandler).TypeHandle; }
+			public static MetaTCompanyRisksErrorHandler Instance = new MetaTCompanyRisksErrorHandler();
+			public MetaTCompanyRisksErrorHandler() { FInstanceTypeHandle = typeof(TCompanyRisksErrorHandler).TypeHandle; }
 		}
 	}
 }

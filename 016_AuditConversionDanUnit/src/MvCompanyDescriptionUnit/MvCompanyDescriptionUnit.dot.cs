@@ -26,7 +26,7 @@ namespace MvCompanyDescriptionUnit {
 			AuditStorageUnit.TAuditStorageUnit XAppStorageUnit = (AuditStorageUnit.TAuditStorageUnit) (object) MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(ItemMd) ;
 			// The key ratio models are created for the bvy kind on this model, so the annotations
 			// keys used in the report exist.
-			KeyRatioFrameUnit.TKeyRatio_Frame.EstablishModels(KeyRatioFrameUnit.TKeyRatio_Frame.KeyRatioKind.bvy, XAppStorageUnit, this, true) ;
+			KeyRatioFrameUnit.TKeyRatio_Frame.EstablishModels(KeyRatioFrameUnit.TKeyRatio_Frame.KeyRatioKind.Instance, XAppStorageUnit, this, true) ;
 		}
 
 		public override void AddOwnReportData(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TItemMd TreeMd, TOwnReportOptions ReportOptions, PrintOwnReportUnit.TOwnReportPage ReportPage) {

@@ -69,15 +69,15 @@ namespace MvCompanyDescriptionUnit
         public void Free() => TObjectHelper.Free(this);
         [return: TAliasType(typeof(ObjectClassRef))]
         public ObjectClassRef ClassType() => TObjectHelper.ClassType(this);
-        [TMethod(4)] public static string ClassName(TCompanyRisksErrorHandler.yc Self) => TObjectHelper.ClassName(Self);
-        [TMethod(4)] public static bool ClassNameIs(TCompanyRisksErrorHandler.yc Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+        [TMethod(4)] public static string ClassName(TCompanyRisksErrorHandler.MetaTCompanyRisksErrorHandler Self) => TObjectHelper.ClassName(Self);
+        [TMethod(4)] public static bool ClassNameIs(TCompanyRisksErrorHandler.MetaTCompanyRisksErrorHandler Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
         [TMethod(4)]
         [return: TAliasType(typeof(ObjectClassRef))]
-        public static ObjectClassRef ClassParent(TCompanyRisksErrorHandler.yc Self) => TObjectHelper.ClassParent(Self);
-        [TMethod(4)] public static Type ClassInfo(TCompanyRisksErrorHandler.yc Self) => TObjectHelper.ClassInfo(Self);
-        [TMethod(4)] public static bool InheritsFrom(TCompanyRisksErrorHandler.yc Self, ObjectClassRef AClass) => TObjectHelper.InheritsFrom(Self, AClass);
-        [TMethod(4)] public static MemberInfo MethodAddress(TCompanyRisksErrorHandler.yc Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
-        [TMethod(4)] public static string MethodName(TCompanyRisksErrorHandler.yc Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+        public static ObjectClassRef ClassParent(TCompanyRisksErrorHandler.MetaTCompanyRisksErrorHandler Self) => TObjectHelper.ClassParent(Self);
+        [TMethod(4)] public static Type ClassInfo(TCompanyRisksErrorHandler.MetaTCompanyRisksErrorHandler Self) => TObjectHelper.ClassInfo(Self);
+        [TMethod(4)] public static bool InheritsFrom(TCompanyRisksErrorHandler.MetaTCompanyRisksErrorHandler Self, ObjectClassRef AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+        [TMethod(4)] public static MemberInfo MethodAddress(TCompanyRisksErrorHandler.MetaTCompanyRisksErrorHandler Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+        [TMethod(4)] public static string MethodName(TCompanyRisksErrorHandler.MetaTCompanyRisksErrorHandler Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
         public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
         public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
         static TCompanyRisksErrorHandler() { RuntimeHelpers.RunClassConstructor(typeof(MvCompanyDescriptionUnit.Units.MvCompanyDescriptionUnit).TypeHandle); }

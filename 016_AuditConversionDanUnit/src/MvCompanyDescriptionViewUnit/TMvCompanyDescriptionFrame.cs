@@ -373,9 +373,9 @@ namespace MvCompanyDescriptionViewUnit {
 					ThisCanvas.Brush.Color = ColorStyleUnit.TColorStyle.GetDisabledColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
 					GridCellStrValue = MvUtilsUnit.TMvUtil.GetGridCellStrValue((MvModelUnit.TGridMd)(this.DescriptionModelView.GetModel("checklist")), "caption", ARow);
 					if (!string.IsNullOrEmpty(Elrevia.Vcl.Units.SysUtils.Trim(GridCellStrValue))) {
-						MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.TypeInfoForTMvEndless.ff, false, ThisCanvas, ARect, Elrevia.Vcl.Units.SysUtils.IntToStr(ARow), Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
+						MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.TypeInfoForTMvEndless.Instance, false, ThisCanvas, ARect, Elrevia.Vcl.Units.SysUtils.IntToStr(ARow), Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
 					} else {
-						MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.TypeInfoForTMvEndless.ff, false, ThisCanvas, ARect, "", Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
+						MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.TypeInfoForTMvEndless.Instance, false, ThisCanvas, ARect, "", Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
 					}
 					// The brush colour is put back because the canvas is shared with the default
 					// drawing of other cells.
@@ -391,7 +391,7 @@ namespace MvCompanyDescriptionViewUnit {
 							// Painting a disabled row also clears its stored answer, so an answer
 							// cannot stay on a row that earlier answers have made not applicable.
 							MvUtilsUnit.TMvUtil.SetGridCell((MvModelUnit.TGridMd)(this.DescriptionModelView.GetModel("checklist")), "answer", ARow, "");
-							MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.TypeInfoForTMvEndless.ff, false, ThisCanvas, ARect, (string)(GridCellStrValue), Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
+							MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.TypeInfoForTMvEndless.Instance, false, ThisCanvas, ARect, (string)(GridCellStrValue), Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
 							ThisCanvas.Font.Style = default(Elrevia.Vcl.TFontStyles);
 						} else {
 							ThisCanvas.FillRect(ARect);

@@ -11,15 +11,15 @@ namespace MvErrorOnPostFormUnit
 	{
 		/// <summary>The class reference (the Self of ShowDlg; the work paper passes bxm).</summary>
 		[ComVisible(false)]
-		public partial class pm : ClassReference
+		public partial class MetaTErrorOnPostForm : ClassReference
 		{
-			public static readonly pm bxm = new pm();
-			public pm() { FInstanceTypeHandle = typeof(TErrorOnPostForm).TypeHandle; }
+			public static readonly MetaTErrorOnPostForm Instance = new MetaTErrorOnPostForm();
+			public MetaTErrorOnPostForm() { FInstanceTypeHandle = typeof(TErrorOnPostForm).TypeHandle; }
 		}
 
 		/// <summary>Shows the error notation ErrorModel of the work paper's post (of the current year).</summary>
 		[TMethod(4)]
-		public static void ShowDlg(pm Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvWorkPaperUnit.TMvWorkPaperModel WorkPaper, MvModelUnit.ModelNode ErrorModel)
+		public static void ShowDlg(MetaTErrorOnPostForm Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvWorkPaperUnit.TMvWorkPaperModel WorkPaper, MvModelUnit.ModelNode ErrorModel)
 		{
 			MvErrorNotationFormUnit.TMvErrorNotationForm.ShowDlg(MvErrorNotationFormUnit.TMvErrorNotationForm.TMvErrorNotationFormClass.Instance, AppStorageUnit, ErrorModel, "/root/years[1]/");
 		}

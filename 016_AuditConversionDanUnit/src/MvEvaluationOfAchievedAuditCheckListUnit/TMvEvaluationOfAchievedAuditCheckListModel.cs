@@ -44,7 +44,6 @@ namespace MvEvaluationOfAchievedAuditCheckListUnit
 		public partial class AchievedAuditKind : AuditFormMdFactory
 		{
 			public static new AchievedAuditKind Instance = new AchievedAuditKind();
-			public static AchievedAuditKind btn { get { return Instance; } }
 			public AchievedAuditKind() { FInstanceTypeHandle = typeof(TMvEvaluationOfAchievedAuditCheckListModel).TypeHandle; FClassParent = AuditFormMdFactoryInstance; }
 			public override string GroupString() { return "summary-review"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvEvaluationOfAchievedAuditCheckListModel(ItemMd); }

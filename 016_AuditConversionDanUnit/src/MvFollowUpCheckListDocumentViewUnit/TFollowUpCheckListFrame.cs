@@ -698,7 +698,7 @@ namespace MvFollowUpCheckListDocumentViewUnit {
         public void GetLastYearMemoText(MvModelViewControlsUnit.TMvMemo aMemo, string aAddress) {
             MvModelUnit.ModelNode aModelMd;
             string v;
-            aModelMd = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk, this.FAppStorageUnit, "/root/years[1]/", this.FFormData.Id);
+            aModelMd = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance, this.FAppStorageUnit, "/root/years[1]/", this.FFormData.Id);
             if ((aModelMd != null)) {
                 aModelMd = aModelMd.GetModelWithAddress(aAddress);
                 if ((aModelMd != null)) {

@@ -97,7 +97,7 @@ namespace MvFollowUpCheckListUnit {
       global::MvModelUnit.ModelNode FormMd)
     {
       MvModelUnit.TGridMd ownGrid = (MvModelUnit.TGridMd)FormMd.FindModel("followup-endless", false);
-      string vFullTemplatePath = AuditBasicUnit.TCustomerExtensions.GetFileName(AuditBasicUnit.TCustomerExtensions.CustomerExtensionsFactory.bqp, TemplateName);
+      string vFullTemplatePath = AuditBasicUnit.TCustomerExtensions.GetFileName(AuditBasicUnit.TCustomerExtensions.CustomerExtensionsFactory.Instance, TemplateName);
       if (!string.IsNullOrEmpty(vFullTemplatePath))
       {
         TStream vTemplateStream = TemplatesUnit.TTemplateHandler.GetDataStreamFromFile(vFullTemplatePath);
@@ -194,7 +194,7 @@ namespace MvFollowUpCheckListUnit {
     { 
       // The address is the year, the group string and the form id, lowercased as a whole, so
       // callers may pass mixed case.
-      return (TMvFollowUpCheckListModel)MvUtilsUnit.TMvUtil.GetModel(AppStorageUnit, global::Elrevia.Vcl.Units.SysUtils.AnsiLowerCase(aYear + TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.GroupString() + "/" + FormId));
+      return (TMvFollowUpCheckListModel)MvUtilsUnit.TMvUtil.GetModel(AppStorageUnit, global::Elrevia.Vcl.Units.SysUtils.AnsiLowerCase(aYear + TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.GroupString() + "/" + FormId));
     }
 
     [global::Elrevia.Delphi.TMethodAttribute(4)]
@@ -223,7 +223,7 @@ namespace MvFollowUpCheckListUnit {
     public static MvNavigationTreeUnit.TItemMd FindGroupMenu(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit)
     { 
       MvNavigationTreeUnit.TItemMd vGroupMd = null;
-      MvNavigationTreeUnit.TMvFormItemMd vFormMd = MvNavigationTreeUnit.TMvFormItemMd.FindMvForm_FromModelClass((((AuditStorageUnit.TAuditStorageUnit)(AppStorageUnit))).GetTreeModel(true), MvModelUnit.ModelNode.ClassName(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk));
+      MvNavigationTreeUnit.TMvFormItemMd vFormMd = MvNavigationTreeUnit.TMvFormItemMd.FindMvForm_FromModelClass((((AuditStorageUnit.TAuditStorageUnit)(AppStorageUnit))).GetTreeModel(true), MvModelUnit.ModelNode.ClassName(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance));
       // A group is returned only when the form's owner is a TItemMd; otherwise the result is null.
       if (vFormMd != null && vFormMd.Owner != null && vFormMd.Owner is MvNavigationTreeUnit.TItemMd)
         vGroupMd = vFormMd.Owner as MvNavigationTreeUnit.TItemMd;
@@ -246,7 +246,7 @@ namespace MvFollowUpCheckListUnit {
       AuditReportGeneratorUnit.TReportGeneratorData vReportData = new AuditReportGeneratorUnit.TReportGeneratorData();
       // Report output is produced only for the hard-coded form id; other instances of this class
       // return empty report data.
-      if (global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId()) == 0)
+      if (global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId()) == 0)
       {
         MvModelUnit.ModelNode vMd = GetModelWithAddress("conclusion-caption");
         if (vMd != null)
@@ -274,7 +274,7 @@ namespace MvFollowUpCheckListUnit {
     public override void AddOwnReportData(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TItemMd TreeMd, 
       ReTypes.TOwnReportOptions ReportOptions, PrintOwnReportUnit.TOwnReportPage ReportPage)
     {
-      if (global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId()) == 0)
+      if (global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId()) == 0)
       {
         MvModelUnit.ModelNode vMd = GetModelWithAddress("followup-summation");
         if (vMd != null)
@@ -303,17 +303,17 @@ namespace MvFollowUpCheckListUnit {
         // itself is not shown in the message.
         bool vHasError = global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CollectUnmodifiedCaptions(ref vContext), "")  != 0;
         ErrorRegistrationUnit.TRegisterError.GetInstance().UpdateErrorStatus(vContext.AuditStorageUnit, "{8D4C5853-35B8-423A-8C64-88C9DD56FF77}", 
-          TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId(), vHasError, ErrorRegistrationUnit.TValidationControlType.vcWarning, 
-          "Modifikation/fremhævelse er ikke valgt", "", new NavigationViewTypesUnit.TExecuteMvForm(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId()));
+          TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId(), vHasError, ErrorRegistrationUnit.TValidationControlType.vcWarning, 
+          "Modifikation/fremhævelse er ikke valgt", "", new NavigationViewTypesUnit.TExecuteMvForm(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId()));
         
         ErrorRegistrationUnit.TRegisterError.GetInstance().UpdateErrorStatus(vContext.AuditStorageUnit, "{06148520-BF7E-4D38-BCC1-8B82DCAB47A0}", 
-          TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId(), NeedsModifiedConclusion(ref vContext), ErrorRegistrationUnit.TValidationControlType.vcWarning, 
+          TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId(), NeedsModifiedConclusion(ref vContext), ErrorRegistrationUnit.TValidationControlType.vcWarning, 
           "Valg af modificeret konklusion mangler", "", 
           new NavigationViewTypesUnit.TExecuteMvForm(AuditReportDanDocumentUnit.TMvAuditReportDanModel.AuditReportDanModelFactory.AuditReportKind.HardCodedFormId()));
         
         ErrorRegistrationUnit.TRegisterError.GetInstance().UpdateErrorStatus(vContext.AuditStorageUnit, "{F17DD493-1842-4C4A-AE8A-529D8CE11A22}", 
-          TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId(), HasUnselectedModificationChoice(ref vContext), ErrorRegistrationUnit.TValidationControlType.vcWarning, 
-          "Modifikation/ikke modifikation er ikke valgt i dropdown", "", new NavigationViewTypesUnit.TExecuteMvForm(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId()));
+          TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId(), HasUnselectedModificationChoice(ref vContext), ErrorRegistrationUnit.TValidationControlType.vcWarning, 
+          "Modifikation/ikke modifikation er ikke valgt i dropdown", "", new NavigationViewTypesUnit.TExecuteMvForm(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId()));
       }
     }
 

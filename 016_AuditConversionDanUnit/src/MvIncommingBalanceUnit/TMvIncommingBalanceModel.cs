@@ -93,7 +93,7 @@ namespace MvIncommingBalanceUnit {
 
       // Only the form with the fixed id produces report entries; every other id returns empty
       // data.
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvIncommingBalanceModel.IncommingModelClassRef.bsu.HardCodedFormId()) == 0){
+      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvIncommingBalanceModel.IncommingModelClassRef.Instance.HardCodedFormId()) == 0){
         // A throwaway view frame is created just to read the label captions. The finally block
         // frees it even if AddComment throws.
         ResultFrame = new MvIncommingBalanceViewUnit.TMvIncommingBalanceFrame(null);
@@ -123,7 +123,7 @@ namespace MvIncommingBalanceUnit {
     }
 
     public override void AddOwnReportData (TBaseAppStorageUnit AppStorageUnit, TItemMd TreeMd, TOwnReportOptions ReportOptions, TOwnReportPage ReportPage) {
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvIncommingBalanceModel.IncommingModelClassRef.bsu.HardCodedFormId()) == 0){
+      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvIncommingBalanceModel.IncommingModelClassRef.Instance.HardCodedFormId()) == 0){
         object MyFrame;
         MyFrame = new MvIncommingBalanceViewUnit.TMvIncommingBalanceFrame(null);
         try{
@@ -148,7 +148,7 @@ namespace MvIncommingBalanceUnit {
     public static TMvIncommingBalanceModel GetIncommingModel(TMvIncommingBalanceModel.IncommingModelClassRef Self, TBaseAppStorageUnit AppStorageUnit, [In] string aYear, [In] string FormId){
       // The address is lower-cased and has the form year + group + "/" + FormId. This differs from
       // the checklist lookup, which has no group and no lowering.
-      return (TMvIncommingBalanceModel) (TMvUtil.GetModel(AppStorageUnit, SysUtils.AnsiLowerCase(aYear + IncommingModelClassRef.bsu.GroupString() + "/" + FormId)));
+      return (TMvIncommingBalanceModel) (TMvUtil.GetModel(AppStorageUnit, SysUtils.AnsiLowerCase(aYear + IncommingModelClassRef.Instance.GroupString() + "/" + FormId)));
     }
 
 

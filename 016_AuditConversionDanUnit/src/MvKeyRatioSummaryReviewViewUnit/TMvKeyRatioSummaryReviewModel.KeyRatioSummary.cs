@@ -14,7 +14,7 @@ namespace MvKeyRatioSummaryReviewUnit
 		public override void PageFactory(MvNavigationTreeUnit.TMvFormItemMd ItemMd, [System.Runtime.InteropServices.In] string FormCaption)
 		{
 			base.PageFactory(ItemMd, FormCaption);
-			KeyRatioFrameUnit.TKeyRatio_Frame.EstablishModels(KeyRatioFrameUnit.TKeyRatio_Frame.KeyRatioKind.bvy, MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(ItemMd), this, false);
+			KeyRatioFrameUnit.TKeyRatio_Frame.EstablishModels(KeyRatioFrameUnit.TKeyRatio_Frame.KeyRatioKind.Instance, MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(ItemMd), this, false);
 		}
 	}
 }

@@ -64,7 +64,6 @@ namespace MvPlanningUnit
 		public partial class BudgetPlanningKind : TMvPlanningModel.PlanningKind
 		{
 			public static new BudgetPlanningKind Instance;
-			public static BudgetPlanningKind bxx { get { return Instance; } }
 			public BudgetPlanningKind() { FInstanceTypeHandle = typeof(TMvBudgetPlanningModel).TypeHandle; FClassParent = PlanningKind.Instance; }
 			static BudgetPlanningKind() { Instance = new BudgetPlanningKind(); }
 			public override string HardCodedFormId() { return "BudgetPlanning"; }

@@ -140,7 +140,7 @@ namespace MvPlanning_BudgetViewUnit
       // FStartIndex + Column.
       if (Self.FNoOfAssignmentStaff > Column)
       {
-        Guid = MvPlanningUnit.TMvBudgetPlanningModel.GetGuidForAssignmentStaffPerson(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.bxx, Self.FAppStorageUnit, Column + Self.FStartIndex);
+        Guid = MvPlanningUnit.TMvBudgetPlanningModel.GetGuidForAssignmentStaffPerson(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.Instance, Self.FAppStorageUnit, Column + Self.FStartIndex);
         SignatureFrameUnit.TSignatureFrame.AssignmentstaffSignersFromGuid(Self.FAppStorageUnit, Guid, out Person);
         TimeCol.Address = Self.BudgetMvEndless.Address + "/" + Guid;
         Self.BudgetMvEndless.Columns.get_List((2 + Column)).Address = Guid;
@@ -186,12 +186,12 @@ namespace MvPlanning_BudgetViewUnit
     internal void CalculateColumn(int GuidColumnNo, ref string Hours, ref string Money)
     {
       double Tariff;
-      string Guid = MvPlanningUnit.TMvBudgetPlanningModel.GetGuidForAssignmentStaffPerson(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.bxx, this.FAppStorageUnit, GuidColumnNo);
+      string Guid = MvPlanningUnit.TMvBudgetPlanningModel.GetGuidForAssignmentStaffPerson(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.Instance, this.FAppStorageUnit, GuidColumnNo);
       SignatureFrameUnit.TAssignmentPerson person;
       SignatureFrameUnit.TSignatureFrame.AssignmentstaffSignersFromGuid(this.FAppStorageUnit, Guid, out person);
       Tariff = person.Tariff;
-      Hours = MvPlanningUnit.TMvBudgetPlanningModel.CalculateNamedColumn(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.bxx, this.FAppStorageUnit, Guid, 1.0, 1);
-      Money = MvPlanningUnit.TMvBudgetPlanningModel.CalculateNamedColumn(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.bxx, this.FAppStorageUnit, Guid, Tariff, 0);
+      Hours = MvPlanningUnit.TMvBudgetPlanningModel.CalculateNamedColumn(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.Instance, this.FAppStorageUnit, Guid, 1.0, 1);
+      Money = MvPlanningUnit.TMvBudgetPlanningModel.CalculateNamedColumn(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.Instance, this.FAppStorageUnit, Guid, Tariff, 0);
     }
 
     /// <summary>
@@ -217,9 +217,9 @@ namespace MvPlanning_BudgetViewUnit
       this.CalculateColumn(this.FStartIndex + 4, ref Value, ref Value2);
       this.SumHoursCol5Label.Caption = Value;
       this.SumMoneyCol5Label.Caption = Value2;
-      this.TotalSumHoursLabel.Caption = MvPlanningUnit.TMvBudgetPlanningModel.CalculateNamedColumn(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.bxx, this.FAppStorageUnit, "tot-operation-hours", 1.0, 1);
-      this.TotalSumMoneyLabel.Caption = MvPlanningUnit.TMvBudgetPlanningModel.CalculateNamedColumn(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.bxx, this.FAppStorageUnit, "cost", 1.0, 0);
-      this.TotalSumMoneyLastYearLabel.Caption = MvPlanningUnit.TMvBudgetPlanningModel.CalculateNamedColumn(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.bxx, this.FAppStorageUnit, "cost-last-year", 1.0, 0);
+      this.TotalSumHoursLabel.Caption = MvPlanningUnit.TMvBudgetPlanningModel.CalculateNamedColumn(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.Instance, this.FAppStorageUnit, "tot-operation-hours", 1.0, 1);
+      this.TotalSumMoneyLabel.Caption = MvPlanningUnit.TMvBudgetPlanningModel.CalculateNamedColumn(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.Instance, this.FAppStorageUnit, "cost", 1.0, 0);
+      this.TotalSumMoneyLastYearLabel.Caption = MvPlanningUnit.TMvBudgetPlanningModel.CalculateNamedColumn(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.Instance, this.FAppStorageUnit, "cost-last-year", 1.0, 0);
     }
 
     public void InitGui(TWinControl ParentGui, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, AuditFormMdUnit.TAuditFormMd AuditFormMd)
@@ -242,8 +242,8 @@ namespace MvPlanning_BudgetViewUnit
       FStartIndex = 0;
       // Staff are synced into the budget before they are counted, and the count must be known
       // before the button states and column bindings are set.
-      MvPlanningUnit.TMvBudgetPlanningModel.UpdateAssignmentStaffInBudget(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.bxx, FAppStorageUnit);
-      FNoOfAssignmentStaff = MvPlanningUnit.TMvBudgetPlanningModel.NumberOfAssignmentStaffInBudget(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.bxx, FAppStorageUnit);
+      MvPlanningUnit.TMvBudgetPlanningModel.UpdateAssignmentStaffInBudget(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.Instance, FAppStorageUnit);
+      FNoOfAssignmentStaff = MvPlanningUnit.TMvBudgetPlanningModel.NumberOfAssignmentStaffInBudget(MvPlanningUnit.TMvBudgetPlanningModel.BudgetPlanningKind.Instance, FAppStorageUnit);
       SetButtonStatus();
       UpdateAssignmentStaffColumns();
       CalculateColumnSums();

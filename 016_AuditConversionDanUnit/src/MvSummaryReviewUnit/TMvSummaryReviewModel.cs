@@ -625,7 +625,7 @@ namespace MvSummaryReviewUnit
 					// The scope starts as scAll, and scPU is added when aPURef occurs in the
 					// step's post type references.
 					SubCtrlSet = SummaryReviewScope.scAll;
-					if (MvAuditStepModelsUnit.TAuditStepHandler.ExistInList(MvAuditStepModelsUnit.TAuditStepHandler.AuditStepHandlerFactory.bpu, aPURef, StepMd.PostTypeRefs))
+					if (MvAuditStepModelsUnit.TAuditStepHandler.ExistInList(MvAuditStepModelsUnit.TAuditStepHandler.AuditStepHandlerFactory.Instance, aPURef, StepMd.PostTypeRefs))
 						SubCtrlSet |= SummaryReviewScope.scPU;
 					// A step is kept only if the post's own filter accepts it and the bit for
 					// aChoice is set in its scope. Choice values of 8 or more never match.

@@ -13,11 +13,11 @@ namespace MvUtilsUnit
 		/// <summary>The class reference of TMvUtil (passed as Self to its class methods).</summary>
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class gk : ClassReference
+		public partial class MetaTMvUtil : ClassReference
 		{
-			public static gk bos;
-			public gk() { FInstanceTypeHandle = typeof(TMvUtil).TypeHandle; }
-			static gk() { bos = new gk(); }
+			public static MetaTMvUtil Instance;
+			public MetaTMvUtil() { FInstanceTypeHandle = typeof(TMvUtil).TypeHandle; }
+			static MetaTMvUtil() { Instance = new MetaTMvUtil(); }
 		}
 
 		// ---- the values of the children of a model (by id); a missing child gives the empty value
@@ -87,7 +87,7 @@ namespace MvUtilsUnit
 		}
 
 		[TMethod(4)]
-		public static TDateTime GetGridCellDateValue(gk Self, ModelNode Grid, [In] string ColId, int Row)
+		public static TDateTime GetGridCellDateValue(MetaTMvUtil Self, ModelNode Grid, [In] string ColId, int Row)
 		{
 			TDateMd C = GetGridCell(Grid, ColId, Row) as TDateMd;
 			return C == null ? new TDateTime(0) : C.Value;

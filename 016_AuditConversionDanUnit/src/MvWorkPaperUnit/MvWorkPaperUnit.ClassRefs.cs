@@ -7,7 +7,7 @@ namespace MvWorkPaperUnit
 	{
 		public partial class TMvWorkPaperRowClass : ObjectClassRef
 		{
-			public static readonly TMvWorkPaperRowClass bwk = new TMvWorkPaperRowClass { FInstanceTypeHandle = typeof(TMvWorkPaperRow).TypeHandle };
+			public static readonly TMvWorkPaperRowClass Instance = new TMvWorkPaperRowClass { FInstanceTypeHandle = typeof(TMvWorkPaperRow).TypeHandle };
 		}
 	}
 

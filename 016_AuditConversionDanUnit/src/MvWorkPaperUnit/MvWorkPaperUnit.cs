@@ -105,7 +105,7 @@ public static void AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass Self, TBaseApp
         // The queries and reports go in at aIndex+1, directly under the step row just inserted.
         // They come from the step model's SelectionQueries and are repeated under every matching
         // when-entry.
-        AddSelectionQueryAndReportInList(TMvWorkPaperRow.TMvWorkPaperRowClass.bwk, AppStorageUnit, aList, aIndex+1, stepRow, aStepModel.SelectionQueries, aStepItemViewOption);
+        AddSelectionQueryAndReportInList(TMvWorkPaperRow.TMvWorkPaperRowClass.Instance, AppStorageUnit, aList, aIndex+1, stepRow, aStepModel.SelectionQueries, aStepItemViewOption);
       }
     }
   }

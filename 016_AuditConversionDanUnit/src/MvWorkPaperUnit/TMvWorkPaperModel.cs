@@ -40,7 +40,7 @@ namespace MvWorkPaperUnit
         internal string GetControlRisk(MvModelUnit.TStrMd Md)
         {
             if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                return MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv,
+                return MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance,
                   ((MvAuditStepModelsUnit.TAccountClaim)((MvModelUnit.TFldMd)Md).VirtualData).ControlRisk, false);
             else return "";
         }
@@ -56,7 +56,7 @@ namespace MvWorkPaperUnit
         internal string GetInherentRisk(MvModelUnit.TStrMd Md)
         {
             if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                return MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv,
+                return MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance,
                   ((MvAuditStepModelsUnit.TAccountClaim)((MvModelUnit.TFldMd)Md).VirtualData).InherentRisk, false);
             else return "";
         }
@@ -72,8 +72,8 @@ namespace MvWorkPaperUnit
             if (((MvModelUnit.TFldMd)Md).VirtualData == null)
                 return "";
             MvAuditStepModelsUnit.TAccountClaim AccountClaim = (MvAuditStepModelsUnit.TAccountClaim)((MvModelUnit.TFldMd)Md).VirtualData;
-            return MvAuditStepModelsUnit.TPostMd.CombinedRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv,
-              MvAuditStepModelsUnit.TPostMd.CountCombinedRisk(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, AccountClaim.InherentRisk, AccountClaim.ControlRisk), false);
+            return MvAuditStepModelsUnit.TPostMd.CombinedRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance,
+              MvAuditStepModelsUnit.TPostMd.CountCombinedRisk(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, AccountClaim.InherentRisk, AccountClaim.ControlRisk), false);
         }
 
         internal void SetCombinedRisk(MvModelUnit.TStrMd Md, string Value)
@@ -218,7 +218,7 @@ namespace MvWorkPaperUnit
                                                 // several items is added once under each matching
                                                 // header.
                                                 if (PostTypeRefsList.Count == 0)
-                                                    TMvWorkPaperRow.AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass.bwk, AppStorageUnit, RetVal, 0, Id, "", StepModel, StepItemViewOption,
+                                                    TMvWorkPaperRow.AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass.Instance, AppStorageUnit, RetVal, 0, Id, "", StepModel, StepItemViewOption,
                                                       WhenRef);
                                                 else for (J = 0; J <= PostTypeRefsList.Count - 1; J++)
                                                         AddRowAfterPostTypeRow(this, ref State,
@@ -247,7 +247,7 @@ namespace MvWorkPaperUnit
                                 {
                                     StepModel = (MvAuditStepModelsUnit.TStepMd)StepModels[I];
                                     if (StepModel.ShowOnWorkpaper(PostMd))
-                                        TMvWorkPaperRow.AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass.bwk, AppStorageUnit, RetVal, RetVal.Count, Id, "", StepModel,
+                                        TMvWorkPaperRow.AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass.Instance, AppStorageUnit, RetVal, RetVal.Count, Id, "", StepModel,
                                           StepItemViewOption, WhenRef);
                                 }
                             }
@@ -262,7 +262,7 @@ namespace MvWorkPaperUnit
                                 for (I = 0; I <= ExtraStepModels.Count - 1; I++)
                                 {
                                     var ExtraStep = ExtraStepModels[I] as MvSummaryReviewUnit.TExtraStepsObj;
-                                    TMvWorkPaperRow.AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass.bwk, AppStorageUnit, RetVal, RetVal.Count, ExtraStep.FPost, "", ExtraStep.FStepModel,
+                                    TMvWorkPaperRow.AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass.Instance, AppStorageUnit, RetVal, RetVal.Count, ExtraStep.FPost, "", ExtraStep.FStepModel,
                                       StepItemViewOption, WhenRef);
                                 }
                             }
@@ -287,7 +287,7 @@ namespace MvWorkPaperUnit
                                 string Header = string.Format(AuditAppRes.Properties.Resources.ReAptaSelectionType_QueryTreesPostConnectionString, PostMd.Id);
                                 Row = new TMvWorkPaperRow(AppStorageUnit, "", Header, null, null);
                                 RetVal.Add(new TMvWorkPaperStepItem(Row, null, null, ""));
-                                TMvWorkPaperRow.AddSelectionQueryAndReportInList(TMvWorkPaperRow.TMvWorkPaperRowClass.bwk, AppStorageUnit, RetVal, RetVal.Count, Row,
+                                TMvWorkPaperRow.AddSelectionQueryAndReportInList(TMvWorkPaperRow.TMvWorkPaperRowClass.Instance, AppStorageUnit, RetVal, RetVal.Count, Row,
                                   PostMd.SelectionQueries, StepItemViewOption);
                             }
                         }
@@ -749,7 +749,7 @@ namespace MvWorkPaperUnit
                 if (((TMvWorkPaperStepItem)aStepsList[I]).IsPostTypeModelRow() &&
                   ((((TMvWorkPaperStepItem)aStepsList[I]).StepRow.FHeader ?? "") == (S ?? "")))
                 {
-                    TMvWorkPaperRow.AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass.bwk, State.AppStorageUnit, aStepsList, I + 1, Self.Id, "", StepModel,
+                    TMvWorkPaperRow.AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass.Instance, State.AppStorageUnit, aStepsList, I + 1, Self.Id, "", StepModel,
                       State.StepItemViewOption, aWhenRef);
                     break;
                 }
@@ -779,7 +779,7 @@ namespace MvWorkPaperUnit
                 {
                     StepModel = (MvAuditStepModelsUnit.TStepMd)this1.GetModel(I1);
                     StepScope = WorkPaperScope.scAll;
-                    if (MvAuditStepModelsUnit.TAuditStepHandler.ExistInList(MvAuditStepModelsUnit.TAuditStepHandler.AuditStepHandlerFactory.bpu, aPURef, StepModel.PostTypeRefs))
+                    if (MvAuditStepModelsUnit.TAuditStepHandler.ExistInList(MvAuditStepModelsUnit.TAuditStepHandler.AuditStepHandlerFactory.Instance, aPURef, StepModel.PostTypeRefs))
                         StepScope |= WorkPaperScope.scPU;
                     if (aPostMd.KeepAuditStepFilter(StepModel))
                         if (((byte)StepScope & (1 << (byte)aChoice)) != 0)

@@ -345,7 +345,7 @@ namespace MvWorkPaperViewUnit {
         string Category = ((TAction)Action).Category;
         // The action's Category holds the language-independent status name. ApplyStatusChange
         // combines it with the current status set.
-        ReTypes.TWhenStatusSet NewStatus = MvAuditStepModelsUnit.TWhen.ApplyStatusChange(MvAuditStepModelsUnit.TWhen.fs.boa, When.Status, MvAuditStepModelsUnit.TWhen.LanguageIndependentStrToWhenStatus(MvAuditStepModelsUnit.TWhen.fs.boa, Category));
+        ReTypes.TWhenStatusSet NewStatus = MvAuditStepModelsUnit.TWhen.ApplyStatusChange(MvAuditStepModelsUnit.TWhen.MetaTWhen.Instance, When.Status, MvAuditStepModelsUnit.TWhen.LanguageIndependentStrToWhenStatus(MvAuditStepModelsUnit.TWhen.MetaTWhen.Instance, Category));
 
         // The RN, BTL and ME statuses need a non-blank note. When refused, Handled stays false, so
         // the status and the selection stay as they were.
@@ -532,7 +532,7 @@ namespace MvWorkPaperViewUnit {
       ErrornoteMenuItem.Visible = (ReTypes.TMvWorkPaperKind.pkNormal == FormData.Kind) || (ReTypes.TMvWorkPaperKind.pkRR == FormData.Kind);
       SeparatorBeforeErrorNoteMenuItem.Visible = ErrornoteMenuItem.Visible;
 
-      SentenceMenuBuilderUnit.TSentenceMenuBuilder.GetInstance(SentenceMenuBuilderUnit.TSentenceMenuBuilder.oo.bwq).ReplaceMenuItem(VendorsSentenceMenuItem, UserSentenceMenuItem);
+      SentenceMenuBuilderUnit.TSentenceMenuBuilder.GetInstance(SentenceMenuBuilderUnit.TSentenceMenuBuilder.TSentenceMenuBuilderClassType.Instance).ReplaceMenuItem(VendorsSentenceMenuItem, UserSentenceMenuItem);
     }
 
     public void ShowPUCheckBoxClick (object Sender)
@@ -626,7 +626,7 @@ namespace MvWorkPaperViewUnit {
           }
           bool AddToList = true;
           string Reference = "";
-          if (ReportNameFormUnit.TReportNameForm.ShowDlg(ReportNameFormUnit.TReportNameForm.ReportNameFormMeta.bxa, AuditStorageUnit, GUID, ref FileName, ref AddToList, ref Reference, ReportNameFormUnit.TReportNameFormOptions.rnfoPrevInstances | ReportNameFormUnit.TReportNameFormOptions.rnfoShowReference, null))
+          if (ReportNameFormUnit.TReportNameForm.ShowDlg(ReportNameFormUnit.TReportNameForm.ReportNameFormMeta.Instance, AuditStorageUnit, GUID, ref FileName, ref AddToList, ref Reference, ReportNameFormUnit.TReportNameFormOptions.rnfoPrevInstances | ReportNameFormUnit.TReportNameFormOptions.rnfoShowReference, null))
           {
 
             TaStatementUnit.TTaStatementExecuteOptions Options = default(TaStatementUnit.TTaStatementExecuteOptions);
@@ -732,7 +732,7 @@ namespace MvWorkPaperViewUnit {
           SelectionImageList.Draw(DrawState.Canvas, Rect.Left + 10, Rect.Top, 5, true);
           DrawState.TextOffset = SelectionImageList.Width + 10 + 2;
           Query = (QueryRow(DrawState.ARow - 1).RowItem as AptaSelectionTypesUnit.TAptaSelectionQuery);
-          S = ReAptaSelectionTypeUnit.TAptaSelectionQueriesHandler.GetSelectionQueryCaption(ReAptaSelectionTypeUnit.TAptaSelectionQueriesHandler.CaptionStyle.bwp, FAppStorageUnit, Query);
+          S = ReAptaSelectionTypeUnit.TAptaSelectionQueriesHandler.GetSelectionQueryCaption(ReAptaSelectionTypeUnit.TAptaSelectionQueriesHandler.CaptionStyle.Instance, FAppStorageUnit, Query);
         }
 
         if (S != "")
@@ -873,7 +873,7 @@ namespace MvWorkPaperViewUnit {
           string Reference = "";
           // ReportDeleted rebuilds the work program list when a previous report is deleted from
           // inside the dialog.
-          if (ReportNameFormUnit.TReportNameForm.ShowDlg(ReportNameFormUnit.TReportNameForm.ReportNameFormMeta.bxa, AuditStorageUnit, tempWpGuid, ref WpName, ref AddToList, ref Reference, ReportNameFormUnit.TReportNameFormOptions.rnfoPrevInstances | ReportNameFormUnit.TReportNameFormOptions.rnfoShowReference, new ReportNameFormUnit.TReportDeleted(ReportDeleted)))
+          if (ReportNameFormUnit.TReportNameForm.ShowDlg(ReportNameFormUnit.TReportNameForm.ReportNameFormMeta.Instance, AuditStorageUnit, tempWpGuid, ref WpName, ref AddToList, ref Reference, ReportNameFormUnit.TReportNameFormOptions.rnfoPrevInstances | ReportNameFormUnit.TReportNameFormOptions.rnfoShowReference, new ReportNameFormUnit.TReportDeleted(ReportDeleted)))
           {
             // The current row is read again after the dialog. Its ReportDeleted callback can
             // rebuild FWorkProgramList through UpdateWorkProgramListBox, which frees the item
@@ -1086,7 +1086,7 @@ namespace MvWorkPaperViewUnit {
     public void ErrorNoteActionExecute (object Sender)
     {
       // Create error note dialog...
-      MvErrorOnPostFormUnit.TErrorOnPostForm.ShowDlg(MvErrorOnPostFormUnit.TErrorOnPostForm.pm.bxm, FAppStorageUnit, FFormData, FFormData.GetErrorNotationModel());
+      MvErrorOnPostFormUnit.TErrorOnPostForm.ShowDlg(MvErrorOnPostFormUnit.TErrorOnPostForm.MetaTErrorOnPostForm.Instance, FAppStorageUnit, FFormData, FFormData.GetErrorNotationModel());
     }
 
     public void SelectionQueriesStringGridDblClick (object Sender)
@@ -1599,7 +1599,7 @@ namespace MvWorkPaperViewUnit {
 
           SectionRect.Left = WorkProgramSection(3).Left + MakeScale(3);
           SectionRect.Right = WorkProgramSection((3)).Right - MakeScale(3);
-          DrawStepText(this, SectionRect, MvAuditStepModelsUnit.TWhen.WhenStatusSetToStr(MvAuditStepModelsUnit.TWhen.fs.boa, FAppStorageUnit, Row.StepRow.When.Status, false));
+          DrawStepText(this, SectionRect, MvAuditStepModelsUnit.TWhen.WhenStatusSetToStr(MvAuditStepModelsUnit.TWhen.MetaTWhen.Instance, FAppStorageUnit, Row.StepRow.When.Status, false));
 
           SectionRect.Left = WorkProgramSection(4).Left + MakeScale(3);
           SectionRect.Right = WorkProgramSection((4)).Right - MakeScale(3);
@@ -1812,14 +1812,14 @@ namespace MvWorkPaperViewUnit {
       if (Post != null)
       {
         InsertTextToRichEdit(EvaluationRichEdit, "Vurdering af væsentlighed og risiko", Post.EvaluationText);
-        MaterialityLabel.Caption = SysUtils.Format(FMaterialityStr, new object[] { MvAuditStepModelsUnit.TPostMd.MaterialityToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, Post.Materiality, false) });
-        MaterialityLabel2.Caption = SysUtils.Format(FMaterialityStr, new object[] { MvAuditStepModelsUnit.TPostMd.MaterialityToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, Post.Materiality, false) });
-        InherentRiskLabel.Caption = SysUtils.Format(FInherentRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, Post.InherentRisk, false) });
-        InherentRiskLabel2.Caption = SysUtils.Format(FInherentRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, Post.InherentRisk, false) });
-        ControlRiskLabel.Caption = SysUtils.Format(FControlRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, Post.ControlRisk, false) });
-        ControlRiskLabel2.Caption = SysUtils.Format(FControlRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, Post.ControlRisk, false) });
-        CombinedRiskLabel.Caption = SysUtils.Format(FCombinedRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.CombinedRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, Post.CombinedRisk, false) });
-        CombinedRiskLabel2.Caption = SysUtils.Format(FCombinedRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.CombinedRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, Post.CombinedRisk, false) });
+        MaterialityLabel.Caption = SysUtils.Format(FMaterialityStr, new object[] { MvAuditStepModelsUnit.TPostMd.MaterialityToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Post.Materiality, false) });
+        MaterialityLabel2.Caption = SysUtils.Format(FMaterialityStr, new object[] { MvAuditStepModelsUnit.TPostMd.MaterialityToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Post.Materiality, false) });
+        InherentRiskLabel.Caption = SysUtils.Format(FInherentRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Post.InherentRisk, false) });
+        InherentRiskLabel2.Caption = SysUtils.Format(FInherentRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Post.InherentRisk, false) });
+        ControlRiskLabel.Caption = SysUtils.Format(FControlRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Post.ControlRisk, false) });
+        ControlRiskLabel2.Caption = SysUtils.Format(FControlRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Post.ControlRisk, false) });
+        CombinedRiskLabel.Caption = SysUtils.Format(FCombinedRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.CombinedRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Post.CombinedRisk, false) });
+        CombinedRiskLabel2.Caption = SysUtils.Format(FCombinedRiskStr, new object[] { MvAuditStepModelsUnit.TPostMd.CombinedRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Post.CombinedRisk, false) });
 
         // Norwegian storage units use the converted post id...
         string PostId = SysUtils.AnsiSameText(AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit.LocalLanguage, "NOR") ? BasicFunctionsUnit.TBasicFunction.ConvertPostToCU(FFormData.Id, false) : FFormData.Id;
@@ -2154,11 +2154,11 @@ namespace MvWorkPaperViewUnit {
         SelectionQueriesStringGrid.set_Cells(0, RowIdx, Item.Description);
         SelectionQueriesStringGrid.set_Cells(1, RowIdx, Item.JournalIdExpression.AsShortText(false, NotifyState.TaNotifyApp));
         SelectionQueriesStringGrid.set_Cells(2, RowIdx, Item.JournalEntryIdExpression.AsShortText(false, NotifyState.TaNotifyApp));
-        SelectionQueriesStringGrid.set_Cells(3, RowIdx, AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.GetDateColumnStr(AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.FrameContext.bwz, NotifyState.TaNotifyApp, Item));
-        SelectionQueriesStringGrid.set_Cells(4, RowIdx, AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.GetTextColumnStr(AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.FrameContext.bwz, NotifyState.TaNotifyApp, Item));
+        SelectionQueriesStringGrid.set_Cells(3, RowIdx, AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.GetDateColumnStr(AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.FrameContext.Instance, NotifyState.TaNotifyApp, Item));
+        SelectionQueriesStringGrid.set_Cells(4, RowIdx, AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.GetTextColumnStr(AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.FrameContext.Instance, NotifyState.TaNotifyApp, Item));
 
         SelectionQueriesStringGrid.set_Cells(5, RowIdx, GetAccountFilter(ref NotifyState, Item));
-        SelectionQueriesStringGrid.set_Cells(6, RowIdx, AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.GetAmountColumnStr(AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.FrameContext.bwz, NotifyState.TaNotifyApp, Item.LedgerEntryAmountExpression));
+        SelectionQueriesStringGrid.set_Cells(6, RowIdx, AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.GetAmountColumnStr(AuditStepSelectionQueriesFrameUnit.TAuditStepSelectionQueriesFrame.FrameContext.Instance, NotifyState.TaNotifyApp, Item.LedgerEntryAmountExpression));
 
         SelectionQueriesStringGrid.set_Cells(7, RowIdx, GetAuditProcAppliedYesNo(ref NotifyState, Item));
 
@@ -2295,7 +2295,7 @@ namespace MvWorkPaperViewUnit {
               {
                 AptaSelectionTypesUnit.TAptaSelectionQuery TempAptaSelectionQuery = (QueryRow(CellState.Row - 1).RowItem as AptaSelectionTypesUnit.TAptaSelectionQuery);
                 aRowHeight = (int)(System.Math.Round(
-                  (double)Elrevia.Vcl.Units.Math.Max(aRowHeight, CalculateQueryCellHeight(this, ref CellState, ReAptaSelectionTypeUnit.TAptaSelectionQueriesHandler.GetSelectionQueryCaption(ReAptaSelectionTypeUnit.TAptaSelectionQueriesHandler.CaptionStyle.bwp, FAppStorageUnit, TempAptaSelectionQuery), true, true) + CalculateQueryCellHeight(this, ref CellState, SelectionQueriesStringGrid.get_Cells(CellState.Col, CellState.Row), false, true))
+                  (double)Elrevia.Vcl.Units.Math.Max(aRowHeight, CalculateQueryCellHeight(this, ref CellState, ReAptaSelectionTypeUnit.TAptaSelectionQueriesHandler.GetSelectionQueryCaption(ReAptaSelectionTypeUnit.TAptaSelectionQueriesHandler.CaptionStyle.Instance, FAppStorageUnit, TempAptaSelectionQuery), true, true) + CalculateQueryCellHeight(this, ref CellState, SelectionQueriesStringGrid.get_Cells(CellState.Col, CellState.Row), false, true))
                   ));
               }
               else
@@ -2844,7 +2844,7 @@ namespace MvWorkPaperViewUnit {
         Action = (TAction)(Self.StatusActionList.get_Actions(I));
         if (Action.Category != "")
         {
-          ReTypes.TWhenStatus WhenStatus = MvAuditStepModelsUnit.TWhen.LanguageIndependentStrToWhenStatus(MvAuditStepModelsUnit.TWhen.fs.boa, Action.Category);
+          ReTypes.TWhenStatus WhenStatus = MvAuditStepModelsUnit.TWhen.LanguageIndependentStrToWhenStatus(MvAuditStepModelsUnit.TWhen.MetaTWhen.Instance, Action.Category);
           if (WhenStatus == ReTypes.TWhenStatus.wsNone)
             throw new Exception("UpdateCaptionOfStatusActions can't find status");
           // Every status action with a Category must name a known status. An unknown one throws
@@ -2877,7 +2877,7 @@ namespace MvWorkPaperViewUnit {
         TempButton.Parent = Self.ButtonFramePanel;
         // Buttons are matched to actions by the language-independent status name. The shortcut is
         // cleared on every matched action.
-        TempButton.Action = FindActionUsingWhenStatusStrLangIndependent(Self, MvAuditStepModelsUnit.TWhen.StatusAsLanguageIndependentStr(MvAuditStepModelsUnit.TWhen.fs.boa, WhenStatus));
+        TempButton.Action = FindActionUsingWhenStatusStrLangIndependent(Self, MvAuditStepModelsUnit.TWhen.StatusAsLanguageIndependentStr(MvAuditStepModelsUnit.TWhen.MetaTWhen.Instance, WhenStatus));
 
         if (TempButton.Action != null)
         {

@@ -177,7 +177,7 @@ namespace NaAddressHandlerUnit
             NA_PatchAddress(PrevLoopIterators, ProviderDefaultList, A);
             RemoveIndexFromAddress(A, out AddrStr, out Index);
             if (SysUtils.SameText(AddrStr, "insert-qualified-opinion"))
-                R = QualifiedOpininionHandlerUnit.TQualifiedOpininionHandler.UseQualifiedOpinion(QualifiedOpininionHandlerUnit.TQualifiedOpininionHandler.QualifiedOpininionHandlerFactory.buc);
+                R = QualifiedOpininionHandlerUnit.TQualifiedOpininionHandler.UseQualifiedOpinion(QualifiedOpininionHandlerUnit.TQualifiedOpininionHandler.QualifiedOpininionHandlerFactory.Instance);
             else
                 if (SysUtils.SameText(AddrStr, "use-modifyed-auditreport"))
                 R = ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetConclusionWithReservation(FAppStorageUnit);

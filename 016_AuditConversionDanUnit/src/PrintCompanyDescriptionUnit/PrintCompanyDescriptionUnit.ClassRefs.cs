@@ -33,7 +33,6 @@ namespace PrintCompanyDescriptionUnit
 		public partial class KeyRatioPrintState : TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory
 		{
 			public static new readonly KeyRatioPrintState Instance = new KeyRatioPrintState();
-			public static readonly KeyRatioPrintState ckh = Instance;
 			public KeyRatioPrintState() { FInstanceTypeHandle = typeof(TPrintKeyRatio).TypeHandle; FClassParent = TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory.Instance; }
 			public override object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)
 			{
@@ -48,7 +47,6 @@ namespace PrintCompanyDescriptionUnit
 		public partial class UnderstandingClientPrintState : TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory
 		{
 			public static new readonly UnderstandingClientPrintState Instance = new UnderstandingClientPrintState();
-			public static readonly UnderstandingClientPrintState cki = Instance;
 			public UnderstandingClientPrintState() { FInstanceTypeHandle = typeof(TPrintUnderstandingTheClient).TypeHandle; FClassParent = TPrintCompanyDescriptionBase.CompanyDescriptionBaseFactory.Instance; }
 			public override object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)
 			{

@@ -276,7 +276,7 @@ namespace PrintCompanyDescriptionUnit
         }
 
         public override void PrintBodyContent(string BasicAddress, TMvFormItemMd MvFormItemMd, TAuditMvPrintout Report)
-            => PrintBodyContentToReport(KeyRatioPrintState.ckh, BasicAddress, MvFormItemMd, Report);
+            => PrintBodyContentToReport(KeyRatioPrintState.Instance, BasicAddress, MvFormItemMd, Report);
 
         public TPrintKeyRatio(string ReportName, TBaseAppStorageUnit AppStorageUnit,
             TMvFormItemMd MvFormItemMd, string FormAddress)
@@ -331,7 +331,7 @@ namespace PrintCompanyDescriptionUnit
         }
 
         public override void PrintBodyContent(string BasicAddress, TMvFormItemMd MvFormItemMd, TAuditMvPrintout Report)
-            => PrintBodyContentToReport(UnderstandingClientPrintState.cki, BasicAddress, MvFormItemMd, Report);
+            => PrintBodyContentToReport(UnderstandingClientPrintState.Instance, BasicAddress, MvFormItemMd, Report);
         public TPrintUnderstandingTheClient(string ReportName, TBaseAppStorageUnit AppStorageUnit,
         TMvFormItemMd MvFormItemMd, string FormAddress)
             : base(ReportName, AppStorageUnit, MvFormItemMd, FormAddress)

@@ -46,7 +46,7 @@ namespace PrintDlgUnit
 		{
 		}
 		[Elrevia.Delphi.TMethodAttribute(4)]
-		public static void Print(PrintDlgUnit.TNoPageBreakReport.fl Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, CyveviaSystemTypes.TReportBehaviour ReportBehaviour, [System.Runtime.InteropServices.DefaultParameterValue((int) 1)] int NoOfPrintOuts)
+		public static void Print(PrintDlgUnit.TNoPageBreakReport.MetaTNoPageBreakReport Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, CyveviaSystemTypes.TReportBehaviour ReportBehaviour, [System.Runtime.InteropServices.DefaultParameterValue((int) 1)] int NoOfPrintOuts)
 		{
 		}
 		

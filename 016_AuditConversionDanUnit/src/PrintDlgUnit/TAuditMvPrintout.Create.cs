@@ -33,9 +33,9 @@ namespace PrintDlgUnit
 	public partial class TNoPageBreakReport
 	{
 		[System.CLSCompliant(false)]
-		public partial class fl : Elrevia.Delphi.ObjectClassRef
+		public partial class MetaTNoPageBreakReport : Elrevia.Delphi.ObjectClassRef
 		{
-			public static readonly fl Instance = new fl { FInstanceTypeHandle = typeof(TNoPageBreakReport).TypeHandle };
+			public static readonly MetaTNoPageBreakReport Instance = new MetaTNoPageBreakReport { FInstanceTypeHandle = typeof(TNoPageBreakReport).TypeHandle };
 		}
 	}
 }

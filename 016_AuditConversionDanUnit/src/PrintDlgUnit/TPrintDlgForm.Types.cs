@@ -7,13 +7,13 @@ namespace PrintDlgUnit
 		[System.CLSCompliant(false)]
 		public partial class PdfExportHelpers : Elrevia.Delphi.ObjectClassRef
 		{
-			public static readonly PdfExportHelpers bza = new PdfExportHelpers { FInstanceTypeHandle = typeof(TPrintDlgForm).TypeHandle };
+			public static readonly PdfExportHelpers Instance = new PdfExportHelpers { FInstanceTypeHandle = typeof(TPrintDlgForm).TypeHandle };
 		}
 
 		/// <summary>The same class reference under the name TAuditConversion_Glue uses (qf.byf).</summary>
 		public static class qf
 		{
-			public static readonly PdfExportHelpers byf = PdfExportHelpers.bza;
+			public static readonly PdfExportHelpers byf = PdfExportHelpers.Instance;
 		}
 
 		public struct PdfExportContext

@@ -263,7 +263,7 @@ public partial class TPrintDlgForm : Elrevia.Vcl.TForm
     PdfExportSettingsUnit.TPdfExportSettings ExportSettings;
     PdfGeneratorUnit.TPdfExportOptions PdfExportOptions;
     ExportSettings = new PdfExportSettingsUnit.TPdfExportSettings();
-    InitPdfSettings(PdfExportHelpers.bza, ExportSettings);
+    InitPdfSettings(PdfExportHelpers.Instance, ExportSettings);
     // Attachments are embedded only when page breaks are also on. With page breaks off, the
     // checkbox has no effect.
     ExportSettings.EmbeddAttachments = PdfWithAttchmentCheckBox.Checked && PrintPageBreakCheckBox.Checked;
@@ -397,7 +397,7 @@ public partial class TPrintDlgForm : Elrevia.Vcl.TForm
     string FileName;
     Rec.AuditStorageUnit = (AuditStorageUnit.TAuditStorageUnit) AppStorageUnit;
     Rec.ExportSettings = new PdfExportSettingsUnit.TPdfExportSettings();
-    InitPdfSettings(PdfExportHelpers.bza, Rec.ExportSettings);
+    InitPdfSettings(PdfExportHelpers.Instance, Rec.ExportSettings);
     Rec.ExportSettings.EmbeddAttachments = EmbeddAttachments;
     ExportOptions = new PdfGeneratorUnit.TPdfExportOptions(Rec.ExportSettings);
     LastPart = Elrevia.Vcl.Units.SysUtils.ExtractFileName(Rec.AuditStorageUnit.FileName);

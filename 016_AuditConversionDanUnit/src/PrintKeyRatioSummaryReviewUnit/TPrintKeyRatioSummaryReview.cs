@@ -278,7 +278,7 @@ namespace PrintKeyRatioSummaryReviewUnit
             AuditPrint.TAuditMvPrintout Report)
         {
             // The ckj mode is always used from this override.
-            PrintBodyContentToReport(TPrintKeyRatioSummaryReview.ReportMode.ckj, BasicAddress, MvFormItemMd, Report);
+            PrintBodyContentToReport(TPrintKeyRatioSummaryReview.ReportMode.Instance, BasicAddress, MvFormItemMd, Report);
         }
 
         public TPrintKeyRatioSummaryReview(

@@ -8,7 +8,6 @@ namespace PrintStartPlanningHeadUnit
 		public partial class PrintStartPlanningHeadSelfType : AuditPrint.AuditMvPrintoutClassBase
 		{
 			public static new readonly PrintStartPlanningHeadSelfType Instance = new PrintStartPlanningHeadSelfType();
-			public static readonly PrintStartPlanningHeadSelfType cmm = Instance;
 			public PrintStartPlanningHeadSelfType() { FInstanceTypeHandle = typeof(TPrintStartPlanningHead).TypeHandle; FClassParent = AuditPrint.AuditMvPrintoutClassBase.Instance; }
 			public override object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)
 			{

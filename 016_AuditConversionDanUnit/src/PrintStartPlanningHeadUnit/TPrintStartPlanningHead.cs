@@ -43,7 +43,7 @@ namespace PrintStartPlanningHeadUnit
 
         public override void PrintBodyContent(String BasicAddress, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, AuditPrint.TAuditMvPrintout Report)
         {
-            TPrintStartPlanningHead.PrintBodyContentToReport(TPrintStartPlanningHead.PrintStartPlanningHeadSelfType.cmm, BasicAddress, MvFormItemMd, Report);
+            TPrintStartPlanningHead.PrintBodyContentToReport(TPrintStartPlanningHead.PrintStartPlanningHeadSelfType.Instance, BasicAddress, MvFormItemMd, Report);
 
         }
 

@@ -16,7 +16,7 @@ namespace ReAptaSelectionTypeUnit
 	{
 		public partial class CaptionStyle : ObjectClassRef
 		{
-			public static readonly CaptionStyle bwp = new CaptionStyle { FInstanceTypeHandle = typeof(TAptaSelectionQueriesHandler).TypeHandle };
+			public static readonly CaptionStyle Instance = new CaptionStyle { FInstanceTypeHandle = typeof(TAptaSelectionQueriesHandler).TypeHandle };
 		}
 	}
 }

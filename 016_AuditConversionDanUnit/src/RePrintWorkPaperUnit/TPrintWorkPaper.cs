@@ -86,13 +86,13 @@ namespace RePrintWorkPaperUnit
                         if ((StringList.Count > 37) && (PostRecord != null))
                         {
                             Report.TextPrint(StringList.get_Strings(6), 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                            Report.TextPrint(TPostMd.MaterialityToStr(TPostMd.PostMdClassInfo.bpv, PostRecord.Materiality), 50.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                            Report.TextPrint(TPostMd.MaterialityToStr(TPostMd.PostMdClassInfo.Instance, PostRecord.Materiality), 50.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                             Report.NewRow(TRowSpacing.rsNoExtraSpace);
                             Report.TextPrint(StringList.get_Strings(7), 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                            Report.TextPrint(TPostMd.InherentRiskToStr(TPostMd.PostMdClassInfo.bpv, PostRecord.InherentRisk), 50.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                            Report.TextPrint(TPostMd.InherentRiskToStr(TPostMd.PostMdClassInfo.Instance, PostRecord.InherentRisk), 50.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                             Report.NewRow(TRowSpacing.rsNoExtraSpace);
                             Report.TextPrint(StringList.get_Strings(8), 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                            Report.TextPrint(TPostMd.ControlRiskToStr(TPostMd.PostMdClassInfo.bpv, PostRecord.ControlRisk), 50.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                            Report.TextPrint(TPostMd.ControlRiskToStr(TPostMd.PostMdClassInfo.Instance, PostRecord.ControlRisk), 50.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                             Report.NewRow(TRowSpacing.rsNoExtraSpace);
                             Report.TextPrint(StringList.get_Strings(37), 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                             // For the NOR language the form id is converted before it is used to
@@ -111,7 +111,7 @@ namespace RePrintWorkPaperUnit
 
                             Report.NewRow(TRowSpacing.rsNoExtraSpace);
                             Report.TextPrint(StringList.get_Strings(9), 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                            Report.TextPrint(TPostMd.CombinedRiskToStr(TPostMd.PostMdClassInfo.bpv, PostRecord.CombinedRisk), 50.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                            Report.TextPrint(TPostMd.CombinedRiskToStr(TPostMd.PostMdClassInfo.Instance, PostRecord.CombinedRisk), 50.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                             Report.NewRow(TRowSpacing.rsSpace2, 23);
                         }
                     }
@@ -632,7 +632,7 @@ namespace RePrintWorkPaperUnit
                                         Report.TextPrint("X", (double)(RowFrame.get_Cells(4).EndPosition - 5), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment);
                                     }
 
-                                    Report.TextPrint(TWhen.WhenStatusSetToStr(TWhen.fs.boa, Report.AppStorageUnit, Item.StepRow.When.Status), (double)RowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                    Report.TextPrint(TWhen.WhenStatusSetToStr(TWhen.MetaTWhen.Instance, Report.AppStorageUnit, Item.StepRow.When.Status), (double)RowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                     if (ShowWhenColumn)
                                     {
                                         Report.TextPrint(Item.StepRow.WhenText, (double)RowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);

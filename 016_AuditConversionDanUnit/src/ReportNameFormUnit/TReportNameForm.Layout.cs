@@ -13,7 +13,6 @@ namespace ReportNameFormUnit
 		public partial class ReportNameFormMeta : TForm.FormClassRef
 		{
 			public static new readonly ReportNameFormMeta Instance = new ReportNameFormMeta();
-			public static readonly ReportNameFormMeta bxa = Instance;
 			public ReportNameFormMeta() { FInstanceTypeHandle = typeof(TReportNameForm).TypeHandle; FClassParent = TForm.FormClassRef.Instance; }
 			public override object Create(Component AOwner) { return new TReportNameForm(AOwner); }
 		}

@@ -161,7 +161,7 @@ namespace RiskFrameUnit
 			if (@i > 0 && @a != null)
 			{
 				@s = MvUtilsUnit.TMvUtil.GetGridCellStrValue(@a, "postconnectionlist-str", @i);
-				if (PostConnectionsFormUnit.TPostConnectionsForm.ShowPostConnections(PostConnectionsFormUnit.TPostConnectionsForm.PostConnectionsFormFactory.bqr, FAppStorageUnit, ref @s, ref @GotoAuditSteps))
+				if (PostConnectionsFormUnit.TPostConnectionsForm.ShowPostConnections(PostConnectionsFormUnit.TPostConnectionsForm.PostConnectionsFormFactory.Instance, FAppStorageUnit, ref @s, ref @GotoAuditSteps))
 				{
 					// Stored items are separated by ", ". The split into the first item below
 					// stays correct because it cuts before the comma.
@@ -190,7 +190,7 @@ namespace RiskFrameUnit
 				@s = MvUtilsUnit.TMvUtil.GetGridCellStrValue(@a, "accountclaimconnection-str", @i);
 				// The first linked item of the row is passed so the dialog can relate claims to
 				// it. It is empty when no item is linked.
-				if (AccountClaimConnectionFormUnit.TAccountClaimConnectionsForm.ShowAccountClaimConnections(AccountClaimConnectionFormUnit.TAccountClaimConnectionsForm.kl.bsp, FAppStorageUnit, ref @s, CurrentRow_FirstPost()))
+				if (AccountClaimConnectionFormUnit.TAccountClaimConnectionsForm.ShowAccountClaimConnections(AccountClaimConnectionFormUnit.TAccountClaimConnectionsForm.AccountClaimConnectionsFormFactory.Instance, FAppStorageUnit, ref @s, CurrentRow_FirstPost()))
 				{
 					MvUtilsUnit.TMvUtil.SetGridCell(@a, "accountclaimconnection-str", @i, @s);
 				}
@@ -868,9 +868,9 @@ namespace RiskFrameUnit
 									// The claim mapping is converted against the first item of the
 									// group only.
 									if (@l.Count > 0)
-										@q = UpdateAuditFormUnit.TUpdateAuditForm.PostTypeRefConvertVer100ToVer101(UpdateAuditFormUnit.TUpdateAuditForm.PostTypeConverter.bwb, AppStorageUnit, @c.CommaText, @l.get_Strings(0), UpdateAuditFormUnit.TForceRRBR.foasPost);
+										@q = UpdateAuditFormUnit.TUpdateAuditForm.PostTypeRefConvertVer100ToVer101(UpdateAuditFormUnit.TUpdateAuditForm.PostTypeConverter.Instance, AppStorageUnit, @c.CommaText, @l.get_Strings(0), UpdateAuditFormUnit.TForceRRBR.foasPost);
 									if (@s.Count > 0)
-										@u = UpdateAuditFormUnit.TUpdateAuditForm.PostTypeRefConvertVer100ToVer101(UpdateAuditFormUnit.TUpdateAuditForm.PostTypeConverter.bwb, AppStorageUnit, @c.CommaText, @s.get_Strings(0), UpdateAuditFormUnit.TForceRRBR.foasPost);
+										@u = UpdateAuditFormUnit.TUpdateAuditForm.PostTypeRefConvertVer100ToVer101(UpdateAuditFormUnit.TUpdateAuditForm.PostTypeConverter.Instance, AppStorageUnit, @c.CommaText, @s.get_Strings(0), UpdateAuditFormUnit.TForceRRBR.foasPost);
 									@f = MvUtilsUnit.TMvUtil.GetGridCellBoolValue(@r, "inherentspecialrisk-toggel", @k);
 									if (@l.Count > 0)
 										AddRiskRow(@r, @e + " Ny", @l.CommaText, @q, @f);

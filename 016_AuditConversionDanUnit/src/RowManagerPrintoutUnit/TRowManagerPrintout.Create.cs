@@ -10,9 +10,9 @@ namespace RowManagerPrintoutUnit
 	{
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class uq : AuditPrint.TAuditPrintout.PrintOwner
+		public partial class MetaTRowManagerPrintout : AuditPrint.TAuditPrintout.PrintOwner
 		{
-			public static readonly uq Instance = new uq { FInstanceTypeHandle = typeof(TRowManagerPrintout).TypeHandle, FClassParent = AuditPrint.TAuditPrintout.PrintOwner.bnv };
+			public static readonly MetaTRowManagerPrintout Instance = new MetaTRowManagerPrintout { FInstanceTypeHandle = typeof(TRowManagerPrintout).TypeHandle, FClassParent = AuditPrint.TAuditPrintout.PrintOwner.bnv };
 		}
 
 		public TRowManagerPrintout(TAuditStorageUnit AuditStorageUnit, TVisualRowManager RowManager)

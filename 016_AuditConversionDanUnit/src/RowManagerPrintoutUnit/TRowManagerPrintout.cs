@@ -32,7 +32,7 @@ namespace RowManagerPrintoutUnit
 		}
 
 		[TMethod(4u)]
-		public static void Print(TRowManagerPrintout.uq Self, TBaseAppStorageUnit AppStorageUnit, TVisualRowManager RowManager, TReportBehaviour ReportBehaviour = TReportBehaviour.rrPrint, int NoOfPrintOuts = 1)
+		public static void Print(TRowManagerPrintout.MetaTRowManagerPrintout Self, TBaseAppStorageUnit AppStorageUnit, TVisualRowManager RowManager, TReportBehaviour ReportBehaviour = TReportBehaviour.rrPrint, int NoOfPrintOuts = 1)
 		{
 			TAuditStorageUnit AuditStorageUnit = (TAuditStorageUnit)AppStorageUnit;
 

@@ -141,7 +141,7 @@ namespace SharedFileListFormUnit
             TFileListObj FLItem;
             TSearchRec Sr = default;
             
-            FileName = TAuditUtils.GetDirFile(TAuditUtils.AuditUtilsClassRef.bui, InPath+InMask, true, ref Sr);
+            FileName = TAuditUtils.GetDirFile(TAuditUtils.AuditUtilsClassRef.Instance, InPath+InMask, true, ref Sr);
             MetaData = new StorageTypes.TStorageMetaData();
             try {
                 Result = new TObjectList();
@@ -186,7 +186,7 @@ namespace SharedFileListFormUnit
                     
                     // Continues the search that was started by the first call, reusing the state
                     // held in Sr.
-                    FileName = TAuditUtils.GetDirFile(TAuditUtils.AuditUtilsClassRef.bui, InPath, false, ref Sr);
+                    FileName = TAuditUtils.GetDirFile(TAuditUtils.AuditUtilsClassRef.Instance, InPath, false, ref Sr);
                 }
             } finally
             { MetaData.Free(); }

@@ -71,8 +71,8 @@ namespace TigerConnectionUnit
             // SetFYearOnBAS must run before SetDataFromBureau. That method reads the
             // financial-year dates back from storage to build the role window. On a new file those
             // dates exist only after this step.
-            AppConnectionUnit.TAuditApplicationConnection.SplitFYStrToDate(AppConnectionUnit.TAuditApplicationConnection.hb.bqc, true, ClientInfo.PeriodId, out FromDateStr, out ToDateStr);
-            SetFYearOnBAS(AppStorageUnit, AppConnectionUnit.TAuditApplicationConnection.GetPeriodDecription(AppConnectionUnit.TAuditApplicationConnection.hb.bqc, FromDateStr + "-" + ToDateStr));
+            AppConnectionUnit.TAuditApplicationConnection.SplitFYStrToDate(AppConnectionUnit.TAuditApplicationConnection.ObjectReference.Instance, true, ClientInfo.PeriodId, out FromDateStr, out ToDateStr);
+            SetFYearOnBAS(AppStorageUnit, AppConnectionUnit.TAuditApplicationConnection.GetPeriodDecription(AppConnectionUnit.TAuditApplicationConnection.ObjectReference.Instance, FromDateStr + "-" + ToDateStr));
 
             // Somewhere the connection has to save the PersonTypeId, and in this case that is the ideal place...
             AuditAppUnit.Units.AuditAppUnit.AuditApp.CurrentClientIDS.TgPersonType_id = Person.PersonType;
@@ -226,7 +226,7 @@ namespace TigerConnectionUnit
       }
 
       // Runs last, so the name written matches the firm name after all other fields are set.
-      AssignCurrentName(ConnectionContext.bqa, AppStorageUnit, aClient);
+      AssignCurrentName(ConnectionContext.Instance, AppStorageUnit, aClient);
     }
 
     //------------------------------------------
@@ -392,7 +392,7 @@ namespace TigerConnectionUnit
       // a 2022-01-01..2022-12-31 year gives "2022-01-01" and "2023-12-31", and InitCompanyRoles
       // receives "2022-01-01-2023-12-31". When converting, both dates first move a year, giving
       // "2023-01-01" and "2024-12-31".
-      AssignentRolesOK = MvAssignmentEntryUnit.TMvAssignmentEntryModel.CheckIfToSetAssignedtRoles(MvAssignmentEntryUnit.TMvAssignmentEntryModel.hg.bqh, AppStorageUnit, false);
+      AssignentRolesOK = MvAssignmentEntryUnit.TMvAssignmentEntryModel.CheckIfToSetAssignedtRoles(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance, AppStorageUnit, false);
       Elrevia.Delphi.TDateTime StartAssignmentDate = CompDataUnit.TCompData.GetStartFinancialYearTDateTime(AppStorageUnit);
       Elrevia.Delphi.TDateTime EndAssignmentDate = CompDataUnit.TCompData.GetEndFinancialYearTDateTime(AppStorageUnit);
 
@@ -1179,7 +1179,7 @@ namespace TigerConnectionUnit
           tiCustomClientUnit.TtiJuridicalPerson JCompany = (tiCustomClientUnit.TtiJuridicalPerson)Client;
           TigerConnectionUnit.Units.TigerConnectionUnit.ReTiger.InitCompanyRoles(JCompany, PeriosStart + "-" + PeriosEnd);
 
-          MvModelUnit.TMd Model = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.gg.bph, AppStorageUnit, "/root/years[1]/");
+          MvModelUnit.TMd Model = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, AppStorageUnit, "/root/years[1]/");
           if (Model != null)
           {
             MvModelUnit.TGridMd GridModel;
@@ -1212,9 +1212,9 @@ namespace TigerConnectionUnit
           }
 
           // First clear up any empty real owners.
-          MvFundamentalDataUnit.TMvFundamentalDataModel.SetEmptyRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.gg.bph, AppStorageUnit);
+          MvFundamentalDataUnit.TMvFundamentalDataModel.SetEmptyRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, AppStorageUnit);
           // Then remove any old real owners.
-          MvFundamentalDataUnit.TMvFundamentalDataModel.DeleteOldRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.gg.bph, AppStorageUnit, StartFinancialDate);
+          MvFundamentalDataUnit.TMvFundamentalDataModel.DeleteOldRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, AppStorageUnit, StartFinancialDate);
 
           // Since we need a mix of stuff (both roles and real owner info) we have to fetch a person by guid from Bureau!
           // We have a list to cache this person till we destroy it...
@@ -1290,7 +1290,7 @@ namespace TigerConnectionUnit
             AuthRole = SetAuthRole(CompanyRole, i, ref StartDate, ref EndDate);
             if (System.String.Compare(AuthRole, "") != 0)
             {
-              MvFundamentalDataUnit.TMvFundamentalDataModel.SetAuthorizedsignatory_Person(MvFundamentalDataUnit.TMvFundamentalDataModel.gg.bph, AppStorageUnit, FirstName, LastName, AuthRole, StartDate, EndDate);
+              MvFundamentalDataUnit.TMvFundamentalDataModel.SetAuthorizedsignatory_Person(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, AppStorageUnit, FirstName, LastName, AuthRole, StartDate, EndDate);
             }
           }
 
@@ -1320,14 +1320,14 @@ namespace TigerConnectionUnit
                 }
                 PEP = Person.IsPEP;
               }
-              MvFundamentalDataUnit.TMvFundamentalDataModel.SetRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.gg.bph, AppStorageUnit, RolePersonId, FirstName, LastName, StartDate, EndDate);
+              MvFundamentalDataUnit.TMvFundamentalDataModel.SetRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, AppStorageUnit, RolePersonId, FirstName, LastName, StartDate, EndDate);
             }
           }
         }
 
         if (SetAssignmentRoles)
         {
-          MvNavigationTreeUnit.TMvFormItemMd AssignItem = AuditAppStorageUnit.AuditManager.FindTreeItemMd(MvAssignmentEntryUnit.TMvAssignmentEntryModel.hg.bqh, MvAssignmentEntryUnit.TMvAssignmentEntryModel.hg.bqh.HardCodedFormId());
+          MvNavigationTreeUnit.TMvFormItemMd AssignItem = AuditAppStorageUnit.AuditManager.FindTreeItemMd(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance, MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance.HardCodedFormId());
           MvModelUnit.TMd AssignModel = MvAssignmentEntryUnit.TMvAssignmentEntryModel.GetAssignmentEntryModel(AssignItem);
           // When the assignment model is null, the form data is loaded through the tree item.
           if (AssignModel == null)
@@ -1384,46 +1384,46 @@ namespace TigerConnectionUnit
 
       Result = new TObjectList();
 
-      AddCompany(ConnectionContext.bqa, Result, "Aksjeselskap (AS)", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, true);
-      AddCompany(ConnectionContext.bqa, Result, "Utenlandsk forsikringsselskap", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
-      AddCompany(ConnectionContext.bqa, Result, "Sparebank", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
-      AddCompany(ConnectionContext.bqa, Result, "Verdipapirfond", tiCustomClientUnit.TPersonType.ptJuridicalOther, false);
-      AddCompany(ConnectionContext.bqa, Result, "Samvirkeforetak", tiCustomClientUnit.TPersonType.ptCooperativeBusiness, true);
-      AddCompany(ConnectionContext.bqa, Result, "Ikke økonomisk institusjon", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, true);
-      AddCompany(ConnectionContext.bqa, Result, "Ideell forening", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, false);
-      AddCompany(ConnectionContext.bqa, Result, "Økonomisk forening", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, false);
-      AddCompany(ConnectionContext.bqa, Result, "Forbruksforening", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, false);
-      AddCompany(ConnectionContext.bqa, Result, "Hypotekforening", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, false);
-      AddCompany(ConnectionContext.bqa, Result, "Andre foreninger", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, false);
-      AddCompany(ConnectionContext.bqa, Result, "Almennaksjeselskap (ASA)", tiCustomClientUnit.TPersonType.ptPLC, true);
-      AddCompany(ConnectionContext.bqa, Result, "Boligbyggelag", tiCustomClientUnit.TPersonType.ptResidentialBuildingSociety, true);
-      AddCompany(ConnectionContext.bqa, Result, "Borettslag", tiCustomClientUnit.TPersonType.ptResidentialCooperative, true);
-      AddCompany(ConnectionContext.bqa, Result, "Sameie", tiCustomClientUnit.TPersonType.ptCondominiumAssociation, true);
-      AddCompany(ConnectionContext.bqa, Result, "Andelsmeieri", tiCustomClientUnit.TPersonType.ptCondominiumAssociation, false);
-      AddCompany(ConnectionContext.bqa, Result, "Stiftelse", tiCustomClientUnit.TPersonType.ptJuridicalOther, true);
-      AddCompany(ConnectionContext.bqa, Result, "Kraftforetak", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
-      AddCompany(ConnectionContext.bqa, Result, "Utenbygds kraftforetak", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
-      AddCompany(ConnectionContext.bqa, Result, "Filial av utenlands AS", tiCustomClientUnit.TPersonType.ptJuridicalForeign, true);
-      AddCompany(ConnectionContext.bqa, Result, "Selskap og sammenslutning likestilt med AS", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
-      AddCompany(ConnectionContext.bqa, Result, "Skipsaksjeselskap/skipsallmennaksjeselskap", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
-      AddCompany(ConnectionContext.bqa, Result, "Statsforetak", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
-      AddCompany(ConnectionContext.bqa, Result, "Selskap som blir liknet ved oljeskattekontoret", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
-      AddCompany(ConnectionContext.bqa, Result, "Selskap hjemmehørende på Svalbard - ikke formueskatt pliktig", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
-      AddCompany(ConnectionContext.bqa, Result, "Selskap hjemmehørende på Svalbard - formueskatt pliktig", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
-      AddCompany(ConnectionContext.bqa, Result, "Avdeling for norsk selskap på Svalbard", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
-      AddCompany(ConnectionContext.bqa, Result, "Komune", tiCustomClientUnit.TPersonType.ptJuridicalPublic, true);
-      AddCompany(ConnectionContext.bqa, Result, "Fylkeskommune", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
-      AddCompany(ConnectionContext.bqa, Result, "Andre offentlige etater", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
-      AddCompany(ConnectionContext.bqa, Result, "IKS (interkommunalt selskap)", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
-      AddCompany(ConnectionContext.bqa, Result, "KF (kommunalt foretak)", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
-      AddCompany(ConnectionContext.bqa, Result, "FKF (fylkeskommunalt foretak)", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
-      AddCompany(ConnectionContext.bqa, Result, "Ansvarlig selskap (ANS)", tiCustomClientUnit.TPersonType.ptGeneralPartnership, true);
-      AddCompany(ConnectionContext.bqa, Result, "Indre selskap", tiCustomClientUnit.TPersonType.ptGeneralPartnership, false);
-      AddCompany(ConnectionContext.bqa, Result, "Kommandittselskap (KS)", tiCustomClientUnit.TPersonType.ptLimitedPartnership, true);
-      AddCompany(ConnectionContext.bqa, Result, "Delt ansvarlig selskap (DA)", tiCustomClientUnit.TPersonType.ptSharedResponsibilityCompany, true);
-      AddCompany(ConnectionContext.bqa, Result, "Enkeltpersonsforetak", tiCustomClientUnit.TPersonType.ptJuridicalSole, true);
-      AddCompany(ConnectionContext.bqa, Result, "Gjensidig livsforsikringsselskap", tiCustomClientUnit.TPersonType.ptLifeinsuranceCompany, true);
-      AddCompany(ConnectionContext.bqa, Result, "Gjensidig skadeforsikringsselskap", tiCustomClientUnit.TPersonType.ptLifeinsuranceCompany, false);
+      AddCompany(ConnectionContext.Instance, Result, "Aksjeselskap (AS)", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, true);
+      AddCompany(ConnectionContext.Instance, Result, "Utenlandsk forsikringsselskap", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
+      AddCompany(ConnectionContext.Instance, Result, "Sparebank", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
+      AddCompany(ConnectionContext.Instance, Result, "Verdipapirfond", tiCustomClientUnit.TPersonType.ptJuridicalOther, false);
+      AddCompany(ConnectionContext.Instance, Result, "Samvirkeforetak", tiCustomClientUnit.TPersonType.ptCooperativeBusiness, true);
+      AddCompany(ConnectionContext.Instance, Result, "Ikke økonomisk institusjon", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, true);
+      AddCompany(ConnectionContext.Instance, Result, "Ideell forening", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, false);
+      AddCompany(ConnectionContext.Instance, Result, "Økonomisk forening", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, false);
+      AddCompany(ConnectionContext.Instance, Result, "Forbruksforening", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, false);
+      AddCompany(ConnectionContext.Instance, Result, "Hypotekforening", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, false);
+      AddCompany(ConnectionContext.Instance, Result, "Andre foreninger", tiCustomClientUnit.TPersonType.ptJuridicalNonprofit, false);
+      AddCompany(ConnectionContext.Instance, Result, "Almennaksjeselskap (ASA)", tiCustomClientUnit.TPersonType.ptPLC, true);
+      AddCompany(ConnectionContext.Instance, Result, "Boligbyggelag", tiCustomClientUnit.TPersonType.ptResidentialBuildingSociety, true);
+      AddCompany(ConnectionContext.Instance, Result, "Borettslag", tiCustomClientUnit.TPersonType.ptResidentialCooperative, true);
+      AddCompany(ConnectionContext.Instance, Result, "Sameie", tiCustomClientUnit.TPersonType.ptCondominiumAssociation, true);
+      AddCompany(ConnectionContext.Instance, Result, "Andelsmeieri", tiCustomClientUnit.TPersonType.ptCondominiumAssociation, false);
+      AddCompany(ConnectionContext.Instance, Result, "Stiftelse", tiCustomClientUnit.TPersonType.ptJuridicalOther, true);
+      AddCompany(ConnectionContext.Instance, Result, "Kraftforetak", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
+      AddCompany(ConnectionContext.Instance, Result, "Utenbygds kraftforetak", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
+      AddCompany(ConnectionContext.Instance, Result, "Filial av utenlands AS", tiCustomClientUnit.TPersonType.ptJuridicalForeign, true);
+      AddCompany(ConnectionContext.Instance, Result, "Selskap og sammenslutning likestilt med AS", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
+      AddCompany(ConnectionContext.Instance, Result, "Skipsaksjeselskap/skipsallmennaksjeselskap", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
+      AddCompany(ConnectionContext.Instance, Result, "Statsforetak", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
+      AddCompany(ConnectionContext.Instance, Result, "Selskap som blir liknet ved oljeskattekontoret", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
+      AddCompany(ConnectionContext.Instance, Result, "Selskap hjemmehørende på Svalbard - ikke formueskatt pliktig", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
+      AddCompany(ConnectionContext.Instance, Result, "Selskap hjemmehørende på Svalbard - formueskatt pliktig", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
+      AddCompany(ConnectionContext.Instance, Result, "Avdeling for norsk selskap på Svalbard", tiCustomClientUnit.TPersonType.ptNorwegianCorporation, false);
+      AddCompany(ConnectionContext.Instance, Result, "Komune", tiCustomClientUnit.TPersonType.ptJuridicalPublic, true);
+      AddCompany(ConnectionContext.Instance, Result, "Fylkeskommune", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
+      AddCompany(ConnectionContext.Instance, Result, "Andre offentlige etater", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
+      AddCompany(ConnectionContext.Instance, Result, "IKS (interkommunalt selskap)", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
+      AddCompany(ConnectionContext.Instance, Result, "KF (kommunalt foretak)", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
+      AddCompany(ConnectionContext.Instance, Result, "FKF (fylkeskommunalt foretak)", tiCustomClientUnit.TPersonType.ptJuridicalPublic, false);
+      AddCompany(ConnectionContext.Instance, Result, "Ansvarlig selskap (ANS)", tiCustomClientUnit.TPersonType.ptGeneralPartnership, true);
+      AddCompany(ConnectionContext.Instance, Result, "Indre selskap", tiCustomClientUnit.TPersonType.ptGeneralPartnership, false);
+      AddCompany(ConnectionContext.Instance, Result, "Kommandittselskap (KS)", tiCustomClientUnit.TPersonType.ptLimitedPartnership, true);
+      AddCompany(ConnectionContext.Instance, Result, "Delt ansvarlig selskap (DA)", tiCustomClientUnit.TPersonType.ptSharedResponsibilityCompany, true);
+      AddCompany(ConnectionContext.Instance, Result, "Enkeltpersonsforetak", tiCustomClientUnit.TPersonType.ptJuridicalSole, true);
+      AddCompany(ConnectionContext.Instance, Result, "Gjensidig livsforsikringsselskap", tiCustomClientUnit.TPersonType.ptLifeinsuranceCompany, true);
+      AddCompany(ConnectionContext.Instance, Result, "Gjensidig skadeforsikringsselskap", tiCustomClientUnit.TPersonType.ptLifeinsuranceCompany, false);
 
       return Result;
     }

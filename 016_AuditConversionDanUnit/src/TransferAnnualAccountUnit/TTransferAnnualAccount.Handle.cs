@@ -7,7 +7,7 @@ namespace TransferAnnualAccountUnit
 	{
 		public partial class TransferAnnualAccountHandle : ClassReference
 		{
-			public static readonly TransferAnnualAccountHandle cdj = new TransferAnnualAccountHandle();
+			public static readonly TransferAnnualAccountHandle Instance = new TransferAnnualAccountHandle();
 			public TransferAnnualAccountHandle() { FInstanceTypeHandle = typeof(TTransferAnnualAccount).TypeHandle; }
 		}
 	}

@@ -586,7 +586,7 @@ namespace TransferAnnualAccountUnit
 												ExtractedDBFile = ExtractClosingOfBookDB(Self, _BKS_FileName);
 												if (!string.IsNullOrEmpty(ExtractedDBFile))
 												{
-													if (ConvertMdbToSQLiteUnit.TConvertMdbToSQLite.ConvertSQLiteToMdb(TConvertMdbToSQLite.ClassRef.cdk,
+													if (ConvertMdbToSQLiteUnit.TConvertMdbToSQLite.ConvertSQLiteToMdb(TConvertMdbToSQLite.ClassRef.Instance,
 													ExtractedDBFile, CyveviaSystemUtils.TFileUtils.GetTempPath() + ClosingOfBookDB, "accounts_swe"))
 													{
 														AuditAppUnit.Units.AuditAppUnit.NewMainForm.AnalyticSendSingleEvent("TransferAnnualAccount", "ConvertMdbToSQLiteConvertSQLiteToMdb", "", "");

@@ -20,7 +20,6 @@ namespace UpdateAllegationsUnit
 		public partial class AllegationsClassRef : Elrevia.Delphi.ObjectClassRef
 		{
 			public static readonly AllegationsClassRef Instance = new AllegationsClassRef();
-			public static AllegationsClassRef bss { get { return Instance; } }
 
 			public AllegationsClassRef() { FInstanceTypeHandle = typeof(TUpdateAllegations).TypeHandle; }
 		}

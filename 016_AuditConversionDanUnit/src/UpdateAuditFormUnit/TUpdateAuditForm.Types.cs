@@ -111,7 +111,6 @@ namespace UpdateAuditFormUnit
 		public partial class PostTypeConverter : Elrevia.Vcl.TForm.FormClassRef
 		{
 			public static new readonly PostTypeConverter Instance = new PostTypeConverter();
-			public static PostTypeConverter bwb { get { return Instance; } }
 			public static PostTypeConverter NewAudit { get { return Instance; } }
 
 			public PostTypeConverter() { FInstanceTypeHandle = typeof(TUpdateAuditForm).TypeHandle; FClassParent = Elrevia.Vcl.TForm.FormClassRef.Instance; }

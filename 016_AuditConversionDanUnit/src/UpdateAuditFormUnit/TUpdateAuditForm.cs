@@ -566,8 +566,8 @@ namespace UpdateAuditFormUnit
 								WcgList.CommaText = MdPle.get_Wcgws(J).AccountClaimRefs;
 								if(WcgList.Count > 0)
 								{
-									string TempString = PostTypeRefConvertVer100ToVer101(PostTypeConverter.bwb, AppStorageUnit, WcgList.CommaText, "", TForceRRBR.foasRR);
-									TempString = TempString + "," + PostTypeRefConvertVer100ToVer101(PostTypeConverter.bwb, AppStorageUnit, WcgList.CommaText, "", TForceRRBR.foasBR);
+									string TempString = PostTypeRefConvertVer100ToVer101(PostTypeConverter.Instance, AppStorageUnit, WcgList.CommaText, "", TForceRRBR.foasRR);
+									TempString = TempString + "," + PostTypeRefConvertVer100ToVer101(PostTypeConverter.Instance, AppStorageUnit, WcgList.CommaText, "", TForceRRBR.foasBR);
 									MdPle.get_Wcgws(J).AccountClaimRefs = TempString;
 								}
 							}
@@ -737,7 +737,7 @@ namespace UpdateAuditFormUnit
 				for(int i = 0; i <= StepMdList.ModelCount() - 1; i++)
 				{
 					StepMd = StepMdList.GetModel(i) as MvAuditStepModelsUnit.TStepMd;
-					string PostRef = PostTypeRefConvertVer100ToVer101(PostTypeConverter.bwb, AppStorageUnit, StepMd.PostTypeRefs, Post, TForceRRBR.foasPost);
+					string PostRef = PostTypeRefConvertVer100ToVer101(PostTypeConverter.Instance, AppStorageUnit, StepMd.PostTypeRefs, Post, TForceRRBR.foasPost);
 					StepMd.PostTypeRefs = "";
 					StepMd.PostTypeRefs = PostRef;
 				}
@@ -1096,11 +1096,11 @@ namespace UpdateAuditFormUnit
 			FList = new Elrevia.Vcl.TObjectList();
 			FListCommon = new Elrevia.Vcl.TObjectList();
 			UpdateProgrammeList(FAuditStorageUnit);
-			SelectionMainComboBox.Items.Add(MvAuditStepModelsUnit.TPostMd.SelectionMainToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, MvAuditStepModelsUnit.TSelectionMain.sAll, false));
-			SelectionMainComboBox.Items.Add(MvAuditStepModelsUnit.TPostMd.SelectionMainToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, MvAuditStepModelsUnit.TSelectionMain.sNew, false));
-			SelectionMainComboBox.Items.Add(MvAuditStepModelsUnit.TPostMd.SelectionMainToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, MvAuditStepModelsUnit.TSelectionMain.sChanged, false));
-			SelectionMainComboBox.Items.Add(MvAuditStepModelsUnit.TPostMd.SelectionMainToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, MvAuditStepModelsUnit.TSelectionMain.sRemoved, false));
-			SelectionMainComboBox.Items.Add(MvAuditStepModelsUnit.TPostMd.SelectionMainToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.bpv, MvAuditStepModelsUnit.TSelectionMain.sNCR, false));
+			SelectionMainComboBox.Items.Add(MvAuditStepModelsUnit.TPostMd.SelectionMainToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, MvAuditStepModelsUnit.TSelectionMain.sAll, false));
+			SelectionMainComboBox.Items.Add(MvAuditStepModelsUnit.TPostMd.SelectionMainToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, MvAuditStepModelsUnit.TSelectionMain.sNew, false));
+			SelectionMainComboBox.Items.Add(MvAuditStepModelsUnit.TPostMd.SelectionMainToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, MvAuditStepModelsUnit.TSelectionMain.sChanged, false));
+			SelectionMainComboBox.Items.Add(MvAuditStepModelsUnit.TPostMd.SelectionMainToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, MvAuditStepModelsUnit.TSelectionMain.sRemoved, false));
+			SelectionMainComboBox.Items.Add(MvAuditStepModelsUnit.TPostMd.SelectionMainToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, MvAuditStepModelsUnit.TSelectionMain.sNCR, false));
 			SelectionMainComboBox.ItemIndex = 0;
 			SelectionMainComboBoxChange(this);
 			InitPost(false, false);

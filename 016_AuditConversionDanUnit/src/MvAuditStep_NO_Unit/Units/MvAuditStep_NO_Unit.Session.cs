@@ -27,11 +27,11 @@ namespace MvAuditStep_NO_Unit.Units
 
 	internal static class TIdeQuestions
 	{
-		internal sealed class gr : Elrevia.Delphi.ObjectClassRef
+		internal sealed class MetaTIdeQuestions : Elrevia.Delphi.ObjectClassRef
 		{
-			public static readonly gr boz = new gr { FInstanceTypeHandle = typeof(TIdeQuestions).TypeHandle };
+			public static readonly MetaTIdeQuestions Instance = new MetaTIdeQuestions { FInstanceTypeHandle = typeof(TIdeQuestions).TypeHandle };
 		}
 
-		public static bool AppIsExecutedFromIde(gr Self) { return System.Diagnostics.Debugger.IsAttached; }
+		public static bool AppIsExecutedFromIde(MetaTIdeQuestions Self) { return System.Diagnostics.Debugger.IsAttached; }
 	}
 }

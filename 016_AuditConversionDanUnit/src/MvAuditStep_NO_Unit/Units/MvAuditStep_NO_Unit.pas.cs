@@ -51,7 +51,7 @@ namespace MvAuditStep_NO_Unit.Units
             int ix = default;
             // The check runs only when the application is started from the development
             // environment; in any other run the method does nothing.
-            if (TIdeQuestions.AppIsExecutedFromIde(TIdeQuestions.gr.boz))
+            if (TIdeQuestions.AppIsExecutedFromIde(TIdeQuestions.MetaTIdeQuestions.Instance))
             {
                 PostListMd = TAuditStepHandler.FindAuditPostList(session.AuditStorageUnit, 1);
                 qList = new Elrevia.Vcl.TStringList();

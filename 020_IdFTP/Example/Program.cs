@@ -14,9 +14,9 @@ namespace IdFTPExample
 			var Owner = new IdSMTP.TIdSMTP();
 			IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270[] Components =
 			{
-				IdFTP.TIdFTP.MetaTIdFTP.Instance, IdSMTP.TIdSMTP.Meta.bfp, IdSMTPServer.TIdSMTPServer.Meta.bfz,
+				IdFTP.TIdFTP.MetaTIdFTP.Instance, IdSMTP.TIdSMTP.Meta.Instance, IdSMTPServer.TIdSMTPServer.Meta.Instance,
 				IdEchoServer.TIdECHOServer.MetaTIdECHOServer.Instance, IdDayTime.TIdDayTime.MetaTIdDayTime.Instance,
-				IdDNSServer.TIdDNSServer.MetaTIdDNSServer.Instance, IdSASLPlain.TIdSASLPlain.Meta.bfl
+				IdDNSServer.TIdDNSServer.MetaTIdDNSServer.Instance, IdSASLPlain.TIdSASLPlain.Meta.Instance
 			};
 			foreach (var C in Components)
 			{
@@ -26,7 +26,7 @@ namespace IdFTPExample
 			IdException.EIdException.__n5c5bc762aa38d3178ed5441e[] Exceptions =
 			{
 				IdFTP.EIdFTPWrongIOHandler.MetaEIdFTPWrongIOHandler.Instance, IdFTP.EIdFTPSToSNATFastTrack.MetaEIdFTPSToSNATFastTrack.Instance,
-				IdSNPP.EIdSNPPNoMultiLineMessages.Meta.bgc, IdReplyPOP3.EIdPOP3ReplyInvalidEnhancedCode.MetaEIdPOP3ReplyInvalidEnhancedCode.Instance
+				IdSNPP.EIdSNPPNoMultiLineMessages.Meta.Instance, IdReplyPOP3.EIdPOP3ReplyInvalidEnhancedCode.MetaEIdPOP3ReplyInvalidEnhancedCode.Instance
 			};
 			foreach (var C in Exceptions)
 			{
@@ -39,13 +39,13 @@ namespace IdFTPExample
 			foreach (string Line in new[] { "+OK-more follows", "+OK 2 messages", "-ERR" })
 				Console.WriteLine("POP3 \"{0}\" ends the reply: {1}", Line, IdReplyPOP3.TIdReplyPOP3.MetaTIdReplyPOP3.Instance.IsEndMarker(Line));
 
-			foreach (IdSASL.TIdSASL.MetaTIdSASL C in new IdSASL.TIdSASL.MetaTIdSASL[] { IdSASL_CRAM_MD5.TIdSASLCRAMMD5.Meta.bfn, IdSASLPlain.TIdSASLPlain.Meta.bfl, IdSASLSKey.TIdSASLSKey.Meta.bfm })
+			foreach (IdSASL.TIdSASL.MetaTIdSASL C in new IdSASL.TIdSASL.MetaTIdSASL[] { IdSASL_CRAM_MD5.TIdSASLCRAMMD5.Meta.Instance, IdSASLPlain.TIdSASLPlain.Meta.Instance, IdSASLSKey.TIdSASLSKey.Meta.Instance })
 			{
 				byte[] Name = C.ServiceName().Data;
 				Console.WriteLine("SASL {0} service name: {1}", TObjectHelper.ClassName(C), Encoding.ASCII.GetString(Name, 1, Name[0]));
 			}
 
-			var List = (IdCustomHTTPServer.TIdHTTPCustomSessionList)IdCustomHTTPServer.TIdHTTPCustomSessionList.ix.aqd.__n44d8890f883820620ec58307(Owner);
+			var List = (IdCustomHTTPServer.TIdHTTPCustomSessionList)IdCustomHTTPServer.TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList.Instance.__n44d8890f883820620ec58307(Owner);
 			List.SessionTimeout = 600000;
 			List.OnSessionStart += S => Console.WriteLine("session started");
 			List.OnSessionEnd += S => Console.WriteLine("session ended");

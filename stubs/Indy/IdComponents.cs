@@ -371,19 +371,19 @@ namespace IdCoder
 		public TIdDecoder(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class fp : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		public partial class MetaTIdDecoder : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
 		{
-			public static fp amx;
+			public static MetaTIdDecoder Instance;
 
-			public fp()
+			public MetaTIdDecoder()
 			{
 				FInstanceTypeHandle = typeof(TIdDecoder).TypeHandle;
 				FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static fp()
+			static MetaTIdDecoder()
 			{
-				amx = new TIdDecoder.fp();
+				Instance = new TIdDecoder.MetaTIdDecoder();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdDecoder).TypeHandle);
 			}
 		}
@@ -406,19 +406,19 @@ namespace IdCoder3to4
 		public TIdDecoder4to3(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class fo : IdCoder.TIdDecoder.fp
+		public partial class MetaTIdDecoder4to3 : IdCoder.TIdDecoder.MetaTIdDecoder
 		{
-			public static fo amw;
+			public static MetaTIdDecoder4to3 Instance;
 
-			public fo()
+			public MetaTIdDecoder4to3()
 			{
 				FInstanceTypeHandle = typeof(TIdDecoder4to3).TypeHandle;
-				FClassParent = IdCoder.TIdDecoder.fp.amx;
+				FClassParent = IdCoder.TIdDecoder.MetaTIdDecoder.Instance;
 			}
 
-			static fo()
+			static MetaTIdDecoder4to3()
 			{
-				amw = new TIdDecoder4to3.fo();
+				Instance = new TIdDecoder4to3.MetaTIdDecoder4to3();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdDecoder4to3).TypeHandle);
 			}
 		}
@@ -431,19 +431,19 @@ namespace IdCoder3to4
 		public TIdEncoder3to4(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class gc : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		public partial class MetaTIdEncoder3to4 : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
 		{
-			public static gc anl;
+			public static MetaTIdEncoder3to4 Instance;
 
-			public gc()
+			public MetaTIdEncoder3to4()
 			{
 				FInstanceTypeHandle = typeof(TIdEncoder3to4).TypeHandle;
 				FClassParent = null;
 			}
 
-			static gc()
+			static MetaTIdEncoder3to4()
 			{
-				anl = new TIdEncoder3to4.gc();
+				Instance = new TIdEncoder3to4.MetaTIdEncoder3to4();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdEncoder3to4).TypeHandle);
 			}
 		}
@@ -484,19 +484,19 @@ namespace IdMessageCoder
 		public TIdMessageEncoder(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class fg : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		public partial class MetaTIdMessageEncoder : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
 		{
-			public static fg amo;
+			public static MetaTIdMessageEncoder Instance;
 
-			public fg()
+			public MetaTIdMessageEncoder()
 			{
 				FInstanceTypeHandle = typeof(TIdMessageEncoder).TypeHandle;
 				FClassParent = IdComponent.TIdComponent.__n117c7a9495425aca355909b8.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static fg()
+			static MetaTIdMessageEncoder()
 			{
-				amo = new TIdMessageEncoder.fg();
+				Instance = new TIdMessageEncoder.MetaTIdMessageEncoder();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdMessageEncoder).TypeHandle);
 			}
 		}
@@ -531,18 +531,18 @@ namespace IdMessageCoder
 		public TIdMessageEncoderInfo() { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class ff : __na21253d601aa31a4612b438b
+		public partial class MetaTIdMessageEncoderInfo : __na21253d601aa31a4612b438b
 		{
-			public static ff amn;
+			public static MetaTIdMessageEncoderInfo Instance;
 
-			public ff()
+			public MetaTIdMessageEncoderInfo()
 			{
 				FInstanceTypeHandle = typeof(TIdMessageEncoderInfo).TypeHandle;
 			}
 
-			static ff()
+			static MetaTIdMessageEncoderInfo()
 			{
-				amn = new TIdMessageEncoderInfo.ff();
+				Instance = new TIdMessageEncoderInfo.MetaTIdMessageEncoderInfo();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdMessageEncoderInfo).TypeHandle);
 			}
 		}
@@ -558,19 +558,19 @@ namespace IdSASLUserPass
 		public TIdSASLUserPass(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class vf : IdSASL.TIdSASL.MetaTIdSASL
+		public partial class MetaTIdSASLUserPass : IdSASL.TIdSASL.MetaTIdSASL
 		{
-			public static vf bff;
+			public static MetaTIdSASLUserPass Instance;
 
-			public vf()
+			public MetaTIdSASLUserPass()
 			{
 				FInstanceTypeHandle = typeof(TIdSASLUserPass).TypeHandle;
 				FClassParent = IdSASL.TIdSASL.MetaTIdSASL.Instance;
 			}
 
-			static vf()
+			static MetaTIdSASLUserPass()
 			{
-				bff = new TIdSASLUserPass.vf();
+				Instance = new TIdSASLUserPass.MetaTIdSASLUserPass();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdSASLUserPass).TypeHandle);
 			}
 		}

@@ -15,19 +15,19 @@ namespace IdMessageParts
 		public TIdMessagePart(TCollection Collection) : base(Collection) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class fc : TCollectionItem.__n60825413b35711fca7359582
+		public partial class MetaTIdMessagePart : TCollectionItem.__n60825413b35711fca7359582
 		{
-			public static fc amk;
+			public static MetaTIdMessagePart Instance;
 
-			public fc()
+			public MetaTIdMessagePart()
 			{
 				FInstanceTypeHandle = typeof(TIdMessagePart).TypeHandle;
 				FClassParent = TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static fc()
+			static MetaTIdMessagePart()
 			{
-				amk = new TIdMessagePart.fc();
+				Instance = new TIdMessagePart.MetaTIdMessagePart();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdMessagePart).TypeHandle);
 			}
 
@@ -42,6 +42,6 @@ namespace IdMessageParts
 	[TUnitName("IdMessageParts")]
 	public partial class TIdMessageParts : TOwnedCollection
 	{
-		public TIdMessageParts(MarshalByRefObject AOwner) : base(AOwner, TIdMessagePart.fc.amk) { }
+		public TIdMessageParts(MarshalByRefObject AOwner) : base(AOwner, TIdMessagePart.MetaTIdMessagePart.Instance) { }
 	}
 }

@@ -58,16 +58,16 @@ namespace IdFTP.Tests
 		[Fact]
 		public void ClassReferencesLinkToTheParentsThatExist()
 		{
-			Assert.Same(IdExplicitTLSClientServerBase.TIdExplicitTLSClient.gl.anu, TIdFTP.MetaTIdFTP.Instance.FClassParent);
-			Assert.Same(IdMessageClient.TIdMessageClient.gk.ant, IdSMTPBase.TIdSMTPBase.Meta.bfo.FClassParent);
-			Assert.Same(IdExplicitTLSClientServerBase.TIdExplicitTLSServer.hd.aom, IdSMTPServer.TIdSMTPServer.Meta.bfz.FClassParent);
+			Assert.Same(IdExplicitTLSClientServerBase.TIdExplicitTLSClient.MetaTIdExplicitTLSClient.Instance, TIdFTP.MetaTIdFTP.Instance.FClassParent);
+			Assert.Same(IdMessageClient.TIdMessageClient.MetaTIdMessageClient.Instance, IdSMTPBase.TIdSMTPBase.Meta.Instance.FClassParent);
+			Assert.Same(IdExplicitTLSClientServerBase.TIdExplicitTLSServer.MetaTIdExplicitTLSServer.Instance, IdSMTPServer.TIdSMTPServer.Meta.Instance.FClassParent);
 			Assert.Equal("TIdExplicitTLSClient", TObjectHelper.ClassName(TObjectHelper.ClassParent(TIdFTP.MetaTIdFTP.Instance)));
 		}
 
 		[Fact]
 		public void AbstractClassReferenceCreatesNothing()
 		{
-			Assert.Null(IdSMTPBase.TIdSMTPBase.Meta.bfo.__n44d8890f883820620ec58307());
+			Assert.Null(IdSMTPBase.TIdSMTPBase.Meta.Instance.__n44d8890f883820620ec58307());
 		}
 	}
 
@@ -115,9 +115,9 @@ namespace IdFTP.Tests
 		[Fact]
 		public void MechanismsReportTheirServiceNames()
 		{
-			Assert.Equal("CRAM-MD5", Name(IdSASL_CRAM_MD5.TIdSASLCRAMMD5.Meta.bfn));
-			Assert.Equal("PLAIN", Name(IdSASLPlain.TIdSASLPlain.Meta.bfl));
-			Assert.Equal("SKEY", Name(IdSASLSKey.TIdSASLSKey.Meta.bfm));
+			Assert.Equal("CRAM-MD5", Name(IdSASL_CRAM_MD5.TIdSASLCRAMMD5.Meta.Instance));
+			Assert.Equal("PLAIN", Name(IdSASLPlain.TIdSASLPlain.Meta.Instance));
+			Assert.Equal("SKEY", Name(IdSASLSKey.TIdSASLSKey.Meta.Instance));
 		}
 	}
 
@@ -126,7 +126,7 @@ namespace IdFTP.Tests
 		[Fact]
 		public void KeepsItsTimeoutAndRaisesItsStartAndEndEvents()
 		{
-			var List = Assert.IsType<IdCustomHTTPServer.TIdHTTPCustomSessionList>(IdCustomHTTPServer.TIdHTTPCustomSessionList.ix.aqd.__n44d8890f883820620ec58307((Component)null));
+			var List = Assert.IsType<IdCustomHTTPServer.TIdHTTPCustomSessionList>(IdCustomHTTPServer.TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList.Instance.__n44d8890f883820620ec58307((Component)null));
 			var Session = new IdCustomHTTPServer.TIdHTTPSession();
 			object Started = null, Ended = null;
 			List.SessionTimeout = 600000;

@@ -5,9 +5,9 @@ namespace IdAttachmentFile
 	{
 		public TIdAttachmentFile(IdMessageParts.TIdMessageParts Collection, string AFileName) : base(Collection) { }
 
-		partial class gi
+		partial class MetaTIdAttachmentFile
 		{
-			public static gi anr;
+			public static MetaTIdAttachmentFile Instance;
 		}
 	}
 }
@@ -18,9 +18,9 @@ namespace IdText
 	{
 		public TIdText(IdMessageParts.TIdMessageParts Collection, Elrevia.Vcl.TStrings ABody) : base(Collection) { }
 
-		partial class gj
+		partial class MetaTIdText
 		{
-			public static gj ans;
+			public static MetaTIdText Instance;
 		}
 	}
 }
@@ -32,9 +32,9 @@ namespace IdMessageClient
 		public TIdMessageClient() { }
 		public TIdMessageClient(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
-		partial class gk
+		partial class MetaTIdMessageClient
 		{
-			public static gk ant;
+			public static MetaTIdMessageClient Instance;
 		}
 	}
 
@@ -44,9 +44,9 @@ namespace IdMessageClient
 		public TIdIOHandlerStreamMsg(System.ComponentModel.Component AOwner) : base(AOwner) { }
 		public TIdIOHandlerStreamMsg() { }
 
-		partial class gz
+		partial class MetaTIdIOHandlerStreamMsg
 		{
-			public static gz aoi;
+			public static MetaTIdIOHandlerStreamMsg Instance;
 		}
 	}
 }
@@ -58,9 +58,9 @@ namespace IdExplicitTLSClientServerBase
 		public TIdExplicitTLSClient() { }
 		public TIdExplicitTLSClient(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
-		partial class gl
+		partial class MetaTIdExplicitTLSClient
 		{
-			public static gl anu;
+			public static MetaTIdExplicitTLSClient Instance;
 		}
 	}
 
@@ -70,9 +70,9 @@ namespace IdExplicitTLSClientServerBase
 		public EIdTLSClientSSLIOHandlerRequred() { }
 		public EIdTLSClientSSLIOHandlerRequred(string message, System.Exception innerException) : base(message, innerException) { }
 
-		partial class gm
+		partial class MetaEIdTLSClientSSLIOHandlerRequred
 		{
-			public static gm anv;
+			public static MetaEIdTLSClientSSLIOHandlerRequred Instance;
 		}
 	}
 
@@ -82,9 +82,9 @@ namespace IdExplicitTLSClientServerBase
 		public EIdTLSClientException() { }
 		public EIdTLSClientException(string message, System.Exception innerException) : base(message, innerException) { }
 
-		partial class gn
+		partial class MetaEIdTLSClientException
 		{
-			public static gn anw;
+			public static MetaEIdTLSClientException Instance;
 		}
 	}
 
@@ -94,9 +94,9 @@ namespace IdExplicitTLSClientServerBase
 		public EIdTLSClientTLSNotAvailable() { }
 		public EIdTLSClientTLSNotAvailable(string message, System.Exception innerException) : base(message, innerException) { }
 
-		partial class go
+		partial class MetaEIdTLSClientTLSNotAvailable
 		{
-			public static go anx;
+			public static MetaEIdTLSClientTLSNotAvailable Instance;
 		}
 	}
 
@@ -106,9 +106,9 @@ namespace IdExplicitTLSClientServerBase
 		public EIdTLSClientTLSHandShakeFailed() { }
 		public EIdTLSClientTLSHandShakeFailed(string message, System.Exception innerException) : base(message, innerException) { }
 
-		partial class gp
+		partial class MetaEIdTLSClientTLSHandShakeFailed
 		{
-			public static gp any;
+			public static MetaEIdTLSClientTLSHandShakeFailed Instance;
 		}
 	}
 
@@ -118,9 +118,9 @@ namespace IdExplicitTLSClientServerBase
 		public EIdTLSClientCanNotSetWhileConnected() { }
 		public EIdTLSClientCanNotSetWhileConnected(string message, System.Exception innerException) : base(message, innerException) { }
 
-		partial class gq
+		partial class MetaEIdTLSClientCanNotSetWhileConnected
 		{
-			public static gq anz;
+			public static MetaEIdTLSClientCanNotSetWhileConnected Instance;
 		}
 	}
 
@@ -129,9 +129,9 @@ namespace IdExplicitTLSClientServerBase
 		public TIdExplicitTLSServer() { }
 		public TIdExplicitTLSServer(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
-		partial class hd
+		partial class MetaTIdExplicitTLSServer
 		{
-			public static hd aom;
+			public static MetaTIdExplicitTLSServer Instance;
 		}
 	}
 
@@ -141,9 +141,9 @@ namespace IdExplicitTLSClientServerBase
 		public EIdTLSServerSSLIOHandlerRequired() { }
 		public EIdTLSServerSSLIOHandlerRequired(string message, System.Exception innerException) : base(message, innerException) { }
 
-		partial class he
+		partial class MetaEIdTLSServerSSLIOHandlerRequired
 		{
-			public static he aon;
+			public static MetaEIdTLSServerSSLIOHandlerRequired Instance;
 		}
 	}
 
@@ -153,9 +153,9 @@ namespace IdExplicitTLSClientServerBase
 		public EIdTLSServerException() { }
 		public EIdTLSServerException(string message, System.Exception innerException) : base(message, innerException) { }
 
-		partial class hf
+		partial class MetaEIdTLSServerException
 		{
-			public static hf aoo;
+			public static MetaEIdTLSServerException Instance;
 		}
 	}
 
@@ -165,9 +165,9 @@ namespace IdExplicitTLSClientServerBase
 		public EIdTLSClientCanNotSetWhileActive() { }
 		public EIdTLSClientCanNotSetWhileActive(string message, System.Exception innerException) : base(message, innerException) { }
 
-		partial class hg
+		partial class MetaEIdTLSClientCanNotSetWhileActive
 		{
-			public static hg aop;
+			public static MetaEIdTLSClientCanNotSetWhileActive Instance;
 		}
 	}
 
@@ -177,9 +177,9 @@ namespace IdExplicitTLSClientServerBase
 		public EIdTLSClientTLSNegCmdFailed() { }
 		public EIdTLSClientTLSNegCmdFailed(string message, System.Exception innerException) : base(message, innerException) { }
 
-		partial class hh
+		partial class MetaEIdTLSClientTLSNegCmdFailed
 		{
-			public static hh aoq;
+			public static MetaEIdTLSClientTLSNegCmdFailed Instance;
 		}
 	}
 }
@@ -192,9 +192,9 @@ namespace IdMessageCoderMIME
 		public TIdMessageDecoderMIME(System.ComponentModel.Component AOwner, string ALine) : base(AOwner) { }
 		public TIdMessageDecoderMIME() { }
 
-		partial class gr
+		partial class MetaTIdMessageDecoderMIME
 		{
-			public static gr aoa;
+			public static MetaTIdMessageDecoderMIME Instance;
 		}
 	}
 
@@ -203,9 +203,9 @@ namespace IdMessageCoderMIME
 		public TIdMessageEncoderMIME() { }
 		public TIdMessageEncoderMIME(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
-		partial class gx
+		partial class MetaTIdMessageEncoderMIME
 		{
-			public static gx aog;
+			public static MetaTIdMessageEncoderMIME Instance;
 		}
 	}
 
@@ -213,9 +213,9 @@ namespace IdMessageCoderMIME
 	{
 		public TIdMessageDecoderInfoMIME() { }
 
-		partial class ha
+		partial class MetaTIdMessageDecoderInfoMIME
 		{
-			public static ha aoj;
+			public static MetaTIdMessageDecoderInfoMIME Instance;
 		}
 	}
 
@@ -223,9 +223,9 @@ namespace IdMessageCoderMIME
 	{
 		public TIdMessageEncoderInfoMIME() { }
 
-		partial class hb
+		partial class MetaTIdMessageEncoderInfoMIME
 		{
-			public static hb aok;
+			public static MetaTIdMessageEncoderInfoMIME Instance;
 		}
 	}
 }
@@ -237,9 +237,9 @@ namespace IdCoderMIME
 		public TIdDecoderMIME() { }
 		public TIdDecoderMIME(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
-		partial class gs
+		partial class MetaTIdDecoderMIME
 		{
-			public static gs aob;
+			public static MetaTIdDecoderMIME Instance;
 		}
 	}
 
@@ -248,9 +248,9 @@ namespace IdCoderMIME
 		public TIdEncoderMIME() { }
 		public TIdEncoderMIME(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
-		partial class gy
+		partial class MetaTIdEncoderMIME
 		{
-			public static gy aoh;
+			public static MetaTIdEncoderMIME Instance;
 		}
 	}
 }
@@ -262,9 +262,9 @@ namespace IdCoderQuotedPrintable
 		public TIdDecoderQuotedPrintable() { }
 		public TIdDecoderQuotedPrintable(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
-		partial class gt
+		partial class MetaTIdDecoderQuotedPrintable
 		{
-			public static gt aoc;
+			public static MetaTIdDecoderQuotedPrintable Instance;
 		}
 	}
 }
@@ -276,9 +276,9 @@ namespace IdCoderBinHex4
 		public TIdDecoderBinHex4() { }
 		public TIdDecoderBinHex4(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
-		partial class gu
+		partial class MetaTIdDecoderBinHex4
 		{
-			public static gu aod;
+			public static MetaTIdDecoderBinHex4 Instance;
 		}
 	}
 
@@ -288,9 +288,9 @@ namespace IdCoderBinHex4
 		public EIdMissingColon(string message) : base(message) { }
 		public EIdMissingColon(string message, System.Exception innerException) : base(message, innerException) { }
 
-		partial class gv
+		partial class MetaEIdMissingColon
 		{
-			public static gv aoe;
+			public static MetaEIdMissingColon Instance;
 		}
 	}
 
@@ -299,9 +299,9 @@ namespace IdCoderBinHex4
 		public TIdEncoderBinHex4() { }
 		public TIdEncoderBinHex4(System.ComponentModel.Component AOwner) : base(AOwner) { }
 
-		partial class gw
+		partial class MetaTIdEncoderBinHex4
 		{
-			public static gw aof;
+			public static MetaTIdEncoderBinHex4 Instance;
 		}
 	}
 }
@@ -312,9 +312,9 @@ namespace IdAttachment
 	{
 		public TIdAttachment(Elrevia.Vcl.TCollection Collection) : base(Collection) { }
 
-		partial class hc
+		partial class MetaTIdAttachment
 		{
-			public static hc aol;
+			public static MetaTIdAttachment Instance;
 		}
 	}
 }

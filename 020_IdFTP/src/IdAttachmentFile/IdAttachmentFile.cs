@@ -15,19 +15,19 @@ using IdGlobal;
     {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public partial class gi : IdAttachment.TIdAttachment.hc
+        public partial class MetaTIdAttachmentFile : IdAttachment.TIdAttachment.MetaTIdAttachment
         {
             /// <summary>
             /// Each factory instance records which concrete type it builds and which factory is its
             /// parent. Code that walks FClassParent climbs from here to the attachment base and
             /// then to the message-part base.
             /// </summary>
-            public gi()
+            public MetaTIdAttachmentFile()
             {
                 FInstanceTypeHandle = typeof(TIdAttachmentFile).TypeHandle;
-                // The parent link is read from TIdAttachment.hc. Any PartType call on this factory
+                // The parent link is read from TIdAttachment.MetaTIdAttachment. Any PartType call on this factory
                 // that is not overridden here falls through to hc and returns mptAttachment.
-                FClassParent = IdAttachment.TIdAttachment.hc.aol;
+                FClassParent = IdAttachment.TIdAttachment.MetaTIdAttachment.Instance;
             }
 
             /// <summary>
@@ -35,12 +35,12 @@ using IdGlobal;
             /// initializer of TIdAttachmentFile itself is triggered, so the two are never used
             /// half-initialized.
             /// </summary>
-            static gi()
+            static MetaTIdAttachmentFile()
             {
                 // This is the one factory instance for TIdAttachmentFile. Creating it runs the
                 // instance constructor, which reads the parent's static field and so forces the
                 // parent's static constructor to run first.
-                anr = new TIdAttachmentFile.gi();
+                Instance = new TIdAttachmentFile.MetaTIdAttachmentFile();
 					 // The field is assigned before the outer type's static constructor is forced
 					 // to run, so code in that constructor can already read the instance.
 					 // RunClassConstructor runs a type initializer at most once per type, so a
@@ -79,21 +79,21 @@ namespace IdText
     {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public partial class gj : IdMessageParts.TIdMessagePart.fc
+        public partial class MetaTIdText : IdMessageParts.TIdMessagePart.MetaTIdMessagePart
         {
-            public gj()
+            public MetaTIdText()
             {
                 FInstanceTypeHandle = typeof(TIdText).TypeHandle;
                 // Text parts link directly to the message-part factory and skip the attachment
                 // factory. A text part is therefore never reported through the attachment branch.
-                FClassParent = IdMessageParts.TIdMessagePart.fc.amk;
+                FClassParent = IdMessageParts.TIdMessagePart.MetaTIdMessagePart.Instance;
             }
 
-            static gj()
+            static MetaTIdText()
             {
                 // The single text-part factory is built here. Its parent link reads
-                // TIdMessagePart.fc.amk, and that read initializes the base factory first.
-                ans = new TIdText.gj();
+                // TIdMessagePart.MetaTIdMessagePart.Instance, and that read initializes the base factory first.
+                Instance = new TIdText.MetaTIdText();
 					 // Runs TIdText's own static initialization only after ans is set. Reversing
 					 // these two lines would let that initializer see a null factory.
 					 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdText).TypeHandle);
@@ -153,21 +153,21 @@ namespace IdMessageClient
     {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public partial class gk : IdExplicitTLSClientServerBase.TIdExplicitTLSClient.gl
+        public partial class MetaTIdMessageClient : IdExplicitTLSClientServerBase.TIdExplicitTLSClient.MetaTIdExplicitTLSClient
         {
-            public gk()
+            public MetaTIdMessageClient()
             {
                 FInstanceTypeHandle = typeof(TIdMessageClient).TypeHandle;
                 // The parent is the explicit-TLS client factory. The message client therefore
                 // inherits that factory's behavior for anything not overridden here.
-                FClassParent = IdExplicitTLSClientServerBase.TIdExplicitTLSClient.gl.anu;
+                FClassParent = IdExplicitTLSClientServerBase.TIdExplicitTLSClient.MetaTIdExplicitTLSClient.Instance;
             }
 
-            static gk()
+            static MetaTIdMessageClient()
             {
                 // Publishes the message-client factory before TIdMessageClient's static
                 // initializer runs, keeping the factory-first order used by every factory here.
-                ant = new TIdMessageClient.gk();
+                Instance = new TIdMessageClient.MetaTIdMessageClient();
 					 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdMessageClient).TypeHandle);
             }
 
@@ -211,9 +211,9 @@ namespace IdExplicitTLSClientServerBase
     {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public partial class gl : IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be
+        public partial class MetaTIdExplicitTLSClient : IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be
         {
-            public gl()
+            public MetaTIdExplicitTLSClient()
             {
                 FInstanceTypeHandle = typeof(TIdExplicitTLSClient).TypeHandle;
                 // Links to the generic TCP client factory under its long name as it stands. This
@@ -221,11 +221,11 @@ namespace IdExplicitTLSClientServerBase
                 FClassParent = IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be.__nb235c1e93c71e7796b98d39c;
             }
 
-            static gl()
+            static MetaTIdExplicitTLSClient()
             {
-                // Sets the explicit-TLS client factory. TIdMessageClient.gk reads this field as
+                // Sets the explicit-TLS client factory. TIdMessageClient.MetaTIdMessageClient reads this field as
                 // its parent, so this must be set before any message-client factory is built.
-                anu = new TIdExplicitTLSClient.gl();
+                Instance = new TIdExplicitTLSClient.MetaTIdExplicitTLSClient();
 					 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdExplicitTLSClient).TypeHandle);
             }
 
@@ -253,22 +253,22 @@ namespace IdExplicitTLSClientServerBase
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class gm : EIdTLSClientException.gn
+        new public partial class MetaEIdTLSClientSSLIOHandlerRequred : EIdTLSClientException.MetaEIdTLSClientException
         {
-            public gm()
+            public MetaEIdTLSClientSSLIOHandlerRequred()
             {
                 FInstanceTypeHandle = typeof(EIdTLSClientSSLIOHandlerRequred).TypeHandle;
                 // Parent is the TLS client exception factory. A handler written for
                 // EIdTLSClientException also covers this type, both through the class hierarchy
                 // and on the factory chain.
-                FClassParent = EIdTLSClientException.gn.anw;
+                FClassParent = EIdTLSClientException.MetaEIdTLSClientException.Instance;
             }
 
-            static gm()
+            static MetaEIdTLSClientSSLIOHandlerRequred()
             {
                 // Publishes this exception's factory before its class initializer runs, the same
                 // order used by the other exception factories.
-                anv = new EIdTLSClientSSLIOHandlerRequred.gm();
+                Instance = new EIdTLSClientSSLIOHandlerRequred.MetaEIdTLSClientSSLIOHandlerRequred();
                 RuntimeHelpers.RunClassConstructor(typeof(EIdTLSClientSSLIOHandlerRequred).TypeHandle);
             }
 
@@ -303,9 +303,9 @@ namespace IdExplicitTLSClientServerBase
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class gn : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
+        new public partial class MetaEIdTLSClientException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
         {
-            public gn()
+            public MetaEIdTLSClientException()
             {
                 FInstanceTypeHandle = typeof(EIdTLSClientException).TypeHandle;
                 // The TLS client exception factory links to the base library exception factory, so
@@ -313,9 +313,9 @@ namespace IdExplicitTLSClientServerBase
                 FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
             }
 
-            static gn()
+            static MetaEIdTLSClientException()
             {
-                anw = new EIdTLSClientException.gn();
+                Instance = new EIdTLSClientException.MetaEIdTLSClientException();
                 // EIdTLSClientException's factory is the parent of every TLS client exception
                 // factory in this file. Its static field anw must be set before any of them is
                 // created.
@@ -355,20 +355,20 @@ namespace IdExplicitTLSClientServerBase
     {
 	[ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class go : EIdTLSClientException.gn
+        new public partial class MetaEIdTLSClientTLSNotAvailable : EIdTLSClientException.MetaEIdTLSClientException
         {
-            public go()
+            public MetaEIdTLSClientTLSNotAvailable()
             {
                 FInstanceTypeHandle = typeof(EIdTLSClientTLSNotAvailable).TypeHandle;
                 // Parent is the TLS client exception factory, the same one used by the other
                 // client exception types.
-                FClassParent = EIdTLSClientException.gn.anw;
+                FClassParent = EIdTLSClientException.MetaEIdTLSClientException.Instance;
             }
 
-            static go()
+            static MetaEIdTLSClientTLSNotAvailable()
             {
                 // Publishes this exception's factory before its class initializer runs.
-                anx = new EIdTLSClientTLSNotAvailable.go();
+                Instance = new EIdTLSClientTLSNotAvailable.MetaEIdTLSClientTLSNotAvailable();
                 RuntimeHelpers.RunClassConstructor(typeof(EIdTLSClientTLSNotAvailable).TypeHandle);
             }
 
@@ -401,20 +401,20 @@ namespace IdExplicitTLSClientServerBase
     {
 	[ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class gp : EIdTLSClientException.gn
+        new public partial class MetaEIdTLSClientTLSHandShakeFailed : EIdTLSClientException.MetaEIdTLSClientException
         {
-            public gp()
+            public MetaEIdTLSClientTLSHandShakeFailed()
             {
                 FInstanceTypeHandle = typeof(EIdTLSClientTLSHandShakeFailed).TypeHandle;
                 // Parent is the TLS client exception factory, so this type shares the common TLS
                 // client error ancestor.
-                FClassParent = EIdTLSClientException.gn.anw;
+                FClassParent = EIdTLSClientException.MetaEIdTLSClientException.Instance;
             }
 
-            static gp()
+            static MetaEIdTLSClientTLSHandShakeFailed()
             {
                 // Publishes this exception's factory before its class initializer runs.
-                any = new EIdTLSClientTLSHandShakeFailed.gp();
+                Instance = new EIdTLSClientTLSHandShakeFailed.MetaEIdTLSClientTLSHandShakeFailed();
                 RuntimeHelpers.RunClassConstructor(typeof(EIdTLSClientTLSHandShakeFailed).TypeHandle);
             }
 
@@ -447,20 +447,20 @@ namespace IdExplicitTLSClientServerBase
     {
 	[ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class gq : EIdTLSClientException.gn
+        new public partial class MetaEIdTLSClientCanNotSetWhileConnected : EIdTLSClientException.MetaEIdTLSClientException
         {
-            public gq()
+            public MetaEIdTLSClientCanNotSetWhileConnected()
             {
                 FInstanceTypeHandle = typeof(EIdTLSClientCanNotSetWhileConnected).TypeHandle;
                 // Parent is the TLS client exception factory, so this type shares the common TLS
                 // client error ancestor.
-                FClassParent = EIdTLSClientException.gn.anw;
+                FClassParent = EIdTLSClientException.MetaEIdTLSClientException.Instance;
             }
 
-            static gq()
+            static MetaEIdTLSClientCanNotSetWhileConnected()
             {
                 // Publishes this exception's factory before its class initializer runs.
-                anz = new EIdTLSClientCanNotSetWhileConnected.gq();
+                Instance = new EIdTLSClientCanNotSetWhileConnected.MetaEIdTLSClientCanNotSetWhileConnected();
                 RuntimeHelpers.RunClassConstructor(typeof(EIdTLSClientCanNotSetWhileConnected).TypeHandle);
             }
 
@@ -512,20 +512,20 @@ namespace IdMessageCoderMIME
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class gr : IdMessageCoder.TIdMessageDecoder.MetaTIdMessageDecoder
+        new public partial class MetaTIdMessageDecoderMIME : IdMessageCoder.TIdMessageDecoder.MetaTIdMessageDecoder
         {
-            public gr()
+            public MetaTIdMessageDecoderMIME()
             {
                 FInstanceTypeHandle = typeof(TIdMessageDecoderMIME).TypeHandle;
                 // Links the MIME message decoder factory to the generic message decoder factory.
                 FClassParent = IdMessageCoder.TIdMessageDecoder.MetaTIdMessageDecoder.Instance;
             }
 
-            static gr()
+            static MetaTIdMessageDecoderMIME()
             {
                 // Publishes the MIME decoder factory before TIdMessageDecoderMIME's static
                 // initializer runs.
-                aoa = new TIdMessageDecoderMIME.gr();
+                Instance = new TIdMessageDecoderMIME.MetaTIdMessageDecoderMIME();
                 RuntimeHelpers.RunClassConstructor(typeof(TIdMessageDecoderMIME).TypeHandle);
             }
 
@@ -577,21 +577,21 @@ namespace IdCoderMIME
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class gs : IdCoder3to4.TIdDecoder4to3.fo
+        new public partial class MetaTIdDecoderMIME : IdCoder3to4.TIdDecoder4to3.MetaTIdDecoder4to3
         {
-            public gs()
+            public MetaTIdDecoderMIME()
             {
                 FInstanceTypeHandle = typeof(TIdDecoderMIME).TypeHandle;
                 // The MIME and BinHex decoders both link to the same 4-to-3 decoder factory, so
                 // they share that parent's inherited behavior.
-                FClassParent = IdCoder3to4.TIdDecoder4to3.fo.amw;
+                FClassParent = IdCoder3to4.TIdDecoder4to3.MetaTIdDecoder4to3.Instance;
             }
 
-            static gs()
+            static MetaTIdDecoderMIME()
             {
                 // Publishes the MIME decoder factory before TIdDecoderMIME's static initializer
                 // runs.
-                aob = new TIdDecoderMIME.gs();
+                Instance = new TIdDecoderMIME.MetaTIdDecoderMIME();
                 RuntimeHelpers.RunClassConstructor(typeof(TIdDecoderMIME).TypeHandle);
             }
 
@@ -628,21 +628,21 @@ using IdCoderQuotedPrintable;
     {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public partial class gt : IdCoder.TIdDecoder.fp
+        public partial class MetaTIdDecoderQuotedPrintable : IdCoder.TIdDecoder.MetaTIdDecoder
         {
-            public gt()
+            public MetaTIdDecoderQuotedPrintable()
             {
                 FInstanceTypeHandle = typeof(TIdDecoderQuotedPrintable).TypeHandle;
                 // Quoted-printable decoding links to the plain decoder factory, not the 4-to-3
                 // one, so it does not inherit 4-to-3 behavior.
-                FClassParent = IdCoder.TIdDecoder.fp.amx;
+                FClassParent = IdCoder.TIdDecoder.MetaTIdDecoder.Instance;
             }
 
-            static gt()
+            static MetaTIdDecoderQuotedPrintable()
             {
                 // Publishes the quoted-printable decoder factory before its class initializer
                 // runs.
-                aoc = new TIdDecoderQuotedPrintable.gt();
+                Instance = new TIdDecoderQuotedPrintable.MetaTIdDecoderQuotedPrintable();
 					 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdDecoderQuotedPrintable).TypeHandle);
             }
 
@@ -683,20 +683,20 @@ namespace IdCoderBinHex4
     {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public partial class gu : IdCoder3to4.TIdDecoder4to3.fo
+        public partial class MetaTIdDecoderBinHex4 : IdCoder3to4.TIdDecoder4to3.MetaTIdDecoder4to3
         {
-            public gu()
+            public MetaTIdDecoderBinHex4()
             {
                 FInstanceTypeHandle = typeof(TIdDecoderBinHex4).TypeHandle;
                 // BinHex decoding shares the 4-to-3 decoder factory as its parent with the MIME
                 // decoder.
-                FClassParent = IdCoder3to4.TIdDecoder4to3.fo.amw;
+                FClassParent = IdCoder3to4.TIdDecoder4to3.MetaTIdDecoder4to3.Instance;
             }
 
-            static gu()
+            static MetaTIdDecoderBinHex4()
             {
                 // Publishes the BinHex decoder factory before its class initializer runs.
-                aod = new TIdDecoderBinHex4.gu();
+                Instance = new TIdDecoderBinHex4.MetaTIdDecoderBinHex4();
 					 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdDecoderBinHex4).TypeHandle);
             }
 
@@ -721,22 +721,22 @@ namespace IdCoderBinHex4
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class gv : Elrevia.Delphi.__na21253d601aa31a4612b438b
+        new public partial class MetaEIdMissingColon : Elrevia.Delphi.__na21253d601aa31a4612b438b
         {
             /// <summary>
             /// EIdMissingColon derives directly from System.Exception and not from the library
             /// exception base. Only the type handle is recorded here, and its factory methods are
             /// virtual rather than overrides.
             /// </summary>
-            public gv()
+            public MetaEIdMissingColon()
             {
                 FInstanceTypeHandle = typeof(EIdMissingColon).TypeHandle;
             }
 
-            static gv()
+            static MetaEIdMissingColon()
             {
                 // Publishes this exception's factory before its class initializer runs.
-                aoe = new EIdMissingColon.gv();
+                Instance = new EIdMissingColon.MetaEIdMissingColon();
                 RuntimeHelpers.RunClassConstructor(typeof(EIdMissingColon).TypeHandle);
             }
 
@@ -769,19 +769,19 @@ namespace IdCoderBinHex4
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class gw : IdCoder3to4.TIdEncoder3to4.gc
+        new public partial class MetaTIdEncoderBinHex4 : IdCoder3to4.TIdEncoder3to4.MetaTIdEncoder3to4
         {
-            public gw()
+            public MetaTIdEncoderBinHex4()
             {
                 FInstanceTypeHandle = typeof(TIdEncoderBinHex4).TypeHandle;
                 // The BinHex and MIME encoders both link to the 3-to-4 encoder factory.
-                FClassParent = IdCoder3to4.TIdEncoder3to4.gc.anl;
+                FClassParent = IdCoder3to4.TIdEncoder3to4.MetaTIdEncoder3to4.Instance;
             }
 
-            static gw()
+            static MetaTIdEncoderBinHex4()
             {
                 // Publishes the BinHex encoder factory before its class initializer runs.
-                aof = new TIdEncoderBinHex4.gw();
+                Instance = new TIdEncoderBinHex4.MetaTIdEncoderBinHex4();
                 RuntimeHelpers.RunClassConstructor(typeof(TIdEncoderBinHex4).TypeHandle);
             }
 
@@ -828,19 +828,19 @@ namespace IdMessageCoderMIME
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class gx : IdMessageCoder.TIdMessageEncoder.fg
+        new public partial class MetaTIdMessageEncoderMIME : IdMessageCoder.TIdMessageEncoder.MetaTIdMessageEncoder
         {
-            public gx()
+            public MetaTIdMessageEncoderMIME()
             {
                 FInstanceTypeHandle = typeof(TIdMessageEncoderMIME).TypeHandle;
                 // Links the MIME message encoder factory to the generic message encoder factory.
-                FClassParent = IdMessageCoder.TIdMessageEncoder.fg.amo;
+                FClassParent = IdMessageCoder.TIdMessageEncoder.MetaTIdMessageEncoder.Instance;
             }
 
-            static gx()
+            static MetaTIdMessageEncoderMIME()
             {
                 // Publishes the MIME message encoder factory before its class initializer runs.
-                aog = new TIdMessageEncoderMIME.gx();
+                Instance = new TIdMessageEncoderMIME.MetaTIdMessageEncoderMIME();
                 RuntimeHelpers.RunClassConstructor(typeof(TIdMessageEncoderMIME).TypeHandle);
             }
 
@@ -881,19 +881,19 @@ namespace IdCoderMIME
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class gy : IdCoder3to4.TIdEncoder3to4.gc
+        new public partial class MetaTIdEncoderMIME : IdCoder3to4.TIdEncoder3to4.MetaTIdEncoder3to4
         {
-            public gy()
+            public MetaTIdEncoderMIME()
             {
                 FInstanceTypeHandle = typeof(TIdEncoderMIME).TypeHandle;
                 // Parent is the 3-to-4 encoder factory, shared with the BinHex encoder.
-                FClassParent = IdCoder3to4.TIdEncoder3to4.gc.anl;
+                FClassParent = IdCoder3to4.TIdEncoder3to4.MetaTIdEncoder3to4.Instance;
             }
 
-            static gy()
+            static MetaTIdEncoderMIME()
             {
                 // Publishes the MIME encoder factory before its class initializer runs.
-                aoh = new TIdEncoderMIME.gy();
+                Instance = new TIdEncoderMIME.MetaTIdEncoderMIME();
                 RuntimeHelpers.RunClassConstructor(typeof(TIdEncoderMIME).TypeHandle);
             }
 
@@ -940,19 +940,19 @@ namespace IdMessageClient
     {
         [ComVisibleAttribute(false)]
 		[CLSCompliantAttribute(false)]
-		new public partial class gz : IdIOHandlerStream.TIdIOHandlerStream.__n0086b5b47d917b8a614148c0
+		new public partial class MetaTIdIOHandlerStreamMsg : IdIOHandlerStream.TIdIOHandlerStream.__n0086b5b47d917b8a614148c0
 		{
-			public gz()
+			public MetaTIdIOHandlerStreamMsg()
 			{
 				FInstanceTypeHandle = typeof(TIdIOHandlerStreamMsg).TypeHandle;
 				// Links to the stream I/O handler factory under its long name as it stands.
 				FClassParent = IdIOHandlerStream.TIdIOHandlerStream.__n0086b5b47d917b8a614148c0.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static gz()
+			static MetaTIdIOHandlerStreamMsg()
 			{
 				// Publishes the stream-message handler factory before its class initializer runs.
-				aoi = new TIdIOHandlerStreamMsg.gz();
+				Instance = new TIdIOHandlerStreamMsg.MetaTIdIOHandlerStreamMsg();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdIOHandlerStreamMsg).TypeHandle);
 			}
 
@@ -1004,18 +1004,18 @@ using IdMessageCoderMIME;
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class ha : IdMessageCoder.TIdMessageDecoderInfo.MetaTIdMessageDecoderInfo
+        new public partial class MetaTIdMessageDecoderInfoMIME : IdMessageCoder.TIdMessageDecoderInfo.MetaTIdMessageDecoderInfo
         {
-            public ha()
+            public MetaTIdMessageDecoderInfoMIME()
             {
                 FInstanceTypeHandle = typeof(TIdMessageDecoderInfoMIME).TypeHandle;
                 // Links the MIME decoder-info factory to the generic decoder-info factory.
                 FClassParent = IdMessageCoder.TIdMessageDecoderInfo.MetaTIdMessageDecoderInfo.Instance;
             }
-            static ha()
+            static MetaTIdMessageDecoderInfoMIME()
             {
                 // Publishes the MIME decoder-info factory before its class initializer runs.
-                aoj = new TIdMessageDecoderInfoMIME.ha();
+                Instance = new TIdMessageDecoderInfoMIME.MetaTIdMessageDecoderInfoMIME();
                 RuntimeHelpers.RunClassConstructor(typeof(TIdMessageDecoderInfoMIME).TypeHandle);
             }
 
@@ -1033,19 +1033,19 @@ using IdMessageCoderMIME;
     {
 		[ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class hb : IdMessageCoder.TIdMessageEncoderInfo.ff
+        new public partial class MetaTIdMessageEncoderInfoMIME : IdMessageCoder.TIdMessageEncoderInfo.MetaTIdMessageEncoderInfo
         {
-            public hb()
+            public MetaTIdMessageEncoderInfoMIME()
             {
                 FInstanceTypeHandle = typeof(TIdMessageEncoderInfoMIME).TypeHandle;
                 // Links the MIME encoder-info factory to the generic encoder-info factory.
-                FClassParent = IdMessageCoder.TIdMessageEncoderInfo.ff.amn;
+                FClassParent = IdMessageCoder.TIdMessageEncoderInfo.MetaTIdMessageEncoderInfo.Instance;
             }
 
-            static hb()
+            static MetaTIdMessageEncoderInfoMIME()
             {
                 // Publishes the MIME encoder-info factory before its class initializer runs.
-                aok = new TIdMessageEncoderInfoMIME.hb();
+                Instance = new TIdMessageEncoderInfoMIME.MetaTIdMessageEncoderInfoMIME();
                 RuntimeHelpers.RunClassConstructor(typeof(TIdMessageEncoderInfoMIME).TypeHandle);
             }
 
@@ -1074,21 +1074,21 @@ using IdGlobal;
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class hc : IdMessageParts.TIdMessagePart.fc
+        new public partial class MetaTIdAttachment : IdMessageParts.TIdMessagePart.MetaTIdMessagePart
         {
-            public hc()
+            public MetaTIdAttachment()
             {
                 FInstanceTypeHandle = typeof(TIdAttachment).TypeHandle;
                 // The attachment factory sits between the message-part factory and the
                 // file-attachment factory, so it is reached from both ends of that chain.
-                FClassParent = IdMessageParts.TIdMessagePart.fc.amk;
+                FClassParent = IdMessageParts.TIdMessagePart.MetaTIdMessagePart.Instance;
             }
 
-            static hc()
+            static MetaTIdAttachment()
             {
-                // TIdAttachmentFile.gi reads aol as its parent, so this static constructor must
+                // TIdAttachmentFile.MetaTIdAttachmentFile reads aol as its parent, so this static constructor must
                 // finish before any file-attachment factory is built.
-                aol = new TIdAttachment.hc();
+                Instance = new TIdAttachment.MetaTIdAttachment();
 					 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdAttachment).TypeHandle);
             }
 
@@ -1138,19 +1138,19 @@ namespace IdExplicitTLSClientServerBase
     {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public partial class hd : IdCmdTCPServer.TIdCmdTCPServer.__n6d9b523508e4889f7e946cbf
+        public partial class MetaTIdExplicitTLSServer : IdCmdTCPServer.TIdCmdTCPServer.__n6d9b523508e4889f7e946cbf
         {
-            public hd()
+            public MetaTIdExplicitTLSServer()
             {
                 FInstanceTypeHandle = typeof(TIdExplicitTLSServer).TypeHandle;
                 // Links to the command TCP server factory under its long name as it stands.
                 FClassParent = IdCmdTCPServer.TIdCmdTCPServer.__n6d9b523508e4889f7e946cbf.__nb235c1e93c71e7796b98d39c;
             }
 
-            static hd()
+            static MetaTIdExplicitTLSServer()
             {
                 // Publishes the explicit-TLS server factory before its class initializer runs.
-                aom = new TIdExplicitTLSServer.hd();
+                Instance = new TIdExplicitTLSServer.MetaTIdExplicitTLSServer();
 					 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdExplicitTLSServer).TypeHandle);
             }
 
@@ -1175,20 +1175,20 @@ namespace IdExplicitTLSClientServerBase
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class he : EIdTLSServerException.hf
+        new public partial class MetaEIdTLSServerSSLIOHandlerRequired : EIdTLSServerException.MetaEIdTLSServerException
         {
-            public he()
+            public MetaEIdTLSServerSSLIOHandlerRequired()
             {
                 FInstanceTypeHandle = typeof(EIdTLSServerSSLIOHandlerRequired).TypeHandle;
                 // Parent is the TLS server exception factory. Server errors and client errors
                 // therefore form two separate branches under the library exception factory.
-                FClassParent = EIdTLSServerException.hf.aoo;
+                FClassParent = EIdTLSServerException.MetaEIdTLSServerException.Instance;
             }
 
-            static he()
+            static MetaEIdTLSServerSSLIOHandlerRequired()
             {
                 // Publishes this exception's factory before its class initializer runs.
-                aon = new EIdTLSServerSSLIOHandlerRequired.he();
+                Instance = new EIdTLSServerSSLIOHandlerRequired.MetaEIdTLSServerSSLIOHandlerRequired();
                 RuntimeHelpers.RunClassConstructor(typeof(EIdTLSServerSSLIOHandlerRequired).TypeHandle);
             }
 
@@ -1220,9 +1220,9 @@ namespace IdExplicitTLSClientServerBase
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class hf : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
+        new public partial class MetaEIdTLSServerException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
         {
-            public hf()
+            public MetaEIdTLSServerException()
             {
                 FInstanceTypeHandle = typeof(EIdTLSServerException).TypeHandle;
                 // The TLS server exception factory is the root of the server branch and links to
@@ -1230,11 +1230,11 @@ namespace IdExplicitTLSClientServerBase
                 FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
             }
 
-            static hf()
+            static MetaEIdTLSServerException()
             {
                 // Publishes the TLS server exception factory, which is read as a parent by the
                 // server exception factories.
-                aoo = new EIdTLSServerException.hf();
+                Instance = new EIdTLSServerException.MetaEIdTLSServerException();
                 RuntimeHelpers.RunClassConstructor(typeof(EIdTLSServerException).TypeHandle);
             }
 
@@ -1266,20 +1266,20 @@ namespace IdExplicitTLSClientServerBase
     {
 	[ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class hg : EIdTLSClientException.gn
+        new public partial class MetaEIdTLSClientCanNotSetWhileActive : EIdTLSClientException.MetaEIdTLSClientException
         {
-            public hg()
+            public MetaEIdTLSClientCanNotSetWhileActive()
             {
                 FInstanceTypeHandle = typeof(EIdTLSClientCanNotSetWhileActive).TypeHandle;
                 // Although this type is declared in the server part of the file, it is a client
                 // exception and links to the TLS client exception factory.
-                FClassParent = EIdTLSClientException.gn.anw;
+                FClassParent = EIdTLSClientException.MetaEIdTLSClientException.Instance;
             }
 
-            static hg()
+            static MetaEIdTLSClientCanNotSetWhileActive()
             {
                 // Publishes this exception's factory before its class initializer runs.
-                aop = new EIdTLSClientCanNotSetWhileActive.hg();
+                Instance = new EIdTLSClientCanNotSetWhileActive.MetaEIdTLSClientCanNotSetWhileActive();
                 RuntimeHelpers.RunClassConstructor(typeof(EIdTLSClientCanNotSetWhileActive).TypeHandle);
             }
 
@@ -1311,20 +1311,20 @@ namespace IdExplicitTLSClientServerBase
     {
 	[ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class hh : EIdTLSClientException.gn
+        new public partial class MetaEIdTLSClientTLSNegCmdFailed : EIdTLSClientException.MetaEIdTLSClientException
         {
-            public hh()
+            public MetaEIdTLSClientTLSNegCmdFailed()
             {
                 FInstanceTypeHandle = typeof(EIdTLSClientTLSNegCmdFailed).TypeHandle;
                 // Parent is the TLS client exception factory, so this type is grouped with the
                 // other client-side TLS errors.
-                FClassParent = EIdTLSClientException.gn.anw;
+                FClassParent = EIdTLSClientException.MetaEIdTLSClientException.Instance;
             }
 
-            static hh()
+            static MetaEIdTLSClientTLSNegCmdFailed()
             {
                 // Publishes this exception's factory before its class initializer runs.
-                aoq = new EIdTLSClientTLSNegCmdFailed.hh();
+                Instance = new EIdTLSClientTLSNegCmdFailed.MetaEIdTLSClientTLSNegCmdFailed();
                 RuntimeHelpers.RunClassConstructor(typeof(EIdTLSClientTLSNegCmdFailed).TypeHandle);
             }
 

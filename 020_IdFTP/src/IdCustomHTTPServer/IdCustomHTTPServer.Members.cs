@@ -7,9 +7,9 @@ namespace IdCustomHTTPServer
 		protected TOnSessionEndEvent FOnSessionEnd;
 		protected TOnSessionStartEvent FOnSessionStart;
 
-		partial class ix
+		partial class MetaTIdHTTPCustomSessionList
 		{
-			public static ix aqd;
+			public static MetaTIdHTTPCustomSessionList Instance;
 		}
 	}
 }

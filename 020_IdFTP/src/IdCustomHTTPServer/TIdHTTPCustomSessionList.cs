@@ -15,13 +15,13 @@ namespace IdCustomHTTPServer
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class ix : __na21253d601aa31a4612b438b
+		public partial class MetaTIdHTTPCustomSessionList : __na21253d601aa31a4612b438b
 		{
 			/// <summary>
 			/// Each class-reference object records the type handle of the class it stands for.
 			/// Class-level queries use it to resolve this exact class.
 			/// </summary>
-			public ix()
+			public MetaTIdHTTPCustomSessionList()
 			{
 				this.FInstanceTypeHandle = typeof(TIdHTTPCustomSessionList).TypeHandle;
 			}
@@ -32,9 +32,9 @@ namespace IdCustomHTTPServer
 			/// forces the unit's static initialization, so everything is initialized before any
 			/// class-level method is used.
 			/// </summary>
-			static ix()
+			static MetaTIdHTTPCustomSessionList()
 			{
-				TIdHTTPCustomSessionList.ix.aqd = new TIdHTTPCustomSessionList.ix();
+				TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList.Instance = new TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdHTTPCustomSessionList).TypeHandle);
 			}
 			
@@ -609,7 +609,7 @@ namespace IdCustomHTTPServer
 		/// without an instance of the list.
 		/// </summary>
 		[TMethod(4u)]
-		public static string ClassName(TIdHTTPCustomSessionList.ix Self)
+		public static string ClassName(TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList Self)
 		{
 			string result = default(string);
 			result = TObjectHelper.ClassName(Self);
@@ -617,7 +617,7 @@ namespace IdCustomHTTPServer
 		}
 		
 		[TMethod(4u)]
-		public static bool ClassNameIs(TIdHTTPCustomSessionList.ix Self, [System.Runtime.InteropServices.In] string Name)
+		public static bool ClassNameIs(TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList Self, [System.Runtime.InteropServices.In] string Name)
 		{
 			bool result = default(bool);
 			result = TObjectHelper.ClassNameIs(Self, Name);
@@ -625,7 +625,7 @@ namespace IdCustomHTTPServer
 		}
 		
 		[TMethod(4u)]
-		public static __na21253d601aa31a4612b438b ClassParent(TIdHTTPCustomSessionList.ix Self)
+		public static __na21253d601aa31a4612b438b ClassParent(TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList Self)
 		{
 			__na21253d601aa31a4612b438b result = default(__na21253d601aa31a4612b438b);
 			result = TObjectHelper.ClassParent(Self);
@@ -633,7 +633,7 @@ namespace IdCustomHTTPServer
 		}
 		
 		[TMethod(4u)]
-		public static System.Type ClassInfo(TIdHTTPCustomSessionList.ix Self)
+		public static System.Type ClassInfo(TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList Self)
 		{
 			System.Type result = default(System.Type);
 			result = TObjectHelper.ClassInfo(Self);
@@ -641,7 +641,7 @@ namespace IdCustomHTTPServer
 		}
 		
 		[TMethod(4u)]
-		public static bool InheritsFrom(TIdHTTPCustomSessionList.ix Self, __na21253d601aa31a4612b438b AClass)
+		public static bool InheritsFrom(TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList Self, __na21253d601aa31a4612b438b AClass)
 		{
 			bool result = default(bool);
 			result = TObjectHelper.InheritsFrom(Self, AClass);
@@ -649,7 +649,7 @@ namespace IdCustomHTTPServer
 		}
 		
 		[TMethod(4u)]
-		public static MemberInfo MethodAddress(TIdHTTPCustomSessionList.ix Self, [System.Runtime.InteropServices.In] string AName)
+		public static MemberInfo MethodAddress(TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList Self, [System.Runtime.InteropServices.In] string AName)
 		{
 			MemberInfo result = default(MemberInfo);
 			result = TObjectHelper.MethodAddress(Self, AName);
@@ -657,7 +657,7 @@ namespace IdCustomHTTPServer
 		}
 		
 		[TMethod(4u)]
-		public static string MethodName(TIdHTTPCustomSessionList.ix Self, MemberInfo ACode)
+		public static string MethodName(TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList Self, MemberInfo ACode)
 		{
 			string result = default(string);
 			result = TObjectHelper.MethodName(Self, ACode);

@@ -9,14 +9,14 @@ namespace IdFTP {
 	[Elrevia.Delphi.TUnitNameAttribute("IdFTP")]
 	public partial class TIdFTP : TIdExplicitTLSClient {
 		[ComVisible(false), CLSCompliant(false)]
-		public partial class MetaTIdFTP : TIdExplicitTLSClient.gl {
+		public partial class MetaTIdFTP : TIdExplicitTLSClient.MetaTIdExplicitTLSClient {
 			/// <summary>
-			/// The helper for the client itself. Its parent comes from TIdExplicitTLSClient.gl, not
+			/// The helper for the client itself. Its parent comes from TIdExplicitTLSClient.MetaTIdExplicitTLSClient, not
 			/// from the exception helpers.
 			/// </summary>
 			public MetaTIdFTP() {
 				FInstanceTypeHandle = typeof(TIdFTP).TypeHandle;
-				FClassParent = IdExplicitTLSClientServerBase.TIdExplicitTLSClient.gl.anu;
+				FClassParent = IdExplicitTLSClientServerBase.TIdExplicitTLSClient.MetaTIdExplicitTLSClient.Instance;
 			}
 
 			/// <summary>

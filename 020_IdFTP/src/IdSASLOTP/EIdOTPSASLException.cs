@@ -18,7 +18,7 @@ namespace IdSASLOTP {
       static Meta() {
         // Creates the single shared class reference before forcing the type's static constructor,
         // so that constructor already finds the reference assigned.
-        bfk = new EIdOTPSASLException.Meta();
+        Instance = new EIdOTPSASLException.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EIdOTPSASLException).TypeHandle);
       }
       /// <summary>

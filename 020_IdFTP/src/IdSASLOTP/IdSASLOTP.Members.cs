@@ -9,7 +9,7 @@ namespace IdSASLOTP
 
 		partial class Meta
 		{
-			public static Meta bfk;
+			public static Meta Instance;
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace IdSASLPlain
 
 		partial class Meta
 		{
-			public static Meta bfl;
+			public static Meta Instance;
 		}
 	}
 }

@@ -8,19 +8,19 @@ namespace IdSASLPlain {
   using IdSASLUserPass;
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSASLPlain")] public partial class TIdSASLPlain : IdSASLUserPass.TIdSASLUserPass {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdSASLUserPass.TIdSASLUserPass.vf {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdSASLUserPass.TIdSASLUserPass.MetaTIdSASLUserPass {
       /// <summary>
       /// Parent is the shared class reference of the username/password base, so this mechanism is
       /// found as one of that family.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSASLPlain).TypeHandle;
-        this.FClassParent = IdSASLUserPass.TIdSASLUserPass.vf.bff;
+        this.FClassParent = IdSASLUserPass.TIdSASLUserPass.MetaTIdSASLUserPass.Instance;
       }
       static Meta() {
         // Assigns the shared reference first, then runs the type's static constructor, which may
         // rely on it.
-        bfl = new TIdSASLPlain.Meta();
+        Instance = new TIdSASLPlain.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSASLPlain).TypeHandle);
       }
       /// <summary>

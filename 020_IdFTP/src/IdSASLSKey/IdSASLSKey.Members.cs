@@ -8,7 +8,7 @@ namespace IdSASLSKey
 
 		partial class Meta
 		{
-			public static Meta bfm;
+			public static Meta Instance;
 		}
 	}
 }

@@ -8,18 +8,18 @@ namespace IdSASLSKey {
   using IdSASLUserPass;
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSASLSKey")] public partial class TIdSASLSKey : IdSASLUserPass.TIdSASLUserPass {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdSASLUserPass.TIdSASLUserPass.vf {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdSASLUserPass.TIdSASLUserPass.MetaTIdSASLUserPass {
       /// <summary>
       /// Parent is the username/password base's shared class reference, like the other login
       /// mechanisms.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSASLSKey).TypeHandle;
-        this.FClassParent = IdSASLUserPass.TIdSASLUserPass.vf.bff;
+        this.FClassParent = IdSASLUserPass.TIdSASLUserPass.MetaTIdSASLUserPass.Instance;
       }
       static Meta() {
         // The shared reference is set before the static constructor is forced to run.
-        bfm = new TIdSASLSKey.Meta();
+        Instance = new TIdSASLSKey.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSASLSKey).TypeHandle);
       }
       /// <summary>

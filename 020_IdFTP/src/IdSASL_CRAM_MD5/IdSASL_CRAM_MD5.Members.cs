@@ -8,7 +8,7 @@ namespace IdSASL_CRAM_MD5
 
 		partial class Meta
 		{
-			public static Meta bfn;
+			public static Meta Instance;
 		}
 	}
 }

@@ -8,17 +8,17 @@ namespace IdSASL_CRAM_MD5 {
   using IdSASLUserPass;
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSASL_CRAM_MD5")] public partial class TIdSASLCRAMMD5 : IdSASLUserPass.TIdSASLUserPass {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdSASLUserPass.TIdSASLUserPass.vf {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdSASLUserPass.TIdSASLUserPass.MetaTIdSASLUserPass {
       /// <summary>
       /// Links to the username/password base's shared class reference as parent.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSASLCRAMMD5).TypeHandle;
-        this.FClassParent = IdSASLUserPass.TIdSASLUserPass.vf.bff;
+        this.FClassParent = IdSASLUserPass.TIdSASLUserPass.MetaTIdSASLUserPass.Instance;
       }
       static Meta() {
         // Sets the shared reference before running the type's static constructor.
-        bfn = new TIdSASLCRAMMD5.Meta();
+        Instance = new TIdSASLCRAMMD5.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSASLCRAMMD5).TypeHandle);
       }
       /// <summary>

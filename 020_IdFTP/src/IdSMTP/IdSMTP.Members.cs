@@ -8,7 +8,7 @@ namespace IdSMTP
 
 		partial class Meta
 		{
-			public static Meta bfp;
+			public static Meta Instance;
 		}
 	}
 }

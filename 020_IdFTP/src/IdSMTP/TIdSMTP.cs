@@ -20,11 +20,11 @@ namespace IdSMTP {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSMTP).TypeHandle;
-        this.FClassParent = IdSMTPBase.TIdSMTPBase.Meta.bfo;
+        this.FClassParent = IdSMTPBase.TIdSMTPBase.Meta.Instance;
       }
       static Meta() {
         // Assigns the shared reference before forcing the static constructor.
-        bfp = new TIdSMTP.Meta();
+        Instance = new TIdSMTP.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSMTP).TypeHandle);
       }
       /// <summary>

@@ -8,7 +8,7 @@ namespace IdSMTPBase
 
 		partial class Meta
 		{
-			public static Meta bfo;
+			public static Meta Instance;
 		}
 	}
 }

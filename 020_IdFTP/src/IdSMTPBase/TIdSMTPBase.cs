@@ -14,18 +14,18 @@ namespace IdSMTPBase {
   using IdSSLOpenSSL;
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSMTPBase")] public abstract partial class TIdSMTPBase : IdMessageClient.TIdMessageClient {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdMessageClient.TIdMessageClient.gk {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdMessageClient.TIdMessageClient.MetaTIdMessageClient {
       /// <summary>
       /// Base class reference for the mail sending and relaying clients, whose own references point
       /// here as their parent.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSMTPBase).TypeHandle;
-        this.FClassParent = IdMessageClient.TIdMessageClient.gk.ant;
+        this.FClassParent = IdMessageClient.TIdMessageClient.MetaTIdMessageClient.Instance;
       }
       static Meta() {
         // This shared reference must exist before subclasses read it as their parent.
-        bfo = new TIdSMTPBase.Meta();
+        Instance = new TIdSMTPBase.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSMTPBase).TypeHandle);
       }
       /// <summary>

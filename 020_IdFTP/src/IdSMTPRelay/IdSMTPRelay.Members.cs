@@ -9,7 +9,7 @@ namespace IdSMTPRelay
 
 		partial class Meta
 		{
-			public static Meta bfq;
+			public static Meta Instance;
 		}
 	}
 
@@ -21,7 +21,7 @@ namespace IdSMTPRelay
 
 		partial class Meta
 		{
-			public static Meta bfr;
+			public static Meta Instance;
 		}
 	}
 
@@ -31,7 +31,7 @@ namespace IdSMTPRelay
 
 		partial class Meta
 		{
-			public static Meta bfs;
+			public static Meta Instance;
 		}
 	}
 
@@ -41,7 +41,7 @@ namespace IdSMTPRelay
 
 		partial class Meta
 		{
-			public static Meta bfu;
+			public static Meta Instance;
 		}
 	}
 
@@ -52,7 +52,7 @@ namespace IdSMTPRelay
 
 		partial class Meta
 		{
-			public static Meta bfv;
+			public static Meta Instance;
 		}
 	}
 }

@@ -32,7 +32,7 @@ namespace IdSMTPRelay {
       }
       static Meta() {
         // The shared reference is set before the type's static constructor runs.
-        bfq = new EIdDirectSMTPCannotAssignHost.Meta();
+        Instance = new EIdDirectSMTPCannotAssignHost.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EIdDirectSMTPCannotAssignHost).TypeHandle);
       }
       /// <summary>
@@ -65,7 +65,7 @@ namespace IdSMTPRelay {
       }
       static Meta() {
         // Shared reference assigned before the static constructor is forced.
-        bfr = new EIdDirectSMTPCannotResolveMX.Meta();
+        Instance = new EIdDirectSMTPCannotResolveMX.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EIdDirectSMTPCannotResolveMX).TypeHandle);
       }
       /// <summary>
@@ -97,7 +97,7 @@ namespace IdSMTPRelay {
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bfs = new TIdSMTPRelayStatusItem.Meta();
+        Instance = new TIdSMTPRelayStatusItem.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSMTPRelayStatusItem).TypeHandle);
       }
       /// <summary>
@@ -122,7 +122,7 @@ namespace IdSMTPRelay {
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bfu = new TIdSSLSupportOptions.Meta();
+        Instance = new TIdSSLSupportOptions.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSSLSupportOptions).TypeHandle);
       }
       /// <summary>
@@ -143,11 +143,11 @@ namespace IdSMTPRelay {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSMTPRelay).TypeHandle;
-        this.FClassParent = IdSMTPBase.TIdSMTPBase.Meta.bfo;
+        this.FClassParent = IdSMTPBase.TIdSMTPBase.Meta.Instance;
       }
       static Meta() {
         // Shared reference assigned before forcing the static constructor.
-        bfv = new TIdSMTPRelay.Meta();
+        Instance = new TIdSMTPRelay.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSMTPRelay).TypeHandle);
       }
       /// <summary>

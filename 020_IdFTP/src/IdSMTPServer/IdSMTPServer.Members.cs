@@ -9,7 +9,7 @@ namespace IdSMTPServer
 
 		partial class Meta
 		{
-			public static Meta bfw;
+			public static Meta Instance;
 		}
 	}
 
@@ -21,7 +21,7 @@ namespace IdSMTPServer
 
 		partial class Meta
 		{
-			public static Meta bfx;
+			public static Meta Instance;
 		}
 	}
 
@@ -31,7 +31,7 @@ namespace IdSMTPServer
 
 		partial class Meta
 		{
-			public static Meta bfy;
+			public static Meta Instance;
 		}
 	}
 
@@ -42,7 +42,7 @@ namespace IdSMTPServer
 
 		partial class Meta
 		{
-			public static Meta bfz;
+			public static Meta Instance;
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace IdSMTPServer {
       }
       static Meta() {
         // Must be assigned before the derived error's reference reads it.
-        bfw = new EIdSMTPServerError.Meta();
+        Instance = new EIdSMTPServerError.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EIdSMTPServerError).TypeHandle);
       }
       /// <summary>
@@ -80,12 +80,12 @@ namespace IdSMTPServer {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdSMTPServerNoRcptTo).TypeHandle;
-        this.FClassParent = EIdSMTPServerError.Meta.bfw;
+        this.FClassParent = EIdSMTPServerError.Meta.Instance;
       }
       static Meta() {
         // Reading the parent's shared reference here also triggers the parent's static setup
         // first.
-        bfx = new EIdSMTPServerNoRcptTo.Meta();
+        Instance = new EIdSMTPServerNoRcptTo.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EIdSMTPServerNoRcptTo).TypeHandle);
       }
       /// <summary>
@@ -117,7 +117,7 @@ namespace IdSMTPServer {
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bfy = new TIdSMTPServerContext.Meta();
+        Instance = new TIdSMTPServerContext.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSMTPServerContext).TypeHandle);
       }
       /// <summary>
@@ -132,17 +132,17 @@ namespace IdSMTPServer {
   }
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSMTPServer")] public partial class TIdSMTPServer : IdExplicitTLSClientServerBase.TIdExplicitTLSServer {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdExplicitTLSClientServerBase.TIdExplicitTLSServer.hd {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdExplicitTLSClientServerBase.TIdExplicitTLSServer.MetaTIdExplicitTLSServer {
       /// <summary>
       /// Parent is the explicit-TLS server's shared class reference.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSMTPServer).TypeHandle;
-        this.FClassParent = IdExplicitTLSClientServerBase.TIdExplicitTLSServer.hd.aom;
+        this.FClassParent = IdExplicitTLSClientServerBase.TIdExplicitTLSServer.MetaTIdExplicitTLSServer.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bfz = new TIdSMTPServer.Meta();
+        Instance = new TIdSMTPServer.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSMTPServer).TypeHandle);
       }
       /// <summary>

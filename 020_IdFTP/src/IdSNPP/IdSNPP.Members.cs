@@ -8,7 +8,7 @@ namespace IdSNPP
 
 		partial class Meta
 		{
-			public static Meta bga;
+			public static Meta Instance;
 		}
 	}
 
@@ -21,7 +21,7 @@ namespace IdSNPP
 
 		partial class Meta
 		{
-			public static Meta bgb;
+			public static Meta Instance;
 		}
 	}
 
@@ -33,7 +33,7 @@ namespace IdSNPP
 
 		partial class Meta
 		{
-			public static Meta bgc;
+			public static Meta Instance;
 		}
 	}
 
@@ -45,7 +45,7 @@ namespace IdSNPP
 
 		partial class Meta
 		{
-			public static Meta bgd;
+			public static Meta Instance;
 		}
 	}
 
@@ -58,7 +58,7 @@ namespace IdSNPP
 
 		partial class Meta
 		{
-			public static Meta bge;
+			public static Meta Instance;
 		}
 	}
 }

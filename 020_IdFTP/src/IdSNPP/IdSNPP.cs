@@ -26,7 +26,7 @@ namespace IdSNPP {
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bga = new TIdSNPP.Meta();
+        Instance = new TIdSNPP.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSNPP).TypeHandle);
       }
       /// <summary>
@@ -55,7 +55,7 @@ namespace IdSNPP {
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bgb = new EIdSNPPConnectionRefused.Meta();
+        Instance = new EIdSNPPConnectionRefused.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EIdSNPPConnectionRefused).TypeHandle);
       }
       /// <summary>
@@ -92,11 +92,11 @@ namespace IdSNPP {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdSNPPNoMultiLineMessages).TypeHandle;
-        this.FClassParent = EIdSNPPException.Meta.bgd;
+        this.FClassParent = EIdSNPPException.Meta.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bgc = new EIdSNPPNoMultiLineMessages.Meta();
+        Instance = new EIdSNPPNoMultiLineMessages.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EIdSNPPNoMultiLineMessages).TypeHandle);
       }
       /// <summary>
@@ -129,7 +129,7 @@ namespace IdSNPP {
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bgd = new EIdSNPPException.Meta();
+        Instance = new EIdSNPPException.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EIdSNPPException).TypeHandle);
       }
       /// <summary>
@@ -161,7 +161,7 @@ namespace IdSNPP {
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bge = new EIdSNPPProtocolError.Meta();
+        Instance = new EIdSNPPProtocolError.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EIdSNPPProtocolError).TypeHandle);
       }
       /// <summary>

@@ -8,7 +8,7 @@ namespace IdServerInterceptLogBase
 
 		partial class Meta
 		{
-			public static Meta bgf;
+			public static Meta Instance;
 		}
 	}
 
@@ -19,7 +19,7 @@ namespace IdServerInterceptLogBase
 
 		partial class Meta
 		{
-			public static Meta bgg;
+			public static Meta Instance;
 		}
 	}
 }

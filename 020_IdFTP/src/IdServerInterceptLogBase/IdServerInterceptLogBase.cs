@@ -20,7 +20,7 @@ namespace IdServerInterceptLogBase {
       }
       static Meta() {
         // Must be assigned before the derived loggers read it.
-        bgf = new TIdServerInterceptLogBase.Meta();
+        Instance = new TIdServerInterceptLogBase.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdServerInterceptLogBase).TypeHandle);
       }
       /// <summary>
@@ -50,7 +50,7 @@ namespace IdServerInterceptLogBase {
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bgg = new TIdServerInterceptLogFileConnection.Meta();
+        Instance = new TIdServerInterceptLogFileConnection.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdServerInterceptLogFileConnection).TypeHandle);
       }
       /// <summary>

@@ -8,7 +8,7 @@ namespace IdServerInterceptLogEvent
 
 		partial class Meta
 		{
-			public static Meta bgh;
+			public static Meta Instance;
 		}
 	}
 }

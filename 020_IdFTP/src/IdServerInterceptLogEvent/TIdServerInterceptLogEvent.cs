@@ -17,11 +17,11 @@ namespace IdServerInterceptLogEvent {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdServerInterceptLogEvent).TypeHandle;
-        this.FClassParent = IdServerInterceptLogBase.TIdServerInterceptLogBase.Meta.bgf;
+        this.FClassParent = IdServerInterceptLogBase.TIdServerInterceptLogBase.Meta.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bgh = new TIdServerInterceptLogEvent.Meta();
+        Instance = new TIdServerInterceptLogEvent.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdServerInterceptLogEvent).TypeHandle);
       }
       /// <summary>

@@ -8,7 +8,7 @@ namespace IdServerInterceptLogFile
 
 		partial class Meta
 		{
-			public static Meta bgi;
+			public static Meta Instance;
 		}
 	}
 }

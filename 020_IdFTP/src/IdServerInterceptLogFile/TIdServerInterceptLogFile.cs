@@ -16,11 +16,11 @@ namespace IdServerInterceptLogFile {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdServerInterceptLogFile).TypeHandle;
-        this.FClassParent = IdServerInterceptLogBase.TIdServerInterceptLogBase.Meta.bgf;
+        this.FClassParent = IdServerInterceptLogBase.TIdServerInterceptLogBase.Meta.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bgi = new TIdServerInterceptLogFile.Meta();
+        Instance = new TIdServerInterceptLogFile.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdServerInterceptLogFile).TypeHandle);
       }
       /// <summary>

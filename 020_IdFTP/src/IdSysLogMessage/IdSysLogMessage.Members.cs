@@ -8,7 +8,7 @@ namespace IdSysLogMessage
 
 		partial class Meta
 		{
-			public static Meta bgk;
+			public static Meta Instance;
 		}
 	}
 }

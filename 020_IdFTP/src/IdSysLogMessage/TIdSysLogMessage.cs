@@ -21,7 +21,7 @@ namespace IdSysLogMessage {
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
-        bgk = new TIdSysLogMessage.Meta();
+        Instance = new TIdSysLogMessage.Meta();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdSysLogMessage).TypeHandle);
       }
       /// <summary>

@@ -7,7 +7,7 @@ namespace IdTrivialFTPServer
 
 		partial class SendFileThreadMeta
 		{
-			public static SendFileThreadMeta bcq;
+			public static SendFileThreadMeta Instance;
 		}
 	}
 
@@ -23,7 +23,7 @@ namespace IdTrivialFTPServer
 
 		partial class ServerThreadMeta
 		{
-			public static ServerThreadMeta bcr;
+			public static ServerThreadMeta Instance;
 		}
 	}
 
@@ -33,7 +33,7 @@ namespace IdTrivialFTPServer
 
 		partial class ReceiveFileThreadMeta
 		{
-			public static ReceiveFileThreadMeta bcs;
+			public static ReceiveFileThreadMeta Instance;
 		}
 	}
 }
@@ -46,17 +46,17 @@ namespace IdVCard
 
 		partial class PhoneNumberMeta
 		{
-			public static PhoneNumberMeta bcw;
+			public static PhoneNumberMeta Instance;
 		}
 	}
 
 	partial class TIdVCardTelephones
 	{
-		public TIdVCardTelephones(System.MarshalByRefObject AOwner) : base(AOwner, TIdCardPhoneNumber.PhoneNumberMeta.bcw) { }
+		public TIdVCardTelephones(System.MarshalByRefObject AOwner) : base(AOwner, TIdCardPhoneNumber.PhoneNumberMeta.Instance) { }
 
 		partial class TelephonesMeta
 		{
-			public static TelephonesMeta bcx;
+			public static TelephonesMeta Instance;
 		}
 	}
 
@@ -66,17 +66,17 @@ namespace IdVCard
 
 		partial class AddressItemMeta
 		{
-			public static AddressItemMeta bcy;
+			public static AddressItemMeta Instance;
 		}
 	}
 
 	partial class TIdVCardAddresses
 	{
-		public TIdVCardAddresses(System.MarshalByRefObject AOwner) : base(AOwner, TIdCardAddressItem.AddressItemMeta.bcy) { }
+		public TIdVCardAddresses(System.MarshalByRefObject AOwner) : base(AOwner, TIdCardAddressItem.AddressItemMeta.Instance) { }
 
 		partial class AddressesMeta
 		{
-			public static AddressesMeta bcz;
+			public static AddressesMeta Instance;
 		}
 	}
 
@@ -86,17 +86,17 @@ namespace IdVCard
 
 		partial class MailingLabelItemMeta
 		{
-			public static MailingLabelItemMeta bda;
+			public static MailingLabelItemMeta Instance;
 		}
 	}
 
 	partial class TIdVCardMailingLabels
 	{
-		public TIdVCardMailingLabels(System.MarshalByRefObject AOwner) : base(AOwner, TIdVCardMailingLabelItem.MailingLabelItemMeta.bda) { }
+		public TIdVCardMailingLabels(System.MarshalByRefObject AOwner) : base(AOwner, TIdVCardMailingLabelItem.MailingLabelItemMeta.Instance) { }
 
 		partial class MailingLabelsMeta
 		{
-			public static MailingLabelsMeta bdb;
+			public static MailingLabelsMeta Instance;
 		}
 	}
 
@@ -106,17 +106,17 @@ namespace IdVCard
 
 		partial class EMailItemMeta
 		{
-			public static EMailItemMeta bdc;
+			public static EMailItemMeta Instance;
 		}
 	}
 
 	partial class TIdVCardEMailAddresses
 	{
-		public TIdVCardEMailAddresses(System.MarshalByRefObject AOwner) : base(AOwner, TIdVCardEMailItem.EMailItemMeta.bdc) { }
+		public TIdVCardEMailAddresses(System.MarshalByRefObject AOwner) : base(AOwner, TIdVCardEMailItem.EMailItemMeta.Instance) { }
 
 		partial class EMailAddressesMeta
 		{
-			public static EMailAddressesMeta bdd;
+			public static EMailAddressesMeta Instance;
 		}
 	}
 
@@ -127,7 +127,7 @@ namespace IdVCard
 
 		partial class VCardMeta
 		{
-			public static VCardMeta bdf;
+			public static VCardMeta Instance;
 		}
 	}
 }
@@ -141,7 +141,7 @@ namespace IdWhoIsServer
 
 		partial class WhoIsServerMeta
 		{
-			public static WhoIsServerMeta bdg;
+			public static WhoIsServerMeta Instance;
 		}
 	}
 }
@@ -155,7 +155,7 @@ namespace IdWhois
 
 		partial class WhoisMeta
 		{
-			public static WhoisMeta bdh;
+			public static WhoisMeta Instance;
 		}
 	}
 }

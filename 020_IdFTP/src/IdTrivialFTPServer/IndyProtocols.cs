@@ -30,7 +30,7 @@ namespace IdTrivialFTPServer
 				// class chains to the one object built in ServerThreadMeta's static initializer
 				// rather than a fresh copy.
 				FInstanceTypeHandle = typeof(TIdTFTPServerSendFileThread).TypeHandle;
-				FClassParent = TIdTFTPServerThread.ServerThreadMeta.bcr;
+				FClassParent = TIdTFTPServerThread.ServerThreadMeta.Instance;
 			}
 			//Static Initializer
 			static SendFileThreadMeta()
@@ -38,7 +38,7 @@ namespace IdTrivialFTPServer
 				// The singleton is stored before the described class's own static constructor is
 				// forced to run, so anything that class does at load time already finds its
 				// descriptor in place.
-				bcq = new TIdTFTPServerSendFileThread.SendFileThreadMeta();
+				Instance = new TIdTFTPServerSendFileThread.SendFileThreadMeta();
 				// RunClassConstructor runs the static constructor of the described type at most
 				// once per application domain; calling it here ties class loading of the thread
 				// type to first use of its descriptor.
@@ -84,7 +84,7 @@ namespace IdTrivialFTPServer
 				// Subclass descriptors read this field as their parent, so it is always assigned
 				// first: touching bcr from a subclass constructor triggers this static initializer
 				// before the read completes.
-				bcr = new TIdTFTPServerThread.ServerThreadMeta();
+				Instance = new TIdTFTPServerThread.ServerThreadMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdTFTPServerThread).TypeHandle);
 			}
 			/// <summary>
@@ -115,14 +115,14 @@ namespace IdTrivialFTPServer
 				FInstanceTypeHandle = typeof(TIdTFTPServerReceiveFileThread).TypeHandle;
 				// Same parent as the send thread descriptor: both thread kinds share one
 				// ServerThreadMeta instance as parent.
-				FClassParent = TIdTFTPServerThread.ServerThreadMeta.bcr;
+				FClassParent = TIdTFTPServerThread.ServerThreadMeta.Instance;
 			}
 			//Static Initializer
 			static ReceiveFileThreadMeta()
 			{
 				// Stored before forcing the receive thread's static constructor, matching the
 				// order used by the other descriptors.
-				bcs = new TIdTFTPServerReceiveFileThread.ReceiveFileThreadMeta();
+				Instance = new TIdTFTPServerReceiveFileThread.ReceiveFileThreadMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdTFTPServerReceiveFileThread).TypeHandle);
 			}
 			public override Object __n44d8890f883820620ec58307(TIdTrivialFTPServer AnOwner, [In] TIdTFTPMode Mode, [In] TPeerInfo PeerInfo, TStream AStream, [In] bool FreeStreamOnTerminate, [In] [DefaultParameterValue(0)] int RequestedBlockSize)
@@ -183,7 +183,7 @@ namespace IdVCard
 			static PhoneNumberMeta()
 			{
 				// One descriptor object per class, created once by the static initializer.
-				bcw = new TIdCardPhoneNumber.PhoneNumberMeta();
+				Instance = new TIdCardPhoneNumber.PhoneNumberMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdCardPhoneNumber).TypeHandle);
 			}
 			/// <summary>
@@ -223,7 +223,7 @@ namespace IdVCard
 			//Static Initializer
 			static TelephonesMeta()
 			{
-				bcx = new TIdVCardTelephones.TelephonesMeta();
+				Instance = new TIdVCardTelephones.TelephonesMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCardTelephones).TypeHandle);
 			}
 			/// <summary>
@@ -261,7 +261,7 @@ namespace IdVCard
 			//Static Initializer
 			static AddressItemMeta()
 			{
-				bcy = new TIdCardAddressItem.AddressItemMeta();
+				Instance = new TIdCardAddressItem.AddressItemMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdCardAddressItem).TypeHandle);
 			}
 			public override Object __n44d8890f883820620ec58307(TCollection Collection)
@@ -293,7 +293,7 @@ namespace IdVCard
 			//Static Initializer
 			static AddressesMeta()
 			{
-				bcz = new TIdVCardAddresses.AddressesMeta();
+				Instance = new TIdVCardAddresses.AddressesMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCardAddresses).TypeHandle);
 			}
 			public override Object __n44d8890f883820620ec58307(MarshalByRefObject AOwner)
@@ -325,7 +325,7 @@ namespace IdVCard
 			//Static Initializer
 			static MailingLabelItemMeta()
 			{
-				bda = new TIdVCardMailingLabelItem.MailingLabelItemMeta();
+				Instance = new TIdVCardMailingLabelItem.MailingLabelItemMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCardMailingLabelItem).TypeHandle);
 			}
 			public override Object __n44d8890f883820620ec58307(TCollection Collection)
@@ -357,7 +357,7 @@ namespace IdVCard
 			//Static Initializer
 			static MailingLabelsMeta()
 			{
-				bdb = new TIdVCardMailingLabels.MailingLabelsMeta();
+				Instance = new TIdVCardMailingLabels.MailingLabelsMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCardMailingLabels).TypeHandle);
 			}
 			public override Object __n44d8890f883820620ec58307(MarshalByRefObject AOwner)
@@ -391,7 +391,7 @@ namespace IdVCard
 			//Static Initializer
 			static EMailItemMeta()
 			{
-				bdc = new TIdVCardEMailItem.EMailItemMeta();
+				Instance = new TIdVCardEMailItem.EMailItemMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCardEMailItem).TypeHandle);
 			}
 			public override Object __n44d8890f883820620ec58307(TCollection Collection)
@@ -423,7 +423,7 @@ namespace IdVCard
 			//Static Initializer
 			static EMailAddressesMeta()
 			{
-				bdd = new TIdVCardEMailAddresses.EMailAddressesMeta();
+				Instance = new TIdVCardEMailAddresses.EMailAddressesMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCardEMailAddresses).TypeHandle);
 			}
 			public override Object __n44d8890f883820620ec58307(MarshalByRefObject AOwner)
@@ -459,7 +459,7 @@ namespace IdVCard
 			//Static Initializer
 			static VCardMeta()
 			{
-				bdf = new TIdVCard.VCardMeta();
+				Instance = new TIdVCard.VCardMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCard).TypeHandle);
 			}
 			/// <summary>
@@ -538,7 +538,7 @@ namespace IdWhoIsServer
 			//Static Initializer
 			static WhoIsServerMeta()
 			{
-				bdg = new TIdWhoIsServer.WhoIsServerMeta();
+				Instance = new TIdWhoIsServer.WhoIsServerMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdWhoIsServer).TypeHandle);
 			}
 			/// <summary>
@@ -602,7 +602,7 @@ namespace IdWhois
 			//Static Initializer
 			static WhoisMeta()
 			{
-				bdh = new TIdWhois.WhoisMeta();
+				Instance = new TIdWhois.WhoisMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdWhois).TypeHandle);
 			}
 			public override Object __n44d8890f883820620ec58307()

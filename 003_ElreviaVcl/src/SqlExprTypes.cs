@@ -113,7 +113,7 @@ namespace Elrevia.Vcl
 	{
 		public partial class MonitorFactory
 		{
-			public static MonitorFactory bc;
+			public static MonitorFactory Instance;
 		}
 
 		protected internal bool Disposed_;

@@ -13,31 +13,31 @@ public partial class EBrokerException : System.Exception
 /// These factory methods pass straight through to ExceptionHelper with the same arguments.
 /// </summary>
 [Elrevia.Delphi.TMethod(4)]
-public static Exception CreateFmt(h Self, String Msg, params Object[] Args)
+public static Exception CreateFmt(MetaEBrokerException Self, String Msg, params Object[] Args)
 {
     return Elrevia.Vcl.ExceptionHelper.CreateFmt(Self, Msg, Args);
 }
 
 [Elrevia.Delphi.TMethod(4)]
-public static Exception CreateHelp(h Self, String Msg, Int32 AHelpContext)
+public static Exception CreateHelp(MetaEBrokerException Self, String Msg, Int32 AHelpContext)
 {
     return Elrevia.Vcl.ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
 }
 
 [Elrevia.Delphi.TMethod(4)]
-public static Exception CreateFmtHelp(h Self, String Msg, Object[] Args, Int32 AHelpContext)
+public static Exception CreateFmtHelp(MetaEBrokerException Self, String Msg, Object[] Args, Int32 AHelpContext)
 {
     return Elrevia.Vcl.ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
 }
 
 [Elrevia.Delphi.TMethod(4)]
-public static Exception CreateRes(h Self, String Msg)
+public static Exception CreateRes(MetaEBrokerException Self, String Msg)
 {
     return Elrevia.Vcl.ExceptionHelper.CreateRes(Self, Msg);
 }
 
 [Elrevia.Delphi.TMethod(4)]
-public static Exception CreateResFmt(h Self, String Msg, params Object[] Args)
+public static Exception CreateResFmt(MetaEBrokerException Self, String Msg, params Object[] Args)
 {
     return Elrevia.Vcl.ExceptionHelper.CreateResFmt(Self, Msg, Args);
 }
@@ -54,44 +54,44 @@ public __na21253d601aa31a4612b438b ClassType()
 }
 
 [Elrevia.Delphi.TMethod(4)]
-public static String ClassName(h Self)
+public static String ClassName(MetaEBrokerException Self)
 {
     return TObjectHelper.ClassName(Self);
 }
 
 [Elrevia.Delphi.TMethod(4)]
-public static Boolean ClassNameIs(h Self, String Name)
+public static Boolean ClassNameIs(MetaEBrokerException Self, String Name)
 {
     return TObjectHelper.ClassNameIs(Self, Name);
 }
 
 [Elrevia.Delphi.TMethod(4)]
 [return: TAliasType(typeof(__na21253d601aa31a4612b438b))]
-public static __na21253d601aa31a4612b438b ClassParent(h Self)
+public static __na21253d601aa31a4612b438b ClassParent(MetaEBrokerException Self)
 {
     return TObjectHelper.ClassParent(Self);
 }
 
 [Elrevia.Delphi.TMethod(4)]
-public static Type ClassInfo(h Self)
+public static Type ClassInfo(MetaEBrokerException Self)
 {
     return TObjectHelper.ClassInfo(Self);
 }
 
 [Elrevia.Delphi.TMethod(4)]
-public static Boolean InheritsFrom(h Self, __na21253d601aa31a4612b438b AClass)
+public static Boolean InheritsFrom(MetaEBrokerException Self, __na21253d601aa31a4612b438b AClass)
 {
     return TObjectHelper.InheritsFrom(Self, AClass);
 }
 
 [Elrevia.Delphi.TMethod(4)]
-public static System.Reflection.MemberInfo MethodAddress(h Self, String AName)
+public static System.Reflection.MemberInfo MethodAddress(MetaEBrokerException Self, String AName)
 {
     return TObjectHelper.MethodAddress(Self, AName);
 }
 
 [Elrevia.Delphi.TMethod(4)]
-public static String MethodName(h Self, System.Reflection.MemberInfo ACode)
+public static String MethodName(MetaEBrokerException Self, System.Reflection.MemberInfo ACode)
 {
     return TObjectHelper.MethodName(Self, ACode);
 }

@@ -25,9 +25,9 @@ namespace Elrevia.Vcl
         /// <summary>
         /// The class reference of EBrokerException.
         /// </summary>
-        public partial class h : __na21253d601aa31a4612b438b
+        public partial class MetaEBrokerException : __na21253d601aa31a4612b438b
         {
-            public h()
+            public MetaEBrokerException()
             {
                 FInstanceTypeHandle = typeof(EBrokerException).TypeHandle;
             }

@@ -27,7 +27,7 @@ namespace MvDataProviderItemUnit
             {
                 // Stored before the next line runs, so the instance is already in fa if
                 // TMvDataProviderItem's static constructor reaches it.
-                TypeInfoForTMvDataProviderItem.fa = new TypeInfoForTMvDataProviderItem();
+                TypeInfoForTMvDataProviderItem.Instance = new TypeInfoForTMvDataProviderItem();
                 // RunClassConstructor runs the class's static constructor now if it has not run
                 // yet, and does nothing if it has. Class set-up therefore happens when the info is
                 // created, not on the first later use of the class.
@@ -70,7 +70,7 @@ namespace Elrevia.Vcl
             }
             static TypeInfoForTSpinButton()
             {
-                TypeInfoForTSpinButton.fb = new TypeInfoForTSpinButton();
+                TypeInfoForTSpinButton.Instance = new TypeInfoForTSpinButton();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSpinButton).TypeHandle);
             }
             /// <summary>
@@ -101,7 +101,7 @@ namespace Elrevia.Vcl
             }
             static TypeInfoForTTimerSpeedButton()
             {
-                TypeInfoForTTimerSpeedButton.fc = new TypeInfoForTTimerSpeedButton();
+                TypeInfoForTTimerSpeedButton.Instance = new TypeInfoForTTimerSpeedButton();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TTimerSpeedButton).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -128,7 +128,7 @@ namespace Elrevia.Vcl
             }
             static TypeInfoForTSpinEdit()
             {
-                TypeInfoForTSpinEdit.fd = new TypeInfoForTSpinEdit();
+                TypeInfoForTSpinEdit.Instance = new TypeInfoForTSpinEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSpinEdit).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -161,7 +161,7 @@ namespace MvEndlessControlUnit
             }
             static TypeInfoForTRegisteredEndlessColumnHandlers()
             {
-                TypeInfoForTRegisteredEndlessColumnHandlers.fe = new TypeInfoForTRegisteredEndlessColumnHandlers();
+                TypeInfoForTRegisteredEndlessColumnHandlers.Instance = new TypeInfoForTRegisteredEndlessColumnHandlers();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TRegisteredEndlessColumnHandlers).TypeHandle);
             }
             /// <summary>
@@ -193,7 +193,7 @@ namespace MvEndlessControlUnit
             }
             static TypeInfoForTMvEndless()
             {
-                TypeInfoForTMvEndless.ff = new TypeInfoForTMvEndless();
+                TypeInfoForTMvEndless.Instance = new TypeInfoForTMvEndless();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvEndless).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -225,7 +225,7 @@ namespace MvModelViewControlsUnit
             }
             static TypeInfoForTBaseEndlessColumn()
             {
-                TypeInfoForTBaseEndlessColumn.fi = new TypeInfoForTBaseEndlessColumn();
+                TypeInfoForTBaseEndlessColumn.Instance = new TypeInfoForTBaseEndlessColumn();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBaseEndlessColumn).TypeHandle);
             }
             public virtual object __n44d8890f883820620ec58307()
@@ -255,13 +255,13 @@ namespace MvModelViewControlsUnit
                 // fk is set in TypeInfoForTBaseMvLabel's static constructor. Reading it here runs
                 // that constructor first if needed, so FClassParent never receives a field that
                 // has not yet been assigned.
-                FClassParent = TBaseMvLabel.TypeInfoForTBaseMvLabel.fk;
+                FClassParent = TBaseMvLabel.TypeInfoForTBaseMvLabel.Instance;
             }
             static TypeInfoForTMvLabel()
             {
                 // Creating this instance also triggers the TBaseMvLabel info's initialization
                 // through the base constructor, so fk is set before fj.
-                TypeInfoForTMvLabel.fj = new TypeInfoForTMvLabel();
+                TypeInfoForTMvLabel.Instance = new TypeInfoForTMvLabel();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvLabel).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component Owner)
@@ -291,7 +291,7 @@ namespace MvModelViewControlsUnit
             }
             static TypeInfoForTBaseMvLabel()
             {
-                TypeInfoForTBaseMvLabel.fk = new TypeInfoForTBaseMvLabel();
+                TypeInfoForTBaseMvLabel.Instance = new TypeInfoForTBaseMvLabel();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBaseMvLabel).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -319,11 +319,11 @@ namespace MvModelViewControlsUnit
                 FInstanceTypeHandle = typeof(TStrMvEdit).TypeHandle;
                 // The parent is gc directly because TStrMvEdit derives from TBaseMvEdit. The
                 // TNumMvEdit level is not in this class's chain.
-                FClassParent = TBaseMvEdit.TypeInfoForTBaseMvEdit.gc;
+                FClassParent = TBaseMvEdit.TypeInfoForTBaseMvEdit.Instance;
             }
             static TypeInfoForTStrMvEdit()
             {
-                TypeInfoForTStrMvEdit.fl = new TypeInfoForTStrMvEdit();
+                TypeInfoForTStrMvEdit.Instance = new TypeInfoForTStrMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TStrMvEdit).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -350,11 +350,11 @@ namespace MvModelViewControlsUnit
             {
                 FInstanceTypeHandle = typeof(TIntMvEdit).TypeHandle;
                 // fn comes from TNumMvEdit's info, which sits between TIntMvEdit and TBaseMvEdit.
-                FClassParent = TNumMvEdit.TypeInfoForTNumMvEdit.fn;
+                FClassParent = TNumMvEdit.TypeInfoForTNumMvEdit.Instance;
             }
             static TypeInfoForTIntMvEdit()
             {
-                TypeInfoForTIntMvEdit.fm = new TypeInfoForTIntMvEdit();
+                TypeInfoForTIntMvEdit.Instance = new TypeInfoForTIntMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIntMvEdit).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -382,11 +382,11 @@ namespace MvModelViewControlsUnit
                 FInstanceTypeHandle = typeof(TNumMvEdit).TypeHandle;
                 // gc is assigned in TypeInfoForTBaseMvEdit's static constructor, and reading it
                 // forces that constructor to run first.
-                FClassParent = TBaseMvEdit.TypeInfoForTBaseMvEdit.gc;
+                FClassParent = TBaseMvEdit.TypeInfoForTBaseMvEdit.Instance;
             }
             static TypeInfoForTNumMvEdit()
             {
-                TypeInfoForTNumMvEdit.fn = new TypeInfoForTNumMvEdit();
+                TypeInfoForTNumMvEdit.Instance = new TypeInfoForTNumMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TNumMvEdit).TypeHandle);
             }
             /// <summary>
@@ -419,7 +419,7 @@ namespace MvModelViewControlsUnit
             }
             static TypeInfoForTFormatHandler()
             {
-                TypeInfoForTFormatHandler.fo = new TypeInfoForTFormatHandler();
+                TypeInfoForTFormatHandler.Instance = new TypeInfoForTFormatHandler();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TFormatHandler).TypeHandle);
             }
             public virtual object __n44d8890f883820620ec58307()
@@ -448,11 +448,11 @@ namespace MvModelViewControlsUnit
                 FInstanceTypeHandle = typeof(TSpinMvEdit).TypeHandle;
                 // Reading fm initializes the TIntMvEdit info first, and that in turn initializes
                 // fn and gc. The whole chain is built before this constructor finishes.
-                FClassParent = TIntMvEdit.TypeInfoForTIntMvEdit.fm;
+                FClassParent = TIntMvEdit.TypeInfoForTIntMvEdit.Instance;
             }
             static TypeInfoForTSpinMvEdit()
             {
-                TypeInfoForTSpinMvEdit.fp = new TypeInfoForTSpinMvEdit();
+                TypeInfoForTSpinMvEdit.Instance = new TypeInfoForTSpinMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSpinMvEdit).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -480,11 +480,11 @@ namespace MvModelViewControlsUnit
                 FInstanceTypeHandle = typeof(TFloatMvEdit).TypeHandle;
                 // TFloatMvEdit shares the parent fn with TIntMvEdit because both derive from
                 // TNumMvEdit.
-                FClassParent = TNumMvEdit.TypeInfoForTNumMvEdit.fn;
+                FClassParent = TNumMvEdit.TypeInfoForTNumMvEdit.Instance;
             }
             static TypeInfoForTFloatMvEdit()
             {
-                TypeInfoForTFloatMvEdit.fq = new TypeInfoForTFloatMvEdit();
+                TypeInfoForTFloatMvEdit.Instance = new TypeInfoForTFloatMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TFloatMvEdit).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -512,11 +512,11 @@ namespace MvModelViewControlsUnit
                 FInstanceTypeHandle = typeof(TDateMvEdit).TypeHandle;
                 // TDateMvEdit derives from TBaseMvEdit directly, so its parent is gc rather than
                 // fn.
-                FClassParent = TBaseMvEdit.TypeInfoForTBaseMvEdit.gc;
+                FClassParent = TBaseMvEdit.TypeInfoForTBaseMvEdit.Instance;
             }
             static TypeInfoForTDateMvEdit()
             {
-                TypeInfoForTDateMvEdit.fr = new TypeInfoForTDateMvEdit();
+                TypeInfoForTDateMvEdit.Instance = new TypeInfoForTDateMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDateMvEdit).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -544,7 +544,7 @@ namespace MvModelViewControlsUnit
             }
             static TypeInfoForTDateFormatHandler()
             {
-                TypeInfoForTDateFormatHandler.fs = new TypeInfoForTDateFormatHandler();
+                TypeInfoForTDateFormatHandler.Instance = new TypeInfoForTDateFormatHandler();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDateFormatHandler).TypeHandle);
             }
             public virtual object __n44d8890f883820620ec58307()
@@ -571,11 +571,11 @@ namespace MvModelViewControlsUnit
                 FInstanceTypeHandle = typeof(TStrMvComboBox).TypeHandle;
                 // fu is set in TypeInfoForTBaseMvComboBox's static constructor. Reading it here
                 // guarantees that constructor has run.
-                FClassParent = TBaseMvComboBox.TypeInfoForTBaseMvComboBox.fu;
+                FClassParent = TBaseMvComboBox.TypeInfoForTBaseMvComboBox.Instance;
             }
             static TypeInfoForTStrMvComboBox()
             {
-                TypeInfoForTStrMvComboBox.ft = new TypeInfoForTStrMvComboBox();
+                TypeInfoForTStrMvComboBox.Instance = new TypeInfoForTStrMvComboBox();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TStrMvComboBox).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -605,7 +605,7 @@ namespace MvModelViewControlsUnit
             }
             static TypeInfoForTBaseMvComboBox()
             {
-                TypeInfoForTBaseMvComboBox.fu = new TypeInfoForTBaseMvComboBox();
+                TypeInfoForTBaseMvComboBox.Instance = new TypeInfoForTBaseMvComboBox();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBaseMvComboBox).TypeHandle);
             }
             /// <summary>
@@ -634,11 +634,11 @@ namespace MvModelViewControlsUnit
             public TypeInfoForTBooleanMvComboBox()
             {
                 FInstanceTypeHandle = typeof(TBooleanMvComboBox).TypeHandle;
-                FClassParent = TBaseMvComboBox.TypeInfoForTBaseMvComboBox.fu;
+                FClassParent = TBaseMvComboBox.TypeInfoForTBaseMvComboBox.Instance;
             }
             static TypeInfoForTBooleanMvComboBox()
             {
-                TypeInfoForTBooleanMvComboBox.fv = new TypeInfoForTBooleanMvComboBox();
+                TypeInfoForTBooleanMvComboBox.Instance = new TypeInfoForTBooleanMvComboBox();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBooleanMvComboBox).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -665,7 +665,7 @@ namespace MvModelViewControlsUnit
             }
             static TypeInfoForTMvCheckBox()
             {
-                TypeInfoForTMvCheckBox.fw = new TypeInfoForTMvCheckBox();
+                TypeInfoForTMvCheckBox.Instance = new TypeInfoForTMvCheckBox();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvCheckBox).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -692,7 +692,7 @@ namespace MvModelViewControlsUnit
             }
             static TypeInfoForTMvDateTimePicker()
             {
-                TypeInfoForTMvDateTimePicker.fx = new TypeInfoForTMvDateTimePicker();
+                TypeInfoForTMvDateTimePicker.Instance = new TypeInfoForTMvDateTimePicker();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvDateTimePicker).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -719,7 +719,7 @@ namespace MvModelViewControlsUnit
             }
             static TypeInfoForTMvMemo()
             {
-                TypeInfoForTMvMemo.fy = new TypeInfoForTMvMemo();
+                TypeInfoForTMvMemo.Instance = new TypeInfoForTMvMemo();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvMemo).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -753,7 +753,7 @@ namespace MvMemoEditFormUnit
             }
             static TypeInfoForTMvMemoEditForm()
             {
-                TypeInfoForTMvMemoEditForm.fz = new TypeInfoForTMvMemoEditForm();
+                TypeInfoForTMvMemoEditForm.Instance = new TypeInfoForTMvMemoEditForm();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvMemoEditForm).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -795,7 +795,7 @@ namespace MvModelViewControlsUnit
             }
             static TypeInfoForTMvButton()
             {
-                TypeInfoForTMvButton.ga = new TypeInfoForTMvButton();
+                TypeInfoForTMvButton.Instance = new TypeInfoForTMvButton();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvButton).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -823,7 +823,7 @@ namespace MvModelViewControlsUnit
             }
             static TypeInfoForTMvStrPicker()
             {
-                TypeInfoForTMvStrPicker.gb = new TypeInfoForTMvStrPicker();
+                TypeInfoForTMvStrPicker.Instance = new TypeInfoForTMvStrPicker();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvStrPicker).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -853,7 +853,7 @@ namespace MvModelViewControlsUnit
             }
             static TypeInfoForTBaseMvEdit()
             {
-                TypeInfoForTBaseMvEdit.gc = new TypeInfoForTBaseMvEdit();
+                TypeInfoForTBaseMvEdit.Instance = new TypeInfoForTBaseMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBaseMvEdit).TypeHandle);
             }
             /// <summary>
@@ -887,7 +887,7 @@ namespace MvEndlessControlUnit
             }
             static TypeInfoForTMvInplaceEdit()
             {
-                TypeInfoForTMvInplaceEdit.gd = new TypeInfoForTMvInplaceEdit();
+                TypeInfoForTMvInplaceEdit.Instance = new TypeInfoForTMvInplaceEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvInplaceEdit).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -917,11 +917,11 @@ namespace MvModelViewControlsUnit
             public TypeInfoForTMvLinkLabel()
             {
                 FInstanceTypeHandle = typeof(TMvLinkLabel).TypeHandle;
-                FClassParent = TBaseMvLabel.TypeInfoForTBaseMvLabel.fk;
+                FClassParent = TBaseMvLabel.TypeInfoForTBaseMvLabel.Instance;
             }
             static TypeInfoForTMvLinkLabel()
             {
-                TypeInfoForTMvLinkLabel.ge = new TypeInfoForTMvLinkLabel();
+                TypeInfoForTMvLinkLabel.Instance = new TypeInfoForTMvLinkLabel();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvLinkLabel).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -949,11 +949,11 @@ namespace MvModelViewControlsUnit
                 FInstanceTypeHandle = typeof(TNumericMvLabel).TypeHandle;
                 // fk is read after TBaseMvLabel's info has initialized, which the base constructor
                 // call has already forced.
-                FClassParent = TBaseMvLabel.TypeInfoForTBaseMvLabel.fk;
+                FClassParent = TBaseMvLabel.TypeInfoForTBaseMvLabel.Instance;
             }
             static TypeInfoForTNumericMvLabel()
             {
-                TypeInfoForTNumericMvLabel.gf = new TypeInfoForTNumericMvLabel();
+                TypeInfoForTNumericMvLabel.Instance = new TypeInfoForTNumericMvLabel();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TNumericMvLabel).TypeHandle);
             }
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component Owner)

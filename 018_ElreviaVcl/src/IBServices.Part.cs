@@ -345,7 +345,7 @@ namespace Elrevia.Vcl
 		/// <summary>The class reference of the service classes (their component factory).</summary>
 		public partial class ComponentClassInfo : ClassReferenceBase
 		{
-			public static ComponentClassInfo ii = new ComponentClassInfo(typeof(TIBControlAndQueryService));
+			public static ComponentClassInfo Instance = new ComponentClassInfo(typeof(TIBControlAndQueryService));
 			protected internal static ComponentClassInfo factoryInstance;
 
 			public ComponentClassInfo() { }

@@ -945,7 +945,7 @@ namespace Elrevia.Vcl
 			public SecurityServiceFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TIBSecurityService).TypeHandle;
-				FClassParent = TIBControlAndQueryService.ComponentClassInfo.ii;
+				FClassParent = TIBControlAndQueryService.ComponentClassInfo.Instance;
 			}
 			static SecurityServiceFactory()
 			{

@@ -194,7 +194,7 @@ namespace Elrevia.Vcl
       /// </summary>
       static MonitorFactory()
       {
-        bc = new TSQLMonitor.MonitorFactory();
+        Instance = new TSQLMonitor.MonitorFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSQLMonitor).TypeHandle);
       }
       

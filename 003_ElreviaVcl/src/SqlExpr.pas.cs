@@ -274,7 +274,7 @@ namespace Elrevia.Vcl
       string CommandText = this.CommandText;
       if ((CommandText?.Length ?? 0) == 0)
       {
-        Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SEmptySQLStatement"), this);
+        Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SEmptySQLStatement"), this);
       }
       T = (TSQLToken) 0;
       // Strings are indexed from 1 here, so the token scan starts at the first character.
@@ -508,7 +508,7 @@ namespace Elrevia.Vcl
       string CommandText = this.CommandText;
       if ((CommandText?.Length ?? 0) == 0)
       {
-        Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SEmptySQLStatement"), this);
+        Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SEmptySQLStatement"), this);
       }
       CheckStatement(false);
       // Always sent as a stored procedure, whatever DbxCommandType holds.
@@ -764,7 +764,7 @@ namespace Elrevia.Vcl
         // At design time, outside loading, an index needs a table name first.
         if (((TComponentHelper.get_ComponentState(this) & ComponentStateType.csDesigning) != 0) && ((TComponentHelper.get_ComponentState(this) & ComponentStateType.csLoading) == 0) && (String.Compare(TableName, "") == 0) && !(String.Compare(Value, "") == 0))
         {
-          Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SNoTableName"), this);
+          Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SNoTableName"), this);
         }
         FIndexFieldNames = Value;
         if (String.Compare(FIndexFieldNames, "") != 0)
@@ -784,7 +784,7 @@ namespace Elrevia.Vcl
     {
       if (((TComponentHelper.get_ComponentState(this) & ComponentStateType.csDesigning) != 0) && ((TComponentHelper.get_ComponentState(this) & ComponentStateType.csLoading) == 0) && (String.Compare(TableName, "") == 0) && !(String.Compare(Value, "") == 0))
       {
-        Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SNoTableName"), this);
+        Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SNoTableName"), this);
       }
       if (!(String.Compare(FIndexName, Value) == 0))
       {
@@ -934,7 +934,7 @@ namespace Elrevia.Vcl
       string TableText = FTableName;
       if ((TableText?.Length ?? 0) == 0)
       {
-        Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SEmptySQLStatement"), this);
+        Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SEmptySQLStatement"), this);
       }
       if (String.Compare(FNativeCommand, "") == 0)
       {

@@ -139,12 +139,12 @@ namespace Elrevia.Vcl {
                         FTransactionCount = (FTransactionCount + 1);
                     }
                     else {
-                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SActiveTrans"), this);
+                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SActiveTrans"), this);
                     }
                 }
             }
             else {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDatabaseClosed"), this);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDatabaseClosed"), this);
             }
             return default;
         }
@@ -152,7 +152,7 @@ namespace Elrevia.Vcl {
         internal void CheckActive()
         {
             if ((FDBXConnection == null)) {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDatabaseClosed"), this);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDatabaseClosed"), this);
             }
         }
         
@@ -168,7 +168,7 @@ namespace Elrevia.Vcl {
                     Close();
                 }
                 else {
-                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDatabaseOpen"), this);
+                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDatabaseOpen"), this);
                 }
             }
         }
@@ -187,7 +187,7 @@ namespace Elrevia.Vcl {
                 FDriverName = Elrevia.Vcl.Units.SqlExpr.GetProfileString(FConnectionName, "DriverName", ConnectionRegistryFile);
             }
             if (string.IsNullOrEmpty(FDriverName)) {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SMissingDriverName"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SMissingDriverName"), null);
             }
             if (LoadParamsOnConnect) {
                 FLibraryName = Elrevia.Vcl.Units.SqlExpr.GetProfileString(FDriverName, "LibraryName", Elrevia.Vcl.Units.SqlExpr.GetDriverRegistryFile(((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) 
@@ -210,10 +210,10 @@ namespace Elrevia.Vcl {
             }
             if (string.IsNullOrEmpty(Params.get_Values("Database"))) {
                 if (string.IsNullOrEmpty(FConnectionName)) {
-                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SConnectionNameMissing"), null);
+                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SConnectionNameMissing"), null);
                 }
                 else {
-                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SMissingDataBaseName"), null);
+                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SMissingDataBaseName"), null);
                 }
             }
             {
@@ -428,7 +428,7 @@ namespace Elrevia.Vcl {
                 if ((Elrevia.Vcl.Units.Db.LoginDialogExProc != null)) {
                     SetCursor(0);
                     if (!Elrevia.Vcl.Units.Db.LoginDialogExProc(ConnectionName, ref Username, ref Password, false)) {
-                        Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SLoginError"), new object[] {
+                        Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SLoginError"), new object[] {
                                     ConnectionName}, null);
                     }
                     SetCursor(-11);
@@ -581,10 +581,10 @@ namespace Elrevia.Vcl {
                         }
                         catch (Exception E) {
                             object e = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                            Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = e;
-                            Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDriverNotInConfigFile"), new object[] {
+                            Elrevia.Delphi.Units.System.CurrentException = e;
+                            Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDriverNotInConfigFile"), new object[] {
                                         Value, DriverRegistryFile}, null);
-                            Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                            Elrevia.Delphi.Units.System.CurrentException = null;
                         }
                     }
                 }
@@ -664,7 +664,7 @@ namespace Elrevia.Vcl {
                 Transaction = null;
             }
             else {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Data.Units.DBXCommon), "Elrevia.Data.DBXCommon:SInvalidTransaction"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Data.Units.DBXCommon), "Elrevia.Data.DBXCommon:SInvalidTransaction"), null);
             }
         }
         
@@ -715,11 +715,11 @@ namespace Elrevia.Vcl {
                         FTransactionCount = (FTransactionCount - 1);
                     }
                     else {
-                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDatabaseClosed"), this);
+                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDatabaseClosed"), this);
                     }
                 }
                 else {
-                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SNoActiveTrans"), this);
+                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SNoActiveTrans"), this);
                 }
                 // Reached only when no error was raised above, since DatabaseError raises.
                 CheckDisconnect();
@@ -792,11 +792,11 @@ namespace Elrevia.Vcl {
                     }
                     catch (Exception E) {
                         object e = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = e;
+                        Elrevia.Delphi.Units.System.CurrentException = e;
                         memoryFactory = new TDBXMemoryConnectionFactory();
                         factory = memoryFactory;
                         factory.Open();
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                     Props.AddProperties(FParams);
                     // The library settings go through their properties, which may look them up in
@@ -969,7 +969,7 @@ namespace Elrevia.Vcl {
         {
             CheckConnection(EConnectFlag.eConnect);
             if ((FDBXConnection == null)) {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SConnectionNameMissing"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SConnectionNameMissing"), null);
             }
             TCustomSQLDataSet DS = null;
             TStringList ColList;
@@ -993,7 +993,7 @@ namespace Elrevia.Vcl {
                         
                         case TSchemaType.stProcedures:
                             if ((DS == null)) {
-                                Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SStoredProcsNotSupported"), new object[] {
+                                Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SStoredProcsNotSupported"), new object[] {
                                             FDriverName}, null);
                             }
                             FieldName = DS.FieldByName(Elrevia.Vcl.Units.SqlExpr.GetProcedureFieldName(this));
@@ -1001,7 +1001,7 @@ namespace Elrevia.Vcl {
                         
                         case TSchemaType.stPackages:
                             if ((DS == null)) {
-                                Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SPackagesNotSupported"), new object[] {
+                                Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SPackagesNotSupported"), new object[] {
                                             FDriverName}, null);
                             }
                             FieldName = DS.FieldByName(Elrevia.Vcl.Units.SqlExpr.GetPackageFieldName(this));
@@ -1090,22 +1090,22 @@ namespace Elrevia.Vcl {
             if (((0 < Error_ErrorCode) 
                         && (Error_ErrorCode <= 100))) {
                 if ((Error_ErrorCode == 100)) {
-                    ErrMsg = Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDBXError"), new object[] {
-                                Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SNODATA")});
+                    ErrMsg = Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDBXError"), new object[] {
+                                Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SNODATA")});
                 }
                 else if ((Error_ErrorCode == 101)) {
-                    ErrMsg = Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDBXError"), new object[] {
-                                Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SSQLERROR")});
+                    ErrMsg = Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDBXError"), new object[] {
+                                Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SSQLERROR")});
                 }
                 else {
                     // Codes 1 to 99 index DbxError directly.
-                    ErrMsg = Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDBXError"), new object[] {
+                    ErrMsg = Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDBXError"), new object[] {
                                 Elrevia.Vcl.Units.SqlExpr.DbxError[Error_ErrorCode]});
                 }
             }
             string ServerErrMsg = Error.Message;
             if (((ServerErrMsg == null ? 0 : ServerErrMsg.Length) > 0)) {
-                ServerMsg = Elrevia.Vcl.Units.SysUtils.WideFormat(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SSQLServerError"), new object[] {
+                ServerMsg = Elrevia.Vcl.Units.SysUtils.WideFormat(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SSQLServerError"), new object[] {
                             ServerErrMsg});
             }
             if (((ErrMsg == null ? 0 : ErrMsg.Length) > 0)) {
@@ -1119,7 +1119,7 @@ namespace Elrevia.Vcl {
                 Msg = (Msg + ServerMsg);
             }
             if (((Msg == null ? 0 : Msg.Length) == 0)) {
-                Msg = Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDBXUNKNOWNERROR"), new object[] {
+                Msg = Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SDBXUNKNOWNERROR"), new object[] {
                             Elrevia.Vcl.Units.SysUtils.IntToStr(Error_ErrorCode)});
             }
             {
@@ -1197,9 +1197,9 @@ namespace Elrevia.Vcl {
             }
             catch (Exception E) {
                 object e = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = e;
+                Elrevia.Delphi.Units.System.CurrentException = e;
                 FConnectionRegistryFile = "";
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             FKeepConnection = true;
             FMonitorUsers = new TList();
@@ -1324,7 +1324,7 @@ namespace Elrevia.Vcl {
                     TotalParams = Params.Count;
                 }
                 else {
-                    NewSQL = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(SQL, 1, (SQL == null ? 0 : SQL.Length));
+                    NewSQL = Elrevia.Delphi.Units.System.Copy(SQL, 1, (SQL == null ? 0 : SQL.Length));
                     TotalParams = 0;
                 }
                 DataSet.FCommandText = NewSQL;
@@ -1405,9 +1405,9 @@ namespace Elrevia.Vcl {
                     }
                     catch (Exception E) {
                         object e = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = e;
+                        Elrevia.Delphi.Units.System.CurrentException = e;
                         RowSetSize = 20;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                 }
                 // Applied only when the driver reports support; otherwise the driver keeps its own
@@ -1526,7 +1526,7 @@ namespace Elrevia.Vcl {
         {
             if (!FParamsLoaded) {
                 if (string.IsNullOrEmpty(FConnectionName)) {
-                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SConnectionNameMissing"), null);
+                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SConnectionNameMissing"), null);
                 }
                 TStrings ConnectionParams = new TStringList();
                 try {
@@ -1551,7 +1551,7 @@ namespace Elrevia.Vcl {
                             }
                         }
                         else {
-                            Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SMissingDriverRegFile"), new object[] {
+                            Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SMissingDriverRegFile"), new object[] {
                                         Path}, null);
                         }
                     }

@@ -117,7 +117,7 @@ namespace Elrevia.Vcl
         #region Methods
         private static string ResStr(string Ident)
         {
-            return Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(BDEConst), "Elrevia.Vcl.BDEConst:" + Ident);
+            return Elrevia.Delphi.Units.System.LoadResourceString(typeof(BDEConst), "Elrevia.Vcl.BDEConst:" + Ident);
         }
 
         private bool HasState(int State)

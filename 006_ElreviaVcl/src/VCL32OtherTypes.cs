@@ -116,7 +116,7 @@ namespace Elrevia.Vcl
 		  }
 		  else
 		  {
-			  Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.BDEConst), "Elrevia.Vcl.BDEConst:SEmptySQLStatement"), this);
+			  Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.BDEConst), "Elrevia.Vcl.BDEConst:SEmptySQLStatement"), this);
 			  Result = IntPtr.Zero;
 		  }
 
@@ -278,7 +278,7 @@ namespace Elrevia.Vcl
           // A data source that would link this query back to itself is rejected.
           if (IsLinkedTo(Value))
 		  {
-			  Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SCircularDataLink"), this);
+			  Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SCircularDataLink"), this);
 		  }
 
 		  FDataLink.DataSource = Value;
@@ -289,7 +289,7 @@ namespace Elrevia.Vcl
           // Nothing happens when the text is unchanged. BeginUpdate/EndUpdate group the
           // assignment, so QueryChanged runs once, after Disconnect has closed and unprepared the
           // dataset.
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SQL.Text, Value.Text) != 0)
+          if (Elrevia.Delphi.Units.System.WStrCmp(SQL.Text, Value.Text) != 0)
 		  {
 			  Disconnect();
 			  SQL.BeginUpdate();
@@ -345,7 +345,7 @@ namespace Elrevia.Vcl
 		  // Preparing or unpreparing is refused while a cursor is open.
 		  if (Handle != IntPtr.Zero)
 		  {
-			  Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SDataSetOpen"), this);
+			  Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SDataSetOpen"), this);
 		  }
 
 		  if (Value != Prepared)
@@ -363,7 +363,7 @@ namespace Elrevia.Vcl
 				  }
 				  else
 				  {
-					  Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.BDEConst), "Elrevia.Vcl.BDEConst:SEmptySQLStatement"), this);
+					  Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.BDEConst), "Elrevia.Vcl.BDEConst:SEmptySQLStatement"), this);
 				  }
 			  }
 			  else
@@ -462,7 +462,7 @@ namespace Elrevia.Vcl
         protected internal override void PSSetCommandText([In] string CommandText)
         {
           // An empty command text leaves the SQL unchanged.
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CommandText, "") != 0)
+          if (Elrevia.Delphi.Units.System.WStrCmp(CommandText, "") != 0)
 		  {
 			  SQL.Text = CommandText;
 		  }
@@ -573,7 +573,7 @@ namespace Elrevia.Vcl
 			  // On failure the statement is released and the field zeroed before rethrowing. This
 			  // stops StmtHandle from keeping a freed handle, so a later FreeStatement will not
 			  // free it again.
-			  Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
+			  Elrevia.Delphi.Units.System.CurrentException = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
 			  Units.BDE.DbiQFree(ref FStmtHandle);
 			  FStmtHandle = IntPtr.Zero;
 			  throw;

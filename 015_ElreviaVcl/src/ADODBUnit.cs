@@ -145,7 +145,7 @@ namespace Elrevia.Vcl.Units
         /// without an application object it is written to the trace.</summary>
         public static void ApplicationHandleException(object Sender)
         {
-            object E = Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9;
+            object E = Elrevia.Delphi.Units.System.CurrentException;
             System.Diagnostics.Trace.WriteLine(string.Format("{0}: {1}", Sender, E is Exception ? ((Exception)E).Message : E));
         }
 

@@ -40,7 +40,7 @@ namespace Elrevia.Vcl
 
     private static object ExceptionObject
     {
-      set { Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = value; }
+      set { Elrevia.Delphi.Units.System.CurrentException = value; }
     }
 
     #endregion

@@ -26,7 +26,7 @@ public partial class TCommandParser
 	internal int GetOneInteger([In] string Line)
 	{
 		int num = DelphiSystem.Pos(" ", Line);
-		return SysUtils.StrToIntDef(SysUtils.Trim(DelphiSystem.__n96faef23f3f411bd0cf79c45(Line, num + 1, (Line?.Length ?? 0) - num + 1)), -1);
+		return SysUtils.StrToIntDef(SysUtils.Trim(DelphiSystem.Copy(Line, num + 1, (Line?.Length ?? 0) - num + 1)), -1);
 	}
 	/// <summary>
 	/// Expects "command X Y" with a single space between X and Y; both values use "." as the
@@ -35,10 +35,10 @@ public partial class TCommandParser
 	internal void GetTwoReals([In] string Line, out double X, out double Y)
 	{
 		int num = DelphiSystem.Pos(" ", Line);
-		string text = SysUtils.Trim(DelphiSystem.__n96faef23f3f411bd0cf79c45(Line, num, (Line?.Length ?? 0) - num + 1));
+		string text = SysUtils.Trim(DelphiSystem.Copy(Line, num, (Line?.Length ?? 0) - num + 1));
 		num = DelphiSystem.Pos(" ", text);
-		string value = DelphiSystem.__n96faef23f3f411bd0cf79c45(text, 1, num - 1);
-		string value2 = DelphiSystem.__n96faef23f3f411bd0cf79c45(text, num + 1, (text?.Length ?? 0) - num + 1);
+		string value = DelphiSystem.Copy(text, 1, num - 1);
+		string value2 = DelphiSystem.Copy(text, num + 1, (text?.Length ?? 0) - num + 1);
 		TFormatSettings dr = default(TFormatSettings);
 		dr.__Initialize__();
 		SysUtils.GetLocaleFormatSettings((int)Windows.GetUserDefaultLCID(), ref dr);
@@ -52,7 +52,7 @@ public partial class TCommandParser
 		}
 		catch (System.Exception ex)
 		{
-			DelphiSystem.__n27183e02080b4dd4d85181a9 = ex;
+			DelphiSystem.CurrentException = ex;
 			// On a bad number both outputs become 0, which the calibrate check then rejects as out
 			// of range.
 			Dialogs.ShowMessageFmt("StrToFloat failed: %s (%s)", new object[2]
@@ -62,7 +62,7 @@ public partial class TCommandParser
 			});
 			X = 0.0;
 			Y = 0.0;
-			DelphiSystem.__n27183e02080b4dd4d85181a9 = null;
+			DelphiSystem.CurrentException = null;
 		}
 	}
 	/// <summary>
@@ -72,10 +72,10 @@ public partial class TCommandParser
 	internal void GetBooleanAndByte([In] string Line, out bool A, out byte B)
 	{
 		int num = DelphiSystem.Pos(" ", Line);
-		string text = SysUtils.Trim(DelphiSystem.__n96faef23f3f411bd0cf79c45(Line, num, (Line?.Length ?? 0) - num + 1));
+		string text = SysUtils.Trim(DelphiSystem.Copy(Line, num, (Line?.Length ?? 0) - num + 1));
 		num = DelphiSystem.Pos(" ", text);
-		int num2 = SysUtils.StrToIntDef(DelphiSystem.__n96faef23f3f411bd0cf79c45(text, 1, num - 1), 0);
-		int num3 = SysUtils.StrToIntDef(DelphiSystem.__n96faef23f3f411bd0cf79c45(text, num + 1, (text?.Length ?? 0) - num + 1), 0);
+		int num2 = SysUtils.StrToIntDef(DelphiSystem.Copy(text, 1, num - 1), 0);
+		int num3 = SysUtils.StrToIntDef(DelphiSystem.Copy(text, num + 1, (text?.Length ?? 0) - num + 1), 0);
 		A = num2 != 0;
 		B = (byte)num3;
 	}
@@ -101,7 +101,7 @@ public partial class TCommandParser
 		{
 			// Reads at most 4096 bytes; a longer command arrives split across calls.
 			Windows.ReadFile(HStdIn, lpBuffer, 4096u, out var _, IntPtr.Zero);
-			result = DelphiSystem.__n73da830b7c8836a592fc22e9(lpBuffer, 0, 4097);
+			result = DelphiSystem.AnsiCharToString(lpBuffer, 0, 4097);
 		}
 		return result;
 	}

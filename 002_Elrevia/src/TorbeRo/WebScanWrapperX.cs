@@ -337,7 +337,7 @@ namespace TorbeRo
       {
         Text = global::Elrevia.Vcl.Units.SysUtils.Format("InitControl threw exception %s", new Object[] { E.ToString() });
         TextOutput.Output.WriteWideString(Text, 0).WriteLn();
-        global::Elrevia.Delphi.Units.System.__n59b97438b7f5db8dad1b3afd();
+        global::Elrevia.Delphi.Units.System.DoneExcept();
         DemoMode = true;
       }
 

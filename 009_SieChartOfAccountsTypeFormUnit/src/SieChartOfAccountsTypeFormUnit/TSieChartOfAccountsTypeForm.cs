@@ -48,9 +48,9 @@ namespace SieChartOfAccountsTypeFormUnit
 		[TIdentifier("CreateSieChartOfAccountsTypeForm")]
 		public TSieChartOfAccountsTypeForm(Component AOwner, TChartOfAccountsTypeAccordingToChartOfAccountsTypeRecord AChartOfAccountsTypeAccordingToChartOfAccountsTypeRecord, TChartOfAccountsTypeItSeemsToBe AChartOfAccountsTypeItSeemsToBe, [In] string AHelpTopicId, bool AShowHelpButton, [DefaultParameterValue(false)] bool AUse16ColorIcons, [In, DefaultParameterValue(TSieChartOfAccountsTypeForm.ChartOfAccountsTypeFormOption.Default)] TSieChartOfAccountsTypeForm.ChartOfAccountsTypeFormOption AOption) : base(AOwner)
 		{
-			this.NewChartOfAccountsTypeRadioButton.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorNewChartOfAccountsTypeRadioButtonCaption");
-			this.OldChartOfAccountsTypeRadioButton.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorOldChartOfAccountsTypeRadioButtonCaption");
-			this.NoChartOfAccountsTypeRadioButton.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorNoChartOfAccountsTypeRadioButtonCaption");
+			this.NewChartOfAccountsTypeRadioButton.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorNewChartOfAccountsTypeRadioButtonCaption");
+			this.OldChartOfAccountsTypeRadioButton.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorOldChartOfAccountsTypeRadioButtonCaption");
+			this.NoChartOfAccountsTypeRadioButton.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorNoChartOfAccountsTypeRadioButtonCaption");
 			{
 				var TempIcon = new TIcon();
 				try
@@ -109,19 +109,19 @@ namespace SieChartOfAccountsTypeFormUnit
 				switch (AChartOfAccountsTypeItSeemsToBe)
 				{
 					case TChartOfAccountsTypeItSeemsToBe.coatistbOld:
-						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorMatchesSeemsToBeOldTypeStr");
+						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorMatchesSeemsToBeOldTypeStr");
 						break;
 					case TChartOfAccountsTypeItSeemsToBe.coatistbUnknown:
-						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorAccordingToRecordOldTypeStr");
+						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorAccordingToRecordOldTypeStr");
 						break;
 					default:
 						if (AChartOfAccountsTypeItSeemsToBe == TChartOfAccountsTypeItSeemsToBe.coatistbNew)
 						{
-							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorDoesNotMatchSeemsToBeNewTypeStr");
+							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorDoesNotMatchSeemsToBeNewTypeStr");
 						}
 						else
 						{
-							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorAccordingToRecordOldTypeSeemsToBeBothTypesStr");
+							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorAccordingToRecordOldTypeSeemsToBeBothTypesStr");
 						}
 						break;
 				}
@@ -131,19 +131,19 @@ namespace SieChartOfAccountsTypeFormUnit
 				switch (AChartOfAccountsTypeItSeemsToBe)
 				{
 					case TChartOfAccountsTypeItSeemsToBe.coatistbOld:
-						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorDoesNotMatchSeemsToBeOldTypeStr");
+						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorDoesNotMatchSeemsToBeOldTypeStr");
 						break;
 					case TChartOfAccountsTypeItSeemsToBe.coatistbUnknown:
-						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorAccordingToRecordNewTypeStr");
+						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorAccordingToRecordNewTypeStr");
 						break;
 					default:
 						if (AChartOfAccountsTypeItSeemsToBe == TChartOfAccountsTypeItSeemsToBe.coatistbNew)
 						{
-							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorMatchesSeemsToBeNewTypeStr");
+							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorMatchesSeemsToBeNewTypeStr");
 						}
 						else
 						{
-							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorAccordingToRecordNewTypeSeemsToBeBothTypesStr");
+							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorAccordingToRecordNewTypeSeemsToBeBothTypesStr");
 						}
 						break;
 				}
@@ -153,19 +153,19 @@ namespace SieChartOfAccountsTypeFormUnit
 				switch (AChartOfAccountsTypeItSeemsToBe)
 				{
 					case TChartOfAccountsTypeItSeemsToBe.coatistbOld:
-						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorNoRecordSeemsToBeOldTypeStr");
+						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorNoRecordSeemsToBeOldTypeStr");
 						break;
 					case TChartOfAccountsTypeItSeemsToBe.coatistbUnknown:
-						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NoTypeInfoAtAllStr");
+						this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NoTypeInfoAtAllStr");
 						break;
 					default:
 						if (AChartOfAccountsTypeItSeemsToBe == TChartOfAccountsTypeItSeemsToBe.coatistbNew)
 						{
-							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorNoRecordSeemsToBeNewTypeStr");
+							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorNoRecordSeemsToBeNewTypeStr");
 						}
 						else
 						{
-							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorNoRecordSeemsToBeBothTypesStr");
+							this.InfoTextLabel2.Caption = Elrevia.Delphi.Units.System.LoadResourceString(typeof(SieStringsUnit.Units.SieStringsUnit), "SieStringsUnit:NorNoRecordSeemsToBeBothTypesStr");
 						}
 						break;
 				}
@@ -183,7 +183,7 @@ namespace SieChartOfAccountsTypeFormUnit
 			}
 			this.FHelpTopicId = AHelpTopicId;
 			// The help button is also hidden when the topic id compares equal to EmptyStr.
-			if ((AShowHelpButton == false) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(this.FHelpTopicId, Elrevia.Vcl.Units.SysUtils.EmptyStr) == 0))
+			if ((AShowHelpButton == false) || (Elrevia.Delphi.Units.System.WStrCmp(this.FHelpTopicId, Elrevia.Vcl.Units.SysUtils.EmptyStr) == 0))
 			{
 				this.HelpButton.Visible = false;
 				// OK must take Cancel's old position before Cancel moves into Help's slot.
@@ -219,7 +219,7 @@ namespace SieChartOfAccountsTypeFormUnit
 		public void FormKeyDown(object Sender, ref ushort Key, TShiftState Shift)
 		{
 			// Help opens only for key code 112 with no modifier, and only when a topic id is set.
-			if ((Key == 112) && (Shift == 0) && (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(this.FHelpTopicId, Elrevia.Vcl.Units.SysUtils.EmptyStr) != 0))
+			if ((Key == 112) && (Shift == 0) && (Elrevia.Delphi.Units.System.WStrCmp(this.FHelpTopicId, Elrevia.Vcl.Units.SysUtils.EmptyStr) != 0))
 			{
 				THelpSystem.ShowHelp(this.FHelpTopicId);
 			}

@@ -56,7 +56,7 @@ namespace SieCodePageConversionFormUnit
 			this.FHelpTopicId = AHelpTopicId;
 			// The help button is hidden when it is not wanted or when the topic id compares equal
 			// to EmptyStr.
-			if ((AShowHelpButton == false) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(this.FHelpTopicId, Elrevia.Vcl.Units.SysUtils.EmptyStr) == 0))
+			if ((AShowHelpButton == false) || (Elrevia.Delphi.Units.System.WStrCmp(this.FHelpTopicId, Elrevia.Vcl.Units.SysUtils.EmptyStr) == 0))
 			{
 				this.HelpButton.Visible = false;
 				// Each button takes its right neighbour's old position, from left to right, so
@@ -73,7 +73,7 @@ namespace SieCodePageConversionFormUnit
 		public void FormKeyDown(object Sender, ref ushort Key, TShiftState Shift)
 		{
 			// Help opens only for key code 112 with no modifier, and only when a topic id is set.
-			if ((Key == 112) && (Shift == 0) && (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(this.FHelpTopicId, Elrevia.Vcl.Units.SysUtils.EmptyStr) != 0))
+			if ((Key == 112) && (Shift == 0) && (Elrevia.Delphi.Units.System.WStrCmp(this.FHelpTopicId, Elrevia.Vcl.Units.SysUtils.EmptyStr) != 0))
 			{
 				THelpSystem.ShowHelp(this.FHelpTopicId);
 			}

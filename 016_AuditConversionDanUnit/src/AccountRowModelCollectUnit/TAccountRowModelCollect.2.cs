@@ -37,7 +37,7 @@ namespace AccountRowModelCollectUnit
 				if (ValidCalcRow)
 				{
 					if (ChildRow is AccountVisualRows.TVisualAccountRow &&
-						Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((CustomRuntimeVisualRows.TRuntimeAccountRow)ChildRow).RowAccount.AccountId, AccountNo) == 0)
+						Elrevia.Delphi.Units.System.WStrCmp(((CustomRuntimeVisualRows.TRuntimeAccountRow)ChildRow).RowAccount.AccountId, AccountNo) == 0)
 					{
 						Closing = (double)ChildRow.VisualValues.get_Values(VisualRowValuesUnit.TRowValueColumn.AccountValueColumn);
 						result = true;
@@ -287,7 +287,7 @@ namespace AccountRowModelCollectUnit
 			{
 				NewValue = (MvModelUnit.TStrMd)((MvModelUnit.ModelNode)RefModel).GetModel(i);
 				NewValue.Value = ((MvModelUnit.TStrMd)((MvModelUnit.ModelNode)ColModel).GetModel(i)).Value;
-				if (0 == Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(NewValue.Value, ""))
+				if (0 == Elrevia.Delphi.Units.System.WStrCmp(NewValue.Value, ""))
 				{
 					NewValue.Value = ((MvModelUnit.TStrMd)((MvModelUnit.ModelNode)((MvModelUnit.ModelNode)Grid).GetModel(1)).GetModel(i)).Value;
 				}
@@ -387,13 +387,13 @@ namespace AccountRowModelCollectUnit
 		private static bool IsRowOfPost(string PostIdName, CustomVisualRows.TCustomVisualRow Row)
 		{
 			bool result = false;
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(PostIdName, "") != 0 && Row != null)
+			if (Elrevia.Delphi.Units.System.WStrCmp(PostIdName, "") != 0 && Row != null)
 			{
 				RowAttributeUnit.IRowAttribute Attribute = Row.RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
 				if (Attribute != null)
 				{
 					string PostId = ((WorkPageRowAttributeUnit.TWorkPageRowAttribute)Attribute.GetInstance()).PostId;
-					result = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(PostId, PostIdName) == 0;
+					result = Elrevia.Delphi.Units.System.WStrCmp(PostId, PostIdName) == 0;
 				}
 			}
 
@@ -409,11 +409,11 @@ namespace AccountRowModelCollectUnit
 		{
 			string result = "";
 			string Caption = aCaption;
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Caption, "") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aAccStr, "") != 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(Caption, "") != 0 && Elrevia.Delphi.Units.System.WStrCmp(aAccStr, "") != 0)
 			{
 				int Position = Elrevia.Delphi.Units.System.Pos(aAccStr, Caption);
 				int Count = aAccStr.Length;
-				Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref Caption, Position, Count);
+				Elrevia.Delphi.Units.System.Delete(ref Caption, Position, Count);
 				result = Caption;
 			}
 			else

@@ -37,7 +37,7 @@ namespace AuditAppUnit
 		{
 		  // If the requested client is already open, its IDs are updated and its data reloaded in
 		  // place. Otherwise a new document is created first.
-		  if ((ActiveStorageUnit != null) && (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(NewClientid,ActiveStorageUnit.ClientInfo.PersonId) == 0))
+		  if ((ActiveStorageUnit != null) && (Elrevia.Delphi.Units.System.WStrCmp(NewClientid,ActiveStorageUnit.ClientInfo.PersonId) == 0))
 		  {
 			CurrentClientIDS.Klient_Id = NewClientid;
 			CurrentClientIDS.TgPeriod_id = NewPeriodid;
@@ -108,34 +108,34 @@ namespace AuditAppUnit
 				// which switch a line counts as. The first match wins and the value is taken from
 				// the original-case line.
 				if (Elrevia.Delphi.Units.System.Pos("/D",UpperTmp) > 0)
-				  APPINFile = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tmp, 3, tmp?.Length ?? 0);
+				  APPINFile = Elrevia.Delphi.Units.System.Copy(tmp, 3, tmp?.Length ?? 0);
 				else if (Elrevia.Delphi.Units.System.Pos("/NF",UpperTmp) > 0)
 				  {
-					Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref tmp, 1, Elrevia.Delphi.Units.System.Pos("\"", tmp));
-					Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref tmp, Elrevia.Delphi.Units.System.Pos("\"", tmp), tmp?.Length ?? 0);
+					Elrevia.Delphi.Units.System.Delete(ref tmp, 1, Elrevia.Delphi.Units.System.Pos("\"", tmp));
+					Elrevia.Delphi.Units.System.Delete(ref tmp, Elrevia.Delphi.Units.System.Pos("\"", tmp), tmp?.Length ?? 0);
 					// The trimmed /NF text is passed on later as the path for reading the client
 					// data.
 					ParamSave = tmp;
 				  }
 				else if (Elrevia.Delphi.Units.System.Pos("/C",UpperTmp) > 0)
-				  NewClient = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tmp, 3, tmp?.Length ?? 0);
+				  NewClient = Elrevia.Delphi.Units.System.Copy(tmp, 3, tmp?.Length ?? 0);
 				else if (Elrevia.Delphi.Units.System.Pos("/SE",UpperTmp) > 0)
-				  CurrentClientIDS.TgService_id = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tmp, 4, tmp?.Length ?? 0);
+				  CurrentClientIDS.TgService_id = Elrevia.Delphi.Units.System.Copy(tmp, 4, tmp?.Length ?? 0);
 				else if (Elrevia.Delphi.Units.System.Pos("/PE",UpperTmp) > 0)
-				  PeriodId = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tmp, 4, tmp?.Length ?? 0);
+				  PeriodId = Elrevia.Delphi.Units.System.Copy(tmp, 4, tmp?.Length ?? 0);
 				else if (Elrevia.Delphi.Units.System.Pos("/ST",UpperTmp) > 0)
-				  StageId = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tmp, 4, tmp?.Length ?? 0);
+				  StageId = Elrevia.Delphi.Units.System.Copy(tmp, 4, tmp?.Length ?? 0);
 				else if (Elrevia.Delphi.Units.System.Pos("/#DI=",UpperTmp) > 0)
-				  CurrentClientIDS.TgDocument_id = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tmp, 6, tmp?.Length ?? 0);
+				  CurrentClientIDS.TgDocument_id = Elrevia.Delphi.Units.System.Copy(tmp, 6, tmp?.Length ?? 0);
 				else if (Elrevia.Delphi.Units.System.Pos("/#AI=",UpperTmp) > 0)
-				  CurrentClientIDS.TgAdmin_Id = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tmp, 6, tmp?.Length ?? 0);
+				  CurrentClientIDS.TgAdmin_Id = Elrevia.Delphi.Units.System.Copy(tmp, 6, tmp?.Length ?? 0);
 				i++;
 			  } while (i != l);
 			}
 			// A /D file takes precedence over /C. If neither is given, nothing is opened.
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(APPINFile,"") != 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(APPINFile,"") != 0)
 			  ReplaceClientWithFileName(APPINFile, NewClient, PeriodId, StageId,false);
-			else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(NewClient,"") != 0)
+			else if (Elrevia.Delphi.Units.System.WStrCmp(NewClient,"") != 0)
 			  ReplaceClientWithClientID(NewClient, PeriodId, StageId, ParamSave, TAppConnectionType.actKlient);
 		  }
 		}
@@ -149,7 +149,7 @@ namespace AuditAppUnit
 			byte Invalidchar = 255;
 
 			// Without a client number, the empty string is returned.
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ClientOrgno,"") != 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(ClientOrgno,"") != 0)
 			{
 			  Elrevia.Delphi.TDateTime StartDate = CompDataUnit.TCompData.GetStartFinancialYearTDateTime(AppStorageUnit, 1);
 			  Elrevia.Delphi.TDateTime EndDate = CompDataUnit.TCompData.GetEndFinancialYearTDateTime(AppStorageUnit, 1);
@@ -165,7 +165,7 @@ namespace AuditAppUnit
 
 				// The result has the form "<client no> <start>-<end>.wka", with both dates in the
 				// main date rule format.
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(string.Format("{0}{1}", new object[] {StartSR,EndSR}),"") != 0) ClientOrgno = ClientOrgno + " " + StartSR + "-" + EndSR + ".wka";
+				if (Elrevia.Delphi.Units.System.WStrCmp(string.Format("{0}{1}", new object[] {StartSR,EndSR}),"") != 0) ClientOrgno = ClientOrgno + " " + StartSR + "-" + EndSR + ".wka";
 			  }
 			}
 			// If the name cannot be made a valid file name, an empty string is returned instead.
@@ -252,7 +252,7 @@ namespace AuditAppUnit
 		  // naming that file used.
 		  if (!AuditStorageUnit.AutoWriteFailed)
 		  {
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AutoStoreBackupToDesktopDest,"") != 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(AutoStoreBackupToDesktopDest,"") != 0)
 			{
 			  string UserMsg = "The application failed to auto write your data. You have an old version saved into file \"%0:S\".\r\nThere is a risk that the save process do not work, try to save the file with a different name (maybe on a different disk).\r\nIf you can not save the file anymore stop working on the file, you may lose your changes.\r\nTry to contact technical support. The application logs errors, this log may help us find what caused the problem.\r\nThe log can be found in the \"Help\" menu.";
 			  // %0:S is the Delphi Format placeholder for the first argument, the desktop copy
@@ -471,7 +471,7 @@ namespace AuditAppUnit
 			path = Elrevia.Vcl.Units.SysUtils.ExtractFilePath(AuditStorageUnit.FileName);
 			// The length passed is the file name length minus the extension length, which includes
 			// the dot. For "Kunde.wka" that is 9 - 4 = 5.
-			shortFilename = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(shortFilename, 0, (shortFilename?.Length ?? 0) - (Extension?.Length ?? 0));
+			shortFilename = Elrevia.Delphi.Units.System.Copy(shortFilename, 0, (shortFilename?.Length ?? 0) - (Extension?.Length ?? 0));
 			// The name is the folder, then "LÅST FIL-", then the name without extension, then the
 			// extension. For example C:\Data\Kunde.wka becomes C:\Data\LÅST FIL-Kunde.wka.
 			NewFilePath = path + "LÅST FIL" + "-" + shortFilename + Extension;
@@ -533,12 +533,12 @@ namespace AuditAppUnit
 		  string tmpStr = CyveviaSystemTypes.TMEPGlobal.GetInstance().UserName;
 		  // If no user name is set, "MASTER" is used so the file name never starts with a bare
 		  // "_".
-		  if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(tmpStr,"") == 0)
+		  if (Elrevia.Delphi.Units.System.WStrCmp(tmpStr,"") == 0)
 			tmpStr = "MASTER";
 		  // The extension is built from the application id with "_" appended for backup files and
 		  // "~" for live files. Backup and live auto-store files therefore differ only in that
 		  // last character, and one mask never matches the other.
-		  ExtraStr = Elrevia.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(CyveviaSystemTypes.TMEPGlobal.GetInstance().ApplicationId.Data) + Elrevia.Vcl.Units.StrUtils.IfThen(AutoStoreBackup, "_", "~");
+		  ExtraStr = Elrevia.Delphi.Units.System.ShortStringToString(CyveviaSystemTypes.TMEPGlobal.GetInstance().ApplicationId.Data) + Elrevia.Vcl.Units.StrUtils.IfThen(AutoStoreBackup, "_", "~");
 		  string tmp;
 
 		  // A negative number gives a wildcard mask, for example MASTER_*.<id>~, which matches the

@@ -32,20 +32,20 @@ namespace AuditConversionDanUnit
            var localAppStorageUnit = ((AuditStorageUnit.TAuditStorageUnit) Self.AppStorageUnit).CountrySpecific;
            // A manual "off" hides the item unless the level gives zero against "full" or the guide
            // reports large documentation; in those cases the later branches decide.
-           if (aNode.ManuallyChecked == TVisible.vsOff && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "full") != 0 && !(TMvDocumentationGuideModel.LargeDocumentation(TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance, Self.AppStorageUnit))) a = false;
-           else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "full") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "minimal") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "limited") != 0) {
+           if (aNode.ManuallyChecked == TVisible.vsOff && Elrevia.Delphi.Units.System.WStrCmp(StrMd, "full") != 0 && !(TMvDocumentationGuideModel.LargeDocumentation(TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance, Self.AppStorageUnit))) a = false;
+           else if (Elrevia.Delphi.Units.System.WStrCmp(StrMd, "full") != 0 && Elrevia.Delphi.Units.System.WStrCmp(StrMd, "minimal") != 0 && Elrevia.Delphi.Units.System.WStrCmp(StrMd, "limited") != 0) {
               int i;
               // i is 1 when the item is manually on, or has no manual setting and is marked
               // SmallDocumentation; an explicit "off" gives 0.
               if (aNode.ManuallyChecked != TVisible.vsOn && (aNode.ManuallyChecked != default(TVisible) || !(aNode.SmallDocumentation))) i = 0;
               else i = 1;
               a = i != 0;
-              if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "fullmin") == 0 && localAppStorageUnit.SetNotVisibleForAuditorMinimal(Id, StrMd)) a = false;
+              if (Elrevia.Delphi.Units.System.WStrCmp(StrMd, "") != 0 && Elrevia.Delphi.Units.System.WStrCmp(StrMd, "fullmin") == 0 && localAppStorageUnit.SetNotVisibleForAuditorMinimal(Id, StrMd)) a = false;
               // Each country rule can only clear the result, and several may apply to the same
               // level.
-              if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "fulllim") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "fullmin") == 0) if (localAppStorageUnit.SetNotVisibleForAuditorLimited(Id, StrMd)) a = false;
-              if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "fulllim") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "fullmin") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "fullfull") == 0) if (localAppStorageUnit.SetNotVisibleForAuditorFull(Id, StrMd)) a = false;
-              if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "fullacc") == 0 && localAppStorageUnit.SetNotVisibleAccountantLess(Id, StrMd)) a = false;
+              if (Elrevia.Delphi.Units.System.WStrCmp(StrMd, "fulllim") == 0 || Elrevia.Delphi.Units.System.WStrCmp(StrMd, "fullmin") == 0) if (localAppStorageUnit.SetNotVisibleForAuditorLimited(Id, StrMd)) a = false;
+              if (Elrevia.Delphi.Units.System.WStrCmp(StrMd, "fulllim") == 0 || Elrevia.Delphi.Units.System.WStrCmp(StrMd, "fullmin") == 0 || Elrevia.Delphi.Units.System.WStrCmp(StrMd, "fullfull") == 0) if (localAppStorageUnit.SetNotVisibleForAuditorFull(Id, StrMd)) a = false;
+              if (Elrevia.Delphi.Units.System.WStrCmp(StrMd, "fullacc") == 0 && localAppStorageUnit.SetNotVisibleAccountantLess(Id, StrMd)) a = false;
               // A manual "on" is applied last so that it overrides every country rule in the block
               // above; moving it earlier would let those rules hide a manually chosen item.
               if (aNode.ManuallyChecked == TVisible.vsOn) a = true;
@@ -56,11 +56,11 @@ namespace AuditConversionDanUnit
               a = (aNode.ManuallyChecked == TVisible.vsOn);
               // For the minimal level only the country list adds items, for limited the item also
               // needs SmallDocumentation, and full shows everything.
-              if (!(a)) if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "minimal") == 0 && (
-                 Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(localAppStorageUnit)
+              if (!(a)) if (Elrevia.Delphi.Units.System.WStrCmp(StrMd, "minimal") == 0 && (
+                 Elrevia.Delphi.Units.System.GetMetaFromObject(localAppStorageUnit)
                  as CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle).AddVisibleInMinimalDoc(Id)) a = true;
-              else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "limited") == 0 && aNode.SmallDocumentation && !((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(localAppStorageUnit) as CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle).RemoveAsVisibleInLimitedDoc(Id))) a = true;
-              else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrMd, "full") == 0) a = true;
+              else if (Elrevia.Delphi.Units.System.WStrCmp(StrMd, "limited") == 0 && aNode.SmallDocumentation && !((Elrevia.Delphi.Units.System.GetMetaFromObject(localAppStorageUnit) as CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle).RemoveAsVisibleInLimitedDoc(Id))) a = true;
+              else if (Elrevia.Delphi.Units.System.WStrCmp(StrMd, "full") == 0) a = true;
               else a = false;
            }
            return a;

@@ -50,14 +50,14 @@ namespace AuditConversionDanUnit {
 					// form copy of the page followed by copies of each of its children. The type
 					// and menu changes above must come before this call, or the copy would keep
 					// the old default type and menu flag.
-					LRpActMd = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(LDataBaseManager.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LDataBaseAssettAndLiabilitiesItem, "");
+					LRpActMd = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject(LDataBaseManager.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LDataBaseAssettAndLiabilitiesItem, "");
 					LNewTopItemMd.AddModel(LRpActMd, true);
 					for (i = 0; i <= LDataBaseAssettAndLiabilitiesItem.ModelCount() - 1; i++)
 					{
 						// The children of the copy page are cast to TItemMd. A child of any other
 						// type makes the cast throw and stops the conversion.
 						LMdModel = (TItemMd) LDataBaseAssettAndLiabilitiesItem.GetModel(i);
-						LRpActMd = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(LDataBaseManager.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LMdModel, "");
+						LRpActMd = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject(LDataBaseManager.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LMdModel, "");
 						LNewTopItemMd.AddModel(LRpActMd, true);
 					} //for
 					//Ta bort Kopiering av revisonsannteckningar till rev. berättelsen
@@ -101,12 +101,12 @@ namespace AuditConversionDanUnit {
 					// As in the first block, the page copy goes first and each child copy follows.
 					// The six forms removed last below are therefore still present in "Generelle
 					// handlinger" at this point.
-					LRpActMd = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(LDataBaseManager.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LDataBaseManagmentReviewTopItem, "");
+					LRpActMd = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject(LDataBaseManager.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LDataBaseManagmentReviewTopItem, "");
 					LGeneralActionsItemMd.AddModel(LRpActMd, true);
 					for (i = 0; i <= LDataBaseManagmentReviewTopItem.ModelCount() - 1; i++)
 					{
 						LMdModel = (TItemMd) LDataBaseManagmentReviewTopItem.GetModel(i);
-						LRpActMd = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(LDataBaseManager.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LMdModel, "");
+						LRpActMd = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject(LDataBaseManager.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LMdModel, "");
 						LGeneralActionsItemMd.AddModel(LRpActMd, true);
 					} //for
 					//Ta bort Kopieringen av rev. annteckningar till styrelsen
@@ -165,7 +165,7 @@ namespace AuditConversionDanUnit {
                 // place would leave a form duplicated, or would drop it without a copy.
                 if (LMdModel.Id == "{DB7DD3CB-CDE9-48ED-BDBD-C81F3B163E62}" || LMdModel.Id == "{DBA34E81-7A03-48D9-A7ED-A6DABC2E16F8}" || LMdModel.Id == "{E831954C-F6D7-4EA1-B1B8-AB11DD8E5569}" || LMdModel.Id == "{764FCC4E-4C50-4783-A2EB-A9A63D9072A4}" || LMdModel.Id == "{156E615D-8DF3-4C68-A6F0-437A6A2D7490}" || LMdModel.Id == "{5EAD21C7-93C0-483A-990A-9F41AFC70FCB}")
                 {
-                    LRpActMd = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(LDataBaseManager.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LMdModel, "");
+                    LRpActMd = MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject(LDataBaseManager.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LMdModel, "");
                     LTopItemMd.AddModel(LRpActMd, true);
                 } //if 
 			} //for Alla kopieringsrutiner

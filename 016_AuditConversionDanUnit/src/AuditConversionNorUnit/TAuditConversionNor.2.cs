@@ -39,7 +39,7 @@ namespace AuditConversionNorUnit
                             // Each child is duplicated by streaming, not moved. The old form is
                             // removed right after, and that removal takes its own children with
                             // it.
-                            MvModelUnit.ModelNode NewMd = MvModelUnit.TModelManager.DuplicateByStreaming((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(((Object)(a.ModelManager))) as MvModelUnit.TModelManager.DuplicatedModel), Md, "");
+                            MvModelUnit.ModelNode NewMd = MvModelUnit.TModelManager.DuplicateByStreaming((Elrevia.Delphi.Units.System.GetMetaFromObject(((Object)(a.ModelManager))) as MvModelUnit.TModelManager.DuplicatedModel), Md, "");
 
                             _incomming.AddModel(NewMd, true);
                             i++;
@@ -203,7 +203,7 @@ namespace AuditConversionNorUnit
                                 do
                                 {
                                     ModelItemMd = (MvNavigationTreeUnit.TItemMd)(itemMd.GetModel(i));
-                                    NewModelItemMd = MvModelUnit.TModelManager.DuplicateByStreaming((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(((Object)(a.ModelManager))) as MvModelUnit.TModelManager.DuplicatedModel), (MvModelUnit.ModelNode)ModelItemMd, "");
+                                    NewModelItemMd = MvModelUnit.TModelManager.DuplicateByStreaming((Elrevia.Delphi.Units.System.GetMetaFromObject(((Object)(a.ModelManager))) as MvModelUnit.TModelManager.DuplicatedModel), (MvModelUnit.ModelNode)ModelItemMd, "");
                                     _Report.AddModel(NewModelItemMd, true);
                                     i++;
                                 } while (i != TmpForVar1+1);

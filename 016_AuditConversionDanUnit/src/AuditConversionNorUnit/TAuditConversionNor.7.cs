@@ -50,7 +50,7 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 			if (TestModel.FindModel("typedropBox", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("typedropBox", ""), true);
 			if (TestModel.FindModel("multiplechecklistfilename", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("multiplechecklistfilename", ""), true);
 			//gang kravtypen ...
-			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
+			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.WStrCmp(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
 			{
 				// This block runs only when use-multiple-checklist is set and the filename check
 				// yields zero. Row 0 of the caption column must then exist, because its text is
@@ -62,8 +62,8 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 				Text_ = ((MvModelUnit.TStrMd) KravTypeCol.get_Value(0)).Value; //ref: "Krav for små foretak for 2017"  "Krav for øvrige foretak for 2017"  "Krav for store foretak for 2017"
 				// The branches are tried in order, and any caption that matches neither the small
 				// nor the medium text falls through to the large checklist.
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Krav for små foretak") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "accounting-note-small";
-				else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Krav for øvrige foretak") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "accounting-note-medium";
+				if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Krav for små foretak") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "accounting-note-small";
+				else if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Krav for øvrige foretak") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "accounting-note-medium";
 				else ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "accounting-note-large";
 			}
 		}
@@ -96,7 +96,7 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 			if (TestModel.FindModel("typedropBox", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("typedropBox", ""), true);
 			if (TestModel.FindModel("multiplechecklistfilename", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("multiplechecklistfilename", ""), true);
 			//gang kravtypen ...
-			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
+			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.WStrCmp(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
 			{
 				MvModelUnit.TGridMd tmpModel = (MvModelUnit.TGridMd) TestModel.FindModel("checklist", false);
 				MvModelUnit.TColMd KravTypeCol = (MvModelUnit.TColMd) tmpModel.FindModel("caption", false);
@@ -105,8 +105,8 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 				Text_ = ((MvModelUnit.TStrMd) KravTypeCol.get_Value(0)).Value; //ref: "Årsberetningen for store foretak for 2017"  "Generelle krav for 2017" 
 				// When the first caption matches neither text, no branch assigns a value, so
 				// multiplechecklistfilename keeps the value it had before this block.
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Årsberetningen for store foretak") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "assesm-large";
-				else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Generelle krav") == 0) {
+				if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Årsberetningen for store foretak") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "assesm-large";
+				else if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Generelle krav") == 0) {
 					// Row 5 is read only when the grid has more than six rows. With six or fewer,
 					// Text_ still holds the row 0 caption, the test below then compares that
 					// caption, and the result falls to assesm-small.
@@ -114,7 +114,7 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 					// The row-5 caption for the RL §3-3 small-enterprise rule selects the medium
 					// checklist, and every other caption selects small. The caption text and the
 					// file suffix do not line up, so keep this mapping as it stands when editing.
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Krav iht RL §3-3, små foretak") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "assesm-medium";
+					if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Krav iht RL §3-3, små foretak") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "assesm-medium";
 					else ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "assesm-small";
 				}
 			}
@@ -148,13 +148,13 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 			if (TestModel.FindModel("typedropBox", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("typedropBox", ""), true);
 			if (TestModel.FindModel("multiplechecklistfilename", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("multiplechecklistfilename", ""), true);
 			//gang kravtypen ...
-			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
+			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.WStrCmp(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
 			{
 				MvModelUnit.TGridMd tmpModel = (MvModelUnit.TGridMd) TestModel.FindModel("checklist", false);
 				MvModelUnit.TColMd KravTypeCol = (MvModelUnit.TColMd) tmpModel.FindModel("caption", false);
 				Text_ = ((MvModelUnit.TStrMd) KravTypeCol.get_Value(0)).Value; //ref: "Små foretak kan unnlate å utarbeide kontantstrømoppstilling for 2017" "Øvrige foretak skal utarbeide kontantstrømoppstilling for 2017" "Store foretak skal utarbeide kontantstrømoppstilling for 2017" 
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Små foretak kan unnlate å utarbeide kontantstrømoppstilling") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "cashflow-small";
-				else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Øvrige foretak skal utarbeide kontantstrømoppstilling") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "cashflow-medium";
+				if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Små foretak kan unnlate å utarbeide kontantstrømoppstilling") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "cashflow-small";
+				else if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Øvrige foretak skal utarbeide kontantstrømoppstilling") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "cashflow-medium";
 				else ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "cashflow-large";
 			}
 		}
@@ -183,14 +183,14 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 			if (TestModel.FindModel("typedropBox", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("typedropBox", ""), true);
 			if (TestModel.FindModel("multiplechecklistfilename", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("multiplechecklistfilename", ""), true);
 			//gang kravtypen ...
-			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
+			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.WStrCmp(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
 			{
 				MvModelUnit.TGridMd tmpModel = (MvModelUnit.TGridMd) TestModel.FindModel("checklist", false);
 				MvModelUnit.TColMd KravTypeCol = (MvModelUnit.TColMd) tmpModel.FindModel("caption", false);
 				// Any first caption other than the existing-clients text selects
 				// data-evaluation-new.
 				Text_ = ((MvModelUnit.TStrMd) KravTypeCol.get_Value(0)).Value; //ref: "Eksisterende kunder" 
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Eksisterende kunder") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "data-evaluation";
+				if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Eksisterende kunder") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "data-evaluation";
 				else ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "data-evaluation-new";
 			}
 		}
@@ -218,13 +218,13 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 			if (TestModel.FindModel("typedropBox", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("typedropBox", ""), true);
 			if (TestModel.FindModel("multiplechecklistfilename", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("multiplechecklistfilename", ""), true);
 			//gang kravtypen ...
-			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
+			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.WStrCmp(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
 			{
 				MvModelUnit.TGridMd tmpModel = (MvModelUnit.TGridMd) TestModel.FindModel("checklist", false);
 				MvModelUnit.TColMd KravTypeCol = (MvModelUnit.TColMd) tmpModel.FindModel("caption", false);
 				// A first caption other than "Ordinær revisjon" selects fscp-medium.
 				Text_ = ((MvModelUnit.TStrMd) KravTypeCol.get_Value(0)).Value; //ref: "Ordinær revisjon" ordiære og alternative teste ligger utenfor Nor
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Ordinær revisjon") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "fscp-small";
+				if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Ordinær revisjon") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "fscp-small";
 				else ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "fscp-medium";
 			}
 		}
@@ -255,7 +255,7 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 			if (TestModel.FindModel("typedropBox", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("typedropBox", ""), true);
 			if (TestModel.FindModel("multiplechecklistfilename", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("multiplechecklistfilename", ""), true);
 			//gang kravtypen ...
-			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
+			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.WStrCmp(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
 			{
 				MvModelUnit.TGridMd tmpModel = (MvModelUnit.TGridMd) TestModel.FindModel("checklist", false);
 				MvModelUnit.TColMd KravTypeCol = (MvModelUnit.TColMd) tmpModel.FindModel("caption", false);
@@ -263,7 +263,7 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 				// here lacks. Keep the two consistent with the stored data when editing.
 				Text_ = ((MvModelUnit.TStrMd) KravTypeCol.get_Value(0)).Value; //ref: "Fortsettelse av oppdraget" 
 				// Any caption that does not match this text selects the new-engagement checklist.
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Fortsettelse av oppdraget:") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "Incomming balance";
+				if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Fortsettelse av oppdraget:") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "Incomming balance";
 				else ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "Incomming balance new";
 			}
 		}
@@ -295,13 +295,13 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 			if (TestModel.FindModel("typedropBox", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("typedropBox", ""), true);
 			if (TestModel.FindModel("multiplechecklistfilename", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("multiplechecklistfilename", ""), true);
 			//gang kravtypen ...
-			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
+			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.WStrCmp(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0) 
 			{
 				MvModelUnit.TGridMd tmpModel = (MvModelUnit.TGridMd) TestModel.FindModel("checklist", false);
 				MvModelUnit.TColMd KravTypeCol = (MvModelUnit.TColMd) tmpModel.FindModel("caption", false);
 				Text_ = ((MvModelUnit.TStrMd) KravTypeCol.get_Value(0)).Value; //ref: "Små foretak kan unnlate å utarbeide konsernregnskap for 2017"  "Øvrige foretak skal utarbeide konsernregnskap dersom det ikke er en del av underkonsern i EØS for 2017" "Store foretak skal alltid utarbeide konsernregnskap for 2017" 
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Små foretak kan unnlate å utarbeide konsernregnskap") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "koncern-small";
-				else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Øvrige foretak skal utarbeide konsernregnskap dersom det ikke er en del av underkonsern i EØS") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "koncern-medium";
+				if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Små foretak kan unnlate å utarbeide konsernregnskap") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "koncern-small";
+				else if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Øvrige foretak skal utarbeide konsernregnskap dersom det ikke er en del av underkonsern i EØS") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "koncern-medium";
 				else ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "koncern-large";
 			}
 			
@@ -333,15 +333,15 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 			if (TestModel.FindModel("typedropBox", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("typedropBox", ""), true);
 			if (TestModel.FindModel("multiplechecklistfilename", false) == null) TestModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("multiplechecklistfilename", ""), true);
 			//gang kravtypen ...
-			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0)
+			if (((MvModelUnit.TBoolMd) TestModel.FindModel("use-multiple-checklist", false)).Value && Elrevia.Delphi.Units.System.WStrCmp(((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value, "") == 0)
 			{
 				MvModelUnit.TGridMd tmpModel = (MvModelUnit.TGridMd) TestModel.FindModel("checklist", false);
 				MvModelUnit.TColMd KravTypeCol = (MvModelUnit.TColMd) tmpModel.FindModel("caption", false);
 				Text_ = ((MvModelUnit.TStrMd) KravTypeCol.get_Value(0)).Value; //ref: "Notekrav for små foretak, RL §§ 7-35 - 7-45" 
 				// The small comparand includes the section references in full. A caption that
 				// matches neither the small nor the medium text selects Note-large.
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Notekrav for små foretak, RL §§ 7-35 - 7-45") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "Note-small";
-				else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text_, "Notekrav for øvrige foretak") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "Note-medium";
+				if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Notekrav for små foretak, RL §§ 7-35 - 7-45") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "Note-small";
+				else if (Elrevia.Delphi.Units.System.WStrCmp(Text_, "Notekrav for øvrige foretak") == 0) ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "Note-medium";
 				else ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "Note-large";
 			}
 		}
@@ -382,7 +382,7 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 				// Only work papers in the old category are touched. A title is rewritten only
 				// through substring replacement, so a title that lacks the old text stays
 				// unchanged while its category is still updated.
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(MyWpAttribute.Category, "Overordnet revisjonsstrategi") == 0) {
+				if (Elrevia.Delphi.Units.System.WStrCmp(MyWpAttribute.Category, "Overordnet revisjonsstrategi") == 0) {
 					MyWpModel.Title = Elrevia.Vcl.Units.StrUtils.AnsiReplaceStr(MyWpModel.Title, "Overordnet revisjonsstrategi", "Revisjonsplan");
 					MyWpAttribute.Category = "Revisjonsplan";
 				}

@@ -343,7 +343,7 @@ namespace AuditConversionUnit
 			unsafe 
 			{
 				Result = true;
-				switch(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Node.GetLocalName(), "create-form"))
+				switch(Elrevia.Delphi.Units.System.WStrCmp(Node.GetLocalName(), "create-form"))
 				{
 					
 					case 0:
@@ -413,16 +413,16 @@ namespace AuditConversionUnit
 					WpTemplateAttribute = TAuditWpRoutines.GetWpTemplateAttribute(DocGenUnmModel);
 					WordProcessModel = TAuditWpRoutines.FindWpConnectedToTemplate(AuditStorage, DocGenUnmModel);
 					ReWordProcessAttribute = TAuditWpUtils.UseOnlyInCnv_GetAttribute(WordProcessModel);
-					WpTemplateAttribute.TemplateArchiveName = Elrevia.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ReWordProcessAttribute.MallName.Data);
-					WpTemplateAttribute.TemplateArchiveFileName = Elrevia.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ReWordProcessAttribute.MallFileName.Data);
+					WpTemplateAttribute.TemplateArchiveName = Elrevia.Delphi.Units.System.ShortStringToString(ReWordProcessAttribute.MallName.Data);
+					WpTemplateAttribute.TemplateArchiveFileName = Elrevia.Delphi.Units.System.ShortStringToString(ReWordProcessAttribute.MallFileName.Data);
 					WpTemplateAttribute.TemplateArchiveVersion = ReWordProcessAttribute.MallVersion;
 					WpTemplateAttribute.TemplateType = ReWordProcessAttribute.TemplateType;
-					WpTemplateAttribute.TemplateDocIdGuid = Elrevia.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ReWordProcessAttribute.MallDocIdGuid.Data);
+					WpTemplateAttribute.TemplateDocIdGuid = Elrevia.Delphi.Units.System.ShortStringToString(ReWordProcessAttribute.MallDocIdGuid.Data);
 					WpTemplateAttribute.LangText = ReWordProcessAttribute.LangText;
 					WpTemplateAttribute.Lang = ReWordProcessAttribute.Lang;
 					WpTemplateAttribute.Category = ReWordProcessAttribute.Category;
 					WpTemplateAttribute.MakePureWp = ReWordProcessAttribute.MakePureWp;
-					WpTemplateAttribute.TemplateDocCaption = Elrevia.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ReWordProcessAttribute.TemplateCaption.Data);
+					WpTemplateAttribute.TemplateDocCaption = Elrevia.Delphi.Units.System.ShortStringToString(ReWordProcessAttribute.TemplateCaption.Data);
 					WpTemplateAttribute.UniqueGuid = ReWordProcessAttribute.ReWpGuid;
 				}
 			}
@@ -447,8 +447,8 @@ namespace AuditConversionUnit
 					WordProcessModel = AuditStorage.WpModelManager[Idx];
 					ReWordProcessAttribute = TAuditWpUtils.UseOnlyInCnv_GetAttribute(WordProcessModel);
 					WpAttribute = TAuditWpRoutines.GetWpAttribute(WordProcessModel);
-					WpAttribute.TemplateDocIdGuid = Elrevia.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ReWordProcessAttribute.MallDocIdGuid.Data);
-					WpAttribute.User = Elrevia.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ReWordProcessAttribute.User.Data);
+					WpAttribute.TemplateDocIdGuid = Elrevia.Delphi.Units.System.ShortStringToString(ReWordProcessAttribute.MallDocIdGuid.Data);
+					WpAttribute.User = Elrevia.Delphi.Units.System.ShortStringToString(ReWordProcessAttribute.User.Data);
 					WpAttribute.LastUpdate.Assign(ReWordProcessAttribute.LastUpdate);
 					WpAttribute.LangText = ReWordProcessAttribute.LangText;
 					WpAttribute.Lang = ReWordProcessAttribute.Lang;
@@ -507,32 +507,32 @@ namespace AuditConversionUnit
                     WpAttribute = TAuditWpRoutines.GetWpAttribute(WordProcessModel);
                     // Rewrites only workpapers whose old attribute has neither Category nor
                     // ReWpGuid, or has no LangText. All others keep their new attribute as it is.
-                    if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ReWordProcessAttribute.Category, "") == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ReWordProcessAttribute.ReWpGuid, "") == 0) || 
-                        Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ReWordProcessAttribute.LangText, "") == 0)
+                    if ((Elrevia.Delphi.Units.System.WStrCmp(ReWordProcessAttribute.Category, "") == 0 && Elrevia.Delphi.Units.System.WStrCmp(ReWordProcessAttribute.ReWpGuid, "") == 0) || 
+                        Elrevia.Delphi.Units.System.WStrCmp(ReWordProcessAttribute.LangText, "") == 0)
                     {
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ReWordProcessAttribute.MallDocIdGuid.Data), "") != 0)
-                            WpAttribute.TemplateDocIdGuid = Elrevia.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ReWordProcessAttribute.MallDocIdGuid.Data);
+                        if (Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Delphi.Units.System.ShortStringToString(ReWordProcessAttribute.MallDocIdGuid.Data), "") != 0)
+                            WpAttribute.TemplateDocIdGuid = Elrevia.Delphi.Units.System.ShortStringToString(ReWordProcessAttribute.MallDocIdGuid.Data);
                         else
                             WpAttribute.TemplateDocIdGuid = "";
                         // User and Reference are blanked, and the language is forced to Danish.
                         WpAttribute.User = "";
                         WpAttribute.LangText = "dansk";
                         WpAttribute.Lang = "da";
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ReWordProcessAttribute.Category, "") != 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(ReWordProcessAttribute.Category, "") != 0)
                             WpAttribute.Category = ReWordProcessAttribute.Category;
 
                         // Takes the old GUID if there is one. A new GUID is created only when
                         // neither the old nor the new attribute has one.
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ReWordProcessAttribute.ReWpGuid, "") != 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(ReWordProcessAttribute.ReWpGuid, "") != 0)
                             WpAttribute.UniqueGuid = ReWordProcessAttribute.ReWpGuid;
                         else
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(WpAttribute.UniqueGuid, "") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(WpAttribute.UniqueGuid, "") == 0)
                             WpAttribute.UniqueGuid = AuditBasicUnit.TAuditBasic.CreateGUID(false);
 
                         WpAttribute.Reference = "";
                         // The year index is taken from the old data only for a year-connected
                         // workpaper that has a Category; otherwise it is 0.
-                        if (WpAttribute.IsConnectedToFinancialYear && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ReWordProcessAttribute.Category, "") != 0)
+                        if (WpAttribute.IsConnectedToFinancialYear && Elrevia.Delphi.Units.System.WStrCmp(ReWordProcessAttribute.Category, "") != 0)
                             WpAttribute.FinancialYearIndex = TAuditWpUtils.UseOnlyInCnv_GetYearNo(WordProcessModel);
                         else
                             WpAttribute.FinancialYearIndex = 0;
@@ -572,7 +572,7 @@ namespace AuditConversionUnit
 				for (Idx = 0; Idx <= AuditStorage.WpModelManager.ModelsCount - 1; Idx++) 
 				{
 					WordProcessModel = AuditStorage.WpModelManager[Idx];
-					if ((StartId <= WordProcessModel.Identifier && WordProcessModel.Identifier <= StopId) && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TAuditWpRoutines.GetWpAttribute(WordProcessModel).TemplateDocIdGuid, TemplateDocIdGuid) == 0) 
+					if ((StartId <= WordProcessModel.Identifier && WordProcessModel.Identifier <= StopId) && Elrevia.Delphi.Units.System.WStrCmp(TAuditWpRoutines.GetWpAttribute(WordProcessModel).TemplateDocIdGuid, TemplateDocIdGuid) == 0) 
 					{
 						Result = WordProcessModel;
 						break;
@@ -599,7 +599,7 @@ namespace AuditConversionUnit
 				for (Idx = 0; Idx <= AuditStorage.DgdModelManager.ModelsCount - 1; Idx++) 
 				{
 					DocGenUnmModel = AuditStorage.DgdModelManager[Idx];
-					if ((StartId <= DocGenUnmModel.Identifier && DocGenUnmModel.Identifier <= StopId) && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TAuditWpRoutines.GetWpTemplateAttribute(DocGenUnmModel).TemplateDocIdGuid, TemplateDocIdGuid) == 0) 
+					if ((StartId <= DocGenUnmModel.Identifier && DocGenUnmModel.Identifier <= StopId) && Elrevia.Delphi.Units.System.WStrCmp(TAuditWpRoutines.GetWpTemplateAttribute(DocGenUnmModel).TemplateDocIdGuid, TemplateDocIdGuid) == 0) 
 					{
 						Result = DocGenUnmModel;
 						break;
@@ -707,7 +707,7 @@ namespace AuditConversionUnit
 					for (i = DocumentationOptions.Count - 1; i >= 0; i--) 
 					{
 						DocOption = DocumentationOptions[i];
-						if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(DocOption, DocumentationOption) == 0) 
+						if (Elrevia.Delphi.Units.System.WStrCmp(DocOption, DocumentationOption) == 0) 
 						{
 							DocumentationOptions.Delete(i);
 							Result = true;
@@ -1002,14 +1002,14 @@ namespace AuditConversionUnit
 				{
 					SourceMemo = (MvModelUnit.TStrMd) SourceFormMd.GetModelWithAddress("control-risk");
 					TargetMemo = (MvModelUnit.TStrMd) TargetFormMd.GetModelWithAddress("control-risk");
-					if ((SourceMemo != null) && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.Trim(SourceMemo.Value), "") != 0) 
+					if ((SourceMemo != null) && Elrevia.Delphi.Units.System.WStrCmp(SysUtils.Trim(SourceMemo.Value), "") != 0) 
 					{
 						if (TargetMemo == null) 
 						{
 							RiskFrameUnit.TRisk_Frame.EstablishControlRiskMd(AppStorageUnit, TargetMemo);
 							TargetMemo = (MvModelUnit.TStrMd) TargetFormMd.GetModelWithAddress("control-risk");
 						}
-						if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.Trim(TargetMemo.Value), "") != 0) 
+						if (Elrevia.Delphi.Units.System.WStrCmp(SysUtils.Trim(TargetMemo.Value), "") != 0) 
 						{
 							TargetMemo.Value = SysUtils.Trim(TargetMemo.Value) + "\r\n" + SysUtils.Trim(SourceMemo.Value);
 						}
@@ -1203,7 +1203,7 @@ namespace AuditConversionUnit
 							}
 							MvModelUnit.ModelNode ControlModel = CompDescrModel.FindModel("control", false);
 							ColMd = (MvModelUnit.TColMd) GridModel.FindModel("description-edit", false);
-							if ((ControlModel != null) && (ColMd != null) && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ControlModel.ValueAsString(), "") != 0) 
+							if ((ControlModel != null) && (ColMd != null) && Elrevia.Delphi.Units.System.WStrCmp(ControlModel.ValueAsString(), "") != 0) 
 							{
 								MvModelUnit.TStrMd StrMd = (MvModelUnit.TStrMd) ColMd[0];
 								StrMd.Value = StrMd.Value + "" + ControlModel.ValueAsString();
@@ -1221,7 +1221,7 @@ namespace AuditConversionUnit
 							CompDescrModel.AddModel(NewGridMd, true);
 							MvModelUnit.ModelNode ControlModel = CompDescrModel.FindModel("control", false);
 							MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd) NewGridMd.FindModel("description-edit", false);
-							if ((ControlModel != null) && (ColMd != null) && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ControlModel.ValueAsString(), "") != 0) 
+							if ((ControlModel != null) && (ColMd != null) && Elrevia.Delphi.Units.System.WStrCmp(ControlModel.ValueAsString(), "") != 0) 
 							{
 								MvModelUnit.TStrMd StrMd = (MvModelUnit.TStrMd) ColMd[0];
 								StrMd.Value = StrMd.Value + "" + ControlModel.ValueAsString();

@@ -18,8 +18,8 @@ namespace AuditConversionUnit
             TAuditStorageUnit AuditStorage = (TAuditStorageUnit)this.AppStorageUnit;
             ReTypes.TOwnReportOptions TempReportOption;
             Elrevia.Delphi.AnsiString tempStr = default(Elrevia.Delphi.AnsiString);
-            tempStr.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(AuditStorage.GetMetadataValue(BaseAppStorageUnit.TReMetaData.mdLastOwnReportOptions));
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.Trim(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(tempStr.Data)), "") != 0) 
+            tempStr.Data = Elrevia.Delphi.Units.System.BytesOf(AuditStorage.GetMetadataValue(BaseAppStorageUnit.TReMetaData.mdLastOwnReportOptions));
+            if (Elrevia.Delphi.Units.System.WStrCmp(SysUtils.Trim(Elrevia.Delphi.Units.System.AnsiToString(tempStr.Data)), "") != 0) 
             {
                 IXMLDocument tempDoc = new TXMLDocument(null);
                 tempDoc.SetOptions(default(TXMLDocOptions));
@@ -66,7 +66,7 @@ namespace AuditConversionUnit
             KeyRatioMetaData = KeyRatioRowAttributeUnit.TKeyRatioRowAttributeMetaData.GetInstance(RowManager, true);
             for (anIdx = 0, anIdxLow = 0, anIdxHigh = KeyRatioMetaData.KeyRatioItemsCount - 1; anIdx <= anIdxHigh; anIdx++) 
             {
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(KeyRatioMetaData.get_KeyRatioItems(anIdx).Term, TermToInsertAfter) == 0) 
+                if (Elrevia.Delphi.Units.System.WStrCmp(KeyRatioMetaData.get_KeyRatioItems(anIdx).Term, TermToInsertAfter) == 0) 
                 {
                     KeyRatioMetaData.InsertKeyRatioItem(new KeyRatioRowAttributeUnit.TKeyRatioItem(NewTerm, NewTermCaption, false), anIdx + 1);
                     break;
@@ -86,7 +86,7 @@ namespace AuditConversionUnit
             KeyRatioMetaData = KeyRatioRowAttributeUnit.TKeyRatioRowAttributeMetaData.GetInstance(RowManager, true);
             for (anIdy = 0, anIdxLow = 0, anIdxHigh = KeyRatioMetaData.KeyRatioItemsCount - 1; anIdy <= anIdxHigh; anIdy++) 
             {
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(KeyRatioMetaData.get_KeyRatioItems(anIdy).Term, Term) == 0) 
+                if (Elrevia.Delphi.Units.System.WStrCmp(KeyRatioMetaData.get_KeyRatioItems(anIdy).Term, Term) == 0) 
                 {
                     KeyRatioMetaData.get_KeyRatioItems(anIdy).Caption = NewTermCaption;
                     break;
@@ -111,7 +111,7 @@ namespace AuditConversionUnit
                 string Term = KeyRatioMetaData.get_KeyRatioItems(anIdx).Term;
                 for (anIdy = 0, anIdyLow = 0, anIdyHigh = (Terms != null ? Terms.Length : 0) - 1; anIdy <= anIdyHigh; anIdy++) 
                 {
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Term, Terms[anIdy]) == 0) 
+                    if (Elrevia.Delphi.Units.System.WStrCmp(Term, Terms[anIdy]) == 0) 
                     {
                         KeyRatioMetaData.DeleteKeyRatioItem(anIdx);
                         break;

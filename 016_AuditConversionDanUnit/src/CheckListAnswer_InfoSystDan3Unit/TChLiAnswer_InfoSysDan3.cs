@@ -104,7 +104,7 @@ namespace CheckListAnswer_InfoSystDan3Unit {
                     // "yes" leads through claims 4 and 5, and "no" leads to claim 6. Any other
                     // value leaves yes_answer false and ends the walk here, with UpdateIndex still
                     // at 3 from the stage above.
-                    if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747((AnswerColMd.get_Value(2) as TStrMd).Value, "yes") == 0)) {
+                    if ((Elrevia.Delphi.Units.System.WStrCmp((AnswerColMd.get_Value(2) as TStrMd).Value, "yes") == 0)) {
                         if ((ReadAnswer(AnswerColMd, 3) == TRowAnswer.raNothing)) {
                             UpdateIndex = 4;
                             AnswerStr = "<i>Påstand</i> 4 skal besvares, hvis sandt i spg. 3";
@@ -123,7 +123,7 @@ namespace CheckListAnswer_InfoSystDan3Unit {
                         }
                     }
                     else {
-                        if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747((AnswerColMd.get_Value(2) as TStrMd).Value, "no") == 0)) {
+                        if ((Elrevia.Delphi.Units.System.WStrCmp((AnswerColMd.get_Value(2) as TStrMd).Value, "no") == 0)) {
                             if ((ReadAnswer(AnswerColMd, 5) == TRowAnswer.raNothing)) {
                                 UpdateIndex = 6;
                                 StrWithRows = "<b>Dokumentation:</b><br>Dokumentation af virksomhedens reelle ejere tilvejebr" +
@@ -163,7 +163,7 @@ namespace CheckListAnswer_InfoSystDan3Unit {
                     yes_answer = false;
                     // Claim 9 "yes" needs only claim 12. Claim 9 "no" needs claims 10, 11 and 12
                     // in that order. Either way the next stage starts at claim 13.
-                    if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747((AnswerColMd.get_Value(8) as TStrMd).Value, "yes") == 0)) {
+                    if ((Elrevia.Delphi.Units.System.WStrCmp((AnswerColMd.get_Value(8) as TStrMd).Value, "yes") == 0)) {
                         if ((ReadAnswer(AnswerColMd, 11) == TRowAnswer.raNothing)) {
                             UpdateIndex = 12;
                             AnswerStr = "<i>Påstand</i> 12 skal besvares, hvis Sandt i spg. 9";
@@ -173,7 +173,7 @@ namespace CheckListAnswer_InfoSystDan3Unit {
                         }
                     }
                     else {
-                        if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747((AnswerColMd.get_Value(8) as TStrMd).Value, "no") == 0)) {
+                        if ((Elrevia.Delphi.Units.System.WStrCmp((AnswerColMd.get_Value(8) as TStrMd).Value, "no") == 0)) {
                             if ((ReadAnswer(AnswerColMd, 9) == TRowAnswer.raNothing)) {
                                 UpdateIndex = 10;
                                 StrWithRows = "<b>Dokumentation:</b><br>Hvis <b>Falsk</b> i påstand 10: Kunden anmodes om snar" +
@@ -590,11 +590,11 @@ namespace CheckListAnswer_InfoSystDan3Unit {
         /// ReadAnswer(AnswerColMd, 11) reads claim 12.
         /// </summary>
         private static TRowAnswer ReadAnswer(TColMd AnswerColMd, int idx) {
-            if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747((AnswerColMd.get_Value(idx) as TStrMd).Value, "no") == 0)) {
+            if ((Elrevia.Delphi.Units.System.WStrCmp((AnswerColMd.get_Value(idx) as TStrMd).Value, "no") == 0)) {
                 return TRowAnswer.raFalse;
             }
             else {
-                if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747((AnswerColMd.get_Value(idx) as TStrMd).Value, "yes") == 0)) {
+                if ((Elrevia.Delphi.Units.System.WStrCmp((AnswerColMd.get_Value(idx) as TStrMd).Value, "yes") == 0)) {
                     return TRowAnswer.raTrue;
                 }
                 else {

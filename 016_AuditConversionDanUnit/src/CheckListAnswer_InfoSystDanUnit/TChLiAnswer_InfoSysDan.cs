@@ -38,38 +38,38 @@ public partial class TChLiAnswer_InfoSysDan : CheckListAnswer_InfoSystBaseUnit.T
             AnswerCol = (TColMd)((ModelNode)Grid).FindModel("answer", false);
             // The answers form a chain: each row's answer decides whether later rows are open. A
             // "no" in row 0 ends the checklist, so every row after 1 is disabled.
-            if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(0))).Value, "no") == 0)) {
+            if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(0))).Value, "no") == 0)) {
                 UpdateIndex = 1;
                 Result = ((ARow > 1));
                 AnswerStr = "<b>Dokumentation:</b> Ingen\r\nDokumentation udover en kort sammenfatning baseret på denne tjekliste. Baserer sig på manuelle regnskabssystemer og tilhørende prosesser. Dette dokumenteres separat";
             } else {
                 // Any value other than "yes" or "no", including an empty answer, counts as
                 // unanswered, so the later rows stay locked until row 0 is answered.
-                if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(0))).Value, "yes") != 0)) {
+                if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(0))).Value, "yes") != 0)) {
                     UpdateIndex = 2;
                     Result = ((ARow > 1));
                     AnswerStr = "<i>Påstand</i> 1 skal besvares før 2-7";
                 } else {
                     // Row 1 is checked against both words here, unlike the other rows, so a "no"
                     // in row 1 goes on to row 2 just as "yes" does.
-                    if (((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(1))).Value, "yes") != 0)) && ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(1))).Value, "no") != 0))) {
+                    if (((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(1))).Value, "yes") != 0)) && ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(1))).Value, "no") != 0))) {
                         UpdateIndex = 4;
                         Result = ((ARow > 2));
                         AnswerStr = "<i>Påstand</i> 2 skal besvares før 3-7";
                     } else {
                         // From here the index read is one below the claim number in the text, so
                         // row 2 holds claim 3.
-                        if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(2))).Value, "no") == 0)) {
+                        if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(2))).Value, "no") == 0)) {
                             UpdateIndex = 5;
                             Result = ((ARow > 3));
                             AnswerStr = "<b>Dokumentation:</b> Liste over de systemer som anvendes. Sammenfatning baseret på denne tjekliste. Dokumentation og test generelle IT kontroller efter behov.";
                         } else {
-                            if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(2))).Value, "yes") != 0)) {
+                            if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(2))).Value, "yes") != 0)) {
                                 UpdateIndex = 6;
                                 Result = ((ARow > 3));
                                 AnswerStr = "<i>Påstand</i> 3 skal besvares før 4-7";
                             } else {
-                                if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(3))).Value, "no") == 0)) {
+                                if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(3))).Value, "no") == 0)) {
                                     // A "no" in row 3 skips claims 5 and 6 but leaves claim 7 (row
                                     // 7) open. With rows 0 to 9, rows 5, 6, 8 and 9 are disabled,
                                     // while rows 0 to 4 and 7 stay enabled.
@@ -77,12 +77,12 @@ public partial class TChLiAnswer_InfoSysDan : CheckListAnswer_InfoSystBaseUnit.T
                                     // Row 6 is read here although it lies in the disabled range,
                                     // so any value stored there earlier still picks the guidance
                                     // text.
-                                    if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(6))).Value, "no") == 0)) {
+                                    if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(6))).Value, "no") == 0)) {
                                         UpdateIndex = 7;
                                         AnswerStr = "<b>Dokumentation:</b> Fuld dokumentation af IT-systemer." + 
                                         "<br><b>Revisionshandlinger:</b> IT-kontroller dokumenteres og testes fuldt ud.";
                                     } else {
-                                        if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(6))).Value, "yes") != 0)) {
+                                        if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(6))).Value, "yes") != 0)) {
                                             UpdateIndex = 8;
                                             AnswerStr = "<i>Påstand</i> 7 må besvares";
                                         } else {
@@ -95,17 +95,17 @@ public partial class TChLiAnswer_InfoSysDan : CheckListAnswer_InfoSystBaseUnit.T
                                 } else {
                                     // An unanswered row 3 locks rows 5 onward, but row 4 stays
                                     // editable.
-                                    if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(3))).Value, "yes") != 0)) {
+                                    if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(3))).Value, "yes") != 0)) {
                                         UpdateIndex = 10;
                                         AnswerStr = "<i>Påstand</i> 4 må besvares";
                                         Result = ((ARow > 4));
                                     } else {
-                                        if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(4))).Value, "no") == 0)) {
+                                        if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(4))).Value, "no") == 0)) {
                                             // Cleared in case row 5 holds a value none of the
                                             // branches below handle; every current branch
                                             // overwrites it.
                                             AnswerStr = "";
-                                            if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(5))).Value, "no") == 0)) {
+                                            if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(5))).Value, "no") == 0)) {
                                                 UpdateIndex = 11;
                                                 // Claims 5 and 6 both answered "no": all rows after
                                                 // 6 are disabled and full documentation is required.
@@ -113,7 +113,7 @@ public partial class TChLiAnswer_InfoSysDan : CheckListAnswer_InfoSystBaseUnit.T
                                                 AnswerStr = "<b>Dokumentation:</b> Fuld dokumentation af IT-systemer." + 
                                                 "<br><b>Revisionshandlinger:</b> IT-kontroller dokumenteres og testes fuldt ud";
                                             } else {
-                                                if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(5))).Value, "yes") != 0)) {
+                                                if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(5))).Value, "yes") != 0)) {
                                                     UpdateIndex = 12;
                                                     Result = ((ARow > 6));
                                                     AnswerStr = "<i>Påstand</i> 6 må besvares";
@@ -126,7 +126,7 @@ public partial class TChLiAnswer_InfoSysDan : CheckListAnswer_InfoSystBaseUnit.T
                                                 }
                                             }
                                         } else {
-                                            if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd)(AnswerCol.get_Value(4))).Value, "yes") != 0)) {
+                                            if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(4))).Value, "yes") != 0)) {
                                                 UpdateIndex = 14;
                                                 Result = ((ARow > 5));
                                                 AnswerStr = "<i>Påstand</i> 5 må besvares";

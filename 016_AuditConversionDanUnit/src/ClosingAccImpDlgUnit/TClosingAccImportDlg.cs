@@ -62,7 +62,7 @@ namespace ClosingAccImpDlgUnit
             if (ClosingAccImportType == TClosingAccImport.climpSIE)
             {
               FileName = SieImportUnit.TSieFileReader.GetFileName(SieImportUnit.TSieImportType.sitDefault);
-              if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FileName, "") != 0)
+              if (Elrevia.Delphi.Units.System.WStrCmp(FileName, "") != 0)
                 ShowDlg = true;
             }
             else if (ClosingAccImportType == TClosingAccImport.climpBUREAU)
@@ -80,7 +80,7 @@ namespace ClosingAccImpDlgUnit
                 fileSettings.TaxIncomeYear = CompDataUnit.TCompData.GetEndFinancialYearTDateTime(AuditAppUnit.Units.AuditAppUnit.AuditApp.ForceActiveStorageUnit, 1).Year();
                 fileSettings.Ssn = CompDataUnit.TCompData.GetCompanyIdNo(AuditAppUnit.Units.AuditAppUnit.AuditApp.ForceActiveStorageUnit);
                 FileName = FileSelectionDlgUnit.TFileSelectionForm.ShowDlg(FileSelectionDlgUnit.TFileSelectionForm.__ndddad33696ae691286f69165.__nb235c1e93c71e7796b98d39c, fileSettings);
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FileName, "") != 0)
+                if (Elrevia.Delphi.Units.System.WStrCmp(FileName, "") != 0)
                   ShowDlg = true;
               }
               else
@@ -90,7 +90,7 @@ namespace ClosingAccImpDlgUnit
             {
               // With no saved BKS path the picker opens at the root of drive C.
               string path = RePaths.Units.RePaths.GetClosingAccSavePathFromRegistry();
-              if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(path, "") == 0)
+              if (Elrevia.Delphi.Units.System.WStrCmp(path, "") == 0)
                 path = "C:\\";
               string filename = "";
               // Filter index 2 preselects the second filter entry, the BKS files, not "All files".
@@ -109,7 +109,7 @@ namespace ClosingAccImpDlgUnit
             {
               // Year-end SIE uses the same reader as plain SIE, but with the year-end import kind.
               FileName = SieImportUnit.TSieFileReader.GetFileName(SieImportUnit.TSieImportType.sitBokslut);
-              if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FileName, "") != 0)
+              if (Elrevia.Delphi.Units.System.WStrCmp(FileName, "") != 0)
                 ShowDlg = true;
             }
             else

@@ -16,7 +16,7 @@ namespace CountryAppSpecificBaseUnit {
             string b = CompDataUnit.TCompData.GetFirmName(storageInfo.AuditStorageUnit);
             // An empty firm name is replaced by a fixed placeholder, so the caption always shows
             // some text before the year.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(b, "") == 0) {
+            if (Elrevia.Delphi.Units.System.WStrCmp(b, "") == 0) {
                 b = "Virksomhedsnavn mangler";
             }
 
@@ -220,11 +220,11 @@ namespace CountryAppSpecificBaseUnit {
                 // false.
                 b = true;
             } else if (activeStorage != null) if (AccountUnit.TAccountManager.GetPostAccountType(AccountUnit.TAccountManager.AccountManagerFactory.Standard, activeStorage, Post) == ReTypes.TPostAccountType.pacIncome) {
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d1") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d2") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d3") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d4") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d5") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d6") == 0) {
+                if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d1") == 0 || Elrevia.Delphi.Units.System.WStrCmp(AC, "d2") == 0 || Elrevia.Delphi.Units.System.WStrCmp(AC, "d3") == 0 || Elrevia.Delphi.Units.System.WStrCmp(AC, "d4") == 0 || Elrevia.Delphi.Units.System.WStrCmp(AC, "d5") == 0 || Elrevia.Delphi.Units.System.WStrCmp(AC, "d6") == 0) {
                     b = true;
                 }
             } else {
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d7") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d8") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d9") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d10") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d11") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d12") == 0) {
+                if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d7") == 0 || Elrevia.Delphi.Units.System.WStrCmp(AC, "d8") == 0 || Elrevia.Delphi.Units.System.WStrCmp(AC, "d9") == 0 || Elrevia.Delphi.Units.System.WStrCmp(AC, "d10") == 0 || Elrevia.Delphi.Units.System.WStrCmp(AC, "d11") == 0 || Elrevia.Delphi.Units.System.WStrCmp(AC, "d12") == 0) {
                     b = true;
                 }
             }
@@ -245,39 +245,39 @@ namespace CountryAppSpecificBaseUnit {
 
             // With no active storage both branches are skipped and the result stays empty.
             if (activeStorage != null) if (AccountUnit.TAccountManager.GetPostAccountType(AccountUnit.TAccountManager.AccountManagerFactory.Standard, activeStorage, Post) == ReTypes.TPostAccountType.pacIncome) {
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d1") == 0) {
+                if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d1") == 0) {
                     b = "d1";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d2") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d2") == 0) {
                     b = "d2";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d3") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d3") == 0) {
                     b = "d3";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d4") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d4") == 0) {
                     b = "d4";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d5") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d5") == 0) {
                     b = "d5";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d6") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d6") == 0) {
                     b = "d6";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d7") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d7") == 0) {
                     b = "d7";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d9") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d9") == 0) {
                     b = "d9";
                 }
             } else {
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d1") == 0) {
+                if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d1") == 0) {
                     b = "d7";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d2") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d2") == 0) {
                     b = "d8";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d3") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d3") == 0) {
                     b = "d9";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d4") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d4") == 0) {
                     b = "d10";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d5") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d5") == 0) {
                     b = "d11";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d6") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d6") == 0) {
                     b = "d12";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d7") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d7") == 0) {
                     b = "d7";
-                } else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC, "d9") == 0) {
+                } else if (Elrevia.Delphi.Units.System.WStrCmp(AC, "d9") == 0) {
                     b = "d9";
                 }
             }
@@ -327,7 +327,7 @@ namespace CountryAppSpecificBaseUnit {
         /// it returns an empty string so the caption has no year part.
         /// </summary>
         private static string GetFinancialYearText([In] ref BaseCountryAuditStorage storageInfo) {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CompDataUnit.TCompData.GetStartFinancialYear(storageInfo.AuditStorageUnit, 1), "") != 0) {
+            if (Elrevia.Delphi.Units.System.WStrCmp(CompDataUnit.TCompData.GetStartFinancialYear(storageInfo.AuditStorageUnit, 1), "") != 0) {
                 return CompDataUnit.TCompData.GetWholeFinancialYear(storageInfo.AuditStorageUnit, 1);
             } else {
                 return "";

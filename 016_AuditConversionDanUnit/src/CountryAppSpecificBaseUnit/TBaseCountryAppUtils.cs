@@ -23,7 +23,7 @@ namespace CountryAppSpecificBaseUnit
            string HelpStr = CompDataUnit.TCompData.GetFirmName(S.AuditStorageUnit);
            // When this check returns 0 against "", the name is replaced by a fixed Norwegian
            // placeholder.
-           if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(HelpStr, "") == 0)
+           if (Elrevia.Delphi.Units.System.WStrCmp(HelpStr, "") == 0)
            {
                HelpStr = "Selskapsnavn mangler";
            }
@@ -46,7 +46,7 @@ namespace CountryAppSpecificBaseUnit
        {
            // The whole financial year is appended only when the start-year check returns nonzero
            // against ""; otherwise nothing is appended.
-           if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CompDataUnit.TCompData.GetStartFinancialYear(S.AuditStorageUnit,1),"") != 0)
+           if (Elrevia.Delphi.Units.System.WStrCmp(CompDataUnit.TCompData.GetStartFinancialYear(S.AuditStorageUnit,1),"") != 0)
              return CompDataUnit.TCompData.GetWholeFinancialYear(S.AuditStorageUnit, 1);
            else
              return "";
@@ -272,12 +272,12 @@ namespace CountryAppSpecificBaseUnit
        // Income posts may only use d1–d6; every other post type may only use d7–d12.
        if (AccountUnit.TAccountManager.GetPostAccountType(AccountUnit.TAccountManager.hv.bqw, S, Post) == ReTypes.TPostAccountType.pacIncome)
        {
-         if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d1") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d2") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d3") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d4") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d5") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d6") == 0))
+         if ((Elrevia.Delphi.Units.System.WStrCmp(AC,"d1") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(AC,"d2") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(AC,"d3") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(AC,"d4") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(AC,"d5") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(AC,"d6") == 0))
                Result = true;
        }
        else
        {
-         if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d7") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d8") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d9") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d10") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d11") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d12") == 0))
+         if ((Elrevia.Delphi.Units.System.WStrCmp(AC,"d7") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(AC,"d8") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(AC,"d9") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(AC,"d10") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(AC,"d11") == 0) || (Elrevia.Delphi.Units.System.WStrCmp(AC,"d12") == 0))
                Result = true;
        }
      }
@@ -308,21 +308,21 @@ namespace CountryAppSpecificBaseUnit
      // Income posts keep d1–d7 and d9 unchanged; any other code gives "".
      if (AccountUnit.TAccountManager.GetPostAccountType(AccountUnit.TAccountManager.hv.bqw, S, Post) == ReTypes.TPostAccountType.pacIncome)
      {
-         if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d1") == 0)
+         if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d1") == 0)
            Result = "d1";
-         else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d2") == 0)
+         else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d2") == 0)
            Result = "d2";
-         else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d3") == 0)
+         else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d3") == 0)
            Result = "d3";
-         else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d4") == 0)
+         else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d4") == 0)
            Result = "d4";
-         else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d5") == 0)
+         else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d5") == 0)
            Result = "d5";
-         else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d6") == 0)
+         else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d6") == 0)
            Result = "d6";
-         else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d7") == 0)
+         else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d7") == 0)
            Result = "d7";
-         else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d9") == 0)
+         else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d9") == 0)
            Result = "d9";
         
      }
@@ -330,21 +330,21 @@ namespace CountryAppSpecificBaseUnit
      {
        // For non-income posts, d1–d6 become d7–d12, d7 and d9 stay as they are, and any other code
        // gives "".
-       if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d1") == 0)
+       if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d1") == 0)
          Result = "d7";
-       else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d2") == 0)
+       else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d2") == 0)
          Result = "d8";
-       else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d3") == 0)
+       else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d3") == 0)
          Result = "d9";
-       else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d4") == 0)
+       else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d4") == 0)
          Result = "d10";
-       else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d5") == 0)
+       else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d5") == 0)
          Result = "d11";
-       else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d6") == 0)
+       else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d6") == 0)
          Result = "d12";
-       else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d7") == 0)
+       else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d7") == 0)
          Result = "d7";
-       else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AC,"d9") == 0)
+       else if (Elrevia.Delphi.Units.System.WStrCmp(AC,"d9") == 0)
          Result = "d9";
      }
    }

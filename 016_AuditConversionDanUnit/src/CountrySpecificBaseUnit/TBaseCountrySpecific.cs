@@ -97,7 +97,7 @@ namespace CountrySpecificBaseUnit
             // under this comparison. For example, "1000" and "2999" are assets, while "3000" and
             // "0100" fall through to income. Every other id, including an empty one, is classified
             // as income.
-            if (DelphiSystem.__n5c13c701d68c16d38d30a747(SysUtils.Trim(AccountId), "1") >= 0 && DelphiSystem.__n5c13c701d68c16d38d30a747(SysUtils.Trim(AccountId), "3") < 0) return AccountsManagerInterfaceUnit.TAccountType.atAsset; else return AccountsManagerInterfaceUnit.TAccountType.atIncome;
+            if (DelphiSystem.WStrCmp(SysUtils.Trim(AccountId), "1") >= 0 && DelphiSystem.WStrCmp(SysUtils.Trim(AccountId), "3") < 0) return AccountsManagerInterfaceUnit.TAccountType.atAsset; else return AccountsManagerInterfaceUnit.TAccountType.atIncome;
         }
 
         /// <summary>
@@ -153,20 +153,20 @@ namespace CountrySpecificBaseUnit
         {
             // Each name must compare equal in full. Any other input, including an empty string,
             // throws rather than falling back to a default level.
-            if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amMinimal") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amMinimal;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amLimited") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amLimited;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amFull") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amFull_Min") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Min;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amFull_Lim") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Lim;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amFull_Full") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Full;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amFull_Add") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Add;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amFull_Acc") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Acc;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amFound") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFound;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amChange") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amChange;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amBudg") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amBudg;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amMoms") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amMoms;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amTaxcre") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amTaxcre;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "amCovidEnd") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amCovidEnd;
+            if (DelphiSystem.WStrCmp(aAmouDocStr, "amMinimal") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amMinimal;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amLimited") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amLimited;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amFull") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amFull_Min") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Min;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amFull_Lim") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Lim;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amFull_Full") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Full;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amFull_Add") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Add;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amFull_Acc") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Acc;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amFound") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFound;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amChange") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amChange;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amBudg") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amBudg;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amMoms") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amMoms;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amTaxcre") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amTaxcre;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "amCovidEnd") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amCovidEnd;
             else throw new Exception("In the metod TBaseCountrySpecific.AmountOfDocStrToType the string: " + aAmouDocStr + " string can not be converted to a TAmountOfDocumentation");
         }
 
@@ -180,20 +180,20 @@ namespace CountrySpecificBaseUnit
             // "amFull_Min". Passing that result to AmountOfDocStrToType gives the same value
             // ConvertAmountOfDocToAmountOfDocumentationSet returns for the short key. Unknown keys
             // throw.
-            if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "minimal") == 0) return "amMinimal";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "limited") == 0) return "amLimited";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "full") == 0) return "amFull";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "fullmin") == 0) return "amFull_Min";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "fulllim") == 0) return "amFull_Lim";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "fullfull") == 0) return "amFull_Full";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "fulladd") == 0) return "amFull_Add";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "fullacc") == 0) return "amFull_Acc";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "found") == 0) return "amFound";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "change") == 0) return "amChange";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "budg") == 0) return "amBudg";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "moms") == 0) return "amMoms";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "taxcre") == 0) return "amTaxcre";
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "covidend") == 0) return "amCovidEnd";
+            if (DelphiSystem.WStrCmp(aAmouDocStr, "minimal") == 0) return "amMinimal";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "limited") == 0) return "amLimited";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "full") == 0) return "amFull";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "fullmin") == 0) return "amFull_Min";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "fulllim") == 0) return "amFull_Lim";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "fullfull") == 0) return "amFull_Full";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "fulladd") == 0) return "amFull_Add";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "fullacc") == 0) return "amFull_Acc";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "found") == 0) return "amFound";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "change") == 0) return "amChange";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "budg") == 0) return "amBudg";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "moms") == 0) return "amMoms";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "taxcre") == 0) return "amTaxcre";
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "covidend") == 0) return "amCovidEnd";
             else throw new Exception("In the metod TBaseCountrySpecific.ConvertAmountOdDocStr(aAmouDocStr the string: " + aAmouDocStr + " can not be converted from acAmountOfDocumentation_XXX");
         }
 
@@ -206,20 +206,20 @@ namespace CountrySpecificBaseUnit
             // It takes the same short keys as ConvertAmountOfDocStr but returns the enum value
             // directly. Despite the name, it returns a single level, not a set. Unknown keys
             // throw.
-            if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "minimal") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amMinimal;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "limited") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amLimited;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "full") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "fullmin") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Min;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "fulllim") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Lim;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "fullfull") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Full;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "fulladd") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Add;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "fullacc") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Acc;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "found") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFound;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "change") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amChange;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "budg") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amBudg;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "moms") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amMoms;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "taxcre") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amTaxcre;
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aAmouDocStr, "covidend") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amCovidEnd;
+            if (DelphiSystem.WStrCmp(aAmouDocStr, "minimal") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amMinimal;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "limited") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amLimited;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "full") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "fullmin") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Min;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "fulllim") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Lim;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "fullfull") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Full;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "fulladd") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Add;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "fullacc") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFull_Acc;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "found") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amFound;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "change") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amChange;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "budg") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amBudg;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "moms") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amMoms;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "taxcre") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amTaxcre;
+            else if (DelphiSystem.WStrCmp(aAmouDocStr, "covidend") == 0) return MvNavigationTreeUnit.TAmountOfDocumentation.amCovidEnd;
             else throw new Exception("In the metod TBaseCountrySpecific.ConvertAmountOfDocToAmountOfDocumentationSet the string: " + aAmouDocStr + " string can not be converted to a TAmountOfDocumentation");
         }
 
@@ -388,20 +388,20 @@ namespace CountrySpecificBaseUnit
                     // Names not listed here are silently skipped, and a repeated name just sets
                     // the same flag again. This differs from the single-value converters above,
                     // which throw on unknown names.
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amMinimal") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amMinimal;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amLimited") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amLimited;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amFull") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amFull_Min") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Min;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amFull_Lim") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Lim;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amFull_Full") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Full;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amFull_Add") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Add;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amFull_Acc") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Acc;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amFound") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFound;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amChange") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amChange;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amBudg") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amBudg;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amMoms") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amMoms;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amTaxcre") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amTaxcre;
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(item, "amCovidEnd") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amCovidEnd;
+                    if (DelphiSystem.WStrCmp(item, "amMinimal") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amMinimal;
+                    if (DelphiSystem.WStrCmp(item, "amLimited") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amLimited;
+                    if (DelphiSystem.WStrCmp(item, "amFull") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull;
+                    if (DelphiSystem.WStrCmp(item, "amFull_Min") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Min;
+                    if (DelphiSystem.WStrCmp(item, "amFull_Lim") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Lim;
+                    if (DelphiSystem.WStrCmp(item, "amFull_Full") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Full;
+                    if (DelphiSystem.WStrCmp(item, "amFull_Add") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Add;
+                    if (DelphiSystem.WStrCmp(item, "amFull_Acc") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFull_Acc;
+                    if (DelphiSystem.WStrCmp(item, "amFound") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amFound;
+                    if (DelphiSystem.WStrCmp(item, "amChange") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amChange;
+                    if (DelphiSystem.WStrCmp(item, "amBudg") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amBudg;
+                    if (DelphiSystem.WStrCmp(item, "amMoms") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amMoms;
+                    if (DelphiSystem.WStrCmp(item, "amTaxcre") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amTaxcre;
+                    if (DelphiSystem.WStrCmp(item, "amCovidEnd") == 0) result |= MvNavigationTreeUnit.TAmountOfDocumentationSet.amCovidEnd;
                 }
             }
             finally

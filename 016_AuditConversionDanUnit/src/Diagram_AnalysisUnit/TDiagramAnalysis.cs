@@ -335,7 +335,7 @@ namespace Diagram_AnalysisUnit
 					// The BG1 group depends on the accounts template. The first GUID is used when
 					// any comparison with the listed template names yields zero, and the second is
 					// used otherwise.
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(accountTemplate, "K2_ABBAS20xx") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(accountTemplate, "K2_EFBAS20xx") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(accountTemplate, "K2_HBBAS20xx") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(accountTemplate, "BS_K2BAS20xx_2016") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(accountTemplate, "BS_K2_EFBAS20xx_2016") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(accountTemplate, "BS_K2_HBBAS20xx_2016") == 0)
+					if (Elrevia.Delphi.Units.System.WStrCmp(accountTemplate, "K2_ABBAS20xx") == 0 || Elrevia.Delphi.Units.System.WStrCmp(accountTemplate, "K2_EFBAS20xx") == 0 || Elrevia.Delphi.Units.System.WStrCmp(accountTemplate, "K2_HBBAS20xx") == 0 || Elrevia.Delphi.Units.System.WStrCmp(accountTemplate, "BS_K2BAS20xx_2016") == 0 || Elrevia.Delphi.Units.System.WStrCmp(accountTemplate, "BS_K2_EFBAS20xx_2016") == 0 || Elrevia.Delphi.Units.System.WStrCmp(accountTemplate, "BS_K2_HBBAS20xx_2016") == 0)
 						return "{E3414F06-C0F1-47B3-AEA3-E470D299F522}";
 					else
 						return "{8A33B1A1-8A28-4D52-A30B-B5D8DDA2CFC4}";
@@ -711,9 +711,9 @@ namespace Diagram_AnalysisUnit
 		/// </summary>
 		private static string JoinAccountLists(string OldList, string AddedList)
 		{
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(OldList, "") == 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(OldList, "") == 0)
 				return AddedList;
-			else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AddedList, "") == 0)
+			else if (Elrevia.Delphi.Units.System.WStrCmp(AddedList, "") == 0)
 				return OldList;
 			else
 				return OldList + ", " + AddedList;

@@ -80,7 +80,7 @@ namespace GenericCheckListDocumentUnit {
                 if (((TBoolMd) ((TColMd) (ChecklistMd.FindModel("add-to-pm", false))).get_Value(I)).Value == true){
                     string Caption = SysUtils.Trim(((TStrMd) ((TColMd) (ChecklistMd.FindModel("caption", false))).get_Value(I)).Value);
                     string Note = SysUtils.Trim(((TStrMd) ((TColMd) (ChecklistMd.FindModel("col-note", false))).get_Value(I)).Value);
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Note, "") != 0){
+                    if (Elrevia.Delphi.Units.System.WStrCmp(Note, "") != 0){
                         // The row is added whatever the status, but the flag records whether the
                         // rgsToPM status was requested.
                         Data.AddComment(Caption, Note, (Settings.Statuses & TReportGeneratorStatuses.rgsToPM) != 0);
@@ -132,7 +132,7 @@ namespace GenericCheckListDocumentUnit {
             // The form's own multiple-checklist file is used only when the flag exists, is set,
             // and the file name model holds a non-empty name. Otherwise the FormId is used as the
             // file name.
-            if (AuditFormMd.FindModel("use-multiple-checklist", false) != null && ((TBoolMd) (AuditFormMd.FindModel("use-multiple-checklist", false))).Value && AuditFormMd.FindModel("multiplechecklistfilename", false) != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TStrMd) (AuditFormMd.FindModel("multiplechecklistfilename", false))).Value, "") != 0){
+            if (AuditFormMd.FindModel("use-multiple-checklist", false) != null && ((TBoolMd) (AuditFormMd.FindModel("use-multiple-checklist", false))).Value && AuditFormMd.FindModel("multiplechecklistfilename", false) != null && Elrevia.Delphi.Units.System.WStrCmp(((TStrMd) (AuditFormMd.FindModel("multiplechecklistfilename", false))).Value, "") != 0){
                 XclFileName = ((TStrMd) (AuditFormMd.FindModel("multiplechecklistfilename", false))).Value;
             }else{
                 XclFileName = ItemMd.FormId;
@@ -140,7 +140,7 @@ namespace GenericCheckListDocumentUnit {
 
             Text = TGenericCheckListFrame.ReloadHelpTextFromFile(TGenericCheckListFrame.CheckListFrameHost.bsq, XclFileName + ".xcl");
             // Help text that trims to empty is ignored, so the header keeps its current text.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.Trim(Text), "") != 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(SysUtils.Trim(Text), "") != 0)
                 TTopPanel_Frame.SetHelpText(TTopPanel_Frame.TopPanelKind.Basic, this, Text);
         }
 

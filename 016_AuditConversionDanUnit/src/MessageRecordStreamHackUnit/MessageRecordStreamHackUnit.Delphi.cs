@@ -365,7 +365,7 @@ namespace MessageRecordStreamHackUnit
 			{
 				byte[] Buffer = new byte[Len];
 				S.ReadBuffer(Buffer, Len);
-				FIndexKey = Elrevia.Delphi.Units.System.__n16eb5097114ff07bbe98cdfa(Buffer);
+				FIndexKey = Elrevia.Delphi.Units.System.AnsiToString(Buffer);
 			}
 			S.ReadBuffer(ref FStreamPos, 4);
 		}

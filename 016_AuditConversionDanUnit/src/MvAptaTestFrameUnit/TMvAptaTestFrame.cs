@@ -344,7 +344,7 @@ namespace MvAptaTestFrameUnit
                     // The first default with an equal Id is copied into the selected query; when
                     // none matches, the query stays as it was.
                     for (i = 0; i <= to; i++)
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(DefaultAptaTestQueries.get_Items(i).Id, DefaultQuery.Id) == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(DefaultAptaTestQueries.get_Items(i).Id, DefaultQuery.Id) == 0)
                         {
                             DefaultQuery.Assign(DefaultAptaTestQueries.get_Items(i), false);
                             break;
@@ -384,7 +384,7 @@ namespace MvAptaTestFrameUnit
                 WordProcessorModel = (TWordProcessorModel)AuditStorageUnit.WpModelManager.get_Models(I);
                 // Selects documents carrying the test-report template GUID set in
                 // GenerateTestReportButtonClick.
-                if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TWpRoutines.GetWpAttribute(WordProcessorModel).TemplateDocIdGuid, "{56DBB6F3-73E6-4ED7-BB53-04B4CE09851D}")) == 0)
+                if ((Elrevia.Delphi.Units.System.WStrCmp(TWpRoutines.GetWpAttribute(WordProcessorModel).TemplateDocIdGuid, "{56DBB6F3-73E6-4ED7-BB53-04B4CE09851D}")) == 0)
                 {
                     // FTestWpDocs gets every matching document, while menu items are made only for
                     // those not connected to a template.
@@ -608,7 +608,7 @@ namespace MvAptaTestFrameUnit
                 sMemoText = MdObj.Value;
             else
                 sMemoText = "";
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(sMemoText, "") != 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(sMemoText, "") != 0)
             {
                 aMemo.SetFocus();
                 aMemo.Text = TAuditBasic.AddTextToMemoText(aMemo.Text, sMemoText);

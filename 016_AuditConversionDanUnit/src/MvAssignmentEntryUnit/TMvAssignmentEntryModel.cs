@@ -70,7 +70,7 @@ namespace MvAssignmentEntryUnit {
             TTopPanel_Frame.EstablishClientRespSignAndDateMd(TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0, false);
             TTopPanel_Frame.EstablishAuditRespSignAndDateMd(TTopPanel_Frame.TopPanelKind.Basic, this, "", "", 0, false);
             TAuditStorageUnit aStorageUnit = (TAuditStorageUnit)TMvUtil.GetAppStorageUnitFromModel(ItemMd);
-            TExtentEndlessFrame.EstablishModels(TExtentEndlessFrame.FrameHost.Default, aStorageUnit, this, (Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as AssignmentEntryFormInfo).HardCodedFormId());
+            TExtentEndlessFrame.EstablishModels(TExtentEndlessFrame.FrameHost.Default, aStorageUnit, this, (Elrevia.Delphi.Units.System.GetMetaFromObject(this) as AssignmentEntryFormInfo).HardCodedFormId());
             TGridMd assignmentstaffGridMd = AssignmentGridModelFactory(aModel, "assignmentstaff-model-endless");
             aModel.AddModel(assignmentstaffGridMd, true);
             aModel.AddModel(new TBoolMd("multiuser-chkbox", false, true), true);
@@ -216,8 +216,8 @@ namespace MvAssignmentEntryUnit {
 							"Statsautoriseret revisor");
                         break;
                 }
-                string signature = SysUtils.AnsiUpperCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(aFirstName, 1, 1) + 
-					Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(aSurName, 1, 1));
+                string signature = SysUtils.AnsiUpperCase(Elrevia.Delphi.Units.System.Copy(aFirstName, 1, 1) + 
+					Elrevia.Delphi.Units.System.Copy(aSurName, 1, 1));
                 TMvUtil.SetGridCell(assignmententryGridMd, "initials-edit", assignmententryGridMd.RowCount(), signature);
                 // A new guid is created for every added person. Calling this twice for the same
                 // person gives two rows with different guids.

@@ -82,8 +82,8 @@ public static string GetPostTypeListText(BaseAppStorageUnit.TBaseAppStorageUnit 
 				PostTypeText = ((TShortStrMd)PostTypeMd.GetModel(Index)).ShortValue;
 				// The comma is added before each item except the first, so there is no trailing
 				// separator.
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Result, "") != 0) Result =  Result + (",");
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(PostTypeText, "") != 0) Result =  Result + (PostTypeText);
+				if (Elrevia.Delphi.Units.System.WStrCmp(Result, "") != 0) Result =  Result + (",");
+				if (Elrevia.Delphi.Units.System.WStrCmp(PostTypeText, "") != 0) Result =  Result + (PostTypeText);
 				  else         Result = Result + (((TShortStrMd)PostTypeMd.GetModel(Index)).Value);
 			}
 		}
@@ -482,7 +482,7 @@ public static string FindAuditStepTemplateFileVersion(BaseAppStorageUnit.TBaseAp
 /// Anything other than exactly "1.0.0" or "1.0.1", including an empty string or a missing node, is
 /// read as astvVer100.
 /// </summary>
-public static ReTypes.TAuditStepTempVersion GetAuditStepVersion(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit) { ReTypes.TAuditStepTempVersion  Result = default(ReTypes.TAuditStepTempVersion); string FileVersion = default(string); FileVersion = FindAuditStepTemplateFileVersion(AppStorageUnit); if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FileVersion, "1.0.0") == 0) Result = ReTypes.TAuditStepTempVersion.astvVer100; else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FileVersion, "1.0.1") == 0) Result = ReTypes.TAuditStepTempVersion.astvVer101; else Result = ReTypes.TAuditStepTempVersion.astvVer100; return Result; }
+public static ReTypes.TAuditStepTempVersion GetAuditStepVersion(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit) { ReTypes.TAuditStepTempVersion  Result = default(ReTypes.TAuditStepTempVersion); string FileVersion = default(string); FileVersion = FindAuditStepTemplateFileVersion(AppStorageUnit); if (Elrevia.Delphi.Units.System.WStrCmp(FileVersion, "1.0.0") == 0) Result = ReTypes.TAuditStepTempVersion.astvVer100; else if (Elrevia.Delphi.Units.System.WStrCmp(FileVersion, "1.0.1") == 0) Result = ReTypes.TAuditStepTempVersion.astvVer101; else Result = ReTypes.TAuditStepTempVersion.astvVer100; return Result; }
 /// <summary>
 /// The version is only written when the file-version node already exists; it is never created here.
 /// An unknown version value is written as "1.0.0".

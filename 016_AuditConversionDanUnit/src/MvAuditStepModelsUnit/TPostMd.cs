@@ -130,7 +130,7 @@ namespace MvAuditStepModelsUnit
 
 		internal TCombinedRisk GetCombinedRisk()
 		{
-			return CountCombinedRisk(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle, InherentRisk, ControlRisk);
+			return CountCombinedRisk(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle, InherentRisk, ControlRisk);
 		}
 
 		internal void SetInternalControl([In] TInternalControl Value)
@@ -220,16 +220,16 @@ namespace MvAuditStepModelsUnit
 			iXMLNode = ModelElement.GetChildNodes().FindNode("substantive-testing");
 			// A missing element gives stObligatory. Text that StrToSubstantiveTesting does not
 			// recognise gives stExtended, its fallback.
-			FSubstantiveTesting = ((iXMLNode != null) ? StrToSubstantiveTesting(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle, iXMLNode.GetText(), true) : TSubstantiveTesting.stObligatory);
+			FSubstantiveTesting = ((iXMLNode != null) ? StrToSubstantiveTesting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle, iXMLNode.GetText(), true) : TSubstantiveTesting.stObligatory);
 			iXMLNode = ModelElement.GetChildNodes().FindNode("materiality");
-			FMateriality = ((iXMLNode != null) ? StrToMateriality(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle, iXMLNode.GetText(), true) : TMateriality.mtBlank);
+			FMateriality = ((iXMLNode != null) ? StrToMateriality(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle, iXMLNode.GetText(), true) : TMateriality.mtBlank);
 			iXMLNode = ModelElement.GetChildNodes().FindNode("inherent-risk");
-			FInherentRisk = ((iXMLNode != null) ? StrToInherentRisk(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle, iXMLNode.GetText(), true) : TInherentRisk.irBlank);
+			FInherentRisk = ((iXMLNode != null) ? StrToInherentRisk(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle, iXMLNode.GetText(), true) : TInherentRisk.irBlank);
 			iXMLNode = ModelElement.GetChildNodes().FindNode("ir-lock");
 			// A missing lock element reads as unlocked, so the claims drive that risk.
 			FLockInherentRisk = iXMLNode != null && MvAuditStepModelsUnit.Units.MvAuditStepModelsUnit.StrToBoolean(iXMLNode.GetText());
 			iXMLNode = ModelElement.GetChildNodes().FindNode("control-risk");
-			FControlRisk = ((iXMLNode != null) ? StrToControlRisk(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle, iXMLNode.GetText(), true) : TControlRisk.crBlank);
+			FControlRisk = ((iXMLNode != null) ? StrToControlRisk(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle, iXMLNode.GetText(), true) : TControlRisk.crBlank);
 			iXMLNode = ModelElement.GetChildNodes().FindNode("cr-lock");
 			FLockControlRisk = iXMLNode != null && MvAuditStepModelsUnit.Units.MvAuditStepModelsUnit.StrToBoolean(iXMLNode.GetText());
 			FEvaluationText = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.XmlFormatter.CrLfReplacement, BasicXmlUnit.TXml.GetTextElement(ModelElement, "evaluation-text"));
@@ -281,20 +281,20 @@ namespace MvAuditStepModelsUnit
 			bool IsAuditTemplateStep = Param is TReWriteXmlParam && ((TReWriteXmlParam)Param).IsAuditStepTemplate;
 			if (!string.IsNullOrEmpty(FPostTypeRef))
 			{
-				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle), iXMLNode, "pt-ref", FPostTypeRef);
+				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle), iXMLNode, "pt-ref", FPostTypeRef);
 			}
 			// A template step writes only the post type reference and its account claims. Testing
 			// level, materiality, risks, locks, evaluation text and selection queries are left
 			// out, and on reload they read back as stObligatory, blank values and unlocked.
 			if (!IsAuditTemplateStep)
 			{
-				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle), iXMLNode, "substantive-testing", SubstantiveTestingToStr(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle, FSubstantiveTesting, true));
-				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle), iXMLNode, "materiality", MaterialityToStr(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle, FMateriality, true));
-				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle), iXMLNode, "inherent-risk", InherentRiskToStr(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle, FInherentRisk, true));
-				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle), iXMLNode, "ir-lock", MvAuditStepModelsUnit.Units.MvAuditStepModelsUnit.BooleanToStr(FLockInherentRisk));
-				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle), iXMLNode, "control-risk", ControlRiskToStr(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle, FControlRisk, true));
-				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle), iXMLNode, "cr-lock", MvAuditStepModelsUnit.Units.MvAuditStepModelsUnit.BooleanToStr(FLockControlRisk));
-				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as SelfHandle), iXMLNode, "evaluation-text", FEvaluationText);
+				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle), iXMLNode, "substantive-testing", SubstantiveTestingToStr(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle, FSubstantiveTesting, true));
+				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle), iXMLNode, "materiality", MaterialityToStr(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle, FMateriality, true));
+				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle), iXMLNode, "inherent-risk", InherentRiskToStr(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle, FInherentRisk, true));
+				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle), iXMLNode, "ir-lock", MvAuditStepModelsUnit.Units.MvAuditStepModelsUnit.BooleanToStr(FLockInherentRisk));
+				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle), iXMLNode, "control-risk", ControlRiskToStr(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle, FControlRisk, true));
+				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle), iXMLNode, "cr-lock", MvAuditStepModelsUnit.Units.MvAuditStepModelsUnit.BooleanToStr(FLockControlRisk));
+				AppendTextNode((MdClassBase)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SelfHandle), iXMLNode, "evaluation-text", FEvaluationText);
 			}
 			// The list element is added whenever there are claims, even if the range check below
 			// skips all of them and leaves it empty.

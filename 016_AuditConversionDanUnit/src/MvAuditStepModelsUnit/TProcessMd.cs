@@ -74,7 +74,7 @@ namespace MvAuditStepModelsUnit
 		public override Elrevia.Vcl.IXMLNode ToXmlElement(Elrevia.Vcl.IXMLNode ParentElement, [DefaultParameterValue(null)] MvModelUnit.TWriteXmlParam Param)
 		{
 			Elrevia.Vcl.IXMLNode Result = base.ToXmlElement(ParentElement, Param);
-			MvModelUnit.ModelNode.AppendTextNode((MvModelUnit.ModelNode.ModelClassRef) ((object) Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object) this) as TProcessMd.ProcessHandles), Result, "pt-ref", this.FPostTypeRef);
+			MvModelUnit.ModelNode.AppendTextNode((MvModelUnit.ModelNode.ModelClassRef) ((object) Elrevia.Delphi.Units.System.GetMetaFromObject((object) this) as TProcessMd.ProcessHandles), Result, "pt-ref", this.FPostTypeRef);
 			return Result;
 		}
 
@@ -135,7 +135,7 @@ namespace MvAuditStepModelsUnit
 					Wcgw = this.get_Wcgws((int) J2);
 					for (L = ((Elrevia.Vcl.TStrings) Wcgw.CtrlRefs).Count - 1; L >= 0; L--)
 					{
-						if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((Elrevia.Vcl.TStrings) Wcgw.CtrlRefs).get_Strings(L), Guid) == 0)
+						if (Elrevia.Delphi.Units.System.WStrCmp(((Elrevia.Vcl.TStrings) Wcgw.CtrlRefs).get_Strings(L), Guid) == 0)
 							Wcgw.CtrlRefs.Delete(L);
 					}
 					++J2;
@@ -144,7 +144,7 @@ namespace MvAuditStepModelsUnit
 			}
 			for (J = this.CtrlCount - 1; J >= 0; J--)
 			{
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(this[J].Id, Guid) == 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(this[J].Id, Guid) == 0)
 					this.GetCtrlListMd().DeleteModel(J, true);
 			}
 		}
@@ -165,7 +165,7 @@ namespace MvAuditStepModelsUnit
 				J++;
 				do
 				{
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(this[(int) J2].Id, Ref) == 0)
+					if (Elrevia.Delphi.Units.System.WStrCmp(this[(int) J2].Id, Ref) == 0)
 					{
 						Result = this[(int) J2];
 						break;

@@ -46,7 +46,7 @@ public partial class TCustomerKnowledgeDescriptionModel : TMvCompanyDescriptionM
         ((ModelNode)Grid).AddModel(new TColMd("add-to-pm", new TBoolMd("", false, true)), true);
         AddModel(Grid, true);
         // The template file name is the form id plus ".xcl".
-        MvCheckListUnit.TMvCheckListModel.LoadTemplateFile(TMvCheckListModel.MvCheckListModelFactory.Instance, (((CustomerKnowledgeDescriptionModelFactory)(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(((Object)(this))))).HardCodedFormId() + ".xcl"), this, (ModelNode)null);
+        MvCheckListUnit.TMvCheckListModel.LoadTemplateFile(TMvCheckListModel.MvCheckListModelFactory.Instance, (((CustomerKnowledgeDescriptionModelFactory)(Elrevia.Delphi.Units.System.GetMetaFromObject(((Object)(this))))).HardCodedFormId() + ".xcl"), this, (ModelNode)null);
     }
     
     /// <summary>
@@ -93,7 +93,7 @@ public partial class TCustomerKnowledgeDescriptionModel : TMvCompanyDescriptionM
             aXcldefaultid = "";
         }
         if ((Elrevia.Vcl.Units.SysUtils.AnsiSameText(((AuditStorageUnit.TAuditStorageUnit)(AppStorageUnit)).LocalLanguage, "DAN"))) {
-            if ((Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aXcldefaultid, "{BAD68C8E-B7CF-45C8-9D00-A4D3D85C539A}") == 0)) {
+            if ((Elrevia.Delphi.Units.System.WStrCmp(aXcldefaultid, "{BAD68C8E-B7CF-45C8-9D00-A4D3D85C539A}") == 0)) {
                 CheckListAnswer_InfoSys3 = new CheckListAnswer_InfoSystDan3Unit.TChLiAnswer_InfoSysDan3();
                 Result = CheckListAnswer_InfoSys3.IsDisabledRow(AppStorageUnit, ARow, ref AnswerStr, ref UpdateIndex);
             } else {

@@ -80,31 +80,31 @@ namespace MvCompanyDescriptionUnit
             // non-empty, so a memo holding only spaces or line breaks does not count. A field that
             // does not exist on this form is skipped. Because of the short-circuit on HasData,
             // fields after the first hit are looked up but not evaluated.
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("summary-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("businessgoal-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("managementgoal-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("specialinterest-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("generalcondition-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("auditor-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("systemmanager-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("hardware-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("admission-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("backup-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("changesandupdates-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("operatingsystem-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             // The applications grid counts as data when at least one row is not empty. A grid with
             // zero rows leaves HasData unchanged.
             md = base.GetModelWithAddress("applications");
@@ -115,29 +115,29 @@ namespace MvCompanyDescriptionUnit
                     HasData = HasData || !grid.EmptyRow(i);
             }
             md = base.GetModelWithAddress("result1-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("smallcompany-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("unexpected-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("conclusion-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("lastyearevaluation-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("evaluation-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("observation");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("control");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("taxlimit");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("annotations");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("countermeasure-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             md = base.GetModelWithAddress("note-memo");
-            HasData = HasData || md != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
+            HasData = HasData || md != null && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.SysUtils.Trim((md as MvModelUnit.TStrMd).Value), "") != 0;
             return HasData;
         }
 
@@ -147,7 +147,7 @@ namespace MvCompanyDescriptionUnit
             AuditReportGeneratorUnit.TReportGeneratorData ReportData = new AuditReportGeneratorUnit.TReportGeneratorData();
             // A result of 0 from the comparison counts as a match on the form id. The chain of
             // branches picks exactly one frame type and one set of notes for this form.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance.HardCodedFormId()) == 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(base.Id, TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance.HardCodedFormId()) == 0)
             {
                 // The frame is created only to read its label captions as group headings. It is
                 // built without a parent and is freed in the finally block, even when AddComment
@@ -179,7 +179,7 @@ namespace MvCompanyDescriptionUnit
                     Elrevia.Delphi.TObjectHelper.Free(frame);
                 }
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, TMvKeyRatioModel.KeyRatioKind.Instance.HardCodedFormId()) == 0)
+            else if (Elrevia.Delphi.Units.System.WStrCmp(base.Id, TMvKeyRatioModel.KeyRatioKind.Instance.HardCodedFormId()) == 0)
             {
                 frame = new KeyRatioFrameUnit.TKeyRatio_Frame(null);
                 try
@@ -200,7 +200,7 @@ namespace MvCompanyDescriptionUnit
                     Elrevia.Delphi.TObjectHelper.Free(frame);
                 }
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, TMvUnderstandingTheClientModel.UnderstandingClientKeys.Instance.HardCodedFormId()) == 0)
+            else if (Elrevia.Delphi.Units.System.WStrCmp(base.Id, TMvUnderstandingTheClientModel.UnderstandingClientKeys.Instance.HardCodedFormId()) == 0)
             {
                 frame = new MvUnderstandingTheClientViewUnit.TMvUnderstandingTheClientFrame(null);
                 try
@@ -230,7 +230,7 @@ namespace MvCompanyDescriptionUnit
                 try
                 {
                     if (frame != null)
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, TSummaryCompanyDescriptionModel.SummaryCompanyDescriptionKind.Instance.HardCodedFormId()) == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "historical-development") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "financial-situation") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "long-term-planning") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "business-situation") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "organization") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "personnel") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "customers-and-sales") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "contractor-and-purchasing") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "production-services") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "financial-control") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "other") == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, "insurance") == 0)
+                        if (Elrevia.Delphi.Units.System.WStrCmp(base.Id, TSummaryCompanyDescriptionModel.SummaryCompanyDescriptionKind.Instance.HardCodedFormId()) == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "historical-development") == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "financial-situation") == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "long-term-planning") == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "business-situation") == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "organization") == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "personnel") == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "customers-and-sales") == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "contractor-and-purchasing") == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "production-services") == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "financial-control") == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "other") == 0 || Elrevia.Delphi.Units.System.WStrCmp(base.Id, "insurance") == 0)
                         {
                             string groupStr;
                             groupStr = (frame as MvCompanyDescriptionViewUnit.TMvCompanyDescriptionFrame).Label2.Caption;
@@ -238,7 +238,7 @@ namespace MvCompanyDescriptionUnit
                                 if (!ReportData.AddComment(groupStr, this, "descriptiontext-memo", "add-to-letter-description", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsLetterToBoard) != 0))
                                     ReportData.AddComment(groupStr, this, "descriptiontext-memo", "add-to-modified-description", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsToModified) != 0);
                         }
-                        else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, TBusinessDescriptionModel.BusinessDescriptionKind.Instance.HardCodedFormId()) == 0)
+                        else if (Elrevia.Delphi.Units.System.WStrCmp(base.Id, TBusinessDescriptionModel.BusinessDescriptionKind.Instance.HardCodedFormId()) == 0)
                         {
                             string groupStr;
                             groupStr = (frame as MvCompanyDescriptionViewUnit.TMvCompanyDescriptionFrame).Label2.Caption;
@@ -254,7 +254,7 @@ namespace MvCompanyDescriptionUnit
                                 if (!ReportData.AddComment(groupStr, this, "managementgoal-memo", "add-to-letter-management", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsLetterToBoard) != 0))
                                     ReportData.AddComment(groupStr, this, "managementgoal-memo", "add-to-modified-management", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsToModified) != 0);
                         }
-                        else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, TOwnerManagementDescriptionModel.OwnerManagementDescriptionKind.Instance.HardCodedFormId()) == 0)
+                        else if (Elrevia.Delphi.Units.System.WStrCmp(base.Id, TOwnerManagementDescriptionModel.OwnerManagementDescriptionKind.Instance.HardCodedFormId()) == 0)
                         {
                             string groupStr;
                             groupStr = (frame as MvCompanyDescriptionViewUnit.TMvCompanyDescriptionFrame).Label29.Caption;
@@ -266,7 +266,7 @@ namespace MvCompanyDescriptionUnit
                                 if (!ReportData.AddComment(groupStr, this, "generalcondition-memo", "add-to-letter-general-condition", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsLetterToBoard) != 0))
                                     ReportData.AddComment(groupStr, this, "generalcondition-memo", "add-to-modified-general-condition", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsToModified) != 0);
                         }
-                        else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, TInformationSystemCompanyDescriptionModel.CompanyDescriptionForm.InformationSystemRow.HardCodedFormId()) == 0)
+                        else if (Elrevia.Delphi.Units.System.WStrCmp(base.Id, TInformationSystemCompanyDescriptionModel.CompanyDescriptionForm.InformationSystemRow.HardCodedFormId()) == 0)
                         {
                             string groupStr;
                             groupStr = (frame as MvCompanyDescriptionViewUnit.TMvCompanyDescriptionFrame).Label3.Caption;
@@ -274,7 +274,7 @@ namespace MvCompanyDescriptionUnit
                                 if (!ReportData.AddComment(groupStr, this, "summary-memo", "add-to-letter-conclusion", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsLetterToBoard) != 0))
                                     ReportData.AddComment(groupStr, this, "summary-memo", "add-to-modified-conclusion", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsToModified) != 0);
                         }
-                        else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, TCustomerKnowledgeDescriptionModel.CustomerKnowledgeDescriptionModelFactory.Instance.HardCodedFormId()) == 0)
+                        else if (Elrevia.Delphi.Units.System.WStrCmp(base.Id, TCustomerKnowledgeDescriptionModel.CustomerKnowledgeDescriptionModelFactory.Instance.HardCodedFormId()) == 0)
                         {
                             string groupStr;
                             groupStr = (frame as MvCompanyDescriptionViewUnit.TMvCompanyDescriptionFrame).Label33.Caption;
@@ -286,7 +286,7 @@ namespace MvCompanyDescriptionUnit
                                 if (!ReportData.AddComment(groupStr, this, "note-memo", "add-to-letter-note", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsLetterToBoard) != 0))
                                     ReportData.AddComment(groupStr, this, "note-memo", "add-to-modified-note", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsToModified) != 0);
                         }
-                        else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, TItEnvironmentCompanyDescriptionModel.CompanyDescriptionModelClass.Instance.HardCodedFormId()) == 0)
+                        else if (Elrevia.Delphi.Units.System.WStrCmp(base.Id, TItEnvironmentCompanyDescriptionModel.CompanyDescriptionModelClass.Instance.HardCodedFormId()) == 0)
                         {
                             // The evaluation and observation checklists are reported before the
                             // summary note, so their comments come ahead of it in ReportData. A
@@ -304,7 +304,7 @@ namespace MvCompanyDescriptionUnit
                                 if (!ReportData.AddComment(groupStr, this, "summary-memo", "add-to-letter-conclusion", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsLetterToBoard) != 0))
                                     ReportData.AddComment(groupStr, this, "summary-memo", "add-to-modified-conclusion", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsToModified) != 0);
                         }
-                        else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(base.Id, TInregularityAndErrorsCompanyDescriptionModel.IrregularityAndErrorsKind.Instance.HardCodedFormId()) == 0)
+                        else if (Elrevia.Delphi.Units.System.WStrCmp(base.Id, TInregularityAndErrorsCompanyDescriptionModel.IrregularityAndErrorsKind.Instance.HardCodedFormId()) == 0)
                         {
                             string groupStr;
                             groupStr = (frame as MvCompanyDescriptionViewUnit.TMvCompanyDescriptionFrame).ConclusionLabel.Caption;
@@ -330,7 +330,7 @@ namespace MvCompanyDescriptionUnit
         {
             // The irregularity and errors, customer knowledge and IT environment forms have no
             // risk panel. Every other id, including an unknown one, returns true.
-            return !(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aID, TInregularityAndErrorsCompanyDescriptionModel.IrregularityAndErrorsKind.Instance.HardCodedFormId()) == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aID, TCustomerKnowledgeDescriptionModel.CustomerKnowledgeDescriptionModelFactory.Instance.HardCodedFormId()) == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aID, TItEnvironmentCompanyDescriptionModel.CompanyDescriptionModelClass.Instance.HardCodedFormId()) == 0);
+            return !(Elrevia.Delphi.Units.System.WStrCmp(aID, TInregularityAndErrorsCompanyDescriptionModel.IrregularityAndErrorsKind.Instance.HardCodedFormId()) == 0 || Elrevia.Delphi.Units.System.WStrCmp(aID, TCustomerKnowledgeDescriptionModel.CustomerKnowledgeDescriptionModelFactory.Instance.HardCodedFormId()) == 0 || Elrevia.Delphi.Units.System.WStrCmp(aID, TItEnvironmentCompanyDescriptionModel.CompanyDescriptionModelClass.Instance.HardCodedFormId()) == 0);
         }
 
         public static PostConnectionUnit.ISortedFormMdGroupList GetGroupSortedFormList(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit)

@@ -236,7 +236,7 @@ namespace MvFollowUpCheckListUnit {
       MvModelUnit.ModelNode md = GetModelWithAddress("followup-summation");
       // Data counts as present only when the summary has non-whitespace text, so a summary of just
       // spaces or line breaks gives false.
-      vHasData = !(md == null || global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(global::Elrevia.Vcl.Units.SysUtils.Trim(((MvModelUnit.TStrMd)(md)).Value), "")  == 0);
+      vHasData = !(md == null || global::Elrevia.Delphi.Units.System.WStrCmp(global::Elrevia.Vcl.Units.SysUtils.Trim(((MvModelUnit.TStrMd)(md)).Value), "")  == 0);
       return vHasData;
 
     }
@@ -246,7 +246,7 @@ namespace MvFollowUpCheckListUnit {
       AuditReportGeneratorUnit.TReportGeneratorData vReportData = new AuditReportGeneratorUnit.TReportGeneratorData();
       // Report output is produced only for the hard-coded form id; other instances of this class
       // return empty report data.
-      if (global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId()) == 0)
+      if (global::Elrevia.Delphi.Units.System.WStrCmp(Id, TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId()) == 0)
       {
         MvModelUnit.ModelNode vMd = GetModelWithAddress("conclusion-caption");
         if (vMd != null)
@@ -274,7 +274,7 @@ namespace MvFollowUpCheckListUnit {
     public override void AddOwnReportData(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TItemMd TreeMd, 
       ReTypes.TOwnReportOptions ReportOptions, PrintOwnReportUnit.TOwnReportPage ReportPage)
     {
-      if (global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId()) == 0)
+      if (global::Elrevia.Delphi.Units.System.WStrCmp(Id, TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId()) == 0)
       {
         MvModelUnit.ModelNode vMd = GetModelWithAddress("followup-summation");
         if (vMd != null)
@@ -301,7 +301,7 @@ namespace MvFollowUpCheckListUnit {
       {
         // Any non-empty caption string from CollectUnmodifiedCaptions raises the warning; the text
         // itself is not shown in the message.
-        bool vHasError = global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CollectUnmodifiedCaptions(ref vContext), "")  != 0;
+        bool vHasError = global::Elrevia.Delphi.Units.System.WStrCmp(CollectUnmodifiedCaptions(ref vContext), "")  != 0;
         ErrorRegistrationUnit.TRegisterError.GetInstance().UpdateErrorStatus(vContext.AuditStorageUnit, "{8D4C5853-35B8-423A-8C64-88C9DD56FF77}", 
           TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId(), vHasError, ErrorRegistrationUnit.TValidationControlType.vcWarning, 
           "Modifikation/fremhævelse er ikke valgt", "", new NavigationViewTypesUnit.TExecuteMvForm(TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId()));
@@ -343,7 +343,7 @@ namespace MvFollowUpCheckListUnit {
           // A row counts only when the dropdown says "Modifikationer" and the col-hasmod box is
           // unchecked; captions are joined with no separator, so the result matters only as empty
           // versus non-empty.
-          if (global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(vManagementComments, "Modifikationer") == 0 && !vHasModification)
+          if (global::Elrevia.Delphi.Units.System.WStrCmp(vManagementComments, "Modifikationer") == 0 && !vHasModification)
             ErrorDescriptions = ErrorDescriptions + vCaption;
         }
       }
@@ -384,12 +384,12 @@ namespace MvFollowUpCheckListUnit {
           global::System.String vCaption = MvUtilsUnit.TMvUtil.GetGridCellStrValue(vErrorGrid, "caption", vRow + 1);
           // Rows with an empty caption are ignored, so blank rows added by the user never raise
           // the dropdown warning.
-          if (global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(vCaption, "") != 0)
+          if (global::Elrevia.Delphi.Units.System.WStrCmp(vCaption, "") != 0)
           {
             // The default "[Foretag valg]" set on col-status2 in PageFactory counts as not chosen,
             // as does an empty value.
-            if ((global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(vManagementComments, "[Foretag valg]")  == 0
-              || global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(vManagementComments, "")  == 0))
+            if ((global::Elrevia.Delphi.Units.System.WStrCmp(vManagementComments, "[Foretag valg]")  == 0
+              || global::Elrevia.Delphi.Units.System.WStrCmp(vManagementComments, "")  == 0))
               vHasModificationsError = true;
           }
         }

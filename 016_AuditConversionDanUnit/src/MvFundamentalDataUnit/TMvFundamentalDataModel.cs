@@ -306,7 +306,7 @@ namespace MvFundamentalDataUnit
 				// the match updates columns 1, 4 and 5 (name, startdate, enddate) and leaves
 				// ownership and votingrights untouched. Only the first matching row is updated,
 				// because the loop stops once found is set.
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((MvModelUnit.TStrMd)grid.GetCell(0, row)).Value, aId) == 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(((MvModelUnit.TStrMd)grid.GetCell(0, row)).Value, aId) == 0)
 				{
 					((MvModelUnit.TStrMd)grid.GetCell(1, row)).Value = aFirstName + " " + aSurName;
 					((MvModelUnit.TDateMd)grid.GetCell(4, row)).Value = aStartDate;
@@ -346,7 +346,7 @@ namespace MvFundamentalDataUnit
 				{
 					// Every row whose id (column 0) is the empty string is removed, and that
 					// includes the trailing blank row PageFactory adds.
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((MvModelUnit.TStrMd)grid.GetCell(0, row)).Value, "") == 0)
+					if (Elrevia.Delphi.Units.System.WStrCmp(((MvModelUnit.TStrMd)grid.GetCell(0, row)).Value, "") == 0)
 					{
 						grid.DeleteRow(row);
 					}
@@ -384,9 +384,9 @@ namespace MvFundamentalDataUnit
 		{
 			// The warning is raised when either the start or the end of the financial year is
 			// empty. It is cleared only when both are set.
-			ErrorRegistrationUnit.TRegisterError.GetInstance().UpdateErrorStatus(AppStorageUnit, "{BCC8605C-77D5-426B-AF69-934EFE931C28}", TMvFundamentalDataModel.FormGroupKey.Instance.HardCodedFormId(), (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CompDataUnit.TCompData.GetStartFinancialYear(AppStorageUnit, 1), "") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CompDataUnit.TCompData.GetEndFinancialYear(AppStorageUnit, 1), "") != 0 ? 0 : 1) != 0, ErrorRegistrationUnit.TValidationControlType.vcWarning, "Regnskabsår mangler.", "For at kunne gennemføre revisionen skal der oprettes et regnskabsår", new NavigationViewTypesUnit.TExecuteMvForm(TMvFundamentalDataModel.FormGroupKey.Instance.HardCodedFormId()));
+			ErrorRegistrationUnit.TRegisterError.GetInstance().UpdateErrorStatus(AppStorageUnit, "{BCC8605C-77D5-426B-AF69-934EFE931C28}", TMvFundamentalDataModel.FormGroupKey.Instance.HardCodedFormId(), (Elrevia.Delphi.Units.System.WStrCmp(CompDataUnit.TCompData.GetStartFinancialYear(AppStorageUnit, 1), "") != 0 && Elrevia.Delphi.Units.System.WStrCmp(CompDataUnit.TCompData.GetEndFinancialYear(AppStorageUnit, 1), "") != 0 ? 0 : 1) != 0, ErrorRegistrationUnit.TValidationControlType.vcWarning, "Regnskabsår mangler.", "For at kunne gennemføre revisionen skal der oprettes et regnskabsår", new NavigationViewTypesUnit.TExecuteMvForm(TMvFundamentalDataModel.FormGroupKey.Instance.HardCodedFormId()));
 			// The warning is raised when the company id number is the empty string.
-			ErrorRegistrationUnit.TRegisterError.GetInstance().UpdateErrorStatus(AppStorageUnit, "{4F72A12C-0592-46F1-A510-B18395D58D7B}", TMvFundamentalDataModel.FormGroupKey.Instance.HardCodedFormId(), (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CompDataUnit.TCompData.GetCompanyIdNo(AppStorageUnit), "") == 0 ? 1 : 0) != 0, ErrorRegistrationUnit.TValidationControlType.vcWarning, "Klientnr. mangler.", "CVR-nr mangler", new NavigationViewTypesUnit.TExecuteMvForm(TMvFundamentalDataModel.FormGroupKey.Instance.HardCodedFormId()));
+			ErrorRegistrationUnit.TRegisterError.GetInstance().UpdateErrorStatus(AppStorageUnit, "{4F72A12C-0592-46F1-A510-B18395D58D7B}", TMvFundamentalDataModel.FormGroupKey.Instance.HardCodedFormId(), (Elrevia.Delphi.Units.System.WStrCmp(CompDataUnit.TCompData.GetCompanyIdNo(AppStorageUnit), "") == 0 ? 1 : 0) != 0, ErrorRegistrationUnit.TValidationControlType.vcWarning, "Klientnr. mangler.", "CVR-nr mangler", new NavigationViewTypesUnit.TExecuteMvForm(TMvFundamentalDataModel.FormGroupKey.Instance.HardCodedFormId()));
 		}
 		
 		public static bool TestIfCompanyNOTChoosen(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit)
@@ -397,7 +397,7 @@ namespace MvFundamentalDataUnit
 			companyType = CompDataUnit.TCompData.GetCompanyType(AppStorageUnit);
 			// The two "Aktieselskab" comparisons together always give true, so the result is true
 			// exactly when companyType is empty.
-			result = (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(companyType, "") != 0 && (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(companyType, "Aktieselskab") != 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(companyType, "Aktieselskab") == 0)) == false;
+			result = (Elrevia.Delphi.Units.System.WStrCmp(companyType, "") != 0 && (Elrevia.Delphi.Units.System.WStrCmp(companyType, "Aktieselskab") != 0 || Elrevia.Delphi.Units.System.WStrCmp(companyType, "Aktieselskab") == 0)) == false;
 			return result;
 		}
 

@@ -74,11 +74,11 @@ namespace MvIncommingBalanceUnit {
 
         Result = false;
         MdVar = GetModelWithAddress("description-memo");
-        if (MdVar != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.Trim(((TStrMd) (MdVar)).Value), "") != 0)
+        if (MdVar != null && Elrevia.Delphi.Units.System.WStrCmp(SysUtils.Trim(((TStrMd) (MdVar)).Value), "") != 0)
             Result = true;
 
         MdVar = GetModelWithAddress("conclusion-memo");
-        if (MdVar != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.Trim(((TStrMd) (MdVar)).Value), "") != 0)
+        if (MdVar != null && Elrevia.Delphi.Units.System.WStrCmp(SysUtils.Trim(((TStrMd) (MdVar)).Value), "") != 0)
             Result = true;
 
         return Result;
@@ -93,7 +93,7 @@ namespace MvIncommingBalanceUnit {
 
       // Only the form with the fixed id produces report entries; every other id returns empty
       // data.
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvIncommingBalanceModel.IncommingModelClassRef.Instance.HardCodedFormId()) == 0){
+      if (Elrevia.Delphi.Units.System.WStrCmp(Id, TMvIncommingBalanceModel.IncommingModelClassRef.Instance.HardCodedFormId()) == 0){
         // A throwaway view frame is created just to read the label captions. The finally block
         // frees it even if AddComment throws.
         ResultFrame = new MvIncommingBalanceViewUnit.TMvIncommingBalanceFrame(null);
@@ -123,7 +123,7 @@ namespace MvIncommingBalanceUnit {
     }
 
     public override void AddOwnReportData (TBaseAppStorageUnit AppStorageUnit, TItemMd TreeMd, TOwnReportOptions ReportOptions, TOwnReportPage ReportPage) {
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Id, TMvIncommingBalanceModel.IncommingModelClassRef.Instance.HardCodedFormId()) == 0){
+      if (Elrevia.Delphi.Units.System.WStrCmp(Id, TMvIncommingBalanceModel.IncommingModelClassRef.Instance.HardCodedFormId()) == 0){
         object MyFrame;
         MyFrame = new MvIncommingBalanceViewUnit.TMvIncommingBalanceFrame(null);
         try{

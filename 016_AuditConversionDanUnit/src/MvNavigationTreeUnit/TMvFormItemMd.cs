@@ -155,13 +155,13 @@ namespace MvNavigationTreeUnit
         {
             // These tag names must match the ones written in ToXmlElement, or saved trees reload
             // with empty fields.
-            FReDocTypeStr = ChildTextValue(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TMvFormItemMd.FormItemHandle, ModelElement, "re-doc-type");
-            FAuditFormMdStr = ChildTextValue(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TMvFormItemMd.FormItemHandle, ModelElement, "audit-form-md-str");
-            FFormId = ChildTextValue(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TMvFormItemMd.FormItemHandle, ModelElement, "formid");
+            FReDocTypeStr = ChildTextValue(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvFormItemMd.FormItemHandle, ModelElement, "re-doc-type");
+            FAuditFormMdStr = ChildTextValue(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvFormItemMd.FormItemHandle, ModelElement, "audit-form-md-str");
+            FFormId = ChildTextValue(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvFormItemMd.FormItemHandle, ModelElement, "formid");
             // StrToInt raises on a missing or non-numeric value, so year and guide-text number
             // must always be written.
-            FYear = SysUtils.StrToInt(ChildTextValue(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TMvFormItemMd.FormItemHandle, ModelElement, "year"));
-            FGuideTextNumber = SysUtils.StrToInt(ChildTextValue(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TMvFormItemMd.FormItemHandle, ModelElement, "guide-text-no"));
+            FYear = SysUtils.StrToInt(ChildTextValue(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvFormItemMd.FormItemHandle, ModelElement, "year"));
+            FGuideTextNumber = SysUtils.StrToInt(ChildTextValue(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvFormItemMd.FormItemHandle, ModelElement, "guide-text-no"));
         }
 
         public override void Destroy()
@@ -178,12 +178,12 @@ namespace MvNavigationTreeUnit
         {
             Elrevia.Vcl.IXMLNode Result;
             Result = base.ToXmlElement(ParentElement, Param);
-            AppendTextNode(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TMvFormItemMd.FormItemHandle, Result, "re-doc-type", FReDocTypeStr);
-            AppendTextNode(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TMvFormItemMd.FormItemHandle, Result, "audit-form-md-str", FAuditFormMdStr);
-            AppendTextNode(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TMvFormItemMd.FormItemHandle, Result, "formid", FFormId);
+            AppendTextNode(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvFormItemMd.FormItemHandle, Result, "re-doc-type", FReDocTypeStr);
+            AppendTextNode(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvFormItemMd.FormItemHandle, Result, "audit-form-md-str", FAuditFormMdStr);
+            AppendTextNode(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvFormItemMd.FormItemHandle, Result, "formid", FFormId);
             // Numbers are stored as text and parsed back with StrToInt when the tree is loaded.
-            AppendTextNode(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TMvFormItemMd.FormItemHandle, Result, "year", SysUtils.IntToStr(FYear));
-            AppendTextNode(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TMvFormItemMd.FormItemHandle, Result, "guide-text-no", SysUtils.IntToStr(FGuideTextNumber));
+            AppendTextNode(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvFormItemMd.FormItemHandle, Result, "year", SysUtils.IntToStr(FYear));
+            AppendTextNode(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvFormItemMd.FormItemHandle, Result, "guide-text-no", SysUtils.IntToStr(FGuideTextNumber));
             return Result;
         }
 
@@ -303,7 +303,7 @@ namespace MvNavigationTreeUnit
             // produced.
             formMd = (AuditFormMdUnit.TAuditFormMd)GetAuditFormMd();
             if (formMd != null)
-                return (Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(formMd) as AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory).ReturnPrintNode(Caption, this);
+                return (Elrevia.Delphi.Units.System.GetMetaFromObject(formMd) as AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory).ReturnPrintNode(Caption, this);
             else
                 return null;
         }

@@ -35,7 +35,7 @@ namespace MvNavigationTreeUnit
 			// The "kind" child node must hold an integer; the parsed value is narrowed to a byte
 			// before becoming the work-paper kind, so ToXmlElement writes it back through the same
 			// byte conversion.
-			FKind = (ReTypes.TMvWorkPaperKind)(byte)SysUtils.StrToInt(MvModelUnit.ModelNode.ChildTextValue(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as MvNavigationTreeUnit.TWorkpaperItemMd.WorkpaperClassRef, ModelElement,
+			FKind = (ReTypes.TMvWorkPaperKind)(byte)SysUtils.StrToInt(MvModelUnit.ModelNode.ChildTextValue(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as MvNavigationTreeUnit.TWorkpaperItemMd.WorkpaperClassRef, ModelElement,
 				 "kind"));
 		}
 
@@ -45,7 +45,7 @@ namespace MvNavigationTreeUnit
 			// This must stay symmetric with the XML constructor, which reads "kind" back with
 			// StrToInt. Renaming the node or changing the number format breaks loading of saved
 			// models.
-			MvModelUnit.ModelNode.AppendTextNode(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as MvNavigationTreeUnit.TWorkpaperItemMd.WorkpaperClassRef, a, "kind", SysUtils.IntToStr((int)(sbyte)(byte)(FKind)));
+			MvModelUnit.ModelNode.AppendTextNode(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as MvNavigationTreeUnit.TWorkpaperItemMd.WorkpaperClassRef, a, "kind", SysUtils.IntToStr((int)(sbyte)(byte)(FKind)));
 			return a;
 		}
 

@@ -157,7 +157,7 @@ namespace MvRoutineDescriptionUnit
 					{
 						if ((SortedFormList_Item as TMvRoutineDescriptionModel).IsProcess())
 						{
-							if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Post, "") == 0 || TMvRoutineDescriptionModel.IsObservationConnected(Self, SortedFormList_Item, Post))
+							if (Elrevia.Delphi.Units.System.WStrCmp(Post, "") == 0 || TMvRoutineDescriptionModel.IsObservationConnected(Self, SortedFormList_Item, Post))
 							{
 								Observations = SortedFormList_Item.GetModelWithAddress("observations");
 								if (Observations != null)
@@ -168,7 +168,7 @@ namespace MvRoutineDescriptionUnit
 										string Memo = Elrevia.Vcl.Units.SysUtils.Trim((Observations as MvModelUnit.TStrMd).Value);
 										// Whitespace-only observations are trimmed to empty and
 										// left out.
-										if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Memo, "") != 0)
+										if (Elrevia.Delphi.Units.System.WStrCmp(Memo, "") != 0)
 										{
 											// The caption model is cast without a null check, so
 											// every included form must have a "caption-label"
@@ -217,7 +217,7 @@ namespace MvRoutineDescriptionUnit
 					{
 						if ((SortedFormList_Item as TMvRoutineDescriptionModel).IsProcess())
 						{
-							if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Post, "") == 0 || TMvRoutineDescriptionModel.IsObservationConnected(Self, SortedFormList_Item, Post))
+							if (Elrevia.Delphi.Units.System.WStrCmp(Post, "") == 0 || TMvRoutineDescriptionModel.IsObservationConnected(Self, SortedFormList_Item, Post))
 							{
 								Rafwcgw = SortedFormList_Item.GetModelWithAddress("wcgw-text");
 								if (Rafwcgw != null)
@@ -233,7 +233,7 @@ namespace MvRoutineDescriptionUnit
 										{
 											UseWcgw = boolModel?.Value == true;
 										}
-										if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Memo, "") != 0 && !UseWcgw)
+										if (Elrevia.Delphi.Units.System.WStrCmp(Memo, "") != 0 && !UseWcgw)
 										{
 											Caption = ((MvModelUnit.TStrMd) (object) SortedFormList_Item.GetModelWithAddress("caption-label")).Value;
 											Result.Add(Caption, Memo);
@@ -290,15 +290,15 @@ namespace MvRoutineDescriptionUnit
 						{
 							// The emptiness test uses the untrimmed value, so whitespace-only
 							// observations still add a trailing CRLF to a non-empty conclusion.
-							if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747((Model as MvModelUnit.TStrMd).Value, "") != 0)
+							if (Elrevia.Delphi.Units.System.WStrCmp((Model as MvModelUnit.TStrMd).Value, "") != 0)
 							{
-								if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Memo, "") != 0)
+								if (Elrevia.Delphi.Units.System.WStrCmp(Memo, "") != 0)
 									Memo = Memo + "\r\n";
 								Memo = Memo + Elrevia.Vcl.Units.SysUtils.Trim((Model as MvModelUnit.TStrMd).Value);
 							}
 						}
 					}
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Memo, "") != 0)
+					if (Elrevia.Delphi.Units.System.WStrCmp(Memo, "") != 0)
 					{
 						Model = SortedFormList_Item.GetModelWithAddress("caption-label");
 						if (Model != null)
@@ -306,7 +306,7 @@ namespace MvRoutineDescriptionUnit
 							if (Model is MvModelUnit.TStrMd)
 							{
 								Caption = (Model as MvModelUnit.TStrMd).Value;
-								if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Caption, "") != 0)
+								if (Elrevia.Delphi.Units.System.WStrCmp(Caption, "") != 0)
 									Result.Add(Caption, Memo);
 							}
 						}
@@ -398,9 +398,9 @@ namespace MvRoutineDescriptionUnit
 			AuditStorageUnit.TAuditStorageUnit AuditAppStorageUnit = (AuditStorageUnit.TAuditStorageUnit) (object) MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel((MvModelUnit.ModelNode) this);
 			string incomeStatementPosts = ProcessRowAttributeUnit.TProcessRowAttribute.GetPosts(ProcessRowAttributeUnit.TProcessRowAttribute.ProcessAccountKind.Default, (CustomVisualRows.TCustomVisualRowManager) AuditAppStorageUnit.IncomeStatementVisualRowManager, this.Id);
 			string balanceSheetPosts = ProcessRowAttributeUnit.TProcessRowAttribute.GetPosts(ProcessRowAttributeUnit.TProcessRowAttribute.ProcessAccountKind.Default, (CustomVisualRows.TCustomVisualRowManager) AuditAppStorageUnit.BalanceSheetVisualRowManager, this.Id);
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(balanceSheetPosts, "") != 0)
+			if (Elrevia.Delphi.Units.System.WStrCmp(balanceSheetPosts, "") != 0)
 			{
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(incomeStatementPosts, "") != 0)
+				if (Elrevia.Delphi.Units.System.WStrCmp(incomeStatementPosts, "") != 0)
 					incomeStatementPosts = incomeStatementPosts + ",";
 				incomeStatementPosts = incomeStatementPosts + balanceSheetPosts;
 			}

@@ -62,7 +62,7 @@ public static void AddSelectionQueryAndReportInList(TMvWorkPaperRow.TMvWorkPaper
       if (StepItemViewOption==TStepItemViewOption.sivoStepSelectionQueryAndReport)
       {
         string WpGuid = SelectionQuery.Attributes.get_Attribute("wp-guid");
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(WpGuid,"")!=0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(WpGuid,"")!=0)
         {
           // The full model list is scanned for every query that carries a wp-guid, so the cost
           // grows as queries × models.
@@ -74,7 +74,7 @@ public static void AddSelectionQueryAndReportInList(TMvWorkPaperRow.TMvWorkPaper
             // A model is listed as a report for this query only when its template document guid
             // matches the query's wp-guid and the model is not connected to a template. Several
             // models can match, and each match gets its own row.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aWpAttribute.TemplateDocIdGuid,WpGuid)==0 && !TWpRoutines.IsWpConnectedToTemplate(WpModel))
+            if (Elrevia.Delphi.Units.System.WStrCmp(aWpAttribute.TemplateDocIdGuid,WpGuid)==0 && !TWpRoutines.IsWpConnectedToTemplate(WpModel))
             {
               List.Insert(Index, new TMvWorkPaperStepItem(StepRow, SelectionQuery, WpModel, aWpAttribute.Reference));
               Index++;
@@ -94,7 +94,7 @@ public static void AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass Self, TBaseApp
       // A row is added for each entry in the step model's when-list that passes this comparison
       // against aWhenRef. With several matching entries, one step row and its query and report
       // rows are added per entry.
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aWhenRef,"")==0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aStepModel[WhenIndex].WhenRef,aWhenRef)==0)
+      if (Elrevia.Delphi.Units.System.WStrCmp(aWhenRef,"")==0 || Elrevia.Delphi.Units.System.WStrCmp(aStepModel[WhenIndex].WhenRef,aWhenRef)==0)
       {
         // A new TMvWorkPaperRow is made for each entry. The step item that holds it frees it on
         // Dispose while it counts as a step row.
@@ -616,7 +616,7 @@ public partial class TPostConnection  : IDisposable
       do
       {
         // Children with other names are skipped rather than rejected.
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(QueryElement.GetLocalName(),"id")==0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(QueryElement.GetLocalName(),"id")==0)
           FQueries.Add(QueryElement.GetText());
         QueryElement = QueryElement.NextSibling();
       }
@@ -632,7 +632,7 @@ public partial class TPostConnection  : IDisposable
     if (StepElement!=null)
     do
     {
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StepElement.GetLocalName(),"step")==0)
+      if (Elrevia.Delphi.Units.System.WStrCmp(StepElement.GetLocalName(),"step")==0)
       {
         StepConnection = new TStepConnection();
         StepConnection.LoadFromXml(StepElement);

@@ -45,7 +45,7 @@ namespace OpenWpTemplateFormUnit
                 if (!((AuditWpTemplateFunctionsUnit.TWpTemplateItem)SelectCollection.get_Items(Idx)).System)
                 {
                     if ((!((AuditWpTemplateFunctionsUnit.TWpTemplateItem)SelectCollection.get_Items(Idx)).Master) ||
-                        !CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo.NetWorkActive || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AuditAppUnit.Units.AuditAppUnit.AuditApp.UserName, "MASTER") == 0)
+                        !CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo.NetWorkActive || Elrevia.Delphi.Units.System.WStrCmp(AuditAppUnit.Units.AuditAppUnit.AuditApp.UserName, "MASTER") == 0)
                     {
                         NewName = ((AuditWpTemplateFunctionsUnit.TWpTemplateItem)SelectCollection.get_Items(Idx)).MallName;
 
@@ -91,7 +91,7 @@ namespace OpenWpTemplateFormUnit
                 OpenWpTemplateItem = (AuditWpTemplateFunctionsUnit.TWpTemplateItem)SelectCollection.get_Items(Idx);
                 if (OpenWpTemplateItem.System)
                     CYVEVIAMessagesUnit.TMEPMessages.ErrMsg(CYVEVIAMessagesUnit.TErrMsgKind.Information, 3868, "Du kan ikke slette en standardskabelon", "", "");
-                else if (OpenWpTemplateItem.Master && CYVEVIAGlobal.CustomerInfo.NetWorkActive && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CYVEVIAGlobal.UserName, "MASTER") != 0)
+                else if (OpenWpTemplateItem.Master && CYVEVIAGlobal.CustomerInfo.NetWorkActive && Elrevia.Delphi.Units.System.WStrCmp(CYVEVIAGlobal.UserName, "MASTER") != 0)
                 {
                     CYVEVIAMessagesUnit.TMEPMessages.ErrMsg(CYVEVIAMessagesUnit.TErrMsgKind.Information, 3866, "Du kan ikke erstatte/slette en masterskabelon", "", "");
                 }
@@ -146,7 +146,7 @@ namespace OpenWpTemplateFormUnit
                 ListItem.Caption = OpenWpTemplateItem.MallName;
                 if (OpenWpTemplateItem.System)
                     ListItem.SubItems.Add("[Standardskabelon]");
-                else if (OpenWpTemplateItem.Master && CYVEVIAGlobal.CustomerInfo.NetWorkActive && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CYVEVIAGlobal.UserName, "MASTER") != 0)
+                else if (OpenWpTemplateItem.Master && CYVEVIAGlobal.CustomerInfo.NetWorkActive && Elrevia.Delphi.Units.System.WStrCmp(CYVEVIAGlobal.UserName, "MASTER") != 0)
                     ListItem.SubItems.Add("[Masterskabelon]");
                 else
                     ListItem.SubItems.Add("[Egen]");

@@ -97,28 +97,28 @@ namespace PrintCompanyDescriptionUnit
                         // left edge. A model at this address that is not a TDateMd raises
                         // InvalidCastException.
                         datum = (TDateMd)dxt.ModelManager.GetModelWithAddress(BasicAddress + "/" + "date1");
-                        S = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(datum.Value.ToString(), 0, 10);
+                        S = Elrevia.Delphi.Units.System.Copy(datum.Value.ToString(), 0, 10);
                         if (S != null)
                         {
                             Report.TextPrint(S, RF.get_Cells(0).EndPosition + 2, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afItalic));
                         }
 
                         datum = (TDateMd)dxt.ModelManager.GetModelWithAddress(BasicAddress + "/" + "date2");
-                        S = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(datum.Value.ToString(), 0, 10);
+                        S = Elrevia.Delphi.Units.System.Copy(datum.Value.ToString(), 0, 10);
                         if (S != null)
                         {
                             Report.TextPrint(S, RF.get_Cells(1).EndPosition + 2, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afItalic));
                         }
 
                         datum = (TDateMd)dxt.ModelManager.GetModelWithAddress(BasicAddress + "/" + "date3");
-                        S = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(datum.Value.ToString(), 0, 10);
+                        S = Elrevia.Delphi.Units.System.Copy(datum.Value.ToString(), 0, 10);
                         if (S != null)
                         {
                             Report.TextPrint(S, RF.get_Cells(2).EndPosition + 2, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afItalic));
                         }
 
                         datum = (TDateMd)dxt.ModelManager.GetModelWithAddress(BasicAddress + "/" + "date4");
-                        S = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(datum.Value.ToString(), 0, 10);
+                        S = Elrevia.Delphi.Units.System.Copy(datum.Value.ToString(), 0, 10);
                         if (S != null)
                         {
                             Report.TextPrint(S, RF.get_Cells(3).EndPosition + 2, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.afItalic));
@@ -168,7 +168,7 @@ namespace PrintCompanyDescriptionUnit
                     S = ((TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + "/" + "annotations")).Value;
                     // The L.Count checks keep a text file with fewer lines than the headings used
                     // here from indexing past the end.
-                    if (L.Count > 1 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") != 0) Report.PrintMemo(L.get_Strings(1), S);
+                    if (L.Count > 1 && Elrevia.Delphi.Units.System.WStrCmp(S, "") != 0) Report.PrintMemo(L.get_Strings(1), S);
 
                     Report.PrintAttachmentList(MvFormItemMd);
 
@@ -316,7 +316,7 @@ namespace PrintCompanyDescriptionUnit
                 if (AuditPrint.Units.AuditPrint.FillStringListFromFile(L, "UnderstandingTheClient.txt"))
                 {
                     s = ((TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + "/" + "descriptiontext-memo")).Value;
-                    if (L.Count > 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(s, "") != 0) Report.PrintMemo(L.get_Strings(0), s);
+                    if (L.Count > 0 && Elrevia.Delphi.Units.System.WStrCmp(s, "") != 0) Report.PrintMemo(L.get_Strings(0), s);
 
                     PrintRiskList(Self, BasicAddress, MvFormItemMd, Report);
 

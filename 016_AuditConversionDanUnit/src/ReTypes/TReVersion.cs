@@ -29,10 +29,10 @@ namespace ReTypes
 		/// Both ToString overloads delegate formatting of the raw bytes to the runtime library.
 		/// </summary>
 		public override string ToString() {
-			return Elrevia.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Data);
+			return Elrevia.Delphi.Units.System.ShortStringToString(Data);
 		}
 		public string ToString(string AFormat, IFormatProvider AProvider) {
-			return Elrevia.Delphi.Units.System.__nfec5edf5bb838e1b1db4365e(Data, AFormat, AProvider);
+			return Elrevia.Delphi.Units.System.ShortStringToString(Data, AFormat, AProvider);
 		}
 	}
 

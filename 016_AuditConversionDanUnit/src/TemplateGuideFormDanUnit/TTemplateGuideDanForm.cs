@@ -363,7 +363,7 @@ namespace TemplateGuideFormDanUnit
 				fGrid = (global::MvModelUnit.TGridMd)global::MvUtilsUnit.TMvUtil.GetModel(storage, "/root/years[1]/fundamentaldata/documentation-guide/checklist");
 				if (fGrid != null)
 					fGrid.DeleteAllRows();
-				FFormData.LoadQuestionList(global::MvDocumentationGuideUnit.TMvDocumentationGuideModel.QuestionFilePath(global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(FFormData) as global::MvDocumentationGuideUnit.TMvDocumentationGuideModel.DocumentationGuideClassRef));
+				FFormData.LoadQuestionList(global::MvDocumentationGuideUnit.TMvDocumentationGuideModel.QuestionFilePath(global::Elrevia.Delphi.Units.System.GetMetaFromObject(FFormData) as global::MvDocumentationGuideUnit.TMvDocumentationGuideModel.DocumentationGuideClassRef));
 			}
 		}
 		

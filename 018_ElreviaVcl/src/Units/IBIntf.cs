@@ -28,7 +28,7 @@ namespace Elrevia.Vcl.Units {
             RuntimeHelpers.RunClassConstructor(typeof(IBXConst).TypeHandle);
 
             // Hands Finalization to the System unit as a _FinalizeHandler delegate.
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+            Elrevia.Delphi.Units.System.AddFinalizer(new _FinalizeHandler(Finalization));
 
             RunLibraryInit();
         }

@@ -61,7 +61,7 @@ namespace IdReplyFTP
                 bool Result;
                 // A null line counts as length 0 here, so it is judged only by the IsNumeric
                 // tests.
-                Result = ((((ALine?.Length??0) < 4) && IdGlobal.Units.IdGlobal.IsNumeric(ALine)) || ((IdGlobal.Units.IdGlobal.IsNumeric(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ALine, 1, 3)) && (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ALine, 4, 1), " ") == 0))));
+                Result = ((((ALine?.Length??0) < 4) && IdGlobal.Units.IdGlobal.IsNumeric(ALine)) || ((IdGlobal.Units.IdGlobal.IsNumeric(Elrevia.Delphi.Units.System.Copy(ALine, 1, 3)) && (Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Delphi.Units.System.Copy(ALine, 4, 1), " ") == 0))));
                 return Result;
             }
 

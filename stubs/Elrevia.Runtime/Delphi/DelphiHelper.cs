@@ -11,10 +11,9 @@ namespace DelphiHelper
 		public static dynamic GetMetaFromObject(object Obj) { return Elrevia.Delphi.Units.System.GetMetaFromObject(Obj); }
 		public static int Pos(string SubStr, string S) { return Elrevia.Delphi.Units.System.Pos(SubStr, S); }
 		public static int WStrCmp(string S1, string S2) { return Elrevia.Delphi.Units.System.WStrCmp(S1, S2); }
-		public static int __n5c13c701d68c16d38d30a747(string S1, string S2) { return Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S1, S2); }
-		public static string __n96faef23f3f411bd0cf79c45(string S, int Index, int Count) { return Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(S, Index, Count); }
-		public static string __n73da830b7c8836a592fc22e9(byte[] Bytes, int Index, int Count) { return Elrevia.Delphi.Units.System.__n73da830b7c8836a592fc22e9(Bytes, Index, Count); }
-		public static object __n27183e02080b4dd4d85181a9 { get { return Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9; } }
+		public static string Copy(string S, int Index, int Count) { return Elrevia.Delphi.Units.System.Copy(S, Index, Count); }
+		public static string AnsiCharToString(byte[] Bytes, int Index, int Count) { return Elrevia.Delphi.Units.System.AnsiCharToString(Bytes, Index, Count); }
+		public static object CurrentException { get { return Elrevia.Delphi.Units.System.CurrentException; } }
 		public static byte[] BytesOf(string S) { return Elrevia.Delphi.Units.System.BytesOf(S); }
 		public static int ParamCount() { return Elrevia.Delphi.Units.System.ParamCount(); }
 		public static string ParamStr(int Index) { return Elrevia.Delphi.Units.System.ParamStr(Index); }

@@ -37,9 +37,6 @@ namespace Elrevia.Delphi.Units
 
 		public static string Copy(string S, int Index) { return Copy(S, Index, int.MaxValue); }
 
-		/// <summary>Copy (hashed name).</summary>
-		public static string __n96faef23f3f411bd0cf79c45(string S, int Index, int Count) { return Copy(S, Index, Count); }
-
 		/// <summary>Delete(S, Index, Count): 1-based, clipped like Delphi.</summary>
 		public static void Delete(ref string S, int Index, int Count)
 		{
@@ -47,9 +44,6 @@ namespace Elrevia.Delphi.Units
 			if (Count > S.Length - Index + 1) Count = S.Length - Index + 1;
 			S = S.Remove(Index - 1, Count);
 		}
-
-		/// <summary>Delete (hashed name).</summary>
-		public static void __n69a0037439630d3c9fbaef53(ref string S, int Index, int Count) { Delete(ref S, Index, Count); }
 
 		/// <summary>Insert(Source, S, Index): 1-based; past the end appends.</summary>
 		public static void Insert(string Source, ref string S, int Index)
@@ -70,9 +64,6 @@ namespace Elrevia.Delphi.Units
 			return string.CompareOrdinal(S1 ?? "", S2 ?? "");
 		}
 
-		/// <summary>WStrCmp (hashed name).</summary>
-		public static int __n5c13c701d68c16d38d30a747(string S1, string S2) { return WStrCmp(S1, S2); }
-
 		public static int CompareStr(string S1, string S2) { return WStrCmp(S1, S2); }
 		public static int CompareString(string S1, string S2) { return WStrCmp(S1, S2); }
 		public static int CompareStrings(string S1, string S2) { return WStrCmp(S1, S2); }
@@ -80,7 +71,7 @@ namespace Elrevia.Delphi.Units
 		public static int AnsiCompareText(string S1, string S2) { return string.Compare(S1 ?? "", S2 ?? "", StringComparison.CurrentCultureIgnoreCase); }
 
 		/// <summary>One character as a string.</summary>
-		public static string __n52585a4b315c98648166f32b(char C) { return C.ToString(); }
+		public static string WStrFromWChar(char C) { return C.ToString(); }
 
 		public static byte[] BytesOf(string S) { return Encoding.Default.GetBytes(S ?? ""); }
 		public static string AnsiToString(byte[] Value) { return Value == null ? "" : Encoding.Default.GetString(Value).TrimEnd('\0'); }
@@ -118,22 +109,14 @@ namespace Elrevia.Delphi.Units
 		}
 		public static string ShortStringToString(Elrevia.Delphi.ShortString S) { return ShortStringToString(S.Data); }
 		public static Elrevia.Delphi.ShortString MakeShortString(string S) { return new Elrevia.Delphi.ShortString(S); }
-		/// <summary>ShortString bytes to string (hashed name).</summary>
-		public static string __n433a4fb8f6cf7cb9320e9275(byte[] Data) { return ShortStringToString(Data); }
-		/// <summary>AnsiString bytes to string (hashed name).</summary>
-		public static string __n295aa26e710f203661a48328(byte[] Data) { return AnsiToString(Data); }
-		/// <summary>ANSI bytes to string (hashed name).</summary>
-		public static string __n16eb5097114ff07bbe98cdfa(byte[] Data) { return AnsiToString(Data); }
-		/// <summary>An ANSI character array (from Index, at most Count, up to its first #0) as a string (hashed name).</summary>
-		public static string __n73da830b7c8836a592fc22e9(byte[] Chars, int Index, int Count)
+		/// <summary>An ANSI character array (from Index, at most Count, up to its first #0) as a string.</summary>
+		public static string AnsiCharToString(byte[] Chars, int Index, int Count)
 		{
 			if (Chars == null) return "";
 			int End = global::System.Math.Min(Chars.Length, Index + Count), N = Index;
 			while (N < End && Chars[N] != 0) N++;
 			return Encoding.Default.GetString(Chars, Index, N - Index);
 		}
-		/// <summary>String to AnsiString bytes (hashed name).</summary>
-		public static byte[] __nb13b4484d67b9c3774c37499(string S) { return BytesOf(S); }
 		/// <summary>S as a zero-terminated ANSI character array of at most MaxLen characters.</summary>
 		public static void StringToAnsiChar(ref byte[] Dest, int MaxLen, string S)
 		{
@@ -152,8 +135,8 @@ namespace Elrevia.Delphi.Units
 			if (N > 0) Array.Copy(Source, Dest, N);
 			Dest[N] = 0;
 		}
-		/// <summary>ShortString bytes to string with a format (hashed name); the text has no format of its own.</summary>
-		public static string __nfec5edf5bb838e1b1db4365e(byte[] Data, string AFormat, IFormatProvider AProvider) { return ShortStringToString(Data); }
+		/// <summary>ShortString bytes to string with a format; the text has no format of its own.</summary>
+		public static string ShortStringToString(byte[] Data, string AFormat, IFormatProvider AProvider) { return ShortStringToString(Data); }
 
 		// ---- program ----
 
@@ -214,15 +197,11 @@ namespace Elrevia.Delphi.Units
 		}
 
 		public static string LoadResString(Type AUnit, string Key) { return LoadResourceString(AUnit, Key); }
-		/// <summary>LoadResString (hashed name).</summary>
-		public static string __n1ed976cf218efd4876055e6d(Type AUnit, string Key) { return LoadResourceString(AUnit, Key); }
 
 		// ---- class references ----
 
 		/// <summary>The class reference of the object's class (typed dynamic: it passes under each name).</summary>
 		public static dynamic GetMetaFromObject(object Obj) { return Elrevia.Delphi.TObjectHelper.ClassType(Obj); }
-		/// <summary>GetMetaFromObject (hashed name).</summary>
-		public static dynamic __nef0726f7190bd53527b35cfc(object Obj) { return Elrevia.Delphi.TObjectHelper.ClassType(Obj); }
 		public static dynamic ClassSource(object Obj) { return Elrevia.Delphi.TObjectHelper.ClassType(Obj); }
 		public static dynamic ClassRefOf(object Obj) { return Elrevia.Delphi.TObjectHelper.ClassType(Obj); }
 		public static dynamic GetMetaFromHandle(RuntimeTypeHandle Handle) { return Elrevia.Delphi.TObjectHelper.MetaOf(Type.GetTypeFromHandle(Handle)); }
@@ -230,18 +209,18 @@ namespace Elrevia.Delphi.Units
 		// ---- exceptions and unit initialization ----
 
 		/// <summary>The exception being handled (ExceptObject), set by the translated try/except blocks.</summary>
-		public static object __n27183e02080b4dd4d85181a9;
-		public static object ExceptObject() { return __n27183e02080b4dd4d85181a9; }
+		public static object CurrentException;
+		public static object ExceptObject() { return CurrentException; }
 		/// <summary>The exception being handled, under the name some handlers give it.</summary>
-		public static object E { get { return __n27183e02080b4dd4d85181a9; } set { __n27183e02080b4dd4d85181a9 = value; } }
-		/// <summary>End of an exception handler: no exception is being handled any more (hashed name).</summary>
-		public static void __n59b97438b7f5db8dad1b3afd() { __n27183e02080b4dd4d85181a9 = null; }
+		public static object E { get { return CurrentException; } set { CurrentException = value; } }
+		/// <summary>End of an exception handler: no exception is being handled any more.</summary>
+		public static void DoneExcept() { CurrentException = null; }
 
 		static readonly List<Elrevia.Delphi._FinalizeHandler> Finalizers = new List<Elrevia.Delphi._FinalizeHandler>();
 		static bool FinalizersHooked;
 
 		/// <summary>Registers a unit's finalization; they run in reverse order at process exit.</summary>
-		public static void __na72c6c8fc57917a5275fac75(Elrevia.Delphi._FinalizeHandler Handler)
+		public static void AddFinalizer(Elrevia.Delphi._FinalizeHandler Handler)
 		{
 			lock (Finalizers)
 			{

@@ -70,7 +70,7 @@ namespace PluginUtils.Units
             }
             else
             {
-              result = result+Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(c);
+              result = result+Elrevia.Delphi.Units.System.WStrFromWChar(c);
             }
             break;
         }

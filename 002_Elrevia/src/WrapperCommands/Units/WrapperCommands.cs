@@ -64,7 +64,7 @@ namespace WrapperCommands.Units
       Command = Elrevia.Vcl.Units.SysUtils.Trim(Command);
       int spacePos = Elrevia.Delphi.Units.System.Pos(" ", Command);
       if (spacePos > 0)
-      result = Elrevia.Vcl.Units.SysUtils.LowerCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Command, 1,  (spacePos-1)));
+      result = Elrevia.Vcl.Units.SysUtils.LowerCase(Elrevia.Delphi.Units.System.Copy(Command, 1,  (spacePos-1)));
       else
       result = Elrevia.Vcl.Units.SysUtils.LowerCase(Command);
       return result;
@@ -81,7 +81,7 @@ namespace WrapperCommands.Units
       TWrapperCommand result = TWrapperCommand.wcQuitCmd;
       do
       {
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(BaseCommand(Commands[(int)result].CommandStr), baseCommand) == 0)
+        if (Elrevia.Delphi.Units.System.WStrCmp(BaseCommand(Commands[(int)result].CommandStr), baseCommand) == 0)
           return result;
         result++;
       } while (result != TWrapperCommand.wcNotFound);

@@ -30,7 +30,7 @@ namespace ARM_RowToAddressFactoryUnit.Units
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AuditStrings.Units.AuditStrings).TypeHandle);
             // Hands Finalization to Elrevia.Delphi.Units.System as a _FinalizeHandler, so it runs
             // at shutdown rather than now.
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+            Elrevia.Delphi.Units.System.AddFinalizer(new Elrevia.Delphi._FinalizeHandler(Finalization));
             // Runs after the handler is registered, leaving Factory null once start-up ends.
             ClearFactory();
         }

@@ -101,7 +101,7 @@ namespace MvAuditStep_NO_Unit.Units
             string w = WRef;
             // Compared with "all" through a string-compare helper; a zero result means CurrPost
             // equals "all", and only then is the step put into the post's own step list.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(session.CurrPost, "all") == 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(session.CurrPost, "all") == 0)
             {
                 PostListMd = TAuditStepHandler.FindAuditStepListModelUnderPost(session.AuditStorageUnit, Post, 1);
                 // If the post has no step list yet, one named "audit-step-list" is created under
@@ -115,7 +115,7 @@ namespace MvAuditStep_NO_Unit.Units
             }
             // Any period value other than "w1w2" becomes a single condition. "w1w2" means the step
             // applies in either period, so it is split into separate "w1" and "w2" conditions.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(w, "w1w2") != 0) StepMd.AddWhen(new TWhen(StepMd, w, "", "", "", default(ReTypes.TWhenStatusSet), "", false));
+            if (Elrevia.Delphi.Units.System.WStrCmp(w, "w1w2") != 0) StepMd.AddWhen(new TWhen(StepMd, w, "", "", "", default(ReTypes.TWhenStatusSet), "", false));
             else // hvis w ikke spesifiserer, betyr det w1 eller w2. Legg derfor til denne opsjonen 
             {
                 StepMd.AddWhen(new TWhen(StepMd, "w1", "", "", "", default(ReTypes.TWhenStatusSet), "", false));
@@ -123,7 +123,7 @@ namespace MvAuditStep_NO_Unit.Units
             }
             // When CurrPost is not "all", the step is collected under TestMd2, and TestMd2 is
             // returned. Otherwise the result is r, which is never assigned and stays null.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(session.CurrPost, "all") != 0) { TestMd2.AddModel((ModelNode)StepMd, true); result = TestMd2; } else result = r;
+            if (Elrevia.Delphi.Units.System.WStrCmp(session.CurrPost, "all") != 0) { TestMd2.AddModel((ModelNode)StepMd, true); result = TestMd2; } else result = r;
             return result;
         }
 
@@ -140,7 +140,7 @@ namespace MvAuditStep_NO_Unit.Units
             // A value of CurrPost other than "all" gets the template step list. The value "all"
             // gets the regular "audit-step-list". In both cases an existing list is kept, so
             // calling this again adds no second container.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(session.CurrPost, "all") != 0)
+            if (Elrevia.Delphi.Units.System.WStrCmp(session.CurrPost, "all") != 0)
             {
                 PostListMd.AddModel((ModelNode)PostMd, true);
                 // The account claim list is refreshed after the post is attached to PostListMd.

@@ -64,11 +64,11 @@ namespace SentenceHandlerUnit.Units
             NormalizeStrings(ref description0, ref description1);
             // Returns -1 when the first item is lower at the first key that differs: stage first,
             // then category, then description.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(stage0, stage1) < 0 || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(stage0, stage1) == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(category0, category1) < 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(stage0, stage1) == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(category0, category1) == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(description0, description1) < 0))
+            if (Elrevia.Delphi.Units.System.WStrCmp(stage0, stage1) < 0 || (Elrevia.Delphi.Units.System.WStrCmp(stage0, stage1) == 0 && Elrevia.Delphi.Units.System.WStrCmp(category0, category1) < 0 || Elrevia.Delphi.Units.System.WStrCmp(stage0, stage1) == 0 && Elrevia.Delphi.Units.System.WStrCmp(category0, category1) == 0 && Elrevia.Delphi.Units.System.WStrCmp(description0, description1) < 0))
             {
                 return -1;
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(stage0, stage1) == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(category0, category1) == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(description0, description1) == 0)
+            else if (Elrevia.Delphi.Units.System.WStrCmp(stage0, stage1) == 0 && Elrevia.Delphi.Units.System.WStrCmp(category0, category1) == 0 && Elrevia.Delphi.Units.System.WStrCmp(description0, description1) == 0)
             {
                 // Returns 0 only when all three normalised keys match, so sentences differing only
                 // in case are treated as equal.

@@ -141,7 +141,7 @@ namespace TigerConnectionUnit.Units
       RuntimeHelpers.RunClassConstructor(typeof(AuditModelManagerUnit.Units.AuditModelManagerUnit).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(CountryAppSpecificBaseUnit.Units.CountryAppSpecificBaseUnit).TypeHandle);
       // Registering Finalization here ties the release of ReTiger to the unit's finalization.
-      Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+      Elrevia.Delphi.Units.System.AddFinalizer(new _FinalizeHandler(Finalization));
       InitializeTigerConnection();
     }
     
@@ -178,7 +178,7 @@ namespace TigerConnectionUnit.Units
         // With "as", an element of another type becomes null, and reading Name below then throws
         // NullReferenceException. Every element must therefore be a TOperationType.
         OperationType = List[loopCnt] as BureauCheckListFrameUnit.TOperationType;
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(OperationType.Name, AuditAppUnit.Units.AuditAppUnit.AuditApp.AppUtils.UpdateAppId()) 
+        if (Elrevia.Delphi.Units.System.WStrCmp(OperationType.Name, AuditAppUnit.Units.AuditAppUnit.AuditApp.AppUtils.UpdateAppId()) 
                        == 0)
         {
           resultValue = loopCnt;

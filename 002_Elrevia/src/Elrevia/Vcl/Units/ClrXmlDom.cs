@@ -66,7 +66,7 @@ namespace Elrevia.Vcl.Units
     {
       if (Node == null)
       {
-        throw new Elrevia.Vcl.DOMException(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(XmlConst), "Elrevia.Vcl.XmlConst:SNodeExpected"));
+        throw new Elrevia.Vcl.DOMException(Elrevia.Delphi.Units.System.LoadResourceString(typeof(XmlConst), "Elrevia.Vcl.XmlConst:SNodeExpected"));
       }
       // The cast assumes the node came from this vendor and implements XmlNodeRef; other
       // implementations fail here.
@@ -137,7 +137,7 @@ namespace Elrevia.Vcl.Units
       // EndEntity reuses Entity, and XmlDeclaration reuses ProcessingInstruction. The order must
       // follow XmlNodeType's numbering.
       NodeFactories = new TCLRDOMNode.MetaTCLRDOMNode[]{null, TCLRDOMElement.MetaTCLRDOMElement.Instance, TCLRDOMAttr.MetaTCLRDOMAttr.Instance, TCLRDOMText.MetaTCLRDOMText.Instance, TCLRDOMCDATASection.MetaTCLRDOMCDATASection.Instance, TCLRDOMEntityReference.MetaTCLRDOMEntityReference.Instance, TCLRDOMEntity.MetaTCLRDOMEntity.Instance, TCLRDOMProcessingInstruction.MetaTCLRDOMProcessingInstruction.Instance, TCLRDOMComment.MetaTCLRDOMComment.Instance, TCLRDOMDocument.MetaTCLRDOMDocument.Instance, TCLRDOMDocumentType.MetaTCLRDOMDocumentType.Instance, TCLRDOMDocumentFragment.MetaTCLRDOMDocumentFragment.Instance, TCLRDOMNotation.MetaTCLRDOMNotation.Instance, TCLRDOMText.MetaTCLRDOMText.Instance, TCLRDOMText.MetaTCLRDOMText.Instance, TCLRDOMElement.MetaTCLRDOMElement.Instance, TCLRDOMEntity.MetaTCLRDOMEntity.Instance, TCLRDOMProcessingInstruction.MetaTCLRDOMProcessingInstruction.Instance};
-      Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+      Elrevia.Delphi.Units.System.AddFinalizer(new _FinalizeHandler(Finalization));
       // Position 0 is ntElement, so a DOM node type of 1 is read at index 0; the order must match
       // the DOM node type enumeration.
       NodeTypeMap = new XmlNodeType[]{ /* ntElement */ System.Xml.XmlNodeType.Element, /* ntAttribute */ System.Xml.XmlNodeType.Attribute, /* ntText */ System.Xml.XmlNodeType.Text, /* ntCDATASection */ System.Xml.XmlNodeType.CDATA, /* ntEntityReference */ System.Xml.XmlNodeType.EntityReference, /* ntEntity */ System.Xml.XmlNodeType.Entity, /* ntProcessingInstruction */ System.Xml.XmlNodeType.ProcessingInstruction, /* ntComment */ System.Xml.XmlNodeType.Comment, /* ntDocument */ System.Xml.XmlNodeType.Document, /* ntDocumentType */ System.Xml.XmlNodeType.DocumentType, /* ntDocumentFragment */ System.Xml.XmlNodeType.DocumentFragment, /* ntNotation */ System.Xml.XmlNodeType.Notation};

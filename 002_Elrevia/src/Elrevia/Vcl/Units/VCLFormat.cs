@@ -45,7 +45,7 @@ namespace Elrevia.Vcl.Units
 			RuntimeHelpers.RunClassConstructor(typeof(XmlConst).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(ClrXmlDom).TypeHandle);
 			// Registers Finalization so the vendor list is freed when the unit shuts down.
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+			Elrevia.Delphi.Units.System.AddFinalizer(new _FinalizeHandler(Finalization));
 			Initialization();
 		}
 
@@ -121,7 +121,7 @@ namespace Elrevia.Vcl.Units
 
 		public static void DOMVendorNotSupported([In] string PropOrMethod, [In] string VendorName)
 		{
-			throw DOMException.CreateFmt(DOMException.DOMExceptionCode.NOT_SUPPORTED_ERR, Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(XmlConst), "Elrevia.Vcl.XmlConst:SDOMNotSupported"), new object[] {PropOrMethod, VendorName});
+			throw DOMException.CreateFmt(DOMException.DOMExceptionCode.NOT_SUPPORTED_ERR, Elrevia.Delphi.Units.System.LoadResourceString(typeof(XmlConst), "Elrevia.Vcl.XmlConst:SDOMNotSupported"), new object[] {PropOrMethod, VendorName});
 		}
 
 		/// <summary>

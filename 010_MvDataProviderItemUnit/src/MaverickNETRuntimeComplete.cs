@@ -55,7 +55,7 @@ namespace Elrevia.Vcl
     {
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public partial class TypeInfoForTSpinButton : TWinControl.__n5ba6374a88a2a02f3be7817a
+        public partial class TypeInfoForTSpinButton : TWinControl.MetaTWinControl
         {
             /// <summary>
             /// Type info for TSpinButton. Its parent is the TWinControl info, so walking
@@ -66,7 +66,7 @@ namespace Elrevia.Vcl
                 FInstanceTypeHandle = typeof(TSpinButton).TypeHandle;
                 // Reading a static field forces its type to initialize first, so the parent entry
                 // is in place before this constructor returns.
-                FClassParent = TWinControl.__n5ba6374a88a2a02f3be7817a.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TWinControl.MetaTWinControl.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTSpinButton()
             {
@@ -90,14 +90,14 @@ namespace Elrevia.Vcl
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTTimerSpeedButton : TSpeedButton.__nb6f97c0e7e9e7df0cf518e23
+        public partial class TypeInfoForTTimerSpeedButton : TSpeedButton.MetaTSpeedButton
         {
             public TypeInfoForTTimerSpeedButton()
             {
                 FInstanceTypeHandle = typeof(TTimerSpeedButton).TypeHandle;
                 // The parent is the TSpeedButton info because TTimerSpeedButton derives from
                 // TSpeedButton; the two must change together.
-                FClassParent = TSpeedButton.__nb6f97c0e7e9e7df0cf518e23.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TSpeedButton.MetaTSpeedButton.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTTimerSpeedButton()
             {
@@ -118,13 +118,13 @@ namespace Elrevia.Vcl
     {
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public partial class TypeInfoForTSpinEdit : TCustomEdit.__n06901dfa213556ccbfac644c
+        public partial class TypeInfoForTSpinEdit : TCustomEdit.MetaTCustomEdit
         {
             public TypeInfoForTSpinEdit()
             {
                 FInstanceTypeHandle = typeof(TSpinEdit).TypeHandle;
                 // The parent is the TCustomEdit info, matching TSpinEdit's base class.
-                FClassParent = TCustomEdit.__n06901dfa213556ccbfac644c.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TCustomEdit.MetaTCustomEdit.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTSpinEdit()
             {
@@ -182,14 +182,14 @@ namespace MvEndlessControlUnit
     {
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public partial class TypeInfoForTMvEndless : Elrevia.Vcl.TCustomDrawGrid.__nd639c3933e48f09e4af7cb90
+        public partial class TypeInfoForTMvEndless : Elrevia.Vcl.TCustomDrawGrid.MetaTCustomDrawGrid
         {
             public TypeInfoForTMvEndless()
             {
                 FInstanceTypeHandle = typeof(TMvEndless).TypeHandle;
                 // The parent is the TCustomDrawGrid info, matching TMvEdless's base class;
                 // changing the grid's base class means changing this line too.
-                FClassParent = Elrevia.Vcl.TCustomDrawGrid.__nd639c3933e48f09e4af7cb90.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomDrawGrid.MetaTCustomDrawGrid.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTMvEndless()
             {
@@ -278,7 +278,7 @@ namespace MvModelViewControlsUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTBaseMvLabel : Elrevia.Vcl.TCustomLabel.__ne448f6d6e8b33838cca74f44
+        public partial class TypeInfoForTBaseMvLabel : Elrevia.Vcl.TCustomLabel.MetaTCustomLabel
         {
             /// <summary>
             /// Root of the label chain in this file. TMvLabel, TMvLinkLabel and TNumericMvLabel all
@@ -287,7 +287,7 @@ namespace MvModelViewControlsUnit
             public TypeInfoForTBaseMvLabel()
             {
                 FInstanceTypeHandle = typeof(TBaseMvLabel).TypeHandle;
-                FClassParent = Elrevia.Vcl.TCustomLabel.__ne448f6d6e8b33838cca74f44.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomLabel.MetaTCustomLabel.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTBaseMvLabel()
             {
@@ -592,7 +592,7 @@ namespace MvModelViewControlsUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTBaseMvComboBox : Elrevia.Vcl.TCustomComboBox.__n3104e78f6207e6dcfe171d39
+        public partial class TypeInfoForTBaseMvComboBox : Elrevia.Vcl.TCustomComboBox.MetaTCustomComboBox
         {
             /// <summary>
             /// Info for the abstract combo box base. TStrMvComboBox and TBooleanMvComboBox point
@@ -601,7 +601,7 @@ namespace MvModelViewControlsUnit
             public TypeInfoForTBaseMvComboBox()
             {
                 FInstanceTypeHandle = typeof(TBaseMvComboBox).TypeHandle;
-                FClassParent = Elrevia.Vcl.TCustomComboBox.__n3104e78f6207e6dcfe171d39.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomComboBox.MetaTCustomComboBox.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTBaseMvComboBox()
             {
@@ -655,13 +655,13 @@ namespace MvModelViewControlsUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTMvCheckBox : Elrevia.Vcl.TCustomCheckBox.__nf342b5a17de029a09cd1a09e
+        public partial class TypeInfoForTMvCheckBox : Elrevia.Vcl.TCustomCheckBox.MetaTCustomCheckBox
         {
             public TypeInfoForTMvCheckBox()
             {
                 FInstanceTypeHandle = typeof(TMvCheckBox).TypeHandle;
                 // The parent is the TCustomCheckBox info, matching TMvCheckBox's base class.
-                FClassParent = Elrevia.Vcl.TCustomCheckBox.__nf342b5a17de029a09cd1a09e.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomCheckBox.MetaTCustomCheckBox.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTMvCheckBox()
             {
@@ -682,13 +682,13 @@ namespace MvModelViewControlsUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTMvDateTimePicker : Elrevia.Vcl.TDateTimePicker.__n45fb3f737fa64862473efa7b
+        public partial class TypeInfoForTMvDateTimePicker : Elrevia.Vcl.TDateTimePicker.MetaTDateTimePicker
         {
             public TypeInfoForTMvDateTimePicker()
             {
                 FInstanceTypeHandle = typeof(TMvDateTimePicker).TypeHandle;
                 // The parent is the TDateTimePicker info, matching TMvDateTimePicker's base class.
-                FClassParent = Elrevia.Vcl.TDateTimePicker.__n45fb3f737fa64862473efa7b.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TDateTimePicker.MetaTDateTimePicker.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTMvDateTimePicker()
             {
@@ -709,13 +709,13 @@ namespace MvModelViewControlsUnit
     {
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public partial class TypeInfoForTMvMemo : Elrevia.Vcl.TCustomMemo.__ne9dd875973b0b0245fa3bd6d
+        public partial class TypeInfoForTMvMemo : Elrevia.Vcl.TCustomMemo.MetaTCustomMemo
         {
             public TypeInfoForTMvMemo()
             {
                 FInstanceTypeHandle = typeof(TMvMemo).TypeHandle;
                 // The parent is the TCustomMemo info, matching TMvMemo's base class.
-                FClassParent = Elrevia.Vcl.TCustomMemo.__ne9dd875973b0b0245fa3bd6d.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomMemo.MetaTCustomMemo.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTMvMemo()
             {
@@ -740,7 +740,7 @@ namespace MvMemoEditFormUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTMvMemoEditForm : Elrevia.Vcl.TForm.__n5b1e0a34e8ae09a62a0eb5a3
+        public partial class TypeInfoForTMvMemoEditForm : Elrevia.Vcl.TForm.MetaTForm
         {
             /// <summary>
             /// The memo edit form has two factories: the usual one taking only an owner, and one
@@ -749,7 +749,7 @@ namespace MvMemoEditFormUnit
             public TypeInfoForTMvMemoEditForm()
             {
                 FInstanceTypeHandle = typeof(TMvMemoEditForm).TypeHandle;
-                FClassParent = Elrevia.Vcl.TForm.__n5b1e0a34e8ae09a62a0eb5a3.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TForm.MetaTForm.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTMvMemoEditForm()
             {
@@ -785,13 +785,13 @@ namespace MvModelViewControlsUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTMvButton : Elrevia.Vcl.TButton.__n83d918592905676aaf8a239e
+        public partial class TypeInfoForTMvButton : Elrevia.Vcl.TButton.MetaTButton
         {
             public TypeInfoForTMvButton()
             {
                 FInstanceTypeHandle = typeof(TMvButton).TypeHandle;
                 // The parent is the TButton info, matching TMvButton's base class.
-                FClassParent = Elrevia.Vcl.TButton.__n83d918592905676aaf8a239e.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TButton.MetaTButton.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTMvButton()
             {
@@ -812,14 +812,14 @@ namespace MvModelViewControlsUnit
     {
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public partial class TypeInfoForTMvStrPicker : Elrevia.Vcl.TCustomControl.__ne1bc425ae503256f31391d25
+        public partial class TypeInfoForTMvStrPicker : Elrevia.Vcl.TCustomControl.MetaTCustomControl
         {
             public TypeInfoForTMvStrPicker()
             {
                 FInstanceTypeHandle = typeof(TMvStrPicker).TypeHandle;
                 // The parent is the TCustomControl info. TMvStrPicker draws on a plain custom
                 // control rather than an edit or combo base.
-                FClassParent = Elrevia.Vcl.TCustomControl.__ne1bc425ae503256f31391d25.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomControl.MetaTCustomControl.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTMvStrPicker()
             {
@@ -840,7 +840,7 @@ namespace MvModelViewControlsUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTBaseMvEdit : Elrevia.Vcl.TCustomEdit.__n06901dfa213556ccbfac644c
+        public partial class TypeInfoForTBaseMvEdit : Elrevia.Vcl.TCustomEdit.MetaTCustomEdit
         {
             /// <summary>
             /// Root of the edit chain in this file. TStrMvEdit, TNumMvEdit and TDateMvEdit point at
@@ -849,7 +849,7 @@ namespace MvModelViewControlsUnit
             public TypeInfoForTBaseMvEdit()
             {
                 FInstanceTypeHandle = typeof(TBaseMvEdit).TypeHandle;
-                FClassParent = Elrevia.Vcl.TCustomEdit.__n06901dfa213556ccbfac644c.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomEdit.MetaTCustomEdit.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTBaseMvEdit()
             {
@@ -877,13 +877,13 @@ namespace MvEndlessControlUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTMvInplaceEdit : Elrevia.Vcl.TInplaceEdit.__nf6db7105cf440f884c25396b
+        public partial class TypeInfoForTMvInplaceEdit : Elrevia.Vcl.TInplaceEdit.MetaTInplaceEdit
         {
             public TypeInfoForTMvInplaceEdit()
             {
                 FInstanceTypeHandle = typeof(TMvInplaceEdit).TypeHandle;
                 // The parent is the TInplaceEdit info, matching TMvInplaceEdit's base class.
-                FClassParent = Elrevia.Vcl.TInplaceEdit.__nf6db7105cf440f884c25396b.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TInplaceEdit.MetaTInplaceEdit.__nb235c1e93c71e7796b98d39c;
             }
             static TypeInfoForTMvInplaceEdit()
             {

@@ -217,14 +217,14 @@ public partial class TXMLGrouptemplateType : Elrevia.Vcl.TXMLNode, IXMLGroupTemp
 
 [ComVisible(false)]
 [CLSCompliant(false)]
-public partial class Meta : Elrevia.Vcl.TXMLNode.__n17bedd6b75175d1b5022f6ee
+public partial class Meta : Elrevia.Vcl.TXMLNode.MetaTXMLNode
 {
 public Meta()
 {
     // Links this metaclass to the node type so the factory methods below create
     // TXMLGrouptemplateType instances.
     FInstanceTypeHandle = typeof(TXMLGrouptemplateType).TypeHandle;
-    FClassParent = Elrevia.Vcl.TXMLNode.__n17bedd6b75175d1b5022f6ee.__nb235c1e93c71e7796b98d39c;
+    FClassParent = Elrevia.Vcl.TXMLNode.MetaTXMLNode.__nb235c1e93c71e7796b98d39c;
 }
 static Meta()
 {

@@ -2792,9 +2792,9 @@ namespace Elrevia.Vcl
             }
             return Result;
         }
-        protected internal override TField.__n0a334d9a714ffb93c2afa89e GetFieldClass(TFieldType FieldType)
+        protected internal override TField.MetaTField GetFieldClass(TFieldType FieldType)
         {
-            TField.__n0a334d9a714ffb93c2afa89e Result = IBCustomDataSet.DefaultFieldClasses[(int)FieldType];
+            TField.MetaTField Result = IBCustomDataSet.DefaultFieldClasses[(int)FieldType];
             return Result;
         }
         /// <summary>

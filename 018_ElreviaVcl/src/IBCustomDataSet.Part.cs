@@ -294,16 +294,16 @@ namespace Elrevia.Vcl.Units
 		public static readonly int FieldDataSize = Marshal.SizeOf(typeof(TFieldData));
 
 		/// <summary>The field class of each field type: Db's, with IBX's own string and BCD fields.</summary>
-		public static readonly TField.__n0a334d9a714ffb93c2afa89e[] DefaultFieldClasses = MakeDefaultFieldClasses();
+		public static readonly TField.MetaTField[] DefaultFieldClasses = MakeDefaultFieldClasses();
 
-		static TField.__n0a334d9a714ffb93c2afa89e[] MakeDefaultFieldClasses()
+		static TField.MetaTField[] MakeDefaultFieldClasses()
 		{
 			TFieldType[] Types = (TFieldType[])Enum.GetValues(typeof(TFieldType));
-			TField.__n0a334d9a714ffb93c2afa89e[] Result = new TField.__n0a334d9a714ffb93c2afa89e[(int)Types[Types.Length - 1] + 1];
+			TField.MetaTField[] Result = new TField.MetaTField[(int)Types[Types.Length - 1] + 1];
 			foreach (TFieldType T in Types)
 				Result[(int)T] = TFieldDef.DefaultFieldClass(T);
-			Result[(int)TFieldType.ftString] = new TField.__n0a334d9a714ffb93c2afa89e(typeof(TIBStringField));
-			Result[(int)TFieldType.ftBCD] = new TField.__n0a334d9a714ffb93c2afa89e(typeof(TIBBCDField));
+			Result[(int)TFieldType.ftString] = new TField.MetaTField(typeof(TIBStringField));
+			Result[(int)TFieldType.ftBCD] = new TField.MetaTField(typeof(TIBBCDField));
 			return Result;
 		}
 	}

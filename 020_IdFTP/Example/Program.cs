@@ -12,7 +12,7 @@ namespace IdFTPExample
 		static void Main()
 		{
 			var Owner = new IdSMTP.TIdSMTP();
-			IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270[] Components =
+			IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent[] Components =
 			{
 				IdFTP.TIdFTP.MetaTIdFTP.Instance, IdSMTP.TIdSMTP.Meta.Instance, IdSMTPServer.TIdSMTPServer.Meta.Instance,
 				IdEchoServer.TIdECHOServer.MetaTIdECHOServer.Instance, IdDayTime.TIdDayTime.MetaTIdDayTime.Instance,
@@ -23,7 +23,7 @@ namespace IdFTPExample
 				object O = C.__n44d8890f883820620ec58307(Owner);
 				Console.WriteLine("created {0} (parent class {1})", TObjectHelper.ClassName(O), TObjectHelper.ClassName(C.FClassParent));
 			}
-			IdException.EIdException.__n5c5bc762aa38d3178ed5441e[] Exceptions =
+			IdException.EIdException.MetaEIdException[] Exceptions =
 			{
 				IdFTP.EIdFTPWrongIOHandler.MetaEIdFTPWrongIOHandler.Instance, IdFTP.EIdFTPSToSNATFastTrack.MetaEIdFTPSToSNATFastTrack.Instance,
 				IdSNPP.EIdSNPPNoMultiLineMessages.Meta.Instance, IdReplyPOP3.EIdPOP3ReplyInvalidEnhancedCode.MetaEIdPOP3ReplyInvalidEnhancedCode.Instance

@@ -19,18 +19,18 @@ namespace IdBaseComponent
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __nab8b076d7863aaecdeb86270 : __na21253d601aa31a4612b438b
+		public partial class MetaTIdBaseComponent : __na21253d601aa31a4612b438b
 		{
-			public static __nab8b076d7863aaecdeb86270 __nb235c1e93c71e7796b98d39c;
+			public static MetaTIdBaseComponent __nb235c1e93c71e7796b98d39c;
 
-			public __nab8b076d7863aaecdeb86270()
+			public MetaTIdBaseComponent()
 			{
 				FInstanceTypeHandle = typeof(TIdBaseComponent).TypeHandle;
 			}
 
-			static __nab8b076d7863aaecdeb86270()
+			static MetaTIdBaseComponent()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdBaseComponent.__nab8b076d7863aaecdeb86270();
+				__nb235c1e93c71e7796b98d39c = new TIdBaseComponent.MetaTIdBaseComponent();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdBaseComponent).TypeHandle);
 			}
 

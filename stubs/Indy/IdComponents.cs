@@ -19,19 +19,19 @@ namespace IdComponent
 		public TIdComponent(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n117c7a9495425aca355909b8 : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		public partial class MetaTIdComponent : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent
 		{
-			public static new __n117c7a9495425aca355909b8 __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdComponent __nb235c1e93c71e7796b98d39c;
 
-			public __n117c7a9495425aca355909b8()
+			public MetaTIdComponent()
 			{
 				FInstanceTypeHandle = typeof(TIdComponent).TypeHandle;
-				FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __n117c7a9495425aca355909b8()
+			static MetaTIdComponent()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdComponent.__n117c7a9495425aca355909b8();
+				__nb235c1e93c71e7796b98d39c = new TIdComponent.MetaTIdComponent();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdComponent).TypeHandle);
 			}
 		}
@@ -57,19 +57,19 @@ namespace IdTCPClient
 		public TIdTCPClientCustom(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n4c7ed0fde00753496ee568be : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		public partial class MetaTIdTCPClientCustom : IdComponent.TIdComponent.MetaTIdComponent
 		{
-			public static new __n4c7ed0fde00753496ee568be __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdTCPClientCustom __nb235c1e93c71e7796b98d39c;
 
-			public __n4c7ed0fde00753496ee568be()
+			public MetaTIdTCPClientCustom()
 			{
 				FInstanceTypeHandle = typeof(TIdTCPClientCustom).TypeHandle;
 				FClassParent = null;
 			}
 
-			static __n4c7ed0fde00753496ee568be()
+			static MetaTIdTCPClientCustom()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdTCPClientCustom.__n4c7ed0fde00753496ee568be();
+				__nb235c1e93c71e7796b98d39c = new TIdTCPClientCustom.MetaTIdTCPClientCustom();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdTCPClientCustom).TypeHandle);
 			}
 		}
@@ -95,19 +95,19 @@ namespace IdUDPClient
 		public TIdUDPClient(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n7ff271c89652d57718ce1c81 : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		public partial class MetaTIdUDPClient : IdComponent.TIdComponent.MetaTIdComponent
 		{
-			public static new __n7ff271c89652d57718ce1c81 __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdUDPClient __nb235c1e93c71e7796b98d39c;
 
-			public __n7ff271c89652d57718ce1c81()
+			public MetaTIdUDPClient()
 			{
 				FInstanceTypeHandle = typeof(TIdUDPClient).TypeHandle;
 				FClassParent = null;
 			}
 
-			static __n7ff271c89652d57718ce1c81()
+			static MetaTIdUDPClient()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdUDPClient.__n7ff271c89652d57718ce1c81();
+				__nb235c1e93c71e7796b98d39c = new TIdUDPClient.MetaTIdUDPClient();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdUDPClient).TypeHandle);
 			}
 		}
@@ -123,19 +123,19 @@ namespace IdUDPServer
 		public TIdUDPServer(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n20f17ffab59c3a12097ac437 : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		public partial class MetaTIdUDPServer : IdComponent.TIdComponent.MetaTIdComponent
 		{
-			public static new __n20f17ffab59c3a12097ac437 __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdUDPServer __nb235c1e93c71e7796b98d39c;
 
-			public __n20f17ffab59c3a12097ac437()
+			public MetaTIdUDPServer()
 			{
 				FInstanceTypeHandle = typeof(TIdUDPServer).TypeHandle;
 				FClassParent = null;
 			}
 
-			static __n20f17ffab59c3a12097ac437()
+			static MetaTIdUDPServer()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdUDPServer.__n20f17ffab59c3a12097ac437();
+				__nb235c1e93c71e7796b98d39c = new TIdUDPServer.MetaTIdUDPServer();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdUDPServer).TypeHandle);
 			}
 		}
@@ -151,19 +151,19 @@ namespace IdCustomTCPServer
 		public TIdCustomTCPServer(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n08c4c22f835c6f06a94e6d87 : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		public partial class MetaTIdCustomTCPServer : IdComponent.TIdComponent.MetaTIdComponent
 		{
-			public static new __n08c4c22f835c6f06a94e6d87 __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdCustomTCPServer __nb235c1e93c71e7796b98d39c;
 
-			public __n08c4c22f835c6f06a94e6d87()
+			public MetaTIdCustomTCPServer()
 			{
 				FInstanceTypeHandle = typeof(TIdCustomTCPServer).TypeHandle;
-				FClassParent = IdComponent.TIdComponent.__n117c7a9495425aca355909b8.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdComponent.TIdComponent.MetaTIdComponent.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __n08c4c22f835c6f06a94e6d87()
+			static MetaTIdCustomTCPServer()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87();
+				__nb235c1e93c71e7796b98d39c = new TIdCustomTCPServer.MetaTIdCustomTCPServer();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdCustomTCPServer).TypeHandle);
 			}
 		}
@@ -179,19 +179,19 @@ namespace IdTCPServer
 		public TIdTCPServer(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __nedd0d4511d3e27df75200a5d : IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87
+		public partial class MetaTIdTCPServer : IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer
 		{
-			public static new __nedd0d4511d3e27df75200a5d __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdTCPServer __nb235c1e93c71e7796b98d39c;
 
-			public __nedd0d4511d3e27df75200a5d()
+			public MetaTIdTCPServer()
 			{
 				FInstanceTypeHandle = typeof(TIdTCPServer).TypeHandle;
-				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __nedd0d4511d3e27df75200a5d()
+			static MetaTIdTCPServer()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdTCPServer.__nedd0d4511d3e27df75200a5d();
+				__nb235c1e93c71e7796b98d39c = new TIdTCPServer.MetaTIdTCPServer();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdTCPServer).TypeHandle);
 			}
 		}
@@ -207,19 +207,19 @@ namespace IdCmdTCPServer
 		public TIdCmdTCPServer(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n6d9b523508e4889f7e946cbf : IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d
+		public partial class MetaTIdCmdTCPServer : IdTCPServer.TIdTCPServer.MetaTIdTCPServer
 		{
-			public static new __n6d9b523508e4889f7e946cbf __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdCmdTCPServer __nb235c1e93c71e7796b98d39c;
 
-			public __n6d9b523508e4889f7e946cbf()
+			public MetaTIdCmdTCPServer()
 			{
 				FInstanceTypeHandle = typeof(TIdCmdTCPServer).TypeHandle;
-				FClassParent = IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __n6d9b523508e4889f7e946cbf()
+			static MetaTIdCmdTCPServer()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdCmdTCPServer.__n6d9b523508e4889f7e946cbf();
+				__nb235c1e93c71e7796b98d39c = new TIdCmdTCPServer.MetaTIdCmdTCPServer();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdCmdTCPServer).TypeHandle);
 			}
 		}
@@ -235,14 +235,14 @@ namespace IdMappedPortTCP
 		public TIdMappedPortTCP(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdMappedPortTCP : IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87
+		public partial class MetaTIdMappedPortTCP : IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer
 		{
 			public static MetaTIdMappedPortTCP Instance;
 
 			public MetaTIdMappedPortTCP()
 			{
 				FInstanceTypeHandle = typeof(TIdMappedPortTCP).TypeHandle;
-				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer.__nb235c1e93c71e7796b98d39c;
 			}
 
 			static MetaTIdMappedPortTCP()
@@ -274,19 +274,19 @@ namespace IdIOHandlerStream
 		public TIdIOHandlerStream(Component AOwner, TStream AReceiveStream, TStream ASendStream) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n0086b5b47d917b8a614148c0 : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		public partial class MetaTIdIOHandlerStream : IdComponent.TIdComponent.MetaTIdComponent
 		{
-			public static new __n0086b5b47d917b8a614148c0 __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdIOHandlerStream __nb235c1e93c71e7796b98d39c;
 
-			public __n0086b5b47d917b8a614148c0()
+			public MetaTIdIOHandlerStream()
 			{
 				FInstanceTypeHandle = typeof(TIdIOHandlerStream).TypeHandle;
 				FClassParent = null;
 			}
 
-			static __n0086b5b47d917b8a614148c0()
+			static MetaTIdIOHandlerStream()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdIOHandlerStream.__n0086b5b47d917b8a614148c0();
+				__nb235c1e93c71e7796b98d39c = new TIdIOHandlerStream.MetaTIdIOHandlerStream();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdIOHandlerStream).TypeHandle);
 			}
 
@@ -315,19 +315,19 @@ namespace IdIntercept
 		public TIdServerIntercept(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n3d33bdbb2d138e97f3a49df1 : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		public partial class MetaTIdServerIntercept : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent
 		{
-			public static new __n3d33bdbb2d138e97f3a49df1 __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdServerIntercept __nb235c1e93c71e7796b98d39c;
 
-			public __n3d33bdbb2d138e97f3a49df1()
+			public MetaTIdServerIntercept()
 			{
 				FInstanceTypeHandle = typeof(TIdServerIntercept).TypeHandle;
-				FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __n3d33bdbb2d138e97f3a49df1()
+			static MetaTIdServerIntercept()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdServerIntercept.__n3d33bdbb2d138e97f3a49df1();
+				__nb235c1e93c71e7796b98d39c = new TIdServerIntercept.MetaTIdServerIntercept();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdServerIntercept).TypeHandle);
 			}
 		}
@@ -343,19 +343,19 @@ namespace IdLogBase
 		public TIdLogBase(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __nf7db027ef52143e34fd0d568 : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		public partial class MetaTIdLogBase : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent
 		{
-			public static new __nf7db027ef52143e34fd0d568 __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdLogBase __nb235c1e93c71e7796b98d39c;
 
-			public __nf7db027ef52143e34fd0d568()
+			public MetaTIdLogBase()
 			{
 				FInstanceTypeHandle = typeof(TIdLogBase).TypeHandle;
 				FClassParent = null;
 			}
 
-			static __nf7db027ef52143e34fd0d568()
+			static MetaTIdLogBase()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdLogBase.__nf7db027ef52143e34fd0d568();
+				__nb235c1e93c71e7796b98d39c = new TIdLogBase.MetaTIdLogBase();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdLogBase).TypeHandle);
 			}
 		}
@@ -371,14 +371,14 @@ namespace IdCoder
 		public TIdDecoder(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdDecoder : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		public partial class MetaTIdDecoder : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent
 		{
 			public static MetaTIdDecoder Instance;
 
 			public MetaTIdDecoder()
 			{
 				FInstanceTypeHandle = typeof(TIdDecoder).TypeHandle;
-				FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
 			}
 
 			static MetaTIdDecoder()
@@ -431,7 +431,7 @@ namespace IdCoder3to4
 		public TIdEncoder3to4(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdEncoder3to4 : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		public partial class MetaTIdEncoder3to4 : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent
 		{
 			public static MetaTIdEncoder3to4 Instance;
 
@@ -459,14 +459,14 @@ namespace IdMessageCoder
 		public TIdMessageDecoder(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdMessageDecoder : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		public partial class MetaTIdMessageDecoder : IdComponent.TIdComponent.MetaTIdComponent
 		{
 			public static MetaTIdMessageDecoder Instance;
 
 			public MetaTIdMessageDecoder()
 			{
 				FInstanceTypeHandle = typeof(TIdMessageDecoder).TypeHandle;
-				FClassParent = IdComponent.TIdComponent.__n117c7a9495425aca355909b8.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdComponent.TIdComponent.MetaTIdComponent.__nb235c1e93c71e7796b98d39c;
 			}
 
 			static MetaTIdMessageDecoder()
@@ -484,14 +484,14 @@ namespace IdMessageCoder
 		public TIdMessageEncoder(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdMessageEncoder : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+		public partial class MetaTIdMessageEncoder : IdComponent.TIdComponent.MetaTIdComponent
 		{
 			public static MetaTIdMessageEncoder Instance;
 
 			public MetaTIdMessageEncoder()
 			{
 				FInstanceTypeHandle = typeof(TIdMessageEncoder).TypeHandle;
-				FClassParent = IdComponent.TIdComponent.__n117c7a9495425aca355909b8.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdComponent.TIdComponent.MetaTIdComponent.__nb235c1e93c71e7796b98d39c;
 			}
 
 			static MetaTIdMessageEncoder()

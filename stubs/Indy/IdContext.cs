@@ -23,18 +23,18 @@ namespace IdContext
 		public TIdContext(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, TThreadList AList) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __nd7fba01ea2fa4a09c598ade7 : __na21253d601aa31a4612b438b
+		public partial class MetaTIdContext : __na21253d601aa31a4612b438b
 		{
-			public static __nd7fba01ea2fa4a09c598ade7 __nb235c1e93c71e7796b98d39c;
+			public static MetaTIdContext __nb235c1e93c71e7796b98d39c;
 
-			public __nd7fba01ea2fa4a09c598ade7()
+			public MetaTIdContext()
 			{
 				FInstanceTypeHandle = typeof(TIdContext).TypeHandle;
 			}
 
-			static __nd7fba01ea2fa4a09c598ade7()
+			static MetaTIdContext()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdContext.__nd7fba01ea2fa4a09c598ade7();
+				__nb235c1e93c71e7796b98d39c = new TIdContext.MetaTIdContext();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdContext).TypeHandle);
 			}
 
@@ -77,19 +77,19 @@ namespace IdThread
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n1525f082462989c4a17fd353 : TThread.__n91075248e8f09c5a3bfe1d5a
+		public partial class MetaTIdThread : TThread.MetaTThread
 		{
-			public static new __n1525f082462989c4a17fd353 __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdThread __nb235c1e93c71e7796b98d39c;
 
-			public __n1525f082462989c4a17fd353()
+			public MetaTIdThread()
 			{
 				FInstanceTypeHandle = typeof(TIdThread).TypeHandle;
-				FClassParent = TThread.__n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TThread.MetaTThread.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __n1525f082462989c4a17fd353()
+			static MetaTIdThread()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdThread.__n1525f082462989c4a17fd353();
+				__nb235c1e93c71e7796b98d39c = new TIdThread.MetaTIdThread();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdThread).TypeHandle);
 			}
 

@@ -16,18 +16,18 @@ namespace IdException
 		public EIdException(string message, Exception innerException) : base(message, innerException) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n5c5bc762aa38d3178ed5441e : __na21253d601aa31a4612b438b
+		public partial class MetaEIdException : __na21253d601aa31a4612b438b
 		{
-			public static __n5c5bc762aa38d3178ed5441e __nb235c1e93c71e7796b98d39c;
+			public static MetaEIdException __nb235c1e93c71e7796b98d39c;
 
-			public __n5c5bc762aa38d3178ed5441e()
+			public MetaEIdException()
 			{
 				FInstanceTypeHandle = typeof(EIdException).TypeHandle;
 			}
 
-			static __n5c5bc762aa38d3178ed5441e()
+			static MetaEIdException()
 			{
-				__nb235c1e93c71e7796b98d39c = new EIdException.__n5c5bc762aa38d3178ed5441e();
+				__nb235c1e93c71e7796b98d39c = new EIdException.MetaEIdException();
 				RuntimeHelpers.RunClassConstructor(typeof(EIdException).TypeHandle);
 			}
 
@@ -56,19 +56,19 @@ namespace IdReply
 		public EIdReplyError(string message, Exception innerException) : base(message, innerException) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n17b7cd954d10c44e7e5bcbac : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
+		public partial class MetaEIdReplyError : IdException.EIdException.MetaEIdException
 		{
-			public static new __n17b7cd954d10c44e7e5bcbac __nb235c1e93c71e7796b98d39c;
+			public static new MetaEIdReplyError __nb235c1e93c71e7796b98d39c;
 
-			public __n17b7cd954d10c44e7e5bcbac()
+			public MetaEIdReplyError()
 			{
 				FInstanceTypeHandle = typeof(EIdReplyError).TypeHandle;
-				FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __n17b7cd954d10c44e7e5bcbac()
+			static MetaEIdReplyError()
 			{
-				__nb235c1e93c71e7796b98d39c = new EIdReplyError.__n17b7cd954d10c44e7e5bcbac();
+				__nb235c1e93c71e7796b98d39c = new EIdReplyError.MetaEIdReplyError();
 				RuntimeHelpers.RunClassConstructor(typeof(EIdReplyError).TypeHandle);
 			}
 		}
@@ -95,19 +95,19 @@ namespace IdReplyRFC
 		public EIdReplyRFCError(int AErrorCode, string AReplyMessage, __n8237f5502e21c9b92304abaa c) : base(AReplyMessage) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n6d8f9b3d41ebd6babb578585 : IdReply.EIdReplyError.__n17b7cd954d10c44e7e5bcbac
+		public partial class MetaEIdReplyRFCError : IdReply.EIdReplyError.MetaEIdReplyError
 		{
-			public static new __n6d8f9b3d41ebd6babb578585 __nb235c1e93c71e7796b98d39c;
+			public static new MetaEIdReplyRFCError __nb235c1e93c71e7796b98d39c;
 
-			public __n6d8f9b3d41ebd6babb578585()
+			public MetaEIdReplyRFCError()
 			{
 				FInstanceTypeHandle = typeof(EIdReplyRFCError).TypeHandle;
-				FClassParent = IdReply.EIdReplyError.__n17b7cd954d10c44e7e5bcbac.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.EIdReplyError.MetaEIdReplyError.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __n6d8f9b3d41ebd6babb578585()
+			static MetaEIdReplyRFCError()
 			{
-				__nb235c1e93c71e7796b98d39c = new EIdReplyRFCError.__n6d8f9b3d41ebd6babb578585();
+				__nb235c1e93c71e7796b98d39c = new EIdReplyRFCError.MetaEIdReplyRFCError();
 				RuntimeHelpers.RunClassConstructor(typeof(EIdReplyRFCError).TypeHandle);
 			}
 
@@ -130,14 +130,14 @@ namespace IdIdent
 		public EIdIdentReply(string message, Exception innerException) : base(message, innerException) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaEIdIdentReply : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
+		public partial class MetaEIdIdentReply : IdException.EIdException.MetaEIdException
 		{
 			public static MetaEIdIdentReply Instance;
 
 			public MetaEIdIdentReply()
 			{
 				FInstanceTypeHandle = typeof(EIdIdentReply).TypeHandle;
-				FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
 			}
 
 			static MetaEIdIdentReply()
@@ -159,14 +159,14 @@ namespace IdMessageCoderYenc
 		public EIdMessageYencException(string message, Exception innerException) : base(message, innerException) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaEIdMessageYencException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
+		public partial class MetaEIdMessageYencException : IdException.EIdException.MetaEIdException
 		{
 			public static MetaEIdMessageYencException Instance;
 
 			public MetaEIdMessageYencException()
 			{
 				FInstanceTypeHandle = typeof(EIdMessageYencException).TypeHandle;
-				FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
 			}
 
 			static MetaEIdMessageYencException()

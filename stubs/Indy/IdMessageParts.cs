@@ -15,14 +15,14 @@ namespace IdMessageParts
 		public TIdMessagePart(TCollection Collection) : base(Collection) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdMessagePart : TCollectionItem.__n60825413b35711fca7359582
+		public partial class MetaTIdMessagePart : TCollectionItem.MetaTCollectionItem
 		{
 			public static MetaTIdMessagePart Instance;
 
 			public MetaTIdMessagePart()
 			{
 				FInstanceTypeHandle = typeof(TIdMessagePart).TypeHandle;
-				FClassParent = TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
 			}
 
 			static MetaTIdMessagePart()

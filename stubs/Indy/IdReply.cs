@@ -20,19 +20,19 @@ namespace IdReply
 		public TIdReply(TCollection ACollection, TIdReplies AReplyTexts, __nfc4d602aa16170b89bda4c70 AOption) : base(ACollection) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __nfeabaeb380c750a0c66c527f : TCollectionItem.__n60825413b35711fca7359582
+		public partial class MetaTIdReply : TCollectionItem.MetaTCollectionItem
 		{
-			public static new __nfeabaeb380c750a0c66c527f __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdReply __nb235c1e93c71e7796b98d39c;
 
-			public __nfeabaeb380c750a0c66c527f()
+			public MetaTIdReply()
 			{
 				FInstanceTypeHandle = typeof(TIdReply).TypeHandle;
-				FClassParent = TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __nfeabaeb380c750a0c66c527f()
+			static MetaTIdReply()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdReply.__nfeabaeb380c750a0c66c527f();
+				__nb235c1e93c71e7796b98d39c = new TIdReply.MetaTIdReply();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdReply).TypeHandle);
 			}
 
@@ -59,28 +59,28 @@ namespace IdReply
 	[TUnitName("IdReply")]
 	public partial class TIdReplies : TOwnedCollection
 	{
-		public TIdReplies(MarshalByRefObject AOwner) : this(AOwner, TIdReply.__nfeabaeb380c750a0c66c527f.__nb235c1e93c71e7796b98d39c) { }
-		public TIdReplies(MarshalByRefObject AOwner, TIdReply.__nfeabaeb380c750a0c66c527f AReplyClass) : base(AOwner, AReplyClass) { }
+		public TIdReplies(MarshalByRefObject AOwner) : this(AOwner, TIdReply.MetaTIdReply.__nb235c1e93c71e7796b98d39c) { }
+		public TIdReplies(MarshalByRefObject AOwner, TIdReply.MetaTIdReply AReplyClass) : base(AOwner, AReplyClass) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __n2d2ce9234e5b1bcef29c8780 : TOwnedCollection.__n8a68af197ef94bce945cea73
+		public partial class MetaTIdReplies : TOwnedCollection.MetaTOwnedCollection
 		{
-			public static new __n2d2ce9234e5b1bcef29c8780 __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdReplies __nb235c1e93c71e7796b98d39c;
 
-			public __n2d2ce9234e5b1bcef29c8780()
+			public MetaTIdReplies()
 			{
 				FInstanceTypeHandle = typeof(TIdReplies).TypeHandle;
-				FClassParent = TOwnedCollection.__n8a68af197ef94bce945cea73.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TOwnedCollection.MetaTOwnedCollection.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __n2d2ce9234e5b1bcef29c8780()
+			static MetaTIdReplies()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdReplies.__n2d2ce9234e5b1bcef29c8780();
+				__nb235c1e93c71e7796b98d39c = new TIdReplies.MetaTIdReplies();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdReplies).TypeHandle);
 			}
 
 			//constructor Create(AOwner: TPersistent; const AReplyClass: TIdReplyClass);
-			public virtual object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [In, TAliasType(typeof(TIdReply.__nfeabaeb380c750a0c66c527f))] TIdReply.__nfeabaeb380c750a0c66c527f AReplyClass)
+			public virtual object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [In, TAliasType(typeof(TIdReply.MetaTIdReply))] TIdReply.MetaTIdReply AReplyClass)
 			{
 				return IdClassFactory.Create(this, AOwner, AReplyClass);
 			}
@@ -97,19 +97,19 @@ namespace IdReplyRFC
 		public TIdReplyRFC(TCollection ACollection, IdReply.TIdReplies AReplyTexts) : base(ACollection, AReplyTexts) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __nfee3c4e627da0748d1294b50 : IdReply.TIdReply.__nfeabaeb380c750a0c66c527f
+		public partial class MetaTIdReplyRFC : IdReply.TIdReply.MetaTIdReply
 		{
-			public static new __nfee3c4e627da0748d1294b50 __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdReplyRFC __nb235c1e93c71e7796b98d39c;
 
-			public __nfee3c4e627da0748d1294b50()
+			public MetaTIdReplyRFC()
 			{
 				FInstanceTypeHandle = typeof(TIdReplyRFC).TypeHandle;
-				FClassParent = IdReply.TIdReply.__nfeabaeb380c750a0c66c527f.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.TIdReply.MetaTIdReply.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __nfee3c4e627da0748d1294b50()
+			static MetaTIdReplyRFC()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdReplyRFC.__nfee3c4e627da0748d1294b50();
+				__nb235c1e93c71e7796b98d39c = new TIdReplyRFC.MetaTIdReplyRFC();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdReplyRFC).TypeHandle);
 			}
 		}
@@ -118,23 +118,23 @@ namespace IdReplyRFC
 	[TUnitName("IdReplyRFC")]
 	public partial class TIdRepliesRFC : IdReply.TIdReplies
 	{
-		public TIdRepliesRFC(MarshalByRefObject AOwner) : base(AOwner, TIdReplyRFC.__nfee3c4e627da0748d1294b50.__nb235c1e93c71e7796b98d39c) { }
-		public TIdRepliesRFC(MarshalByRefObject AOwner, IdReply.TIdReply.__nfeabaeb380c750a0c66c527f AReplyClass) : base(AOwner, AReplyClass) { }
+		public TIdRepliesRFC(MarshalByRefObject AOwner) : base(AOwner, TIdReplyRFC.MetaTIdReplyRFC.__nb235c1e93c71e7796b98d39c) { }
+		public TIdRepliesRFC(MarshalByRefObject AOwner, IdReply.TIdReply.MetaTIdReply AReplyClass) : base(AOwner, AReplyClass) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class __ndd96175dad1df6eb5b9857aa : IdReply.TIdReplies.__n2d2ce9234e5b1bcef29c8780
+		public partial class MetaTIdRepliesRFC : IdReply.TIdReplies.MetaTIdReplies
 		{
-			public static new __ndd96175dad1df6eb5b9857aa __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdRepliesRFC __nb235c1e93c71e7796b98d39c;
 
-			public __ndd96175dad1df6eb5b9857aa()
+			public MetaTIdRepliesRFC()
 			{
 				FInstanceTypeHandle = typeof(TIdRepliesRFC).TypeHandle;
-				FClassParent = IdReply.TIdReplies.__n2d2ce9234e5b1bcef29c8780.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.TIdReplies.MetaTIdReplies.__nb235c1e93c71e7796b98d39c;
 			}
 
-			static __ndd96175dad1df6eb5b9857aa()
+			static MetaTIdRepliesRFC()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdRepliesRFC.__ndd96175dad1df6eb5b9857aa();
+				__nb235c1e93c71e7796b98d39c = new TIdRepliesRFC.MetaTIdRepliesRFC();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdRepliesRFC).TypeHandle);
 			}
 		}

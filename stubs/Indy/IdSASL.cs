@@ -22,14 +22,14 @@ namespace IdSASL
 		public TIdSASL(Component AOwner) : base(AOwner) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdSASL : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		public partial class MetaTIdSASL : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent
 		{
 			public static MetaTIdSASL Instance;
 
 			public MetaTIdSASL()
 			{
 				FInstanceTypeHandle = typeof(TIdSASL).TypeHandle;
-				FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
 			}
 
 			static MetaTIdSASL()

@@ -23,7 +23,7 @@ namespace IdFTP.Tests
 		public void EveryExceptionIsCreatedThroughItsClassReference()
 		{
 			int Count = 0;
-			foreach (IdException.EIdException.__n5c5bc762aa38d3178ed5441e C in ClassReferences(typeof(IdException.EIdException.__n5c5bc762aa38d3178ed5441e)))
+			foreach (IdException.EIdException.MetaEIdException C in ClassReferences(typeof(IdException.EIdException.MetaEIdException)))
 			{
 				var E = (Exception)C.__n44d8890f883820620ec58307("raised");
 				Assert.Equal(C.InstanceType, E.GetType());
@@ -39,7 +39,7 @@ namespace IdFTP.Tests
 		{
 			var Owner = new IdSMTPRelay.TIdSMTPRelay();
 			int Count = 0;
-			foreach (IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270 C in ClassReferences(typeof(IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270)))
+			foreach (IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent C in ClassReferences(typeof(IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent)))
 			{
 				object O = C.__n44d8890f883820620ec58307(Owner);
 				if (C.InstanceType.IsAbstract)
@@ -84,7 +84,7 @@ namespace IdFTP.Tests
 		[InlineData(null, false)]
 		public void FTPReplyEndsOnCodeAndSpace(string ALine, bool AEnd)
 		{
-			IdReply.TIdReply.__nfeabaeb380c750a0c66c527f C = IdReplyFTP.TIdReplyFTP.MetaTIdReplyFTP.Instance;
+			IdReply.TIdReply.MetaTIdReply C = IdReplyFTP.TIdReplyFTP.MetaTIdReplyFTP.Instance;
 			Assert.Equal(AEnd, C.IsEndMarker(ALine));
 		}
 
@@ -98,7 +98,7 @@ namespace IdFTP.Tests
 		[InlineData("", false)]
 		public void POP3ReplyEndsUnlessTheCodeIsFollowedByADash(string ALine, bool AEnd)
 		{
-			IdReply.TIdReply.__nfeabaeb380c750a0c66c527f C = IdReplyPOP3.TIdReplyPOP3.MetaTIdReplyPOP3.Instance;
+			IdReply.TIdReply.MetaTIdReply C = IdReplyPOP3.TIdReplyPOP3.MetaTIdReplyPOP3.Instance;
 			Assert.Equal(AEnd, C.IsEndMarker(ALine));
 		}
 	}

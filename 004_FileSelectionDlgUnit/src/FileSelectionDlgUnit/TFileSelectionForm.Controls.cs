@@ -12,9 +12,6 @@ namespace FileSelectionDlgUnit
 			public static readonly dh __nb235c1e93c71e7796b98d39c = new dh();
 		}
 
-		/// <summary>Other names callers give the class reference.</summary>
-		public class __ndddad33696ae691286f69165 : dh { }
-
 		public class TSelectDialogType : dh
 		{
 			public static readonly dh sdtTiger = __nb235c1e93c71e7796b98d39c;

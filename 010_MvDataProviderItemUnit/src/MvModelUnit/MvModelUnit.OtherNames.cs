@@ -6,13 +6,13 @@ namespace MvModelUnit
 {
 	public partial class TXml
 	{
-		public partial class XmlClassRef : __n98d5c0b1cda6f83f5e964a9f
+		public partial class XmlClassRef : MetaTXml
 		{
 			public static readonly XmlClassRef Instance = new XmlClassRef();
 		}
 
 		/// <summary>TXml's class reference under the name TExtentEndlessFrame passes it.</summary>
-		public static __n98d5c0b1cda6f83f5e964a9f hCrLf { get { return XmlClassRef.Instance; } }
+		public static MetaTXml hCrLf { get { return XmlClassRef.Instance; } }
 	}
 
 	public partial class TBoolMd

@@ -1083,11 +1083,11 @@ namespace MvModelUnit
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class __ncfe382fed0df6903244c284a : ClassReference
+		public partial class MetaTRegisteredModels : ClassReference
 		{
-			public static __ncfe382fed0df6903244c284a __nb235c1e93c71e7796b98d39c;
-			public __ncfe382fed0df6903244c284a() { FInstanceTypeHandle = typeof(TRegisteredModels).TypeHandle; }
-			static __ncfe382fed0df6903244c284a() { __nb235c1e93c71e7796b98d39c = new __ncfe382fed0df6903244c284a(); }
+			public static MetaTRegisteredModels __nb235c1e93c71e7796b98d39c;
+			public MetaTRegisteredModels() { FInstanceTypeHandle = typeof(TRegisteredModels).TypeHandle; }
+			static MetaTRegisteredModels() { __nb235c1e93c71e7796b98d39c = new MetaTRegisteredModels(); }
 		}
 
 		static TRegisteredModels FInstance;
@@ -1095,7 +1095,7 @@ namespace MvModelUnit
 		readonly HashSet<Assembly> FScanned = new HashSet<Assembly>();
 
 		[TMethod(4)]
-		public static TRegisteredModels GetInstance(__ncfe382fed0df6903244c284a Self)
+		public static TRegisteredModels GetInstance(MetaTRegisteredModels Self)
 		{
 			if (FInstance == null) FInstance = new TRegisteredModels();
 			return FInstance;

@@ -14,11 +14,11 @@ namespace MvModelUnit
 		/// <summary>The class reference of TXml (passed as Self to its class methods).</summary>
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class __n98d5c0b1cda6f83f5e964a9f : ClassReference
+		public partial class MetaTXml : ClassReference
 		{
-			public static __n98d5c0b1cda6f83f5e964a9f __nb235c1e93c71e7796b98d39c;
-			public __n98d5c0b1cda6f83f5e964a9f() { FInstanceTypeHandle = typeof(TXml).TypeHandle; }
-			static __n98d5c0b1cda6f83f5e964a9f() { __nb235c1e93c71e7796b98d39c = new __n98d5c0b1cda6f83f5e964a9f(); }
+			public static MetaTXml __nb235c1e93c71e7796b98d39c;
+			public MetaTXml() { FInstanceTypeHandle = typeof(TXml).TypeHandle; }
+			static MetaTXml() { __nb235c1e93c71e7796b98d39c = new MetaTXml(); }
 		}
 
 		/// <summary>The number and date formats of the XML (set up by BasicXmlUnit: "." decimals, "-" dates).</summary>
@@ -95,7 +95,7 @@ namespace MvModelUnit
 
 		/// <summary>The text with its line breaks as CR LF (XML reading leaves bare LF).</summary>
 		[TMethod(4)]
-		public static string FilterCrLf(__n98d5c0b1cda6f83f5e964a9f Self, [In] string S)
+		public static string FilterCrLf(MetaTXml Self, [In] string S)
 		{
 			if (string.IsNullOrEmpty(S)) return S ?? "";
 			return S.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n");

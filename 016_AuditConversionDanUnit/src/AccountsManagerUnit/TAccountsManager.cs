@@ -473,12 +473,6 @@ namespace AccountsManagerUnit
 		{
 			public static readonly AccountsManagerClass Instance = new AccountsManagerClass { FInstanceTypeHandle = typeof(TAccountsManager).TypeHandle };
 		}
-
-		/// <summary>The class reference under the hashed name TAuditConversion gives it.</summary>
-		public static class __n7637a04e546ea30f51ddca94
-		{
-			public static readonly AccountsManagerClass __nb235c1e93c71e7796b98d39c = AccountsManagerClass.Instance;
-		}
 	}
 
 	/// <summary>The accounts-manager-package entry: the SQLite database file.</summary>

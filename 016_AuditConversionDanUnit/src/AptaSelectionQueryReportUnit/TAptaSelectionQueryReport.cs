@@ -13,15 +13,15 @@ namespace AptaSelectionQueryReportUnit
 		/// <summary>The class reference (the Self of GenerateReport).</summary>
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class __nbfd3a66c4931cb689aa6e227 : ClassReference
+		public partial class MetaTAptaSelectionQueryReport : ClassReference
 		{
-			public static __nbfd3a66c4931cb689aa6e227 __nb235c1e93c71e7796b98d39c = new __nbfd3a66c4931cb689aa6e227();
-			public __nbfd3a66c4931cb689aa6e227() { FInstanceTypeHandle = typeof(TAptaSelectionQueryReport).TypeHandle; }
+			public static MetaTAptaSelectionQueryReport __nb235c1e93c71e7796b98d39c = new MetaTAptaSelectionQueryReport();
+			public MetaTAptaSelectionQueryReport() { FInstanceTypeHandle = typeof(TAptaSelectionQueryReport).TypeHandle; }
 		}
 
 		/// <summary>Runs Query over the data TaNotifyApp gives and makes its report (ReportToRender, ReportGUID); true when made.</summary>
 		[TMethod(4)]
-		public static bool GenerateReport(__nbfd3a66c4931cb689aa6e227 Self, TaStatementUnit.ITaNotifyApp TaNotifyApp, AptaSelectionTypesUnit.TAptaSelectionQuery Query,
+		public static bool GenerateReport(MetaTAptaSelectionQueryReport Self, TaStatementUnit.ITaNotifyApp TaNotifyApp, AptaSelectionTypesUnit.TAptaSelectionQuery Query,
 			TaStatementUnit.TTaStatementExecuteOptions Options, ref ReportTypesUnit.IRendableReportData ReportToRender, ref string ReportGUID)
 		{
 			throw new NotSupportedException("The selection query can not be run: the TA query engine is not in this program.");

@@ -18,10 +18,10 @@ namespace AptaTestQueryFormUnit
 	{
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class __n9e09ffe71a4d7231fa74b90f : ClassReference
+		public partial class MetaTAptaTestQueryForm : ClassReference
 		{
-			public static readonly __n9e09ffe71a4d7231fa74b90f __nb235c1e93c71e7796b98d39c = new __n9e09ffe71a4d7231fa74b90f();
-			public __n9e09ffe71a4d7231fa74b90f() { FInstanceTypeHandle = typeof(TAptaTestQueryForm).TypeHandle; }
+			public static readonly MetaTAptaTestQueryForm __nb235c1e93c71e7796b98d39c = new MetaTAptaTestQueryForm();
+			public MetaTAptaTestQueryForm() { FInstanceTypeHandle = typeof(TAptaTestQueryForm).TypeHandle; }
 		}
 
 		public TEdit CaptionEdit, DescriptionEdit, BaseAccountsEdit, OtherBaseAccountsEdit, SmallestSumBaseAccountEdit, JournalIdEdit,
@@ -98,7 +98,7 @@ namespace AptaTestQueryFormUnit
 		}
 
 		/// <summary>Edits Query; true when the user accepted (the question then holds the new values).</summary>
-		public static bool ShowDlg(__n9e09ffe71a4d7231fa74b90f Self, TaStatementUnit.ITaNotifyApp TaQueryManager, TAptaTestQuery Query, bool NewChartOfAccountsTypeActive, bool TemplateMode)
+		public static bool ShowDlg(MetaTAptaTestQueryForm Self, TaStatementUnit.ITaNotifyApp TaQueryManager, TAptaTestQuery Query, bool NewChartOfAccountsTypeActive, bool TemplateMode)
 		{
 			TAptaTestQueryForm Form = new TAptaTestQueryForm(null);
 			try

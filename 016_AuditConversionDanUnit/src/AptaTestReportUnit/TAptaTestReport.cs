@@ -23,10 +23,10 @@ namespace AptaTestReportUnit
 	{
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class __n50a8de3620603908ef40d5d0 : ClassReference
+		public partial class MetaTAptaTestReport : ClassReference
 		{
-			public static readonly __n50a8de3620603908ef40d5d0 __nb235c1e93c71e7796b98d39c = new __n50a8de3620603908ef40d5d0();
-			public __n50a8de3620603908ef40d5d0() { FInstanceTypeHandle = typeof(TAptaTestReport).TypeHandle; }
+			public static readonly MetaTAptaTestReport __nb235c1e93c71e7796b98d39c = new MetaTAptaTestReport();
+			public MetaTAptaTestReport() { FInstanceTypeHandle = typeof(TAptaTestReport).TypeHandle; }
 		}
 
 		/// <summary>A rejected journal entry: its journal, id, date, text and its amounts on the base and contra accounts.</summary>
@@ -48,13 +48,13 @@ namespace AptaTestReportUnit
 		}
 
 		/// <summary>Runs the questions (their results updated) and gives the report of their rejected entries.</summary>
-		public static IRendableReportData GenerateAptaTestReport(__n50a8de3620603908ef40d5d0 Self, TaQueryManagerUnit.TTaQueryManager TaQueryManager, TAptaTestQueries Queries)
+		public static IRendableReportData GenerateAptaTestReport(MetaTAptaTestReport Self, TaQueryManagerUnit.TTaQueryManager TaQueryManager, TAptaTestQueries Queries)
 		{
 			return new TAptaTestReport(TaQueryManager.GetDataProvider(), Queries, Run(TaQueryManager, Queries));
 		}
 
 		/// <summary>Runs the questions: each gets the entries looked at and rejected as its result.</summary>
-		public static void GenerateAptaTestHits(__n50a8de3620603908ef40d5d0 Self, TaQueryManagerUnit.TTaQueryManager TaQueryManager, TAptaTestQueries Queries)
+		public static void GenerateAptaTestHits(MetaTAptaTestReport Self, TaQueryManagerUnit.TTaQueryManager TaQueryManager, TAptaTestQueries Queries)
 		{
 			Run(TaQueryManager, Queries);
 		}

@@ -1601,7 +1601,7 @@ namespace AuditConversionUnit
 				AccountsManagerUnit.TAccountsManager AccountsManager;
 				TAuditStorageUnit AuditStorage;
 				AuditStorage = (TAuditStorageUnit) AppStorageUnit;
-				AccountsManager = (AccountsManagerUnit.TAccountsManager) AuditStorage.StorageUnit.InsertModelManager(AccountsManagerUnit.TAccountsManager.__n7637a04e546ea30f51ddca94.__nb235c1e93c71e7796b98d39c);
+				AccountsManager = (AccountsManagerUnit.TAccountsManager) AuditStorage.StorageUnit.InsertModelManager(AccountsManagerUnit.TAccountsManager.AccountsManagerClass.Instance);
 				AccountsManager.StopObservers();
 				AccountsManager.CloseDB();
 				AuditStorage.InitAccountsManager(AccountsManager, true);

@@ -15,14 +15,14 @@ namespace BureauSaveFileDialogUnit
 		public static TGetPdfFileDataEvent OnGetPdfFileDataEvent;
 
 		/// <summary>The dialog's class reference (the Self of its class function ShowDlg).</summary>
-		public partial class __nbc357edfcf5bff460e0b86b7 : ClassReference
+		public partial class MetaTBureauSaveFileDialog : ClassReference
 		{
-			public static readonly __nbc357edfcf5bff460e0b86b7 __nb235c1e93c71e7796b98d39c = new __nbc357edfcf5bff460e0b86b7();
-			public __nbc357edfcf5bff460e0b86b7() { FInstanceTypeHandle = typeof(TBureauSaveFileDialog).TypeHandle; }
+			public static readonly MetaTBureauSaveFileDialog __nb235c1e93c71e7796b98d39c = new MetaTBureauSaveFileDialog();
+			public MetaTBureauSaveFileDialog() { FInstanceTypeHandle = typeof(TBureauSaveFileDialog).TypeHandle; }
 		}
 
 		/// <summary>False (cancelled): FileName is left as it was.</summary>
-		public static bool ShowDlg(__nbc357edfcf5bff460e0b86b7 Self, string ClientId, string PeriodId, string FilePath, ref string FileName)
+		public static bool ShowDlg(MetaTBureauSaveFileDialog Self, string ClientId, string PeriodId, string FilePath, ref string FileName)
 		{
 			return false;
 		}

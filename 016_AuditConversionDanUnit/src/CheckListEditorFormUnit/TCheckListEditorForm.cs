@@ -316,7 +316,7 @@ namespace CheckListEditorFormUnit
                 IXMLNode Node;
                 Node = (ParentNode.GetChildNodes().FindNode(NodeName, ""));
                 if (Node != null)
-                    Result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.__n98d5c0b1cda6f83f5e964a9f.__nb235c1e93c71e7796b98d39c, Node.GetText());
+                    Result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.__nb235c1e93c71e7796b98d39c, Node.GetText());
             }
             return Result;
         }

@@ -79,7 +79,7 @@ namespace ClosingAccImpDlgUnit
                 fileSettings.FiscalYearEndMonth = CompDataUnit.TCompData.GetEndFinancialYearTDateTime(AuditAppUnit.Units.AuditAppUnit.AuditApp.ForceActiveStorageUnit, 1).Month();
                 fileSettings.TaxIncomeYear = CompDataUnit.TCompData.GetEndFinancialYearTDateTime(AuditAppUnit.Units.AuditAppUnit.AuditApp.ForceActiveStorageUnit, 1).Year();
                 fileSettings.Ssn = CompDataUnit.TCompData.GetCompanyIdNo(AuditAppUnit.Units.AuditAppUnit.AuditApp.ForceActiveStorageUnit);
-                FileName = FileSelectionDlgUnit.TFileSelectionForm.ShowDlg(FileSelectionDlgUnit.TFileSelectionForm.__ndddad33696ae691286f69165.__nb235c1e93c71e7796b98d39c, fileSettings);
+                FileName = FileSelectionDlgUnit.TFileSelectionForm.ShowDlg(FileSelectionDlgUnit.TFileSelectionForm.dh.__nb235c1e93c71e7796b98d39c, fileSettings);
                 if (Elrevia.Delphi.Units.System.WStrCmp(FileName, "") != 0)
                   ShowDlg = true;
               }

@@ -472,7 +472,7 @@ namespace GenericCheckListEditorFormUnit {
             if ((ParentNode != null)) {
                 N = ParentNode.GetChildNodes().FindNode(NodeName, "");
                 if ((N != null)) {
-                    result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.__n98d5c0b1cda6f83f5e964a9f.__nb235c1e93c71e7796b98d39c, N.GetText());
+                    result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.__nb235c1e93c71e7796b98d39c, N.GetText());
                 }
             }
             return result;

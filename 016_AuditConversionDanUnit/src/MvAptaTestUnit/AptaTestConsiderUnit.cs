@@ -331,7 +331,7 @@ public partial class TMvOtherInformationTopFrame : TFrame, IAuditViewGui
 {
   /// <summary>TMvOtherInformationTopFrame</summary>
   [CLSCompliant(false)] [ComVisible(false)]
-  public class OtherInformationTopFrameFactory : __nfdc455896f880c51fe8dffc6
+  public class OtherInformationTopFrameFactory : MetaTFrame
   {
     public static OtherInformationTopFrameFactory Instance;
 
@@ -339,9 +339,9 @@ public partial class TMvOtherInformationTopFrame : TFrame, IAuditViewGui
     {
       FInstanceTypeHandle = typeof(TMvOtherInformationTopFrame).TypeHandle;
       // Frame factories take their parent from
-      // __nfdc455896f880c51fe8dffc6.__nb235c1e93c71e7796b98d39c rather than from an Instance
+      // MetaTFrame.__nb235c1e93c71e7796b98d39c rather than from an Instance
       // field.
-      FClassParent = __nfdc455896f880c51fe8dffc6.__nb235c1e93c71e7796b98d39c;
+      FClassParent = MetaTFrame.__nb235c1e93c71e7796b98d39c;
     }
 
     static OtherInformationTopFrameFactory()
@@ -417,7 +417,7 @@ public partial class TMvRoutineDescriptionConsiderFrame : TFrame, IAuditViewGui
 {
   /// <summary>TMvRoutineDescriptionConsiderFrame</summary>
   [CLSCompliant(false)] [ComVisible(false)]
-  public class RoutineDescriptionConsiderFrameFactory : __nfdc455896f880c51fe8dffc6
+  public class RoutineDescriptionConsiderFrameFactory : MetaTFrame
   {
     public static RoutineDescriptionConsiderFrameFactory Instance;
 
@@ -425,7 +425,7 @@ public partial class TMvRoutineDescriptionConsiderFrame : TFrame, IAuditViewGui
     {
       FInstanceTypeHandle = typeof(TMvRoutineDescriptionConsiderFrame).TypeHandle;
       // Same parent link as the other-information frame factory.
-      FClassParent = __nfdc455896f880c51fe8dffc6.__nb235c1e93c71e7796b98d39c;
+      FClassParent = MetaTFrame.__nb235c1e93c71e7796b98d39c;
     }
 
     static RoutineDescriptionConsiderFrameFactory()

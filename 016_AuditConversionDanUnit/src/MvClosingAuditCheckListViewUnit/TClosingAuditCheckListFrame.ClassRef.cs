@@ -9,10 +9,10 @@ namespace MvClosingAuditCheckListViewUnit
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class ClosingAuditCheckListFrameClassRef : TFrame.__nfdc455896f880c51fe8dffc6
+		public partial class ClosingAuditCheckListFrameClassRef : TFrame.MetaTFrame
 		{
 			public static new ClosingAuditCheckListFrameClassRef __nb235c1e93c71e7796b98d39c = new ClosingAuditCheckListFrameClassRef();
-			public ClosingAuditCheckListFrameClassRef() { FInstanceTypeHandle = typeof(TClosingAuditCheckListFrame).TypeHandle; FClassParent = TFrame.__nfdc455896f880c51fe8dffc6.__nb235c1e93c71e7796b98d39c; }
+			public ClosingAuditCheckListFrameClassRef() { FInstanceTypeHandle = typeof(TClosingAuditCheckListFrame).TypeHandle; FClassParent = TFrame.MetaTFrame.__nb235c1e93c71e7796b98d39c; }
 		}
 	}
 }

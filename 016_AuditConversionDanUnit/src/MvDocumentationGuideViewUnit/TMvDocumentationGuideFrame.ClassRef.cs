@@ -9,10 +9,10 @@ namespace MvDocumentationGuideViewUnit
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class MvDocumentationGuideFrameClassRef : TFrame.__nfdc455896f880c51fe8dffc6
+		public partial class MvDocumentationGuideFrameClassRef : TFrame.MetaTFrame
 		{
 			public static new MvDocumentationGuideFrameClassRef __nb235c1e93c71e7796b98d39c = new MvDocumentationGuideFrameClassRef();
-			public MvDocumentationGuideFrameClassRef() { FInstanceTypeHandle = typeof(TMvDocumentationGuideFrame).TypeHandle; FClassParent = TFrame.__nfdc455896f880c51fe8dffc6.__nb235c1e93c71e7796b98d39c; }
+			public MvDocumentationGuideFrameClassRef() { FInstanceTypeHandle = typeof(TMvDocumentationGuideFrame).TypeHandle; FClassParent = TFrame.MetaTFrame.__nb235c1e93c71e7796b98d39c; }
 		}
 	}
 }

@@ -9,10 +9,10 @@ namespace MvKeyRatioSummaryReviewViewUnit
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class KeyRatioFrameClassMarker : TControl.__n4ca8c4fc9c8d6b046098b255
+		public partial class KeyRatioFrameClassMarker : TControl.MetaTControl
 		{
 			public static new KeyRatioFrameClassMarker __nb235c1e93c71e7796b98d39c = new KeyRatioFrameClassMarker();
-			public KeyRatioFrameClassMarker() { FInstanceTypeHandle = typeof(TMvKeyRatioSummaryReviewFrame).TypeHandle; FClassParent = TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c; }
+			public KeyRatioFrameClassMarker() { FInstanceTypeHandle = typeof(TMvKeyRatioSummaryReviewFrame).TypeHandle; FClassParent = TControl.MetaTControl.__nb235c1e93c71e7796b98d39c; }
 		}
 	}
 }

@@ -9,10 +9,10 @@ namespace MvPlanning_BudgetViewUnit
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class BudgetFrameClassMarker : TControl.__n4ca8c4fc9c8d6b046098b255
+		public partial class BudgetFrameClassMarker : TControl.MetaTControl
 		{
 			public static new BudgetFrameClassMarker __nb235c1e93c71e7796b98d39c = new BudgetFrameClassMarker();
-			public BudgetFrameClassMarker() { FInstanceTypeHandle = typeof(TMvPlanning_BudgetFrame).TypeHandle; FClassParent = TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c; }
+			public BudgetFrameClassMarker() { FInstanceTypeHandle = typeof(TMvPlanning_BudgetFrame).TypeHandle; FClassParent = TControl.MetaTControl.__nb235c1e93c71e7796b98d39c; }
 		}
 	}
 }

@@ -257,7 +257,7 @@ namespace MvPlanning_BudgetViewUnit
     public string GetHelpId()
     {
       string HelpId;
-      if (((AuditStorageUnit.TAuditStorageUnit) this.FAppStorageUnit).CountrySpecific.GetFormHelpId(this.FFormData, TControl.ClassName((TControl.__n4ca8c4fc9c8d6b046098b255)(object)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvPlanning_BudgetFrame.BudgetFrameClassMarker)), 0, out HelpId))
+      if (((AuditStorageUnit.TAuditStorageUnit) this.FAppStorageUnit).CountrySpecific.GetFormHelpId(this.FFormData, TControl.ClassName((TControl.MetaTControl)(object)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvPlanning_BudgetFrame.BudgetFrameClassMarker)), 0, out HelpId))
         return HelpId;
       else
         return "BudgetPlanning_MONITOR";

@@ -9,10 +9,10 @@ namespace MvPlanning_EvaluationOfInternalControlViewUnit
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class EvalFrameClassMarker : TControl.__n4ca8c4fc9c8d6b046098b255
+		public partial class EvalFrameClassMarker : TControl.MetaTControl
 		{
 			public static new EvalFrameClassMarker __nb235c1e93c71e7796b98d39c = new EvalFrameClassMarker();
-			public EvalFrameClassMarker() { FInstanceTypeHandle = typeof(TMvPlanning_EvaluationOfInternalControlFrame).TypeHandle; FClassParent = TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c; }
+			public EvalFrameClassMarker() { FInstanceTypeHandle = typeof(TMvPlanning_EvaluationOfInternalControlFrame).TypeHandle; FClassParent = TControl.MetaTControl.__nb235c1e93c71e7796b98d39c; }
 		}
 	}
 }

@@ -80,7 +80,7 @@ namespace MvPlanning_EvaluationOfInternalControlViewUnit
     public string GetHelpId()
     {
       string HelpId;
-      if (((AuditStorageUnit.TAuditStorageUnit) this.FAppStorageUnit).CountrySpecific.GetFormHelpId(this.FFormData, TControl.ClassName((TControl.__n4ca8c4fc9c8d6b046098b255)(object)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvPlanning_EvaluationOfInternalControlFrame.EvalFrameClassMarker)), 0, out HelpId))
+      if (((AuditStorageUnit.TAuditStorageUnit) this.FAppStorageUnit).CountrySpecific.GetFormHelpId(this.FFormData, TControl.ClassName((TControl.MetaTControl)(object)(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvPlanning_EvaluationOfInternalControlFrame.EvalFrameClassMarker)), 0, out HelpId))
         return HelpId;
       else
         return "EvalOfInternalControlPlanning_MONITOR";

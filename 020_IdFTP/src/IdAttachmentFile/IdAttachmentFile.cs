@@ -211,14 +211,14 @@ namespace IdExplicitTLSClientServerBase
     {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public partial class MetaTIdExplicitTLSClient : IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be
+        public partial class MetaTIdExplicitTLSClient : IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom
         {
             public MetaTIdExplicitTLSClient()
             {
                 FInstanceTypeHandle = typeof(TIdExplicitTLSClient).TypeHandle;
                 // Links to the generic TCP client factory under its long name as it stands. This
                 // is the next step up the chain from the TLS client.
-                FClassParent = IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
             }
 
             static MetaTIdExplicitTLSClient()
@@ -303,14 +303,14 @@ namespace IdExplicitTLSClientServerBase
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class MetaEIdTLSClientException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
+        new public partial class MetaEIdTLSClientException : IdException.EIdException.MetaEIdException
         {
             public MetaEIdTLSClientException()
             {
                 FInstanceTypeHandle = typeof(EIdTLSClientException).TypeHandle;
                 // The TLS client exception factory links to the base library exception factory, so
                 // all TLS client errors share one ancestor on the factory chain.
-                FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
             }
 
             static MetaEIdTLSClientException()
@@ -940,13 +940,13 @@ namespace IdMessageClient
     {
         [ComVisibleAttribute(false)]
 		[CLSCompliantAttribute(false)]
-		new public partial class MetaTIdIOHandlerStreamMsg : IdIOHandlerStream.TIdIOHandlerStream.__n0086b5b47d917b8a614148c0
+		new public partial class MetaTIdIOHandlerStreamMsg : IdIOHandlerStream.TIdIOHandlerStream.MetaTIdIOHandlerStream
 		{
 			public MetaTIdIOHandlerStreamMsg()
 			{
 				FInstanceTypeHandle = typeof(TIdIOHandlerStreamMsg).TypeHandle;
 				// Links to the stream I/O handler factory under its long name as it stands.
-				FClassParent = IdIOHandlerStream.TIdIOHandlerStream.__n0086b5b47d917b8a614148c0.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdIOHandlerStream.TIdIOHandlerStream.MetaTIdIOHandlerStream.__nb235c1e93c71e7796b98d39c;
 			}
 
 			static MetaTIdIOHandlerStreamMsg()
@@ -1138,13 +1138,13 @@ namespace IdExplicitTLSClientServerBase
     {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public partial class MetaTIdExplicitTLSServer : IdCmdTCPServer.TIdCmdTCPServer.__n6d9b523508e4889f7e946cbf
+        public partial class MetaTIdExplicitTLSServer : IdCmdTCPServer.TIdCmdTCPServer.MetaTIdCmdTCPServer
         {
             public MetaTIdExplicitTLSServer()
             {
                 FInstanceTypeHandle = typeof(TIdExplicitTLSServer).TypeHandle;
                 // Links to the command TCP server factory under its long name as it stands.
-                FClassParent = IdCmdTCPServer.TIdCmdTCPServer.__n6d9b523508e4889f7e946cbf.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdCmdTCPServer.TIdCmdTCPServer.MetaTIdCmdTCPServer.__nb235c1e93c71e7796b98d39c;
             }
 
             static MetaTIdExplicitTLSServer()
@@ -1220,14 +1220,14 @@ namespace IdExplicitTLSClientServerBase
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class MetaEIdTLSServerException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
+        new public partial class MetaEIdTLSServerException : IdException.EIdException.MetaEIdException
         {
             public MetaEIdTLSServerException()
             {
                 FInstanceTypeHandle = typeof(EIdTLSServerException).TypeHandle;
                 // The TLS server exception factory is the root of the server branch and links to
                 // the base library exception factory.
-                FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
             }
 
             static MetaEIdTLSServerException()

@@ -13,7 +13,7 @@ namespace IdDNSServer
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdDNS_UDPServer : IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437
+        public partial class MetaTIdDNS_UDPServer : IdUDPServer.TIdUDPServer.MetaTIdUDPServer
         {
 
             /// <summary>
@@ -23,7 +23,7 @@ namespace IdDNSServer
             public MetaTIdDNS_UDPServer()
             {
                 FInstanceTypeHandle = typeof(TIdDNS_UDPServer).TypeHandle;
-                FClassParent = IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>
@@ -66,7 +66,7 @@ namespace IdDNSServer
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdDNS_ProcessThread : IdThread.TIdThread.__n1525f082462989c4a17fd353
+        public partial class MetaTIdDNS_ProcessThread : IdThread.TIdThread.MetaTIdThread
         {
 
             /// <summary>
@@ -76,7 +76,7 @@ namespace IdDNSServer
             public MetaTIdDNS_ProcessThread()
             {
                 FInstanceTypeHandle = typeof(TIdDNS_ProcessThread).TypeHandle;
-                FClassParent = IdThread.TIdThread.__n1525f082462989c4a17fd353.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdThread.TIdThread.MetaTIdThread.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>
@@ -246,7 +246,7 @@ namespace IdDNSServer
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdDNS_TCPServer : IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d
+        public partial class MetaTIdDNS_TCPServer : IdTCPServer.TIdTCPServer.MetaTIdTCPServer
         {
 
             /// <summary>
@@ -255,7 +255,7 @@ namespace IdDNSServer
             public MetaTIdDNS_TCPServer()
             {
                 FInstanceTypeHandle = typeof(TIdDNS_TCPServer).TypeHandle;
-                FClassParent = IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>
@@ -296,7 +296,7 @@ namespace IdDNSServer
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdDNSServer : IdComponent.TIdComponent.__n117c7a9495425aca355909b8
+        public partial class MetaTIdDNSServer : IdComponent.TIdComponent.MetaTIdComponent
         {
 
             /// <summary>
@@ -305,7 +305,7 @@ namespace IdDNSServer
             public MetaTIdDNSServer()
             {
                 FInstanceTypeHandle = typeof(TIdDNSServer).TypeHandle;
-                FClassParent = IdComponent.TIdComponent.__n117c7a9495425aca355909b8.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdComponent.TIdComponent.MetaTIdComponent.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

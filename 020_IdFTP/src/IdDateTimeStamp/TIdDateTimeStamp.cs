@@ -18,7 +18,7 @@ namespace IdDateTimeStamp
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdDateTimeStamp : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+        public partial class MetaTIdDateTimeStamp : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent
         {
 
             /// <summary>
@@ -27,7 +27,7 @@ namespace IdDateTimeStamp
             public MetaTIdDateTimeStamp()
             {
                 FInstanceTypeHandle = typeof(TIdDateTimeStamp).TypeHandle;
-                FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

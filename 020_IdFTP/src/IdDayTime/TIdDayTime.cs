@@ -15,7 +15,7 @@ namespace IdDayTime
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdDayTime : IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be
+        public partial class MetaTIdDayTime : IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom
         {
 
             /// <summary>
@@ -24,7 +24,7 @@ namespace IdDayTime
             public MetaTIdDayTime()
             {
                 FInstanceTypeHandle = typeof(TIdDayTime).TypeHandle;
-                FClassParent = IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

@@ -20,7 +20,7 @@ namespace IdDayTimeServer
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdDayTimeServer : IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d
+        public partial class MetaTIdDayTimeServer : IdTCPServer.TIdTCPServer.MetaTIdTCPServer
         {
 
             /// <summary>
@@ -29,7 +29,7 @@ namespace IdDayTimeServer
             public MetaTIdDayTimeServer()
             {
                 FInstanceTypeHandle = typeof(TIdDayTimeServer).TypeHandle;
-                FClassParent = IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

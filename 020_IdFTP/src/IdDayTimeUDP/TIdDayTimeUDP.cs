@@ -15,7 +15,7 @@ namespace IdDayTimeUDP
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdDayTimeUDP : IdUDPClient.TIdUDPClient.__n7ff271c89652d57718ce1c81
+        public partial class MetaTIdDayTimeUDP : IdUDPClient.TIdUDPClient.MetaTIdUDPClient
         {
 
             /// <summary>
@@ -24,7 +24,7 @@ namespace IdDayTimeUDP
             public MetaTIdDayTimeUDP()
             {
                 FInstanceTypeHandle = typeof(TIdDayTimeUDP).TypeHandle;
-                FClassParent = IdUDPClient.TIdUDPClient.__n7ff271c89652d57718ce1c81.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdUDPClient.TIdUDPClient.MetaTIdUDPClient.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

@@ -17,7 +17,7 @@ namespace IdDayTimeUDPServer
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdDayTimeUDPServer : IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437
+        public partial class MetaTIdDayTimeUDPServer : IdUDPServer.TIdUDPServer.MetaTIdUDPServer
         {
 
             /// <summary>
@@ -26,7 +26,7 @@ namespace IdDayTimeUDPServer
             public MetaTIdDayTimeUDPServer()
             {
                 FInstanceTypeHandle = typeof(TIdDayTimeUDPServer).TypeHandle;
-                FClassParent = IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

@@ -17,7 +17,7 @@ namespace IdDiscardServer
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdDISCARDServer : IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d
+        public partial class MetaTIdDISCARDServer : IdTCPServer.TIdTCPServer.MetaTIdTCPServer
         {
 
             /// <summary>
@@ -26,7 +26,7 @@ namespace IdDiscardServer
             public MetaTIdDISCARDServer()
             {
                 FInstanceTypeHandle = typeof(TIdDISCARDServer).TypeHandle;
-                FClassParent = IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

@@ -16,7 +16,7 @@ namespace IdDiscardUDPServer
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdDiscardUDPServer : IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437
+        public partial class MetaTIdDiscardUDPServer : IdUDPServer.TIdUDPServer.MetaTIdUDPServer
         {
 
             /// <summary>
@@ -25,7 +25,7 @@ namespace IdDiscardUDPServer
             public MetaTIdDiscardUDPServer()
             {
                 FInstanceTypeHandle = typeof(TIdDiscardUDPServer).TypeHandle;
-                FClassParent = IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

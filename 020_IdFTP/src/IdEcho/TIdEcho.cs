@@ -16,7 +16,7 @@ namespace IdEcho
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdEcho : IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be
+        public partial class MetaTIdEcho : IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom
         {
 
             /// <summary>
@@ -25,7 +25,7 @@ namespace IdEcho
             public MetaTIdEcho()
             {
                 FInstanceTypeHandle = typeof(TIdEcho).TypeHandle;
-                FClassParent = IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

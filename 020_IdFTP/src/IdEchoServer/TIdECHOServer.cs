@@ -19,7 +19,7 @@ namespace IdEchoServer
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdECHOServer : IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d
+        public partial class MetaTIdECHOServer : IdTCPServer.TIdTCPServer.MetaTIdTCPServer
         {
 
             /// <summary>
@@ -28,7 +28,7 @@ namespace IdEchoServer
             public MetaTIdECHOServer()
             {
                 FInstanceTypeHandle = typeof(TIdECHOServer).TypeHandle;
-                FClassParent = IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

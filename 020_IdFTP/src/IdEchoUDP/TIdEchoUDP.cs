@@ -17,7 +17,7 @@ namespace IdEchoUDP
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdEchoUDP : IdUDPClient.TIdUDPClient.__n7ff271c89652d57718ce1c81
+        public partial class MetaTIdEchoUDP : IdUDPClient.TIdUDPClient.MetaTIdUDPClient
         {
 
             /// <summary>
@@ -26,7 +26,7 @@ namespace IdEchoUDP
             public MetaTIdEchoUDP()
             {
                 FInstanceTypeHandle = typeof(TIdEchoUDP).TypeHandle;
-                FClassParent = IdUDPClient.TIdUDPClient.__n7ff271c89652d57718ce1c81.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdUDPClient.TIdUDPClient.MetaTIdUDPClient.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

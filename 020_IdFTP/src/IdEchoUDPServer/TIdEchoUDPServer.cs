@@ -16,7 +16,7 @@ namespace IdEchoUDPServer
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdEchoUDPServer : IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437
+        public partial class MetaTIdEchoUDPServer : IdUDPServer.TIdUDPServer.MetaTIdUDPServer
         {
 
             /// <summary>
@@ -25,7 +25,7 @@ namespace IdEchoUDPServer
             public MetaTIdEchoUDPServer()
             {
                 FInstanceTypeHandle = typeof(TIdEchoUDPServer).TypeHandle;
-                FClassParent = IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

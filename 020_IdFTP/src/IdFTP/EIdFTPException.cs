@@ -8,14 +8,14 @@ namespace IdFTP {
 	[Elrevia.Delphi.TUnitNameAttribute("IdFTP")]
 	public partial class EIdFTPException : IdException.EIdException {
 		[ComVisible(false), CLSCompliant(false)]
-		public partial class MetaEIdFTPException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e {
+		public partial class MetaEIdFTPException : IdException.EIdException.MetaEIdException {
 			/// <summary>
 			/// This is the base of the FTP error tree. The parent comes from the EIdException
 			/// helper, so every FTP error below chains back to it.
 			/// </summary>
 			public MetaEIdFTPException() {
 				FInstanceTypeHandle = typeof(EIdFTPException).TypeHandle;
-				FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
 			}
 
 			/// <summary>

@@ -94,7 +94,7 @@ namespace IdFTP
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaEIdFTPException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e
+        public partial class MetaEIdFTPException : IdException.EIdException.MetaEIdException
         {
 
             /// <summary>
@@ -103,7 +103,7 @@ namespace IdFTP
             public MetaEIdFTPException()
             {
                 FInstanceTypeHandle = typeof(EIdFTPException).TypeHandle;
-                FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>

@@ -6,7 +6,7 @@ namespace IdIdent
 	{
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliant(false)]
-		public partial class MetaTIdIdent : IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be {
+		public partial class MetaTIdIdent : IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom {
 			/// <summary>
 			/// Wires this class reference to TIdIdent and points its parent at the class reference
 			/// of TIdTCPClientCustom, so class-reference lookups walk the same chain as the
@@ -15,7 +15,7 @@ namespace IdIdent
 			public MetaTIdIdent()
 			{
 				FInstanceTypeHandle = typeof(TIdIdent).TypeHandle;
-				FClassParent = IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			/// <summary>

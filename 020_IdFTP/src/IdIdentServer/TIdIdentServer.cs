@@ -6,14 +6,14 @@ namespace IdIdentServer
 	{
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class MetaTIdIdentServer : IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87 {
+		public partial class MetaTIdIdentServer : IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer {
 			/// <summary>
 			/// Links TIdIdentServer to the class reference of TIdCustomTCPServer as its parent.
 			/// </summary>
 			public MetaTIdIdentServer()
 			{
 				FInstanceTypeHandle = typeof(TIdIdentServer).TypeHandle;
-				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.__n08c4c22f835c6f06a94e6d87.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			/// <summary>

@@ -6,7 +6,7 @@ namespace IdIrcServer
 	{
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliant(false)]
-		public partial class MetaTIdIRCServer : IdCmdTCPServer.TIdCmdTCPServer.__n6d9b523508e4889f7e946cbf {
+		public partial class MetaTIdIRCServer : IdCmdTCPServer.TIdCmdTCPServer.MetaTIdCmdTCPServer {
 			/// <summary>
 			/// The parent is the class reference of TIdCmdTCPServer, which TIdIRCServer derives
 			/// from.
@@ -14,7 +14,7 @@ namespace IdIrcServer
 			public MetaTIdIRCServer()
 			{
 				FInstanceTypeHandle = typeof(TIdIRCServer).TypeHandle;
-				FClassParent = IdCmdTCPServer.TIdCmdTCPServer.__n6d9b523508e4889f7e946cbf.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdCmdTCPServer.TIdCmdTCPServer.MetaTIdCmdTCPServer.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			/// <summary>

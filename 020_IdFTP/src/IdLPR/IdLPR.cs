@@ -7,14 +7,14 @@ namespace IdLPR
 	{
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class MetaTIdLPR : IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be {
+		public partial class MetaTIdLPR : IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom {
 			/// <summary>
 			/// Like the ident client, TIdLPR hangs under the class reference of TIdTCPClientCustom.
 			/// </summary>
 			public MetaTIdLPR()
 			{
 				FInstanceTypeHandle = typeof(TIdLPR).TypeHandle;
-				FClassParent = IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			/// <summary>
@@ -48,7 +48,7 @@ namespace IdLPR
 	{
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliant(false)]
-		public partial class MetaEIdLPRErrorException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e {
+		public partial class MetaEIdLPRErrorException : IdException.EIdException.MetaEIdException {
 			/// <summary>
 			/// The parent is the class reference of EIdException, so this error type sits directly
 			/// below the suite's base exception.
@@ -56,7 +56,7 @@ namespace IdLPR
 			public MetaEIdLPRErrorException()
 			{
 				FInstanceTypeHandle = typeof(EIdLPRErrorException).TypeHandle;
-				FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			/// <summary>

@@ -45,14 +45,14 @@ namespace IdMappedFTP
 	{
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliant(false)]
-		public partial class MetaTIdMappedFtpDataThread : IdThread.TIdThread.__n1525f082462989c4a17fd353 {
+		public partial class MetaTIdMappedFtpDataThread : IdThread.TIdThread.MetaTIdThread {
 			/// <summary>
 			/// The data-channel thread hangs under the class reference of TIdThread.
 			/// </summary>
 			public MetaTIdMappedFtpDataThread()
 			{
 				FInstanceTypeHandle = typeof(TIdMappedFtpDataThread).TypeHandle;
-				FClassParent = IdThread.TIdThread.__n1525f082462989c4a17fd353.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdThread.TIdThread.MetaTIdThread.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			/// <summary>

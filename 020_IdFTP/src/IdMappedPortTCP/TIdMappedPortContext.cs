@@ -6,7 +6,7 @@ namespace IdMappedPortTCP
 	{
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class MetaTIdMappedPortContext : IdContext.TIdContext.__nd7fba01ea2fa4a09c598ade7 {
+		public partial class MetaTIdMappedPortContext : IdContext.TIdContext.MetaTIdContext {
 			/// <summary>
 			/// The per-connection context type for mapped ports; the parent is the class reference
 			/// of TIdContext.
@@ -14,7 +14,7 @@ namespace IdMappedPortTCP
 			public MetaTIdMappedPortContext()
 			{
 				FInstanceTypeHandle = typeof(TIdMappedPortContext).TypeHandle;
-				FClassParent = IdContext.TIdContext.__nd7fba01ea2fa4a09c598ade7.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdContext.TIdContext.MetaTIdContext.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			/// <summary>

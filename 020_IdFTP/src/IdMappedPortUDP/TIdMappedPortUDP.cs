@@ -7,14 +7,14 @@ namespace IdMappedPortUDP
 	{
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class MetaTIdMappedPortUDP : IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437 {
+		public partial class MetaTIdMappedPortUDP : IdUDPServer.TIdUDPServer.MetaTIdUDPServer {
 			/// <summary>
 			/// UDP mapping derives from the TIdUDPServer class reference, not from the TCP mapper.
 			/// </summary>
 			public MetaTIdMappedPortUDP()
 			{
 				FInstanceTypeHandle = typeof(TIdMappedPortUDP).TypeHandle;
-				FClassParent = IdUDPServer.TIdUDPServer.__n20f17ffab59c3a12097ac437.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			/// <summary>

@@ -15,7 +15,7 @@ namespace IdReplyFTP
 	partial class TIdRepliesFTP
 	{
 		public TIdRepliesFTP(System.MarshalByRefObject AOwner) : base(AOwner, TIdReplyFTP.MetaTIdReplyFTP.Instance) { }
-		public TIdRepliesFTP(System.MarshalByRefObject AOwner, IdReply.TIdReply.__nfeabaeb380c750a0c66c527f AReplyClass) : base(AOwner, AReplyClass) { }
+		public TIdRepliesFTP(System.MarshalByRefObject AOwner, IdReply.TIdReply.MetaTIdReply AReplyClass) : base(AOwner, AReplyClass) { }
 
 		partial class MetaTIdRepliesFTP
 		{

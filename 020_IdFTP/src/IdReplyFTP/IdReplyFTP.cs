@@ -16,7 +16,7 @@ namespace IdReplyFTP
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdReplyFTP : IdReplyRFC.TIdReplyRFC.__nfee3c4e627da0748d1294b50
+        public partial class MetaTIdReplyFTP : IdReplyRFC.TIdReplyRFC.MetaTIdReplyRFC
         {
 
             /// <summary>
@@ -26,7 +26,7 @@ namespace IdReplyFTP
             public MetaTIdReplyFTP()
             {
                 FInstanceTypeHandle = typeof(TIdReplyFTP).TypeHandle;
-                FClassParent = IdReplyRFC.TIdReplyRFC.__nfee3c4e627da0748d1294b50.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdReplyRFC.TIdReplyRFC.MetaTIdReplyRFC.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>
@@ -85,7 +85,7 @@ namespace IdReplyFTP
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdRepliesFTP : IdReplyRFC.TIdRepliesRFC.__ndd96175dad1df6eb5b9857aa
+        public partial class MetaTIdRepliesFTP : IdReplyRFC.TIdRepliesRFC.MetaTIdRepliesRFC
         {
 
             /// <summary>
@@ -94,7 +94,7 @@ namespace IdReplyFTP
             public MetaTIdRepliesFTP()
             {
                 FInstanceTypeHandle = typeof(TIdRepliesFTP).TypeHandle;
-                FClassParent = IdReplyRFC.TIdRepliesRFC.__ndd96175dad1df6eb5b9857aa.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdReplyRFC.TIdRepliesRFC.MetaTIdRepliesRFC.__nb235c1e93c71e7796b98d39c;
             }
 
             /// <summary>
@@ -120,7 +120,7 @@ namespace IdReplyFTP
             /// AReplyClass selects the reply metaclass used for items, so the list can hold a reply
             /// subclass.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.MarshalByRefObject AOwner, [System.Runtime.InteropServices.In, TAliasType(typeof(IdReply.TIdReply.__nfeabaeb380c750a0c66c527f))] IdReply.TIdReply.__nfeabaeb380c750a0c66c527f AReplyClass)
+            public override object __n44d8890f883820620ec58307(System.MarshalByRefObject AOwner, [System.Runtime.InteropServices.In, TAliasType(typeof(IdReply.TIdReply.MetaTIdReply))] IdReply.TIdReply.MetaTIdReply AReplyClass)
             {
                 object Result;
                 Result = new TIdRepliesFTP(AOwner, AReplyClass);

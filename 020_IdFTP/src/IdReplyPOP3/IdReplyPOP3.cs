@@ -7,7 +7,7 @@ namespace IdReplyPOP3
 	{
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class MetaEIdPOP3ReplyException : IdException.EIdException.__n5c5bc762aa38d3178ed5441e {
+		public partial class MetaEIdPOP3ReplyException : IdException.EIdException.MetaEIdException {
 			/// <summary>
 			/// This is the base of the POP3 reply exceptions; its parent is the EIdException class
 			/// reference.
@@ -15,7 +15,7 @@ namespace IdReplyPOP3
 			public MetaEIdPOP3ReplyException()
 			{
 				FInstanceTypeHandle = typeof(EIdPOP3ReplyException).TypeHandle;
-				FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			/// <summary>
@@ -101,7 +101,7 @@ namespace IdReplyPOP3
 	{
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class MetaEIdReplyPOP3Error : IdReply.EIdReplyError.__n17b7cd954d10c44e7e5bcbac {
+		public partial class MetaEIdReplyPOP3Error : IdReply.EIdReplyError.MetaEIdReplyError {
 			/// <summary>
 			/// This error derives from the class reference of EIdReplyError rather than from the
 			/// POP3 exception base.
@@ -109,7 +109,7 @@ namespace IdReplyPOP3
 			public MetaEIdReplyPOP3Error()
 			{
 				FInstanceTypeHandle = typeof(EIdReplyPOP3Error).TypeHandle;
-				FClassParent = IdReply.EIdReplyError.__n17b7cd954d10c44e7e5bcbac.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.EIdReplyError.MetaEIdReplyError.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			/// <summary>
@@ -159,14 +159,14 @@ namespace IdReplyPOP3
 	{
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class MetaTIdRepliesPOP3 : IdReply.TIdReplies.__n2d2ce9234e5b1bcef29c8780 {
+		public partial class MetaTIdRepliesPOP3 : IdReply.TIdReplies.MetaTIdReplies {
 			/// <summary>
 			/// The POP3 reply collection hangs under the class reference of TIdReplies.
 			/// </summary>
 			public MetaTIdRepliesPOP3()
 			{
 				FInstanceTypeHandle = typeof(TIdRepliesPOP3).TypeHandle;
-				FClassParent = IdReply.TIdReplies.__n2d2ce9234e5b1bcef29c8780.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.TIdReplies.MetaTIdReplies.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			static MetaTIdRepliesPOP3()
@@ -191,14 +191,14 @@ namespace IdReplyPOP3
 	{
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliant(false)]
-		public partial class MetaTIdReplyPOP3 : IdReply.TIdReply.__nfeabaeb380c750a0c66c527f {
+		public partial class MetaTIdReplyPOP3 : IdReply.TIdReply.MetaTIdReply {
 			/// <summary>
 			/// The parent is the class reference of TIdReply.
 			/// </summary>
 			public MetaTIdReplyPOP3()
 			{
 				FInstanceTypeHandle = typeof(TIdReplyPOP3).TypeHandle;
-				FClassParent = IdReply.TIdReply.__nfeabaeb380c750a0c66c527f.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.TIdReply.MetaTIdReply.__nb235c1e93c71e7796b98d39c;
 			}
 			
 			static MetaTIdReplyPOP3()

@@ -6,14 +6,14 @@ namespace IdSASLOTP {
   using IdException;
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSASLOTP")] public partial class EIdOTPSASLException : IdException.EIdException {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdException.EIdException.__n5c5bc762aa38d3178ed5441e {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdException.EIdException.MetaEIdException {
       /// <summary>
       /// Records the created type and links this class reference to its parent's shared class
       /// reference, so lookups on the class chain reach the base exception's reference.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdOTPSASLException).TypeHandle;
-        this.FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Creates the single shared class reference before forcing the type's static constructor,

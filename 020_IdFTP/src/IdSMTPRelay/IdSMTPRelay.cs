@@ -22,13 +22,13 @@ namespace IdSMTPRelay {
   using SysUtils;
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSMTPRelay")] public partial class EIdDirectSMTPCannotAssignHost : IdException.EIdException {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdException.EIdException.__n5c5bc762aa38d3178ed5441e {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdException.EIdException.MetaEIdException {
       /// <summary>
       /// Parent is the base exception's shared class reference.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdDirectSMTPCannotAssignHost).TypeHandle;
-        this.FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // The shared reference is set before the type's static constructor runs.
@@ -55,13 +55,13 @@ namespace IdSMTPRelay {
   }
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSMTPRelay")] public partial class EIdDirectSMTPCannotResolveMX : IdException.EIdException {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdException.EIdException.__n5c5bc762aa38d3178ed5441e {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdException.EIdException.MetaEIdException {
       /// <summary>
       /// Parent is the base exception's shared class reference.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdDirectSMTPCannotResolveMX).TypeHandle;
-        this.FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Shared reference assigned before the static constructor is forced.
@@ -87,13 +87,13 @@ namespace IdSMTPRelay {
   }
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSMTPRelay")] public partial class TIdSMTPRelayStatusItem : Elrevia.Vcl.TCollectionItem {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582 {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : Elrevia.Vcl.TCollectionItem.MetaTCollectionItem {
       /// <summary>
       /// Parent is the collection item's shared class reference.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSMTPRelayStatusItem).TypeHandle;
-        this.FClassParent = Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -112,13 +112,13 @@ namespace IdSMTPRelay {
   }
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSMTPRelay")] public partial class TIdSSLSupportOptions : IdBaseComponent.TIdBaseComponent {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270 {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent {
       /// <summary>
       /// Parent is the base component's shared class reference.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSSLSupportOptions).TypeHandle;
-        this.FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.

@@ -40,14 +40,14 @@ namespace IdSMTPServer {
   using Types;
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSMTPServer")] public partial class EIdSMTPServerError : IdException.EIdException {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdException.EIdException.__n5c5bc762aa38d3178ed5441e {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdException.EIdException.MetaEIdException {
       /// <summary>
       /// Root of this server's error types. The no-recipient error names this reference as its
       /// parent.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdSMTPServerError).TypeHandle;
-        this.FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Must be assigned before the derived error's reference reads it.
@@ -107,13 +107,13 @@ namespace IdSMTPServer {
   }
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSMTPServer")] public partial class TIdSMTPServerContext : IdContext.TIdContext {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdContext.TIdContext.__nd7fba01ea2fa4a09c598ade7 {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdContext.TIdContext.MetaTIdContext {
       /// <summary>
       /// Parent is the connection context's shared class reference.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSMTPServerContext).TypeHandle;
-        this.FClassParent = IdContext.TIdContext.__nd7fba01ea2fa4a09c598ade7.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdContext.TIdContext.MetaTIdContext.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.

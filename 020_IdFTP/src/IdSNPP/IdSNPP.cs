@@ -16,13 +16,13 @@ namespace IdSNPP {
   using IMemoryBufferStream;
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSNPP")] public partial class TIdSNPP : IdTCPClient.TIdTCPClientCustom {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom {
       /// <summary>
       /// Parent is the TCP client's shared class reference.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSNPP).TypeHandle;
-        this.FClassParent = IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -44,14 +44,14 @@ namespace IdSNPP {
   }
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSNPP")] public partial class EIdSNPPConnectionRefused : IdReplyRFC.EIdReplyRFCError {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdReplyRFC.EIdReplyRFCError.__n6d8f9b3d41ebd6babb578585 {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdReplyRFC.EIdReplyRFCError.MetaEIdReplyRFCError {
       /// <summary>
       /// Descends from the reply error, not this unit's own exception, so it carries a reply code
       /// as well as a message.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdSNPPConnectionRefused).TypeHandle;
-        this.FClassParent = IdReplyRFC.EIdReplyRFCError.__n6d8f9b3d41ebd6babb578585.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdReplyRFC.EIdReplyRFCError.MetaEIdReplyRFCError.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -118,14 +118,14 @@ namespace IdSNPP {
   }
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSNPP")] public partial class EIdSNPPException : IdException.EIdException {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdException.EIdException.__n5c5bc762aa38d3178ed5441e {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdException.EIdException.MetaEIdException {
       /// <summary>
       /// Parent of the multi-line error above. Its reference must exist before the derived one
       /// reads it.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdSNPPException).TypeHandle;
-        this.FClassParent = IdException.EIdException.__n5c5bc762aa38d3178ed5441e.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -151,13 +151,13 @@ namespace IdSNPP {
   }
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSNPP")] public partial class EIdSNPPProtocolError : IdReplyRFC.EIdReplyRFCError {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdReplyRFC.EIdReplyRFCError.__n6d8f9b3d41ebd6babb578585 {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdReplyRFC.EIdReplyRFCError.MetaEIdReplyRFCError {
       /// <summary>
       /// Also descends from the reply error, so it can carry the server's reply code.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdSNPPProtocolError).TypeHandle;
-        this.FClassParent = IdReplyRFC.EIdReplyRFCError.__n6d8f9b3d41ebd6babb578585.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdReplyRFC.EIdReplyRFCError.MetaEIdReplyRFCError.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.

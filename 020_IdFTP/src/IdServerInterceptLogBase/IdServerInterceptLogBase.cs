@@ -10,13 +10,13 @@ namespace IdServerInterceptLogBase {
   using IdTCPConnection;
   
   [Elrevia.Delphi.TUnitNameAttribute("IdServerInterceptLogBase")] public abstract partial class TIdServerInterceptLogBase : IdIntercept.TIdServerIntercept, System.IDisposable {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdIntercept.TIdServerIntercept.__n3d33bdbb2d138e97f3a49df1 {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdIntercept.TIdServerIntercept.MetaTIdServerIntercept {
       /// <summary>
       /// Abstract logging base. The event and file loggers name this reference as their parent.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdServerInterceptLogBase).TypeHandle;
-        this.FClassParent = IdIntercept.TIdServerIntercept.__n3d33bdbb2d138e97f3a49df1.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdIntercept.TIdServerIntercept.MetaTIdServerIntercept.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Must be assigned before the derived loggers read it.
@@ -39,14 +39,14 @@ namespace IdServerInterceptLogBase {
   }
   
   [Elrevia.Delphi.TUnitNameAttribute("IdServerInterceptLogBase")] public partial class TIdServerInterceptLogFileConnection : IdLogBase.TIdLogBase {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdLogBase.TIdLogBase.__nf7db027ef52143e34fd0d568 {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdLogBase.TIdLogBase.MetaTIdLogBase {
       /// <summary>
       /// Descends from the general log base rather than the server intercept base, so its parent is
       /// that log base's reference.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdServerInterceptLogFileConnection).TypeHandle;
-        this.FClassParent = IdLogBase.TIdLogBase.__nf7db027ef52143e34fd0d568.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdLogBase.TIdLogBase.MetaTIdLogBase.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.

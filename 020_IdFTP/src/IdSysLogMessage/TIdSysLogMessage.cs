@@ -11,13 +11,13 @@ namespace IdSysLogMessage {
   using SysUtils;
   
   [Elrevia.Delphi.TUnitNameAttribute("IdSysLogMessage")] public partial class TIdSysLogMessage : IdBaseComponent.TIdBaseComponent, System.IDisposable {
-    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270 {
+    [System.CLSCompliant(false)] [System.Runtime.InteropServices.ComVisible(false)] new public partial class Meta : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent {
       /// <summary>
       /// Parent is the base component's shared class reference.
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSysLogMessage).TypeHandle;
-        this.FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.

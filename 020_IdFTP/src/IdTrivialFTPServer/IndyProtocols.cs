@@ -65,7 +65,7 @@ namespace IdTrivialFTPServer
 	{
 		[CLSCompliantAttribute(false)]
 		[ComVisibleAttribute(false)]
-		protected internal partial class ServerThreadMeta : TThread.__n91075248e8f09c5a3bfe1d5a
+		protected internal partial class ServerThreadMeta : TThread.MetaTThread
 		{
 			//Instance Initializer
 			public ServerThreadMeta() : base()
@@ -76,7 +76,7 @@ namespace IdTrivialFTPServer
 				FInstanceTypeHandle = typeof(TIdTFTPServerThread).TypeHandle;
 				// Parent link points at the thread base class descriptor, forming the chain
 				// SendFileThreadMeta to ServerThreadMeta to the TThread descriptor.
-				FClassParent = Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TThread.MetaTThread.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static ServerThreadMeta()
@@ -169,7 +169,7 @@ namespace IdVCard
 	{
 		[ComVisibleAttribute(false)]
 		[CLSCompliantAttribute(false)]
-		public partial class PhoneNumberMeta : TCollectionItem.__n60825413b35711fca7359582
+		public partial class PhoneNumberMeta : TCollectionItem.MetaTCollectionItem
 		{
 			//Instance Initializer
 			public PhoneNumberMeta() : base()
@@ -177,7 +177,7 @@ namespace IdVCard
 				// Collection items use the TCollectionItem descriptor as parent; collection
 				// classes below use the TOwnedCollection one instead.
 				FInstanceTypeHandle = typeof(TIdCardPhoneNumber).TypeHandle;
-				FClassParent = Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static PhoneNumberMeta()
@@ -210,7 +210,7 @@ namespace IdVCard
 	{
 		[CLSCompliantAttribute(false)]
 		[ComVisibleAttribute(false)]
-		public partial class TelephonesMeta : TOwnedCollection.__n8a68af197ef94bce945cea73
+		public partial class TelephonesMeta : TOwnedCollection.MetaTOwnedCollection
 		{
 			//Instance Initializer
 			public TelephonesMeta() : base()
@@ -218,7 +218,7 @@ namespace IdVCard
 				// The phone, address, mailing label and e-mail lists all follow this shape:
 				// owned-collection parent and a factory taking the owner.
 				FInstanceTypeHandle = typeof(TIdVCardTelephones).TypeHandle;
-				FClassParent = Elrevia.Vcl.TOwnedCollection.__n8a68af197ef94bce945cea73.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static TelephonesMeta()
@@ -250,13 +250,13 @@ namespace IdVCard
 	{
 		[ComVisibleAttribute(false)]
 		[CLSCompliantAttribute(false)]
-		public partial class AddressItemMeta : TCollectionItem.__n60825413b35711fca7359582
+		public partial class AddressItemMeta : TCollectionItem.MetaTCollectionItem
 		{
 			//Instance Initializer
 			public AddressItemMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdCardAddressItem).TypeHandle;
-				FClassParent = Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static AddressItemMeta()
@@ -282,13 +282,13 @@ namespace IdVCard
 	{
 		[CLSCompliantAttribute(false)]
 		[ComVisibleAttribute(false)]
-		public partial class AddressesMeta : TOwnedCollection.__n8a68af197ef94bce945cea73
+		public partial class AddressesMeta : TOwnedCollection.MetaTOwnedCollection
 		{
 			//Instance Initializer
 			public AddressesMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdVCardAddresses).TypeHandle;
-				FClassParent = Elrevia.Vcl.TOwnedCollection.__n8a68af197ef94bce945cea73.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static AddressesMeta()
@@ -314,13 +314,13 @@ namespace IdVCard
 	{
 		[ComVisibleAttribute(false)]
 		[CLSCompliantAttribute(false)]
-		public partial class MailingLabelItemMeta : TCollectionItem.__n60825413b35711fca7359582
+		public partial class MailingLabelItemMeta : TCollectionItem.MetaTCollectionItem
 		{
 			//Instance Initializer
 			public MailingLabelItemMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdVCardMailingLabelItem).TypeHandle;
-				FClassParent = Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static MailingLabelItemMeta()
@@ -346,13 +346,13 @@ namespace IdVCard
 	{
 		[CLSCompliantAttribute(false)]
 		[ComVisibleAttribute(false)]
-		public partial class MailingLabelsMeta : TOwnedCollection.__n8a68af197ef94bce945cea73
+		public partial class MailingLabelsMeta : TOwnedCollection.MetaTOwnedCollection
 		{
 			//Instance Initializer
 			public MailingLabelsMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdVCardMailingLabels).TypeHandle;
-				FClassParent = Elrevia.Vcl.TOwnedCollection.__n8a68af197ef94bce945cea73.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static MailingLabelsMeta()
@@ -380,13 +380,13 @@ namespace IdVCard
 	{
 		[ComVisibleAttribute(false)]
 		[CLSCompliantAttribute(false)]
-		public partial class EMailItemMeta : TCollectionItem.__n60825413b35711fca7359582
+		public partial class EMailItemMeta : TCollectionItem.MetaTCollectionItem
 		{
 			//Instance Initializer
 			public EMailItemMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdVCardEMailItem).TypeHandle;
-				FClassParent = Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static EMailItemMeta()
@@ -412,13 +412,13 @@ namespace IdVCard
 	{
 		[CLSCompliantAttribute(false)]
 		[ComVisibleAttribute(false)]
-		public partial class EMailAddressesMeta : TOwnedCollection.__n8a68af197ef94bce945cea73
+		public partial class EMailAddressesMeta : TOwnedCollection.MetaTOwnedCollection
 		{
 			//Instance Initializer
 			public EMailAddressesMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdVCardEMailAddresses).TypeHandle;
-				FClassParent = Elrevia.Vcl.TOwnedCollection.__n8a68af197ef94bce945cea73.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static EMailAddressesMeta()
@@ -446,7 +446,7 @@ namespace IdVCard
 	{
 		[ComVisibleAttribute(false)]
 		[CLSCompliantAttribute(false)]
-		public partial class VCardMeta : TIdBaseComponent.__nab8b076d7863aaecdeb86270
+		public partial class VCardMeta : TIdBaseComponent.MetaTIdBaseComponent
 		{
 			//Instance Initializer
 			public VCardMeta() : base()
@@ -454,7 +454,7 @@ namespace IdVCard
 				// The card component descriptor chains to the base component descriptor, not to
 				// any collection descriptor.
 				FInstanceTypeHandle = typeof(TIdVCard).TypeHandle;
-				FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static VCardMeta()
@@ -525,7 +525,7 @@ namespace IdWhoIsServer
 	{
 		[ComVisibleAttribute(false)]
 		[CLSCompliantAttribute(false)]
-		public partial class WhoIsServerMeta : TIdTCPServer.__nedd0d4511d3e27df75200a5d
+		public partial class WhoIsServerMeta : TIdTCPServer.MetaTIdTCPServer
 		{
 			//Instance Initializer
 			public WhoIsServerMeta() : base()
@@ -533,7 +533,7 @@ namespace IdWhoIsServer
 				// Server descriptor chains to the TCP server descriptor, so metaclass checks
 				// against the TCP server class also accept this one.
 				FInstanceTypeHandle = typeof(TIdWhoIsServer).TypeHandle;
-				FClassParent = IdTCPServer.TIdTCPServer.__nedd0d4511d3e27df75200a5d.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static WhoIsServerMeta()
@@ -589,7 +589,7 @@ namespace IdWhois
 	{
 		[CLSCompliantAttribute(false)]
 		[ComVisibleAttribute(false)]
-		public partial class WhoisMeta : TIdTCPClientCustom.__n4c7ed0fde00753496ee568be
+		public partial class WhoisMeta : TIdTCPClientCustom.MetaTIdTCPClientCustom
 		{
 			//Instance Initializer
 			public WhoisMeta() : base()
@@ -597,7 +597,7 @@ namespace IdWhois
 				// Client descriptor parent is the custom TCP client descriptor, matching the
 				// class's direct base.
 				FInstanceTypeHandle = typeof(TIdWhois).TypeHandle;
-				FClassParent = IdTCPClient.TIdTCPClientCustom.__n4c7ed0fde00753496ee568be.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
 			}
 			//Static Initializer
 			static WhoisMeta()

@@ -17,13 +17,13 @@ namespace IdZLibCompressorBase
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdZLibCompressorBase : IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270
+        public partial class MetaTIdZLibCompressorBase : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent
         {
 
             public MetaTIdZLibCompressorBase()
             {
                 FInstanceTypeHandle = typeof(TIdZLibCompressorBase).TypeHandle;
-                FClassParent = IdBaseComponent.TIdBaseComponent.__nab8b076d7863aaecdeb86270.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
             }
 
             static MetaTIdZLibCompressorBase()

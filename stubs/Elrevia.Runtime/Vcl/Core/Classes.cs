@@ -649,10 +649,10 @@ namespace Elrevia.Vcl
 	public partial class TCollectionItem : TPersistent
 	{
 		[global::System.CLSCompliant(false)]
-		public partial class __n60825413b35711fca7359582 : TClass
+		public partial class MetaTCollectionItem : TClass
 		{
-			public static __n60825413b35711fca7359582 __nb235c1e93c71e7796b98d39c = new __n60825413b35711fca7359582();
-			public __n60825413b35711fca7359582() { FInstanceTypeHandle = typeof(TCollectionItem).TypeHandle; }
+			public static MetaTCollectionItem __nb235c1e93c71e7796b98d39c = new MetaTCollectionItem();
+			public MetaTCollectionItem() { FInstanceTypeHandle = typeof(TCollectionItem).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(TCollection Collection) { return Activator.CreateInstance(InstanceType, Collection); }
 		}
 
@@ -757,10 +757,10 @@ namespace Elrevia.Vcl
 	public partial class TOwnedCollection : TCollection
 	{
 		[global::System.CLSCompliant(false)]
-		public partial class __n8a68af197ef94bce945cea73 : TClass
+		public partial class MetaTOwnedCollection : TClass
 		{
-			public static __n8a68af197ef94bce945cea73 __nb235c1e93c71e7796b98d39c = new __n8a68af197ef94bce945cea73();
-			public __n8a68af197ef94bce945cea73() { FInstanceTypeHandle = typeof(TOwnedCollection).TypeHandle; }
+			public static MetaTOwnedCollection __nb235c1e93c71e7796b98d39c = new MetaTOwnedCollection();
+			public MetaTOwnedCollection() { FInstanceTypeHandle = typeof(TOwnedCollection).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(MarshalByRefObject AOwner) { return Activator.CreateInstance(InstanceType, AOwner); }
 		}
 

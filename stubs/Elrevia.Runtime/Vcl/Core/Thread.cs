@@ -12,10 +12,10 @@ namespace Elrevia.Vcl
 	public abstract partial class TThread : IDisposable
 	{
 		[CLSCompliant(false)]
-		public partial class __n91075248e8f09c5a3bfe1d5a : TClass
+		public partial class MetaTThread : TClass
 		{
-			public static __n91075248e8f09c5a3bfe1d5a __nb235c1e93c71e7796b98d39c = new __n91075248e8f09c5a3bfe1d5a();
-			public __n91075248e8f09c5a3bfe1d5a() { FInstanceTypeHandle = typeof(TThread).TypeHandle; }
+			public static MetaTThread __nb235c1e93c71e7796b98d39c = new MetaTThread();
+			public MetaTThread() { FInstanceTypeHandle = typeof(TThread).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(bool CreateSuspended) { return Activator.CreateInstance(InstanceType, CreateSuspended); }
 		}
 

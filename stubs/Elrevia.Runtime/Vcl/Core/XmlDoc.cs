@@ -257,10 +257,10 @@ namespace Elrevia.Vcl
 		public enum __n067d0dea821bcc8cf9e4e63a { }
 
 		[CLSCompliant(false)]
-		public partial class __n17bedd6b75175d1b5022f6ee : TClass
+		public partial class MetaTXMLNode : TClass
 		{
-			public static __n17bedd6b75175d1b5022f6ee __nb235c1e93c71e7796b98d39c = new __n17bedd6b75175d1b5022f6ee();
-			public __n17bedd6b75175d1b5022f6ee() { FInstanceTypeHandle = typeof(TXMLNode).TypeHandle; }
+			public static MetaTXMLNode __nb235c1e93c71e7796b98d39c = new MetaTXMLNode();
+			public MetaTXMLNode() { FInstanceTypeHandle = typeof(TXMLNode).TypeHandle; }
 			/// <summary>Create(ADOMNode, AParentNode, OwnerDoc).</summary>
 			public virtual object __n44d8890f883820620ec58307(IDOMNode ADOMNode, TXMLNode AParentNode, TXMLDocument OwnerDoc)
 			{

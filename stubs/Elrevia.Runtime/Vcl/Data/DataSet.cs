@@ -735,7 +735,7 @@ namespace Elrevia.Vcl
 		}
 		public void set_FieldValues(string FieldName, [Variant] object Value) { FieldByName(FieldName).Value = Value; }
 
-		protected internal virtual TField.__n0a334d9a714ffb93c2afa89e GetFieldClass(TFieldType FieldType) { return TFieldDef.DefaultFieldClass(FieldType); }
+		protected internal virtual TField.MetaTField GetFieldClass(TFieldType FieldType) { return TFieldDef.DefaultFieldClass(FieldType); }
 
 		protected internal virtual void CreateFields()
 		{

@@ -93,7 +93,7 @@ namespace Elrevia.Vcl
 		public TFieldDef ParentDef { get { TFieldDefs C = Collection as TFieldDefs; return C == null ? null : C.ParentDef; } }
 		public TFieldDef AddChild() { return ChildDefs.AddFieldDef(); }
 
-		public TField.__n0a334d9a714ffb93c2afa89e FieldClass
+		public TField.MetaTField FieldClass
 		{
 			get
 			{
@@ -103,10 +103,10 @@ namespace Elrevia.Vcl
 			}
 		}
 
-		static readonly Dictionary<TFieldType, TField.__n0a334d9a714ffb93c2afa89e> FDefaultClasses = new Dictionary<TFieldType, TField.__n0a334d9a714ffb93c2afa89e>();
+		static readonly Dictionary<TFieldType, TField.MetaTField> FDefaultClasses = new Dictionary<TFieldType, TField.MetaTField>();
 
 		/// <summary>Db's DefaultFieldClasses: the field class of each field type (null for the unsupported ones).</summary>
-		public static TField.__n0a334d9a714ffb93c2afa89e DefaultFieldClass(TFieldType T)
+		public static TField.MetaTField DefaultFieldClass(TFieldType T)
 		{
 			Type C;
 			switch (T)
@@ -143,8 +143,8 @@ namespace Elrevia.Vcl
 			}
 			lock (FDefaultClasses)
 			{
-				TField.__n0a334d9a714ffb93c2afa89e R;
-				if (!FDefaultClasses.TryGetValue(T, out R)) FDefaultClasses[T] = R = new TField.__n0a334d9a714ffb93c2afa89e(C);
+				TField.MetaTField R;
+				if (!FDefaultClasses.TryGetValue(T, out R)) FDefaultClasses[T] = R = new TField.MetaTField(C);
 				return R;
 			}
 		}
@@ -154,7 +154,7 @@ namespace Elrevia.Vcl
 		{
 			TFieldDefs Defs = Collection as TFieldDefs;
 			TDataSet DS = Defs == null ? null : Defs.DataSet;
-			TField.__n0a334d9a714ffb93c2afa89e FC = FieldClass;
+			TField.MetaTField FC = FieldClass;
 			if (FC == null) Db.DatabaseErrorFmt(DBConsts.SUnknownFieldType, new object[] { Name });
 			TField Result = FC.CreateInstance(Owner);
 			try

@@ -15,10 +15,10 @@ namespace Elrevia.Vcl
 	public partial class TField : TComponent
 	{
 		/// <summary>The metaclass of TField (class of TField): creates a field of the class it stands for.</summary>
-		public partial class __n0a334d9a714ffb93c2afa89e : ClassReference
+		public partial class MetaTField : ClassReference
 		{
-			public __n0a334d9a714ffb93c2afa89e() { FInstanceTypeHandle = typeof(TField).TypeHandle; }
-			public __n0a334d9a714ffb93c2afa89e(Type AType) { FInstanceTypeHandle = AType.TypeHandle; }
+			public MetaTField() { FInstanceTypeHandle = typeof(TField).TypeHandle; }
+			public MetaTField(Type AType) { FInstanceTypeHandle = AType.TypeHandle; }
 			public virtual TField CreateInstance(Component AOwner) { return (TField)Activator.CreateInstance(InstanceType, new object[] { AOwner }); }
 		}
 

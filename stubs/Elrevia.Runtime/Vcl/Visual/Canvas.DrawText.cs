@@ -1,7 +1,7 @@
 // Replacement of the VCL units Graphics, ComCtrls and Windows, members 016's audit-step selection-query frame calls:
 // the canvas's Handle (the canvas itself stands for the device context) with Windows.DrawText (measure with
 // DT_CALCRECT, else draw, word-wrapped, right-aligned with DT_RIGHT), GetSystemMetrics for the scroll bar sizes, and
-// the tree node's DeleteChildren, Expand(Recurse), GetLastChild and child indexer, and TFrame's hashed class reference.
+// the tree node's DeleteChildren, Expand(Recurse), GetLastChild and child indexer, and TFrame's class reference MetaTFrame.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -84,12 +84,12 @@ namespace Elrevia.Vcl
 {
 	public partial class TFrame
 	{
-		/// <summary>TFrame's class reference under its hashed name (FrameClassRef derives from it, as TForm's FormClassRef from
-		/// __n5b1e0a34e8ae09a62a0eb5a3); frame factories override CreateFrame.</summary>
+		/// <summary>TFrame's class reference (FrameClassRef derives from it, as TForm's FormClassRef from
+		/// MetaTForm); frame factories override CreateFrame.</summary>
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class __nfdc455896f880c51fe8dffc6 : Elrevia.Delphi.ClassReference
+		public partial class MetaTFrame : Elrevia.Delphi.ClassReference
 		{
-			public static __nfdc455896f880c51fe8dffc6 __nb235c1e93c71e7796b98d39c = new __nfdc455896f880c51fe8dffc6 { FInstanceTypeHandle = typeof(TFrame).TypeHandle };
+			public static MetaTFrame __nb235c1e93c71e7796b98d39c = new MetaTFrame { FInstanceTypeHandle = typeof(TFrame).TypeHandle };
 			public virtual object CreateFrame(System.ComponentModel.Component AOwner) { return Activator.CreateInstance(InstanceType, AOwner); }
 		}
 	}

@@ -1,6 +1,6 @@
 // Replacement of the VCL units Controls, StdCtrls, ComCtrls, Grids, Buttons and Forms, the pieces the Mv controls of
 // 010 derive from: the classes over their WinForms controls, their constructor (Component AOwner) and their class
-// references (the nested hashed types 010's class references name, each with its static instance and virtual
+// references (the nested MetaX classes 010's class references name, each with its static instance and virtual
 // constructor). The visual VCL (Vcl/Visual) may take these classes over.
 using System.ComponentModel;
 using System.Runtime.InteropServices;
@@ -13,10 +13,10 @@ namespace Elrevia.Vcl
 		public TWinControl(Component AOwner) { }
 
 		[ComVisible(false)]
-		public partial class __n5ba6374a88a2a02f3be7817a : ClassReference
+		public partial class MetaTWinControl : ClassReference
 		{
-			public static __n5ba6374a88a2a02f3be7817a __nb235c1e93c71e7796b98d39c = new __n5ba6374a88a2a02f3be7817a();
-			public __n5ba6374a88a2a02f3be7817a() { FInstanceTypeHandle = typeof(TWinControl).TypeHandle; }
+			public static MetaTWinControl __nb235c1e93c71e7796b98d39c = new MetaTWinControl();
+			public MetaTWinControl() { FInstanceTypeHandle = typeof(TWinControl).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TWinControl(AOwner); }
 		}
 	}
@@ -26,10 +26,10 @@ namespace Elrevia.Vcl
 		public TCustomControl(Component AOwner) : base(AOwner) { }
 
 		[ComVisible(false)]
-		public partial class __ne1bc425ae503256f31391d25 : TWinControl.__n5ba6374a88a2a02f3be7817a
+		public partial class MetaTCustomControl : TWinControl.MetaTWinControl
 		{
-			public static new __ne1bc425ae503256f31391d25 __nb235c1e93c71e7796b98d39c = new __ne1bc425ae503256f31391d25();
-			public __ne1bc425ae503256f31391d25() { FInstanceTypeHandle = typeof(TCustomControl).TypeHandle; FClassParent = TWinControl.__n5ba6374a88a2a02f3be7817a.__nb235c1e93c71e7796b98d39c; }
+			public static new MetaTCustomControl __nb235c1e93c71e7796b98d39c = new MetaTCustomControl();
+			public MetaTCustomControl() { FInstanceTypeHandle = typeof(TCustomControl).TypeHandle; FClassParent = TWinControl.MetaTWinControl.__nb235c1e93c71e7796b98d39c; }
 			public override object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomControl(AOwner); }
 		}
 	}
@@ -43,10 +43,10 @@ namespace Elrevia.Vcl
 		public TCustomDrawGrid(Component AOwner) : base(AOwner) { }
 
 		[ComVisible(false)]
-		public partial class __nd639c3933e48f09e4af7cb90 : TCustomControl.__ne1bc425ae503256f31391d25
+		public partial class MetaTCustomDrawGrid : TCustomControl.MetaTCustomControl
 		{
-			public static new __nd639c3933e48f09e4af7cb90 __nb235c1e93c71e7796b98d39c = new __nd639c3933e48f09e4af7cb90();
-			public __nd639c3933e48f09e4af7cb90() { FInstanceTypeHandle = typeof(TCustomDrawGrid).TypeHandle; FClassParent = TCustomControl.__ne1bc425ae503256f31391d25.__nb235c1e93c71e7796b98d39c; }
+			public static new MetaTCustomDrawGrid __nb235c1e93c71e7796b98d39c = new MetaTCustomDrawGrid();
+			public MetaTCustomDrawGrid() { FInstanceTypeHandle = typeof(TCustomDrawGrid).TypeHandle; FClassParent = TCustomControl.MetaTCustomControl.__nb235c1e93c71e7796b98d39c; }
 			public override object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomDrawGrid(AOwner); }
 		}
 	}
@@ -56,10 +56,10 @@ namespace Elrevia.Vcl
 		public TCustomEdit(Component AOwner) { }
 
 		[ComVisible(false)]
-		public partial class __n06901dfa213556ccbfac644c : ClassReference
+		public partial class MetaTCustomEdit : ClassReference
 		{
-			public static __n06901dfa213556ccbfac644c __nb235c1e93c71e7796b98d39c = new __n06901dfa213556ccbfac644c();
-			public __n06901dfa213556ccbfac644c() { FInstanceTypeHandle = typeof(TCustomEdit).TypeHandle; }
+			public static MetaTCustomEdit __nb235c1e93c71e7796b98d39c = new MetaTCustomEdit();
+			public MetaTCustomEdit() { FInstanceTypeHandle = typeof(TCustomEdit).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomEdit(AOwner); }
 		}
 	}
@@ -70,10 +70,10 @@ namespace Elrevia.Vcl
 		public TInplaceEdit(Component AOwner) : base(AOwner) { }
 
 		[ComVisible(false)]
-		public partial class __nf6db7105cf440f884c25396b : TCustomEdit.__n06901dfa213556ccbfac644c
+		public partial class MetaTInplaceEdit : TCustomEdit.MetaTCustomEdit
 		{
-			public static new __nf6db7105cf440f884c25396b __nb235c1e93c71e7796b98d39c = new __nf6db7105cf440f884c25396b();
-			public __nf6db7105cf440f884c25396b() { FInstanceTypeHandle = typeof(TInplaceEdit).TypeHandle; FClassParent = TCustomEdit.__n06901dfa213556ccbfac644c.__nb235c1e93c71e7796b98d39c; }
+			public static new MetaTInplaceEdit __nb235c1e93c71e7796b98d39c = new MetaTInplaceEdit();
+			public MetaTInplaceEdit() { FInstanceTypeHandle = typeof(TInplaceEdit).TypeHandle; FClassParent = TCustomEdit.MetaTCustomEdit.__nb235c1e93c71e7796b98d39c; }
 			public override object __n44d8890f883820620ec58307(Component AOwner) { return new TInplaceEdit(AOwner); }
 		}
 	}
@@ -87,10 +87,10 @@ namespace Elrevia.Vcl
 		}
 
 		[ComVisible(false)]
-		public partial class __ne9dd875973b0b0245fa3bd6d : ClassReference
+		public partial class MetaTCustomMemo : ClassReference
 		{
-			public static __ne9dd875973b0b0245fa3bd6d __nb235c1e93c71e7796b98d39c = new __ne9dd875973b0b0245fa3bd6d();
-			public __ne9dd875973b0b0245fa3bd6d() { FInstanceTypeHandle = typeof(TCustomMemo).TypeHandle; }
+			public static MetaTCustomMemo __nb235c1e93c71e7796b98d39c = new MetaTCustomMemo();
+			public MetaTCustomMemo() { FInstanceTypeHandle = typeof(TCustomMemo).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomMemo(AOwner); }
 		}
 	}
@@ -103,10 +103,10 @@ namespace Elrevia.Vcl
 		public string Caption { get { return Text; } set { Text = value; } }
 
 		[ComVisible(false)]
-		public partial class __ne448f6d6e8b33838cca74f44 : ClassReference
+		public partial class MetaTCustomLabel : ClassReference
 		{
-			public static __ne448f6d6e8b33838cca74f44 __nb235c1e93c71e7796b98d39c = new __ne448f6d6e8b33838cca74f44();
-			public __ne448f6d6e8b33838cca74f44() { FInstanceTypeHandle = typeof(TCustomLabel).TypeHandle; }
+			public static MetaTCustomLabel __nb235c1e93c71e7796b98d39c = new MetaTCustomLabel();
+			public MetaTCustomLabel() { FInstanceTypeHandle = typeof(TCustomLabel).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomLabel(AOwner); }
 		}
 	}
@@ -116,10 +116,10 @@ namespace Elrevia.Vcl
 		public TCustomComboBox(Component AOwner) { }
 
 		[ComVisible(false)]
-		public partial class __n3104e78f6207e6dcfe171d39 : ClassReference
+		public partial class MetaTCustomComboBox : ClassReference
 		{
-			public static __n3104e78f6207e6dcfe171d39 __nb235c1e93c71e7796b98d39c = new __n3104e78f6207e6dcfe171d39();
-			public __n3104e78f6207e6dcfe171d39() { FInstanceTypeHandle = typeof(TCustomComboBox).TypeHandle; }
+			public static MetaTCustomComboBox __nb235c1e93c71e7796b98d39c = new MetaTCustomComboBox();
+			public MetaTCustomComboBox() { FInstanceTypeHandle = typeof(TCustomComboBox).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomComboBox(AOwner); }
 		}
 	}
@@ -132,10 +132,10 @@ namespace Elrevia.Vcl
 		public string Caption { get { return Text; } set { Text = value; } }
 
 		[ComVisible(false)]
-		public partial class __nf342b5a17de029a09cd1a09e : ClassReference
+		public partial class MetaTCustomCheckBox : ClassReference
 		{
-			public static __nf342b5a17de029a09cd1a09e __nb235c1e93c71e7796b98d39c = new __nf342b5a17de029a09cd1a09e();
-			public __nf342b5a17de029a09cd1a09e() { FInstanceTypeHandle = typeof(TCustomCheckBox).TypeHandle; }
+			public static MetaTCustomCheckBox __nb235c1e93c71e7796b98d39c = new MetaTCustomCheckBox();
+			public MetaTCustomCheckBox() { FInstanceTypeHandle = typeof(TCustomCheckBox).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomCheckBox(AOwner); }
 		}
 	}
@@ -145,10 +145,10 @@ namespace Elrevia.Vcl
 		public TDateTimePicker(Component AOwner) { }
 
 		[ComVisible(false)]
-		public partial class __n45fb3f737fa64862473efa7b : ClassReference
+		public partial class MetaTDateTimePicker : ClassReference
 		{
-			public static __n45fb3f737fa64862473efa7b __nb235c1e93c71e7796b98d39c = new __n45fb3f737fa64862473efa7b();
-			public __n45fb3f737fa64862473efa7b() { FInstanceTypeHandle = typeof(TDateTimePicker).TypeHandle; }
+			public static MetaTDateTimePicker __nb235c1e93c71e7796b98d39c = new MetaTDateTimePicker();
+			public MetaTDateTimePicker() { FInstanceTypeHandle = typeof(TDateTimePicker).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TDateTimePicker(AOwner); }
 		}
 	}
@@ -158,10 +158,10 @@ namespace Elrevia.Vcl
 		public TSpeedButton(Component AOwner) { }
 
 		[ComVisible(false)]
-		public partial class __nb6f97c0e7e9e7df0cf518e23 : ClassReference
+		public partial class MetaTSpeedButton : ClassReference
 		{
-			public static __nb6f97c0e7e9e7df0cf518e23 __nb235c1e93c71e7796b98d39c = new __nb6f97c0e7e9e7df0cf518e23();
-			public __nb6f97c0e7e9e7df0cf518e23() { FInstanceTypeHandle = typeof(TSpeedButton).TypeHandle; }
+			public static MetaTSpeedButton __nb235c1e93c71e7796b98d39c = new MetaTSpeedButton();
+			public MetaTSpeedButton() { FInstanceTypeHandle = typeof(TSpeedButton).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TSpeedButton(AOwner); }
 		}
 	}
@@ -169,10 +169,10 @@ namespace Elrevia.Vcl
 	public partial class TButton
 	{
 		[ComVisible(false)]
-		public partial class __n83d918592905676aaf8a239e : ClassReference
+		public partial class MetaTButton : ClassReference
 		{
-			public static __n83d918592905676aaf8a239e __nb235c1e93c71e7796b98d39c = new __n83d918592905676aaf8a239e();
-			public __n83d918592905676aaf8a239e() { FInstanceTypeHandle = typeof(TButton).TypeHandle; }
+			public static MetaTButton __nb235c1e93c71e7796b98d39c = new MetaTButton();
+			public MetaTButton() { FInstanceTypeHandle = typeof(TButton).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TButton(AOwner); }
 		}
 	}
@@ -191,10 +191,10 @@ namespace Elrevia.Vcl
 		public TForm(Component AOwner, int Dummy, __n0be0df517a220723ab663310 CreateMode) : base(AOwner, Dummy, CreateMode) { }
 
 		[ComVisible(false)]
-		public partial class __n5b1e0a34e8ae09a62a0eb5a3 : ClassReference
+		public partial class MetaTForm : ClassReference
 		{
-			public static __n5b1e0a34e8ae09a62a0eb5a3 __nb235c1e93c71e7796b98d39c = new __n5b1e0a34e8ae09a62a0eb5a3();
-			public __n5b1e0a34e8ae09a62a0eb5a3() { FInstanceTypeHandle = typeof(TForm).TypeHandle; }
+			public static MetaTForm __nb235c1e93c71e7796b98d39c = new MetaTForm();
+			public MetaTForm() { FInstanceTypeHandle = typeof(TForm).TypeHandle; }
 			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TForm(AOwner); }
 			public virtual object __n031d950c2947446590b0e203(Component AOwner, int Dummy, TCustomForm.__n0be0df517a220723ab663310 CreateMode) { return new TForm(AOwner, Dummy, CreateMode); }
 		}

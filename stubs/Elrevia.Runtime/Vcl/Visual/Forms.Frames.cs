@@ -35,7 +35,7 @@ namespace Elrevia.Vcl
 
 		/// <summary>TForm's class reference under the name 016 gives it (its forms' class references derive from it).</summary>
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class FormClassRef : __n5b1e0a34e8ae09a62a0eb5a3
+		public partial class FormClassRef : MetaTForm
 		{
 			public static FormClassRef Instance = new FormClassRef();
 
@@ -65,7 +65,7 @@ namespace Elrevia.Vcl
 
 		/// <summary>TFrame's class reference (016's frame factories derive from it); Create makes the frame.</summary>
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class FrameClassRef : __nfdc455896f880c51fe8dffc6
+		public partial class FrameClassRef : MetaTFrame
 		{
 			public static FrameClassRef Instance = new FrameClassRef();
 			public FrameClassRef() { FInstanceTypeHandle = typeof(TFrame).TypeHandle; }

@@ -16,11 +16,11 @@ namespace Elrevia.Vcl
 
 	public partial class TControl
 	{
-		/// <summary>TControl's class reference under its hashed name (the frames' help-id class markers derive from it).</summary>
+		/// <summary>TControl's class reference (the frames' help-id class markers derive from it).</summary>
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class __n4ca8c4fc9c8d6b046098b255 : Elrevia.Delphi.ClassReference
+		public partial class MetaTControl : Elrevia.Delphi.ClassReference
 		{
-			public static __n4ca8c4fc9c8d6b046098b255 __nb235c1e93c71e7796b98d39c = new __n4ca8c4fc9c8d6b046098b255 { FInstanceTypeHandle = typeof(TControl).TypeHandle };
+			public static MetaTControl __nb235c1e93c71e7796b98d39c = new MetaTControl { FInstanceTypeHandle = typeof(TControl).TypeHandle };
 		}
 	}
 }

@@ -37,7 +37,7 @@ namespace MvDataProviderItemUnit
             /// Each call builds a new instance from the model manager exactly as passed; nothing is
             /// cached.
             /// </summary>
-            public virtual object __n44d8890f883820620ec58307(MvModelUnit.TModelManager ModelManager)
+            public virtual object Create(MvModelUnit.TModelManager ModelManager)
             {
                 object __result = new TMvDataProviderItem(ModelManager);
                 return __result;
@@ -66,7 +66,7 @@ namespace Elrevia.Vcl
                 FInstanceTypeHandle = typeof(TSpinButton).TypeHandle;
                 // Reading a static field forces its type to initialize first, so the parent entry
                 // is in place before this constructor returns.
-                FClassParent = TWinControl.MetaTWinControl.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TWinControl.MetaTWinControl.Instance;
             }
             static TypeInfoForTSpinButton()
             {
@@ -76,7 +76,7 @@ namespace Elrevia.Vcl
             /// <summary>
             /// Each call returns a new control built with the owner exactly as given.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TSpinButton(AOwner);
                 return __result;
@@ -97,14 +97,14 @@ namespace Elrevia.Vcl
                 FInstanceTypeHandle = typeof(TTimerSpeedButton).TypeHandle;
                 // The parent is the TSpeedButton info because TTimerSpeedButton derives from
                 // TSpeedButton; the two must change together.
-                FClassParent = TSpeedButton.MetaTSpeedButton.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TSpeedButton.MetaTSpeedButton.Instance;
             }
             static TypeInfoForTTimerSpeedButton()
             {
                 TypeInfoForTTimerSpeedButton.Instance = new TypeInfoForTTimerSpeedButton();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TTimerSpeedButton).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TTimerSpeedButton(AOwner);
                 return __result;
@@ -124,14 +124,14 @@ namespace Elrevia.Vcl
             {
                 FInstanceTypeHandle = typeof(TSpinEdit).TypeHandle;
                 // The parent is the TCustomEdit info, matching TSpinEdit's base class.
-                FClassParent = TCustomEdit.MetaTCustomEdit.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TCustomEdit.MetaTCustomEdit.Instance;
             }
             static TypeInfoForTSpinEdit()
             {
                 TypeInfoForTSpinEdit.Instance = new TypeInfoForTSpinEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSpinEdit).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TSpinEdit(AOwner);
                 return __result;
@@ -168,7 +168,7 @@ namespace MvEndlessControlUnit
             /// Internal, so only code in this assembly can create handlers through this info. The
             /// result implements IDisposable, and the caller owns it and must dispose it.
             /// </summary>
-            internal virtual object __n44d8890f883820620ec58307()
+            internal virtual object Create()
             {
                 object __result = new TRegisteredEndlessColumnHandlers();
                 return __result;
@@ -189,14 +189,14 @@ namespace MvEndlessControlUnit
                 FInstanceTypeHandle = typeof(TMvEndless).TypeHandle;
                 // The parent is the TCustomDrawGrid info, matching TMvEdless's base class;
                 // changing the grid's base class means changing this line too.
-                FClassParent = Elrevia.Vcl.TCustomDrawGrid.MetaTCustomDrawGrid.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomDrawGrid.MetaTCustomDrawGrid.Instance;
             }
             static TypeInfoForTMvEndless()
             {
                 TypeInfoForTMvEndless.Instance = new TypeInfoForTMvEndless();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvEndless).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TMvEndless(AOwner);
                 return __result;
@@ -228,7 +228,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTBaseEndlessColumn.Instance = new TypeInfoForTBaseEndlessColumn();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBaseEndlessColumn).TypeHandle);
             }
-            public virtual object __n44d8890f883820620ec58307()
+            public virtual object Create()
             {
                 object __result = new TBaseEndlessColumn();
                 return __result;
@@ -264,7 +264,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTMvLabel.Instance = new TypeInfoForTMvLabel();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvLabel).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component Owner)
+            public override object Create(System.ComponentModel.Component Owner)
             {
                 object __result = new TMvLabel(Owner);
                 return __result;
@@ -287,14 +287,14 @@ namespace MvModelViewControlsUnit
             public TypeInfoForTBaseMvLabel()
             {
                 FInstanceTypeHandle = typeof(TBaseMvLabel).TypeHandle;
-                FClassParent = Elrevia.Vcl.TCustomLabel.MetaTCustomLabel.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomLabel.MetaTCustomLabel.Instance;
             }
             static TypeInfoForTBaseMvLabel()
             {
                 TypeInfoForTBaseMvLabel.Instance = new TypeInfoForTBaseMvLabel();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBaseMvLabel).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TBaseMvLabel(AOwner);
                 return __result;
@@ -326,7 +326,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTStrMvEdit.Instance = new TypeInfoForTStrMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TStrMvEdit).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TStrMvEdit(AOwner);
                 return __result;
@@ -357,7 +357,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTIntMvEdit.Instance = new TypeInfoForTIntMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIntMvEdit).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TIntMvEdit(AOwner);
                 return __result;
@@ -394,7 +394,7 @@ namespace MvModelViewControlsUnit
             /// null. Any caller that creates controls by class gets null for this class rather than
             /// an instance.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = null;
                 return __result;
@@ -422,7 +422,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTFormatHandler.Instance = new TypeInfoForTFormatHandler();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TFormatHandler).TypeHandle);
             }
-            public virtual object __n44d8890f883820620ec58307()
+            public virtual object Create()
             {
                 object __result = new TFormatHandler();
                 return __result;
@@ -455,7 +455,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTSpinMvEdit.Instance = new TypeInfoForTSpinMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSpinMvEdit).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TSpinMvEdit(AOwner);
                 return __result;
@@ -487,7 +487,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTFloatMvEdit.Instance = new TypeInfoForTFloatMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TFloatMvEdit).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TFloatMvEdit(AOwner);
                 return __result;
@@ -519,7 +519,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTDateMvEdit.Instance = new TypeInfoForTDateMvEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDateMvEdit).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TDateMvEdit(AOwner);
                 return __result;
@@ -547,7 +547,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTDateFormatHandler.Instance = new TypeInfoForTDateFormatHandler();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDateFormatHandler).TypeHandle);
             }
-            public virtual object __n44d8890f883820620ec58307()
+            public virtual object Create()
             {
                 object __result = new TDateFormatHandler();
                 return __result;
@@ -578,7 +578,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTStrMvComboBox.Instance = new TypeInfoForTStrMvComboBox();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TStrMvComboBox).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TStrMvComboBox(AOwner);
                 return __result;
@@ -601,7 +601,7 @@ namespace MvModelViewControlsUnit
             public TypeInfoForTBaseMvComboBox()
             {
                 FInstanceTypeHandle = typeof(TBaseMvComboBox).TypeHandle;
-                FClassParent = Elrevia.Vcl.TCustomComboBox.MetaTCustomComboBox.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomComboBox.MetaTCustomComboBox.Instance;
             }
             static TypeInfoForTBaseMvComboBox()
             {
@@ -611,7 +611,7 @@ namespace MvModelViewControlsUnit
             /// <summary>
             /// TBaseMvComboBox is abstract and cannot be constructed, so this always returns null.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = null;
                 return __result;
@@ -641,7 +641,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTBooleanMvComboBox.Instance = new TypeInfoForTBooleanMvComboBox();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBooleanMvComboBox).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TBooleanMvComboBox(AOwner);
                 return __result;
@@ -661,14 +661,14 @@ namespace MvModelViewControlsUnit
             {
                 FInstanceTypeHandle = typeof(TMvCheckBox).TypeHandle;
                 // The parent is the TCustomCheckBox info, matching TMvCheckBox's base class.
-                FClassParent = Elrevia.Vcl.TCustomCheckBox.MetaTCustomCheckBox.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomCheckBox.MetaTCustomCheckBox.Instance;
             }
             static TypeInfoForTMvCheckBox()
             {
                 TypeInfoForTMvCheckBox.Instance = new TypeInfoForTMvCheckBox();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvCheckBox).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TMvCheckBox(AOwner);
                 return __result;
@@ -688,14 +688,14 @@ namespace MvModelViewControlsUnit
             {
                 FInstanceTypeHandle = typeof(TMvDateTimePicker).TypeHandle;
                 // The parent is the TDateTimePicker info, matching TMvDateTimePicker's base class.
-                FClassParent = Elrevia.Vcl.TDateTimePicker.MetaTDateTimePicker.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TDateTimePicker.MetaTDateTimePicker.Instance;
             }
             static TypeInfoForTMvDateTimePicker()
             {
                 TypeInfoForTMvDateTimePicker.Instance = new TypeInfoForTMvDateTimePicker();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvDateTimePicker).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TMvDateTimePicker(AOwner);
                 return __result;
@@ -715,14 +715,14 @@ namespace MvModelViewControlsUnit
             {
                 FInstanceTypeHandle = typeof(TMvMemo).TypeHandle;
                 // The parent is the TCustomMemo info, matching TMvMemo's base class.
-                FClassParent = Elrevia.Vcl.TCustomMemo.MetaTCustomMemo.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomMemo.MetaTCustomMemo.Instance;
             }
             static TypeInfoForTMvMemo()
             {
                 TypeInfoForTMvMemo.Instance = new TypeInfoForTMvMemo();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvMemo).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TMvMemo(AOwner);
                 return __result;
@@ -749,14 +749,14 @@ namespace MvMemoEditFormUnit
             public TypeInfoForTMvMemoEditForm()
             {
                 FInstanceTypeHandle = typeof(TMvMemoEditForm).TypeHandle;
-                FClassParent = Elrevia.Vcl.TForm.MetaTForm.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TForm.MetaTForm.Instance;
             }
             static TypeInfoForTMvMemoEditForm()
             {
                 TypeInfoForTMvMemoEditForm.Instance = new TypeInfoForTMvMemoEditForm();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvMemoEditForm).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TMvMemoEditForm(AOwner);
                 return __result;
@@ -765,7 +765,7 @@ namespace MvMemoEditFormUnit
             /// DefaultParameterValue records 0 as the default for both Dummy and CreateMode. A
             /// caller relying on the defaults gets the value 0 cast to the create-mode type.
             /// </summary>
-            public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue((Elrevia.Vcl.TCustomForm.__n0be0df517a220723ab663310)0)] Elrevia.Vcl.TCustomForm.__n0be0df517a220723ab663310 CreateMode)
+            public override object CreateNew(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue((Elrevia.Vcl.TCustomForm.__n0be0df517a220723ab663310)0)] Elrevia.Vcl.TCustomForm.__n0be0df517a220723ab663310 CreateMode)
             {
                 // Both extra arguments are forwarded unchanged to the form's three-argument
                 // constructor.
@@ -791,14 +791,14 @@ namespace MvModelViewControlsUnit
             {
                 FInstanceTypeHandle = typeof(TMvButton).TypeHandle;
                 // The parent is the TButton info, matching TMvButton's base class.
-                FClassParent = Elrevia.Vcl.TButton.MetaTButton.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TButton.MetaTButton.Instance;
             }
             static TypeInfoForTMvButton()
             {
                 TypeInfoForTMvButton.Instance = new TypeInfoForTMvButton();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvButton).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TMvButton(AOwner);
                 return __result;
@@ -819,14 +819,14 @@ namespace MvModelViewControlsUnit
                 FInstanceTypeHandle = typeof(TMvStrPicker).TypeHandle;
                 // The parent is the TCustomControl info. TMvStrPicker draws on a plain custom
                 // control rather than an edit or combo base.
-                FClassParent = Elrevia.Vcl.TCustomControl.MetaTCustomControl.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomControl.MetaTCustomControl.Instance;
             }
             static TypeInfoForTMvStrPicker()
             {
                 TypeInfoForTMvStrPicker.Instance = new TypeInfoForTMvStrPicker();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvStrPicker).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TMvStrPicker(AOwner);
                 return __result;
@@ -849,7 +849,7 @@ namespace MvModelViewControlsUnit
             public TypeInfoForTBaseMvEdit()
             {
                 FInstanceTypeHandle = typeof(TBaseMvEdit).TypeHandle;
-                FClassParent = Elrevia.Vcl.TCustomEdit.MetaTCustomEdit.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TCustomEdit.MetaTCustomEdit.Instance;
             }
             static TypeInfoForTBaseMvEdit()
             {
@@ -859,7 +859,7 @@ namespace MvModelViewControlsUnit
             /// <summary>
             /// TBaseMvEdit is abstract and cannot be constructed, so this always returns null.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = null;
                 return __result;
@@ -883,14 +883,14 @@ namespace MvEndlessControlUnit
             {
                 FInstanceTypeHandle = typeof(TMvInplaceEdit).TypeHandle;
                 // The parent is the TInplaceEdit info, matching TMvInplaceEdit's base class.
-                FClassParent = Elrevia.Vcl.TInplaceEdit.MetaTInplaceEdit.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TInplaceEdit.MetaTInplaceEdit.Instance;
             }
             static TypeInfoForTMvInplaceEdit()
             {
                 TypeInfoForTMvInplaceEdit.Instance = new TypeInfoForTMvInplaceEdit();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvInplaceEdit).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TMvInplaceEdit(AOwner);
                 return __result;
@@ -924,7 +924,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTMvLinkLabel.Instance = new TypeInfoForTMvLinkLabel();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMvLinkLabel).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object __result = new TMvLinkLabel(AOwner);
                 return __result;
@@ -956,7 +956,7 @@ namespace MvModelViewControlsUnit
                 TypeInfoForTNumericMvLabel.Instance = new TypeInfoForTNumericMvLabel();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TNumericMvLabel).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component Owner)
+            public override object Create(System.ComponentModel.Component Owner)
             {
                 object __result = new TNumericMvLabel(Owner);
                 return __result;

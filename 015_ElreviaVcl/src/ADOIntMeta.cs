@@ -8,7 +8,7 @@ namespace Elrevia.Vcl
 	{
 		public partial class ConnectionSelf : TClass
 		{
-			public static ConnectionSelf __nb235c1e93c71e7796b98d39c = new ConnectionSelf();
+			public static ConnectionSelf Instance = new ConnectionSelf();
 			public ConnectionSelf() { FInstanceTypeHandle = typeof(CoConnection).TypeHandle; }
 		}
 	}
@@ -17,7 +17,7 @@ namespace Elrevia.Vcl
 	{
 		public partial class CommandSelf : TClass
 		{
-			public static CommandSelf __nb235c1e93c71e7796b98d39c = new CommandSelf();
+			public static CommandSelf Instance = new CommandSelf();
 			public CommandSelf() { FInstanceTypeHandle = typeof(CoCommand).TypeHandle; }
 		}
 	}
@@ -26,7 +26,7 @@ namespace Elrevia.Vcl
 	{
 		public partial class RecordsetSelf : TClass
 		{
-			public static RecordsetSelf __nb235c1e93c71e7796b98d39c = new RecordsetSelf();
+			public static RecordsetSelf Instance = new RecordsetSelf();
 			public RecordsetSelf() { FInstanceTypeHandle = typeof(CoRecordset).TypeHandle; }
 		}
 	}
@@ -35,7 +35,7 @@ namespace Elrevia.Vcl
 	{
 		public partial class ParameterSelf : TClass
 		{
-			public static ParameterSelf __nb235c1e93c71e7796b98d39c = new ParameterSelf();
+			public static ParameterSelf Instance = new ParameterSelf();
 			public ParameterSelf() { FInstanceTypeHandle = typeof(CoParameter).TypeHandle; }
 		}
 	}

@@ -67,7 +67,7 @@ public partial class TSentenceList : System.IDisposable {
                         aNode = Node.GetChildNodes().FindNode("text", "");
                         // Line breaks in the passage text are normalized on load, so text written
                         // with different line endings compares and shows the same in the memo.
-                        if (aNode != null && aNode.GetIsTextElement()) Text = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.__nb235c1e93c71e7796b98d39c, aNode.GetText());
+                        if (aNode != null && aNode.GetIsTextElement()) Text = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.Instance, aNode.GetText());
                         FSentences.Add(new TSentence(Stage, Category, Description, Text));
                     }
                 }

@@ -224,7 +224,7 @@ public Meta()
     // Links this metaclass to the node type so the factory methods below create
     // TXMLGrouptemplateType instances.
     FInstanceTypeHandle = typeof(TXMLGrouptemplateType).TypeHandle;
-    FClassParent = Elrevia.Vcl.TXMLNode.MetaTXMLNode.__nb235c1e93c71e7796b98d39c;
+    FClassParent = Elrevia.Vcl.TXMLNode.MetaTXMLNode.Instance;
 }
 static Meta()
 {
@@ -233,12 +233,12 @@ static Meta()
 Instance = new TXMLGrouptemplateType.Meta();
 RuntimeHelpers.RunClassConstructor(typeof(TXMLGrouptemplateType).TypeHandle);
 }
-public override object __n44d8890f883820620ec58307([In] Elrevia.Vcl.IDOMNode ADOMNode, [In] Elrevia.Vcl.TXMLNode AParentNode, [In] Elrevia.Vcl.TXMLDocument OwnerDoc)
+public override object Create([In] Elrevia.Vcl.IDOMNode ADOMNode, [In] Elrevia.Vcl.TXMLNode AParentNode, [In] Elrevia.Vcl.TXMLDocument OwnerDoc)
 {
     object _Result = new TXMLGrouptemplateType(ADOMNode, AParentNode, OwnerDoc);
     return _Result;
 }
-public override object __nf13772e5a09d564c03722dfc(Elrevia.Vcl.TXMLNode HostNode, [In, DefaultParameterValue((Elrevia.Vcl.TXMLNode.__n067d0dea821bcc8cf9e4e63a)0)] Elrevia.Vcl.TXMLNode.__n067d0dea821bcc8cf9e4e63a AOpParam)
+public override object CreateHosted(Elrevia.Vcl.TXMLNode HostNode, [In, DefaultParameterValue((Elrevia.Vcl.TXMLNode.__n067d0dea821bcc8cf9e4e63a)0)] Elrevia.Vcl.TXMLNode.__n067d0dea821bcc8cf9e4e63a AOpParam)
 {
     object _Result = new TXMLGrouptemplateType(HostNode, AOpParam);
     return _Result;

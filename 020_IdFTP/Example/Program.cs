@@ -20,7 +20,7 @@ namespace IdFTPExample
 			};
 			foreach (var C in Components)
 			{
-				object O = C.__n44d8890f883820620ec58307(Owner);
+				object O = C.Create(Owner);
 				Console.WriteLine("created {0} (parent class {1})", TObjectHelper.ClassName(O), TObjectHelper.ClassName(C.FClassParent));
 			}
 			IdException.EIdException.MetaEIdException[] Exceptions =
@@ -30,7 +30,7 @@ namespace IdFTPExample
 			};
 			foreach (var C in Exceptions)
 			{
-				var E = (Exception)C.__n44d8890f883820620ec58307("raised through its class reference");
+				var E = (Exception)C.Create("raised through its class reference");
 				Console.WriteLine("raised {0}: {1}", E.GetType().Name, E.Message);
 			}
 
@@ -45,7 +45,7 @@ namespace IdFTPExample
 				Console.WriteLine("SASL {0} service name: {1}", TObjectHelper.ClassName(C), Encoding.ASCII.GetString(Name, 1, Name[0]));
 			}
 
-			var List = (IdCustomHTTPServer.TIdHTTPCustomSessionList)IdCustomHTTPServer.TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList.Instance.__n44d8890f883820620ec58307(Owner);
+			var List = (IdCustomHTTPServer.TIdHTTPCustomSessionList)IdCustomHTTPServer.TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList.Instance.Create(Owner);
 			List.SessionTimeout = 600000;
 			List.OnSessionStart += S => Console.WriteLine("session started");
 			List.OnSessionEnd += S => Console.WriteLine("session ended");

@@ -21,7 +21,7 @@ namespace IdBaseComponent
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdBaseComponent : __na21253d601aa31a4612b438b
 		{
-			public static MetaTIdBaseComponent __nb235c1e93c71e7796b98d39c;
+			public static MetaTIdBaseComponent Instance;
 
 			public MetaTIdBaseComponent()
 			{
@@ -30,12 +30,12 @@ namespace IdBaseComponent
 
 			static MetaTIdBaseComponent()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdBaseComponent.MetaTIdBaseComponent();
+				Instance = new TIdBaseComponent.MetaTIdBaseComponent();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdBaseComponent).TypeHandle);
 			}
 
 			//constructor Create(AOwner: TComponent);
-			public virtual object __n44d8890f883820620ec58307(Component AOwner)
+			public virtual object Create(Component AOwner)
 			{
 				return IdClassFactory.Create(this, AOwner);
 			}

@@ -21,17 +21,17 @@ namespace IdComponent
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdComponent : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent
 		{
-			public static new MetaTIdComponent __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdComponent Instance;
 
 			public MetaTIdComponent()
 			{
 				FInstanceTypeHandle = typeof(TIdComponent).TypeHandle;
-				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.Instance;
 			}
 
 			static MetaTIdComponent()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdComponent.MetaTIdComponent();
+				Instance = new TIdComponent.MetaTIdComponent();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdComponent).TypeHandle);
 			}
 		}
@@ -59,7 +59,7 @@ namespace IdTCPClient
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdTCPClientCustom : IdComponent.TIdComponent.MetaTIdComponent
 		{
-			public static new MetaTIdTCPClientCustom __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdTCPClientCustom Instance;
 
 			public MetaTIdTCPClientCustom()
 			{
@@ -69,7 +69,7 @@ namespace IdTCPClient
 
 			static MetaTIdTCPClientCustom()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdTCPClientCustom.MetaTIdTCPClientCustom();
+				Instance = new TIdTCPClientCustom.MetaTIdTCPClientCustom();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdTCPClientCustom).TypeHandle);
 			}
 		}
@@ -97,7 +97,7 @@ namespace IdUDPClient
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdUDPClient : IdComponent.TIdComponent.MetaTIdComponent
 		{
-			public static new MetaTIdUDPClient __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdUDPClient Instance;
 
 			public MetaTIdUDPClient()
 			{
@@ -107,7 +107,7 @@ namespace IdUDPClient
 
 			static MetaTIdUDPClient()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdUDPClient.MetaTIdUDPClient();
+				Instance = new TIdUDPClient.MetaTIdUDPClient();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdUDPClient).TypeHandle);
 			}
 		}
@@ -125,7 +125,7 @@ namespace IdUDPServer
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdUDPServer : IdComponent.TIdComponent.MetaTIdComponent
 		{
-			public static new MetaTIdUDPServer __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdUDPServer Instance;
 
 			public MetaTIdUDPServer()
 			{
@@ -135,7 +135,7 @@ namespace IdUDPServer
 
 			static MetaTIdUDPServer()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdUDPServer.MetaTIdUDPServer();
+				Instance = new TIdUDPServer.MetaTIdUDPServer();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdUDPServer).TypeHandle);
 			}
 		}
@@ -153,17 +153,17 @@ namespace IdCustomTCPServer
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdCustomTCPServer : IdComponent.TIdComponent.MetaTIdComponent
 		{
-			public static new MetaTIdCustomTCPServer __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdCustomTCPServer Instance;
 
 			public MetaTIdCustomTCPServer()
 			{
 				FInstanceTypeHandle = typeof(TIdCustomTCPServer).TypeHandle;
-				FClassParent = IdComponent.TIdComponent.MetaTIdComponent.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdComponent.TIdComponent.MetaTIdComponent.Instance;
 			}
 
 			static MetaTIdCustomTCPServer()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdCustomTCPServer.MetaTIdCustomTCPServer();
+				Instance = new TIdCustomTCPServer.MetaTIdCustomTCPServer();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdCustomTCPServer).TypeHandle);
 			}
 		}
@@ -181,17 +181,17 @@ namespace IdTCPServer
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdTCPServer : IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer
 		{
-			public static new MetaTIdTCPServer __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdTCPServer Instance;
 
 			public MetaTIdTCPServer()
 			{
 				FInstanceTypeHandle = typeof(TIdTCPServer).TypeHandle;
-				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer.Instance;
 			}
 
 			static MetaTIdTCPServer()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdTCPServer.MetaTIdTCPServer();
+				Instance = new TIdTCPServer.MetaTIdTCPServer();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdTCPServer).TypeHandle);
 			}
 		}
@@ -209,17 +209,17 @@ namespace IdCmdTCPServer
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdCmdTCPServer : IdTCPServer.TIdTCPServer.MetaTIdTCPServer
 		{
-			public static new MetaTIdCmdTCPServer __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdCmdTCPServer Instance;
 
 			public MetaTIdCmdTCPServer()
 			{
 				FInstanceTypeHandle = typeof(TIdCmdTCPServer).TypeHandle;
-				FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.Instance;
 			}
 
 			static MetaTIdCmdTCPServer()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdCmdTCPServer.MetaTIdCmdTCPServer();
+				Instance = new TIdCmdTCPServer.MetaTIdCmdTCPServer();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdCmdTCPServer).TypeHandle);
 			}
 		}
@@ -242,7 +242,7 @@ namespace IdMappedPortTCP
 			public MetaTIdMappedPortTCP()
 			{
 				FInstanceTypeHandle = typeof(TIdMappedPortTCP).TypeHandle;
-				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer.Instance;
 			}
 
 			static MetaTIdMappedPortTCP()
@@ -276,7 +276,7 @@ namespace IdIOHandlerStream
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdIOHandlerStream : IdComponent.TIdComponent.MetaTIdComponent
 		{
-			public static new MetaTIdIOHandlerStream __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdIOHandlerStream Instance;
 
 			public MetaTIdIOHandlerStream()
 			{
@@ -286,12 +286,12 @@ namespace IdIOHandlerStream
 
 			static MetaTIdIOHandlerStream()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdIOHandlerStream.MetaTIdIOHandlerStream();
+				Instance = new TIdIOHandlerStream.MetaTIdIOHandlerStream();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdIOHandlerStream).TypeHandle);
 			}
 
 			//constructor Create(AOwner: TComponent; AReceiveStream: TStream; ASendStream: TStream = nil);
-			public virtual object __n44d8890f883820620ec58307(Component AOwner, TStream AReceiveStream, [DefaultParameterValue(null)] TStream ASendStream)
+			public virtual object Create(Component AOwner, TStream AReceiveStream, [DefaultParameterValue(null)] TStream ASendStream)
 			{
 				return IdClassFactory.Create(this, AOwner, AReceiveStream, ASendStream);
 			}
@@ -317,17 +317,17 @@ namespace IdIntercept
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdServerIntercept : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent
 		{
-			public static new MetaTIdServerIntercept __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdServerIntercept Instance;
 
 			public MetaTIdServerIntercept()
 			{
 				FInstanceTypeHandle = typeof(TIdServerIntercept).TypeHandle;
-				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.Instance;
 			}
 
 			static MetaTIdServerIntercept()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdServerIntercept.MetaTIdServerIntercept();
+				Instance = new TIdServerIntercept.MetaTIdServerIntercept();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdServerIntercept).TypeHandle);
 			}
 		}
@@ -345,7 +345,7 @@ namespace IdLogBase
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdLogBase : IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent
 		{
-			public static new MetaTIdLogBase __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdLogBase Instance;
 
 			public MetaTIdLogBase()
 			{
@@ -355,7 +355,7 @@ namespace IdLogBase
 
 			static MetaTIdLogBase()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdLogBase.MetaTIdLogBase();
+				Instance = new TIdLogBase.MetaTIdLogBase();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdLogBase).TypeHandle);
 			}
 		}
@@ -378,7 +378,7 @@ namespace IdCoder
 			public MetaTIdDecoder()
 			{
 				FInstanceTypeHandle = typeof(TIdDecoder).TypeHandle;
-				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.Instance;
 			}
 
 			static MetaTIdDecoder()
@@ -466,7 +466,7 @@ namespace IdMessageCoder
 			public MetaTIdMessageDecoder()
 			{
 				FInstanceTypeHandle = typeof(TIdMessageDecoder).TypeHandle;
-				FClassParent = IdComponent.TIdComponent.MetaTIdComponent.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdComponent.TIdComponent.MetaTIdComponent.Instance;
 			}
 
 			static MetaTIdMessageDecoder()
@@ -491,7 +491,7 @@ namespace IdMessageCoder
 			public MetaTIdMessageEncoder()
 			{
 				FInstanceTypeHandle = typeof(TIdMessageEncoder).TypeHandle;
-				FClassParent = IdComponent.TIdComponent.MetaTIdComponent.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdComponent.TIdComponent.MetaTIdComponent.Instance;
 			}
 
 			static MetaTIdMessageEncoder()

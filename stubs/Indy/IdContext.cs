@@ -25,7 +25,7 @@ namespace IdContext
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdContext : __na21253d601aa31a4612b438b
 		{
-			public static MetaTIdContext __nb235c1e93c71e7796b98d39c;
+			public static MetaTIdContext Instance;
 
 			public MetaTIdContext()
 			{
@@ -34,12 +34,12 @@ namespace IdContext
 
 			static MetaTIdContext()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdContext.MetaTIdContext();
+				Instance = new TIdContext.MetaTIdContext();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdContext).TypeHandle);
 			}
 
 			//constructor Create(AConnection: TIdTCPConnection; AYarn: TIdYarn; AList: TThreadList = nil);
-			public virtual object __n44d8890f883820620ec58307(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [DefaultParameterValue(null)] TThreadList AList)
+			public virtual object Create(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [DefaultParameterValue(null)] TThreadList AList)
 			{
 				return IdClassFactory.Create(this, AConnection, AYarn, AList);
 			}
@@ -79,22 +79,22 @@ namespace IdThread
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdThread : TThread.MetaTThread
 		{
-			public static new MetaTIdThread __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdThread Instance;
 
 			public MetaTIdThread()
 			{
 				FInstanceTypeHandle = typeof(TIdThread).TypeHandle;
-				FClassParent = TThread.MetaTThread.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TThread.MetaTThread.Instance;
 			}
 
 			static MetaTIdThread()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdThread.MetaTIdThread();
+				Instance = new TIdThread.MetaTIdThread();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdThread).TypeHandle);
 			}
 
 			//constructor Create(ACreateSuspended: Boolean = True; ALoop: Boolean = True; AName: string = '');
-			public virtual object __n44d8890f883820620ec58307([DefaultParameterValue(true)] bool ACreateSuspended, [DefaultParameterValue(true)] bool ALoop, [DefaultParameterValue("")] string AName)
+			public virtual object Create([DefaultParameterValue(true)] bool ACreateSuspended, [DefaultParameterValue(true)] bool ALoop, [DefaultParameterValue("")] string AName)
 			{
 				return IdClassFactory.Create(this, ACreateSuspended, ALoop, AName);
 			}

@@ -18,7 +18,7 @@ namespace IdException
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaEIdException : __na21253d601aa31a4612b438b
 		{
-			public static MetaEIdException __nb235c1e93c71e7796b98d39c;
+			public static MetaEIdException Instance;
 
 			public MetaEIdException()
 			{
@@ -27,18 +27,18 @@ namespace IdException
 
 			static MetaEIdException()
 			{
-				__nb235c1e93c71e7796b98d39c = new EIdException.MetaEIdException();
+				Instance = new EIdException.MetaEIdException();
 				RuntimeHelpers.RunClassConstructor(typeof(EIdException).TypeHandle);
 			}
 
 			//constructor Create(const AMsg: string);
-			public virtual object __n44d8890f883820620ec58307(string AMsg)
+			public virtual object Create(string AMsg)
 			{
 				return IdClassFactory.Create(this, AMsg);
 			}
 
 			//constructor Create(const message: String; const innerException: Exception);
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException)
+			public virtual object Create(string message, Exception innerException)
 			{
 				return IdClassFactory.Create(this, message, innerException);
 			}
@@ -58,17 +58,17 @@ namespace IdReply
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaEIdReplyError : IdException.EIdException.MetaEIdException
 		{
-			public static new MetaEIdReplyError __nb235c1e93c71e7796b98d39c;
+			public static new MetaEIdReplyError Instance;
 
 			public MetaEIdReplyError()
 			{
 				FInstanceTypeHandle = typeof(EIdReplyError).TypeHandle;
-				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.Instance;
 			}
 
 			static MetaEIdReplyError()
 			{
-				__nb235c1e93c71e7796b98d39c = new EIdReplyError.MetaEIdReplyError();
+				Instance = new EIdReplyError.MetaEIdReplyError();
 				RuntimeHelpers.RunClassConstructor(typeof(EIdReplyError).TypeHandle);
 			}
 		}
@@ -97,22 +97,22 @@ namespace IdReplyRFC
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaEIdReplyRFCError : IdReply.EIdReplyError.MetaEIdReplyError
 		{
-			public static new MetaEIdReplyRFCError __nb235c1e93c71e7796b98d39c;
+			public static new MetaEIdReplyRFCError Instance;
 
 			public MetaEIdReplyRFCError()
 			{
 				FInstanceTypeHandle = typeof(EIdReplyRFCError).TypeHandle;
-				FClassParent = IdReply.EIdReplyError.MetaEIdReplyError.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.EIdReplyError.MetaEIdReplyError.Instance;
 			}
 
 			static MetaEIdReplyRFCError()
 			{
-				__nb235c1e93c71e7796b98d39c = new EIdReplyRFCError.MetaEIdReplyRFCError();
+				Instance = new EIdReplyRFCError.MetaEIdReplyRFCError();
 				RuntimeHelpers.RunClassConstructor(typeof(EIdReplyRFCError).TypeHandle);
 			}
 
 			//constructor CreateError(const AErrorCode: Integer; const AReplyMessage: string);
-			public virtual object __nc50cd31e4c3bc72543aaac65(int AErrorCode, string AReplyMessage, [DefaultParameterValue(0)] __n8237f5502e21c9b92304abaa c)
+			public virtual object CreateError(int AErrorCode, string AReplyMessage, [DefaultParameterValue(0)] __n8237f5502e21c9b92304abaa c)
 			{
 				return IdClassFactory.Create(this, AErrorCode, AReplyMessage, c);
 			}
@@ -137,7 +137,7 @@ namespace IdIdent
 			public MetaEIdIdentReply()
 			{
 				FInstanceTypeHandle = typeof(EIdIdentReply).TypeHandle;
-				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.Instance;
 			}
 
 			static MetaEIdIdentReply()
@@ -166,7 +166,7 @@ namespace IdMessageCoderYenc
 			public MetaEIdMessageYencException()
 			{
 				FInstanceTypeHandle = typeof(EIdMessageYencException).TypeHandle;
-				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.Instance;
 			}
 
 			static MetaEIdMessageYencException()

@@ -22,7 +22,7 @@ namespace IdMessageParts
 			public MetaTIdMessagePart()
 			{
 				FInstanceTypeHandle = typeof(TIdMessagePart).TypeHandle;
-				FClassParent = TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TCollectionItem.MetaTCollectionItem.Instance;
 			}
 
 			static MetaTIdMessagePart()

@@ -22,28 +22,28 @@ namespace IdReply
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdReply : TCollectionItem.MetaTCollectionItem
 		{
-			public static new MetaTIdReply __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdReply Instance;
 
 			public MetaTIdReply()
 			{
 				FInstanceTypeHandle = typeof(TIdReply).TypeHandle;
-				FClassParent = TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TCollectionItem.MetaTCollectionItem.Instance;
 			}
 
 			static MetaTIdReply()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdReply.MetaTIdReply();
+				Instance = new TIdReply.MetaTIdReply();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdReply).TypeHandle);
 			}
 
 			//constructor Create(ACollection: TCollection; AReplyTexts: TIdReplies = nil);
-			public virtual object __n44d8890f883820620ec58307([DefaultParameterValue(null)] TCollection ACollection, [DefaultParameterValue(null)] TIdReplies AReplyTexts)
+			public virtual object Create([DefaultParameterValue(null)] TCollection ACollection, [DefaultParameterValue(null)] TIdReplies AReplyTexts)
 			{
 				return IdClassFactory.Create(this, ACollection, AReplyTexts);
 			}
 
 			//constructor CreateWithReplyTexts(ACollection: TCollection; AReplyTexts: TIdReplies; AOption);
-			public virtual object __n1dea7af701f2841c7b106454([DefaultParameterValue(null)] TCollection ACollection, [DefaultParameterValue(null)] TIdReplies AReplyTexts, [In] [DefaultParameterValue(default(__nfc4d602aa16170b89bda4c70))] __nfc4d602aa16170b89bda4c70 AOption)
+			public virtual object CreateWithReplyTexts([DefaultParameterValue(null)] TCollection ACollection, [DefaultParameterValue(null)] TIdReplies AReplyTexts, [In] [DefaultParameterValue(default(__nfc4d602aa16170b89bda4c70))] __nfc4d602aa16170b89bda4c70 AOption)
 			{
 				return IdClassFactory.Create(this, ACollection, AReplyTexts, AOption);
 			}
@@ -59,28 +59,28 @@ namespace IdReply
 	[TUnitName("IdReply")]
 	public partial class TIdReplies : TOwnedCollection
 	{
-		public TIdReplies(MarshalByRefObject AOwner) : this(AOwner, TIdReply.MetaTIdReply.__nb235c1e93c71e7796b98d39c) { }
+		public TIdReplies(MarshalByRefObject AOwner) : this(AOwner, TIdReply.MetaTIdReply.Instance) { }
 		public TIdReplies(MarshalByRefObject AOwner, TIdReply.MetaTIdReply AReplyClass) : base(AOwner, AReplyClass) { }
 
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdReplies : TOwnedCollection.MetaTOwnedCollection
 		{
-			public static new MetaTIdReplies __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdReplies Instance;
 
 			public MetaTIdReplies()
 			{
 				FInstanceTypeHandle = typeof(TIdReplies).TypeHandle;
-				FClassParent = TOwnedCollection.MetaTOwnedCollection.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TOwnedCollection.MetaTOwnedCollection.Instance;
 			}
 
 			static MetaTIdReplies()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdReplies.MetaTIdReplies();
+				Instance = new TIdReplies.MetaTIdReplies();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdReplies).TypeHandle);
 			}
 
 			//constructor Create(AOwner: TPersistent; const AReplyClass: TIdReplyClass);
-			public virtual object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [In, TAliasType(typeof(TIdReply.MetaTIdReply))] TIdReply.MetaTIdReply AReplyClass)
+			public virtual object Create(MarshalByRefObject AOwner, [In, TAliasType(typeof(TIdReply.MetaTIdReply))] TIdReply.MetaTIdReply AReplyClass)
 			{
 				return IdClassFactory.Create(this, AOwner, AReplyClass);
 			}
@@ -99,17 +99,17 @@ namespace IdReplyRFC
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdReplyRFC : IdReply.TIdReply.MetaTIdReply
 		{
-			public static new MetaTIdReplyRFC __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdReplyRFC Instance;
 
 			public MetaTIdReplyRFC()
 			{
 				FInstanceTypeHandle = typeof(TIdReplyRFC).TypeHandle;
-				FClassParent = IdReply.TIdReply.MetaTIdReply.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.TIdReply.MetaTIdReply.Instance;
 			}
 
 			static MetaTIdReplyRFC()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdReplyRFC.MetaTIdReplyRFC();
+				Instance = new TIdReplyRFC.MetaTIdReplyRFC();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdReplyRFC).TypeHandle);
 			}
 		}
@@ -118,23 +118,23 @@ namespace IdReplyRFC
 	[TUnitName("IdReplyRFC")]
 	public partial class TIdRepliesRFC : IdReply.TIdReplies
 	{
-		public TIdRepliesRFC(MarshalByRefObject AOwner) : base(AOwner, TIdReplyRFC.MetaTIdReplyRFC.__nb235c1e93c71e7796b98d39c) { }
+		public TIdRepliesRFC(MarshalByRefObject AOwner) : base(AOwner, TIdReplyRFC.MetaTIdReplyRFC.Instance) { }
 		public TIdRepliesRFC(MarshalByRefObject AOwner, IdReply.TIdReply.MetaTIdReply AReplyClass) : base(AOwner, AReplyClass) { }
 
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MetaTIdRepliesRFC : IdReply.TIdReplies.MetaTIdReplies
 		{
-			public static new MetaTIdRepliesRFC __nb235c1e93c71e7796b98d39c;
+			public static new MetaTIdRepliesRFC Instance;
 
 			public MetaTIdRepliesRFC()
 			{
 				FInstanceTypeHandle = typeof(TIdRepliesRFC).TypeHandle;
-				FClassParent = IdReply.TIdReplies.MetaTIdReplies.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.TIdReplies.MetaTIdReplies.Instance;
 			}
 
 			static MetaTIdRepliesRFC()
 			{
-				__nb235c1e93c71e7796b98d39c = new TIdRepliesRFC.MetaTIdRepliesRFC();
+				Instance = new TIdRepliesRFC.MetaTIdRepliesRFC();
 				RuntimeHelpers.RunClassConstructor(typeof(TIdRepliesRFC).TypeHandle);
 			}
 		}

@@ -29,7 +29,7 @@ namespace IdSASL
 			public MetaTIdSASL()
 			{
 				FInstanceTypeHandle = typeof(TIdSASL).TypeHandle;
-				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.Instance;
 			}
 
 			static MetaTIdSASL()

@@ -48,7 +48,7 @@ namespace FileSelectionDlgUnit.Tests
 			Timer.Start();
 			try
 			{
-				return TFileSelectionForm.ShowDlg(TFileSelectionForm.dh.__nb235c1e93c71e7796b98d39c, ASettings);
+				return TFileSelectionForm.ShowDlg(TFileSelectionForm.dh.Instance, ASettings);
 			}
 			finally
 			{

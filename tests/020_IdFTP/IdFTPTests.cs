@@ -25,10 +25,10 @@ namespace IdFTP.Tests
 			int Count = 0;
 			foreach (IdException.EIdException.MetaEIdException C in ClassReferences(typeof(IdException.EIdException.MetaEIdException)))
 			{
-				var E = (Exception)C.__n44d8890f883820620ec58307("raised");
+				var E = (Exception)C.Create("raised");
 				Assert.Equal(C.InstanceType, E.GetType());
 				Assert.Equal("raised", E.Message);
-				Assert.Equal(C.InstanceType, C.__n44d8890f883820620ec58307().GetType());
+				Assert.Equal(C.InstanceType, C.Create().GetType());
 				Count++;
 			}
 			Assert.Equal(49, Count);
@@ -41,7 +41,7 @@ namespace IdFTP.Tests
 			int Count = 0;
 			foreach (IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent C in ClassReferences(typeof(IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent)))
 			{
-				object O = C.__n44d8890f883820620ec58307(Owner);
+				object O = C.Create(Owner);
 				if (C.InstanceType.IsAbstract)
 				{
 					Assert.Null(O);
@@ -67,7 +67,7 @@ namespace IdFTP.Tests
 		[Fact]
 		public void AbstractClassReferenceCreatesNothing()
 		{
-			Assert.Null(IdSMTPBase.TIdSMTPBase.Meta.Instance.__n44d8890f883820620ec58307());
+			Assert.Null(IdSMTPBase.TIdSMTPBase.Meta.Instance.Create());
 		}
 	}
 
@@ -126,7 +126,7 @@ namespace IdFTP.Tests
 		[Fact]
 		public void KeepsItsTimeoutAndRaisesItsStartAndEndEvents()
 		{
-			var List = Assert.IsType<IdCustomHTTPServer.TIdHTTPCustomSessionList>(IdCustomHTTPServer.TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList.Instance.__n44d8890f883820620ec58307((Component)null));
+			var List = Assert.IsType<IdCustomHTTPServer.TIdHTTPCustomSessionList>(IdCustomHTTPServer.TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList.Instance.Create((Component)null));
 			var Session = new IdCustomHTTPServer.TIdHTTPSession();
 			object Started = null, Ended = null;
 			List.SessionTimeout = 600000;

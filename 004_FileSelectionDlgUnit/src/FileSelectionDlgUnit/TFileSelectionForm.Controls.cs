@@ -9,12 +9,12 @@ namespace FileSelectionDlgUnit
 		/// <summary>The class reference of TFileSelectionForm that its class methods (ShowDlg) take as Self.</summary>
 		public class dh
 		{
-			public static readonly dh __nb235c1e93c71e7796b98d39c = new dh();
+			public static readonly dh Instance = new dh();
 		}
 
 		public class TSelectDialogType : dh
 		{
-			public static readonly dh sdtTiger = __nb235c1e93c71e7796b98d39c;
+			public static readonly dh sdtTiger = Instance;
 		}
 
 		// File types as bits of GetMask: the Tag of a column or filter control holds the file types it is shown for.

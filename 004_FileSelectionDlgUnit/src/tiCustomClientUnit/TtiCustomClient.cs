@@ -24,7 +24,7 @@ namespace tiCustomClientUnit
 				RuntimeHelpers.RunClassConstructor(typeof(TtiCustomClient).TypeHandle);
 			}
 
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				return new TtiCustomClient();
 			}
@@ -58,7 +58,7 @@ namespace tiCustomClientUnit
 				RuntimeHelpers.RunClassConstructor(typeof(TtiJuridicalPerson).TypeHandle);
 			}
 
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				return new TtiJuridicalPerson();
 			}
@@ -85,7 +85,7 @@ namespace tiCustomClientUnit
 				RuntimeHelpers.RunClassConstructor(typeof(TtiNaturalPerson).TypeHandle);
 			}
 
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				return new TtiNaturalPerson();
 			}
@@ -112,7 +112,7 @@ namespace tiCustomClientUnit
 				RuntimeHelpers.RunClassConstructor(typeof(TtiPartnership).TypeHandle);
 			}
 
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				return new TtiPartnership();
 			}

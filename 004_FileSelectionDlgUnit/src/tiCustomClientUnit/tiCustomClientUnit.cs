@@ -62,7 +62,7 @@ namespace tiCustomClientUnit
 			/// Each call returns a new TtiSoleProprietorship, never a shared instance and never
 			/// null. The return type is object, so callers cast to the client type they need.
 			/// </summary>
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiSoleProprietorship();
 			}
@@ -98,7 +98,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiLimitedPartnership).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        // Returns a new TtiLimitedPartnership on every call.
 		        return new TtiLimitedPartnership();
@@ -133,7 +133,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEnkeltBolag).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiEnkeltBolag();
 			}
@@ -165,7 +165,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiRegistreratTrossamfund).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiRegistreratTrossamfund();
 			}
@@ -197,7 +197,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiBostadsrattsforening).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiBostadsrattsforening();
 			}
@@ -229,7 +229,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiKommunOrkommunalforbund).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiKommunOrkommunalforbund();
 			}
@@ -264,7 +264,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPrivatePerson).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        // Returns a new TtiPrivatePerson on every call.
 		        return new TtiPrivatePerson();
@@ -295,7 +295,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiJointStockCompany).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiJointStockCompany();
 			}
@@ -325,7 +325,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiTradingCompany).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiTradingCompany();
 			}
@@ -357,7 +357,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiSoleProprietorshipNo).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiSoleProprietorshipNo();
 			}
@@ -387,7 +387,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFoundationOrEndowmentOrFund).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiFoundationOrEndowmentOrFund();
 			}
@@ -419,7 +419,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiLimitedPartnershipNo).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiLimitedPartnershipNo();
 			}
@@ -449,7 +449,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiVoluntaryAssociation).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiVoluntaryAssociation();
 			}
@@ -479,7 +479,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEconomicAssociation).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiEconomicAssociation();
 			}
@@ -510,7 +510,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiGeneralPartnershipWithSharedResponsibility).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiGeneralPartnershipWithSharedResponsibility();
 			}
@@ -540,7 +540,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPublicLimitedCompany).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiPublicLimitedCompany();
 			}
@@ -571,7 +571,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiNorwegianRegisteredForeignCompany).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiNorwegianRegisteredForeignCompany();
 			}
@@ -601,7 +601,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiResidentialCondominium).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiResidentialCondominium();
 			}
@@ -631,7 +631,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiHousingCooperative).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiHousingCooperative();
 			}
@@ -661,7 +661,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiHousingAssociation).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiHousingAssociation();
 			}
@@ -691,7 +691,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPublicEnterprise).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiPublicEnterprise();
 			}
@@ -721,7 +721,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiOtherLegalPerson).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiOtherLegalPerson();
 			}
@@ -753,7 +753,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPrivatpersonDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiPrivatpersonDk();
 			}
@@ -786,7 +786,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAktieselskabDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiAktieselskabDk();
 			}
@@ -815,7 +815,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsboligforeningDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiAndelsboligforeningDk();
 			}
@@ -844,7 +844,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsmejeriDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiAndelsmejeriDk();
 			}
@@ -873,7 +873,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsselskabDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiAndelsselskabDk();
 			}
@@ -902,7 +902,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsselskabMedBegraensetAnsvarDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiAndelsselskabMedBegraensetAnsvarDk();
 			}
@@ -931,7 +931,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndenForeningDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiAndenForeningDk();
 			}
@@ -960,7 +960,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAnpartsselskabDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiAnpartsselskabDk();
 			}
@@ -989,7 +989,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiBrugsforeningDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiBrugsforeningDk();
 			}
@@ -1018,7 +1018,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEnergiselskabDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiEnergiselskabDk();
 			}
@@ -1046,7 +1046,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEnkeltmandsvirksomhedDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiEnkeltmandsvirksomhedDk();
 			}
@@ -1074,7 +1074,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiErhvervsdrivendeFondDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiErhvervsdrivendeFondDk();
 			}
@@ -1102,7 +1102,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFilialDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiFilialDk();
 			}
@@ -1130,7 +1130,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFondSelvejendeInstitutionDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiFondSelvejendeInstitutionDk();
 			}
@@ -1159,7 +1159,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiForeningMedBegraensetAnsvarDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiForeningMedBegraensetAnsvarDk();
 			}
@@ -1188,7 +1188,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFrivilligForeningDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        return new TtiFrivilligForeningDk();
 			}
@@ -1216,7 +1216,7 @@ namespace tiCustomClientUnit
                 RuntimeHelpers.RunClassConstructor(typeof(TtiInteressentskabDk).TypeHandle);
 			}
 
-			public override System.Object __n44d8890f883820620ec58307()
+			public override System.Object Create()
 			{
 		        // Returns a new TtiInteressentskabDk on every call, like every other factory in
 		        // this file.

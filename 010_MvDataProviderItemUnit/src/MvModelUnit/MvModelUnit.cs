@@ -153,7 +153,7 @@ namespace MvModelUnit
 
 			static ModelClassRef() { Instance = new ModelClassRef(); }
 
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				return Activator.CreateInstance(InstanceType, true);
 			}
@@ -1085,9 +1085,9 @@ namespace MvModelUnit
 		[ComVisible(false)]
 		public partial class MetaTRegisteredModels : ClassReference
 		{
-			public static MetaTRegisteredModels __nb235c1e93c71e7796b98d39c;
+			public static MetaTRegisteredModels Instance;
 			public MetaTRegisteredModels() { FInstanceTypeHandle = typeof(TRegisteredModels).TypeHandle; }
-			static MetaTRegisteredModels() { __nb235c1e93c71e7796b98d39c = new MetaTRegisteredModels(); }
+			static MetaTRegisteredModels() { Instance = new MetaTRegisteredModels(); }
 		}
 
 		static TRegisteredModels FInstance;

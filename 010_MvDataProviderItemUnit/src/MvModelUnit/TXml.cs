@@ -16,9 +16,9 @@ namespace MvModelUnit
 		[ComVisible(false)]
 		public partial class MetaTXml : ClassReference
 		{
-			public static MetaTXml __nb235c1e93c71e7796b98d39c;
+			public static MetaTXml Instance;
 			public MetaTXml() { FInstanceTypeHandle = typeof(TXml).TypeHandle; }
-			static MetaTXml() { __nb235c1e93c71e7796b98d39c = new MetaTXml(); }
+			static MetaTXml() { Instance = new MetaTXml(); }
 		}
 
 		/// <summary>The number and date formats of the XML (set up by BasicXmlUnit: "." decimals, "-" dates).</summary>

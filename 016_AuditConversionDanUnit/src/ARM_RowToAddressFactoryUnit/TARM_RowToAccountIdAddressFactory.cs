@@ -22,7 +22,7 @@ namespace ARM_RowToAddressFactoryUnit
 		/// <summary>Makes the factory of class Creator with the getters of the two visual row managers.</summary>
 		public static void RegisterFactroy(__na21253d601aa31a4612b438b Creator, TOnGetVisualRowManager OnGetIncomeStatementRowManager, TOnGetVisualRowManager OnGetBalanceSheetRowManager)
 		{
-			TARM_RowToAccountIdAddressFactory Factory = (TARM_RowToAccountIdAddressFactory)Creator.__n44d8890f883820620ec58307();
+			TARM_RowToAccountIdAddressFactory Factory = (TARM_RowToAccountIdAddressFactory)Creator.Create();
 			Factory.OnGetIncomeStatementRowManager = OnGetIncomeStatementRowManager;
 			Factory.OnGetBalanceSheetRowManager = OnGetBalanceSheetRowManager;
 			FFactory = Factory;

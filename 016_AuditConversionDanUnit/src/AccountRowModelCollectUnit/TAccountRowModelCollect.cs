@@ -205,8 +205,8 @@ namespace AccountRowModelCollectUnit
           try
           {
             /**Skaffa fram alla konton som skall visas i kompileringen */
-            WorkPageRowAttributeUnit.TWorkPageRowAttribute.GetProcesses(WorkPageRowAttributeUnit.TWorkPageRowAttribute.MetaTWorkPageRowAttribute.__nb235c1e93c71e7796b98d39c, tempWith1.BalanceSheetVisualRowManager, Id, Processes);
-            ProcessRowAttributeUnit.TProcessRowAttribute.GetAccountsFromProcesses(ProcessRowAttributeUnit.TProcessRowAttribute.MetaTProcessRowAttribute.__nb235c1e93c71e7796b98d39c, tempWith1.IncomeStatementDataRowManager, Processes, AccountProxys);
+            WorkPageRowAttributeUnit.TWorkPageRowAttribute.GetProcesses(WorkPageRowAttributeUnit.TWorkPageRowAttribute.MetaTWorkPageRowAttribute.Instance, tempWith1.BalanceSheetVisualRowManager, Id, Processes);
+            ProcessRowAttributeUnit.TProcessRowAttribute.GetAccountsFromProcesses(ProcessRowAttributeUnit.TProcessRowAttribute.MetaTProcessRowAttribute.Instance, tempWith1.IncomeStatementDataRowManager, Processes, AccountProxys);
             // Closing comes from year 1 and opening from year 2, the order AddAccountRow expects.
             // Both are rounded to whole units before they are added.
             AccountUnit.TAccountManager.AccountProxysToAccountYears(AccountUnit.TAccountManager.hv.bqw, tempWith1, 1, 2, AccountProxys, tempWith1.IncomeStatementVisualRowManager, Accounts);

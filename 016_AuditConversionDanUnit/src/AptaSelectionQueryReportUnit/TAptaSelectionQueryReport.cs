@@ -15,7 +15,7 @@ namespace AptaSelectionQueryReportUnit
 		[ComVisible(false)]
 		public partial class MetaTAptaSelectionQueryReport : ClassReference
 		{
-			public static MetaTAptaSelectionQueryReport __nb235c1e93c71e7796b98d39c = new MetaTAptaSelectionQueryReport();
+			public static MetaTAptaSelectionQueryReport Instance = new MetaTAptaSelectionQueryReport();
 			public MetaTAptaSelectionQueryReport() { FInstanceTypeHandle = typeof(TAptaSelectionQueryReport).TypeHandle; }
 		}
 

@@ -20,7 +20,7 @@ namespace AptaTestQueryFormUnit
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class MetaTAptaTestQueryForm : ClassReference
 		{
-			public static readonly MetaTAptaTestQueryForm __nb235c1e93c71e7796b98d39c = new MetaTAptaTestQueryForm();
+			public static readonly MetaTAptaTestQueryForm Instance = new MetaTAptaTestQueryForm();
 			public MetaTAptaTestQueryForm() { FInstanceTypeHandle = typeof(TAptaTestQueryForm).TypeHandle; }
 		}
 

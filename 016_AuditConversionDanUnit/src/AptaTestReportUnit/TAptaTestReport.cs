@@ -25,7 +25,7 @@ namespace AptaTestReportUnit
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class MetaTAptaTestReport : ClassReference
 		{
-			public static readonly MetaTAptaTestReport __nb235c1e93c71e7796b98d39c = new MetaTAptaTestReport();
+			public static readonly MetaTAptaTestReport Instance = new MetaTAptaTestReport();
 			public MetaTAptaTestReport() { FInstanceTypeHandle = typeof(TAptaTestReport).TypeHandle; }
 		}
 

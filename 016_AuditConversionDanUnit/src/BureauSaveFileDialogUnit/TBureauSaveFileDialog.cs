@@ -17,7 +17,7 @@ namespace BureauSaveFileDialogUnit
 		/// <summary>The dialog's class reference (the Self of its class function ShowDlg).</summary>
 		public partial class MetaTBureauSaveFileDialog : ClassReference
 		{
-			public static readonly MetaTBureauSaveFileDialog __nb235c1e93c71e7796b98d39c = new MetaTBureauSaveFileDialog();
+			public static readonly MetaTBureauSaveFileDialog Instance = new MetaTBureauSaveFileDialog();
 			public MetaTBureauSaveFileDialog() { FInstanceTypeHandle = typeof(TBureauSaveFileDialog).TypeHandle; }
 		}
 

@@ -57,7 +57,7 @@ namespace CYVEVIAStorageUnitUnit
 		{
 			TMEPModelManager Result = FindModelManager(ClassRef);
 			if (Result == null)
-				Result = AddModelManager((TMEPModelManager)ClassRef.__n44d8890f883820620ec58307());
+				Result = AddModelManager((TMEPModelManager)ClassRef.Create());
 			return Result;
 		}
 

@@ -79,7 +79,7 @@ namespace ClosingAccImpDlgUnit
                 fileSettings.FiscalYearEndMonth = CompDataUnit.TCompData.GetEndFinancialYearTDateTime(AuditAppUnit.Units.AuditAppUnit.AuditApp.ForceActiveStorageUnit, 1).Month();
                 fileSettings.TaxIncomeYear = CompDataUnit.TCompData.GetEndFinancialYearTDateTime(AuditAppUnit.Units.AuditAppUnit.AuditApp.ForceActiveStorageUnit, 1).Year();
                 fileSettings.Ssn = CompDataUnit.TCompData.GetCompanyIdNo(AuditAppUnit.Units.AuditAppUnit.AuditApp.ForceActiveStorageUnit);
-                FileName = FileSelectionDlgUnit.TFileSelectionForm.ShowDlg(FileSelectionDlgUnit.TFileSelectionForm.dh.__nb235c1e93c71e7796b98d39c, fileSettings);
+                FileName = FileSelectionDlgUnit.TFileSelectionForm.ShowDlg(FileSelectionDlgUnit.TFileSelectionForm.dh.Instance, fileSettings);
                 if (Elrevia.Delphi.Units.System.WStrCmp(FileName, "") != 0)
                   ShowDlg = true;
               }
@@ -95,7 +95,7 @@ namespace ClosingAccImpDlgUnit
               string filename = "";
               // Filter index 2 preselects the second filter entry, the BKS files, not "All files".
               int filterindex = 2;
-              if (StdDialogUnit.TStdDialog.FileOpenDlg(StdDialogUnit.TStdDialog.FileDialogKind.__nb235c1e93c71e7796b98d39c, "Angiv BKS-filens placering", "", "All files (*.*)|*.*|BKS-filer (*.BKS)|*.bks", 0, (byte)0, ref path, ref filename, ref filterindex))
+              if (StdDialogUnit.TStdDialog.FileOpenDlg(StdDialogUnit.TStdDialog.FileDialogKind.Instance, "Angiv BKS-filens placering", "", "All files (*.*)|*.*|BKS-filer (*.BKS)|*.bks", 0, (byte)0, ref path, ref filename, ref filterindex))
               {
                 // The folder and file name come back separately, so a path delimiter is added only
                 // when the folder lacks one: "C:\Data" and "x.bks" give "C:\Data\x.bks".

@@ -472,7 +472,7 @@ namespace GenericCheckListEditorFormUnit {
             if ((ParentNode != null)) {
                 N = ParentNode.GetChildNodes().FindNode(NodeName, "");
                 if ((N != null)) {
-                    result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.__nb235c1e93c71e7796b98d39c, N.GetText());
+                    result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.Instance, N.GetText());
                 }
             }
             return result;

@@ -1769,7 +1769,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		string Result = "";
 		if(ParentNode != null) {
 			Elrevia.Vcl.IXMLNode ChildNode = ParentNode.GetChildNodes().FindNode(NodeName, "");
-			if(ChildNode != null) Result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.__nb235c1e93c71e7796b98d39c, ChildNode.GetText());
+			if(ChildNode != null) Result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.Instance, ChildNode.GetText());
 		}
 		return Result;
 	}
@@ -1790,7 +1790,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		string Result = "";
 		if(ParentNode != null) {
 			Elrevia.Vcl.IXMLNode ChildNode = ParentNode.GetChildNodes().FindNode(NodeName, "");
-			if(ChildNode != null) Result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.__nb235c1e93c71e7796b98d39c, ChildNode.GetText());
+			if(ChildNode != null) Result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.Instance, ChildNode.GetText());
 		}
 		return Result;
 	}

@@ -1029,7 +1029,7 @@ namespace ModifyedAuditReportHandlerUnit
 			{
 				Node = ParentNode.GetChildNodes().FindNode(NodeName, "");
 				if (Node != null)
-					Result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.__nb235c1e93c71e7796b98d39c, Node.GetText());
+					Result = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.Instance, Node.GetText());
 			}
 			return Result;
 		}

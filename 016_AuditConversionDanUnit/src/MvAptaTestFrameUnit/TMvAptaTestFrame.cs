@@ -179,7 +179,7 @@ namespace MvAptaTestFrameUnit
 
             // The report is built before the name dialog, so it is generated even when the user
             // cancels the dialog.
-            RendableReportData = AptaTestReportUnit.TAptaTestReport.GenerateAptaTestReport(AptaTestReportUnit.TAptaTestReport.MetaTAptaTestReport.__nb235c1e93c71e7796b98d39c,
+            RendableReportData = AptaTestReportUnit.TAptaTestReport.GenerateAptaTestReport(AptaTestReportUnit.TAptaTestReport.MetaTAptaTestReport.Instance,
             AuditStorageUnit.TaQueryManager, FAptaTestQueries);
             // Repaint the grid because the report generation may have updated the query results
             // shown in column 10.
@@ -216,7 +216,7 @@ namespace MvAptaTestFrameUnit
 
             // Assumes a data row is selected; row 0 would give index -1.
             AptaTestQuery = FAptaTestQueries.get_Items(TestQuestionsStringGrid.Row - 1);
-            if (AptaTestQueryFormUnit.TAptaTestQueryForm.ShowDlg(AptaTestQueryFormUnit.TAptaTestQueryForm.MetaTAptaTestQueryForm.__nb235c1e93c71e7796b98d39c,
+            if (AptaTestQueryFormUnit.TAptaTestQueryForm.ShowDlg(AptaTestQueryFormUnit.TAptaTestQueryForm.MetaTAptaTestQueryForm.Instance,
             AuditStorageUnit.TaQueryManager, AptaTestQuery, bTaNewCoaType, IsTemplateMode()))
             {
                 // The grid is refreshed only when the dialog returns true.
@@ -321,7 +321,7 @@ namespace MvAptaTestFrameUnit
         public void GenerateHitListMenuItemClick(object Sender)
         {
             TAuditStorageUnit AuditStorageUnit = (TAuditStorageUnit)FAppStorageUnit;
-            AptaTestReportUnit.TAptaTestReport.GenerateAptaTestHits(AptaTestReportUnit.TAptaTestReport.MetaTAptaTestReport.__nb235c1e93c71e7796b98d39c,
+            AptaTestReportUnit.TAptaTestReport.GenerateAptaTestHits(AptaTestReportUnit.TAptaTestReport.MetaTAptaTestReport.Instance,
             AuditStorageUnit.TaQueryManager, FAptaTestQueries);
             InitRows();
             TestQuestionsStringGrid.Invalidate();
@@ -431,7 +431,7 @@ namespace MvAptaTestFrameUnit
         public void PreviewReportMenuItemClick(object Sender)
         {
             TAuditStorageUnit AuditStorageUnit = (TAuditStorageUnit)FAppStorageUnit;
-            IRendableReportData Report = AptaTestReportUnit.TAptaTestReport.GenerateAptaTestReport(AptaTestReportUnit.TAptaTestReport.MetaTAptaTestReport.__nb235c1e93c71e7796b98d39c,
+            IRendableReportData Report = AptaTestReportUnit.TAptaTestReport.GenerateAptaTestReport(AptaTestReportUnit.TAptaTestReport.MetaTAptaTestReport.Instance,
             AuditStorageUnit.TaQueryManager, FAptaTestQueries);
             TReportGeneratorManager.GetInstance().Preview(Report);
         }

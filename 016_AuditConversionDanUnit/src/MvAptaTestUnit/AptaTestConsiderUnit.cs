@@ -339,9 +339,9 @@ public partial class TMvOtherInformationTopFrame : TFrame, IAuditViewGui
     {
       FInstanceTypeHandle = typeof(TMvOtherInformationTopFrame).TypeHandle;
       // Frame factories take their parent from
-      // MetaTFrame.__nb235c1e93c71e7796b98d39c rather than from an Instance
+      // MetaTFrame.Instance rather than from an Instance
       // field.
-      FClassParent = MetaTFrame.__nb235c1e93c71e7796b98d39c;
+      FClassParent = MetaTFrame.Instance;
     }
 
     static OtherInformationTopFrameFactory()
@@ -425,7 +425,7 @@ public partial class TMvRoutineDescriptionConsiderFrame : TFrame, IAuditViewGui
     {
       FInstanceTypeHandle = typeof(TMvRoutineDescriptionConsiderFrame).TypeHandle;
       // Same parent link as the other-information frame factory.
-      FClassParent = MetaTFrame.__nb235c1e93c71e7796b98d39c;
+      FClassParent = MetaTFrame.Instance;
     }
 
     static RoutineDescriptionConsiderFrameFactory()

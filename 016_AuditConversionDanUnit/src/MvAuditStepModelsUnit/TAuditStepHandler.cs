@@ -317,7 +317,7 @@ public static void CopyAuditStructureToLastYear(BaseAppStorageUnit.TBaseAppStora
 		xmlModel = xmlRoot.GetChildNodes().GetNode(Elrevia.Vcl.OleVariantHelper.op_Implicit("md"));
 		if (xmlModel != null) {
 			ModelType = xmlModel.GetChildNodes().GetNode(Elrevia.Vcl.OleVariantHelper.op_Implicit("cs")).GetText();
-			LastYearTemplateMd = MvModelUnit.TRegisteredModels.GetInstance(MvModelUnit.TRegisteredModels.MetaTRegisteredModels.__nb235c1e93c71e7796b98d39c).FindRegisterdModel(ModelType).CreateFromXml(xmlModel, "1.01", default(MvModelUnit.ModelNode.OptionalModelFlag)) as MvModelUnit.ModelNode;
+			LastYearTemplateMd = MvModelUnit.TRegisteredModels.GetInstance(MvModelUnit.TRegisteredModels.MetaTRegisteredModels.Instance).FindRegisterdModel(ModelType).CreateFromXml(xmlModel, "1.01", default(MvModelUnit.ModelNode.OptionalModelFlag)) as MvModelUnit.ModelNode;
 			MvUtilsUnit.TMvUtil.AddModel(AppStorageUnit, YearsMd, LastYearTemplateMd);
 		}
 	} }

@@ -78,7 +78,7 @@ namespace MvCheckListUnit
 		{
 			IXMLNode Node = ParentNode?.GetChildNodes().FindNode(NodeName, "");
 			if (Node == null || Elrevia.Vcl.Units.Variants.VarIsNull(Node.GetNodeValue())) return "";
-			return TXml.FilterCrLf(TXml.MetaTXml.__nb235c1e93c71e7796b98d39c, System.Convert.ToString(Node.GetNodeValue()));
+			return TXml.FilterCrLf(TXml.MetaTXml.Instance, System.Convert.ToString(Node.GetNodeValue()));
 		}
 	}
 }

@@ -11,8 +11,8 @@ namespace MvClosingAuditCheckListViewUnit
 		[ComVisible(false)]
 		public partial class ClosingAuditCheckListFrameClassRef : TFrame.MetaTFrame
 		{
-			public static new ClosingAuditCheckListFrameClassRef __nb235c1e93c71e7796b98d39c = new ClosingAuditCheckListFrameClassRef();
-			public ClosingAuditCheckListFrameClassRef() { FInstanceTypeHandle = typeof(TClosingAuditCheckListFrame).TypeHandle; FClassParent = TFrame.MetaTFrame.__nb235c1e93c71e7796b98d39c; }
+			public static new ClosingAuditCheckListFrameClassRef Instance = new ClosingAuditCheckListFrameClassRef();
+			public ClosingAuditCheckListFrameClassRef() { FInstanceTypeHandle = typeof(TClosingAuditCheckListFrame).TypeHandle; FClassParent = TFrame.MetaTFrame.Instance; }
 		}
 	}
 }

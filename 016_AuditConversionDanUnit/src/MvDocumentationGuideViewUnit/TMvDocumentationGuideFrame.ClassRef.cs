@@ -11,8 +11,8 @@ namespace MvDocumentationGuideViewUnit
 		[ComVisible(false)]
 		public partial class MvDocumentationGuideFrameClassRef : TFrame.MetaTFrame
 		{
-			public static new MvDocumentationGuideFrameClassRef __nb235c1e93c71e7796b98d39c = new MvDocumentationGuideFrameClassRef();
-			public MvDocumentationGuideFrameClassRef() { FInstanceTypeHandle = typeof(TMvDocumentationGuideFrame).TypeHandle; FClassParent = TFrame.MetaTFrame.__nb235c1e93c71e7796b98d39c; }
+			public static new MvDocumentationGuideFrameClassRef Instance = new MvDocumentationGuideFrameClassRef();
+			public MvDocumentationGuideFrameClassRef() { FInstanceTypeHandle = typeof(TMvDocumentationGuideFrame).TypeHandle; FClassParent = TFrame.MetaTFrame.Instance; }
 		}
 	}
 }

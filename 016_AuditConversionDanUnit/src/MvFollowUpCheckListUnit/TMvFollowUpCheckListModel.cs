@@ -407,7 +407,7 @@ namespace MvFollowUpCheckListUnit {
         // A missing node or a null node value yields an empty string rather than null, so callers
         // can compare and assign directly.
         if (vNode != null && !global::Elrevia.Vcl.Units.Variants.VarIsNull(vNode.GetNodeValue()))
-          vText = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.__nb235c1e93c71e7796b98d39c, global::System.Convert.ToString(vNode.GetNodeValue()));
+          vText = MvModelUnit.TXml.FilterCrLf(MvModelUnit.TXml.MetaTXml.Instance, global::System.Convert.ToString(vNode.GetNodeValue()));
       }
       return vText;
     }

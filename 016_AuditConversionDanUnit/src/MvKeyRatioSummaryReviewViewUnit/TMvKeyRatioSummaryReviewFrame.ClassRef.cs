@@ -11,8 +11,8 @@ namespace MvKeyRatioSummaryReviewViewUnit
 		[ComVisible(false)]
 		public partial class KeyRatioFrameClassMarker : TControl.MetaTControl
 		{
-			public static new KeyRatioFrameClassMarker __nb235c1e93c71e7796b98d39c = new KeyRatioFrameClassMarker();
-			public KeyRatioFrameClassMarker() { FInstanceTypeHandle = typeof(TMvKeyRatioSummaryReviewFrame).TypeHandle; FClassParent = TControl.MetaTControl.__nb235c1e93c71e7796b98d39c; }
+			public static new KeyRatioFrameClassMarker Instance = new KeyRatioFrameClassMarker();
+			public KeyRatioFrameClassMarker() { FInstanceTypeHandle = typeof(TMvKeyRatioSummaryReviewFrame).TypeHandle; FClassParent = TControl.MetaTControl.Instance; }
 		}
 	}
 }

@@ -11,8 +11,8 @@ namespace MvPlanning_BudgetViewUnit
 		[ComVisible(false)]
 		public partial class BudgetFrameClassMarker : TControl.MetaTControl
 		{
-			public static new BudgetFrameClassMarker __nb235c1e93c71e7796b98d39c = new BudgetFrameClassMarker();
-			public BudgetFrameClassMarker() { FInstanceTypeHandle = typeof(TMvPlanning_BudgetFrame).TypeHandle; FClassParent = TControl.MetaTControl.__nb235c1e93c71e7796b98d39c; }
+			public static new BudgetFrameClassMarker Instance = new BudgetFrameClassMarker();
+			public BudgetFrameClassMarker() { FInstanceTypeHandle = typeof(TMvPlanning_BudgetFrame).TypeHandle; FClassParent = TControl.MetaTControl.Instance; }
 		}
 	}
 }

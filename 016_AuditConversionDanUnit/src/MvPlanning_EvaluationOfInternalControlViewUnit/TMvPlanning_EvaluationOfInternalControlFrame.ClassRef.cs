@@ -11,8 +11,8 @@ namespace MvPlanning_EvaluationOfInternalControlViewUnit
 		[ComVisible(false)]
 		public partial class EvalFrameClassMarker : TControl.MetaTControl
 		{
-			public static new EvalFrameClassMarker __nb235c1e93c71e7796b98d39c = new EvalFrameClassMarker();
-			public EvalFrameClassMarker() { FInstanceTypeHandle = typeof(TMvPlanning_EvaluationOfInternalControlFrame).TypeHandle; FClassParent = TControl.MetaTControl.__nb235c1e93c71e7796b98d39c; }
+			public static new EvalFrameClassMarker Instance = new EvalFrameClassMarker();
+			public EvalFrameClassMarker() { FInstanceTypeHandle = typeof(TMvPlanning_EvaluationOfInternalControlFrame).TypeHandle; FClassParent = TControl.MetaTControl.Instance; }
 		}
 	}
 }

@@ -654,7 +654,7 @@ namespace MvWorkPaperViewUnit {
 
             ReportTypesUnit.IRendableReportData ReportToRender = default(ReportTypesUnit.IRendableReportData);
             string ReportGUID = "";
-            if (AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.GenerateReport(AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.MetaTAptaSelectionQueryReport.__nb235c1e93c71e7796b98d39c, AuditStorageUnit.TaQueryManager, Query, Options, ref ReportToRender, ref ReportGUID))
+            if (AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.GenerateReport(AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.MetaTAptaSelectionQueryReport.Instance, AuditStorageUnit.TaQueryManager, Query, Options, ref ReportToRender, ref ReportGUID))
             {
               string TempFileName = TFileUtils.GetTempFileName(true, "");
 
@@ -904,7 +904,7 @@ namespace MvWorkPaperViewUnit {
 
             ReportTypesUnit.IRendableReportData ReportToRender = default(ReportTypesUnit.IRendableReportData);
             string ReportGUID = "";
-            if (AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.GenerateReport(AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.MetaTAptaSelectionQueryReport.__nb235c1e93c71e7796b98d39c,
+            if (AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.GenerateReport(AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.MetaTAptaSelectionQueryReport.Instance,
               AuditStorageUnit.TaQueryManager, Query, Options, ref ReportToRender, ref ReportGUID))
             {
               string TempFileName = TFileUtils.GetTempFileName(true, "");
@@ -1206,7 +1206,7 @@ namespace MvWorkPaperViewUnit {
         }
 
         string ReportGUID = "";
-        if (AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.GenerateReport(AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.MetaTAptaSelectionQueryReport.__nb235c1e93c71e7796b98d39c,
+        if (AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.GenerateReport(AptaSelectionQueryReportUnit.TAptaSelectionQueryReport.MetaTAptaSelectionQueryReport.Instance,
           AuditStorageUnit.TaQueryManager, Query, Options, ref ReportToRender, ref ReportGUID))
         {
           ReportGeneratorManagerUnit.TReportGeneratorManager.GetInstance().Preview(ReportToRender);

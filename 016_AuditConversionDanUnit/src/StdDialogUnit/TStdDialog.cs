@@ -12,7 +12,7 @@ namespace StdDialogUnit
 		{
 			fdkImport,
 			TiSIE,
-			__nb235c1e93c71e7796b98d39c
+			Instance
 		}
 
 		public static bool FileSaveDlg(FileDialogKind Kind, string Title, string DefaultExt, string Filter, int HelpContext, int Options, ref string Path, ref string FileName)

@@ -1108,7 +1108,7 @@ namespace TigerConnectionUnit
 
       Path = TruncateTo255(FilePath);
 
-      Result = BureauSaveFileDialogUnit.TBureauSaveFileDialog.ShowDlg(BureauSaveFileDialogUnit.TBureauSaveFileDialog.MetaTBureauSaveFileDialog.__nb235c1e93c71e7796b98d39c,
+      Result = BureauSaveFileDialogUnit.TBureauSaveFileDialog.ShowDlg(BureauSaveFileDialogUnit.TBureauSaveFileDialog.MetaTBureauSaveFileDialog.Instance,
         AuditAppUnit.Units.AuditAppUnit.AuditApp.CurrentClientIDS.Klient_Id, AuditAppUnit.Units.AuditAppUnit.AuditApp.CurrentClientIDS.TgPeriod_id, Path, ref fileName);
 
       if (Result == true)

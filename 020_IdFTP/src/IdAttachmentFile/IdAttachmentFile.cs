@@ -49,7 +49,7 @@ using IdGlobal;
             }
 
             //constructor Create(ACollection: TCollection; const AFileName: TFileName = '');
-            public virtual object __n44d8890f883820620ec58307(IdMessageParts.TIdMessageParts Collection, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue("")] [Elrevia.Vcl.TFileName] string AFileName)
+            public virtual object Create(IdMessageParts.TIdMessageParts Collection, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue("")] [Elrevia.Vcl.TFileName] string AFileName)
             {
                 // The collection and file name pass straight through to the constructor. When the
                 // caller omits AFileName, the default parameter value declared on this overload is
@@ -100,7 +100,7 @@ namespace IdText
             }
 
             //constructor Create(ACollection: TIdMessageParts; ABody: TStrings = nil);
-            public virtual object __n44d8890f883820620ec58307(IdMessageParts.TIdMessageParts Collection, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TStrings ABody)
+            public virtual object Create(IdMessageParts.TIdMessageParts Collection, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TStrings ABody)
             {
                 // ABody defaults to null. The TIdText constructor receives null when no body lines
                 // are given, so it must accept a missing body.
@@ -172,7 +172,7 @@ namespace IdMessageClient
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 // The parameterless overload matches the Delphi constructor Create with no owner.
                 object c = new TIdMessageClient();
@@ -180,7 +180,7 @@ namespace IdMessageClient
             }
 
             //constructor Create(AOwner: TComponent);
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 // The owner overload passes AOwner through unchanged. Ownership, and with it who
                 // releases the component, stays with the constructor being called.
@@ -218,7 +218,7 @@ namespace IdExplicitTLSClientServerBase
                 FInstanceTypeHandle = typeof(TIdExplicitTLSClient).TypeHandle;
                 // Links to the generic TCP client factory under its long name as it stands. This
                 // is the next step up the chain from the TLS client.
-                FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.Instance;
             }
 
             static MetaTIdExplicitTLSClient()
@@ -230,7 +230,7 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 // Builds a TLS client with no owner. Separate overloads exist because each Delphi
                 // constructor maps to one factory method.
@@ -239,7 +239,7 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create(AOwner: TComponent);
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 // Same construction, with an owning component supplied.
                 object c = new TIdExplicitTLSClient(AOwner);
@@ -273,7 +273,7 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create(const AMsg: string);
-            public override object __n44d8890f883820620ec58307(string AMsg)
+            public override object Create(string AMsg)
             {
                 // Each of these three overloads mirrors one constructor. Adding a constructor to
                 // the exception without adding a factory method here leaves it unreachable through
@@ -283,14 +283,14 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new EIdTLSClientSSLIOHandlerRequred();
                 return c;
             }
 
             //constructor Create(const message: String; const innerException: Exception);
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object Create(string message, System.Exception innerException)
             {
                 object c = new EIdTLSClientSSLIOHandlerRequred(message, innerException);
                 return c;
@@ -310,7 +310,7 @@ namespace IdExplicitTLSClientServerBase
                 FInstanceTypeHandle = typeof(EIdTLSClientException).TypeHandle;
                 // The TLS client exception factory links to the base library exception factory, so
                 // all TLS client errors share one ancestor on the factory chain.
-                FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdException.EIdException.MetaEIdException.Instance;
             }
 
             static MetaEIdTLSClientException()
@@ -323,7 +323,7 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create(const AMsg: string);
-            public override object __n44d8890f883820620ec58307(string AMsg)
+            public override object Create(string AMsg)
             {
                 // Builds the exception with a message only.
                 object c = new EIdTLSClientException(AMsg);
@@ -331,7 +331,7 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 // Builds the exception with no arguments. The message is whatever the
                 // parameterless constructor sets.
@@ -340,7 +340,7 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create(const message: String; const innerException: Exception);
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object Create(string message, System.Exception innerException)
             {
                 // Keeps the inner exception, so the original cause stays available to handlers of
                 // the wrapped error.
@@ -373,7 +373,7 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create(const AMsg: string);
-            public override object __n44d8890f883820620ec58307(string AMsg)
+            public override object Create(string AMsg)
             {
                 // Message-only form of the exception.
                 object c = new EIdTLSClientTLSNotAvailable(AMsg);
@@ -381,14 +381,14 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new EIdTLSClientTLSNotAvailable();
                 return c;
             }
 
             //constructor Create(const message: String; const innerException: Exception);
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object Create(string message, System.Exception innerException)
             {
                 object c = new EIdTLSClientTLSNotAvailable(message, innerException);
                 return c;
@@ -419,7 +419,7 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create(const AMsg: string);
-            public override object __n44d8890f883820620ec58307(string AMsg)
+            public override object Create(string AMsg)
             {
                 // Message-only form of the exception.
                 object c = new EIdTLSClientTLSHandShakeFailed(AMsg);
@@ -427,14 +427,14 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new EIdTLSClientTLSHandShakeFailed();
                 return c;
             }
 
             //constructor Create(const message: String; const innerException: Exception);
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object Create(string message, System.Exception innerException)
             {
                 object c = new EIdTLSClientTLSHandShakeFailed(message, innerException);
                 return c;
@@ -465,7 +465,7 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create(const AMsg: string);
-            public override object __n44d8890f883820620ec58307(string AMsg)
+            public override object Create(string AMsg)
             {
                 // Message-only form of the exception.
                 object c = new EIdTLSClientCanNotSetWhileConnected(AMsg);
@@ -473,14 +473,14 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new EIdTLSClientCanNotSetWhileConnected();
                 return c;
             }
 
             //constructor Create(const message: String; const innerException: Exception);
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object Create(string message, System.Exception innerException)
             {
                 object c = new EIdTLSClientCanNotSetWhileConnected(message, innerException);
                 return c;
@@ -530,14 +530,14 @@ namespace IdMessageCoderMIME
             }
 
             //constructor Create(AOwner: TComponent);
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object c = new TIdMessageDecoderMIME(AOwner);
                 return c;
             }
 
             //constructor Create(AOwner: TComponent; const ALine: string); override;
-            public virtual object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.In] string ALine)
+            public virtual object Create(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.In] string ALine)
             {
                 // Passes the line text to the decoder constructor, which receives it together with
                 // the owner.
@@ -546,7 +546,7 @@ namespace IdMessageCoderMIME
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 // Parameterless form, which creates a decoder with no owner and no line.
                 object c = new TIdMessageDecoderMIME();
@@ -596,14 +596,14 @@ namespace IdCoderMIME
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new TIdDecoderMIME();
                 return c;
             }
 
             //constructor Create(AOwner: TComponent);
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object c = new TIdDecoderMIME(AOwner);
                 return c;
@@ -647,14 +647,14 @@ using IdCoderQuotedPrintable;
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new TIdDecoderQuotedPrintable();
                 return c;
             }
 
             //constructor Create(AOwner: TComponent);
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object c = new TIdDecoderQuotedPrintable(AOwner);
                 return c;
@@ -701,14 +701,14 @@ namespace IdCoderBinHex4
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new TIdDecoderBinHex4();
                 return c;
             }
 
             //constructor Create(AOwner: TComponent);
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object c = new TIdDecoderBinHex4(AOwner);
                 return c;
@@ -741,21 +741,21 @@ namespace IdCoderBinHex4
             }
 
             //constructor Create;
-            public virtual object __n44d8890f883820620ec58307()
+            public virtual object Create()
             {
                 object c = new EIdMissingColon();
                 return c;
             }
 
             //constructor Create(const message: String);
-            public virtual object __n44d8890f883820620ec58307(string message)
+            public virtual object Create(string message)
             {
                 object c = new EIdMissingColon(message);
                 return c;
             }
 
             //constructor Create(const message: String; const innerException: Exception);
-            public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public virtual object Create(string message, System.Exception innerException)
             {
                 // Keeps the inner exception so the underlying cause is not lost.
                 object c = new EIdMissingColon(message, innerException);
@@ -786,14 +786,14 @@ namespace IdCoderBinHex4
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new TIdEncoderBinHex4();
                 return c;
             }
 
             //constructor Create(AOwner: TComponent);
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object c = new TIdEncoderBinHex4(AOwner);
                 return c;
@@ -845,14 +845,14 @@ namespace IdMessageCoderMIME
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new TIdMessageEncoderMIME();
                 return c;
             }
 
             //constructor Create(AOwner: TComponent);
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object c = new TIdMessageEncoderMIME(AOwner);
                 return c;
@@ -898,14 +898,14 @@ namespace IdCoderMIME
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new TIdEncoderMIME();
                 return c;
             }
 
             //constructor Create(AOwner: TComponent);
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object c = new TIdEncoderMIME(AOwner);
                 return c;
@@ -946,7 +946,7 @@ namespace IdMessageClient
 			{
 				FInstanceTypeHandle = typeof(TIdIOHandlerStreamMsg).TypeHandle;
 				// Links to the stream I/O handler factory under its long name as it stands.
-				FClassParent = IdIOHandlerStream.TIdIOHandlerStream.MetaTIdIOHandlerStream.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdIOHandlerStream.TIdIOHandlerStream.MetaTIdIOHandlerStream.Instance;
 			}
 
 			static MetaTIdIOHandlerStreamMsg()
@@ -957,7 +957,7 @@ namespace IdMessageClient
 			}
 
 			//constructor Create(AOwner: TComponent; AReceiveStream: TStream; ASendStream: TStream = nil);
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner, Elrevia.Vcl.TStream AReceiveStream, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TStream ASendStream)
+			public override object Create(System.ComponentModel.Component AOwner, Elrevia.Vcl.TStream AReceiveStream, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TStream ASendStream)
 			{
 				// ASendStream defaults to null. The constructor must cope with a handler that only
 				// has a receive stream.
@@ -966,7 +966,7 @@ namespace IdMessageClient
 			}
 
 			//constructor Create(AOwner: TComponent); reintroduce; overload;
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override object Create(System.ComponentModel.Component AOwner)
 			{
 				// Owner-only form, which supplies no streams at all.
 				object c = new TIdIOHandlerStreamMsg(AOwner);
@@ -974,7 +974,7 @@ namespace IdMessageClient
 			}
 
 			//constructor Create; override;
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				// Parameterless form, which supplies neither an owner nor streams.
 				object c = new TIdIOHandlerStreamMsg();
@@ -1020,7 +1020,7 @@ using IdMessageCoderMIME;
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new TIdMessageDecoderInfoMIME();
                 return c;
@@ -1050,7 +1050,7 @@ using IdMessageCoderMIME;
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new TIdMessageEncoderInfoMIME();
                 return c;
@@ -1102,7 +1102,7 @@ using IdGlobal;
             }
 
             //constructor Create(Collection: TCollection);
-            public override object __n44d8890f883820620ec58307(Elrevia.Vcl.TCollection Collection)
+            public override object Create(Elrevia.Vcl.TCollection Collection)
             {
                 object c = new TIdAttachment(Collection);
                 return c;
@@ -1144,7 +1144,7 @@ namespace IdExplicitTLSClientServerBase
             {
                 FInstanceTypeHandle = typeof(TIdExplicitTLSServer).TypeHandle;
                 // Links to the command TCP server factory under its long name as it stands.
-                FClassParent = IdCmdTCPServer.TIdCmdTCPServer.MetaTIdCmdTCPServer.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdCmdTCPServer.TIdCmdTCPServer.MetaTIdCmdTCPServer.Instance;
             }
 
             static MetaTIdExplicitTLSServer()
@@ -1155,14 +1155,14 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new TIdExplicitTLSServer();
                 return c;
             }
 
             //constructor Create(AOwner: TComponent);
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 // Owner form, matching Create(AOwner).
                 object c = new TIdExplicitTLSServer(AOwner);
@@ -1193,21 +1193,21 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create(const AMsg: string);
-            public override object __n44d8890f883820620ec58307(string AMsg)
+            public override object Create(string AMsg)
             {
                 object c = new EIdTLSServerSSLIOHandlerRequired(AMsg);
                 return c;
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new EIdTLSServerSSLIOHandlerRequired();
                 return c;
             }
 
             //constructor Create(const message: String; const innerException: Exception);
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object Create(string message, System.Exception innerException)
             {
                 object c = new EIdTLSServerSSLIOHandlerRequired(message, innerException);
                 return c;
@@ -1227,7 +1227,7 @@ namespace IdExplicitTLSClientServerBase
                 FInstanceTypeHandle = typeof(EIdTLSServerException).TypeHandle;
                 // The TLS server exception factory is the root of the server branch and links to
                 // the base library exception factory.
-                FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdException.EIdException.MetaEIdException.Instance;
             }
 
             static MetaEIdTLSServerException()
@@ -1239,21 +1239,21 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create(const AMsg: string);
-            public override object __n44d8890f883820620ec58307(string AMsg)
+            public override object Create(string AMsg)
             {
                 object c = new EIdTLSServerException(AMsg);
                 return c;
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new EIdTLSServerException();
                 return c;
             }
 
             //constructor Create(const message: String; const innerException: Exception);
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object Create(string message, System.Exception innerException)
             {
                 object c = new EIdTLSServerException(message, innerException);
                 return c;
@@ -1284,21 +1284,21 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create(const AMsg: string);
-            public override object __n44d8890f883820620ec58307(string AMsg)
+            public override object Create(string AMsg)
             {
                 object c = new EIdTLSClientCanNotSetWhileActive(AMsg);
                 return c;
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new EIdTLSClientCanNotSetWhileActive();
                 return c;
             }
 
             //constructor Create(const message: String; const innerException: Exception);
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object Create(string message, System.Exception innerException)
             {
                 object c = new EIdTLSClientCanNotSetWhileActive(message, innerException);
                 return c;
@@ -1329,21 +1329,21 @@ namespace IdExplicitTLSClientServerBase
             }
 
             //constructor Create(const AMsg: string);
-            public override object __n44d8890f883820620ec58307(string AMsg)
+            public override object Create(string AMsg)
             {
                 object c = new EIdTLSClientTLSNegCmdFailed(AMsg);
                 return c;
             }
 
             //constructor Create;
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object c = new EIdTLSClientTLSNegCmdFailed();
                 return c;
             }
 
             //constructor Create(const message: String; const innerException: Exception);
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object Create(string message, System.Exception innerException)
             {
                 object c = new EIdTLSClientTLSNegCmdFailed(message, innerException);
                 return c;

@@ -47,13 +47,13 @@ namespace IdCustomHTTPServer
 				TComponentHelper.UpdateRegistry(this, Register, ClassID, ProgID);
 			}
 			
-			public virtual object __n44d8890f883820620ec58307(Component AOwner)
+			public virtual object Create(Component AOwner)
 			{
 				object result = new TIdHTTPCustomSessionList(AOwner);
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307()
+			public virtual object Create()
 			{
 				object result = new TIdHTTPCustomSessionList();
 				return result;

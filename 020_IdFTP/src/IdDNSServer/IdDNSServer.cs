@@ -23,7 +23,7 @@ namespace IdDNSServer
             public MetaTIdDNS_UDPServer()
             {
                 FInstanceTypeHandle = typeof(TIdDNS_UDPServer).TypeHandle;
-                FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.Instance;
             }
 
             /// <summary>
@@ -40,7 +40,7 @@ namespace IdDNSServer
             /// Parameterless factory overload. It returns a new server with no owner, typed as
             /// object, so callers cast it.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdDNS_UDPServer();
@@ -50,7 +50,7 @@ namespace IdDNSServer
             /// <summary>
             /// Owner-taking factory overload. AOwner is handed to the constructor unchanged.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdDNS_UDPServer(AOwner);
@@ -76,7 +76,7 @@ namespace IdDNSServer
             public MetaTIdDNS_ProcessThread()
             {
                 FInstanceTypeHandle = typeof(TIdDNS_ProcessThread).TypeHandle;
-                FClassParent = IdThread.TIdThread.MetaTIdThread.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdThread.TIdThread.MetaTIdThread.Instance;
             }
 
             /// <summary>
@@ -94,7 +94,7 @@ namespace IdDNSServer
             /// DataSize 0 and null bindings and server, so callers pass real values when a packet
             /// must be handled.
             /// </summary>
-            public virtual object __n44d8890f883820620ec58307([System.Runtime.InteropServices.DefaultParameterValue(true)] bool ACreateSuspended, [System.Runtime.InteropServices.DefaultParameterValue("")] string Data, [System.Runtime.InteropServices.DefaultParameterValue(0)] int DataSize, [System.Runtime.InteropServices.DefaultParameterValue(null)] IdSocketHandle.TIdSocketHandle MainBinding, [System.Runtime.InteropServices.DefaultParameterValue(null)] IdSocketHandle.TIdSocketHandle Binding, [System.Runtime.InteropServices.DefaultParameterValue(null)] TIdDNS_UDPServer Server)
+            public virtual object Create([System.Runtime.InteropServices.DefaultParameterValue(true)] bool ACreateSuspended, [System.Runtime.InteropServices.DefaultParameterValue("")] string Data, [System.Runtime.InteropServices.DefaultParameterValue(0)] int DataSize, [System.Runtime.InteropServices.DefaultParameterValue(null)] IdSocketHandle.TIdSocketHandle MainBinding, [System.Runtime.InteropServices.DefaultParameterValue(null)] IdSocketHandle.TIdSocketHandle Binding, [System.Runtime.InteropServices.DefaultParameterValue(null)] TIdDNS_UDPServer Server)
             {
                 object Result;
                 Result = new TIdDNS_ProcessThread(ACreateSuspended, Data, DataSize, MainBinding, Binding, Server);
@@ -105,7 +105,7 @@ namespace IdDNSServer
             /// Inherited thread overload. It builds the thread without any packet, bindings or
             /// server attached.
             /// </summary>
-            public override object __n44d8890f883820620ec58307([System.Runtime.InteropServices.DefaultParameterValue(true)] bool ACreateSuspended, [System.Runtime.InteropServices.DefaultParameterValue(true)] bool ALoop, [System.Runtime.InteropServices.DefaultParameterValue("")] string AName)
+            public override object Create([System.Runtime.InteropServices.DefaultParameterValue(true)] bool ACreateSuspended, [System.Runtime.InteropServices.DefaultParameterValue(true)] bool ALoop, [System.Runtime.InteropServices.DefaultParameterValue("")] string AName)
             {
                 object Result;
                 Result = new TIdDNS_ProcessThread(ACreateSuspended, ALoop, AName);
@@ -148,7 +148,7 @@ namespace IdDNSServer
             /// <summary>
             /// Only this overload is offered, so every map is created with a Server argument.
             /// </summary>
-            public virtual object __n44d8890f883820620ec58307(TIdDNS_UDPServer Server)
+            public virtual object Create(TIdDNS_UDPServer Server)
             {
                 object Result;
                 Result = new TIdDNSMap(Server);
@@ -191,7 +191,7 @@ namespace IdDNSServer
             /// The node receives the metaclass to use, so a subclass metaclass can be passed and
             /// child nodes can be of that kind.
             /// </summary>
-            public virtual object __n44d8890f883820620ec58307(TIdMWayTreeNode.MetaTIdMWayTreeNode NodeClass)
+            public virtual object Create(TIdMWayTreeNode.MetaTIdMWayTreeNode NodeClass)
             {
                 object Result;
                 Result = new TIdMWayTreeNode(NodeClass);
@@ -230,7 +230,7 @@ namespace IdDNSServer
             /// A node is built from its ParentNode argument alone. Any null handling belongs to the
             /// TIdDNTreeNode constructor.
             /// </summary>
-            public virtual object __n44d8890f883820620ec58307(TIdDNTreeNode ParentNode)
+            public virtual object Create(TIdDNTreeNode ParentNode)
             {
                 object Result;
                 Result = new TIdDNTreeNode(ParentNode);
@@ -255,7 +255,7 @@ namespace IdDNSServer
             public MetaTIdDNS_TCPServer()
             {
                 FInstanceTypeHandle = typeof(TIdDNS_TCPServer).TypeHandle;
-                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.Instance;
             }
 
             /// <summary>
@@ -270,7 +270,7 @@ namespace IdDNSServer
             /// <summary>
             /// Parameterless factory. It creates an unowned TCP DNS server.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdDNS_TCPServer();
@@ -280,7 +280,7 @@ namespace IdDNSServer
             /// <summary>
             /// Owner-taking factory. AOwner goes straight to the constructor.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdDNS_TCPServer(AOwner);
@@ -305,7 +305,7 @@ namespace IdDNSServer
             public MetaTIdDNSServer()
             {
                 FInstanceTypeHandle = typeof(TIdDNSServer).TypeHandle;
-                FClassParent = IdComponent.TIdComponent.MetaTIdComponent.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdComponent.TIdComponent.MetaTIdComponent.Instance;
             }
 
             /// <summary>
@@ -320,7 +320,7 @@ namespace IdDNSServer
             /// <summary>
             /// Creates an unowned DNS server.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdDNSServer();
@@ -330,7 +330,7 @@ namespace IdDNSServer
             /// <summary>
             /// Creates a DNS server owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdDNSServer(AOwner);

@@ -27,7 +27,7 @@ namespace IdDateTimeStamp
             public MetaTIdDateTimeStamp()
             {
                 FInstanceTypeHandle = typeof(TIdDateTimeStamp).TypeHandle;
-                FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.Instance;
             }
 
             /// <summary>
@@ -42,7 +42,7 @@ namespace IdDateTimeStamp
             /// <summary>
             /// Unowned stamp instance.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdDateTimeStamp();
@@ -52,7 +52,7 @@ namespace IdDateTimeStamp
             /// <summary>
             /// Stamp instance owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdDateTimeStamp(AOwner);

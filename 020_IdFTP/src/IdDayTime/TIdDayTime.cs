@@ -24,7 +24,7 @@ namespace IdDayTime
             public MetaTIdDayTime()
             {
                 FInstanceTypeHandle = typeof(TIdDayTime).TypeHandle;
-                FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.Instance;
             }
 
             /// <summary>
@@ -39,7 +39,7 @@ namespace IdDayTime
             /// <summary>
             /// Returns an unowned daytime client.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdDayTime();
@@ -49,7 +49,7 @@ namespace IdDayTime
             /// <summary>
             /// Returns a daytime client owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdDayTime(AOwner);

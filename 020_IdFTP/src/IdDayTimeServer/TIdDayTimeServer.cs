@@ -29,7 +29,7 @@ namespace IdDayTimeServer
             public MetaTIdDayTimeServer()
             {
                 FInstanceTypeHandle = typeof(TIdDayTimeServer).TypeHandle;
-                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.Instance;
             }
 
             /// <summary>
@@ -44,7 +44,7 @@ namespace IdDayTimeServer
             /// <summary>
             /// Unowned daytime server.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdDayTimeServer();
@@ -54,7 +54,7 @@ namespace IdDayTimeServer
             /// <summary>
             /// Daytime server owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdDayTimeServer(AOwner);

@@ -24,7 +24,7 @@ namespace IdDayTimeUDP
             public MetaTIdDayTimeUDP()
             {
                 FInstanceTypeHandle = typeof(TIdDayTimeUDP).TypeHandle;
-                FClassParent = IdUDPClient.TIdUDPClient.MetaTIdUDPClient.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdUDPClient.TIdUDPClient.MetaTIdUDPClient.Instance;
             }
 
             /// <summary>
@@ -39,7 +39,7 @@ namespace IdDayTimeUDP
             /// <summary>
             /// Unowned UDP daytime client.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdDayTimeUDP();
@@ -49,7 +49,7 @@ namespace IdDayTimeUDP
             /// <summary>
             /// UDP daytime client owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdDayTimeUDP(AOwner);

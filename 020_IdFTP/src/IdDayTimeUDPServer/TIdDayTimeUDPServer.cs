@@ -26,7 +26,7 @@ namespace IdDayTimeUDPServer
             public MetaTIdDayTimeUDPServer()
             {
                 FInstanceTypeHandle = typeof(TIdDayTimeUDPServer).TypeHandle;
-                FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.Instance;
             }
 
             /// <summary>
@@ -41,7 +41,7 @@ namespace IdDayTimeUDPServer
             /// <summary>
             /// Unowned UDP daytime server.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdDayTimeUDPServer();
@@ -51,7 +51,7 @@ namespace IdDayTimeUDPServer
             /// <summary>
             /// UDP daytime server owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdDayTimeUDPServer(AOwner);

@@ -26,7 +26,7 @@ namespace IdDiscardServer
             public MetaTIdDISCARDServer()
             {
                 FInstanceTypeHandle = typeof(TIdDISCARDServer).TypeHandle;
-                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.Instance;
             }
 
             /// <summary>
@@ -41,7 +41,7 @@ namespace IdDiscardServer
             /// <summary>
             /// Unowned discard server.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdDISCARDServer();
@@ -51,7 +51,7 @@ namespace IdDiscardServer
             /// <summary>
             /// Discard server owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdDISCARDServer(AOwner);

@@ -25,7 +25,7 @@ namespace IdDiscardUDPServer
             public MetaTIdDiscardUDPServer()
             {
                 FInstanceTypeHandle = typeof(TIdDiscardUDPServer).TypeHandle;
-                FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.Instance;
             }
 
             /// <summary>
@@ -40,7 +40,7 @@ namespace IdDiscardUDPServer
             /// <summary>
             /// Unowned UDP discard server.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdDiscardUDPServer();
@@ -50,7 +50,7 @@ namespace IdDiscardUDPServer
             /// <summary>
             /// UDP discard server owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdDiscardUDPServer(AOwner);

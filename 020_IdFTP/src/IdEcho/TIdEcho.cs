@@ -25,7 +25,7 @@ namespace IdEcho
             public MetaTIdEcho()
             {
                 FInstanceTypeHandle = typeof(TIdEcho).TypeHandle;
-                FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.Instance;
             }
 
             /// <summary>
@@ -40,7 +40,7 @@ namespace IdEcho
             /// <summary>
             /// Unowned echo client.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdEcho();
@@ -50,7 +50,7 @@ namespace IdEcho
             /// <summary>
             /// Echo client owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdEcho(AOwner);

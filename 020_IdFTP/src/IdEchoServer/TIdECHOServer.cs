@@ -28,7 +28,7 @@ namespace IdEchoServer
             public MetaTIdECHOServer()
             {
                 FInstanceTypeHandle = typeof(TIdECHOServer).TypeHandle;
-                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.Instance;
             }
 
             /// <summary>
@@ -43,7 +43,7 @@ namespace IdEchoServer
             /// <summary>
             /// Unowned echo server.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdECHOServer();
@@ -53,7 +53,7 @@ namespace IdEchoServer
             /// <summary>
             /// Echo server owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdECHOServer(AOwner);

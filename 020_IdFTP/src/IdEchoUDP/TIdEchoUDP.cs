@@ -26,7 +26,7 @@ namespace IdEchoUDP
             public MetaTIdEchoUDP()
             {
                 FInstanceTypeHandle = typeof(TIdEchoUDP).TypeHandle;
-                FClassParent = IdUDPClient.TIdUDPClient.MetaTIdUDPClient.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdUDPClient.TIdUDPClient.MetaTIdUDPClient.Instance;
             }
 
             /// <summary>
@@ -41,7 +41,7 @@ namespace IdEchoUDP
             /// <summary>
             /// Unowned UDP echo client.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdEchoUDP();
@@ -51,7 +51,7 @@ namespace IdEchoUDP
             /// <summary>
             /// UDP echo client owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdEchoUDP(AOwner);

@@ -29,17 +29,17 @@ namespace IdFTP {
 			/// The overloads forward to the message, parameterless and message-plus-inner
 			/// constructors.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPCanNotSetAUTHCon(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPCanNotSetAUTHCon();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPCanNotSetAUTHCon(message, innerException);
 				return result;
 			}

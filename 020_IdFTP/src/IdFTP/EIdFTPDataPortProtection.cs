@@ -30,17 +30,17 @@ namespace IdFTP {
 			/// <summary>
 			/// Creates the intermediate type itself. The subclasses have their own helpers.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPDataPortProtection(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPDataPortProtection();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPDataPortProtection(message, innerException);
 				return result;
 			}

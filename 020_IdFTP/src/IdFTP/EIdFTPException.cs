@@ -15,7 +15,7 @@ namespace IdFTP {
 			/// </summary>
 			public MetaEIdFTPException() {
 				FInstanceTypeHandle = typeof(EIdFTPException).TypeHandle;
-				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.Instance;
 			}
 
 			/// <summary>
@@ -31,17 +31,17 @@ namespace IdFTP {
 			/// Overrides the inherited message-only factory, so the base helper returns this type
 			/// and not the parent type.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPException(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPException();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPException(message, innerException);
 				return result;
 			}

@@ -29,17 +29,17 @@ namespace IdFTP {
 			/// The message passes through unchanged. Results are typed as object and callers must
 			/// cast them.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPFileAlreadyExists(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPFileAlreadyExists();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPFileAlreadyExists(message, innerException);
 				return result;
 			}

@@ -31,17 +31,17 @@ namespace IdFTP {
 			/// Each overload passes its arguments through unchanged. The result is typed as object,
 			/// so callers have to cast it.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPMustUseExtWithIPv6(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPMustUseExtWithIPv6();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPMustUseExtWithIPv6(message, innerException);
 				return result;
 			}

@@ -31,17 +31,17 @@ namespace IdFTP {
 			/// Only this one-argument form is an override. The no-argument and two-argument forms
 			/// are declared virtual in this class.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPMustUseExtWithNATFastTrack(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPMustUseExtWithNATFastTrack();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPMustUseExtWithNATFastTrack(message, innerException);
 				return result;
 			}

@@ -29,17 +29,17 @@ namespace IdFTP {
 			/// <summary>
 			/// Overrides the base message-only factory, so the base helper returns this type.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPNoCCCWOEncryption(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPNoCCCWOEncryption();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPNoCCCWOEncryption(message, innerException);
 				return result;
 			}

@@ -30,17 +30,17 @@ namespace IdFTP {
 			/// Each overload forwards its arguments to the constructor with the same parameters and
 			/// returns the result as object.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPNoDataPortProtectionAfterCCC(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPNoDataPortProtectionAfterCCC();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPNoDataPortProtectionAfterCCC(message, innerException);
 				return result;
 			}

@@ -31,17 +31,17 @@ namespace IdFTP {
 			/// The new exception is returned as object, and the message is passed to the
 			/// constructor unchanged.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPOnCustomFTPProxyRequired(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPOnCustomFTPProxyRequired();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPOnCustomFTPProxyRequired(message, innerException);
 				return result;
 			}

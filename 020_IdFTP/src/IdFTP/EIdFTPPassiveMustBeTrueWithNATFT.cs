@@ -31,17 +31,17 @@ namespace IdFTP {
 			/// The same name is overloaded three ways: message only, no arguments, or message plus
 			/// inner exception.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPPassiveMustBeTrueWithNATFT(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPPassiveMustBeTrueWithNATFT();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPPassiveMustBeTrueWithNATFT(message, innerException);
 				return result;
 			}

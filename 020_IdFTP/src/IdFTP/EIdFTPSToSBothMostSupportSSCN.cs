@@ -30,17 +30,17 @@ namespace IdFTP {
 			/// Message-only factory, overriding the inherited one so the base helper creates this
 			/// subtype.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPSToSBothMostSupportSSCN(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPSToSBothMostSupportSSCN();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPSToSBothMostSupportSSCN(message, innerException);
 				return result;
 			}

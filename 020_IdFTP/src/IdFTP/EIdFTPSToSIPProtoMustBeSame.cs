@@ -29,17 +29,17 @@ namespace IdFTP {
 			/// <summary>
 			/// The message is passed through unchanged. The two other overloads follow.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPSToSIPProtoMustBeSame(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPSToSIPProtoMustBeSame();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPSToSIPProtoMustBeSame(message, innerException);
 				return result;
 			}

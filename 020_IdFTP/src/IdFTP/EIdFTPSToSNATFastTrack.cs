@@ -29,17 +29,17 @@ namespace IdFTP {
 			/// The three overloads cover a message, no arguments, and a message with an inner
 			/// exception.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPSToSNATFastTrack(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPSToSNATFastTrack();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPSToSNATFastTrack(message, innerException);
 				return result;
 			}

@@ -30,17 +30,17 @@ namespace IdFTP {
 			/// The overloads mirror the exception's constructors: message, none, and message with
 			/// inner exception.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPSToSNoDataProtection(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPSToSNoDataProtection();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPSToSNoDataProtection(message, innerException);
 				return result;
 			}

@@ -30,17 +30,17 @@ namespace IdFTP {
 			/// Factory for the message-only constructor. It is overridden so the base helper
 			/// creates this type.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPSToSTransModesMustBeSame(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPSToSTransModesMustBeSame();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPSToSTransModesMustBeSame(message, innerException);
 				return result;
 			}

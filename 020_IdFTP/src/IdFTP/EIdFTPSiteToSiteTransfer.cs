@@ -30,17 +30,17 @@ namespace IdFTP {
 			/// <summary>
 			/// Returns this intermediate type itself, not one of its subclasses.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPSiteToSiteTransfer(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPSiteToSiteTransfer();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPSiteToSiteTransfer(message, innerException);
 				return result;
 			}

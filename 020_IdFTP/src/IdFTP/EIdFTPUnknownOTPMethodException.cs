@@ -30,17 +30,17 @@ namespace IdFTP {
 			/// Overrides the base message-only factory, so a creation request made through the base
 			/// helper yields this exception type.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPUnknownOTPMethodException(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPUnknownOTPMethodException();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPUnknownOTPMethodException(message, innerException);
 				return result;
 			}

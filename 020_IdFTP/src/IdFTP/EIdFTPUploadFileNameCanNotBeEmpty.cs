@@ -28,17 +28,17 @@ namespace IdFTP {
 			/// <summary>
 			/// Each overload maps to the constructor with the same parameters.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPUploadFileNameCanNotBeEmpty(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPUploadFileNameCanNotBeEmpty();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPUploadFileNameCanNotBeEmpty(message, innerException);
 				return result;
 			}

@@ -31,17 +31,17 @@ namespace IdFTP {
 			/// Message-only factory. The other two overloads cover no message and a wrapped inner
 			/// exception.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg) {
+			public override object Create(string AMsg) {
 				object result = new EIdFTPWrongIOHandler(AMsg);
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new EIdFTPWrongIOHandler();
 				return result;
 			}
 
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException) {
+			public virtual object Create(string message, Exception innerException) {
 				object result = new EIdFTPWrongIOHandler(message, innerException);
 				return result;
 			}

@@ -58,7 +58,7 @@ namespace IdFTP
             /// <summary>
             /// Message-only factory. AMsg is passed through unchanged.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(string AMsg)
+            public override object Create(string AMsg)
             {
                 object Result;
                 Result = new EIdFTPPassiveMustBeTrueWithNATFT(AMsg);
@@ -68,7 +68,7 @@ namespace IdFTP
             /// <summary>
             /// Factory with no message text.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new EIdFTPPassiveMustBeTrueWithNATFT();
@@ -78,7 +78,7 @@ namespace IdFTP
             /// <summary>
             /// Wrapping factory. It keeps innerException as the cause.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object Create(string message, System.Exception innerException)
             {
                 object Result;
                 Result = new EIdFTPPassiveMustBeTrueWithNATFT(message, innerException);
@@ -103,7 +103,7 @@ namespace IdFTP
             public MetaEIdFTPException()
             {
                 FInstanceTypeHandle = typeof(EIdFTPException).TypeHandle;
-                FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdException.EIdException.MetaEIdException.Instance;
             }
 
             /// <summary>
@@ -118,7 +118,7 @@ namespace IdFTP
             /// <summary>
             /// Creates the exception with AMsg as its message.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(string AMsg)
+            public override object Create(string AMsg)
             {
                 object Result;
                 Result = new EIdFTPException(AMsg);
@@ -128,7 +128,7 @@ namespace IdFTP
             /// <summary>
             /// Creates the exception with no message text.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new EIdFTPException();
@@ -138,7 +138,7 @@ namespace IdFTP
             /// <summary>
             /// Creates the exception with message and innerException carried through.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+            public override object Create(string message, System.Exception innerException)
             {
                 object Result;
                 Result = new EIdFTPException(message, innerException);
@@ -179,7 +179,7 @@ namespace IdFTP
             /// <summary>
             /// Unowned FTP client.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdFTP();
@@ -189,7 +189,7 @@ namespace IdFTP
             /// <summary>
             /// FTP client owned by AOwner.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdFTP(AOwner);

@@ -31,12 +31,12 @@ namespace IdFTP {
 			/// Both factories are overrides: one takes no arguments, the other takes an owning
 			/// Component and passes it to the constructor.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307() {
+			public override object Create() {
 				object result = new TIdFTP();
 				return result;
 			}
 
-			public override object __n44d8890f883820620ec58307(Component AOwner) {
+			public override object Create(Component AOwner) {
 				object result = new TIdFTP(AOwner);
 				return result;
 			}

@@ -37,7 +37,7 @@ namespace IdHashSHA1
             /// A hasher is created with no arguments. Each call returns a new object, so state is
             /// not shared between callers.
             /// </summary>
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdHashSHA1();

@@ -15,7 +15,7 @@ namespace IdIdent
 			public MetaTIdIdent()
 			{
 				FInstanceTypeHandle = typeof(TIdIdent).TypeHandle;
-				FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.Instance;
 			}
 			
 			/// <summary>
@@ -31,7 +31,7 @@ namespace IdIdent
 			/// <summary>
 			/// Creates a TIdIdent with no owner; the caller is responsible for freeing it.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				object result = new TIdIdent();
 				return result;
@@ -40,7 +40,7 @@ namespace IdIdent
 			/// <summary>
 			/// Creates a TIdIdent owned by AOwner, so its lifetime follows that owner component.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override object Create(System.ComponentModel.Component AOwner)
 			{
 				object result = new TIdIdent(AOwner);
 				return result;
@@ -76,7 +76,7 @@ namespace IdIdent
 			/// <summary>
 			/// Message-only constructor, used when the error is raised by class reference.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg)
+			public override object Create(string AMsg)
 			{
 				object result = new EIdIdentUnknownError(AMsg);
 				return result;
@@ -86,13 +86,13 @@ namespace IdIdent
 			/// Also exposes the parameterless and message-plus-inner-exception constructors of
 			/// System.Exception.
 			/// </summary>
-			public virtual object __n44d8890f883820620ec58307()
+			public virtual object Create()
 			{
 				object result = new EIdIdentUnknownError();
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+			public virtual object Create(string message, System.Exception innerException)
 			{
 				object result = new EIdIdentUnknownError(message, innerException);
 				return result;
@@ -128,19 +128,19 @@ namespace IdIdent
 			/// <summary>
 			/// Creates the time-out error with the given message.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg)
+			public override object Create(string AMsg)
 			{
 				object result = new EIdIdentQueryTimeOut(AMsg);
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307()
+			public virtual object Create()
 			{
 				object result = new EIdIdentQueryTimeOut();
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+			public virtual object Create(string message, System.Exception innerException)
 			{
 				object result = new EIdIdentQueryTimeOut(message, innerException);
 				return result;

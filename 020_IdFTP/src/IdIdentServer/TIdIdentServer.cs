@@ -13,7 +13,7 @@ namespace IdIdentServer
 			public MetaTIdIdentServer()
 			{
 				FInstanceTypeHandle = typeof(TIdIdentServer).TypeHandle;
-				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdCustomTCPServer.TIdCustomTCPServer.MetaTIdCustomTCPServer.Instance;
 			}
 			
 			/// <summary>
@@ -27,13 +27,13 @@ namespace IdIdentServer
 			/// <summary>
 			/// Creates an unowned TIdIdentServer; the owner overload below ties it to a component.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				object result = new TIdIdentServer();
 				return result;
 			}
 			
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override object Create(System.ComponentModel.Component AOwner)
 			{
 				object result = new TIdIdentServer(AOwner);
 				return result;

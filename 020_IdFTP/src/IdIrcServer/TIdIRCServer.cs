@@ -14,7 +14,7 @@ namespace IdIrcServer
 			public MetaTIdIRCServer()
 			{
 				FInstanceTypeHandle = typeof(TIdIRCServer).TypeHandle;
-				FClassParent = IdCmdTCPServer.TIdCmdTCPServer.MetaTIdCmdTCPServer.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdCmdTCPServer.TIdCmdTCPServer.MetaTIdCmdTCPServer.Instance;
 			}
 			
 			/// <summary>
@@ -28,13 +28,13 @@ namespace IdIrcServer
 			/// <summary>
 			/// Overloads with no owner and with an owner, matching the component constructors.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				object result = new TIdIRCServer();
 				return result;
 			}
 			
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override object Create(System.ComponentModel.Component AOwner)
 			{
 				object result = new TIdIRCServer(AOwner);
 				return result;

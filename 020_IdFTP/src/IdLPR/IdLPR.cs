@@ -14,7 +14,7 @@ namespace IdLPR
 			public MetaTIdLPR()
 			{
 				FInstanceTypeHandle = typeof(TIdLPR).TypeHandle;
-				FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.Instance;
 			}
 			
 			/// <summary>
@@ -25,7 +25,7 @@ namespace IdLPR
 				Instance = new TIdLPR.MetaTIdLPR();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdLPR).TypeHandle);
 			}
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				object result = new TIdLPR();
 				return result;
@@ -34,7 +34,7 @@ namespace IdLPR
 			/// <summary>
 			/// Creates a TIdLPR owned by AOwner.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override object Create(System.ComponentModel.Component AOwner)
 			{
 				object result = new TIdLPR(AOwner);
 				return result;
@@ -56,7 +56,7 @@ namespace IdLPR
 			public MetaEIdLPRErrorException()
 			{
 				FInstanceTypeHandle = typeof(EIdLPRErrorException).TypeHandle;
-				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.Instance;
 			}
 			
 			/// <summary>
@@ -71,19 +71,19 @@ namespace IdLPR
 			/// The message, parameterless and message-plus-inner overloads follow the exception's
 			/// constructors.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg)
+			public override object Create(string AMsg)
 			{
 				object result = new EIdLPRErrorException(AMsg);
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307()
+			public virtual object Create()
 			{
 				object result = new EIdLPRErrorException();
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+			public virtual object Create(string message, System.Exception innerException)
 			{
 				object result = new EIdLPRErrorException(message, innerException);
 				return result;

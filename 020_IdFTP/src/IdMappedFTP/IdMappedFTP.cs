@@ -25,13 +25,13 @@ namespace IdMappedFTP
 				Instance = new TIdMappedFTP.MetaTIdMappedFTP();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdMappedFTP).TypeHandle);
 			}
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				object result = new TIdMappedFTP();
 				return result;
 			}
 			
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override object Create(System.ComponentModel.Component AOwner)
 			{
 				object result = new TIdMappedFTP(AOwner);
 				return result;
@@ -52,7 +52,7 @@ namespace IdMappedFTP
 			public MetaTIdMappedFtpDataThread()
 			{
 				FInstanceTypeHandle = typeof(TIdMappedFtpDataThread).TypeHandle;
-				FClassParent = IdThread.TIdThread.MetaTIdThread.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdThread.TIdThread.MetaTIdThread.Instance;
 			}
 			
 			/// <summary>
@@ -66,7 +66,7 @@ namespace IdMappedFTP
 			/// <summary>
 			/// There is only one way to create this thread, and it needs the owning FTP context.
 			/// </summary>
-			public virtual object __n44d8890f883820620ec58307(TIdMappedFtpContext AMappedFtpThread)
+			public virtual object Create(TIdMappedFtpContext AMappedFtpThread)
 			{
 				object result = new TIdMappedFtpDataThread(AMappedFtpThread);
 				return result;

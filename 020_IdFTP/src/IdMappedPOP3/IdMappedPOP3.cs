@@ -29,13 +29,13 @@ namespace IdMappedPOP3
 			/// <summary>
 			/// Creates an unowned TIdMappedPOP3; the owner overload follows.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				object result = new TIdMappedPOP3();
 				return result;
 			}
 			
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override object Create(System.ComponentModel.Component AOwner)
 			{
 				object result = new TIdMappedPOP3(AOwner);
 				return result;
@@ -70,7 +70,7 @@ namespace IdMappedPOP3
 			/// <summary>
 			/// Builds the per-connection POP3 context; AList defaults to null.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TThreadList AList)
+			public override object Create(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TThreadList AList)
 			{
 				object result = new TIdMappedPOP3Thread(AConnection, AYarn, AList);
 				return result;

@@ -14,7 +14,7 @@ namespace IdMappedPortTCP
 			public MetaTIdMappedPortContext()
 			{
 				FInstanceTypeHandle = typeof(TIdMappedPortContext).TypeHandle;
-				FClassParent = IdContext.TIdContext.MetaTIdContext.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdContext.TIdContext.MetaTIdContext.Instance;
 			}
 			
 			/// <summary>
@@ -29,7 +29,7 @@ namespace IdMappedPortTCP
 			/// Contexts are built per connection from the connection, its yarn and an optional
 			/// list; AList defaults to null.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TThreadList AList)
+			public override object Create(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TThreadList AList)
 			{
 				object result = new TIdMappedPortContext(AConnection, AYarn, AList);
 				return result;

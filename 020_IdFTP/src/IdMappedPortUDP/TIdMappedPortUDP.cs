@@ -14,7 +14,7 @@ namespace IdMappedPortUDP
 			public MetaTIdMappedPortUDP()
 			{
 				FInstanceTypeHandle = typeof(TIdMappedPortUDP).TypeHandle;
-				FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdUDPServer.TIdUDPServer.MetaTIdUDPServer.Instance;
 			}
 			
 			/// <summary>
@@ -28,13 +28,13 @@ namespace IdMappedPortUDP
 			/// <summary>
 			/// The overloads with no owner and with an owner match the component constructors.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				object result = new TIdMappedPortUDP();
 				return result;
 			}
 			
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override object Create(System.ComponentModel.Component AOwner)
 			{
 				object result = new TIdMappedPortUDP(AOwner);
 				return result;

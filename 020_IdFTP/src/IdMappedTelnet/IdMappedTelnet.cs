@@ -28,13 +28,13 @@ namespace IdMappedTelnet
 			/// <summary>
 			/// Creates an unowned custom Telnet mapper.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				object result = new TIdCustomMappedTelnet();
 				return result;
 			}
 			
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override object Create(System.ComponentModel.Component AOwner)
 			{
 				object result = new TIdCustomMappedTelnet(AOwner);
 				return result;
@@ -70,13 +70,13 @@ namespace IdMappedTelnet
 			/// <summary>
 			/// The overloads with no owner and with an owner mirror the component constructors.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				object result = new TIdMappedTelnet();
 				return result;
 			}
 			
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override object Create(System.ComponentModel.Component AOwner)
 			{
 				object result = new TIdMappedTelnet(AOwner);
 				return result;
@@ -112,7 +112,7 @@ namespace IdMappedTelnet
 			/// <summary>
 			/// Builds the Telnet context per connection; AList may be omitted and defaults to null.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TThreadList AList)
+			public override object Create(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TThreadList AList)
 			{
 				object result = new TIdMappedTelnetThread(AConnection, AYarn, AList);
 				return result;

@@ -29,7 +29,7 @@ namespace IdMessageCoderYenc
 			/// <summary>
 			/// There is only a parameterless factory, with no owner.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				object result = new TIdMessageDecoderInfoYenc();
 				return result;
@@ -61,7 +61,7 @@ namespace IdMessageCoderYenc
 				Instance = new TIdMessageDecoderYenc.MetaTIdMessageDecoderYenc();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdMessageDecoderYenc).TypeHandle);
 			}
-			public override object __n44d8890f883820620ec58307()
+			public override object Create()
 			{
 				object result = new TIdMessageDecoderYenc();
 				return result;
@@ -70,7 +70,7 @@ namespace IdMessageCoderYenc
 			/// <summary>
 			/// Creates a decoder owned by AOwner.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override object Create(System.ComponentModel.Component AOwner)
 			{
 				object result = new TIdMessageDecoderYenc(AOwner);
 				return result;
@@ -106,19 +106,19 @@ namespace IdMessageCoderYenc
 			/// Creates the corruption error with the given message; the two overloads below add the
 			/// parameterless and inner-exception forms.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg)
+			public override object Create(string AMsg)
 			{
 				object result = new EIdMessageYencCorruptionException(AMsg);
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307()
+			public virtual object Create()
 			{
 				object result = new EIdMessageYencCorruptionException();
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException)
+			public virtual object Create(string message, System.Exception innerException)
 			{
 				object result = new EIdMessageYencCorruptionException(message, innerException);
 				return result;

@@ -41,7 +41,7 @@ namespace IdOTPCalculator
             /// The only factory takes no arguments. The calculator is not a component and has no
             /// owner.
             /// </summary>
-            public virtual object __n44d8890f883820620ec58307()
+            public virtual object Create()
             {
                 object Result;
                 Result = new TIdOTPCalculator();

@@ -22,7 +22,7 @@ namespace IdOTPCalculator {
 			/// <summary>
 			/// Returns a new calculator built with the parameterless constructor.
 			/// </summary>
-			public virtual object __n44d8890f883820620ec58307() {
+			public virtual object Create() {
 				object result = new TIdOTPCalculator();
 				return result;
 			}

@@ -26,7 +26,7 @@ namespace IdReplyFTP
             public MetaTIdReplyFTP()
             {
                 FInstanceTypeHandle = typeof(TIdReplyFTP).TypeHandle;
-                FClassParent = IdReplyRFC.TIdReplyRFC.MetaTIdReplyRFC.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdReplyRFC.TIdReplyRFC.MetaTIdReplyRFC.Instance;
             }
 
             /// <summary>
@@ -42,7 +42,7 @@ namespace IdReplyFTP
             /// Both arguments default to null. A reply can then be created outside any collection
             /// and without reply texts.
             /// </summary>
-            public override object __n44d8890f883820620ec58307([System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TCollection ACollection, [System.Runtime.InteropServices.DefaultParameterValue(null)] IdReply.TIdReplies AReplyTexts)
+            public override object Create([System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TCollection ACollection, [System.Runtime.InteropServices.DefaultParameterValue(null)] IdReply.TIdReplies AReplyTexts)
             {
                 object Result;
                 Result = new TIdReplyFTP(ACollection, AReplyTexts);
@@ -69,7 +69,7 @@ namespace IdReplyFTP
             /// Single-argument overload. It places the reply in ACollection with no reply texts
             /// given.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(Elrevia.Vcl.TCollection ACollection)
+            public override object Create(Elrevia.Vcl.TCollection ACollection)
             {
                 object Result;
                 Result = new TIdReplyFTP(ACollection);
@@ -94,7 +94,7 @@ namespace IdReplyFTP
             public MetaTIdRepliesFTP()
             {
                 FInstanceTypeHandle = typeof(TIdRepliesFTP).TypeHandle;
-                FClassParent = IdReplyRFC.TIdRepliesRFC.MetaTIdRepliesRFC.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdReplyRFC.TIdRepliesRFC.MetaTIdRepliesRFC.Instance;
             }
 
             /// <summary>
@@ -109,7 +109,7 @@ namespace IdReplyFTP
             /// <summary>
             /// Creates the list with its owner only, leaving the item class to the constructor.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.MarshalByRefObject AOwner)
+            public override object Create(System.MarshalByRefObject AOwner)
             {
                 object Result;
                 Result = new TIdRepliesFTP(AOwner);
@@ -120,7 +120,7 @@ namespace IdReplyFTP
             /// AReplyClass selects the reply metaclass used for items, so the list can hold a reply
             /// subclass.
             /// </summary>
-            public override object __n44d8890f883820620ec58307(System.MarshalByRefObject AOwner, [System.Runtime.InteropServices.In, TAliasType(typeof(IdReply.TIdReply.MetaTIdReply))] IdReply.TIdReply.MetaTIdReply AReplyClass)
+            public override object Create(System.MarshalByRefObject AOwner, [System.Runtime.InteropServices.In, TAliasType(typeof(IdReply.TIdReply.MetaTIdReply))] IdReply.TIdReply.MetaTIdReply AReplyClass)
             {
                 object Result;
                 Result = new TIdRepliesFTP(AOwner, AReplyClass);

@@ -15,7 +15,7 @@ namespace IdReplyPOP3
 			public MetaEIdPOP3ReplyException()
 			{
 				FInstanceTypeHandle = typeof(EIdPOP3ReplyException).TypeHandle;
-				FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdException.EIdException.MetaEIdException.Instance;
 			}
 			
 			/// <summary>
@@ -30,19 +30,19 @@ namespace IdReplyPOP3
 			/// <summary>
 			/// Creates the POP3 reply exception with the given message.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg)
+			public override object Create(string AMsg)
 			{
 				object result = new EIdPOP3ReplyException(AMsg);
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307()
+			public virtual object Create()
 			{
 				object result = new EIdPOP3ReplyException();
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException)
+			public virtual object Create(string message, Exception innerException)
 			{
 				object result = new EIdPOP3ReplyException(message, innerException);
 				return result;
@@ -75,19 +75,19 @@ namespace IdReplyPOP3
 				Instance = new EIdPOP3ReplyInvalidEnhancedCode.MetaEIdPOP3ReplyInvalidEnhancedCode();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EIdPOP3ReplyInvalidEnhancedCode).TypeHandle);
 			}
-			public override object __n44d8890f883820620ec58307(string AMsg)
+			public override object Create(string AMsg)
 			{
 				object result = new EIdPOP3ReplyInvalidEnhancedCode(AMsg);
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307()
+			public virtual object Create()
 			{
 				object result = new EIdPOP3ReplyInvalidEnhancedCode();
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException)
+			public virtual object Create(string message, Exception innerException)
 			{
 				object result = new EIdPOP3ReplyInvalidEnhancedCode(message, innerException);
 				return result;
@@ -109,7 +109,7 @@ namespace IdReplyPOP3
 			public MetaEIdReplyPOP3Error()
 			{
 				FInstanceTypeHandle = typeof(EIdReplyPOP3Error).TypeHandle;
-				FClassParent = IdReply.EIdReplyError.MetaEIdReplyError.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.EIdReplyError.MetaEIdReplyError.Instance;
 			}
 			
 			/// <summary>
@@ -124,7 +124,7 @@ namespace IdReplyPOP3
 			/// Reply-error factory; AEnhancedCode defaults to an empty string and AOption to its
 			/// default value, so callers may pass only the code and the message.
 			/// </summary>
-			public virtual object __nc50cd31e4c3bc72543aaac65([System.Runtime.InteropServices.In] string AErrorCode, [System.Runtime.InteropServices.In] string AReplyMessage, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue("")] string AEnhancedCode, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default(EIdReplyPOP3Error.TReplyErrorOption))] EIdReplyPOP3Error.TReplyErrorOption AOption)
+			public virtual object CreateError([System.Runtime.InteropServices.In] string AErrorCode, [System.Runtime.InteropServices.In] string AReplyMessage, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue("")] string AEnhancedCode, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default(EIdReplyPOP3Error.TReplyErrorOption))] EIdReplyPOP3Error.TReplyErrorOption AOption)
 			{
 				object result = new EIdReplyPOP3Error(AErrorCode, AReplyMessage, AEnhancedCode, AOption);
 				return result;
@@ -133,19 +133,19 @@ namespace IdReplyPOP3
 			/// <summary>
 			/// The message-only overload, kept alongside the overload that takes reply data.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(string AMsg)
+			public override object Create(string AMsg)
 			{
 				object result = new EIdReplyPOP3Error(AMsg);
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307()
+			public virtual object Create()
 			{
 				object result = new EIdReplyPOP3Error();
 				return result;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307(string message, Exception innerException)
+			public virtual object Create(string message, Exception innerException)
 			{
 				object result = new EIdReplyPOP3Error(message, innerException);
 				return result;
@@ -166,7 +166,7 @@ namespace IdReplyPOP3
 			public MetaTIdRepliesPOP3()
 			{
 				FInstanceTypeHandle = typeof(TIdRepliesPOP3).TypeHandle;
-				FClassParent = IdReply.TIdReplies.MetaTIdReplies.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.TIdReplies.MetaTIdReplies.Instance;
 			}
 			
 			static MetaTIdRepliesPOP3()
@@ -177,7 +177,7 @@ namespace IdReplyPOP3
 			/// <summary>
 			/// The owner here is a MarshalByRefObject, not a Component.
 			/// </summary>
-			public virtual object __n44d8890f883820620ec58307(System.MarshalByRefObject AOwner)
+			public virtual object Create(System.MarshalByRefObject AOwner)
 			{
 				object result = new TIdRepliesPOP3(AOwner);
 				return result;
@@ -198,7 +198,7 @@ namespace IdReplyPOP3
 			public MetaTIdReplyPOP3()
 			{
 				FInstanceTypeHandle = typeof(TIdReplyPOP3).TypeHandle;
-				FClassParent = IdReply.TIdReply.MetaTIdReply.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdReply.TIdReply.MetaTIdReply.Instance;
 			}
 			
 			static MetaTIdReplyPOP3()
@@ -210,7 +210,7 @@ namespace IdReplyPOP3
 			/// ACollection and AReplyTexts may both be null; AOption takes its default value when
 			/// omitted.
 			/// </summary>
-			public override object __n1dea7af701f2841c7b106454([System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TCollection ACollection, [System.Runtime.InteropServices.DefaultParameterValue(null)] IdReply.TIdReplies AReplyTexts, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default(IdReply.TIdReply.__nfc4d602aa16170b89bda4c70))] IdReply.TIdReply.__nfc4d602aa16170b89bda4c70 AOption)
+			public override object CreateWithReplyTexts([System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TCollection ACollection, [System.Runtime.InteropServices.DefaultParameterValue(null)] IdReply.TIdReplies AReplyTexts, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default(IdReply.TIdReply.__nfc4d602aa16170b89bda4c70))] IdReply.TIdReply.__nfc4d602aa16170b89bda4c70 AOption)
 			{
 				object result = new TIdReplyPOP3(ACollection, AReplyTexts, AOption);
 				return result;
@@ -246,7 +246,7 @@ namespace IdReplyPOP3
 				return result;
 			}
 			
-			public override object __n44d8890f883820620ec58307(Elrevia.Vcl.TCollection ACollection)
+			public override object Create(Elrevia.Vcl.TCollection ACollection)
 			{
 				object result = new TIdReplyPOP3(ACollection);
 				return result;

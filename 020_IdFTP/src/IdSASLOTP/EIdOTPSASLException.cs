@@ -13,7 +13,7 @@ namespace IdSASLOTP {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdOTPSASLException).TypeHandle;
-        this.FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdException.EIdException.MetaEIdException.Instance;
       }
       static Meta() {
         // Creates the single shared class reference before forcing the type's static constructor,
@@ -25,15 +25,15 @@ namespace IdSASLOTP {
       /// Each overload creates an instance through the matching constructor, so the class reference
       /// can build this exception without naming the type.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(string AMsg) {
+      public override object Create(string AMsg) {
         object result = new EIdOTPSASLException(AMsg);
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307() {
+      public virtual object Create() {
         object result = new EIdOTPSASLException();
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) {
+      public virtual object Create(string message, System.Exception innerException) {
         object result = new EIdOTPSASLException(message, innerException);
         return result;
       }

@@ -36,11 +36,11 @@ namespace IdSASLPlain {
       /// <summary>
       /// Creates an instance with or without an owner component, matching the two constructors.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = new TIdSASLPlain();
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = new TIdSASLPlain(AOwner);
         return result;
       }

@@ -35,11 +35,11 @@ namespace IdSASLSKey {
       /// <summary>
       /// Creates the mechanism with or without an owner component.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = new TIdSASLSKey();
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = new TIdSASLSKey(AOwner);
         return result;
       }

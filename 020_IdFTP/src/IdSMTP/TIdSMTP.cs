@@ -30,11 +30,11 @@ namespace IdSMTP {
       /// <summary>
       /// Creates the client with or without an owner component.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = new TIdSMTP();
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = new TIdSMTP(AOwner);
         return result;
       }

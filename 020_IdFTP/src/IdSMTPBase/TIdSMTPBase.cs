@@ -32,11 +32,11 @@ namespace IdSMTPBase {
       /// The type is abstract, so both creation paths always return null and never an instance.
       /// Callers must check for null.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = null;
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = null;
         return result;
       }

@@ -28,7 +28,7 @@ namespace IdSMTPRelay {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdDirectSMTPCannotAssignHost).TypeHandle;
-        this.FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdException.EIdException.MetaEIdException.Instance;
       }
       static Meta() {
         // The shared reference is set before the type's static constructor runs.
@@ -39,15 +39,15 @@ namespace IdSMTPRelay {
       /// Three creation paths: message only, none, or message with inner exception, each using the
       /// matching constructor.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(string AMsg) {
+      public override object Create(string AMsg) {
         object result = new EIdDirectSMTPCannotAssignHost(AMsg);
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307() {
+      public virtual object Create() {
         object result = new EIdDirectSMTPCannotAssignHost();
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) {
+      public virtual object Create(string message, System.Exception innerException) {
         object result = new EIdDirectSMTPCannotAssignHost(message, innerException);
         return result;
       }
@@ -61,7 +61,7 @@ namespace IdSMTPRelay {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdDirectSMTPCannotResolveMX).TypeHandle;
-        this.FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdException.EIdException.MetaEIdException.Instance;
       }
       static Meta() {
         // Shared reference assigned before the static constructor is forced.
@@ -71,15 +71,15 @@ namespace IdSMTPRelay {
       /// <summary>
       /// Creates this error with a message, with nothing, or with a message and inner exception.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(string AMsg) {
+      public override object Create(string AMsg) {
         object result = new EIdDirectSMTPCannotResolveMX(AMsg);
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307() {
+      public virtual object Create() {
         object result = new EIdDirectSMTPCannotResolveMX();
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) {
+      public virtual object Create(string message, System.Exception innerException) {
         object result = new EIdDirectSMTPCannotResolveMX(message, innerException);
         return result;
       }
@@ -93,7 +93,7 @@ namespace IdSMTPRelay {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSMTPRelayStatusItem).TypeHandle;
-        this.FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -104,7 +104,7 @@ namespace IdSMTPRelay {
       /// Collection items are only created with their owning collection, so there is no
       /// parameterless path.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(Elrevia.Vcl.TCollection Collection) {
+      public override object Create(Elrevia.Vcl.TCollection Collection) {
         object result = new TIdSMTPRelayStatusItem(Collection);
         return result;
       }
@@ -118,7 +118,7 @@ namespace IdSMTPRelay {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSSLSupportOptions).TypeHandle;
-        this.FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -129,7 +129,7 @@ namespace IdSMTPRelay {
       /// Takes the relay as its owner, and only a relay. It adds a new creation path rather than
       /// overriding the general owner one.
       /// </summary>
-      public virtual object __n44d8890f883820620ec58307(TIdSMTPRelay AOwner) {
+      public virtual object Create(TIdSMTPRelay AOwner) {
         object result = new TIdSSLSupportOptions(AOwner);
         return result;
       }
@@ -153,11 +153,11 @@ namespace IdSMTPRelay {
       /// <summary>
       /// Creates the relay with or without an owner component.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = new TIdSMTPRelay();
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = new TIdSMTPRelay(AOwner);
         return result;
       }

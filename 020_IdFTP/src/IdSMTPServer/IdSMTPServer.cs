@@ -47,7 +47,7 @@ namespace IdSMTPServer {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdSMTPServerError).TypeHandle;
-        this.FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdException.EIdException.MetaEIdException.Instance;
       }
       static Meta() {
         // Must be assigned before the derived error's reference reads it.
@@ -57,15 +57,15 @@ namespace IdSMTPServer {
       /// <summary>
       /// Creates the error with a message, with nothing, or with a message and inner exception.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(string AMsg) {
+      public override object Create(string AMsg) {
         object result = new EIdSMTPServerError(AMsg);
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307() {
+      public virtual object Create() {
         object result = new EIdSMTPServerError();
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) {
+      public virtual object Create(string message, System.Exception innerException) {
         object result = new EIdSMTPServerError(message, innerException);
         return result;
       }
@@ -91,15 +91,15 @@ namespace IdSMTPServer {
       /// <summary>
       /// Same three creation paths as the parent error.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(string AMsg) {
+      public override object Create(string AMsg) {
         object result = new EIdSMTPServerNoRcptTo(AMsg);
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307() {
+      public virtual object Create() {
         object result = new EIdSMTPServerNoRcptTo();
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) {
+      public virtual object Create(string message, System.Exception innerException) {
         object result = new EIdSMTPServerNoRcptTo(message, innerException);
         return result;
       }
@@ -113,7 +113,7 @@ namespace IdSMTPServer {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSMTPServerContext).TypeHandle;
-        this.FClassParent = IdContext.TIdContext.MetaTIdContext.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdContext.TIdContext.MetaTIdContext.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -124,7 +124,7 @@ namespace IdSMTPServer {
       /// A context needs its connection and yarn. The thread list may be left out and defaults to
       /// null.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TThreadList AList) {
+      public override object Create(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, [System.Runtime.InteropServices.DefaultParameterValue(null)] Elrevia.Vcl.TThreadList AList) {
         object result = new TIdSMTPServerContext(AConnection, AYarn, AList);
         return result;
       }
@@ -148,11 +148,11 @@ namespace IdSMTPServer {
       /// <summary>
       /// Creates the server with or without an owner component.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = new TIdSMTPServer();
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = new TIdSMTPServer(AOwner);
         return result;
       }

@@ -22,7 +22,7 @@ namespace IdSNPP {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSNPP).TypeHandle;
-        this.FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -32,11 +32,11 @@ namespace IdSNPP {
       /// <summary>
       /// Creates the pager client with or without an owner component.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = new TIdSNPP();
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = new TIdSNPP(AOwner);
         return result;
       }
@@ -51,7 +51,7 @@ namespace IdSNPP {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdSNPPConnectionRefused).TypeHandle;
-        this.FClassParent = IdReplyRFC.EIdReplyRFCError.MetaEIdReplyRFCError.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdReplyRFC.EIdReplyRFCError.MetaEIdReplyRFCError.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -62,22 +62,22 @@ namespace IdSNPP {
       /// Builds the error from the reply code and reply text. The last argument may be left out and
       /// defaults to 0.
       /// </summary>
-      public override object __nc50cd31e4c3bc72543aaac65([System.Runtime.InteropServices.In] int AErrorCode, [System.Runtime.InteropServices.In] string AReplyMessage, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(0)] IdReplyRFC.EIdReplyRFCError.__n8237f5502e21c9b92304abaa c) {
+      public override object CreateError([System.Runtime.InteropServices.In] int AErrorCode, [System.Runtime.InteropServices.In] string AReplyMessage, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(0)] IdReplyRFC.EIdReplyRFCError.__n8237f5502e21c9b92304abaa c) {
         object result = new EIdSNPPConnectionRefused(AErrorCode, AReplyMessage, c);
         return result;
       }
       /// <summary>
       /// The message-only, parameterless and inner-exception paths leave out the reply code.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(string AMsg) {
+      public override object Create(string AMsg) {
         object result = new EIdSNPPConnectionRefused(AMsg);
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307() {
+      public virtual object Create() {
         object result = new EIdSNPPConnectionRefused();
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) {
+      public virtual object Create(string message, System.Exception innerException) {
         object result = new EIdSNPPConnectionRefused(message, innerException);
         return result;
       }
@@ -102,15 +102,15 @@ namespace IdSNPP {
       /// <summary>
       /// Creates the error with a message, with nothing, or with a message and inner exception.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(string AMsg) {
+      public override object Create(string AMsg) {
         object result = new EIdSNPPNoMultiLineMessages(AMsg);
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307() {
+      public virtual object Create() {
         object result = new EIdSNPPNoMultiLineMessages();
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) {
+      public virtual object Create(string message, System.Exception innerException) {
         object result = new EIdSNPPNoMultiLineMessages(message, innerException);
         return result;
       }
@@ -125,7 +125,7 @@ namespace IdSNPP {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdSNPPException).TypeHandle;
-        this.FClassParent = IdException.EIdException.MetaEIdException.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdException.EIdException.MetaEIdException.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -135,15 +135,15 @@ namespace IdSNPP {
       /// <summary>
       /// Three creation paths matching the constructors.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(string AMsg) {
+      public override object Create(string AMsg) {
         object result = new EIdSNPPException(AMsg);
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307() {
+      public virtual object Create() {
         object result = new EIdSNPPException();
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) {
+      public virtual object Create(string message, System.Exception innerException) {
         object result = new EIdSNPPException(message, innerException);
         return result;
       }
@@ -157,7 +157,7 @@ namespace IdSNPP {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(EIdSNPPProtocolError).TypeHandle;
-        this.FClassParent = IdReplyRFC.EIdReplyRFCError.MetaEIdReplyRFCError.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdReplyRFC.EIdReplyRFCError.MetaEIdReplyRFCError.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -168,22 +168,22 @@ namespace IdSNPP {
       /// Builds the error from the reply code and text. The last argument defaults to 0 when left
       /// out.
       /// </summary>
-      public override object __nc50cd31e4c3bc72543aaac65([System.Runtime.InteropServices.In] int AErrorCode, [System.Runtime.InteropServices.In] string AReplyMessage, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(0)] IdReplyRFC.EIdReplyRFCError.__n8237f5502e21c9b92304abaa c) {
+      public override object CreateError([System.Runtime.InteropServices.In] int AErrorCode, [System.Runtime.InteropServices.In] string AReplyMessage, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(0)] IdReplyRFC.EIdReplyRFCError.__n8237f5502e21c9b92304abaa c) {
         object result = new EIdSNPPProtocolError(AErrorCode, AReplyMessage, c);
         return result;
       }
       /// <summary>
       /// The message-only, parameterless and inner-exception paths carry no reply code.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(string AMsg) {
+      public override object Create(string AMsg) {
         object result = new EIdSNPPProtocolError(AMsg);
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307() {
+      public virtual object Create() {
         object result = new EIdSNPPProtocolError();
         return result;
       }
-      public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) {
+      public virtual object Create(string message, System.Exception innerException) {
         object result = new EIdSNPPProtocolError(message, innerException);
         return result;
       }

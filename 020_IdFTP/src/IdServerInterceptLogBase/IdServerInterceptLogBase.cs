@@ -16,7 +16,7 @@ namespace IdServerInterceptLogBase {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdServerInterceptLogBase).TypeHandle;
-        this.FClassParent = IdIntercept.TIdServerIntercept.MetaTIdServerIntercept.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdIntercept.TIdServerIntercept.MetaTIdServerIntercept.Instance;
       }
       static Meta() {
         // Must be assigned before the derived loggers read it.
@@ -27,11 +27,11 @@ namespace IdServerInterceptLogBase {
       /// The type is abstract, so both creation paths always return null. Callers must not expect
       /// an instance.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = null;
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = null;
         return result;
       }
@@ -46,7 +46,7 @@ namespace IdServerInterceptLogBase {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdServerInterceptLogFileConnection).TypeHandle;
-        this.FClassParent = IdLogBase.TIdLogBase.MetaTIdLogBase.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdLogBase.TIdLogBase.MetaTIdLogBase.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -56,11 +56,11 @@ namespace IdServerInterceptLogBase {
       /// <summary>
       /// Creates the logger with or without an owner component.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = new TIdServerInterceptLogFileConnection();
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = new TIdServerInterceptLogFileConnection(AOwner);
         return result;
       }

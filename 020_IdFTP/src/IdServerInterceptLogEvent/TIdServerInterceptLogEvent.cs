@@ -27,11 +27,11 @@ namespace IdServerInterceptLogEvent {
       /// <summary>
       /// Creates the logger with or without an owner component.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = new TIdServerInterceptLogEvent();
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = new TIdServerInterceptLogEvent(AOwner);
         return result;
       }

@@ -26,11 +26,11 @@ namespace IdServerInterceptLogFile {
       /// <summary>
       /// Creates the logger with or without an owner component.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = new TIdServerInterceptLogFile();
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = new TIdServerInterceptLogFile(AOwner);
         return result;
       }

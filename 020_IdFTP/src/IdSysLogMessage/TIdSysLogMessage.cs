@@ -17,7 +17,7 @@ namespace IdSysLogMessage {
       /// </summary>
       public Meta() {
         this.FInstanceTypeHandle = typeof(TIdSysLogMessage).TypeHandle;
-        this.FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
+        this.FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.Instance;
       }
       static Meta() {
         // Shared reference set before the static constructor runs.
@@ -27,11 +27,11 @@ namespace IdSysLogMessage {
       /// <summary>
       /// Creates the message with or without an owner component.
       /// </summary>
-      public override object __n44d8890f883820620ec58307() {
+      public override object Create() {
         object result = new TIdSysLogMessage();
         return result;
       }
-      public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
+      public override object Create(System.ComponentModel.Component AOwner) {
         object result = new TIdSysLogMessage(AOwner);
         return result;
       }

@@ -50,7 +50,7 @@ namespace IdTrivialFTPServer
 			/// thread depending on which descriptor it holds. RequestedBlockSize defaults to 0 when
 			/// omitted.
 			/// </summary>
-			public override Object __n44d8890f883820620ec58307(TIdTrivialFTPServer AnOwner, [In] TIdTFTPMode Mode, [In] TPeerInfo PeerInfo, TStream AStream, [In] bool FreeStreamOnTerminate, [In] [DefaultParameterValue(0)] int RequestedBlockSize)
+			public override Object Create(TIdTrivialFTPServer AnOwner, [In] TIdTFTPMode Mode, [In] TPeerInfo PeerInfo, TStream AStream, [In] bool FreeStreamOnTerminate, [In] [DefaultParameterValue(0)] int RequestedBlockSize)
 			{
 				Object c;
 				c = new TIdTFTPServerSendFileThread(AnOwner, Mode, PeerInfo, AStream, FreeStreamOnTerminate, RequestedBlockSize);
@@ -76,7 +76,7 @@ namespace IdTrivialFTPServer
 				FInstanceTypeHandle = typeof(TIdTFTPServerThread).TypeHandle;
 				// Parent link points at the thread base class descriptor, forming the chain
 				// SendFileThreadMeta to ServerThreadMeta to the TThread descriptor.
-				FClassParent = Elrevia.Vcl.TThread.MetaTThread.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TThread.MetaTThread.Instance;
 			}
 			//Static Initializer
 			static ServerThreadMeta()
@@ -92,7 +92,7 @@ namespace IdTrivialFTPServer
 			/// override it with the same parameter list so callers need not know the concrete
 			/// class.
 			/// </summary>
-			public virtual Object __n44d8890f883820620ec58307(TIdTrivialFTPServer AnOwner, [In] TIdTFTPMode Mode, [In] TPeerInfo PeerInfo, TStream AStream, [In] bool FreeStreamOnTerminate, [In] [DefaultParameterValue(0)] int RequestedBlockSize)
+			public virtual Object Create(TIdTrivialFTPServer AnOwner, [In] TIdTFTPMode Mode, [In] TPeerInfo PeerInfo, TStream AStream, [In] bool FreeStreamOnTerminate, [In] [DefaultParameterValue(0)] int RequestedBlockSize)
 			{
 				Object c;
 				c = new TIdTFTPServerThread(AnOwner, Mode, PeerInfo, AStream, FreeStreamOnTerminate, RequestedBlockSize);
@@ -125,7 +125,7 @@ namespace IdTrivialFTPServer
 				Instance = new TIdTFTPServerReceiveFileThread.ReceiveFileThreadMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdTFTPServerReceiveFileThread).TypeHandle);
 			}
-			public override Object __n44d8890f883820620ec58307(TIdTrivialFTPServer AnOwner, [In] TIdTFTPMode Mode, [In] TPeerInfo PeerInfo, TStream AStream, [In] bool FreeStreamOnTerminate, [In] [DefaultParameterValue(0)] int RequestedBlockSize)
+			public override Object Create(TIdTrivialFTPServer AnOwner, [In] TIdTFTPMode Mode, [In] TPeerInfo PeerInfo, TStream AStream, [In] bool FreeStreamOnTerminate, [In] [DefaultParameterValue(0)] int RequestedBlockSize)
 			{
 				Object c;
 				c = new TIdTFTPServerReceiveFileThread(AnOwner, Mode, PeerInfo, AStream, FreeStreamOnTerminate, RequestedBlockSize);
@@ -177,7 +177,7 @@ namespace IdVCard
 				// Collection items use the TCollectionItem descriptor as parent; collection
 				// classes below use the TOwnedCollection one instead.
 				FInstanceTypeHandle = typeof(TIdCardPhoneNumber).TypeHandle;
-				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.Instance;
 			}
 			//Static Initializer
 			static PhoneNumberMeta()
@@ -190,7 +190,7 @@ namespace IdVCard
 			/// Items are created through the collection they belong to, so this factory takes the
 			/// owning collection rather than a component owner.
 			/// </summary>
-			public override Object __n44d8890f883820620ec58307(TCollection Collection)
+			public override Object Create(TCollection Collection)
 			{
 				Object c;
 				c = new TIdCardPhoneNumber(Collection);
@@ -218,7 +218,7 @@ namespace IdVCard
 				// The phone, address, mailing label and e-mail lists all follow this shape:
 				// owned-collection parent and a factory taking the owner.
 				FInstanceTypeHandle = typeof(TIdVCardTelephones).TypeHandle;
-				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.Instance;
 			}
 			//Static Initializer
 			static TelephonesMeta()
@@ -230,7 +230,7 @@ namespace IdVCard
 			/// The owner is typed as MarshalByRefObject, so any such object, not only a component,
 			/// can be passed as owner.
 			/// </summary>
-			public override Object __n44d8890f883820620ec58307(MarshalByRefObject AOwner)
+			public override Object Create(MarshalByRefObject AOwner)
 			{
 				Object c;
 				c = new TIdVCardTelephones(AOwner);
@@ -256,7 +256,7 @@ namespace IdVCard
 			public AddressItemMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdCardAddressItem).TypeHandle;
-				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.Instance;
 			}
 			//Static Initializer
 			static AddressItemMeta()
@@ -264,7 +264,7 @@ namespace IdVCard
 				Instance = new TIdCardAddressItem.AddressItemMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdCardAddressItem).TypeHandle);
 			}
-			public override Object __n44d8890f883820620ec58307(TCollection Collection)
+			public override Object Create(TCollection Collection)
 			{
 				Object c;
 				c = new TIdCardAddressItem(Collection);
@@ -288,7 +288,7 @@ namespace IdVCard
 			public AddressesMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdVCardAddresses).TypeHandle;
-				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.Instance;
 			}
 			//Static Initializer
 			static AddressesMeta()
@@ -296,7 +296,7 @@ namespace IdVCard
 				Instance = new TIdVCardAddresses.AddressesMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCardAddresses).TypeHandle);
 			}
-			public override Object __n44d8890f883820620ec58307(MarshalByRefObject AOwner)
+			public override Object Create(MarshalByRefObject AOwner)
 			{
 				Object c;
 				c = new TIdVCardAddresses(AOwner);
@@ -320,7 +320,7 @@ namespace IdVCard
 			public MailingLabelItemMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdVCardMailingLabelItem).TypeHandle;
-				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.Instance;
 			}
 			//Static Initializer
 			static MailingLabelItemMeta()
@@ -328,7 +328,7 @@ namespace IdVCard
 				Instance = new TIdVCardMailingLabelItem.MailingLabelItemMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCardMailingLabelItem).TypeHandle);
 			}
-			public override Object __n44d8890f883820620ec58307(TCollection Collection)
+			public override Object Create(TCollection Collection)
 			{
 				Object c;
 				c = new TIdVCardMailingLabelItem(Collection);
@@ -352,7 +352,7 @@ namespace IdVCard
 			public MailingLabelsMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdVCardMailingLabels).TypeHandle;
-				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.Instance;
 			}
 			//Static Initializer
 			static MailingLabelsMeta()
@@ -360,7 +360,7 @@ namespace IdVCard
 				Instance = new TIdVCardMailingLabels.MailingLabelsMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCardMailingLabels).TypeHandle);
 			}
-			public override Object __n44d8890f883820620ec58307(MarshalByRefObject AOwner)
+			public override Object Create(MarshalByRefObject AOwner)
 			{
 				Object c;
 				c = new TIdVCardMailingLabels(AOwner);
@@ -386,7 +386,7 @@ namespace IdVCard
 			public EMailItemMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdVCardEMailItem).TypeHandle;
-				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TCollectionItem.MetaTCollectionItem.Instance;
 			}
 			//Static Initializer
 			static EMailItemMeta()
@@ -394,7 +394,7 @@ namespace IdVCard
 				Instance = new TIdVCardEMailItem.EMailItemMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCardEMailItem).TypeHandle);
 			}
-			public override Object __n44d8890f883820620ec58307(TCollection Collection)
+			public override Object Create(TCollection Collection)
 			{
 				Object c;
 				c = new TIdVCardEMailItem(Collection);
@@ -418,7 +418,7 @@ namespace IdVCard
 			public EMailAddressesMeta() : base()
 			{
 				FInstanceTypeHandle = typeof(TIdVCardEMailAddresses).TypeHandle;
-				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TOwnedCollection.MetaTOwnedCollection.Instance;
 			}
 			//Static Initializer
 			static EMailAddressesMeta()
@@ -426,7 +426,7 @@ namespace IdVCard
 				Instance = new TIdVCardEMailAddresses.EMailAddressesMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdVCardEMailAddresses).TypeHandle);
 			}
-			public override Object __n44d8890f883820620ec58307(MarshalByRefObject AOwner)
+			public override Object Create(MarshalByRefObject AOwner)
 			{
 				Object c;
 				c = new TIdVCardEMailAddresses(AOwner);
@@ -454,7 +454,7 @@ namespace IdVCard
 				// The card component descriptor chains to the base component descriptor, not to
 				// any collection descriptor.
 				FInstanceTypeHandle = typeof(TIdVCard).TypeHandle;
-				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.Instance;
 			}
 			//Static Initializer
 			static VCardMeta()
@@ -466,13 +466,13 @@ namespace IdVCard
 			/// Two factories are kept: this one creates a card with no owner, the next one with a
 			/// component owner. Either can be chosen by callers through the descriptor.
 			/// </summary>
-			public override Object __n44d8890f883820620ec58307()
+			public override Object Create()
 			{
 				Object c;
 				c = new TIdVCard();
 				return c;
 			}
-			public override Object __n44d8890f883820620ec58307(Component AOwner)
+			public override Object Create(Component AOwner)
 			{
 				Object c;
 				c = new TIdVCard(AOwner);
@@ -533,7 +533,7 @@ namespace IdWhoIsServer
 				// Server descriptor chains to the TCP server descriptor, so metaclass checks
 				// against the TCP server class also accept this one.
 				FInstanceTypeHandle = typeof(TIdWhoIsServer).TypeHandle;
-				FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdTCPServer.TIdTCPServer.MetaTIdTCPServer.Instance;
 			}
 			//Static Initializer
 			static WhoIsServerMeta()
@@ -544,13 +544,13 @@ namespace IdWhoIsServer
 			/// <summary>
 			/// Parameterless factory for creating the server without an owner component.
 			/// </summary>
-			public override Object __n44d8890f883820620ec58307()
+			public override Object Create()
 			{
 				Object c;
 				c = new TIdWhoIsServer();
 				return c;
 			}
-			public override Object __n44d8890f883820620ec58307(Component AOwner)
+			public override Object Create(Component AOwner)
 			{
 				Object c;
 				c = new TIdWhoIsServer(AOwner);
@@ -597,7 +597,7 @@ namespace IdWhois
 				// Client descriptor parent is the custom TCP client descriptor, matching the
 				// class's direct base.
 				FInstanceTypeHandle = typeof(TIdWhois).TypeHandle;
-				FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.__nb235c1e93c71e7796b98d39c;
+				FClassParent = IdTCPClient.TIdTCPClientCustom.MetaTIdTCPClientCustom.Instance;
 			}
 			//Static Initializer
 			static WhoisMeta()
@@ -605,7 +605,7 @@ namespace IdWhois
 				Instance = new TIdWhois.WhoisMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdWhois).TypeHandle);
 			}
-			public override Object __n44d8890f883820620ec58307()
+			public override Object Create()
 			{
 				Object c;
 				c = new TIdWhois();
@@ -615,7 +615,7 @@ namespace IdWhois
 			/// Owner parameter is written with its full name, System.ComponentModel.Component,
 			/// though it is the same type the other descriptors take as Component.
 			/// </summary>
-			public override Object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override Object Create(System.ComponentModel.Component AOwner)
 			{
 				Object c;
 				c = new TIdWhois(AOwner);

@@ -23,7 +23,7 @@ namespace IdZLibCompressorBase
             public MetaTIdZLibCompressorBase()
             {
                 FInstanceTypeHandle = typeof(TIdZLibCompressorBase).TypeHandle;
-                FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.__nb235c1e93c71e7796b98d39c;
+                FClassParent = IdBaseComponent.TIdBaseComponent.MetaTIdBaseComponent.Instance;
             }
 
             static MetaTIdZLibCompressorBase()
@@ -32,14 +32,14 @@ namespace IdZLibCompressorBase
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIdZLibCompressorBase).TypeHandle);
             }
 
-            public override object __n44d8890f883820620ec58307()
+            public override object Create()
             {
                 object Result;
                 Result = new TIdZLibCompressorBase();
                 return Result;
             }
 
-            public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+            public override object Create(System.ComponentModel.Component AOwner)
             {
                 object Result;
                 Result = new TIdZLibCompressorBase(AOwner);

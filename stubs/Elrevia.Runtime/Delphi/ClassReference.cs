@@ -9,7 +9,7 @@ namespace Elrevia.Delphi
 	/// <summary>
 	/// The Delphi class reference (TClass): one object per class, naming the class it stands for
 	/// and its parent's class reference, and creating instances of that class through the virtual
-	/// constructor __n44d8890f883820620ec58307. The parts name it under several names; those are
+	/// constructor Create. The parts name it under several names; those are
 	/// the classes below, each only another name for this one.
 	/// </summary>
 	public partial class __na21253d601aa31a4612b438b
@@ -26,7 +26,7 @@ namespace Elrevia.Delphi
 		}
 
 		/// <summary>Default constructor of the class (Create).</summary>
-		public virtual object __n44d8890f883820620ec58307()
+		public virtual object Create()
 		{
 			return Activator.CreateInstance(InstanceType, true);
 		}

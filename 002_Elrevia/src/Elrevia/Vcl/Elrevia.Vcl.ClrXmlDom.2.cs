@@ -29,7 +29,7 @@ namespace Elrevia.Vcl {
       /// <summary>
       /// Each call builds a separate wrapper. ANode is passed on without a check, including null.
       /// </summary>
-      public override object __n44d8890f883820620ec58307(XmlNode ANode) {
+      public override object Create(XmlNode ANode) {
         object o = new TCLRDOMText(ANode);
         return o;
       }
@@ -54,7 +54,7 @@ namespace Elrevia.Vcl {
         this.FInstanceTypeHandle = typeof(TCLRDOMProcessingInstruction).TypeHandle;
         this.FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance;
       }
-      public override object __n44d8890f883820620ec58307(XmlNode ANode) {
+      public override object Create(XmlNode ANode) {
         object o = new TCLRDOMProcessingInstruction(ANode);
         return o;
       }
@@ -79,7 +79,7 @@ namespace Elrevia.Vcl {
         this.FInstanceTypeHandle = typeof(TCLRDOMEntityReference).TypeHandle;
         this.FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance;
       }
-      public override object __n44d8890f883820620ec58307(XmlNode ANode) {
+      public override object Create(XmlNode ANode) {
         object o = new TCLRDOMEntityReference(ANode);
         return o;
       }
@@ -104,7 +104,7 @@ namespace Elrevia.Vcl {
         this.FInstanceTypeHandle = typeof(TCLRDOMElement).TypeHandle;
         this.FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance;
       }
-      public override object __n44d8890f883820620ec58307(XmlNode ANode) {
+      public override object Create(XmlNode ANode) {
         object o = new TCLRDOMElement(ANode);
         return o;
       }

@@ -83,7 +83,7 @@ namespace Elrevia.Vcl
 			protected MetaTCLRDOMNode(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
 
 			/// <summary>Creates the wrapper of this class around ANode.</summary>
-			public virtual object __n44d8890f883820620ec58307(XmlNode ANode)
+			public virtual object Create(XmlNode ANode)
 			{
 				return new TCLRDOMNode(ANode);
 			}
@@ -107,7 +107,7 @@ namespace Elrevia.Vcl
 			public static MetaTCLRDOMCharacterData Instance = new MetaTCLRDOMCharacterData(typeof(TCLRDOMCharacterData), TCLRDOMNode.MetaTCLRDOMNode.Instance);
 			public MetaTCLRDOMCharacterData() { }
 			protected MetaTCLRDOMCharacterData(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
-			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMCharacterData(ANode); }
+			public override object Create(XmlNode ANode) { return new TCLRDOMCharacterData(ANode); }
 		}
 
 		public TCLRDOMCharacterData(XmlNode ANode) : base(ANode) { }
@@ -143,7 +143,7 @@ namespace Elrevia.Vcl
 			public static MetaTCLRDOMComment Instance = new MetaTCLRDOMComment(typeof(TCLRDOMComment), TCLRDOMCharacterData.MetaTCLRDOMCharacterData.Instance);
 			public MetaTCLRDOMComment() { }
 			protected MetaTCLRDOMComment(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
-			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMComment(ANode); }
+			public override object Create(XmlNode ANode) { return new TCLRDOMComment(ANode); }
 		}
 
 		public TCLRDOMComment(XmlNode ANode) : base(ANode) { }
@@ -158,7 +158,7 @@ namespace Elrevia.Vcl
 		{
 			public static MetaTCLRDOMCDATASection Instance = new MetaTCLRDOMCDATASection();
 			public MetaTCLRDOMCDATASection() { FInstanceTypeHandle = typeof(TCLRDOMCDATASection).TypeHandle; FClassParent = TCLRDOMText.MetaTCLRDOMText.Instance; }
-			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMCDATASection(ANode); }
+			public override object Create(XmlNode ANode) { return new TCLRDOMCDATASection(ANode); }
 		}
 
 		public TCLRDOMCDATASection(XmlNode ANode) : base(ANode) { }
@@ -226,7 +226,7 @@ namespace Elrevia.Vcl
 		{
 			public static MetaTCLRDOMAttr Instance = new MetaTCLRDOMAttr();
 			public MetaTCLRDOMAttr() { FInstanceTypeHandle = typeof(TCLRDOMAttr).TypeHandle; FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance; }
-			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMAttr(ANode); }
+			public override object Create(XmlNode ANode) { return new TCLRDOMAttr(ANode); }
 		}
 	}
 
@@ -238,7 +238,7 @@ namespace Elrevia.Vcl
 		{
 			public static MetaTCLRDOMEntity Instance = new MetaTCLRDOMEntity();
 			public MetaTCLRDOMEntity() { FInstanceTypeHandle = typeof(TCLRDOMEntity).TypeHandle; FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance; }
-			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMEntity(ANode); }
+			public override object Create(XmlNode ANode) { return new TCLRDOMEntity(ANode); }
 		}
 	}
 
@@ -250,7 +250,7 @@ namespace Elrevia.Vcl
 		{
 			public static MetaTCLRDOMNotation Instance = new MetaTCLRDOMNotation();
 			public MetaTCLRDOMNotation() { FInstanceTypeHandle = typeof(TCLRDOMNotation).TypeHandle; FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance; }
-			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMNotation(ANode); }
+			public override object Create(XmlNode ANode) { return new TCLRDOMNotation(ANode); }
 		}
 	}
 
@@ -282,7 +282,7 @@ namespace Elrevia.Vcl
 		{
 			public static MetaTCLRDOMDocumentFragment Instance = new MetaTCLRDOMDocumentFragment();
 			public MetaTCLRDOMDocumentFragment() { FInstanceTypeHandle = typeof(TCLRDOMDocumentFragment).TypeHandle; FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance; }
-			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMDocumentFragment(ANode); }
+			public override object Create(XmlNode ANode) { return new TCLRDOMDocumentFragment(ANode); }
 		}
 
 		public TCLRDOMDocumentFragment(XmlNode ANode) : base(ANode) { }
@@ -301,7 +301,7 @@ namespace Elrevia.Vcl
 		{
 			public static MetaTCLRDOMDocument Instance = new MetaTCLRDOMDocument();
 			public MetaTCLRDOMDocument() { FInstanceTypeHandle = typeof(TCLRDOMDocument).TypeHandle; FClassParent = TCLRDOMNode.MetaTCLRDOMNode.Instance; }
-			public override object __n44d8890f883820620ec58307(XmlNode ANode) { return new TCLRDOMDocument(ANode); }
+			public override object Create(XmlNode ANode) { return new TCLRDOMDocument(ANode); }
 		}
 
 		internal TAsyncEventHandler FOnAsyncLoad;

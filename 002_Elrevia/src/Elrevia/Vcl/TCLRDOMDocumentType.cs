@@ -38,7 +38,7 @@ namespace Elrevia.Vcl
 			/// <summary>
 			/// Creates a TCLRDOMDocumentType around the given XmlNode.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307(XmlNode ANode)
+			public override object Create(XmlNode ANode)
 			{
 				System.Object Result = new TCLRDOMDocumentType(ANode);
 				return Result;

@@ -38,7 +38,7 @@ namespace Elrevia.Vcl
 			/// <summary>
 			/// Creates a TCLRDOMImplementation around the given XmlImplementation.
 			/// </summary>
-			public virtual object __n44d8890f883820620ec58307(XmlImplementation DOMImpl)
+			public virtual object Create(XmlImplementation DOMImpl)
 			{
 				System.Object Result = new TCLRDOMImplementation(DOMImpl);
 				return Result;

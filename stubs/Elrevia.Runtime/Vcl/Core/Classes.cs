@@ -651,9 +651,9 @@ namespace Elrevia.Vcl
 		[global::System.CLSCompliant(false)]
 		public partial class MetaTCollectionItem : TClass
 		{
-			public static MetaTCollectionItem __nb235c1e93c71e7796b98d39c = new MetaTCollectionItem();
+			public static MetaTCollectionItem Instance = new MetaTCollectionItem();
 			public MetaTCollectionItem() { FInstanceTypeHandle = typeof(TCollectionItem).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(TCollection Collection) { return Activator.CreateInstance(InstanceType, Collection); }
+			public virtual object Create(TCollection Collection) { return Activator.CreateInstance(InstanceType, Collection); }
 		}
 
 		internal TCollection FCollection;
@@ -759,9 +759,9 @@ namespace Elrevia.Vcl
 		[global::System.CLSCompliant(false)]
 		public partial class MetaTOwnedCollection : TClass
 		{
-			public static MetaTOwnedCollection __nb235c1e93c71e7796b98d39c = new MetaTOwnedCollection();
+			public static MetaTOwnedCollection Instance = new MetaTOwnedCollection();
 			public MetaTOwnedCollection() { FInstanceTypeHandle = typeof(TOwnedCollection).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(MarshalByRefObject AOwner) { return Activator.CreateInstance(InstanceType, AOwner); }
+			public virtual object Create(MarshalByRefObject AOwner) { return Activator.CreateInstance(InstanceType, AOwner); }
 		}
 
 		readonly MarshalByRefObject FOwner;

@@ -14,9 +14,9 @@ namespace Elrevia.Vcl
 		[CLSCompliant(false)]
 		public partial class MetaTThread : TClass
 		{
-			public static MetaTThread __nb235c1e93c71e7796b98d39c = new MetaTThread();
+			public static MetaTThread Instance = new MetaTThread();
 			public MetaTThread() { FInstanceTypeHandle = typeof(TThread).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(bool CreateSuspended) { return Activator.CreateInstance(InstanceType, CreateSuspended); }
+			public virtual object Create(bool CreateSuspended) { return Activator.CreateInstance(InstanceType, CreateSuspended); }
 		}
 
 		readonly Thread FThread;

@@ -259,15 +259,15 @@ namespace Elrevia.Vcl
 		[CLSCompliant(false)]
 		public partial class MetaTXMLNode : TClass
 		{
-			public static MetaTXMLNode __nb235c1e93c71e7796b98d39c = new MetaTXMLNode();
+			public static MetaTXMLNode Instance = new MetaTXMLNode();
 			public MetaTXMLNode() { FInstanceTypeHandle = typeof(TXMLNode).TypeHandle; }
 			/// <summary>Create(ADOMNode, AParentNode, OwnerDoc).</summary>
-			public virtual object __n44d8890f883820620ec58307(IDOMNode ADOMNode, TXMLNode AParentNode, TXMLDocument OwnerDoc)
+			public virtual object Create(IDOMNode ADOMNode, TXMLNode AParentNode, TXMLDocument OwnerDoc)
 			{
 				return Activator.CreateInstance(InstanceType, ADOMNode, AParentNode, OwnerDoc);
 			}
 			/// <summary>CreateHosted(HostNode).</summary>
-			public virtual object __nf13772e5a09d564c03722dfc(TXMLNode HostNode, __n067d0dea821bcc8cf9e4e63a AOpParam = 0)
+			public virtual object CreateHosted(TXMLNode HostNode, __n067d0dea821bcc8cf9e4e63a AOpParam = 0)
 			{
 				return Activator.CreateInstance(InstanceType, HostNode, AOpParam);
 			}

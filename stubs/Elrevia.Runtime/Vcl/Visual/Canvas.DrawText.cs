@@ -89,7 +89,7 @@ namespace Elrevia.Vcl
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class MetaTFrame : Elrevia.Delphi.ClassReference
 		{
-			public static MetaTFrame __nb235c1e93c71e7796b98d39c = new MetaTFrame { FInstanceTypeHandle = typeof(TFrame).TypeHandle };
+			public static MetaTFrame Instance = new MetaTFrame { FInstanceTypeHandle = typeof(TFrame).TypeHandle };
 			public virtual object CreateFrame(System.ComponentModel.Component AOwner) { return Activator.CreateInstance(InstanceType, AOwner); }
 		}
 	}

@@ -15,9 +15,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTWinControl : ClassReference
 		{
-			public static MetaTWinControl __nb235c1e93c71e7796b98d39c = new MetaTWinControl();
+			public static MetaTWinControl Instance = new MetaTWinControl();
 			public MetaTWinControl() { FInstanceTypeHandle = typeof(TWinControl).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TWinControl(AOwner); }
+			public virtual object Create(Component AOwner) { return new TWinControl(AOwner); }
 		}
 	}
 
@@ -28,9 +28,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTCustomControl : TWinControl.MetaTWinControl
 		{
-			public static new MetaTCustomControl __nb235c1e93c71e7796b98d39c = new MetaTCustomControl();
-			public MetaTCustomControl() { FInstanceTypeHandle = typeof(TCustomControl).TypeHandle; FClassParent = TWinControl.MetaTWinControl.__nb235c1e93c71e7796b98d39c; }
-			public override object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomControl(AOwner); }
+			public static new MetaTCustomControl Instance = new MetaTCustomControl();
+			public MetaTCustomControl() { FInstanceTypeHandle = typeof(TCustomControl).TypeHandle; FClassParent = TWinControl.MetaTWinControl.Instance; }
+			public override object Create(Component AOwner) { return new TCustomControl(AOwner); }
 		}
 	}
 
@@ -45,9 +45,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTCustomDrawGrid : TCustomControl.MetaTCustomControl
 		{
-			public static new MetaTCustomDrawGrid __nb235c1e93c71e7796b98d39c = new MetaTCustomDrawGrid();
-			public MetaTCustomDrawGrid() { FInstanceTypeHandle = typeof(TCustomDrawGrid).TypeHandle; FClassParent = TCustomControl.MetaTCustomControl.__nb235c1e93c71e7796b98d39c; }
-			public override object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomDrawGrid(AOwner); }
+			public static new MetaTCustomDrawGrid Instance = new MetaTCustomDrawGrid();
+			public MetaTCustomDrawGrid() { FInstanceTypeHandle = typeof(TCustomDrawGrid).TypeHandle; FClassParent = TCustomControl.MetaTCustomControl.Instance; }
+			public override object Create(Component AOwner) { return new TCustomDrawGrid(AOwner); }
 		}
 	}
 
@@ -58,9 +58,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTCustomEdit : ClassReference
 		{
-			public static MetaTCustomEdit __nb235c1e93c71e7796b98d39c = new MetaTCustomEdit();
+			public static MetaTCustomEdit Instance = new MetaTCustomEdit();
 			public MetaTCustomEdit() { FInstanceTypeHandle = typeof(TCustomEdit).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomEdit(AOwner); }
+			public virtual object Create(Component AOwner) { return new TCustomEdit(AOwner); }
 		}
 	}
 
@@ -72,9 +72,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTInplaceEdit : TCustomEdit.MetaTCustomEdit
 		{
-			public static new MetaTInplaceEdit __nb235c1e93c71e7796b98d39c = new MetaTInplaceEdit();
-			public MetaTInplaceEdit() { FInstanceTypeHandle = typeof(TInplaceEdit).TypeHandle; FClassParent = TCustomEdit.MetaTCustomEdit.__nb235c1e93c71e7796b98d39c; }
-			public override object __n44d8890f883820620ec58307(Component AOwner) { return new TInplaceEdit(AOwner); }
+			public static new MetaTInplaceEdit Instance = new MetaTInplaceEdit();
+			public MetaTInplaceEdit() { FInstanceTypeHandle = typeof(TInplaceEdit).TypeHandle; FClassParent = TCustomEdit.MetaTCustomEdit.Instance; }
+			public override object Create(Component AOwner) { return new TInplaceEdit(AOwner); }
 		}
 	}
 
@@ -89,9 +89,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTCustomMemo : ClassReference
 		{
-			public static MetaTCustomMemo __nb235c1e93c71e7796b98d39c = new MetaTCustomMemo();
+			public static MetaTCustomMemo Instance = new MetaTCustomMemo();
 			public MetaTCustomMemo() { FInstanceTypeHandle = typeof(TCustomMemo).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomMemo(AOwner); }
+			public virtual object Create(Component AOwner) { return new TCustomMemo(AOwner); }
 		}
 	}
 
@@ -105,9 +105,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTCustomLabel : ClassReference
 		{
-			public static MetaTCustomLabel __nb235c1e93c71e7796b98d39c = new MetaTCustomLabel();
+			public static MetaTCustomLabel Instance = new MetaTCustomLabel();
 			public MetaTCustomLabel() { FInstanceTypeHandle = typeof(TCustomLabel).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomLabel(AOwner); }
+			public virtual object Create(Component AOwner) { return new TCustomLabel(AOwner); }
 		}
 	}
 
@@ -118,9 +118,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTCustomComboBox : ClassReference
 		{
-			public static MetaTCustomComboBox __nb235c1e93c71e7796b98d39c = new MetaTCustomComboBox();
+			public static MetaTCustomComboBox Instance = new MetaTCustomComboBox();
 			public MetaTCustomComboBox() { FInstanceTypeHandle = typeof(TCustomComboBox).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomComboBox(AOwner); }
+			public virtual object Create(Component AOwner) { return new TCustomComboBox(AOwner); }
 		}
 	}
 
@@ -134,9 +134,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTCustomCheckBox : ClassReference
 		{
-			public static MetaTCustomCheckBox __nb235c1e93c71e7796b98d39c = new MetaTCustomCheckBox();
+			public static MetaTCustomCheckBox Instance = new MetaTCustomCheckBox();
 			public MetaTCustomCheckBox() { FInstanceTypeHandle = typeof(TCustomCheckBox).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TCustomCheckBox(AOwner); }
+			public virtual object Create(Component AOwner) { return new TCustomCheckBox(AOwner); }
 		}
 	}
 
@@ -147,9 +147,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTDateTimePicker : ClassReference
 		{
-			public static MetaTDateTimePicker __nb235c1e93c71e7796b98d39c = new MetaTDateTimePicker();
+			public static MetaTDateTimePicker Instance = new MetaTDateTimePicker();
 			public MetaTDateTimePicker() { FInstanceTypeHandle = typeof(TDateTimePicker).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TDateTimePicker(AOwner); }
+			public virtual object Create(Component AOwner) { return new TDateTimePicker(AOwner); }
 		}
 	}
 
@@ -160,9 +160,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTSpeedButton : ClassReference
 		{
-			public static MetaTSpeedButton __nb235c1e93c71e7796b98d39c = new MetaTSpeedButton();
+			public static MetaTSpeedButton Instance = new MetaTSpeedButton();
 			public MetaTSpeedButton() { FInstanceTypeHandle = typeof(TSpeedButton).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TSpeedButton(AOwner); }
+			public virtual object Create(Component AOwner) { return new TSpeedButton(AOwner); }
 		}
 	}
 
@@ -171,9 +171,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTButton : ClassReference
 		{
-			public static MetaTButton __nb235c1e93c71e7796b98d39c = new MetaTButton();
+			public static MetaTButton Instance = new MetaTButton();
 			public MetaTButton() { FInstanceTypeHandle = typeof(TButton).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TButton(AOwner); }
+			public virtual object Create(Component AOwner) { return new TButton(AOwner); }
 		}
 	}
 
@@ -193,10 +193,10 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public partial class MetaTForm : ClassReference
 		{
-			public static MetaTForm __nb235c1e93c71e7796b98d39c = new MetaTForm();
+			public static MetaTForm Instance = new MetaTForm();
 			public MetaTForm() { FInstanceTypeHandle = typeof(TForm).TypeHandle; }
-			public virtual object __n44d8890f883820620ec58307(Component AOwner) { return new TForm(AOwner); }
-			public virtual object __n031d950c2947446590b0e203(Component AOwner, int Dummy, TCustomForm.__n0be0df517a220723ab663310 CreateMode) { return new TForm(AOwner, Dummy, CreateMode); }
+			public virtual object Create(Component AOwner) { return new TForm(AOwner); }
+			public virtual object CreateNew(Component AOwner, int Dummy, TCustomForm.__n0be0df517a220723ab663310 CreateMode) { return new TForm(AOwner, Dummy, CreateMode); }
 		}
 	}
 }

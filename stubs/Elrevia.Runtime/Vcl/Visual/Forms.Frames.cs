@@ -39,11 +39,10 @@ namespace Elrevia.Vcl
 		{
 			public static FormClassRef Instance = new FormClassRef();
 
-			/// <summary>The virtual constructors under 016's names; the hashed one creates through Create.</summary>
-			public virtual object Create(Component AOwner) { return new TForm(AOwner); }
+			/// <summary>The virtual constructors under 016's names.</summary>
+			public override object Create(Component AOwner) { return new TForm(AOwner); }
 			public virtual object CreateNew(Component AOwner, int Dummy = 0, CustomFormCreateOption Option = CustomFormCreateOption.False) { return new TForm(AOwner, Dummy, Option); }
 			public virtual object CreateWithOptions(Component AOwner, int Dummy = 0, CustomFormCreateOption Option = CustomFormCreateOption.False) { return CreateNew(AOwner, Dummy, Option); }
-			public override object __n44d8890f883820620ec58307(Component AOwner) { return Create(AOwner); }
 		}
 	}
 

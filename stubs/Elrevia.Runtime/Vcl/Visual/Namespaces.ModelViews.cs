@@ -20,7 +20,7 @@ namespace Elrevia.Vcl
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class MetaTControl : Elrevia.Delphi.ClassReference
 		{
-			public static MetaTControl __nb235c1e93c71e7796b98d39c = new MetaTControl { FInstanceTypeHandle = typeof(TControl).TypeHandle };
+			public static MetaTControl Instance = new MetaTControl { FInstanceTypeHandle = typeof(TControl).TypeHandle };
 		}
 	}
 }

@@ -41,7 +41,7 @@ namespace Elrevia.Vcl.Units
     internal static IDOMNode MakeNode(XmlNode Node)
     {
       if (Node != null)
-        return NodeFactories[(int)Node.NodeType].__n44d8890f883820620ec58307(Node) as TCLRDOMNode;
+        return NodeFactories[(int)Node.NodeType].Create(Node) as TCLRDOMNode;
       else
         return null;
     }

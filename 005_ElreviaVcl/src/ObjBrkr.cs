@@ -47,8 +47,8 @@ public void Free()
 	TObjectHelper.Free(this);
 }
 
-[return: TAliasType(typeof(__na21253d601aa31a4612b438b))]
-public __na21253d601aa31a4612b438b ClassType()
+[return: TAliasType(typeof(ObjectClassRef))]
+public ObjectClassRef ClassType()
 {
     return TObjectHelper.ClassType(this);
 }
@@ -66,8 +66,8 @@ public static Boolean ClassNameIs(MetaEBrokerException Self, String Name)
 }
 
 [Elrevia.Delphi.TMethod(4)]
-[return: TAliasType(typeof(__na21253d601aa31a4612b438b))]
-public static __na21253d601aa31a4612b438b ClassParent(MetaEBrokerException Self)
+[return: TAliasType(typeof(ObjectClassRef))]
+public static ObjectClassRef ClassParent(MetaEBrokerException Self)
 {
     return TObjectHelper.ClassParent(Self);
 }
@@ -79,7 +79,7 @@ public static Type ClassInfo(MetaEBrokerException Self)
 }
 
 [Elrevia.Delphi.TMethod(4)]
-public static Boolean InheritsFrom(MetaEBrokerException Self, __na21253d601aa31a4612b438b AClass)
+public static Boolean InheritsFrom(MetaEBrokerException Self, ObjectClassRef AClass)
 {
     return TObjectHelper.InheritsFrom(Self, AClass);
 }

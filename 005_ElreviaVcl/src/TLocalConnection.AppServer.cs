@@ -25,7 +25,7 @@ namespace Elrevia.Vcl
         /// <summary>
         /// The class reference of EBrokerException.
         /// </summary>
-        public partial class MetaEBrokerException : __na21253d601aa31a4612b438b
+        public partial class MetaEBrokerException : ObjectClassRef
         {
             public MetaEBrokerException()
             {

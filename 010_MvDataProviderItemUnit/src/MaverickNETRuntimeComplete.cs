@@ -11,7 +11,7 @@ namespace MvDataProviderItemUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTMvDataProviderItem : Elrevia.Delphi.__na21253d601aa31a4612b438b
+        public partial class TypeInfoForTMvDataProviderItem : Elrevia.Delphi.ObjectClassRef
         {
             /// <summary>
             /// Type info for TMvDataProviderItem. Unlike the control infos in this file it sets no
@@ -149,7 +149,7 @@ namespace MvEndlessControlUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTRegisteredEndlessColumnHandlers : Elrevia.Delphi.__na21253d601aa31a4612b438b
+        public partial class TypeInfoForTRegisteredEndlessColumnHandlers : Elrevia.Delphi.ObjectClassRef
         {
             /// <summary>
             /// Type info for TRegisteredEndlessColumnHandlers, with no parent link and a
@@ -213,7 +213,7 @@ namespace MvModelViewControlsUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTBaseEndlessColumn : Elrevia.Delphi.__na21253d601aa31a4612b438b
+        public partial class TypeInfoForTBaseEndlessColumn : Elrevia.Delphi.ObjectClassRef
         {
             /// <summary>
             /// Type info for the internal TBaseEndlessColumn. The factory takes no arguments and
@@ -408,7 +408,7 @@ namespace MvModelViewControlsUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTFormatHandler : Elrevia.Delphi.__na21253d601aa31a4612b438b
+        public partial class TypeInfoForTFormatHandler : Elrevia.Delphi.ObjectClassRef
         {
             /// <summary>
             /// Type info for TFormatHandler, with no parent link and a parameterless factory.
@@ -533,7 +533,7 @@ namespace MvModelViewControlsUnit
     {
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class TypeInfoForTDateFormatHandler : Elrevia.Delphi.__na21253d601aa31a4612b438b
+        public partial class TypeInfoForTDateFormatHandler : Elrevia.Delphi.ObjectClassRef
         {
             /// <summary>
             /// Type info for TDateFormatHandler, with no parent link and a parameterless factory.

@@ -259,7 +259,7 @@ public static void Register()
     String Page = "CYVEVIA";
     // Both components are registered together on the same page; each entry is the metaclass
     // instance, not an object of the component.
-    __na21253d601aa31a4612b438b[] ComponentClasses = new __na21253d601aa31a4612b438b[] { TemplateComboBoxUnit.TTemplateComboBox.Meta.Instance, TemplateGroupCheckListBoxUnit.TTemplateGroupCheckListBox.Meta.Instance };
+    ObjectClassRef[] ComponentClasses = new ObjectClassRef[] { TemplateComboBoxUnit.TTemplateComboBox.Meta.Instance, TemplateGroupCheckListBoxUnit.TTemplateGroupCheckListBox.Meta.Instance };
     Elrevia.Vcl.Units.Classes.RegisterComponents(Page, ComponentClasses);
 }
 }

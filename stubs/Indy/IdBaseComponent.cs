@@ -19,7 +19,7 @@ namespace IdBaseComponent
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdBaseComponent : __na21253d601aa31a4612b438b
+		public partial class MetaTIdBaseComponent : ObjectClassRef
 		{
 			public static MetaTIdBaseComponent Instance;
 

@@ -11,7 +11,7 @@ namespace IdBaseComponent
 	/// </summary>
 	internal static partial class IdClassFactory
 	{
-		internal static object Create(__na21253d601aa31a4612b438b AClass, params object[] AArgs)
+		internal static object Create(ObjectClassRef AClass, params object[] AArgs)
 		{
 			try
 			{

@@ -508,7 +508,7 @@ namespace IdMessageCoder
 		public TIdMessageDecoderInfo() { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdMessageDecoderInfo : __na21253d601aa31a4612b438b
+		public partial class MetaTIdMessageDecoderInfo : ObjectClassRef
 		{
 			public static MetaTIdMessageDecoderInfo Instance;
 
@@ -531,7 +531,7 @@ namespace IdMessageCoder
 		public TIdMessageEncoderInfo() { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdMessageEncoderInfo : __na21253d601aa31a4612b438b
+		public partial class MetaTIdMessageEncoderInfo : ObjectClassRef
 		{
 			public static MetaTIdMessageEncoderInfo Instance;
 
@@ -585,7 +585,7 @@ namespace IdContainers
 		public TIdObjectList() { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdObjectList : __na21253d601aa31a4612b438b
+		public partial class MetaTIdObjectList : ObjectClassRef
 		{
 			public static MetaTIdObjectList Instance;
 
@@ -616,7 +616,7 @@ namespace IdHash
 		public TIdHash160() { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdHash160 : __na21253d601aa31a4612b438b
+		public partial class MetaTIdHash160 : ObjectClassRef
 		{
 			public static MetaTIdHash160 Instance;
 

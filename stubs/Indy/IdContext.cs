@@ -23,7 +23,7 @@ namespace IdContext
 		public TIdContext(IdTCPConnection.TIdTCPConnection AConnection, IdYarn.TIdYarn AYarn, TThreadList AList) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaTIdContext : __na21253d601aa31a4612b438b
+		public partial class MetaTIdContext : ObjectClassRef
 		{
 			public static MetaTIdContext Instance;
 

@@ -16,7 +16,7 @@ namespace IdException
 		public EIdException(string message, Exception innerException) : base(message, innerException) { }
 
 		[CLSCompliant(false), ComVisible(false)]
-		public partial class MetaEIdException : __na21253d601aa31a4612b438b
+		public partial class MetaEIdException : ObjectClassRef
 		{
 			public static MetaEIdException Instance;
 

@@ -11,12 +11,12 @@ namespace IdFTP.Tests
 {
 	public class ClassReferenceTests
 	{
-		static IEnumerable<__na21253d601aa31a4612b438b> ClassReferences(Type ABase)
+		static IEnumerable<ObjectClassRef> ClassReferences(Type ABase)
 		{
 			foreach (Type T in typeof(TIdFTP).Assembly.GetTypes())
 				if (ABase.IsAssignableFrom(T) && T.IsNested)
 					foreach (FieldInfo F in T.GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly))
-						if (F.FieldType == T) yield return (__na21253d601aa31a4612b438b)F.GetValue(null);
+						if (F.FieldType == T) yield return (ObjectClassRef)F.GetValue(null);
 		}
 
 		[Fact]

@@ -39,7 +39,7 @@ public partial class TCommandParser
 	}
 
 	/// <summary>The class reference of TCommandParser.</summary>
-	public class MetaClass : __na21253d601aa31a4612b438b
+	public class MetaClass : ObjectClassRef
 	{
 	}
 }

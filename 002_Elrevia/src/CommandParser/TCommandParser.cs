@@ -218,46 +218,46 @@ public partial class TCommandParser
 	{
 		TObjectHelper.Free((object)this);
 	}
-	[return: TAliasType(typeof(__na21253d601aa31a4612b438b))]
-	public __na21253d601aa31a4612b438b ClassType()
+	[return: TAliasType(typeof(ObjectClassRef))]
+	public ObjectClassRef ClassType()
 	{
 		return TObjectHelper.ClassType((object)this);
 	}
 	[TMethod(4u)]
 	public static string ClassName(TCommandParser.MetaClass Self)
 	{
-		return TObjectHelper.ClassName((__na21253d601aa31a4612b438b)Self);
+		return TObjectHelper.ClassName((ObjectClassRef)Self);
 	}
 	[TMethod(4u)]
 	public static bool ClassNameIs(TCommandParser.MetaClass Self, [In] string Name)
 	{
-		return TObjectHelper.ClassNameIs((__na21253d601aa31a4612b438b)Self, Name);
+		return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
 	}
 	[TMethod(4u)]
-	[return: TAliasType(typeof(__na21253d601aa31a4612b438b))]
-	public static __na21253d601aa31a4612b438b ClassParent(TCommandParser.MetaClass Self)
+	[return: TAliasType(typeof(ObjectClassRef))]
+	public static ObjectClassRef ClassParent(TCommandParser.MetaClass Self)
 	{
-		return TObjectHelper.ClassParent((__na21253d601aa31a4612b438b)Self);
+		return TObjectHelper.ClassParent((ObjectClassRef)Self);
 	}
 	[TMethod(4u)]
 	public static Type ClassInfo(TCommandParser.MetaClass Self)
 	{
-		return TObjectHelper.ClassInfo((__na21253d601aa31a4612b438b)Self);
+		return TObjectHelper.ClassInfo((ObjectClassRef)Self);
 	}
 	[TMethod(4u)]
-	public static bool InheritsFrom(TCommandParser.MetaClass Self, __na21253d601aa31a4612b438b AClass)
+	public static bool InheritsFrom(TCommandParser.MetaClass Self, ObjectClassRef AClass)
 	{
-		return TObjectHelper.InheritsFrom((__na21253d601aa31a4612b438b)Self, AClass);
+		return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
 	}
 	[TMethod(4u)]
 	public static MemberInfo MethodAddress(TCommandParser.MetaClass Self, [In] string AName)
 	{
-		return TObjectHelper.MethodAddress((__na21253d601aa31a4612b438b)Self, AName);
+		return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
 	}
 	[TMethod(4u)]
 	public static string MethodName(TCommandParser.MetaClass Self, MemberInfo ACode)
 	{
-		return TObjectHelper.MethodName((__na21253d601aa31a4612b438b)Self, ACode);
+		return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
 	}
 	public object FieldAddress([In] string AName)
 	{

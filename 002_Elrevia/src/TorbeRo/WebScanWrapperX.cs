@@ -411,13 +411,13 @@ namespace TorbeRo
 
     #region CLASSTYPE
 
-    [return: global::Elrevia.Delphi.TAliasType(typeof(global::Elrevia.Delphi.__na21253d601aa31a4612b438b))]
-    public global::Elrevia.Delphi.__na21253d601aa31a4612b438b ClassType()
+    [return: global::Elrevia.Delphi.TAliasType(typeof(global::Elrevia.Delphi.ObjectClassRef))]
+    public global::Elrevia.Delphi.ObjectClassRef ClassType()
     {
       return global::Elrevia.Delphi.TObjectHelper.ClassType(this);
     }
 
-    public class TWebscanWrapperClass : global::Elrevia.Delphi.__na21253d601aa31a4612b438b
+    public class TWebscanWrapperClass : global::Elrevia.Delphi.ObjectClassRef
     {
     }
 
@@ -434,8 +434,8 @@ namespace TorbeRo
     }
 
     [Elrevia.Delphi.TMethod(4u)]
-    [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.__na21253d601aa31a4612b438b))]
-    public static Elrevia.Delphi.__na21253d601aa31a4612b438b ClassParent(TWebscanWrapperClass Self)
+    [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
+    public static Elrevia.Delphi.ObjectClassRef ClassParent(TWebscanWrapperClass Self)
     {
       return global::Elrevia.Delphi.TObjectHelper.ClassParent(Self);
     }
@@ -447,7 +447,7 @@ namespace TorbeRo
     }
 
     [Elrevia.Delphi.TMethod(4u)]
-    public static bool InheritsFrom(TWebscanWrapperClass Self, global::Elrevia.Delphi.__na21253d601aa31a4612b438b AClass)
+    public static bool InheritsFrom(TWebscanWrapperClass Self, global::Elrevia.Delphi.ObjectClassRef AClass)
     {
       return global::Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }

@@ -9,7 +9,7 @@ namespace tiCustomClientUnit
 	public partial class TtiCustomClient
 	{
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
-		public class MetaTtiCustomClient : __na21253d601aa31a4612b438b
+		public class MetaTtiCustomClient : ObjectClassRef
 		{
 			public static MetaTtiCustomClient Instance;
 
@@ -31,7 +31,7 @@ namespace tiCustomClientUnit
 		}
 
 		/// <summary>The class references of the client kinds, one per kind (set by each kind's reference class).</summary>
-		public static __na21253d601aa31a4612b438b iy, iz, ja, jb, jc, jd, je, jf, jg, jh, ji, jj, jk, jl, jm, jn, jo, jp, jq, jr, js, jt, ju, jv, jw, jx, jy, jz, ka, kb, kc, kd, ke, kf, kg, kh, ki, kj, kk;
+		public static ObjectClassRef iy, iz, ja, jb, jc, jd, je, jf, jg, jh, ji, jj, jk, jl, jm, jn, jo, jp, jq, jr, js, jt, ju, jv, jw, jx, jy, jz, ka, kb, kc, kd, ke, kf, kg, kh, ki, kj, kk;
 
 		public void Free()
 		{

@@ -25,8 +25,8 @@ namespace SieFileInformationUnit
 		{
 			Elrevia.Delphi.TObjectHelper.Free(this);
 		}
-		[return: TAliasType(typeof(Elrevia.Delphi.__na21253d601aa31a4612b438b))]
-		public Elrevia.Delphi.__na21253d601aa31a4612b438b ClassType()
+		[return: TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
+		public Elrevia.Delphi.ObjectClassRef ClassType()
 		{
 			return Elrevia.Delphi.TObjectHelper.ClassType(this);
 		}
@@ -37,38 +37,38 @@ namespace SieFileInformationUnit
 		[TMethod(4u)]
 		public static string ClassName(TSieFileInformationResult.ClassReference Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ObjectClassRef)Self);
 		}
 		[TMethod(4u)]
 		public static bool ClassNameIs(TSieFileInformationResult.ClassReference Self, [In] string Name)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ObjectClassRef)Self, Name);
 		}
 		[TMethod(4u)]
-		[return: TAliasType(typeof(Elrevia.Delphi.__na21253d601aa31a4612b438b))]
-		public static Elrevia.Delphi.__na21253d601aa31a4612b438b ClassParent(TSieFileInformationResult.ClassReference Self)
+		[return: TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
+		public static Elrevia.Delphi.ObjectClassRef ClassParent(TSieFileInformationResult.ClassReference Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ObjectClassRef)Self);
 		}
 		[TMethod(4u)]
 		public static Type ClassInfo(TSieFileInformationResult.ClassReference Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ObjectClassRef)Self);
 		}
 		[TMethod(4u)]
-		public static bool InheritsFrom(TSieFileInformationResult.ClassReference Self, Elrevia.Delphi.__na21253d601aa31a4612b438b AClass)
+		public static bool InheritsFrom(TSieFileInformationResult.ClassReference Self, Elrevia.Delphi.ObjectClassRef AClass)
 		{
-			return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self, AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ObjectClassRef)Self, AClass);
 		}
 		[TMethod(4u)]
 		public static System.Reflection.MemberInfo MethodAddress(TSieFileInformationResult.ClassReference Self, [In] string AName)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ObjectClassRef)Self, AName);
 		}
 		[TMethod(4u)]
 		public static string MethodName(TSieFileInformationResult.ClassReference Self, System.Reflection.MemberInfo ACode)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ObjectClassRef)Self, ACode);
 		}
 		public object FieldAddress([In] string AName)
 		{

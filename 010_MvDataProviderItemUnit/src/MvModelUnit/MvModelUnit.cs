@@ -467,7 +467,7 @@ namespace MvModelUnit
 		public virtual TDateTime ValueAsDateTime() { return new TDateTime(ValueAsFloat()); }
 
 		/// <summary>The class reference of the model's class (Delphi's ClassType).</summary>
-		public __na21253d601aa31a4612b438b ClassType() { return TObjectHelper.MetaOf(GetType()); }
+		public ObjectClassRef ClassType() { return TObjectHelper.MetaOf(GetType()); }
 
 		// ---- observers
 

@@ -20,7 +20,7 @@ namespace ARM_RowToAddressFactoryUnit
 		public static TARM_RowToAccountIdAddressFactory Factory { get { return FFactory; } }
 
 		/// <summary>Makes the factory of class Creator with the getters of the two visual row managers.</summary>
-		public static void RegisterFactroy(__na21253d601aa31a4612b438b Creator, TOnGetVisualRowManager OnGetIncomeStatementRowManager, TOnGetVisualRowManager OnGetBalanceSheetRowManager)
+		public static void RegisterFactroy(ObjectClassRef Creator, TOnGetVisualRowManager OnGetIncomeStatementRowManager, TOnGetVisualRowManager OnGetBalanceSheetRowManager)
 		{
 			TARM_RowToAccountIdAddressFactory Factory = (TARM_RowToAccountIdAddressFactory)Creator.Create();
 			Factory.OnGetIncomeStatementRowManager = OnGetIncomeStatementRowManager;

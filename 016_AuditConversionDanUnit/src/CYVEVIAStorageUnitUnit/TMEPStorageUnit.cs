@@ -32,7 +32,7 @@ namespace CYVEVIAStorageUnitUnit
 		public int ModelManagerCount { get { return FModelManagers.Count; } }
 		public TMEPModelManager get_ModelManagers(int Index) { return FModelManagers[Index]; }
 
-		public TMEPModelManager FindModelManager(__na21253d601aa31a4612b438b ClassRef)
+		public TMEPModelManager FindModelManager(ObjectClassRef ClassRef)
 		{
 			return ClassRef == null ? null : FindModelManager(ClassRef.InstanceType);
 		}
@@ -53,7 +53,7 @@ namespace CYVEVIAStorageUnitUnit
 
 		/// <summary>The unit's manager of the class ClassRef names; created (and handed to the application's
 		/// InitModelManager) the first time it is asked for.</summary>
-		public TMEPModelManager InsertModelManager(__na21253d601aa31a4612b438b ClassRef)
+		public TMEPModelManager InsertModelManager(ObjectClassRef ClassRef)
 		{
 			TMEPModelManager Result = FindModelManager(ClassRef);
 			if (Result == null)

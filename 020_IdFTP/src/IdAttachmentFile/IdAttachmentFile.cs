@@ -721,7 +721,7 @@ namespace IdCoderBinHex4
     {
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        new public partial class MetaEIdMissingColon : Elrevia.Delphi.__na21253d601aa31a4612b438b
+        new public partial class MetaEIdMissingColon : Elrevia.Delphi.ObjectClassRef
         {
             /// <summary>
             /// EIdMissingColon derives directly from System.Exception and not from the library

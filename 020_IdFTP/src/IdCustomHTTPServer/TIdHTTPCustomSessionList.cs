@@ -15,7 +15,7 @@ namespace IdCustomHTTPServer
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public partial class MetaTIdHTTPCustomSessionList : __na21253d601aa31a4612b438b
+		public partial class MetaTIdHTTPCustomSessionList : ObjectClassRef
 		{
 			/// <summary>
 			/// Each class-reference object records the type handle of the class it stands for.
@@ -597,9 +597,9 @@ namespace IdCustomHTTPServer
 			TObjectHelper.Free(this);
 		}
 		
-		public __na21253d601aa31a4612b438b ClassType()
+		public ObjectClassRef ClassType()
 		{
-			__na21253d601aa31a4612b438b result = default(__na21253d601aa31a4612b438b);
+			ObjectClassRef result = default(ObjectClassRef);
 			result = TObjectHelper.ClassType(this);
 			return result;
 		}
@@ -625,9 +625,9 @@ namespace IdCustomHTTPServer
 		}
 		
 		[TMethod(4u)]
-		public static __na21253d601aa31a4612b438b ClassParent(TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList Self)
+		public static ObjectClassRef ClassParent(TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList Self)
 		{
-			__na21253d601aa31a4612b438b result = default(__na21253d601aa31a4612b438b);
+			ObjectClassRef result = default(ObjectClassRef);
 			result = TObjectHelper.ClassParent(Self);
 			return result;
 		}
@@ -641,7 +641,7 @@ namespace IdCustomHTTPServer
 		}
 		
 		[TMethod(4u)]
-		public static bool InheritsFrom(TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList Self, __na21253d601aa31a4612b438b AClass)
+		public static bool InheritsFrom(TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList Self, ObjectClassRef AClass)
 		{
 			bool result = default(bool);
 			result = TObjectHelper.InheritsFrom(Self, AClass);

@@ -166,7 +166,7 @@ namespace IdDNSServer
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdMWayTreeNode : Elrevia.Delphi.__na21253d601aa31a4612b438b
+        public partial class MetaTIdMWayTreeNode : Elrevia.Delphi.ObjectClassRef
         {
 
             /// <summary>

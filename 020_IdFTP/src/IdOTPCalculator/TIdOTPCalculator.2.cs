@@ -16,7 +16,7 @@ namespace IdOTPCalculator
     {
 
         [CLSCompliant(false), ComVisible(false)]
-        public partial class MetaTIdOTPCalculator : Elrevia.Delphi.__na21253d601aa31a4612b438b
+        public partial class MetaTIdOTPCalculator : Elrevia.Delphi.ObjectClassRef
         {
 
             /// <summary>

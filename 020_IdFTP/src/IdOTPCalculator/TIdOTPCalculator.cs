@@ -7,7 +7,7 @@ namespace IdOTPCalculator {
 	[Elrevia.Delphi.TUnitNameAttribute("IdOTPCalculator")]
 	public partial class TIdOTPCalculator {
 		[ComVisible(false), CLSCompliant(false)]
-		public partial class MetaTIdOTPCalculator : Elrevia.Delphi.__na21253d601aa31a4612b438b {
+		public partial class MetaTIdOTPCalculator : Elrevia.Delphi.ObjectClassRef {
 			/// <summary>
 			/// Records which type this helper creates. No parent helper is set here, unlike the FTP
 			/// error helpers.

@@ -12,12 +12,12 @@ namespace Elrevia.Delphi
 	/// constructor Create. The parts name it under several names; those are
 	/// the classes below, each only another name for this one.
 	/// </summary>
-	public partial class __na21253d601aa31a4612b438b
+	public partial class ObjectClassRef
 	{
 		public RuntimeTypeHandle FInstanceTypeHandle;
-		public __na21253d601aa31a4612b438b FClassParent;
+		public ObjectClassRef FClassParent;
 
-		public __na21253d601aa31a4612b438b() { }
+		public ObjectClassRef() { }
 
 		/// <summary>The class this reference stands for.</summary>
 		public Type InstanceType
@@ -40,13 +40,11 @@ namespace Elrevia.Delphi
 		public override string ToString() { return TObjectHelper.ClassName(this); }
 	}
 
-	/// <summary>Another name of the class reference (see __na21253d601aa31a4612b438b).</summary>
-	public partial class ObjectClassRef : __na21253d601aa31a4612b438b { }
-	/// <summary>Another name of the class reference (see __na21253d601aa31a4612b438b).</summary>
+	/// <summary>Another name of the class reference (see ObjectClassRef).</summary>
 	public partial class ClassReference : ObjectClassRef { }
-	/// <summary>Another name of the class reference (see __na21253d601aa31a4612b438b).</summary>
+	/// <summary>Another name of the class reference (see ObjectClassRef).</summary>
 	public partial class ClassReferenceBase : ClassReference { }
-	/// <summary>Another name of the class reference (see __na21253d601aa31a4612b438b).</summary>
+	/// <summary>Another name of the class reference (see ObjectClassRef).</summary>
 	public partial class ObjectFactory : ClassReferenceBase { }
 	/// <summary>
 	/// Another name of the class reference; the runtime's own metaclasses and the references of classes
@@ -61,32 +59,32 @@ namespace Elrevia.Delphi
 	/// <summary>TObject's methods (Delphi's TObject is System.Object; these are its helper).</summary>
 	public static partial class TObjectHelper
 	{
-		static readonly Dictionary<Type, __na21253d601aa31a4612b438b> Metas = new Dictionary<Type, __na21253d601aa31a4612b438b>();
+		static readonly Dictionary<Type, ObjectClassRef> Metas = new Dictionary<Type, ObjectClassRef>();
 
 		/// <summary>The metaclass instance of a class: the nested class reference type the class declares,
 		/// its static instance; a plain TClass for classes without one.</summary>
-		public static __na21253d601aa31a4612b438b MetaOf(Type AType)
+		public static ObjectClassRef MetaOf(Type AType)
 		{
 			if (AType == null) return null;
 			lock (Metas)
 			{
-				__na21253d601aa31a4612b438b Result;
+				ObjectClassRef Result;
 				if (Metas.TryGetValue(AType, out Result)) return Result;
 			}
-			__na21253d601aa31a4612b438b Found = null;
+			ObjectClassRef Found = null;
 			foreach (Type Nested in AType.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
 			{
-				if (!typeof(__na21253d601aa31a4612b438b).IsAssignableFrom(Nested) || Nested.IsAbstract || Nested.ContainsGenericParameters) continue;
+				if (!typeof(ObjectClassRef).IsAssignableFrom(Nested) || Nested.IsAbstract || Nested.ContainsGenericParameters) continue;
 				RuntimeHelpers.RunClassConstructor(Nested.TypeHandle);
 				foreach (FieldInfo F in Nested.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					__na21253d601aa31a4612b438b V = null;
-					if (typeof(__na21253d601aa31a4612b438b).IsAssignableFrom(F.FieldType)) V = F.GetValue(null) as __na21253d601aa31a4612b438b;
+					ObjectClassRef V = null;
+					if (typeof(ObjectClassRef).IsAssignableFrom(F.FieldType)) V = F.GetValue(null) as ObjectClassRef;
 					if (V != null && V.InstanceType == AType) { Found = V; break; }
 				}
 				if (Found == null && Nested.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
 				{
-					var V = (__na21253d601aa31a4612b438b)Activator.CreateInstance(Nested, true);
+					var V = (ObjectClassRef)Activator.CreateInstance(Nested, true);
 					if (V.InstanceType == AType) Found = V;
 				}
 				if (Found != null) break;
@@ -94,7 +92,7 @@ namespace Elrevia.Delphi
 			if (Found == null) Found = new TClass(AType);
 			lock (Metas)
 			{
-				__na21253d601aa31a4612b438b Result;
+				ObjectClassRef Result;
 				if (Metas.TryGetValue(AType, out Result)) return Result;
 				Metas[AType] = Found;
 			}
@@ -116,7 +114,7 @@ namespace Elrevia.Delphi
 
 		static Type TypeOf(object SelfOrClass)
 		{
-			var C = SelfOrClass as __na21253d601aa31a4612b438b;
+			var C = SelfOrClass as ObjectClassRef;
 			if (C != null) return C.InstanceType;
 			if (SelfOrClass is Type) return (Type)SelfOrClass;
 			return SelfOrClass?.GetType();
@@ -135,7 +133,7 @@ namespace Elrevia.Delphi
 
 		public static dynamic ClassParent(object SelfOrClass)
 		{
-			var C = SelfOrClass as __na21253d601aa31a4612b438b;
+			var C = SelfOrClass as ObjectClassRef;
 			if (C != null && C.FClassParent != null) return C.FClassParent;
 			Type T = TypeOf(SelfOrClass);
 			return T == null || T.BaseType == null ? null : MetaOf(T.BaseType);

@@ -30,7 +30,7 @@ namespace Elrevia.Vcl
 		{
 			public static MetaTCLRDOMInterface Instance = new MetaTCLRDOMInterface(typeof(TCLRDOMInterface), null);
 			public MetaTCLRDOMInterface() { }
-			protected MetaTCLRDOMInterface(Type AType, __na21253d601aa31a4612b438b AParent) { FInstanceTypeHandle = AType.TypeHandle; FClassParent = AParent; }
+			protected MetaTCLRDOMInterface(Type AType, ObjectClassRef AParent) { FInstanceTypeHandle = AType.TypeHandle; FClassParent = AParent; }
 		}
 	}
 
@@ -80,7 +80,7 @@ namespace Elrevia.Vcl
 		{
 			public static MetaTCLRDOMNode Instance = new MetaTCLRDOMNode(typeof(TCLRDOMNode), TCLRDOMInterface.MetaTCLRDOMInterface.Instance);
 			public MetaTCLRDOMNode() { }
-			protected MetaTCLRDOMNode(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
+			protected MetaTCLRDOMNode(Type AType, ObjectClassRef AParent) : base(AType, AParent) { }
 
 			/// <summary>Creates the wrapper of this class around ANode.</summary>
 			public virtual object Create(XmlNode ANode)
@@ -106,7 +106,7 @@ namespace Elrevia.Vcl
 		{
 			public static MetaTCLRDOMCharacterData Instance = new MetaTCLRDOMCharacterData(typeof(TCLRDOMCharacterData), TCLRDOMNode.MetaTCLRDOMNode.Instance);
 			public MetaTCLRDOMCharacterData() { }
-			protected MetaTCLRDOMCharacterData(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
+			protected MetaTCLRDOMCharacterData(Type AType, ObjectClassRef AParent) : base(AType, AParent) { }
 			public override object Create(XmlNode ANode) { return new TCLRDOMCharacterData(ANode); }
 		}
 
@@ -142,7 +142,7 @@ namespace Elrevia.Vcl
 		{
 			public static MetaTCLRDOMComment Instance = new MetaTCLRDOMComment(typeof(TCLRDOMComment), TCLRDOMCharacterData.MetaTCLRDOMCharacterData.Instance);
 			public MetaTCLRDOMComment() { }
-			protected MetaTCLRDOMComment(Type AType, __na21253d601aa31a4612b438b AParent) : base(AType, AParent) { }
+			protected MetaTCLRDOMComment(Type AType, ObjectClassRef AParent) : base(AType, AParent) { }
 			public override object Create(XmlNode ANode) { return new TCLRDOMComment(ANode); }
 		}
 

@@ -691,7 +691,7 @@ namespace Elrevia.Vcl
 		readonly Type FItemClass;
 
 		public TCollection(Type ItemClass) { FItemClass = ItemClass; }
-		public TCollection(__na21253d601aa31a4612b438b ItemClass) : this(ItemClass.InstanceType) { }
+		public TCollection(ObjectClassRef ItemClass) : this(ItemClass.InstanceType) { }
 
 		public Type ItemClass { get { return FItemClass; } }
 		public int Count { get { return FItems.Count; } }
@@ -766,7 +766,7 @@ namespace Elrevia.Vcl
 
 		readonly MarshalByRefObject FOwner;
 		public TOwnedCollection(MarshalByRefObject AOwner, Type ItemClass) : base(ItemClass) { FOwner = AOwner; }
-		public TOwnedCollection(MarshalByRefObject AOwner, __na21253d601aa31a4612b438b ItemClass) : base(ItemClass) { FOwner = AOwner; }
+		public TOwnedCollection(MarshalByRefObject AOwner, ObjectClassRef ItemClass) : base(ItemClass) { FOwner = AOwner; }
 		protected internal override MarshalByRefObject GetOwner() { return FOwner; }
 	}
 

@@ -232,10 +232,10 @@ namespace Elrevia.Vcl.Units
 	public static partial class Classes
 	{
 		/// <summary>The IDE's hook for component registration; nil outside the IDE.</summary>
-		public static Action<string, Elrevia.Delphi.__na21253d601aa31a4612b438b[]> RegisterComponentsProc;
+		public static Action<string, Elrevia.Delphi.ObjectClassRef[]> RegisterComponentsProc;
 
 		/// <summary>Registers components on a palette page (through RegisterComponentsProc, set by an IDE).</summary>
-		public static void RegisterComponents(string Page, Elrevia.Delphi.__na21253d601aa31a4612b438b[] ComponentClasses)
+		public static void RegisterComponents(string Page, Elrevia.Delphi.ObjectClassRef[] ComponentClasses)
 		{
 			if (RegisterComponentsProc != null) RegisterComponentsProc(Page, ComponentClasses);
 		}

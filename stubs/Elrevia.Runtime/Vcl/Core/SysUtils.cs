@@ -667,7 +667,7 @@ namespace Elrevia.Vcl
 	{
 		static Exception Create(object AClass, string Msg)
 		{
-			Type T = AClass as Type ?? (AClass is Elrevia.Delphi.__na21253d601aa31a4612b438b ? ((Elrevia.Delphi.__na21253d601aa31a4612b438b)AClass).InstanceType : null) ?? typeof(Exception);
+			Type T = AClass as Type ?? (AClass is Elrevia.Delphi.ObjectClassRef ? ((Elrevia.Delphi.ObjectClassRef)AClass).InstanceType : null) ?? typeof(Exception);
 			return (Exception)Activator.CreateInstance(T, Msg);
 		}
 		public static Exception CreateFmt(object AClass, string Msg, params object[] Args) { return Create(AClass, Elrevia.Vcl.Units.SysUtils.Format(Msg, Args)); }

@@ -11,7 +11,7 @@ namespace IdCustomHTTPServer
 	///  Base class for HTTP session lists.
 	/// </summary>
 	[TUnitName("IdCustomHTTPServer")]
-	public partial class TIdHTTPCustomSessionList : Component, __nee4b568280f14116b953c323, __n529e580687b6b2426e710764
+	public partial class TIdHTTPCustomSessionList : Component, IComponentLifecycle, IPersistentOwner
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
@@ -183,7 +183,7 @@ namespace IdCustomHTTPServer
 		/// Explicit interface members forward to the protected virtual methods. Code that calls
 		/// through the interface therefore still reaches a subclass override.
 		/// </summary>
-		void __nee4b568280f14116b953c323.SetName(string NewName)
+		void IComponentLifecycle.SetName(string NewName)
 		{
 			this.SetName(NewName);
 		}
@@ -253,7 +253,7 @@ namespace IdCustomHTTPServer
 		/// This forwards to the virtual method so that subclass overrides also apply when streaming
 		/// goes through the interface.
 		/// </summary>
-		void __n529e580687b6b2426e710764.DefineProperties(TFiler Filer)
+		void IPersistentOwner.DefineProperties(TFiler Filer)
 		{
 			this.DefineProperties(Filer);
 		}
@@ -263,7 +263,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.GetChildren(this, Proc, Root);
 		}
 		
-		void __nee4b568280f14116b953c323.GetChildren(TGetChildProc Proc, Component Root)
+		void IComponentLifecycle.GetChildren(TGetChildProc Proc, Component Root)
 		{
 			this.GetChildren(Proc, Root);
 		}
@@ -275,7 +275,7 @@ namespace IdCustomHTTPServer
 			return result;
 		}
 		
-		Component __nee4b568280f14116b953c323.GetChildOwner()
+		Component IComponentLifecycle.GetChildOwner()
 		{
 			Component result = default(Component);
 			result = this.GetChildOwner();
@@ -289,7 +289,7 @@ namespace IdCustomHTTPServer
 			return result;
 		}
 		
-		Component __nee4b568280f14116b953c323.GetChildParent()
+		Component IComponentLifecycle.GetChildParent()
 		{
 			Component result = default(Component);
 			result = this.GetChildParent();
@@ -303,7 +303,7 @@ namespace IdCustomHTTPServer
 			return result;
 		}
 		
-		MarshalByRefObject __n529e580687b6b2426e710764.GetOwner()
+		MarshalByRefObject IPersistentOwner.GetOwner()
 		{
 			MarshalByRefObject result = default(MarshalByRefObject);
 			result = this.GetOwner();
@@ -327,7 +327,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.Loaded(this);
 		}
 		
-		void __nee4b568280f14116b953c323.Loaded()
+		void IComponentLifecycle.Loaded()
 		{
 			this.Loaded();
 		}
@@ -337,7 +337,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.Notification(this, AComponent, Operation);
 		}
 		
-		void __nee4b568280f14116b953c323.Notification(Component AComponent, TOperation Operation)
+		void IComponentLifecycle.Notification(Component AComponent, TOperation Operation)
 		{
 			this.Notification(AComponent, Operation);
 		}
@@ -347,7 +347,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.PaletteCreated(this);
 		}
 		
-		void __nee4b568280f14116b953c323.PaletteCreated()
+		void IComponentLifecycle.PaletteCreated()
 		{
 			this.PaletteCreated();
 		}
@@ -357,7 +357,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.ReadState(this, Reader);
 		}
 		
-		void __nee4b568280f14116b953c323.ReadState(TReader Reader)
+		void IComponentLifecycle.ReadState(TReader Reader)
 		{
 			this.ReadState(Reader);
 		}
@@ -391,7 +391,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.SetChildOrder(this, Child, Order);
 		}
 		
-		void __nee4b568280f14116b953c323.SetChildOrder(Component Child, int Order)
+		void IComponentLifecycle.SetChildOrder(Component Child, int Order)
 		{
 			this.SetChildOrder(Child, Order);
 		}
@@ -401,7 +401,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.Updating(this);
 		}
 		
-		void __nee4b568280f14116b953c323.Updating()
+		void IComponentLifecycle.Updating()
 		{
 			this.Updating();
 		}
@@ -411,7 +411,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.Updated(this);
 		}
 		
-		void __nee4b568280f14116b953c323.Updated()
+		void IComponentLifecycle.Updated()
 		{
 			this.Updated();
 		}
@@ -421,7 +421,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
 		}
 		
-		void __nee4b568280f14116b953c323.ValidateRename(Component AComponent, string CurName, string NewName)
+		void IComponentLifecycle.ValidateRename(Component AComponent, string CurName, string NewName)
 		{
 			this.ValidateRename(AComponent, CurName, NewName);
 		}
@@ -431,7 +431,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.ValidateContainer(this, AComponent);
 		}
 		
-		void __nee4b568280f14116b953c323.ValidateContainer(Component AComponent)
+		void IComponentLifecycle.ValidateContainer(Component AComponent)
 		{
 			this.ValidateContainer(AComponent);
 		}
@@ -441,7 +441,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.ValidateInsert(this, AComponent);
 		}
 		
-		void __nee4b568280f14116b953c323.ValidateInsert(Component AComponent)
+		void IComponentLifecycle.ValidateInsert(Component AComponent)
 		{
 			this.ValidateInsert(AComponent);
 		}
@@ -451,7 +451,7 @@ namespace IdCustomHTTPServer
 			TComponentHelper.WriteState(this, Writer);
 		}
 		
-		void __nee4b568280f14116b953c323.WriteState(TWriter Writer)
+		void IComponentLifecycle.WriteState(TWriter Writer)
 		{
 			this.WriteState(Writer);
 		}
@@ -571,7 +571,7 @@ namespace IdCustomHTTPServer
 			TPersistentHelper.AssignTo(this, Dest);
 		}
 		
-		void __n529e580687b6b2426e710764.AssignTo(MarshalByRefObject Dest)
+		void IPersistentOwner.AssignTo(MarshalByRefObject Dest)
 		{
 			this.AssignTo(Dest);
 		}

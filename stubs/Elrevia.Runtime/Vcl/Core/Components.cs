@@ -66,34 +66,8 @@ namespace Elrevia.Vcl
 		void ValidateRename(Component AComponent, string CurName, string NewName);
 		void WriteState(TWriter Writer);
 	}
-	/// <summary>IComponentLifecycle under its hashed name.</summary>
-	public partial interface __nee4b568280f14116b953c323
-	{
-		void SetName(string NewName);
-		void GetChildren(TGetChildProc Proc, Component Root);
-		Component GetChildOwner();
-		Component GetChildParent();
-		void Loaded();
-		void Notification(Component AComponent, TOperation Operation);
-		void PaletteCreated();
-		void ReadState(TReader Reader);
-		void SetChildOrder(Component Child, int Order);
-		void Updated();
-		void Updating();
-		void ValidateContainer(Component AComponent);
-		void ValidateInsert(Component AComponent);
-		void ValidateRename(Component AComponent, string CurName, string NewName);
-		void WriteState(TWriter Writer);
-	}
 	/// <summary>TPersistent's virtual methods for a class that is no TPersistent (a component).</summary>
 	public partial interface IPersistentOwner
-	{
-		void AssignTo(MarshalByRefObject Dest);
-		void DefineProperties(TFiler Filer);
-		MarshalByRefObject GetOwner();
-	}
-	/// <summary>IPersistentOwner under its hashed name.</summary>
-	public partial interface __n529e580687b6b2426e710764
 	{
 		void AssignTo(MarshalByRefObject Dest);
 		void DefineProperties(TFiler Filer);
@@ -132,7 +106,6 @@ namespace Elrevia.Vcl
 		{
 			if (Target is IComponentLifecycle) ((IComponentLifecycle)Target).Notification(AComponent, Operation);
 			else if (Target is IComponentHooks) ((IComponentHooks)Target).Notification(AComponent, Operation);
-			else if (Target is __nee4b568280f14116b953c323) ((__nee4b568280f14116b953c323)Target).Notification(AComponent, Operation);
 			else if (Target is TComponent) ((TComponent)Target).Notification(AComponent, Operation);
 			else Notification(Target, AComponent, Operation);
 		}
@@ -327,7 +300,6 @@ namespace Elrevia.Vcl
 		{
 			if (Source is TPersistent) { ((TPersistent)Source).AssignTo(Self); return; }
 			if (Source is IPersistentOwner) { ((IPersistentOwner)Source).AssignTo(Self); return; }
-			if (Source is __n529e580687b6b2426e710764) { ((__n529e580687b6b2426e710764)Source).AssignTo(Self); return; }
 			AssignTo(Source, Self);
 		}
 		public static void AssignTo(MarshalByRefObject Self, MarshalByRefObject Dest)

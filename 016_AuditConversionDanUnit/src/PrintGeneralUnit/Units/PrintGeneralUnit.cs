@@ -28,7 +28,7 @@ namespace PrintGeneralUnit.Units
 				RowFrame = new TCyveviaRowFrame();
 				RowFrame.Columns = (Width != null ? Width.Length : 0);
 				// Positions are laid out right to left from the last width. For widths 10, 20, 30
-				// the end positions come out as 20, 30, 30.
+				// the end positions come out as 0, 10, 30.
 				RowFrame.Cells[(Width != null ? Width.Length : 0) - 1].EndPosition = Width[(Width != null ? Width.Length : 0) - 1];
 				for (var _ = (Width != null ? Width.Length : 0) - 1 - 1; _ >= 0; _--)
 				{

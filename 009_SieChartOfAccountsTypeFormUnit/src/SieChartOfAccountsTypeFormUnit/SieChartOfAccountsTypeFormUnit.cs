@@ -1,4 +1,4 @@
-// Types and the unit variable of SieChartOfAccountsTypeFormUnit (the form's own class stands in TSieChartOfAccountsTypeForm.2.cs).
+// Types and the unit variable of SieChartOfAccountsTypeFormUnit (the form's own class stands in TSieChartOfAccountsTypeForm.FormOptionsVersion.cs).
 namespace SieChartOfAccountsTypeFormUnit
 {
 	/// <summary>What the file's #KPTYP record says: nothing, an old chart (BAS95, BAS96, EUBAS97) or a new one (BAS 20XX).</summary>

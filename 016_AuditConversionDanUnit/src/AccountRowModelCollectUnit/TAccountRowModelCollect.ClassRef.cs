@@ -1,4 +1,4 @@
-// The static instance of TAccountRowModelCollect's class reference (MvAuditStepModelsUnit.3.cs sets it, the callers pass it).
+// The static instance of TAccountRowModelCollect's class reference (MvAuditStepModelsUnit.ClassRefs.cs sets it, the callers pass it).
 namespace AccountRowModelCollectUnit
 {
 	public partial class TAccountRowModelCollect

@@ -1,4 +1,4 @@
-// The instances of AccountUnit's class references (the references themselves are in MvAuditStepModelsUnit.3.cs):
+// The instances of AccountUnit's class references (the references themselves are in MvAuditStepModelsUnit.ClassRefs.cs):
 // TAccountManager's static methods take AccountManagerFactory.Standard as Self, and TAccountYears' constructor.
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;

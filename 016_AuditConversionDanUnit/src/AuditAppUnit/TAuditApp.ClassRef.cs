@@ -1,4 +1,4 @@
-// The class reference of TAuditApp (not in the tree; TAuditApp.6/.7's ClassName, InheritsFrom, MethodAddress... take it).
+// The class reference of TAuditApp (not in the tree; TAuditApp.ClientsAndCommands and TAuditApp.Helpers: ClassName, InheritsFrom, MethodAddress... take it).
 namespace AuditAppUnit
 {
 	public abstract partial class TAuditApp

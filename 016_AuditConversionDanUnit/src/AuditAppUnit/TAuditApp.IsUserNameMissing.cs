@@ -1,5 +1,5 @@
 // CheckForNetWorkUsers' nested function IsUserNameMissing (not in the tree; its siblings PromptUserName and
-// ResolveUniqueUserName stand in TAuditApp.7.cs): the user name is asked for again while none is set.
+// ResolveUniqueUserName stand in TAuditApp.Helpers.cs): the user name is asked for again while none is set.
 namespace AuditAppUnit
 {
 	public abstract partial class TAuditApp

@@ -67,7 +67,7 @@ namespace AuditConversionDanUnit
 			if (FileVersion.LessThan("2016.1"))
 				ConvertFrom2015_4To2016_1();
 			if (FileVersion.LessThan("2016.2"))
-				AddMaterialityCheckboxDefaults(); // the 2016.1 to 2016.2 step (TAuditConversionDan.5.cs)
+				AddMaterialityCheckboxDefaults(); // the 2016.1 to 2016.2 step (TAuditConversionDan.Conversion2016_2To2017_8.cs)
 			if (FileVersion.LessThan("2017.1"))
 				AddMaterialityUsageCheckboxes(); // the 2016.2 to 2017.1 step
 			if (FileVersion.LessThan("2017.3"))

@@ -1,4 +1,4 @@
-// The rest of record ModelFormId of unit AuditModelManagerUnit (AuditModelManagerUnit.2.cs): the form class that
+// The rest of record ModelFormId of unit AuditModelManagerUnit (AuditModelManagerUnit.ValueHolders.cs): the form class that
 // TAuditModelManager.FindTreeItemMd looks for beside the form id.
 using System.Runtime.InteropServices;
 

@@ -1,4 +1,4 @@
-// AuditPrint.IAuditPrintSettings (first-commit AuditPrint.2.cs has InitFonts): the settings a printout type is printed
+// AuditPrint.IAuditPrintSettings (first-commit AuditPrint.Types.cs has InitFonts): the settings a printout type is printed
 // with (IReports.GetSettings): its options, margins (mm) and fonts (TAuditPrintout reads them).
 namespace AuditPrint
 {

@@ -1,5 +1,5 @@
 // The class reference of TMvAuditReportDanModel (not in the tree): the Danish audit report form is kept under
-// data/reporting/audit-report-data (TAuditConversionDan.3's conversion to it names that place).
+// data/reporting/audit-report-data (TAuditConversionDan.Conversion2012_1's conversion to it names that place).
 using System;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl;

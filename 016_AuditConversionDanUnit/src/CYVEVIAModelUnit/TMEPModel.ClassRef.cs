@@ -1,5 +1,5 @@
 // The instance of TMEPModel's class reference (the model class references derive from it and name it as their parent,
-// MvAuditStepModelsUnit.3.cs's TReRowManagerModel.ReRowManagerModelFactory; the translator did not declare it).
+// MvAuditStepModelsUnit.ClassRefs.cs's TReRowManagerModel.ReRowManagerModelFactory; the translator did not declare it).
 namespace CYVEVIAModelUnit
 {
 	public partial class TMEPModel

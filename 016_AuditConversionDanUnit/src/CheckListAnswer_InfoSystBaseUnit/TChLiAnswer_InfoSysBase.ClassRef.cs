@@ -1,5 +1,5 @@
 // Missing pieces of the checklist answer units (not in the tree): the static instances the class constructors of the
-// answer factories (TChLiAnswer_InfoSysBase.2.cs, TChLiAnswer_InfoSysDan.2.cs, TChLiAnswer_InfoSysDan2.cs) set.
+// answer factories (TChLiAnswer_InfoSysBase.Factory.cs, TChLiAnswer_InfoSysDan.Factory.cs, TChLiAnswer_InfoSysDan2.cs) set.
 namespace CheckListAnswer_InfoSystBaseUnit
 {
 	public abstract partial class TChLiAnswer_InfoSysBase

@@ -1,5 +1,5 @@
 // Missing piece of CheckListAnswer_InfoSystNorUnit (not in the tree): the static instance the class constructor of its answer factory
-// (TChLiAnswer_InfoSysNor.2.cs) sets.
+// (TChLiAnswer_InfoSysNor.Factory.cs) sets.
 namespace CheckListAnswer_InfoSystNorUnit
 {
 	public partial class TChLiAnswer_InfoSysNor

@@ -1,4 +1,4 @@
-// The account connections of unit CompDataUnit (not in the tree; its class reference is in MvAuditStepModelsUnit.3.cs):
+// The account connections of unit CompDataUnit (not in the tree; its class reference is in MvAuditStepModelsUnit.ClassRefs.cs):
 // a post (regnskabspost) as the pages show it. A post is the model of that id in the current year's audit programme
 // (TAuditStepHandler.FindAuditPostModel); its number is its id, its name the model's caption. A post that is not in the
 // programme shows as "" (the callers drop or skip such posts).

@@ -1,9 +1,9 @@
-// The form models that the Danish audit tree (TDanCountrySpecific.CreatePlanningData, TDanCountrySpecific.2) and the
+// The form models that the Danish audit tree (TDanCountrySpecific.CreatePlanningData, TDanCountrySpecific.TreeAndSettings) and the
 // year change (TAuditConversion) name and whose units are not in the tree: each stands as a page of its family, so the
 // tree's items, the model manager and the year change can make, find, store and delete it. A page makes the models the
 // tree's code reads at its address (its printout, TPrintReportGenerator, the Danish conversion) with its top panel; its
 // view is a page frame of the tree that shows such models (TAuditMvView.GetGuiType).
-// Form ids: the tree item's own where it gives one (TAuditConversionDan.2 gives "EventsAndObservations" and
+// Form ids: the tree item's own where it gives one (TAuditConversionDan.Conversion2012_1Planning gives "EventsAndObservations" and
 // "Instructions", the conversions "summary-judgement"); the summary planning's "Summary", where the conversions read it;
 // else the class name without TMv/Model, as for the other forms
 // whose ids are not in the tree. Groups: their family's (planning, routine description, summary review); the relation

@@ -1,5 +1,5 @@
 // The account reference of unit MvAccountReferenceModelUnit (not in the tree): one account id and the reference text
-// the model keeps for it; and the static instances of the unit's class references (MvAuditStepModelsUnit.3.cs).
+// the model keeps for it; and the static instances of the unit's class references (MvAuditStepModelsUnit.ClassRefs.cs).
 using Elrevia.Delphi;
 
 namespace MvAccountReferenceModelUnit

@@ -1,4 +1,4 @@
-// The instance fields of class references in MvAuditStepModelsUnit.3.cs whose static constructors set them (the
+// The instance fields of class references in MvAuditStepModelsUnit.ClassRefs.cs whose static constructors set them (the
 // translator did not declare them; where the base class has an Instance, the static constructor set the base's, putting
 // the wrong class reference there): TAccountConnections', TCustomerExtensions', the work paper model's (kept as
 // PostAccountLookup, as TMvDocumentationGuideModel reads it), TReWriteXmlParam's, TWorkpaperItemMd's, the print nodes',

@@ -1,4 +1,4 @@
-// The account claim of a post (TAccountClaim; only its class reference is in the tree, MvAuditStepModelsUnit.3.cs): one
+// The account claim of a post (TAccountClaim; only its class reference is in the tree, MvAuditStepModelsUnit.ClassRefs.cs): one
 // assertion (post type item) of a TPostMd with its own risks, evaluation text and work-paper status (fulfillment, date,
 // signature, reference). Written as an "ac" element under the post's "account-claim-list" (TPostMd reads "ac" and its
 // "pt-ref"); the other element names follow the post's own ("inherent-risk", "control-risk", "evaluation-text"), values in

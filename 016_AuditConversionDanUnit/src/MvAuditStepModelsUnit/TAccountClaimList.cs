@@ -1,6 +1,6 @@
 // The account claims of a post (TPostMd.AccountClaimList; TAccountClaimList and TAccountClaim themselves are not in the
-// tree, only their class references in MvAuditStepModelsUnit.3.cs): the list owns its claims; and the load mode a claim
-// is read from XML with (TPostMd.2 reads with notImportFromStepFilter, the others with the default).
+// tree, only their class references in MvAuditStepModelsUnit.ClassRefs.cs): the list owns its claims; and the load mode a claim
+// is read from XML with (TPostMd.ModelNodeVersion reads with notImportFromStepFilter, the others with the default).
 using System.Collections.Generic;
 using Elrevia.Delphi;
 
@@ -25,7 +25,7 @@ namespace MvAuditStepModelsUnit
 
 		public void Free() { Dispose(); }
 
-		/// <summary>The class reference's instance (MvAuditStepModelsUnit.3.cs's static constructor sets it).</summary>
+		/// <summary>The class reference's instance (MvAuditStepModelsUnit.ClassRefs.cs's static constructor sets it).</summary>
 		public partial class AccountClaimListFactory { public static AccountClaimListFactory Instance; }
 	}
 
@@ -33,7 +33,7 @@ namespace MvAuditStepModelsUnit
 	{
 		public enum AccountClaimLoadMode { importFromStepFilter, notImportFromStepFilter }
 
-		/// <summary>The class reference's instance (MvAuditStepModelsUnit.3.cs's static constructor sets it).</summary>
+		/// <summary>The class reference's instance (MvAuditStepModelsUnit.ClassRefs.cs's static constructor sets it).</summary>
 		public partial class AccountClaimFactory { public static AccountClaimFactory Instance; }
 	}
 }

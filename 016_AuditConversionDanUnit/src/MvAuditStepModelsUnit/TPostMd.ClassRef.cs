@@ -1,4 +1,4 @@
-// The instance of TPostMd's class reference under the names its callers use (MvAuditStepModelsUnit.3.cs's static
+// The instance of TPostMd's class reference under the names its callers use (MvAuditStepModelsUnit.ClassRefs.cs's static
 // constructor sets Instance; the callers pass PostMdClassInfo.Instance or .bpv as the Self of TPostMd's class methods).
 namespace MvAuditStepModelsUnit
 {

@@ -1,4 +1,4 @@
-// The instance field of TProcessMd's class reference (TProcessMd.2.cs's static constructor sets it; the translator did
+// The instance field of TProcessMd's class reference (TProcessMd.Factory.cs's static constructor sets it; the translator did
 // not declare it).
 namespace MvAuditStepModelsUnit
 {

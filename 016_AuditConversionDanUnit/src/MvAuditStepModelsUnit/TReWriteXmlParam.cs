@@ -1,5 +1,5 @@
 // The write settings of the audit-step model (TReWriteXmlParam; only its class reference is in the tree,
-// MvAuditStepModelsUnit.3.cs): whether the audit-step template is written (TAuditStepHandler.GetAuditStepStream), in which
+// MvAuditStepModelsUnit.ClassRefs.cs): whether the audit-step template is written (TAuditStepHandler.GetAuditStepStream), in which
 // case the post and its account claims leave out the client's values.
 using Elrevia.Delphi;
 

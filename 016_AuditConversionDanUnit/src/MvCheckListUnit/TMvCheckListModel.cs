@@ -1,4 +1,4 @@
-// MvCheckListUnit.TMvCheckListModel (not in the tree; its class reference is in MvAuditStepModelsUnit.3.cs): the checklist
+// MvCheckListUnit.TMvCheckListModel (not in the tree; its class reference is in MvAuditStepModelsUnit.ClassRefs.cs): the checklist
 // page model (group "check-lists") and LoadTemplateFile, which fills a page's "checklist" grid from the customer's
 // template <form id>.xcl (metadata: id -> "usedxclid", help-text; list/item: id, menu, caption, description), as the
 // company description pages call it. Keys are the unit's constants (MvCheckListUnit.Units.MvCheckListUnit).

@@ -1,7 +1,7 @@
 // The unit MvDiagram_AnalysisUnit (not in the tree): the form models of the diagram analysis pages of the conclusion
 // (data/conclusion): the head page (TMvDiagram_AnalysisHead_Model, form id "graph-conclusion-head") and the four graph
 // pages (TMvDiagram_Analysis_Model, "graph1-conclusion" ... "graph4-conclusion"), which the Danish conversion from
-// 2011.3 (TAuditConversionDan.3) makes of the older pages of TMvDiagram_AnalysisModel. A graph page is one of the diagram
+// 2011.3 (TAuditConversionDan.Conversion2012_1) makes of the older pages of TMvDiagram_AnalysisModel. A graph page is one of the diagram
 // analysis models, as the frame takes it; their models are made by PageFactory (TMvDiagram_AnalysisModel.PageFactory.cs).
 using System;
 using System.Runtime.InteropServices;

@@ -1,4 +1,4 @@
-// The instance field of TMvDocumentationGuideModel's class reference DocumentationGuideClassRef (MvAuditStepModelsUnit.3.cs's
+// The instance field of TMvDocumentationGuideModel's class reference DocumentationGuideClassRef (MvAuditStepModelsUnit.ClassRefs.cs's
 // static constructor sets it; the callers pass GuideInstance; the translator did not declare it).
 namespace MvDocumentationGuideUnit
 {

@@ -1,5 +1,5 @@
 // The unit MvGeneralActionsTopUnit (not in the tree): TMvGeneralActionsTopModel, the top page (form id "top") of the group of the general actions, which the
-// Danish conversion from 2019.3 (TAuditConversionDan.8) puts into the tree. It holds no models of its own here; its
+// Danish conversion from 2019.3 (TAuditConversionDan.Conversion2019_4) puts into the tree. It holds no models of its own here; its
 // group "generalactionstop" is taken as the other top pages' (TMvOtherInformationTopModel: "otherinformationtop").
 using System;
 using System.Runtime.InteropServices;

@@ -1,6 +1,6 @@
 // Missing pieces of MvPlanningUnit (not in the tree): the unit class and the class references of the planning forms
 // (group "planning": the addresses "/root/years[1]/planning/<form id>" of TPrintReportGenerator and the conversions).
-// Form ids: "PreparationMeeting" is the one TAuditConversionDan.4 passes for TMvPreparationMeetingModel; the ids of the
+// Form ids: "PreparationMeeting" is the one TAuditConversionDan.Conversion2013_1To2016_1 passes for TMvPreparationMeetingModel; the ids of the
 // budget and materiality/risk forms are not in the tree and are assumed in the same form (the class name without TMv/Model).
 using System;
 using System.Runtime.InteropServices;

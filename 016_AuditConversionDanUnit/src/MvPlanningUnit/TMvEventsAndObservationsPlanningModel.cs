@@ -1,7 +1,7 @@
 // The fields of MvPlanningUnit's events-and-observations pages (the classes stand in
 // CountrySpecificDanUnit/FormModelsNotInTree.cs) that their readers use: "own-text" (TMvPlanningModel writes last year's
 // texts into it), "editnotes" (whether their printout, TPrintEventsAndObservationsPlanning, prints the own text or last
-// year's texts; TAuditConversionDan.4 adds it) and "observations-previous-audits-text" (TMvPlanningModel.GetDescriptionText,
+// year's texts; TAuditConversionDan.Conversion2013_1To2016_1 adds it) and "observations-previous-audits-text" (TMvPlanningModel.GetDescriptionText,
 // TPrintReportGenerator). EstablishTopPanel: the top panel a planning page makes, for the pages of other families.
 using System.Runtime.InteropServices;
 using MvModelUnit;

@@ -143,7 +143,7 @@ namespace MvPlanning_PreparationMeetingViewUnit
             AddToModified_Significant_MvCheckBox.Visible = TCompData.GetShowThirdCBAddToModified();
             TCompData.SetCbCaption(Print_to_PM_Conclusion_MvCheckBox, AddToLetter_Conclusion_MvCheckBox, AddToMidified_Conclusion_MvCheckBox);
             AddToMidified_Conclusion_MvCheckBox.Visible = TCompData.GetShowThirdCBAddToModified();
-            // The events and observations pages (TAuditConversionDan.4 turned their significant events text into
+            // The events and observations pages (TAuditConversionDan.Conversion2013_1To2016_1 turned their significant events text into
             // "own-text" and added "editnotes", whether their printout prints the own text or last year's texts)
             // show their own text and its flag where the significant events are, and only the add-to flags they have.
             if (FFormData.FindModel("own-text", false) != null)

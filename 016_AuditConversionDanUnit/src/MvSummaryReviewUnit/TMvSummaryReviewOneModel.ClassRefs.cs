@@ -1,6 +1,6 @@
 // The class references of TMvSummaryReviewOneModel (SummaryReviewOneKind; instances Instance / SummaryReviewOneId) and
 // TMvSummaryReviewHeadModel (SummaryReviewHeadKind), not in the tree: the pages summary-review/summary-review-one and
-// summary-review/summary-review-head (TAuditConversionDan.3's conversion names these places).
+// summary-review/summary-review-head (TAuditConversionDan.Conversion2012_1's conversion names these places).
 using System;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl;

@@ -1,4 +1,4 @@
-// Unit PostConnectionsFormUnit (only the form's class reference is in the tree, MvAuditStepModelsUnit.3.cs): the dialog
+// Unit PostConnectionsFormUnit (only the form's class reference is in the tree, MvAuditStepModelsUnit.ClassRefs.cs): the dialog
 // that connects a risk or a text to posts: every post of the audit template, checked when it is in the given comma list.
 // OK returns the checked posts as a comma list; "Gå til handlinger" also asks the caller to open the audit steps.
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// PrintRiskList as the other version of the unit (PrintCompanyDescriptionUnit.3.cs, the Swedish sections) calls it: with the
+// PrintRiskList as the other version of the unit (PrintCompanyDescriptionUnit.DescriptionPrintouts.cs, the Swedish sections) calls it: with the
 // printout itself as Self where this version takes the class reference (not in the tree). The risk list does not read Self.
 using AuditPrint;
 using MvNavigationTreeUnit;

@@ -1,7 +1,7 @@
 // RePrintTreeClassUnit (not in the tree): the audit application's print tree nodes. TRePrintNode is a node of the
 // print tree (PrintTreeUnit.TPrintNode); TAuditFormPrintNode is the page of a form (TMvFormItemMd) of an audit file,
 // printed through the application's reports (AuditApp.Reports), over the print nodes of the pages under it. Their class references are in
-// MvAuditStepModelsUnit/MvAuditStepModelsUnit.3.cs.
+// MvAuditStepModelsUnit/MvAuditStepModelsUnit.ClassRefs.cs.
 using System.Runtime.InteropServices;
 using BaseAppStorageUnit;
 using CyveviaSystemTypes;

@@ -1,4 +1,4 @@
-// The instance field of TReRowManagerModel's class reference (MvAuditStepModelsUnit.3.cs's static constructor sets it;
+// The instance field of TReRowManagerModel's class reference (MvAuditStepModelsUnit.ClassRefs.cs's static constructor sets it;
 // the translator did not declare it).
 namespace ReRowManagerDocumentUnit
 {

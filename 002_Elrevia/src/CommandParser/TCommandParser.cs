@@ -192,9 +192,9 @@ public partial class TCommandParser
 			string ExtraLine = null;
 			CommandParser.Units.CommandParser.GetTwoQuotedStrings(Line, ref FileName, ref ExtraLine);
 			TStringList tStringList = new TStringList();
-			((TStrings)tStringList).Text = RalmevioWrapper.GetDecodeResults();
+			tStringList.Text = RalmevioWrapper.GetDecodeResults();
 			tStringList.Add(ExtraLine);
-			((TStrings)tStringList).SaveToFile(FileName);
+			tStringList.SaveToFile(FileName);
 			((TStrings)tStringList).Free();
 			break;
 		}
@@ -216,56 +216,56 @@ public partial class TCommandParser
 	}
 	public void Free()
 	{
-		TObjectHelper.Free((object)this);
+		TObjectHelper.Free(this);
 	}
 	[return: TAliasType(typeof(ObjectClassRef))]
 	public ObjectClassRef ClassType()
 	{
-		return TObjectHelper.ClassType((object)this);
+		return TObjectHelper.ClassType(this);
 	}
 	[TMethod(4u)]
 	public static string ClassName(TCommandParser.MetaClass Self)
 	{
-		return TObjectHelper.ClassName((ObjectClassRef)Self);
+		return TObjectHelper.ClassName(Self);
 	}
 	[TMethod(4u)]
 	public static bool ClassNameIs(TCommandParser.MetaClass Self, [In] string Name)
 	{
-		return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+		return TObjectHelper.ClassNameIs(Self, Name);
 	}
 	[TMethod(4u)]
 	[return: TAliasType(typeof(ObjectClassRef))]
 	public static ObjectClassRef ClassParent(TCommandParser.MetaClass Self)
 	{
-		return TObjectHelper.ClassParent((ObjectClassRef)Self);
+		return TObjectHelper.ClassParent(Self);
 	}
 	[TMethod(4u)]
 	public static Type ClassInfo(TCommandParser.MetaClass Self)
 	{
-		return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+		return TObjectHelper.ClassInfo(Self);
 	}
 	[TMethod(4u)]
 	public static bool InheritsFrom(TCommandParser.MetaClass Self, ObjectClassRef AClass)
 	{
-		return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+		return TObjectHelper.InheritsFrom(Self, AClass);
 	}
 	[TMethod(4u)]
 	public static MemberInfo MethodAddress(TCommandParser.MetaClass Self, [In] string AName)
 	{
-		return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+		return TObjectHelper.MethodAddress(Self, AName);
 	}
 	[TMethod(4u)]
 	public static string MethodName(TCommandParser.MetaClass Self, MemberInfo ACode)
 	{
-		return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+		return TObjectHelper.MethodName(Self, ACode);
 	}
 	public object FieldAddress([In] string AName)
 	{
-		return TObjectHelper.FieldAddress((object)this, AName);
+		return TObjectHelper.FieldAddress(this, AName);
 	}
 	public void Dispatch(ref object Message)
 	{
-		TObjectHelper.Dispatch((object)this, ref Message);
+		TObjectHelper.Dispatch(this, ref Message);
 	}
 	/// <summary>
 	/// Running the unit class constructor first makes its initialisation happen before this class

@@ -387,7 +387,7 @@ namespace ParseDecodeResults.Units
 							SanityCheck(@"ParseGenCharacteristic (10)", CopyStr(@Value, 1, 2), "%)");
 							break;
 						default:
-							Dialogs.ShowMessageFmt("Unknown GenCharacteristic type %d in line %d (%s, %s)", new object[] { (sbyte) (byte)@GCItem.GCType, (object) (@i), @S, @Value });
+							Dialogs.ShowMessageFmt("Unknown GenCharacteristic type %d in line %d (%s, %s)", new object[] { (sbyte) (byte)@GCItem.GCType, @i, @S, @Value });
 							break;
 					}
 				}

@@ -49,7 +49,7 @@ namespace PluginUtils.Units
             break;
           // A backslash is written as a numeric reference, so "\\" becomes "&#92;".
           case '\\':
-            result = result+"&#"+Elrevia.Vcl.Units.SysUtils.IntToStr((int)c)+";";
+            result = result+"&#"+Elrevia.Vcl.Units.SysUtils.IntToStr(c)+";";
             break;
           // Char 128 is shown as a small superscript 1 rather than passed through.
           case (char)(128):
@@ -66,7 +66,7 @@ namespace PluginUtils.Units
             }
             else if (c >= 160 && c <= 255)
             {
-              result = result+"&#"+Elrevia.Vcl.Units.SysUtils.IntToStr((int)c)+";";
+              result = result+"&#"+Elrevia.Vcl.Units.SysUtils.IntToStr(c)+";";
             }
             else
             {
@@ -85,7 +85,7 @@ namespace PluginUtils.Units
     internal static string ControlCharHtml([In] char C)
     {
       // C is at most 31 here, so it indexes ControlCharNames directly.
-      string result = "<small>&laquo;"+DecodeResultTypes.Units.DecodeResultTypes.ControlCharNames[(int)C]+"&raquo;</small>";
+      string result = "<small>&laquo;"+DecodeResultTypes.Units.DecodeResultTypes.ControlCharNames[C]+"&raquo;</small>";
       return result;
     }
 

@@ -50,7 +50,7 @@ namespace TorbeRo.Units
 			// Set before posting, because PostMessage returns at once and the host reads LastImage
 			// only when it handles message 3. A newer image may replace it first.
 			LastImage = Image;
-			Windows.PostMessage(TorbeRo.TheRalmevioWrapperHandle, (uint)Messages.WM_USER, (IntPtr)3, IntPtr.Zero);
+			Windows.PostMessage(TorbeRo.TheRalmevioWrapperHandle, Messages.WM_USER, (IntPtr)3, IntPtr.Zero);
 		}
 
 		internal static void CameraViewFormClosing(object Sender, System.ComponentModel.CancelEventArgs e)
@@ -62,7 +62,7 @@ namespace TorbeRo.Units
 
 		internal static void OnButtonPress(object Sender, EventArgs e)
 		{
-			Windows.PostMessage(TheRalmevioWrapperHandle, (uint)Messages.WM_USER, (IntPtr)2, IntPtr.Zero);
+			Windows.PostMessage(TheRalmevioWrapperHandle, Messages.WM_USER, (IntPtr)2, IntPtr.Zero);
 		}
 
 		internal static void OnScanResults(object Sender, TruCheckUSB.DecodeResults e)
@@ -72,12 +72,12 @@ namespace TorbeRo.Units
 				// A valid scan whose data exactly equals one of these two strings posts 4; any
 				// other valid data posts 0.
 				if (String.CompareOrdinal(e.decodedData, "Ralmevio TruCheck") == 0 || String.CompareOrdinal(e.decodedData, "Renbero X508") == 0)
-					Windows.PostMessage(TorbeRo.TheRalmevioWrapperHandle, (uint)Messages.WM_USER, (IntPtr)4, IntPtr.Zero);
+					Windows.PostMessage(TorbeRo.TheRalmevioWrapperHandle, Messages.WM_USER, (IntPtr)4, IntPtr.Zero);
 				else
-					Windows.PostMessage(TorbeRo.TheRalmevioWrapperHandle, (uint)Messages.WM_USER, IntPtr.Zero, IntPtr.Zero);
+					Windows.PostMessage(TorbeRo.TheRalmevioWrapperHandle, Messages.WM_USER, IntPtr.Zero, IntPtr.Zero);
 			}
 			else
-				Windows.PostMessage(TheRalmevioWrapperHandle, (uint)Messages.WM_USER, (IntPtr)1, IntPtr.Zero);
+				Windows.PostMessage(TheRalmevioWrapperHandle, Messages.WM_USER, (IntPtr)1, IntPtr.Zero);
 		}
 
 		internal static void ComponentMessage(string Text, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon)
@@ -86,17 +86,17 @@ namespace TorbeRo.Units
 			// successes post 5, with lParam 0 or 1.
 			if (String.CompareOrdinal(Caption, "Calibration Successful") == 0 &&
 				String.CompareOrdinal(Text, "Successfully set RMax and RMin") == 0)
-				Windows.PostMessage(TheRalmevioWrapperHandle, (uint)Messages.WM_USER, (IntPtr)5, IntPtr.Zero);
+				Windows.PostMessage(TheRalmevioWrapperHandle, Messages.WM_USER, (IntPtr)5, IntPtr.Zero);
 			else if (String.CompareOrdinal(Caption, "Calibration Successful") == 0 &&
 				String.CompareOrdinal(Text, "Successfully set Pixels/Mil\nPlease calibrate remote using\nOptions->Calibrate Remote") == 0)
-				Windows.PostMessage(TheRalmevioWrapperHandle, (uint)Messages.WM_USER, (IntPtr)5, (IntPtr)1);
+				Windows.PostMessage(TheRalmevioWrapperHandle, Messages.WM_USER, (IntPtr)5, (IntPtr)1);
 			else
 			{
 				// Stored before the post, because the host reads these fields when it handles 5
 				// with lParam 2.
 				DialogCaption = Caption;
 				DialogText = Text;
-				Windows.PostMessage(TheRalmevioWrapperHandle, (uint)Messages.WM_USER, (IntPtr)5, (IntPtr)2);
+				Windows.PostMessage(TheRalmevioWrapperHandle, Messages.WM_USER, (IntPtr)5, (IntPtr)2);
 			}
 
 			// Reset after every message, including the two calibration cases.

@@ -139,7 +139,7 @@ namespace Elrevia.Vcl
 				}
 				if (Connection.FMetaData.SupportsRowSetSize)
 				{
-					FDBXCommand.RowSetSize = (long)RowSet;
+					FDBXCommand.RowSetSize = RowSet;
 				}
 				FStatementOpen = true;
 				// FNativeCommand is built only while it is empty. With params, it is CommandText
@@ -147,9 +147,9 @@ namespace Elrevia.Vcl
 				// SetFCommandText empty it to force a rebuild.
 				if (CompareStrings(FNativeCommand, "") == 0)
 				{
-					if (((TCollection)FParams).Count > 0)
+					if (FParams.Count > 0)
 					{
-						FNativeCommand = Elrevia.Vcl.Units.SqlExpr.FixParams(CommandText, ((TCollection)FParams).Count, Connection.GetQuoteChar());
+						FNativeCommand = Elrevia.Vcl.Units.SqlExpr.FixParams(CommandText, FParams.Count, Connection.GetQuoteChar());
 					}
 					else
 					{
@@ -242,7 +242,7 @@ namespace Elrevia.Vcl
 			int NumParams;
 			Result = 0;
 			NumParams = 0;
-			for (I = 0; I < ((TCollection)Params).Count; I++)
+			for (I = 0; I < Params.Count; I++)
 			{
 				SrcPDesc = ProcParams.get_Items(I) as SPParamDesc;
 				if (SrcPDesc.iParamNum != NumParams)
@@ -265,7 +265,7 @@ namespace Elrevia.Vcl
 				{
 					if (FCommandType == TSQLCommandType.ctStoredProc)
 					{
-						for (int I = 0; I < ((TCollection)Params).Count; I++)
+						for (int I = 0; I < Params.Count; I++)
 						{
 							TFieldType DataType = Params.get_Items(I).DataType;
 							if (DataType >= TFieldType.ftADT && DataType <= TFieldType.ftArray)
@@ -277,7 +277,7 @@ namespace Elrevia.Vcl
 					}
 					if (Result == 0)
 					{
-						Result = ((TCollection)FParams).Count;
+						Result = FParams.Count;
 					}
 				}
 			}
@@ -583,7 +583,7 @@ namespace Elrevia.Vcl
 				}
 				// Params are replaced only when ResParams is non-empty, so a failed or empty
 				// lookup keeps the current params.
-				if (((TCollection)ResParams).Count > 0)
+				if (ResParams.Count > 0)
 				{
 					Params.Assign(ResParams);
 				}
@@ -611,9 +611,9 @@ namespace Elrevia.Vcl
 					SQLTableName = Parser.Parse(ref FNativeCommand, true);
 					Parser.AssignValues(Params);
 					// With no connection, or no params found in the text, Params is emptied.
-					if (SQLConnection == null || ((TCollection)Parser).Count == 0)
+					if (SQLConnection == null || Parser.Count == 0)
 					{
-						((TCollection)Params).Clear();
+						Params.Clear();
 					}
 					else
 					{
@@ -639,7 +639,7 @@ namespace Elrevia.Vcl
 								DataSet.Active = true;
 							}
 						}
-						NumParams = ((TCollection)Parser).Count - 1;
+						NumParams = Parser.Count - 1;
 						for (I = 0; I <= NumParams; I++)
 						{
 							Parser.get_Items(I).ParamType = TParamType.ptInput;
@@ -648,12 +648,12 @@ namespace Elrevia.Vcl
 						{
 							// With BindAllFields, the param count must equal the master's field
 							// count, and params bind to fields by position.
-							if (!Parser.BindAllFields || (((TCollection)Parser).Count == DataSet.FieldCount))
+							if (!Parser.BindAllFields || (Parser.Count == DataSet.FieldCount))
 							{
 								try
 								{
 									TField Field;
-									for (I = 0; I < ((TCollection)Parser).Count; I++)
+									for (I = 0; I < Parser.Count; I++)
 									{
 										if (Parser.BindAllFields)
 										{
@@ -702,7 +702,7 @@ namespace Elrevia.Vcl
 								}
 							}
 						}
-						if (((TCollection)Parser).Count > 0)
+						if (Parser.Count > 0)
 						{
 							Params.Assign(Parser);
 						}
@@ -971,13 +971,13 @@ namespace Elrevia.Vcl
 				{
 					if (!FIndexDefsLoaded)
 						AddIndexDefs(this, "");
-					for (I = 0; I < ((TCollection)IndexDefs).Count; I++)
+					for (I = 0; I < IndexDefs.Count; I++)
 					{
 						// A primary index qualifies only if its fields appear among the dataset's
 						// fields. The returned copy has no owning collection.
 						if ((IndexDefs.get_Items(I).Options & TIndexOptions.ixPrimary) != 0 && IndexFieldsExist(this, IndexDefs.get_Items(I).Fields))
 						{
-							Result = new TIndexDef((TCollection)null);
+							Result = new TIndexDef(null);
 							Result.Assign(IndexDefs.get_Items(I));
 							break;
 						}
@@ -1001,7 +1001,7 @@ namespace Elrevia.Vcl
 					{
 						if (!FIndexDefsLoaded)
 							AddIndexDefs(this, "");
-						for (I = 0; I < ((TCollection)IndexDefs).Count; I++)
+						for (I = 0; I < IndexDefs.Count; I++)
 						{
 							// The first unique or primary index whose fields all exist in the
 							// dataset is used. With no fields yet, the first such index is taken
@@ -1138,7 +1138,7 @@ namespace Elrevia.Vcl
 		}
 		protected internal override void PSSetParams(TParams AParams)
 		{
-			if (((TCollection)AParams).Count != 0 && !Equals(AParams, Params))
+			if (AParams.Count != 0 && !Equals(AParams, Params))
 			{
 				Params.Assign(AParams);
 				// When the prepared text has no "?" markers, the statement is unprepared so it is
@@ -1182,20 +1182,20 @@ namespace Elrevia.Vcl
 			{
 				GetDetailDataSets(Details);
 				int I;
-				for (I = 0; I < ((TList)Details).Count; I++)
+				for (I = 0; I < Details.Count; I++)
 				{
 					// SQL detail datasets are closed and unprepared before this dataset releases
 					// its own statement.
-					if (((TList)Details).get_Items(I) as TDataSet is TCustomSQLDataSet)
+					if (Details.get_Items(I) as TDataSet is TCustomSQLDataSet)
 					{
-						(((TList)Details).get_Items(I) as TDataSet as TCustomSQLDataSet).Close();
-						(((TList)Details).get_Items(I) as TDataSet as TCustomSQLDataSet).SetPrepared(false);
+						(Details.get_Items(I) as TDataSet as TCustomSQLDataSet).Close();
+						(Details.get_Items(I) as TDataSet as TCustomSQLDataSet).SetPrepared(false);
 					}
 				}
 			}
 			finally
 			{
-				((TList)Details).Free();
+				Details.Free();
 			}
 			if (FSQLConnection != null)
 			{
@@ -1241,7 +1241,7 @@ namespace Elrevia.Vcl
 						// Bits are indexed by the 1-based field number, so one more bit than there
 						// are columns is needed, and bit 0 is unused.
 						RequiredFields.Size = ColumnCount + 1;
-						((TCollection)base.FieldDefs).Clear();
+						FieldDefs.Clear();
 						I = 1;
 						// FMaxColSize starts at the column count. Each column whose length exceeds
 						// the running total, other than code 3, adds its length. For three columns
@@ -1330,7 +1330,7 @@ namespace Elrevia.Vcl
 			Cnt = 0;
 			// Duplicate column names get a numeric suffix: a second ID becomes ID_1 and a third
 			// becomes ID_2.
-			while (((TDefCollection)FieldDefs).IndexOf(FldDesc.FName) >= 0)
+			while (FieldDefs.IndexOf(FldDesc.FName) >= 0)
 			{
 				Cnt++;
 				FldDesc.FName = Elrevia.Vcl.Units.SysUtils.Format("%s_%d", new object[] {AName, Cnt});
@@ -1547,7 +1547,7 @@ namespace Elrevia.Vcl
 		}
 		protected internal void ClearIndexDefs()
 		{
-			((TCollection)FIndexDefs).Clear();
+			FIndexDefs.Clear();
 			FIndexDefsLoaded = false;
 		}
 		protected internal override void CloseCursor()
@@ -1668,12 +1668,12 @@ namespace Elrevia.Vcl
 					{
 						if (CommandType == TSQLCommandType.ctStoredProc)
 						{
-							if (((TCollection)Params).Count > 0)
+							if (Params.Count > 0)
 							{
 								GetOutputParams(FProcParams);
 							}
 						}
-						else if (((TCollection)Params).Count > 0)
+						else if (Params.Count > 0)
 						{
 							GetOutputParams(null);
 						}
@@ -1686,12 +1686,12 @@ namespace Elrevia.Vcl
 					// through the procedure's param descriptors.
 					if (CommandType == TSQLCommandType.ctStoredProc)
 					{
-						if (((TCollection)Params).Count > 0)
+						if (Params.Count > 0)
 						{
 							GetOutputParams(FProcParams);
 						}
 					}
-					else if (((TCollection)Params).Count > 0)
+					else if (Params.Count > 0)
 					{
 						GetOutputParams(null);
 					}
@@ -1748,7 +1748,7 @@ namespace Elrevia.Vcl
 			// command, so both are reloaded on next use.
 			if (base.FieldDefs != null)
 			{
-				((TDefCollection)base.FieldDefs).Updated = false;
+				FieldDefs.Updated = false;
 			}
 			ClearIndexDefs();
 		}
@@ -1810,7 +1810,7 @@ namespace Elrevia.Vcl
 				TParam Work;
 				TDBXParameter ValueParam;
 				TTimeStamp TS;
-				for (I = 0; I < ((TCollection)Params).Count; I++)
+				for (I = 0; I < Params.Count; I++)
 				{
 					if (AProcParams != null)
 					{
@@ -1839,12 +1839,12 @@ namespace Elrevia.Vcl
 									Work = Params.get_Items(I);
 									ValueParam = FDBXCommand.Parameters.get_Parameter(I);
 									ValueParam.ParameterDirection = ((int)Work.ParamType);
-									ValueParam.DataType = ((int)Elrevia.Vcl.Units.SqlExpr.FldTypeMap[((int)Work.DataType)]);
-									ValueParam.Precision = ((long)(Work.Size));
+									ValueParam.DataType = Elrevia.Vcl.Units.SqlExpr.FldTypeMap[((int)Work.DataType)];
+									ValueParam.Precision = Work.Size;
 									// Blob-like params are read in full using the TParam's Size.
 									if (Work.DataType == TFieldType.ftBlob || (Work.DataType >= TFieldType.ftGraphic && Work.DataType <= TFieldType.ftTypedBinary) || (Work.DataType == TFieldType.ftOraBlob || Work.DataType == TFieldType.ftOraClob))
 									{
-										ValueParam.Size = ((long)(Params.get_Items(I).Size));
+										ValueParam.Size = Params.get_Items(I).Size;
 										Array.Resize(ref Bytes, Math.Max((int)ValueParam.Size, 0));
 										ValueParam.Value.GetBytes(0L, Bytes, 0L, ValueParam.Size);
 										if (ValueParam.Value.IsNull())
@@ -1858,7 +1858,7 @@ namespace Elrevia.Vcl
 									}
 									else
 									{
-										ValueParam.Size = ((long)(ProcParam.iLen));
+										ValueParam.Size = ProcParam.iLen;
 										if (ValueParam.Value.IsNull())
 										{
 											Work.Value = Elrevia.Vcl.Units.Variants.Null();
@@ -1872,14 +1872,14 @@ namespace Elrevia.Vcl
 													Work.AsString = ValueParam.Value.GetAnsiString();
 													break;
 												case TFieldType.ftSmallint:
-													Work.AsSmallInt = (int)ValueParam.Value.GetInt16();
+													Work.AsSmallInt = ValueParam.Value.GetInt16();
 													break;
 												case TFieldType.ftInteger:
 												case TFieldType.ftAutoInc:
 													Work.Value = VariantHelper.op_Implicit(ValueParam.Value.GetInt32());
 													break;
 												case TFieldType.ftWord:
-													Work.AsWord = (int)ValueParam.Value.GetInt16();
+													Work.AsWord = ValueParam.Value.GetInt16();
 													break;
 												case TFieldType.ftBoolean:
 													Work.AsBoolean = ValueParam.Value.GetBoolean();
@@ -2216,7 +2216,7 @@ namespace Elrevia.Vcl
 				{
 					FCommandText = "";
 				}
-				((TCollection)FParams).Clear();
+				FParams.Clear();
 			}
 		}
 		protected internal override void SetBufListSize(int Value)
@@ -2272,14 +2272,14 @@ namespace Elrevia.Vcl
 		}
 		protected internal void SetParamsFromCursor()
 		{
-			if (FDataLink.DataSource != null && ((TCollection)FParams).Count > 0)
+			if (FDataLink.DataSource != null && FParams.Count > 0)
 			{
 				TParam Param;
 				int I;
 				TDataSet DataSet = FDataLink.DataSource.DataSet;
 				if (DataSet != null)
 				{
-					for (I = 0; I < ((TCollection)FParams).Count; I++)
+					for (I = 0; I < FParams.Count; I++)
 					{
 						Param = FParams.get_Items(I);
 						if (!Param.Bound)
@@ -2399,7 +2399,7 @@ namespace Elrevia.Vcl
 			// A live command receives the new limit at once.
 			if (FDBXCommand != null)
 			{
-				FDBXCommand.MaxBlobSize = (long)MaxSize;
+				FDBXCommand.MaxBlobSize = MaxSize;
 			}
 		}
 		protected internal void SetFCommandText(string Value)
@@ -2506,7 +2506,7 @@ namespace Elrevia.Vcl
 						Table = Elrevia.Vcl.Units.DBCommon.GetTableNameFromSQLEx(FCommandText, Elrevia.Vcl.Units.SqlExpr.GetIdOption(FSQLConnection));
 						// Counting is refused when no table name can be found, when the query has
 						// params, or, below, when the text contains " distinct ".
-						if (CompareStrings(Table, "") == 0 || ((TCollection) Params).Count > 0)
+						if (CompareStrings(Table, "") == 0 || Params.Count > 0)
 						{
 							Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Vcl.Units.SqlConst.SNOTSUPPORTED, null);
 						}
@@ -2662,7 +2662,7 @@ namespace Elrevia.Vcl
 			{
 				// The caller's buffer is enlarged only when it is smaller than the blob. The
 				// result is 0 when the blob is empty or the read fails.
-				if ((long)(Buffer != null ? Buffer.Length : 0) < CurrentBlobSize)
+				if ((Buffer != null ? Buffer.Length : 0) < CurrentBlobSize)
 				{
 					Array.Resize(ref Buffer, Math.Max((int)CurrentBlobSize, 0));
 				}
@@ -2680,11 +2680,11 @@ namespace Elrevia.Vcl
 		}
 		public override void GetDetailLinkFields(TObjectList MasterFields, TObjectList DetailFields)
 		{
-			((TList)MasterFields).Clear();
-			((TList)DetailFields).Clear();
+			MasterFields.Clear();
+			DetailFields.Clear();
 			if (DataSource != null && DataSource.DataSet != null)
 			{
-				for (int I1 = 0; I1 < ((TCollection)Params).Count; I1++)
+				for (int I1 = 0; I1 < Params.Count; I1++)
 				{
 					// A detail field is added only for params whose name matches a master field.
 					if (AddFieldToList(Params.get_Items(I1).Name, DataSource.DataSet, MasterFields))
@@ -2844,7 +2844,7 @@ namespace Elrevia.Vcl
 					case 15:
 						Size = (int)FDBXReader.get_ValueType(Index).Size;
 						Array.Resize(ref Bytes, Math.Max(Size + 2, 0));
-						Size64 = ByteReader.GetBytes(Index, 0L, Bytes, 2L, (long)Size, ref WasNull);
+						Size64 = ByteReader.GetBytes(Index, 0L, Bytes, 2L, Size, ref WasNull);
 						// The copied value carries a two-byte length prefix, low byte first, ahead
 						// of the data read at offset 2. For 300 bytes read, Bytes[0] is 44 and
 						// Bytes[1] is 1, and Size + 2 bytes are copied out.
@@ -2858,7 +2858,7 @@ namespace Elrevia.Vcl
 					case 9:
 						Size = (int)FDBXReader.get_ValueType(Index).Size;
 						Array.Resize(ref Bytes, Math.Max(Size, 0));
-						ByteReader.GetBytes(Index, 0L, Bytes, 0L, (long)Size, ref WasNull);
+						ByteReader.GetBytes(Index, 0L, Bytes, 0L, Size, ref WasNull);
 						if (WasNull == (LongBool)0)
 						{
 							DBPlatform.TPlatformValueBuffer.Copy(Bytes, 0, Buffer, Size);
@@ -2940,7 +2940,7 @@ namespace Elrevia.Vcl
 				}
 				else
 				{
-					Result = GetFieldData((int)FieldNo, BufferToGet);
+					Result = GetFieldData(FieldNo, BufferToGet);
 				}
 			}
 			finally
@@ -2959,7 +2959,7 @@ namespace Elrevia.Vcl
 			{
 				AddIndexDefs(this, "");
 			}
-			int Result = ((TCollection)IndexDefs).Count;
+			int Result = IndexDefs.Count;
 			List.BeginUpdate();
 			try
 			{
@@ -3005,7 +3005,7 @@ namespace Elrevia.Vcl
 				SQLToken = Elrevia.Vcl.Units.SqlExpr.Platform_NextSQLToken(CommandText, ref Index, out SQLTableName, SQLToken, IDOption);
 				if (SQLToken == TSQLToken.stSelect || CommandType == TSQLCommandType.ctTable)
 				{
-					FSQLConnection.FSelectStatements += (uint)1;
+					FSQLConnection.FSelectStatements += 1;
 					Counted = true;
 				}
 				if (CommandType == TSQLCommandType.ctTable)
@@ -3025,9 +3025,9 @@ namespace Elrevia.Vcl
 				SQLToken = Elrevia.Vcl.Units.SqlExpr.Platform_NextSQLToken(Query, ref Index, out SQLTableName, SQLToken, IDOption);
 				if ((SQLToken == TSQLToken.stSelect || CommandType == TSQLCommandType.ctTable) && !Counted)
 				{
-					FSQLConnection.FSelectStatements += (uint)1;
+					FSQLConnection.FSelectStatements += 1;
 				}
-				if (((TCollection) Params).Count > 0)
+				if (Params.Count > 0)
 				{
 					Query = CheckDetail(Query);
 				}
@@ -3038,10 +3038,10 @@ namespace Elrevia.Vcl
 				FDBXCommand.CommandType = FDbxCommandType;
 			}
 			FDBXCommand.Text = Query;
-			if (((TCollection) Params).Count > 0)
+			if (Params.Count > 0)
 			{
 				// The command's parameter slots are sized to Params before Prepare.
-				FDBXCommand.Parameters.SetCount(((TCollection) Params).Count);
+				FDBXCommand.Parameters.SetCount(Params.Count);
 			}
 			FDBXCommand.Prepare();
 		}
@@ -3440,7 +3440,7 @@ namespace Elrevia.Vcl
 		}
 		private static bool RequiresParams(TCustomSQLDataSet Self)
 		{
-			bool Result = ((TCollection) Self.FParams).Count != 0;
+			bool Result = Self.FParams.Count != 0;
 			// Any param counts as requiring params, except for a table command. There
 			// SQLRequiresParams decides from the native command or, if that is empty, from the
 			// command text.

@@ -32,44 +32,44 @@ namespace Elrevia.Vcl
     [TMethod(4u)]
     public static string ClassName(TransactionItemClass Self)
     {
-      return TObjectHelper.ClassName((ClassReference)Self);
+      return TObjectHelper.ClassName(Self);
     }
 
     [TMethod(4u)]
     public static bool ClassNameIs(TransactionItemClass Self, [In] string Name)
     {
-      return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [TMethod(4u)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(TransactionItemClass Self)
     {
-      return TObjectHelper.ClassParent((ClassReference)Self);
+      return TObjectHelper.ClassParent(Self);
     }
 
     [TMethod(4u)]
     public static System.Type ClassInfo(TransactionItemClass Self)
     {
-      return TObjectHelper.ClassInfo((ClassReference)Self);
+      return TObjectHelper.ClassInfo(Self);
     }
 
     [TMethod(4u)]
     public static bool InheritsFrom(TransactionItemClass Self, ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     [TMethod(4u)]
     public static System.Reflection.MemberInfo MethodAddress(TransactionItemClass Self, [In] string AName)
     {
-      return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+      return TObjectHelper.MethodAddress(Self, AName);
     }
 
     [TMethod(4u)]
     public static string MethodName(TransactionItemClass Self, System.Reflection.MemberInfo ACode)
     {
-      return TObjectHelper.MethodName((ClassReference)Self, ACode);
+      return TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([In] string AName)
@@ -214,44 +214,44 @@ namespace Elrevia.Vcl
     [TMethod(4u)]
     public static string ClassName(FLDDescFactory Self)
     {
-      return TObjectHelper.ClassName((ClassReference)Self);
+      return TObjectHelper.ClassName(Self);
     }
 
     [TMethod(4u)]
     public static bool ClassNameIs(FLDDescFactory Self, [In] string Name)
     {
-      return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [TMethod(4u)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(FLDDescFactory Self)
     {
-      return TObjectHelper.ClassParent((ClassReference)Self);
+      return TObjectHelper.ClassParent(Self);
     }
 
     [TMethod(4u)]
     public static System.Type ClassInfo(FLDDescFactory Self)
     {
-      return TObjectHelper.ClassInfo((ClassReference)Self);
+      return TObjectHelper.ClassInfo(Self);
     }
 
     [TMethod(4u)]
     public static bool InheritsFrom(FLDDescFactory Self, ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     [TMethod(4u)]
     public static System.Reflection.MemberInfo MethodAddress(FLDDescFactory Self, [In] string AName)
     {
-      return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+      return TObjectHelper.MethodAddress(Self, AName);
     }
 
     [TMethod(4u)]
     public static string MethodName(FLDDescFactory Self, System.Reflection.MemberInfo ACode)
     {
-      return TObjectHelper.MethodName((ClassReference)Self, ACode);
+      return TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([In] string AName)
@@ -566,7 +566,7 @@ namespace Elrevia.Vcl
     public string GetFieldName(int index)
     {
       string result;
-      result = this.FFieldName[index] as string;
+      result = this.FFieldName[index];
       return result;
     }
 
@@ -793,44 +793,44 @@ namespace Elrevia.Vcl
     [TMethod(4u)]
     public static string ClassName(IndexInfoLoaderClass Self)
     {
-      return TObjectHelper.ClassName((ClassReference)Self);
+      return TObjectHelper.ClassName(Self);
     }
 
     [TMethod(4u)]
     public static bool ClassNameIs(IndexInfoLoaderClass Self, [In] string Name)
     {
-      return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [TMethod(4u)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(IndexInfoLoaderClass Self)
     {
-      return TObjectHelper.ClassParent((ClassReference)Self);
+      return TObjectHelper.ClassParent(Self);
     }
 
     [TMethod(4u)]
     public static System.Type ClassInfo(IndexInfoLoaderClass Self)
     {
-      return TObjectHelper.ClassInfo((ClassReference)Self);
+      return TObjectHelper.ClassInfo(Self);
     }
 
     [TMethod(4u)]
     public static bool InheritsFrom(IndexInfoLoaderClass Self, ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     [TMethod(4u)]
     public static System.Reflection.MemberInfo MethodAddress(IndexInfoLoaderClass Self, [In] string AName)
     {
-      return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+      return TObjectHelper.MethodAddress(Self, AName);
     }
 
     [TMethod(4u)]
     public static string MethodName(IndexInfoLoaderClass Self, System.Reflection.MemberInfo ACode)
     {
-      return TObjectHelper.MethodName((ClassReference)Self, ACode);
+      return TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([In] string AName)
@@ -875,44 +875,44 @@ namespace Elrevia.Vcl
     [TMethod(4u)]
     public static string ClassName(IndexColumnClass Self)
     {
-      return TObjectHelper.ClassName((ClassReference)Self);
+      return TObjectHelper.ClassName(Self);
     }
 
     [TMethod(4u)]
     public static bool ClassNameIs(IndexColumnClass Self, [In] string Name)
     {
-      return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [TMethod(4u)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(IndexColumnClass Self)
     {
-      return TObjectHelper.ClassParent((ClassReference)Self);
+      return TObjectHelper.ClassParent(Self);
     }
 
     [TMethod(4u)]
     public static System.Type ClassInfo(IndexColumnClass Self)
     {
-      return TObjectHelper.ClassInfo((ClassReference)Self);
+      return TObjectHelper.ClassInfo(Self);
     }
 
     [TMethod(4u)]
     public static bool InheritsFrom(IndexColumnClass Self, ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     [TMethod(4u)]
     public static System.Reflection.MemberInfo MethodAddress(IndexColumnClass Self, [In] string AName)
     {
-      return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+      return TObjectHelper.MethodAddress(Self, AName);
     }
 
     [TMethod(4u)]
     public static string MethodName(IndexColumnClass Self, System.Reflection.MemberInfo ACode)
     {
-      return TObjectHelper.MethodName((ClassReference)Self, ACode);
+      return TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([In] string AName)

@@ -276,7 +276,7 @@ namespace Elrevia.Vcl
       {
         Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Elrevia.Vcl.Units.SqlConst), "Elrevia.Vcl.SqlConst:SEmptySQLStatement"), this);
       }
-      T = (TSQLToken) 0;
+      T = 0;
       // Strings are indexed from 1 here, so the token scan starts at the first character.
       I = 1;
       T = Elrevia.Vcl.Units.SqlExpr.Platform_NextSQLToken(CommandText, ref I, out ErrorToken, T, Elrevia.Vcl.Units.SqlExpr.GetIdOption(FSQLConnection));

@@ -193,7 +193,7 @@ namespace Elrevia.Vcl
 			TSQLConnection Connection = SourceDS.FSQLConnection;
 			string TableName = SourceDS.PSGetTableName();
 			if (Connection == null || string.IsNullOrEmpty(TableName)) return;
-			((TCollection)SourceDS.FIndexDefs).Clear();
+			SourceDS.FIndexDefs.Clear();
 			TCustomSQLDataSet DataSet = Connection.OpenSchemaTable(TSchemaType.stIndexes, TableName, "", "", SourceDS.SchemaName);
 			IndexInfoLoader Loader = new IndexInfoLoader();
 			try

@@ -498,7 +498,7 @@ namespace Elrevia.Vcl.Units {
                             {
                                 if (CharPrm == 8)
                                 {
-                                    Param.Size = (int)ArgDesc.iUnits1;
+                                    Param.Size = ArgDesc.iUnits1;
                                 }
                                 else
                                 {
@@ -743,8 +743,8 @@ namespace Elrevia.Vcl.Units {
                 Param.Name = PrmProcDesc.szName;
                 Param.ParamType = PrmProcDesc.iArgType;
                 Param.DataType = PrmProcDesc.iDataType;
-                Param.NumericScale = (int)PrmProcDesc.iUnits2;
-                Param.Precision = (int)PrmProcDesc.iUnits1;
+                Param.NumericScale = PrmProcDesc.iUnits2;
+                Param.Precision = PrmProcDesc.iUnits1;
                 // Size is copied only for non-input parameters. Input sizes are set from the value
                 // when the command is built.
                 if (Param.ParamType != TParamType.ptInput)

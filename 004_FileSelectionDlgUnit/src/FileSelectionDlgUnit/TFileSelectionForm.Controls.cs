@@ -207,7 +207,7 @@ namespace FileSelectionDlgUnit
 			CloseButton.Anchors = TAnchors.akBottom | TAnchors.akRight;
 			CloseButton.Caption = "Luk";
 			CloseButton.ModalResult = (TModalResult)Elrevia.Vcl.Units.Controls.mrCancel;
-			((System.Windows.Forms.Form)this).CancelButton = CloseButton;
+			this.CancelButton = CloseButton;
 			ResizeSymbolPanel = Place(new TPanel(this), this, 0, 0, 0, 0);
 			ResizeSymbolPanel.Visible = false;
 			ResizeSymbolPanel2 = Place(new TPanel(this), ResizeSymbolPanel, 0, 0, 0, 0);

@@ -839,7 +839,7 @@ namespace FileSelectionDlgUnit
                         {
                             for (int i = 0; i < FFileList.Count; i++)
                             {
-                                 fi = (CyveviaFileInfoListUnit.TCyveviaFileInfo)FFileList.get_Items(i);
+                                 fi = FFileList.get_Items(i);
                                 lShowFile = true;
 
                                 // Each callback that is set overwrites lShowFile, so the last one

@@ -22,7 +22,7 @@ namespace Elrevia.Vcl
         }
         protected internal override void DoConnect()
         {
-            SetAppServer((IAppServer)(object)Elrevia.Vcl.Units.ComObj.CreateComObject(GetServerCLSID()));
+            SetAppServer((IAppServer)Elrevia.Vcl.Units.ComObj.CreateComObject(GetServerCLSID()));
         }
         static TCOMConnection()
         {

@@ -43,7 +43,7 @@ namespace Elrevia.Vcl
                         FComputerName = FObjectBroker.GetComputerForGUID(GetServerCLSID());
                     try
                     {
-                        SetAppServer((IAppServer)(object)Elrevia.Vcl.Units.ComObj.CreateRemoteComObject(ComputerName, GetServerCLSID()));
+                        SetAppServer((IAppServer)Elrevia.Vcl.Units.ComObj.CreateRemoteComObject(ComputerName, GetServerCLSID()));
                         FObjectBroker.SetConnectStatus(ComputerName, true);
                     } catch (Exception)
                     {
@@ -55,7 +55,7 @@ namespace Elrevia.Vcl
             else
             {
                 if (! string.IsNullOrEmpty(ComputerName))
-                    SetAppServer((IAppServer)(object)Elrevia.Vcl.Units.ComObj.CreateRemoteComObject(ComputerName, GetServerCLSID()));
+                    SetAppServer((IAppServer)Elrevia.Vcl.Units.ComObj.CreateRemoteComObject(ComputerName, GetServerCLSID()));
                 else
                     base.DoConnect();
             }

@@ -147,9 +147,9 @@ namespace Elrevia.Vcl
                     if (V == null) Marshal.WriteInt16(Status, -1);
                     else
                     {
-                        TParam Tmp = new TParam((TCollection)null);
+                        TParam Tmp = new TParam(null);
                         Tmp.DataType = P.DataType;
-                        Tmp.Value = V is TimeSpan ? (object)new TDateTime(((TimeSpan)V).TotalDays) : V is DateTime ? new TDateTime((DateTime)V) : V;
+                        Tmp.Value = V is TimeSpan ? new TDateTime(((TimeSpan)V).TotalDays) : V is DateTime ? new TDateTime((DateTime)V) : V;
                         byte[] B = Tmp.GetNativeBytes();
                         Marshal.Copy(B, 0, new IntPtr(FRecordBuffer.ToInt64() + Offset), Math.Min(B.Length, Size));
                         Marshal.WriteInt16(Status, 0);

@@ -395,7 +395,7 @@ namespace Elrevia.Vcl.Units
 
         /// <summary>The open modes and share modes of TDatabase.ReadOnly / Exclusive.</summary>
         public static readonly uint[] OpenModes = { 0, 1 };
-        public static readonly DBIShareMode[] ShareModes = { (DBIShareMode)0, (DBIShareMode)1 };
+        public static readonly DBIShareMode[] ShareModes = { 0, (DBIShareMode)1 };
         /// <summary>The live-result statement property values (canned / live).</summary>
         public static readonly int[] DataType = { 0, 1 };
         /// <summary>BDE field types (fldZSTRING = 1 ...) to VCL field types.</summary>

@@ -387,7 +387,7 @@ public partial class TStoredProc : TDBDataSet {
     if (FRecordBuffer != IntPtr.Zero) {
       IntPtr ValuePtr = FRecordBuffer;
       for (L = 0, I = FParams . Count - 1; L <= I; L++) {
-        ParamObj = Params [(int)(L)];
+        ParamObj = Params [L];
         switch (ParamObj . ParamType) {
           case TParamType.ptOutput:
           case TParamType.ptInputOutput:
@@ -407,7 +407,7 @@ public partial class TStoredProc : TDBDataSet {
             IntPtr StatusPtr = (IntPtr)(FRecordBuffer.ToInt64() + FRecBufSize - 2 * (L + 1));
             Int16 Status = Marshal.ReadInt16(StatusPtr);
             if (Status == -1) ParamObj . Value = Elrevia.Vcl.Units.Variants.Null();
-            else if (Status == -2) Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.BDEConst), "Elrevia.Vcl.BDEConst:STruncationError"), new System.Object[]{ParamObj . Name}, (Component)null);
+            else if (Status == -2) Db.DatabaseErrorFmt(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.BDEConst), "Elrevia.Vcl.BDEConst:STruncationError"), new System.Object[]{ParamObj . Name}, null);
             else  ParamObj.SetData(ValuePtr);
             break;
           }
@@ -416,7 +416,7 @@ public partial class TStoredProc : TDBDataSet {
         // aligned with the buffer layout. String and fixed-char values always take 255 bytes;
         // every other type takes its parameter data size.
         if ((ParamObj.DataType == TFieldType.ftString) || (ParamObj.DataType == TFieldType.ftFixedChar)) ValuePtr = (IntPtr)(ValuePtr.ToInt64() + 255);
-        else  ValuePtr = (IntPtr)(ValuePtr.ToInt64() + DBTables.GetParamDataSize(Params [(int)(L)]));
+        else  ValuePtr = (IntPtr)(ValuePtr.ToInt64() + DBTables.GetParamDataSize(Params [L]));
       }
     }
   }

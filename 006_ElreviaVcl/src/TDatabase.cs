@@ -580,7 +580,7 @@ namespace Elrevia.Vcl
         internal void SetTraceFlags(TTraceFlags Value)
         {
             if (this.Connected && this.IsSQLBased)
-                BDE.DbiSetProp(this.FHandle.FHandle, dbTRACEMASK, (int)(ushort)Value);
+                BDE.DbiSetProp(this.FHandle.FHandle, dbTRACEMASK, (ushort)Value);
         }
 
         /// <summary>
@@ -651,7 +651,7 @@ namespace Elrevia.Vcl
                                 OpenMode = 0;
                                 OptFields = 0;
                                 FieldDescs = IntPtr.Zero;
-                                DBTables.Check(BDE.DbiOpenDatabase(DatabaseName, IntPtr.Zero, (DBIOpenMode)((uint)DBTables.OpenModes[FReadOnly ? 1 : 0] | OpenMode), DBTables.ShareModes[(FExclusive ? 1 : 0)], DBTables.StrToOem(Password), OptFields, FieldDescs, OptParams, out this.FHandle.FHandle));
+                                DBTables.Check(BDE.DbiOpenDatabase(DatabaseName, IntPtr.Zero, (DBIOpenMode)(DBTables.OpenModes[FReadOnly ? 1 : 0] | OpenMode), DBTables.ShareModes[(FExclusive ? 1 : 0)], DBTables.StrToOem(Password), OptFields, FieldDescs, OptParams, out this.FHandle.FHandle));
                                 if (string.IsNullOrEmpty(DatabaseName))
                                 {
                                     this.SetDirectory(this.FDatabaseName);

@@ -40,7 +40,7 @@ namespace Elrevia.Vcl
 		  }
 		  else
 		  {
-              Changed = ((TCollection)(Self.FParams)).Count > 0;
+              Changed = Self.FParams.Count > 0;
 		  }
 
 			return Changed;
@@ -133,7 +133,7 @@ namespace Elrevia.Vcl
 
 		  // Parameters are bound only when there are any. With GenHandle the statement returns a
 		  // cursor. Without it the statement runs and the result stays zero.
-		  if (((TCollection)(FParams)).Count > 0)
+		  if (FParams.Count > 0)
 		  {
 			  Units.DBTables.SetQueryParams(this, StmtHandle, Params);
 		  }
@@ -161,7 +161,7 @@ namespace Elrevia.Vcl
 		  {
 			  ushort Length;
 
-			  if (Units.BDE.DbiGetProp(StmtHandle, 393236, out Rows, (ushort)4, out Length) != 0)
+			  if (Units.BDE.DbiGetProp(StmtHandle, 393236, out Rows, 4, out Length) != 0)
 			  {
 				  Rows = -1;
 			  }
@@ -534,7 +534,7 @@ namespace Elrevia.Vcl
         {
           ushort Result;
 
-		  Result = (ushort)((TCollection)(FParams)).Count;
+		  Result = (ushort)FParams.Count;
 
 			return Result;
         }
@@ -1103,44 +1103,44 @@ namespace Elrevia.Vcl
         [TMethod(4u)]
         public static string ClassName(ParamListFactory Self)
         {
-          return TObjectHelper.ClassName((ObjectFactory)Self);
+          return TObjectHelper.ClassName(Self);
         }
 
         [TMethod(4u)]
         public static bool ClassNameIs(ParamListFactory Self, [In] string Name)
         {
-          return TObjectHelper.ClassNameIs((ObjectFactory)Self, Name);
+          return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [TMethod(4u)]
         [return: TAliasType(typeof(ObjectFactory))]
         public static ObjectFactory ClassParent(ParamListFactory Self)
         {
-          return TObjectHelper.ClassParent((ObjectFactory)Self);
+          return TObjectHelper.ClassParent(Self);
         }
 
         [TMethod(4u)]
         public static Type ClassInfo(ParamListFactory Self)
         {
-          return TObjectHelper.ClassInfo((ObjectFactory)Self);
+          return TObjectHelper.ClassInfo(Self);
         }
 
         [TMethod(4u)]
         public static bool InheritsFrom(ParamListFactory Self, ObjectFactory AClass)
         {
-          return TObjectHelper.InheritsFrom((ObjectFactory)Self, AClass);
+          return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         [TMethod(4u)]
         public static MemberInfo MethodAddress(ParamListFactory Self, [In] string AName)
         {
-          return TObjectHelper.MethodAddress((ObjectFactory)Self, AName);
+          return TObjectHelper.MethodAddress(Self, AName);
         }
 
         [TMethod(4u)]
         public static string MethodName(ParamListFactory Self, MemberInfo ACode)
         {
-          return TObjectHelper.MethodName((ObjectFactory)Self, ACode);
+          return TObjectHelper.MethodName(Self, ACode);
         }
 
         public void Dispatch(ref object Message)

@@ -79,7 +79,7 @@ namespace AccountAndBalanceFormUnit
 						{
 							ShowAccountList();
 						}
-						else if (!((TCustomEdit)AccountNoEdit).Modified)
+						else if (!AccountNoEdit.Modified)
 						{
 							SelectNext(ActiveControl, true, true);
 						}
@@ -170,7 +170,7 @@ namespace AccountAndBalanceFormUnit
 				// On entry, the value is shown with the final format flag off for editing, and the
 				// whole text is selected so typing replaces it.
 				ClosingBalanceEdit.Text = TFormatHandler.FormatNumber((Double)FClosing, false, 2, 2, false);
-				((TCustomEdit)ClosingBalanceEdit).SelectAll();
+				ClosingBalanceEdit.SelectAll();
 			}
 		}
 		public void OpeningBalanceEditEnter(Object Sender)
@@ -178,7 +178,7 @@ namespace AccountAndBalanceFormUnit
 			if (!string.IsNullOrEmpty(OpeningBalanceEdit.Text) || FOpening != 0.0M)
 			{
 				OpeningBalanceEdit.Text = TFormatHandler.FormatNumber((Double)FOpening, false, 2, 2, false);
-				((TCustomEdit)OpeningBalanceEdit).SelectAll();
+				OpeningBalanceEdit.SelectAll();
 			}
 		}
 		public void AccountNameEditKeyPress(Object Sender, ref char Key)
@@ -496,7 +496,7 @@ namespace AccountAndBalanceFormUnit
 			bool result;
 			// Validation is skipped when the text is unchanged and ForceCheck is false. The result
 			// of the last check is returned instead.
-			if (ForceCheck || ((TCustomEdit)AccountNoEdit).Modified)
+			if (ForceCheck || AccountNoEdit.Modified)
 			{
 				TAccountInfoObject AccountInfo;
 				string AccountNo = SysUtils.Trim(AccountNoEdit.Text);
@@ -538,7 +538,7 @@ namespace AccountAndBalanceFormUnit
 						}
 					}
 				}
-				((TCustomEdit)AccountNoEdit).Modified = false;
+				AccountNoEdit.Modified = false;
 			}
 			result = FAccountValid;
 			return result;

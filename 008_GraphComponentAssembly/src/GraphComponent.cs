@@ -442,7 +442,7 @@ namespace GraphComponentAssembly
 					throw new System.Exception("Bar Behind is not supported");
 				case TGraphStyle.gtGroupBar:
 					if (graph3D) { chart.ChartType = (C1.WPF.C1Chart.ChartType)39; }
-					else { chart.ChartType = (C1.WPF.C1Chart.ChartType)0; }
+					else { chart.ChartType = 0; }
 					break;
 				case TGraphStyle.gtStackBar:
 					if (graph3D) { chart.ChartType = (C1.WPF.C1Chart.ChartType)40; }

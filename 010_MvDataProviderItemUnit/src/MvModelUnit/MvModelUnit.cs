@@ -563,7 +563,7 @@ namespace MvModelUnit
 		/// <summary>A copy of this model and its subtree, made by writing it as XML and reading it back.</summary>
 		public ModelNode DuplicateByStreaming()
 		{
-			IXMLDocument Doc = new TXMLDocument((Component)null);
+			IXMLDocument Doc = new TXMLDocument(null);
 			Doc.SetActive(true);
 			Doc.SetDocumentElement(Doc.CreateElement("copy", ""));
 			IXMLNode E = ToXmlElement(Doc.GetDocumentElement(), null);
@@ -1254,7 +1254,7 @@ namespace MvModelUnit
 		/// </summary>
 		public void SaveToStream([In] string AppVersion, Stream Stream, TWriteXmlParam Param)
 		{
-			IXMLDocument Doc = new TXMLDocument((Component)null);
+			IXMLDocument Doc = new TXMLDocument(null);
 			Doc.SetActive(true);
 			Doc.SetEncoding("UTF-8");
 			Doc.SetDocumentElement(Doc.CreateElement("mv-model", ""));
@@ -1271,7 +1271,7 @@ namespace MvModelUnit
 		/// </summary>
 		public ModelNode LoadModel([In] string AppVersion, Stream Stream, ref string FileAppVersion)
 		{
-			IXMLDocument Doc = new TXMLDocument((Component)null);
+			IXMLDocument Doc = new TXMLDocument(null);
 			Doc.LoadFromStream(Stream, TXMLEncodingType.xetUnknown);
 			Doc.SetActive(true);
 			IXMLNode Root = Doc.GetDocumentElement();

@@ -523,7 +523,7 @@ namespace MvMemoEditFormUnit
 		/// </summary>
 		public static bool CreateModal(MemoEditMode Mode, bool ReadOnly, ref string Text)
 		{
-			using (TMvMemoEditForm F = new TMvMemoEditForm((Component)null))
+			using (TMvMemoEditForm F = new TMvMemoEditForm(null))
 			{
 				F.Memo.Text = Text ?? "";
 				F.Memo.ReadOnly = ReadOnly;

@@ -246,7 +246,7 @@ namespace DocumentGeneratorOCX {
             // call throws before the list is created, so the add_ call fails and nothing is
             // registered.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pPoint);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pPoint));
+            this.m_ConnectionPoint = pPoint;
             // The list is created together with the connection point and nulled together with it
             // in the remove_ methods, so the two are either both null or both set.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();

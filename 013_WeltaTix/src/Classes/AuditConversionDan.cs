@@ -75,7 +75,7 @@ namespace WeltaTix.Classes
         AuditStorageUnit.TAuditStorageUnit auditStorage = (AuditStorageUnit.TAuditStorageUnit)appStorageUnit;
         // The count is taken from the concrete TMEPModelManager, so WpModelManager must be of that
         // type.
-        for (int i = 0; i < ((CYVEVIAModelManagerUnit.TMEPModelManager)auditStorage.WpModelManager).ModelsCount; i++)
+        for (int i = 0; i < auditStorage.WpModelManager.ModelsCount; i++)
         {
             WordProcessorModelUnit.TWordProcessorModel md = auditStorage.WpModelManager.get_Models(i);
             // Models without an RTF file are skipped; a null name would throw here.

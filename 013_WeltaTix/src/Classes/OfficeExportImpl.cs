@@ -93,10 +93,10 @@ namespace WeltaTix.Classes
 
             // Header and footer are taken from the first page only and written once, while every
             // page contributes its body, so repeated page headers do not appear in the sheet.
-            SendCollToFile(CyveviaReport, (CyveviaReport.PageColl[0] as TPage).Header, worksheet, ref row, ref MaxColNo);
+            SendCollToFile(CyveviaReport, CyveviaReport.PageColl[0].Header, worksheet, ref row, ref MaxColNo);
             for (int i = 0; i < CyveviaReport.PageColl.Count; i++)
-              SendCollToFile(CyveviaReport, (CyveviaReport.PageColl[i] as TPage).Body, worksheet, ref row, ref MaxColNo);
-           SendCollToFile(CyveviaReport, (CyveviaReport.PageColl[0] as TPage).Footer, worksheet, ref row, ref MaxColNo);
+              SendCollToFile(CyveviaReport, CyveviaReport.PageColl[i].Body, worksheet, ref row, ref MaxColNo);
+           SendCollToFile(CyveviaReport, CyveviaReport.PageColl[0].Footer, worksheet, ref row, ref MaxColNo);
 
             worksheet.Columns.AutoFit(0, MaxColNo);
           }
@@ -195,7 +195,7 @@ namespace WeltaTix.Classes
             if (MaxColNo < j)
               MaxColNo = j;
 
-            PrnObj = Col[j] as TPrnObj;
+            PrnObj = Col[j];
             if (PrnObj is TPrnTextObj)
             {
               PrnTextObj = PrnObj as TPrnTextObj;

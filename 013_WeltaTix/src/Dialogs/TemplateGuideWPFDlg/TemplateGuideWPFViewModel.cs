@@ -2288,7 +2288,7 @@ namespace WeltaTix.Dialogs.TemplateGuideWPFDlg
             if (documentationGuideFormItem != null)
             {
                 documentationGuideFormItem.SetActivePage = true;
-                string strAddr = ((TMd)documentationGuideFormItem).GetAddress().GetAsString();
+                string strAddr = documentationGuideFormItem.GetAddress().GetAsString();
                 App.auditApp.EnqueueCommand("ExecuteItemMdCommand", strAddr);
             }
         }

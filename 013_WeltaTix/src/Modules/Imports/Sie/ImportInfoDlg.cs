@@ -39,7 +39,7 @@ namespace WeltaTix.Modules.Imports.Sie
          ControlsButton.OnClick = ControlsButtonClick;
          CloseButton = new TButton(this) { Caption = Resources.JournalImportInfo_Close, ModalResult = TModalResult.mrOk, Left = 672, Top = 326 };
          Controls.AddRange(new Control[] { FileLabel, JournalsListView, ControlsButton, CloseButton });
-         ((Form)this).CancelButton = CloseButton;
+         this.CancelButton = CloseButton;
       }
 
       public void ControlsButtonClick(object Sender)

@@ -18,10 +18,10 @@ namespace Elrevia.Web
             System.Data.Common.DbCommand LCommand;
             System.Data.Common.DbParameter LUserId;
             int MResult;
-            LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateProcedure("Users_CreateUser", Command, -1);
+            LCommand = CommandHelper.CreateProcedure("Users_CreateUser", Command, -1);
             CommandHelper.AddInputParam(LCommand, "@ApplicationId", ApplicationId);
             CommandHelper.AddInputParam(LCommand, "@UserName", UserName);
-            CommandHelper.AddInputParam(LCommand, "@IsUserAnonymous", (Object )IsUserAnonymous);
+            CommandHelper.AddInputParam(LCommand, "@IsUserAnonymous", IsUserAnonymous);
             CommandHelper.AddInputParam(LCommand, "@LastActivityDate", LastActivityDate);
             // The parameter is InputOutput so that a Guid generated inside Users_CreateUser, which
             // writes it back to @UserId, can be read here after the call.
@@ -30,7 +30,7 @@ namespace Elrevia.Web
             MResult = this.Users_CreateUser(LCommand);
             // This read must stay after the call: only then is a freshly generated id present in
             // the parameter.
-            NewUserId = (Object)LUserId.Value;
+            NewUserId = LUserId.Value;
             return MResult;
         }
         
@@ -45,8 +45,8 @@ namespace Elrevia.Web
             System.Data.Common.DbDataReader LReader;
             System.Data.Common.DbCommand LCommand;
             MResult = null;
-            LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT ApplicationId FROM aspnet_Applications WHERE @ApplicationName = LoweredApplicationName", Command);
-            CommandHelper.AddInputParam(LCommand, "@ApplicationName", (Object )ApplicationName.ToLower());
+            LCommand = CommandHelper.CreateCommand("SELECT ApplicationId FROM aspnet_Applications WHERE @ApplicationName = LoweredApplicationName", Command);
+            CommandHelper.AddInputParam(LCommand, "@ApplicationName", ApplicationName.ToLower());
             // Only one row is needed. The reader is closed in the finally block so the connection
             // is free for the next statement.
             LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.SingleRow);
@@ -77,9 +77,9 @@ namespace Elrevia.Web
             System.Data.Common.DbDataReader LReader;
             Object MResult;
             MResult = null;
-            LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT RoleId FROM aspnet_Roles WHERE "
+            LCommand = CommandHelper.CreateCommand("SELECT RoleId FROM aspnet_Roles WHERE "
                              + " LoweredRoleName = @RoleName AND ApplicationId = @ApplicationId", Command);
-            CommandHelper.AddInputParam(LCommand, "@RoleName", (Object )RoleName.ToLower());
+            CommandHelper.AddInputParam(LCommand, "@RoleName", RoleName.ToLower());
             CommandHelper.AddInputParam(LCommand, "@ApplicationId", ApplicationId);
             LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.SingleRow);
             if (!Object.ReferenceEquals(LReader, null))
@@ -111,8 +111,8 @@ namespace Elrevia.Web
             MResult = null;
             if ((ApplicationId == null) || String.IsNullOrEmpty(UserName))
                 return MResult;
-            LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT UserId FROM aspnet_Users WHERE (LoweredUserName = @UserName) AND (ApplicationId = @ApplicationId)", Command);
-            CommandHelper.AddInputParam(LCommand, "@UserName", (Object )UserName.ToLower());
+            LCommand = CommandHelper.CreateCommand("SELECT UserId FROM aspnet_Users WHERE (LoweredUserName = @UserName) AND (ApplicationId = @ApplicationId)", Command);
+            CommandHelper.AddInputParam(LCommand, "@UserName", UserName.ToLower());
             CommandHelper.AddInputParam(LCommand, "@ApplicationId", ApplicationId);
             LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.SingleRow);
             if (!Object.ReferenceEquals(LReader, null))
@@ -141,8 +141,8 @@ namespace Elrevia.Web
             System.Data.Common.DbDataReader LReader;
             Object MResult;
             MResult = null;
-            LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT PathId FROM aspnet_Paths WHERE  LoweredPath = @Path AND ApplicationId = @ApplicationId", Command);
-            CommandHelper.AddInputParam(LCommand, "@Path", (Object )PathName.ToLower());
+            LCommand = CommandHelper.CreateCommand("SELECT PathId FROM aspnet_Paths WHERE  LoweredPath = @Path AND ApplicationId = @ApplicationId", Command);
+            CommandHelper.AddInputParam(LCommand, "@Path", PathName.ToLower());
             CommandHelper.AddInputParam(LCommand, "@ApplicationId", ApplicationId);
             LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.SingleRow);
             if (!Object.ReferenceEquals(LReader, null))
@@ -251,7 +251,7 @@ namespace Elrevia.Web
             LPageSize = (int)(Command.Parameters["@PageSize"].Value);
             // Example: page index 2 and page size 10 give bounds 20 and 29, which is the third
             // page of ten.
-            PageLowerBound = (int)(LPageSize * LPageIndex);
+            PageLowerBound = LPageSize * LPageIndex;
             PageUpperBound = LPageSize - 1 + PageLowerBound;
         }
         
@@ -274,7 +274,7 @@ namespace Elrevia.Web
             {
                 // The count runs over the same filter without paging. It becomes @ReturnValue, the
                 // total across all pages, while the reader holds only one page.
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT COUNT(*) FROM "
+                LCmd = CommandHelper.CreateCommand("SELECT COUNT(*) FROM "
                                    + "  aspnet_Users u, aspnet_Membership m WHERE "
                                    + " u.ApplicationId = @ApplicationId"
                                    + " AND u.UserId = m.UserId "
@@ -285,7 +285,7 @@ namespace Elrevia.Web
                 for (Li = 0; Li <= ((!Object.ReferenceEquals(AddlParamNames, null)) ? AddlParamNames.Length : 0) - 1; Li++)
                     CommandHelper.AddInputParam(LCmd, AddlParamNames[Li], AddlParamValues[Li]);
                 RecordCount = CommandHelper.ExecuteScalar(LCmd);
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT u.UserName, m.Email, m.PasswordQuestion, m.Comment, m.IsApproved"
+                LCmd = CommandHelper.CreateCommand("SELECT u.UserName, m.Email, m.PasswordQuestion, m.Comment, m.IsApproved"
                                                                   + ", m.CreateDate, m.LastLoginDate, u.LastActivityDate"
                                                                   + ", m.LastPasswordChangedDate, u.UserId, m.IsLockedOut, m.LastLockoutDate"
                                                                   + " FROM   aspnet_Membership m, aspnet_Users u"
@@ -301,7 +301,7 @@ namespace Elrevia.Web
                 {
                     GetPageParameters(Command, ref PageLowerBound, ref PageUpperBound);
                     MResult = GetSubsetResult(LTmpReader, PageLowerBound, PageUpperBound);
-                    Command.Parameters["@ReturnValue"].Value = (Object)RecordCount;
+                    Command.Parameters["@ReturnValue"].Value = RecordCount;
                 }
                 finally
                 {
@@ -356,7 +356,7 @@ namespace Elrevia.Web
                 // parameter, is reported as 2 rather than thrown.
                 MResult = 2;
             }
-			Command.Parameters["@ReturnValue"].Value = (Object)MResult;
+			Command.Parameters["@ReturnValue"].Value = MResult;
             return MResult;
         }
         
@@ -370,7 +370,7 @@ namespace Elrevia.Web
             ApplicationId = this.LookupApplicationID(Command, Command.Parameters["@ApplicationName"].Value as String);
             if (ApplicationId == null)
             {
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("INSERT INTO aspnet_Applications (ApplicationId, ApplicationName, LoweredApplicationName) VALUES "
+                LCmd = CommandHelper.CreateCommand("INSERT INTO aspnet_Applications (ApplicationId, ApplicationName, LoweredApplicationName) VALUES "
                                    + " (@ApplicationId, @ApplicationName, @LoweredApplicationName)", Command);
                 // The id is generated here rather than by the database, so it is known without
                 // reading the row back.
@@ -398,20 +398,20 @@ namespace Elrevia.Web
             MResult = 0;
             AppId = Command.Parameters["@ApplicationId"].Value;
             String LPath = Command.Parameters["@Path"].Value as String;
-            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT PathId FROM aspnet_Paths WHERE @Path = LoweredPath AND ApplicationId = @ApplicationId", Command);
-            CommandHelper.AddInputParam(LCmd, "@Path", (Object )LPath.ToLower());
+            LCmd = CommandHelper.CreateCommand("SELECT PathId FROM aspnet_Paths WHERE @Path = LoweredPath AND ApplicationId = @ApplicationId", Command);
+            CommandHelper.AddInputParam(LCmd, "@Path", LPath.ToLower());
             CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
             PathId = CommandHelper.ExecuteScalar(LCmd);
             // ExecuteScalar gives null when no row matches and DBNull when the matched value is
             // null. Both mean the path is missing.
             if (Object.ReferenceEquals(PathId, null) || Object.Equals(PathId, DBNull.Value))
             {
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("INSERT INTO aspnet_Paths (ApplicationId, PathId, Path, LoweredPath) VALUES"
+                LCmd = CommandHelper.CreateCommand("INSERT INTO aspnet_Paths (ApplicationId, PathId, Path, LoweredPath) VALUES"
                                    + " (@ApplicationId, @PathId, @Path, @LoweredPath)", Command);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
-                CommandHelper.AddInputParam(LCmd, "@PathId", (Object )Guid.NewGuid());
+                CommandHelper.AddInputParam(LCmd, "@PathId", Guid.NewGuid());
                 CommandHelper.AddInputParam(LCmd, "@Path", LPath);
-                CommandHelper.AddInputParam(LCmd, "@LoweredPath", (Object )LPath.ToLower());
+                CommandHelper.AddInputParam(LCmd, "@LoweredPath", LPath.ToLower());
                 CommandHelper.ExecuteNonQuery(LCmd);
             }
             // The id is read back with a fresh lookup rather than taken from the insert, so the
@@ -445,7 +445,7 @@ namespace Elrevia.Web
             }
             else
             {
-                LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT UserId FROM   aspnet_Users "
+                LCommand = CommandHelper.CreateCommand("SELECT UserId FROM   aspnet_Users "
                                    + "WHERE  @UserId = UserId", Command);
                 CommandHelper.AddInputParam(LCommand, "@UserId", System.Data.DbType.Guid, UserId);
                 // Only existence matters here. The reader is disposed before the insert runs on
@@ -462,7 +462,7 @@ namespace Elrevia.Web
                     }
                 }
             }
-            LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("INSERT INTO aspnet_Users"
+            LCommand = CommandHelper.CreateCommand("INSERT INTO aspnet_Users"
                                                            + " (ApplicationId, UserId, UserName, LoweredUserName, IsAnonymous, LastActivityDate)"
                                                            + " VALUES (@ApplicationId, @UserId, @UserName, @LoweredUserName, @IsUserAnonymous, @LastActivityDate)", Command);
             CommandHelper.AddInputParam(LCommand, "@ApplicationId", System.Data.DbType.Guid, AppId);
@@ -470,8 +470,8 @@ namespace Elrevia.Web
             CommandHelper.AddInputParam(LCommand, "@UserName", LName);
             // The lowered copy is what every user lookup compares against, so it has to be stored
             // next to the original spelling.
-            CommandHelper.AddInputParam(LCommand, "@LoweredUserName", (Object )LName.ToLower());
-            CommandHelper.AddInputParam(LCommand, "@IsUserAnonymous", (Object )IsAnonymous);
+            CommandHelper.AddInputParam(LCommand, "@LoweredUserName", LName.ToLower());
+            CommandHelper.AddInputParam(LCommand, "@IsUserAnonymous", IsAnonymous);
             CommandHelper.AddInputParam(LCommand, "@LastActivityDate", LJustNow);
             int Result = CommandHelper.ExecuteNonQuery(LCommand);
             // Any count other than exactly one row is raised as an exception. Callers that catch
@@ -505,7 +505,7 @@ namespace Elrevia.Web
                 // membership and profile rows and leaves the rest untouched.
                 if ((TablesToDeleteFrom & 1) == 1)
                 {
-                    LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_Membership WHERE @UserId = UserId", Command);
+                    LCommand = CommandHelper.CreateCommand("DELETE FROM aspnet_Membership WHERE @UserId = UserId", Command);
                     CommandHelper.AddInputParam(LCommand, "@UserId", UserId);
                     // A table counts once however many rows it lost. A table that had no rows for
                     // the user does not count.
@@ -514,7 +514,7 @@ namespace Elrevia.Web
                 }
                 if ((TablesToDeleteFrom & 2) == 2)
                 {
-                    LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_UsersInRoles "
+                    LCommand = CommandHelper.CreateCommand("DELETE FROM aspnet_UsersInRoles "
                                        + " WHERE @UserId = UserId", Command);
                     CommandHelper.AddInputParam(LCommand, "@UserId", UserId);
                     if (CommandHelper.ExecuteNonQuery(LCommand) > 0)
@@ -522,14 +522,14 @@ namespace Elrevia.Web
                 }
                 if ((TablesToDeleteFrom & 4) == 4)
                 {
-                    LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_Profile WHERE @UserId = UserId", Command);
+                    LCommand = CommandHelper.CreateCommand("DELETE FROM aspnet_Profile WHERE @UserId = UserId", Command);
                     CommandHelper.AddInputParam(LCommand, "@UserId", UserId);
                     if (CommandHelper.ExecuteNonQuery(LCommand) > 0)
                         ++NumTablesDeletedFrom;
                 }
                 if ((TablesToDeleteFrom & 8) == 8)
                 {
-                    LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationPerUser WHERE @UserId = UserId", Command);
+                    LCommand = CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationPerUser WHERE @UserId = UserId", Command);
                     CommandHelper.AddInputParam(LCommand, "@UserId", UserId);
                     if (CommandHelper.ExecuteNonQuery(LCommand) > 0)
                         ++NumTablesDeletedFrom;
@@ -539,7 +539,7 @@ namespace Elrevia.Web
                 // this UserId once it is removed.
                 if ((TablesToDeleteFrom & 15) == 15)
                 {
-                    LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT UserId FROM aspnet_Users WHERE @UserId = UserId", Command);
+                    LCommand = CommandHelper.CreateCommand("SELECT UserId FROM aspnet_Users WHERE @UserId = UserId", Command);
                     CommandHelper.AddInputParam(LCommand, "@UserId", UserId);
                     using(System.Data.Common.DbDataReader LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.SingleRow))
                     {
@@ -551,7 +551,7 @@ namespace Elrevia.Web
                                 // connection. The later Dispose from the using block on an already
                                 // closed reader has no further effect.
                                 LReader.Close();
-                                LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_Users WHERE @UserId = UserId", Command);
+                                LCommand = CommandHelper.CreateCommand("DELETE FROM aspnet_Users WHERE @UserId = UserId", Command);
                                 CommandHelper.AddInputParam(LCommand, "@UserId", UserId);
                                 if (CommandHelper.ExecuteNonQuery(LCommand) > 0)
                                     ++NumTablesDeletedFrom;
@@ -559,7 +559,7 @@ namespace Elrevia.Web
                         }
                     }
                 }
-                Command.Parameters["@NumTablesDeletedFrom"].Value = (Object)NumTablesDeletedFrom;
+                Command.Parameters["@NumTablesDeletedFrom"].Value = NumTablesDeletedFrom;
             }
             return MResult;
         }
@@ -571,7 +571,7 @@ namespace Elrevia.Web
             Object UserId;
             int MResult;
             MResult = 1;
-            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  u.UserId"
+            LCmd = CommandHelper.CreateCommand("SELECT  u.UserId"
                                + " FROM    aspnet_Membership m, aspnet_Users u, aspnet_Applications a"
                                + " WHERE   LoweredUserName = @UserName AND u.ApplicationId = a.ApplicationId "
                                + " AND @ApplicationName = a.LoweredApplicationName AND u.UserId = m.UserId", Command);
@@ -589,7 +589,7 @@ namespace Elrevia.Web
                         LReader.Close();
                         if (!Object.ReferenceEquals(UserId, null))
                         {
-                            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Membership"
+                            LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Membership"
                                                + " SET    PasswordQuestion = @NewPasswordQuestion,"
                                                + " PasswordAnswer = @NewPasswordAnswer"
                                                + " WHERE  UserId=@UserId", Command);
@@ -608,7 +608,7 @@ namespace Elrevia.Web
                 LReader = null;
                 }
             }
-            Command.Parameters["@ReturnValue"].Value = (Object)MResult;
+            Command.Parameters["@ReturnValue"].Value = MResult;
             return MResult;
         }
         
@@ -681,7 +681,7 @@ namespace Elrevia.Web
                 {
                     try
                     {
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateProcedure("Applications_CreateApplication", Command, -1);
+                        LCmd = CommandHelper.CreateProcedure("Applications_CreateApplication", Command, -1);
                         CommandHelper.AddInputParam(LCmd, "@ApplicationName", ApplicationName);
 
                         System.Data.Common.DbParameter LApplId = CommandHelper.AddOutputParam(LCmd, "@ApplicationId", System.Data.DbType.Guid);
@@ -741,7 +741,7 @@ namespace Elrevia.Web
                     }
                     // If a membership row already exists for this user, the account already
                     // exists: the status is 6 and nothing more is written.
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT UserId FROM aspnet_Membership WHERE @NewUserId = UserId", Command);
+                    LCmd = CommandHelper.CreateCommand("SELECT UserId FROM aspnet_Membership WHERE @NewUserId = UserId", Command);
                     CommandHelper.AddInputParam(LCmd, "@NewUserId", NewUserId);
                     using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleResult))
                     {
@@ -761,7 +761,7 @@ namespace Elrevia.Web
                     {
                         // Emails are compared lowered within the application, so "A@x" and "a@x"
                         // collide.
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT * FROM "
+                        LCmd = CommandHelper.CreateCommand("SELECT * FROM "
                                            + " aspnet_Membership m "
                                            + "WHERE ApplicationId = @ApplicationId AND LoweredEmail = @LoweredEmail", Command);
                         CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
@@ -782,7 +782,7 @@ namespace Elrevia.Web
                     // creation time. A reused row keeps its own.
                     if (NewUserCreated)
                     {
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Users "
+                        LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Users "
                                            + "SET    LastActivityDate = @CreateDate"
                                            + " WHERE  @UserId = UserId", Command);
                         CommandHelper.AddInputParam(LCmd, "@CreateDate", CreateDate);
@@ -797,7 +797,7 @@ namespace Elrevia.Web
                             return ErrorCode;
                         }
                     }
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("INSERT INTO aspnet_Membership "
+                    LCmd = CommandHelper.CreateCommand("INSERT INTO aspnet_Membership "
                                        + "( ApplicationId, UserId, [PASSWORD], PasswordFormat, PasswordSalt, Email, LoweredEmail, PasswordQuestion, PasswordAnswer, IsApproved, IsLockedOut, CreateDate, LastLoginDate, LastPasswordChangedDate, LastLockoutDate, FailedPasswordAttemptCount, FailedPasswordAttemptWindowStart, FailedPasswordAnswerAttemptCount, FailedPasswordAnswerAttemptWindowStart )"
                                        + " VALUES ( @ApplicationId, @UserId, @PasswordStr, @PasswordFormat, @PasswordSalt, @Email, @LoweredEmail, @PasswordQuestion, @PasswordAnswer, @IsApproved, @IsLockedOut, @CreateDate, @LastLoginDate, @LastPasswordChangedDate, @LastLockoutDate, @FailedPasswordAttemptCount, @FailedPasswordAttemptWindowStart, @FailedPasswordAnswerAttemptCount, @FailedPasswordAnswerAttemptWindowStart )", true, Command);
                     CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
@@ -816,7 +816,7 @@ namespace Elrevia.Web
                     CommandHelper.AddInputParam(LCmd, "@LastPasswordChangedDate", CreateDate);
                     // A new account starts unlocked with both failure counters at 0. Both window
                     // starts get the same fixed date that the counter resets elsewhere write.
-                    CommandHelper.AddInputParam(LCmd, "@LastLockoutDate", (Object )paramLastLockoutDate);
+                    CommandHelper.AddInputParam(LCmd, "@LastLockoutDate", paramLastLockoutDate);
                     CommandHelper.AddInputParam(LCmd, "@FailedPasswordAttemptCount", (Object )0);
                     CommandHelper.AddInputParam(LCmd, "@FailedPasswordAttemptWindowStart", new DateTime(1754, 1, 1));
                     CommandHelper.AddInputParam(LCmd, "@FailedPasswordAnswerAttemptCount", (Object )0);
@@ -849,7 +849,7 @@ namespace Elrevia.Web
                 // This is written in the outer finally so the caller sees the status and the id
                 // even after an early return.
                 Command.Parameters["@UserId"].Value = UserId;
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return ErrorCode;
         }
@@ -910,8 +910,8 @@ namespace Elrevia.Web
                 DateTime Time = (DateTime)Command.Parameters["@CurrentTimeUtc"].Value;
                 // Example: 10:30 and 15 minutes give 10:15. A user last active at exactly 10:15 is
                 // not counted, because the test is strict.
-                DateOffset = Time.AddMinutes((double)-MinutesSinceLastInActive);
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  COUNT(*)"
+                DateOffset = Time.AddMinutes(-MinutesSinceLastInActive);
+                LCmd = CommandHelper.CreateCommand("SELECT  COUNT(*)"
                                    + " FROM    aspnet_Users u, aspnet_Applications a, aspnet_Membership m"
                                    + " WHERE   u.ApplicationId = a.ApplicationId AND "
                                    + " LastActivityDate > @DateActive AND "
@@ -948,7 +948,7 @@ namespace Elrevia.Web
                 int PasswordAttemptWindow = (int)Command.Parameters["@PasswordAttemptWindow"].Value;
                 DateTime CurrentTimeUtc = (DateTime)Command.Parameters["@CurrentTimeUtc"].Value;
                 String PasswordAnswer = Command.Parameters["@PasswordAnswer"].Value as String;
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  u.UserId, m.[PASSWORD], m.PasswordAnswer, m.PasswordFormat, "
+                LCmd = CommandHelper.CreateCommand("SELECT  u.UserId, m.[PASSWORD], m.PasswordAnswer, m.PasswordFormat, "
                                    + "m.IsLockedOut, m.LastLockoutDate, m.FailedPasswordAttemptCount, "
                                    + "m.FailedPasswordAttemptWindowStart, m.FailedPasswordAnswerAttemptCount, m.FailedPasswordAnswerAttemptWindowStart "
                                    + "FROM    aspnet_Applications a, aspnet_Users u, aspnet_Membership m"
@@ -1015,7 +1015,7 @@ namespace Elrevia.Web
                         // now on every failure. Example: with a window of 10 and the last failure
                         // at 12:00, a failure at 12:05 adds one. A failure at 12:20 instead resets
                         // the count to 1.
-                        if (CurrentTimeUtc > (FailedPasswordAnswerAttemptWindowStart.AddMinutes((double)PasswordAttemptWindow)))
+                        if (CurrentTimeUtc > (FailedPasswordAnswerAttemptWindowStart.AddMinutes(PasswordAttemptWindow)))
                         {
                             FailedPasswordAnswerAttemptWindowStart = CurrentTimeUtc;
                             FailedPasswordAnswerAttemptCount = 1;
@@ -1047,7 +1047,7 @@ namespace Elrevia.Web
                     }
                     // All six lockout fields are written back, including those left unchanged, so
                     // the row ends up matching the values held in memory.
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Membership"
+                    LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Membership"
                                        + " SET IsLockedOut = @IsLockedOut,"
                                        + " LastLockoutDate = @LastLockoutDate,"
                                        + " FailedPasswordAttemptCount = @FailedPasswordAttemptCount,"
@@ -1068,7 +1068,7 @@ namespace Elrevia.Web
                         // Selecting the two parameters back produces a one-row reader without
                         // touching any table. The caller receives the password and its format in
                         // that shape.
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT @PasswordStr, @PasswordFormat", Command);
+                        LCmd = CommandHelper.CreateCommand("SELECT @PasswordStr, @PasswordFormat", Command);
                         CommandHelper.AddInputParam(LCmd, "@PasswordStr", Password);
                         CommandHelper.AddInputParam(LCmd, "@PasswordFormat", PasswordFormat);
                         // Loaded into a table, so the reader handed back is not still open on the
@@ -1081,7 +1081,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return MResult;
         }
@@ -1095,7 +1095,7 @@ namespace Elrevia.Web
             Object UserId;
             System.Data.Common.DbCommand Cmd;
             System.Data.Common.DbDataReader MResult;
-            LCommand = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  u.UserId, m.IsLockedOut, m.[PASSWORD], m.PasswordFormat, m.PasswordSalt,"
+            LCommand = CommandHelper.CreateCommand("SELECT  u.UserId, m.IsLockedOut, m.[PASSWORD], m.PasswordFormat, m.PasswordSalt,"
                            + " m.FailedPasswordAttemptCount, m.FailedPasswordAnswerAttemptCount, m.IsApproved,"
                            + " u.LastActivityDate, m.LastLoginDate"
                            + " FROM    aspnet_Applications a, aspnet_Users u, aspnet_Membership m"
@@ -1135,14 +1135,14 @@ namespace Elrevia.Web
                 // and LastActivityDate get @CurrentTimeUtc.
                 if (Convert.ToBoolean(Command.Parameters["@UpdateLastLoginActivityDate"].Value) && IsApproved)
                 {
-                    Cmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE  aspnet_Membership"
+                    Cmd = CommandHelper.CreateCommand("UPDATE  aspnet_Membership"
                                        + " SET     LastLoginDate = @CurrentTimeUtc"
                                        + " WHERE   UserId = @UserId ", Command);
                     CommandHelper.CopyParams(Command, Cmd, new String[]{"@CurrentTimeUtc"}, false);
                     CommandHelper.AddInputParam(Cmd, "@UserId", UserId);
                     CommandHelper.ExecuteNonQuery(Cmd);
                     Cmd.Dispose();
-                    Cmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE  aspnet_Users"
+                    Cmd = CommandHelper.CreateCommand("UPDATE  aspnet_Users"
                                        + " SET     LastActivityDate = @CurrentTimeUtc"
                                        + " WHERE   @UserId = UserId ", Command);
                     CommandHelper.CopyParams(Command, Cmd, new String[]{"@CurrentTimeUtc"}, false);
@@ -1150,7 +1150,7 @@ namespace Elrevia.Web
                     CommandHelper.ExecuteNonQuery(Cmd);
                 }
             }
-            Command.Parameters["@ReturnValue"].Value = (Object)ARust;
+            Command.Parameters["@ReturnValue"].Value = ARust;
             return MResult;
         }
         
@@ -1168,7 +1168,7 @@ namespace Elrevia.Web
                 String Email = Command.Parameters["@Email"].Value as String;
                 if (String.IsNullOrEmpty(Email))
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  u.UserName"
+                    LCmd = CommandHelper.CreateCommand("SELECT  u.UserName"
                                        + " FROM    aspnet_Applications a, aspnet_Users u, aspnet_Membership m"
                                        + " WHERE   @ApplicationName = a.LoweredApplicationName AND u.ApplicationId = a.ApplicationId   "
                                        + " AND u.UserId = m.UserId AND m.LoweredEmail IS NULL ", Command);
@@ -1176,7 +1176,7 @@ namespace Elrevia.Web
                 }
                 else
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  u.UserName"
+                    LCmd = CommandHelper.CreateCommand("SELECT  u.UserName"
                                        + " FROM    aspnet_Applications a, aspnet_Users u, aspnet_Membership m"
                                        + " WHERE   @ApplicationName = a.LoweredApplicationName AND u.ApplicationId = a.ApplicationId"
                                        + " AND u.UserId = m.UserId AND @Email = m.LoweredEmail", Command);
@@ -1193,7 +1193,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)PResult;
+                Command.Parameters["@ReturnValue"].Value = PResult;
             }
             return MResult;
         }
@@ -1215,7 +1215,7 @@ namespace Elrevia.Web
                 AppId = this.LookupApplicationID(Command, Name);
                 Object UserId = this.LookupUserID(Command, AppId, UserName);
                 LTable = new System.Data.DataTable();
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  m.Email, m.PasswordQuestion, m.Comment, m.IsApproved, m.CreateDate, m.LastLoginDate, "
+                LCmd = CommandHelper.CreateCommand("SELECT  m.Email, m.PasswordQuestion, m.Comment, m.IsApproved, m.CreateDate, m.LastLoginDate, "
                                    + "u.LastActivityDate, m.LastPasswordChangedDate, u.UserId, m.IsLockedOut, m.LastLockoutDate"
                                    + " FROM    aspnet_Applications a, aspnet_Users u, aspnet_Membership m"
                                    + " WHERE   @ApplicationName = a.LoweredApplicationName AND u.ApplicationId = a.ApplicationId"
@@ -1233,7 +1233,7 @@ namespace Elrevia.Web
                 }
                 if (UpdateLastActivity)
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE   aspnet_Users"
+                    LCmd = CommandHelper.CreateCommand("UPDATE   aspnet_Users"
                                        + " SET      LastActivityDate = @CurrentTimeUtc"
                                        + " WHERE    @UserId = UserId AND @ApplicationId = ApplicationId", Command);
                     CommandHelper.AddInputParam(LCmd, "@CurrentTimeUtc", CurrentTimeUtc);
@@ -1250,7 +1250,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return LResult;
         }
@@ -1269,7 +1269,7 @@ namespace Elrevia.Web
                 Boolean UpdateLastActivity = Convert.ToBoolean(Command.Parameters["@UpdateLastActivity"].Value);
                 if (UpdateLastActivity)
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE   aspnet_Users"
+                    LCmd = CommandHelper.CreateCommand("UPDATE   aspnet_Users"
                                        + " SET      LastActivityDate = @CurrentTimeUtc"
                                        + " WHERE    @UserId = UserId", Command);
                     CommandHelper.AddInputParam(LCmd, "@CurrentTimeUtc", CurrentTimeUtc);
@@ -1283,7 +1283,7 @@ namespace Elrevia.Web
                         return MResult;
                     }
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  m.Email, m.PasswordQuestion, m.Comment, m.IsApproved, m.CreateDate, m.LastLoginDate, "
+                LCmd = CommandHelper.CreateCommand("SELECT  m.Email, m.PasswordQuestion, m.Comment, m.IsApproved, m.CreateDate, m.LastLoginDate, "
                                    + "u.LastActivityDate, m.LastPasswordChangedDate, u.UserName, m.IsLockedOut, m.LastLockoutDate"
                                    + " FROM    aspnet_Users u, aspnet_Membership m"
                                    + " WHERE   @UserId = u.UserId AND u.UserId = m.UserId", Command);
@@ -1293,7 +1293,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return MResult;
         }
@@ -1338,7 +1338,7 @@ namespace Elrevia.Web
                     AResult = 1;
                     return ErrorCode;
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT IsLockedOut, LastLockoutDate, FailedPasswordAttemptCount,"
+                LCmd = CommandHelper.CreateCommand("SELECT IsLockedOut, LastLockoutDate, FailedPasswordAttemptCount,"
                                    + " FailedPasswordAttemptWindowStart, FailedPasswordAnswerAttemptCount,"
                                    + "FailedPasswordAnswerAttemptWindowStart"
                                    + " FROM aspnet_Membership WHERE @UserId = UserId", Command);
@@ -1370,7 +1370,7 @@ namespace Elrevia.Web
                 Boolean PasswordAnswerMatches = String.IsNullOrEmpty(PasswordAnswer);
                 if (!PasswordAnswerMatches)
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT PasswordAnswer FROM aspnet_Membership WHERE @UserId = UserId", Command);
+                    LCmd = CommandHelper.CreateCommand("SELECT PasswordAnswer FROM aspnet_Membership WHERE @UserId = UserId", Command);
                     CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                     using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default))
                     {
@@ -1384,7 +1384,7 @@ namespace Elrevia.Web
                 }
                 if (PasswordAnswerMatches)
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Membership"
+                    LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Membership"
                                        + " SET    [PASSWORD] = @NewPassword,"
                                        + " LastPasswordChangedDate = @CurrentTimeUtc,"
                                        + " PasswordFormat = @PasswordFormat,"
@@ -1409,7 +1409,7 @@ namespace Elrevia.Web
                     // This uses the same sliding window as Membership_GetPassword. Each failure
                     // moves the window start to now, and a gap longer than PasswordAttemptWindow
                     // minutes restarts the count at 1.
-                    if (CurrentTimeUtc > (FailedPasswordAnswerAttemptWindowStart.AddMinutes((double)PasswordAttemptWindow)))
+                    if (CurrentTimeUtc > (FailedPasswordAnswerAttemptWindowStart.AddMinutes(PasswordAttemptWindow)))
                     {
                         FailedPasswordAnswerAttemptWindowStart = CurrentTimeUtc;
                         FailedPasswordAnswerAttemptCount = 1;
@@ -1430,7 +1430,7 @@ namespace Elrevia.Web
                 // answer leaves the stored counters as they were.
                 if (!String.IsNullOrEmpty(PasswordAnswer))
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Membership"
+                    LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Membership"
                                        + " SET IsLockedOut = @IsLockedOut,"
                                        + " LastLockoutDate = @LastLockoutDate,"
                                        + " FailedPasswordAttemptCount = @FailedPasswordAttemptCount,"
@@ -1450,7 +1450,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return ErrorCode;
         }
@@ -1479,7 +1479,7 @@ namespace Elrevia.Web
                     AResult = 1;
                     return ErrorCode;
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Membership"
+                LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Membership"
                                    + " SET [PASSWORD] = @NewPassword, PasswordFormat = @PasswordFormat, PasswordSalt = @PasswordSalt,"
                                    + " LastPasswordChangedDate = @CurrentTimeUtc"
                                    + " WHERE @UserId = UserId", true, Command);
@@ -1492,7 +1492,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return ErrorCode;
         }
@@ -1517,7 +1517,7 @@ namespace Elrevia.Web
                     AResult = 1;
                     return ErrorCode;
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Membership"
+                LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Membership"
                                    + " SET IsLockedOut = 0,"
                                    + " FailedPasswordAttemptCount = 0,"
                                    + " FailedPasswordAttemptWindowStart = @CreateDate1,"
@@ -1528,15 +1528,15 @@ namespace Elrevia.Web
                 // Both window starts and LastLockoutDate get the same fixed date that new accounts
                 // and counter resets use. Each placeholder has its own parameter.
                 var CreateDate = new DateTime(1754, 1, 1);
-                CommandHelper.AddInputParam(LCmd, "@CreateDate1", (Object )CreateDate);
-                CommandHelper.AddInputParam(LCmd, "@CreateDate2", (Object )CreateDate);
-                CommandHelper.AddInputParam(LCmd, "@CreateDate3", (Object )CreateDate);
+                CommandHelper.AddInputParam(LCmd, "@CreateDate1", CreateDate);
+                CommandHelper.AddInputParam(LCmd, "@CreateDate2", CreateDate);
+                CommandHelper.AddInputParam(LCmd, "@CreateDate3", CreateDate);
                 CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                 CommandHelper.ExecuteNonQuery(LCmd);
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return ErrorCode;
         }
@@ -1573,7 +1573,7 @@ namespace Elrevia.Web
                 {
                     // The user's own row is excluded, so keeping the current email passes the
                     // check.
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT * FROM "
+                    LCmd = CommandHelper.CreateCommand("SELECT * FROM "
                                        + " aspnet_Membership"
                                        + " WHERE ApplicationId = @ApplicationId "
                                        + " AND @UserId <> UserId AND LoweredEmail = @Email", Command);
@@ -1593,13 +1593,13 @@ namespace Elrevia.Web
                     }
                 }
                 // The two tables are updated one after the other, aspnet_Users first.
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Users"
+                LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Users"
                                    + " SET   LastActivityDate = @LastActivityDate"
                                    + " WHERE @UserId = UserId", Command);
                 CommandHelper.AddInputParam(LCmd, "@LastActivityDate", LastActivityDate);
                 CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                 CommandHelper.ExecuteNonQuery(LCmd);
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Membership"
+                LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Membership"
                                    + " SET    Email            = @Email,"
                                    + " LoweredEmail     = @LoweredEmail,"
                                    + " Comment          = @Comment,"
@@ -1609,7 +1609,7 @@ namespace Elrevia.Web
                 String LoweredEmail = Email.ToLower();
                 CommandHelper.AddInputParam(LCmd, "@Email", Email);
                 CommandHelper.AddInputParam(LCmd, "@LoweredEmail", LoweredEmail);
-                CommandHelper.AddInputParam(LCmd, "@Comment", System.Data.DbType.String, (Object )Comment);
+                CommandHelper.AddInputParam(LCmd, "@Comment", System.Data.DbType.String, Comment);
                 CommandHelper.AddInputParam(LCmd, "@IsApproved", IsApproved);
                 CommandHelper.AddInputParam(LCmd, "@LastLoginDate", LastLoginDate);
                 CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
@@ -1617,7 +1617,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return MResult;
         }
@@ -1647,7 +1647,7 @@ namespace Elrevia.Web
                 int FailedPasswordAnswerAttemptCount = 0;
                 Boolean IsLockedOut = false;
                 Object UserId = null;
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  u.UserId, m.IsApproved, m.IsLockedOut, m.LastLockoutDate, m.FailedPasswordAttemptCount,"
+                LCmd = CommandHelper.CreateCommand("SELECT  u.UserId, m.IsApproved, m.IsLockedOut, m.LastLockoutDate, m.FailedPasswordAttemptCount,"
                                    + " m.FailedPasswordAttemptWindowStart, m.FailedPasswordAnswerAttemptCount, m.FailedPasswordAnswerAttemptWindowStart"
                                    + " FROM    aspnet_Applications a, aspnet_Users u, aspnet_Membership m"
                                    + " WHERE   @ApplicationName = a.LoweredApplicationName AND u.ApplicationId = a.ApplicationId "
@@ -1690,7 +1690,7 @@ namespace Elrevia.Web
                     // Example: with a window of 10 minutes and a maximum of 3, failures at 9:00,
                     // 9:04 and 9:12 count 1, 2 and 3, and the third one locks. A failure at 9:20
                     // after one at 9:05 restarts the count at 1.
-                    if (CurrentTimeUtc > (FailedPasswordAttemptWindowStart.AddMinutes((double)PasswordAttemptWindow)))
+                    if (CurrentTimeUtc > (FailedPasswordAttemptWindowStart.AddMinutes(PasswordAttemptWindow)))
                     {
                         FailedPasswordAttemptWindowStart = CurrentTimeUtc;
                         FailedPasswordAttemptCount = 1;
@@ -1724,7 +1724,7 @@ namespace Elrevia.Web
                 // and @LastActivityDate, not from @CurrentTimeUtc.
                 if (UpdateLastLoginActivityDate)
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE  aspnet_Users"
+                    LCmd = CommandHelper.CreateCommand("UPDATE  aspnet_Users"
                                        + " SET     LastActivityDate = @LastActivityDate"
                                        + " WHERE   @UserId = UserId", Command);
                     CommandHelper.AddInputParam(LCmd, "@LastActivityDate", LastActivityDate);
@@ -1738,7 +1738,7 @@ namespace Elrevia.Web
                         AResult = -1;
                         return MResult;
                     }
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE  aspnet_Membership"
+                    LCmd = CommandHelper.CreateCommand("UPDATE  aspnet_Membership"
                                        + " SET     LastLoginDate = @LastLoginDate"
                                        + " WHERE   UserId = @UserId", Command);
                     CommandHelper.AddInputParam(LCmd, "@LastLoginDate", LastLoginDate);
@@ -1755,7 +1755,7 @@ namespace Elrevia.Web
                 }
                 // All lockout fields are written, unchanged ones included, so the row reflects the
                 // in-memory values decided above.
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Membership"
+                LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Membership"
                                    + " SET IsLockedOut = @IsLockedOut,"
                                    + " LastLockoutDate = @LastLockoutDate,"
                                    + " FailedPasswordAttemptCount = @FailedPasswordAttemptCount,"
@@ -1782,7 +1782,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return MResult;
         }
@@ -1796,7 +1796,7 @@ namespace Elrevia.Web
             int MResult;
             MResult = 1;
             ErrorCode = 0;
-            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateProcedure("Applications_CreateApplication", Command, -1);
+            LCmd = CommandHelper.CreateProcedure("Applications_CreateApplication", Command, -1);
             CommandHelper.CopyParams(Command, LCmd, new String[]{"@ApplicationName"}, false);
             System.Data.Common.DbParameter LAppId = CommandHelper.AddOutputParam(LCmd, "@ApplicationId", System.Data.DbType.Guid);
             this.Applications_CreateApplication(LCmd);
@@ -1811,17 +1811,17 @@ namespace Elrevia.Web
             else
             {
                 RoleId = Guid.NewGuid();
-                LCmd2 = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("INSERT INTO aspnet_Roles"
+                LCmd2 = CommandHelper.CreateCommand("INSERT INTO aspnet_Roles"
                                     + " (ApplicationId, RoleId, RoleName, LoweredRoleName)"
                                     + " VALUES (@ApplicationId, @RoleId, @RoleName, @LoweredRoleName)", Command);
                 CommandHelper.AddInputParam(LCmd2, "@ApplicationId", LAppId.Value);
                 CommandHelper.AddInputParam(LCmd2, "@RoleId", RoleId);
-                CommandHelper.AddInputParam(LCmd2, "@RoleName", (Object )RoleName);
-                CommandHelper.AddInputParam(LCmd2, "@LoweredRoleName", (Object )RoleName.ToLower());
+                CommandHelper.AddInputParam(LCmd2, "@RoleName", RoleName);
+                CommandHelper.AddInputParam(LCmd2, "@LoweredRoleName", RoleName.ToLower());
                 if (CommandHelper.ExecuteNonQuery(LCmd2) != 1)
                     ErrorCode = -1;
             }
-            Command.Parameters["@ReturnValue"].Value = (Object)ErrorCode;
+            Command.Parameters["@ReturnValue"].Value = ErrorCode;
             return MResult;
         }
 
@@ -1855,7 +1855,7 @@ namespace Elrevia.Web
                         if (DeleteOnlyIfRoleIsEmpty)
                         {
                             System.Data.Common.DbDataReader LReader;
-                            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT RoleId FROM aspnet_UsersInRoles "
+                            LCmd = CommandHelper.CreateCommand("SELECT RoleId FROM aspnet_UsersInRoles "
                                                + " WHERE @RoleId = RoleId ", Command);
                             CommandHelper.AddInputParam(LCmd, "@RoleId", RoleId);
                             using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleResult))
@@ -1872,11 +1872,11 @@ namespace Elrevia.Web
                         }
                         // Memberships go first, so no aspnet_UsersInRoles row still names the role
                         // once aspnet_Roles loses it.
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_UsersInRoles "
+                        LCmd = CommandHelper.CreateCommand("DELETE FROM aspnet_UsersInRoles "
                                            + " WHERE @RoleId = RoleId", Command);
                         CommandHelper.AddInputParam(LCmd, "@RoleId", RoleId);
                         CommandHelper.ExecuteNonQuery(LCmd);
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM  aspnet_Roles"
+                        LCmd = CommandHelper.CreateCommand("DELETE FROM  aspnet_Roles"
                                            + " WHERE @RoleId = RoleId AND ApplicationId = @ApplicationId", Command);
                         CommandHelper.AddInputParam(LCmd, "@RoleId", RoleId);
                         CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
@@ -1885,7 +1885,7 @@ namespace Elrevia.Web
                 }
                 finally
                 {
-                    Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                    Command.Parameters["@ReturnValue"].Value = AResult;
                 }
             }
             return MResult;
@@ -1897,7 +1897,7 @@ namespace Elrevia.Web
             int AResult;
             System.Data.Common.DbDataReader MResult;
             AResult = 0;
-            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT r.RoleName"
+            LCmd = CommandHelper.CreateCommand("SELECT r.RoleName"
                                + " FROM   aspnet_Applications a, aspnet_Roles r"
                                + " WHERE  @ApplicationName = a.LoweredApplicationName AND a.ApplicationID = r.ApplicationID"
                                + " ORDER BY r.RoleName", Command);
@@ -1905,7 +1905,7 @@ namespace Elrevia.Web
             MResult = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SequentialAccess);
             if (!Object.ReferenceEquals(MResult, null))
                 AResult = 1;
-            Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+            Command.Parameters["@ReturnValue"].Value = AResult;
             return MResult;
         }
         
@@ -1916,7 +1916,7 @@ namespace Elrevia.Web
             int AResult;
             Object RoleName;
             AResult = 0;
-            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT r.RoleName"
+            LCmd = CommandHelper.CreateCommand("SELECT r.RoleName"
                                + " FROM   aspnet_Applications a, aspnet_Roles r"
                                + " WHERE  @ApplicationName = a.LoweredApplicationName"
                                + " AND a.ApplicationID = r.ApplicationID AND @RoleName = r.LoweredRoleName", Command);
@@ -1939,7 +1939,7 @@ namespace Elrevia.Web
                 LReader = null;
                 }
             }
-            Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+            Command.Parameters["@ReturnValue"].Value = AResult;
             return AResult;
         }
         
@@ -1999,13 +1999,13 @@ namespace Elrevia.Web
                     {
                         UserId = Guid.NewGuid();
                         NewUserName = Users[I];
-                        LCmd2 = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("INSERT INTO aspnet_Users"
+                        LCmd2 = CommandHelper.CreateCommand("INSERT INTO aspnet_Users"
                                             + " (ApplicationId, UserId, UserName, LoweredUserName, IsAnonymous, LastActivityDate)"
                                             + " VALUES (@ApplicationId, @UserId, @UserName, @LoweredUserName, 0, @CurrentTimeUtc)", Command);
                         CommandHelper.AddInputParam(LCmd2, "@ApplicationId", ApplicationId);
                         CommandHelper.AddInputParam(LCmd2, "@UserId", UserId);
                         CommandHelper.AddInputParam(LCmd2, "@UserName", NewUserName);
-                        CommandHelper.AddInputParam(LCmd2, "@LoweredUserName", (Object )NewUserName.ToLower());
+                        CommandHelper.AddInputParam(LCmd2, "@LoweredUserName", NewUserName.ToLower());
                         CommandHelper.AddInputParam(LCmd2, "@CurrentTimeUtc", CurrentTimeUtc);
                         CommandHelper.ExecuteNonQuery(LCmd2);
                         UserIds[I] = UserId;
@@ -2017,7 +2017,7 @@ namespace Elrevia.Web
                     for (J = 0; J <= ((!Object.ReferenceEquals(Users, null)) ? Users.Length : 0) - 1; J++)
                     {
                         UserId = UserIds[J];
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT UserId, RoleId"
+                        LCmd = CommandHelper.CreateCommand("SELECT UserId, RoleId"
                                            + " FROM   aspnet_UsersInRoles "
                                            + " WHERE UserId = @UserId AND RoleId = @RoleId", Command);
                         CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
@@ -2035,7 +2035,7 @@ namespace Elrevia.Web
                                 }
                             }
                         }
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("INSERT INTO aspnet_UsersInRoles "
+                        LCmd = CommandHelper.CreateCommand("INSERT INTO aspnet_UsersInRoles "
                                            + " (UserId, RoleId)"
                                            + " VALUES (@UserId, @RoleId)", Command);
                         CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
@@ -2046,7 +2046,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return MResult;
         }
@@ -2076,19 +2076,19 @@ namespace Elrevia.Web
                     AResult = 1;
                     return MResult;
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT u.UserName"
+                LCmd = CommandHelper.CreateCommand("SELECT u.UserName"
                                    + " FROM   aspnet_Users u, aspnet_UsersInRoles  ur"
                                    + " WHERE  u.UserId = ur.UserId AND @RoleId = ur.RoleId AND u.ApplicationId = @ApplicationId"
                                    + " AND LoweredUserName LIKE @UserNameToMatch"
                                    + " ORDER BY u.UserName", Command);
                 CommandHelper.AddInputParam(LCmd, "@RoleId", RoleId);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
-                CommandHelper.AddInputParam(LCmd, "@UserNameToMatch", (Object )UserNameToMatch.ToLower());
+                CommandHelper.AddInputParam(LCmd, "@UserNameToMatch", UserNameToMatch.ToLower());
                 MResult = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return MResult;
         }
@@ -2117,7 +2117,7 @@ namespace Elrevia.Web
                     AResult = 1;
                     return MResult;
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT r.RoleName"
+                LCmd = CommandHelper.CreateCommand("SELECT r.RoleName"
                                    + " FROM   aspnet_Roles r, aspnet_UsersInRoles  ur"
                                    + " WHERE  r.RoleId = ur.RoleId AND r.ApplicationId = @ApplicationId AND ur.UserId = @UserId"
                                    + " ORDER BY r.RoleName", Command);
@@ -2127,7 +2127,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
 
             return MResult;
@@ -2157,7 +2157,7 @@ namespace Elrevia.Web
                     AResult = 1;
                     return MResult;
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT u.UserName"
+                LCmd = CommandHelper.CreateCommand("SELECT u.UserName"
                                    + " FROM   aspnet_Users u, aspnet_UsersInRoles ur"
                                    + " WHERE  u.UserId = ur.UserId AND @RoleId = ur.RoleId AND u.ApplicationId = @ApplicationId"
                                    + " ORDER BY u.UserName", Command);
@@ -2167,7 +2167,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return MResult;
         }
@@ -2204,7 +2204,7 @@ namespace Elrevia.Web
                     AResult = 3;
                     return MResult;
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT * FROM aspnet_UsersInRoles"
+                LCmd = CommandHelper.CreateCommand("SELECT * FROM aspnet_UsersInRoles"
                                    + " WHERE  UserId = @UserId AND RoleId = @RoleId", Command);
                 CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                 CommandHelper.AddInputParam(LCmd, "@RoleId", RoleId);
@@ -2221,7 +2221,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return MResult;
         }
@@ -2285,7 +2285,7 @@ namespace Elrevia.Web
                         for (J = 0; J <= ((!Object.ReferenceEquals(Users, null)) ? Users.Length : 0) - 1; J++)
                         {
                             UserId = UserIds[J];
-                            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_UsersInRoles "
+                            LCmd = CommandHelper.CreateCommand("DELETE FROM aspnet_UsersInRoles "
                                                + " WHERE UserId = @UserId AND RoleId = @RoleId", Command);
                             CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                             CommandHelper.AddInputParam(LCmd, "@RoleId", RoleId);
@@ -2308,7 +2308,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)AResult;
+                Command.Parameters["@ReturnValue"].Value = AResult;
             }
             return MResult;
         }
@@ -2341,7 +2341,7 @@ namespace Elrevia.Web
                     MResult = EmptyReader();
                     return MResult;
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  PropertyNames, PropertyValuesString, PropertyValuesBinary"
+                LCmd = CommandHelper.CreateCommand("SELECT  PropertyNames, PropertyValuesString, PropertyValuesBinary"
                                    + " FROM    aspnet_Profile"
                                    + " WHERE   UserId = @UserId", Command);
                 CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
@@ -2352,7 +2352,7 @@ namespace Elrevia.Web
                 MResult = LTable.CreateDataReader();
                 if (LTable.Rows.Count > 0)
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE  aspnet_Users"
+                    LCmd = CommandHelper.CreateCommand("UPDATE  aspnet_Users"
                                        + " SET     LastActivityDate = @CurrentTimeUtc"
                                        + " WHERE   UserId = @UserId", Command);
                     CommandHelper.AddInputParam(LCmd, "@CurrentTimeUtc", JustNow);
@@ -2363,7 +2363,7 @@ namespace Elrevia.Web
             finally
             {
                 if(Command.Parameters.Contains ("@ReturnValue"))
-                    Command.Parameters["@ReturnValue"].Value = (Object)ReturnValue;
+                    Command.Parameters["@ReturnValue"].Value = ReturnValue;
             }
             return MResult;
         }
@@ -2386,7 +2386,7 @@ namespace Elrevia.Web
                 String UserName = Command.Parameters["@UserName"].Value as String;
                 Boolean IsUserAnonymous = Convert.ToBoolean(Command.Parameters["@IsUserAnonymous"].Value);
                 DateTime LastActivityDate = (DateTime)Command.Parameters["@CurrentTimeUtc"].Value;
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateProcedure("Applications_CreateApplication", Command, -1);
+                LCmd = CommandHelper.CreateProcedure("Applications_CreateApplication", Command, -1);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationName", ApplicationName);
                 System.Data.Common.DbParameter LAppId = CommandHelper.AddOutputParam(LCmd, "@ApplicationId", System.Data.DbType.Guid);
                 try
@@ -2416,7 +2416,7 @@ namespace Elrevia.Web
                         return AResult;
                     }
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Users"
+                LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Users"
                                    + " SET    LastActivityDate = @CurrentTimeUtc"
                                    + " WHERE  UserId = @UserId", Command);
                 CommandHelper.AddInputParam(LCmd, "@CurrentTimeUtc", LastActivityDate);
@@ -2430,7 +2430,7 @@ namespace Elrevia.Web
                     AResult = -1;
                     return AResult;
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT * FROM "
+                LCmd = CommandHelper.CreateCommand("SELECT * FROM "
                                    + "  aspnet_Profile"
                                    + " WHERE  UserId = @UserId", Command);
                 CommandHelper.AddInputParam(LCmd, "@UserId", System.Data.DbType.Guid, UserId);
@@ -2447,14 +2447,14 @@ namespace Elrevia.Web
                     // Whether to update or insert depends on the SELECT just run.
                     if (exists)
                     {
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_Profile"
+                        LCmd = CommandHelper.CreateCommand("UPDATE aspnet_Profile"
                                            + " SET    PropertyNames=@PropertyNames, PropertyValuesString = @PropertyValuesString,"
                                            + " PropertyValuesBinary = @PropertyValuesBinary, LastUpdatedDate=@CurrentTimeUtc"
                                            + " WHERE  UserId = @UserId", Command);
                     }
                     else
                     {
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("INSERT INTO aspnet_Profile (PropertyNames, PropertyValuesString,"
+                        LCmd = CommandHelper.CreateCommand("INSERT INTO aspnet_Profile (PropertyNames, PropertyValuesString,"
                                            + " PropertyValuesBinary, LastUpdatedDate, UserId)"
                                            + " VALUES (@PropertyNames, @PropertyValuesString, @PropertyValuesBinary, @CurrentTimeUtc, @UserId)", Command);
                     }
@@ -2506,7 +2506,7 @@ namespace Elrevia.Web
                     // Empty entries are skipped, so "a,,b" handles two users.
                     if (!String.IsNullOrEmpty(UserName))
                     {
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateProcedure("Users_DeleteUser", Command, -1);
+                        LCmd = CommandHelper.CreateProcedure("Users_DeleteUser", Command, -1);
                         CommandHelper.AddInputParam(LCmd, "@ApplicationName", ApplicationName);
                         CommandHelper.AddInputParam(LCmd, "@UserName", UserName);
                         // The value 4 selects only aspnet_Profile in Users_DeleteUser's bit set.
@@ -2536,7 +2536,7 @@ namespace Elrevia.Web
             finally
             {
                 if(Command.Parameters.Contains ("@ReturnValue"))
-                    Command.Parameters["@ReturnValue"].Value = (Object)ReturnValue;
+                    Command.Parameters["@ReturnValue"].Value = ReturnValue;
             }
             return MResult;
         }
@@ -2588,7 +2588,7 @@ namespace Elrevia.Web
                     SQL = "DELETE FROM aspnet_Profile WHERE UserId IN ("
                           + SQL
                           + ")";
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand(SQL, Command);
+                LCmd = CommandHelper.CreateCommand(SQL, Command);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
                 CommandHelper.AddInputParam(LCmd, "@InactiveSinceDate", InactiveSinceDate);
                 if (!Object.ReferenceEquals(IsAnon, null))
@@ -2623,14 +2623,14 @@ namespace Elrevia.Web
                         }
                         if (list.Count > 0)
                         {
-                            LCmd2 = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_Profile WHERE UserId = @Id", Command);
+                            LCmd2 = CommandHelper.CreateCommand("DELETE FROM aspnet_Profile WHERE UserId = @Id", Command);
                             // One command is prepared once, and only its parameter value changes
                             // for each id. The total is the sum of all the row counts.
                             LId = CommandHelper.AddInputParam(LCmd2, "@Id", System.Data.DbType.AnsiStringFixedLength);
                             foreach (Object userId in list)
                             {
                                 LId.Value = userId;
-                                DeletedRows = DeletedRows + (Int32)CommandHelper.ExecuteNonQuery(LCmd2);
+                                DeletedRows = DeletedRows + CommandHelper.ExecuteNonQuery(LCmd2);
                             }
                         }
                     }
@@ -2640,7 +2640,7 @@ namespace Elrevia.Web
             finally
             {
                 if(Command.Parameters.Contains ("@ReturnValue"))
-                    Command.Parameters["@ReturnValue"].Value = (Object)ReturnValue;
+                    Command.Parameters["@ReturnValue"].Value = ReturnValue;
             }
             return MResult;
         }
@@ -2674,7 +2674,7 @@ namespace Elrevia.Web
                     SQL = SQL + " AND (IsAnonymous = @IsUserAnonymous)";
                     IsAnon = ProfileAuthOptions == 0;
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand(SQL, Command);
+                LCmd = CommandHelper.CreateCommand(SQL, Command);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
                 CommandHelper.AddInputParam(LCmd, "@InactiveSinceDate", InactiveSinceDate);
                 if (!Object.ReferenceEquals(IsAnon, null))
@@ -2734,7 +2734,7 @@ namespace Elrevia.Web
                 }
                 if (!String.IsNullOrEmpty(UserNameToMatch))
                     WhereClause = WhereClause + " AND (LoweredUserName LIKE @UserNameToMatch)";
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  COUNT(*)"
+                LCmd = CommandHelper.CreateCommand("SELECT  COUNT(*)"
                                    + " FROM    aspnet_Users u, aspnet_Profile p"
                                    + " WHERE   ApplicationId = @ApplicationId AND u.UserId = p.UserId" + WhereClause, Command);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
@@ -2745,7 +2745,7 @@ namespace Elrevia.Web
                 if (!String.IsNullOrEmpty(UserNameToMatch))
                     CommandHelper.AddInputParam(LCmd, "@UserNameToMatch", UserNameToMatch);
                 ReturnValue = CommandHelper.ExecuteScalar(LCmd);
-                LCmd2 = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  u.UserName, u.IsAnonymous, u.LastActivityDate, p.LastUpdatedDate,"
+                LCmd2 = CommandHelper.CreateCommand("SELECT  u.UserName, u.IsAnonymous, u.LastActivityDate, p.LastUpdatedDate,"
                                     + " p.PropertyNames, p.PropertyValuesString, PropertyValuesBinary"
                                     + " FROM    aspnet_Users u, aspnet_Profile p"
                                     + " WHERE   ApplicationId = @ApplicationId AND u.UserId = p.UserId" + WhereClause
@@ -2769,7 +2769,7 @@ namespace Elrevia.Web
             finally
             {
                 if(Command.Parameters.Contains ("@ReturnValue"))
-                    Command.Parameters["@ReturnValue"].Value = (Object)ReturnValue;
+                    Command.Parameters["@ReturnValue"].Value = ReturnValue;
             }
             return MResult;
         }
@@ -2810,7 +2810,7 @@ namespace Elrevia.Web
                               + " WHERE PathId IN ("
                               + SQL + ")";
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand(SQL, Command);
+                LCmd = CommandHelper.CreateCommand(SQL, Command);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
                 if (SupportsBool)
                 {
@@ -2840,20 +2840,20 @@ namespace Elrevia.Web
                         if (list.Count > 0)
                         {
                             if (AllUsersScope)
-                                LCmd2 = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationAllUsers WHERE PathID = @Id", Command);
+                                LCmd2 = CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationAllUsers WHERE PathID = @Id", Command);
                             else
-                                LCmd2 = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationPerUser WHERE PathID = @Id", Command);
+                                LCmd2 = CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationPerUser WHERE PathID = @Id", Command);
                             LId = CommandHelper.AddInputParam(LCmd2, "@Id", System.Data.DbType.AnsiStringFixedLength);
                             foreach (Object pathId in list)
                             {
                                 LId.Value = pathId;
-                                RowsAffected = RowsAffected + (Int32)CommandHelper.ExecuteNonQuery(LCmd2);
+                                RowsAffected = RowsAffected + CommandHelper.ExecuteNonQuery(LCmd2);
                             }
                         }
                     }
                 }
             }
-            Command.Parameters["@Count"].Value = (Object)RowsAffected;
+            Command.Parameters["@Count"].Value = RowsAffected;
             return MResult;
         }
         
@@ -2919,13 +2919,13 @@ namespace Elrevia.Web
                             LQuery = "FROM aspnet_Paths Paths, aspnet_PersonalizationAllUsers SharedDataPerPath FULL OUTER JOIN aspnet_PersonalizationPerUser UserDataPerPath"
                                      + " ON SharedDataPerPath.PathId = UserDataPerPath.PathId"
                                      + " WHERE (Paths.ApplicationId = @ApplicationId) AND (Paths.PathId = SharedDataPerPath.PathId OR Paths.PathId = UserDataPerPath.PathId)";
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT COUNT(*) " + LQuery, Command);
+                        LCmd = CommandHelper.CreateCommand("SELECT COUNT(*) " + LQuery, Command);
                         CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
                         CommandHelper.AddInputParam(LCmd, "@Path", PathToMatch);
                         var LCount = CommandHelper.ExecuteScalar(LCmd);
                         RowsAffected = Convert.ToInt32(LCount);
                         LQuery = "SELECT Paths.PathId, Paths.Path " + LQuery + " ORDER BY Paths.Path ASC";
-                        Cmd2 = (System.Data.Common.DbCommand )CommandHelper.CreateCommand(LQuery, Command);
+                        Cmd2 = CommandHelper.CreateCommand(LQuery, Command);
                         CommandHelper.AddInputParam(Cmd2, "@ApplicationId", AppId);
                         CommandHelper.AddInputParam(Cmd2, "@Path", PathToMatch);
                     }
@@ -2957,7 +2957,7 @@ namespace Elrevia.Web
                                      + " ON SharedDataPerPath.PathId = UserDataPerPath.PathId"
                                      + " WHERE (Paths.ApplicationId = @ApplicationId) AND (Paths.PathId = SharedDataPerPath.PathId OR Paths.PathId = UserDataPerPath.PathId)"
                                      + " ORDER BY Paths.Path ASC)";
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand(LQuery, Command);
+                        LCmd = CommandHelper.CreateCommand(LQuery, Command);
                         CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
                         CommandHelper.AddInputParam(LCmd, "@Path", PathToMatch);
                         // The statement names @ApplicationId and @Path twice, once in each half of
@@ -2980,7 +2980,7 @@ namespace Elrevia.Web
                                 LReader2.Close();
                             }
                         }
-                        Cmd2 = (System.Data.Common.DbCommand )CommandHelper.CreateCommand(LQuery, Command);
+                        Cmd2 = CommandHelper.CreateCommand(LQuery, Command);
                         CommandHelper.AddInputParam(Cmd2, "@ApplicationId", AppId);
                         CommandHelper.AddInputParam(Cmd2, "@Path", PathToMatch);
                         CommandHelper.AddInputParam(Cmd2, "@ApplicationId", AppId);
@@ -3020,7 +3020,7 @@ namespace Elrevia.Web
                         LQuery = LQuery + "AND (Users.LoweredUserName LIKE @UserName) ";
                     if (!Object.ReferenceEquals(paramInactiveSinceDate, null))
                         LQuery = LQuery + "AND (Users.LastActivityDate <= @InactiveSinceDate) ";
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT COUNT(*) " + LQuery, Command);
+                    LCmd = CommandHelper.CreateCommand("SELECT COUNT(*) " + LQuery, Command);
                     CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
                     if (!String.IsNullOrEmpty(PathToMatch))
                         CommandHelper.AddInputParam(LCmd, "@Path", PathToMatch);
@@ -3030,7 +3030,7 @@ namespace Elrevia.Web
                         CommandHelper.AddInputParam(LCmd, "@InactiveSinceDate", paramInactiveSinceDate);
                     RowsAffected = Convert.ToInt32(CommandHelper.ExecuteScalar(LCmd));
                     // DATALENGTH gives the byte size of each per-user PageSettings value.
-                    Cmd2 = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT Paths.Path, PerUser.LastUpdatedDate, DATALENGTH(PerUser.PageSettings), Users.UserName, Users.LastActivityDate " + LQuery, Command);
+                    Cmd2 = CommandHelper.CreateCommand("SELECT Paths.Path, PerUser.LastUpdatedDate, DATALENGTH(PerUser.PageSettings), Users.UserName, Users.LastActivityDate " + LQuery, Command);
                     CommandHelper.AddInputParam(Cmd2, "@ApplicationId", AppId);
                     if (!String.IsNullOrEmpty(PathToMatch))
                         CommandHelper.AddInputParam(Cmd2, "@Path", PathToMatch);
@@ -3045,7 +3045,7 @@ namespace Elrevia.Web
             }
             finally
             {
-                Command.Parameters["@ReturnValue"].Value = (Object)RowsAffected;
+                Command.Parameters["@ReturnValue"].Value = RowsAffected;
             }
             return MResult;
         }
@@ -3102,7 +3102,7 @@ namespace Elrevia.Web
                             + " Paths.ApplicationId = @ApplicationId" + " AND AllUsers.PathId = Paths.PathId";
                     if (!String.IsNullOrEmpty(PathToMatch))
                         SQL = SQL + " AND (Paths.LoweredPath LIKE @Path)";
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand(SQL, Command);
+                    LCmd = CommandHelper.CreateCommand(SQL, Command);
                     CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
                     if (!String.IsNullOrEmpty(PathToMatch))
                         CommandHelper.AddInputParam(LCmd, "@Path", System.Data.DbType.StringFixedLength, PathToMatch);
@@ -3118,7 +3118,7 @@ namespace Elrevia.Web
                         SQL = SQL + " AND (Users.LoweredUserName LIKE @UserName)";
                     if (!Object.ReferenceEquals(paramInactiveSinceDate, null))
                         SQL = SQL + " AND (Users.LastActivityDate <= @InactiveSinceDate)";
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand(SQL, Command);
+                    LCmd = CommandHelper.CreateCommand(SQL, Command);
                     CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
                     if (!String.IsNullOrEmpty(PathToMatch))
                         CommandHelper.AddInputParam(LCmd, "@Path", System.Data.DbType.StringFixedLength, PathToMatch);
@@ -3165,9 +3165,9 @@ namespace Elrevia.Web
                           + " WHERE PathId IN ("
                           + SQL + ")";
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand(SQL, Command);
+                LCmd = CommandHelper.CreateCommand(SQL, Command);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
-                CommandHelper.AddInputParam(LCmd, "@Path", (Object )Path);
+                CommandHelper.AddInputParam(LCmd, "@Path", Path);
                 if (SupportsBool)
                 {
                     RowsAffected = CommandHelper.ExecuteNonQuery(LCmd);
@@ -3193,18 +3193,18 @@ namespace Elrevia.Web
                         }
                         if (list.Count > 0)
                         {
-                            LCmd2 = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationAllUsers WHERE PathId = @Id", Command);
+                            LCmd2 = CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationAllUsers WHERE PathId = @Id", Command);
                             LId = CommandHelper.AddInputParam(LCmd2, "@Id", System.Data.DbType.AnsiStringFixedLength);
                             foreach (Object pathId in list)
                             {
                                 LId.Value = pathId;
-                                RowsAffected = RowsAffected + (Int32)CommandHelper.ExecuteNonQuery(LCmd2);
+                                RowsAffected = RowsAffected + CommandHelper.ExecuteNonQuery(LCmd2);
                             }
                         }
                     }
                 }
             }
-            Command.Parameters["@Count"].Value = (Object)RowsAffected;
+            Command.Parameters["@Count"].Value = RowsAffected;
             return MResult;
         }
         
@@ -3236,7 +3236,7 @@ namespace Elrevia.Web
             if (Object.ReferenceEquals(AppId, null))
             {
                 // On this path 0 is boxed as a byte, while the other path writes an int.
-                Command.Parameters["@Count"].Value = (Object)(byte)0;
+                Command.Parameters["@Count"].Value = (byte)0;
             }
             else
             {
@@ -3257,14 +3257,14 @@ namespace Elrevia.Web
                     SQL += " AND (Paths.LoweredPath = @Path)";
                 if (SupportsBool)
                     SQL = "DELETE FROM aspnet_PersonalizationPerUser WHERE Id IN ( " + SQL + ")";
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand(SQL, Command);
+                LCmd = CommandHelper.CreateCommand(SQL, Command);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
                 if (!Object.ReferenceEquals(InactiveSinceDate, null))
                     CommandHelper.AddInputParam(LCmd, "@InactiveSinceDate", System.Data.DbType.DateTime, InactiveSinceDate);
                 if (!Object.ReferenceEquals(UserName, null))
-                    CommandHelper.AddInputParam(LCmd, "@UserName", (Object )(UserName as String));
+                    CommandHelper.AddInputParam(LCmd, "@UserName", UserName as String);
                 if (!Object.ReferenceEquals(Path, null))
-                    CommandHelper.AddInputParam(LCmd, "@Path", (Object )(Path as String));
+                    CommandHelper.AddInputParam(LCmd, "@Path", Path as String);
                 if (SupportsBool)
                 {
                     RowsAffected = CommandHelper.ExecuteNonQuery(LCmd);
@@ -3290,17 +3290,17 @@ namespace Elrevia.Web
                         }
                         if (list.Count > 0)
                         {
-                            LCmd2 = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationPerUser WHERE Id = @Id", Command);
+                            LCmd2 = CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationPerUser WHERE Id = @Id", Command);
                             LId = CommandHelper.AddInputParam(LCmd2, "@Id", System.Data.DbType.AnsiStringFixedLength);
                             foreach (Object id in list)
                             {
                                 LId.Value = id;
-                                RowsAffected = RowsAffected + (Int32)CommandHelper.ExecuteNonQuery(LCmd2);
+                                RowsAffected = RowsAffected + CommandHelper.ExecuteNonQuery(LCmd2);
                             }
                         }
                     }
                 }
-                Command.Parameters["@Count"].Value = (Object)RowsAffected;
+                Command.Parameters["@Count"].Value = RowsAffected;
             }
             return MResult;
         }
@@ -3330,7 +3330,7 @@ namespace Elrevia.Web
             }
             else
             {
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT p.PageSettings"
+                LCmd = CommandHelper.CreateCommand("SELECT p.PageSettings"
                                    + " FROM aspnet_PersonalizationAllUsers p"
                                    + " WHERE  p.PathId = @PathId", Command);
                 CommandHelper.AddInputParam(LCmd, "@PathId", PathId);
@@ -3363,7 +3363,7 @@ namespace Elrevia.Web
                 PathId = LookupPathID(Command, AppId, Path);
                 if (!Object.ReferenceEquals(PathId, null))
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationAllUsers WHERE PathId = @PathId", Command);
+                    LCmd = CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationAllUsers WHERE PathId = @PathId", Command);
                     CommandHelper.AddInputParam(LCmd, "@PathId", PathId);
                     CommandHelper.ExecuteNonQuery(LCmd);
                 }
@@ -3406,7 +3406,7 @@ namespace Elrevia.Web
                 MResult = EmptyReader();
                 return MResult;
             }
-            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE   aspnet_Users"
+            LCmd = CommandHelper.CreateCommand("UPDATE   aspnet_Users"
                                + " SET      LastActivityDate = @CurrentTimeUtc"
                                + " WHERE    UserId = @UserId", Command);
             CommandHelper.AddInputParam(LCmd, "@CurrentTimeUtc", System.Data.DbType.DateTime, CurrentTimeUtc);
@@ -3417,7 +3417,7 @@ namespace Elrevia.Web
                 MResult = EmptyReader();
                 return MResult;
             }
-            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT  p.PageSettings"
+            LCmd = CommandHelper.CreateCommand("SELECT  p.PageSettings"
                                + " FROM aspnet_PersonalizationPerUser p"
                                + " WHERE   p.PathId = @PathId"
                                + " AND p.UserId = @UserId", Command);
@@ -3459,15 +3459,15 @@ namespace Elrevia.Web
                     UserId = LookupUserID(Command, ApplicationId, UserName);
                     if (!Object.ReferenceEquals(UserId, null))
                     {
-                        LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE   aspnet_Users"
+                        LCmd = CommandHelper.CreateCommand("UPDATE   aspnet_Users"
                                            + " SET      LastActivityDate = @CurrentTimeUtc"
                                            + " WHERE    UserId = @UserId", Command);
-                        CommandHelper.AddInputParam(LCmd, "@CurrentTimeUtc", (Object )CurrentTimeUtc);
+                        CommandHelper.AddInputParam(LCmd, "@CurrentTimeUtc", CurrentTimeUtc);
                         CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                         // The delete runs only when the UPDATE touched the user's row.
                         if (CommandHelper.ExecuteNonQuery(LCmd) != 0)
                         {
-                            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationPerUser"
+                            LCmd = CommandHelper.CreateCommand("DELETE FROM aspnet_PersonalizationPerUser"
                                                + " WHERE  PathId = @PathId AND UserId = @UserId", Command);
                             CommandHelper.AddInputParam(LCmd, "@PathId", PathId);
                             CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
@@ -3498,22 +3498,22 @@ namespace Elrevia.Web
             Path = Command.Parameters["@Path"].Value as String;
             PageSettings = Command.Parameters[ParamNames.PageSettings].Value as byte[];
             CurrentTimeUtc = (DateTime)Command.Parameters["@CurrentTimeUtc"].Value;
-            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateProcedure("Applications_CreateApplication", Command, -1);
-            CommandHelper.AddInputParam(LCmd, "@ApplicationName", (Object )ApplicationName);
+            LCmd = CommandHelper.CreateProcedure("Applications_CreateApplication", Command, -1);
+            CommandHelper.AddInputParam(LCmd, "@ApplicationName", ApplicationName);
             System.Data.Common.DbParameter LAppId = CommandHelper.AddOutputParam(LCmd, "@ApplicationId", System.Data.DbType.Guid);
             this.Applications_CreateApplication(LCmd);
             ApplicationId = LAppId.Value;
             PathId = LookupPathID(Command, ApplicationId, Path);
             if (Object.ReferenceEquals(PathId, null))
             {
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateProcedure("Paths_CreatePath", Command, -1);
+                LCmd = CommandHelper.CreateProcedure("Paths_CreatePath", Command, -1);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
-                CommandHelper.AddInputParam(LCmd, "@Path", (Object )Path);
+                CommandHelper.AddInputParam(LCmd, "@Path", Path);
                 System.Data.Common.DbParameter LPathId = CommandHelper.AddOutputParam(LCmd, "@PathId", System.Data.DbType.Guid);
                 this.Paths_CreatePath(LCmd);
                 PathId = LPathId.Value;
             }
-            LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT PathId FROM "
+            LCmd = CommandHelper.CreateCommand("SELECT PathId FROM "
                                + "  aspnet_PersonalizationAllUsers"
                                + " WHERE  PathId = @PathId", Command);
             CommandHelper.AddInputParam(LCmd, "@PathId", PathId);
@@ -3522,13 +3522,13 @@ namespace Elrevia.Web
             // inserted.
             if ((ExistingPathId != null) && !Object.Equals(ExistingPathId, DBNull.Value))
             {
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_PersonalizationAllUsers"
+                LCmd = CommandHelper.CreateCommand("UPDATE aspnet_PersonalizationAllUsers"
                                    + " SET    PageSettings = @PageSettings, LastUpdatedDate = @CurrentTimeUtc"
                                    + " WHERE PathId = @PathId", Command);
             }
             else
             {
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("INSERT INTO aspnet_PersonalizationAllUsers"
+                LCmd = CommandHelper.CreateCommand("INSERT INTO aspnet_PersonalizationAllUsers"
                                    + " (PageSettings, LastUpdatedDate, PathId)"
                                    + " VALUES (@PageSettings, @CurrentTimeUtc, @PathId)", Command);
             }
@@ -3568,7 +3568,7 @@ namespace Elrevia.Web
                 Path = Command.Parameters["@Path"].Value as String;
                 PageSettings = Command.Parameters[ParamNames.PageSettings].Value as byte[];
                 CurrentTimeUtc = (DateTime)Command.Parameters["@CurrentTimeUtc"].Value;
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateProcedure("Applications_CreateApplication", Command, -1);
+                LCmd = CommandHelper.CreateProcedure("Applications_CreateApplication", Command, -1);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationName", ApplicationName);
                 System.Data.Common.DbParameter LAppId = CommandHelper.AddOutputParam(LCmd, "@ApplicationId", System.Data.DbType.Guid);
                 try
@@ -3581,10 +3581,10 @@ namespace Elrevia.Web
                     return MResult;
                 }
                 ApplicationId = LAppId.Value;
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT u.PathId FROM   aspnet_Paths u WHERE  u.ApplicationId = @ApplicationId"
+                LCmd = CommandHelper.CreateCommand("SELECT u.PathId FROM   aspnet_Paths u WHERE  u.ApplicationId = @ApplicationId"
                                    + " AND u.LoweredPath = @Path", Command);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
-                CommandHelper.AddInputParam(LCmd, "@Path", (Object )Path.ToLower());
+                CommandHelper.AddInputParam(LCmd, "@Path", Path.ToLower());
                 using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleRow))
                 {
                     if (LReader != null)
@@ -3597,9 +3597,9 @@ namespace Elrevia.Web
                 }
                 if (PathId == null)
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateProcedure("Paths_CreatePath", Command, -1);
+                    LCmd = CommandHelper.CreateProcedure("Paths_CreatePath", Command, -1);
                     CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
-                    CommandHelper.AddInputParam(LCmd, "@Path", (Object )Path);
+                    CommandHelper.AddInputParam(LCmd, "@Path", Path);
                     // LAppId is reused here to hold the @PathId output parameter.
                     LAppId = CommandHelper.AddOutputParam(LCmd, "@PathId", System.Data.DbType.Guid);
                     try
@@ -3628,7 +3628,7 @@ namespace Elrevia.Web
                         return MResult;
                     }
                 }
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE   aspnet_Users"
+                LCmd = CommandHelper.CreateCommand("UPDATE   aspnet_Users"
                                    + " SET      LastActivityDate = @CurrentTimeUtc"
                                    + " WHERE    UserId = @UserId", Command);
                 CommandHelper.AddInputParam(LCmd, "@CurrentTimeUtc", CurrentTimeUtc);
@@ -3637,7 +3637,7 @@ namespace Elrevia.Web
                 if (MResult == 0)
                     return MResult;
                 ReturnValue = null;
-                LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("SELECT PathId FROM "
+                LCmd = CommandHelper.CreateCommand("SELECT PathId FROM "
                                    + "  aspnet_PersonalizationPerUser"
                                    + " WHERE  UserId = @UserId AND PathId = @PathId", Command);
                 CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
@@ -3654,7 +3654,7 @@ namespace Elrevia.Web
                 }
                 if (ReturnValue != null)
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("UPDATE aspnet_PersonalizationPerUser"
+                    LCmd = CommandHelper.CreateCommand("UPDATE aspnet_PersonalizationPerUser"
                                        + " SET    PageSettings = @PageSettings, LastUpdatedDate = @CurrentTimeUtc"
                                        + " WHERE UserId = @UserId AND PathId = @PathId", Command);
                     CommandHelper.AddInputParam(LCmd, ParamNames.PageSettings, System.Data.DbType.Binary, PageSettings);
@@ -3665,13 +3665,13 @@ namespace Elrevia.Web
                 }
                 else
                 {
-                    LCmd = (System.Data.Common.DbCommand )CommandHelper.CreateCommand("INSERT INTO aspnet_PersonalizationPerUser"
+                    LCmd = CommandHelper.CreateCommand("INSERT INTO aspnet_PersonalizationPerUser"
                                        + " (Id, UserId, PathId, PageSettings, LastUpdatedDate)"
                                        + " VALUES (@Id, @UserId, @PathId, @PageSettings, @CurrentTimeUtc)", Command);
                     // Each per-user row gets its own Guid Id.
                     // PersonalizationAdministration_ResetUserState selects and deletes rows by
                     // this Id.
-                    CommandHelper.AddInputParam(LCmd, "@Id", (Object )Guid.NewGuid());
+                    CommandHelper.AddInputParam(LCmd, "@Id", Guid.NewGuid());
                     CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                     CommandHelper.AddInputParam(LCmd, "@PathId", PathId);
                     CommandHelper.AddInputParam(LCmd, ParamNames.PageSettings, System.Data.DbType.Binary, PageSettings);

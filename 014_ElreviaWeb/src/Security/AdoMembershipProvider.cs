@@ -154,7 +154,7 @@ namespace Elrevia.Web.Security
 					try
 					{
 						this.CheckSchemaVersion(Cnn.Connection);
-						Cmd = CommandHelper.CreateProcedure("Membership_UpdateUserInfo", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+						Cmd = CommandHelper.CreateProcedure("Membership_UpdateUserInfo", Cnn.Connection, CommandTimeout, null);
 						CommandHelper.AddInputParam(Cmd, "@ApplicationName", ApplicationName);
 						CommandHelper.AddInputParam(Cmd, "@UserName", username);
 						CommandHelper.AddInputParam(Cmd, "@IsPasswordCorrect", OK);
@@ -390,7 +390,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				Cmd = CommandHelper.CreateProcedure("Membership_GetPassword", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Cmd = CommandHelper.CreateProcedure("Membership_GetPassword", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Cmd, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(Cmd, "@UserName", username);
 				CommandHelper.AddInputParam(Cmd, "@MaxInvalidPasswordAttempts", MaxInvalidPasswordAttempts);
@@ -467,7 +467,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				Cmd = CommandHelper.CreateProcedure("Membership_GetPasswordWithFormat", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Cmd = CommandHelper.CreateProcedure("Membership_GetPasswordWithFormat", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Cmd, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(Cmd, "@UserName", username);
 				CommandHelper.AddInputParam(Cmd, "@UpdateLastLoginActivityDate", updateLastLoginActivityDate);
@@ -879,7 +879,7 @@ namespace Elrevia.Web.Security
 				try
 				{
 					this.CheckSchemaVersion(Cnn.Connection);
-					Command = CommandHelper.CreateProcedure("Membership_SetPassword", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+					Command = CommandHelper.CreateProcedure("Membership_SetPassword", Cnn.Connection, CommandTimeout, null);
 					CommandHelper.AddInputParam(Command, "@ApplicationName", ApplicationName);
 					CommandHelper.AddInputParam(Command, "@UserName", username);
 					CommandHelper.AddInputParam(Command, "@NewPassword", encodedPassword);
@@ -946,7 +946,7 @@ namespace Elrevia.Web.Security
 				try
 				{
 					this.CheckSchemaVersion(Cnn.Connection);
-					Command = CommandHelper.CreateProcedure("Membership_ChangePasswordQuestionAndAnswer", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+					Command = CommandHelper.CreateProcedure("Membership_ChangePasswordQuestionAndAnswer", Cnn.Connection, CommandTimeout, null);
 					CommandHelper.AddInputParam(Command, "@ApplicationName", ApplicationName);
 					CommandHelper.AddInputParam(Command, "@UserName", username);
 					CommandHelper.AddInputParam(Command, "@NewPasswordQuestion", newPasswordQuestion);
@@ -996,7 +996,7 @@ namespace Elrevia.Web.Security
 					// Rounded to whole seconds so the dates in the returned user equal the value
 					// sent to the procedure, with no sub-second part.
 					DateTime D = this.RoundToSeconds(System.DateTime.UtcNow);
-					Command = CommandHelper.CreateProcedure("Membership_CreateUser", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+					Command = CommandHelper.CreateProcedure("Membership_CreateUser", Cnn.Connection, CommandTimeout, null);
 					CommandHelper.AddInputParam(Command, "@ApplicationName", ApplicationName);
 					CommandHelper.AddInputParam(Command, "@UserName", username);
 					CommandHelper.AddInputParam(Command, "@Password", PassEnc);
@@ -1048,7 +1048,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				Command = CommandHelper.CreateProcedure("Users_DeleteUser", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Command = CommandHelper.CreateProcedure("Users_DeleteUser", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Command, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(Command, "@UserName", username);
 				CommandHelper.AddInputParam(Command, "@TablesToDeleteFrom", UserTables.DelTabCount[deleteAllRelatedData ? 1 : 0]);
@@ -1091,7 +1091,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				Cmd = CommandHelper.CreateProcedure("Membership_FindUsersByEmail", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Cmd = CommandHelper.CreateProcedure("Membership_FindUsersByEmail", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Cmd, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(Cmd, "@EmailToMatch", emailToMatch);
 				CommandHelper.AddInputParam(Cmd, "@PageIndex", pageIndex);
@@ -1152,7 +1152,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				Cmd = CommandHelper.CreateProcedure("Membership_FindUsersByName", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Cmd = CommandHelper.CreateProcedure("Membership_FindUsersByName", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Cmd, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(Cmd, "@UserNameToMatch", usernameToMatch);
 				CommandHelper.AddInputParam(Cmd, "@PageIndex", pageIndex);
@@ -1212,7 +1212,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				Cmd = CommandHelper.CreateProcedure("Membership_GetAllUsers", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Cmd = CommandHelper.CreateProcedure("Membership_GetAllUsers", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Cmd, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(Cmd, "@PageIndex", pageIndex);
 				CommandHelper.AddInputParam(Cmd, "@PageSize", pageSize);
@@ -1253,7 +1253,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				Command = CommandHelper.CreateProcedure("Membership_GetNumberOfUsersOnline", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Command = CommandHelper.CreateProcedure("Membership_GetNumberOfUsersOnline", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Command, "@ApplicationName", ApplicationName);
 				// Users active within Membership.UserIsOnlineTimeWindow minutes count as online.
 				CommandHelper.AddInputParam(Command, "@MinutesSinceLastInActive", System.Web.Security.Membership.UserIsOnlineTimeWindow);
@@ -1333,7 +1333,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				Cmd = CommandHelper.CreateProcedure("Membership_GetUserByUserId", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Cmd = CommandHelper.CreateProcedure("Membership_GetUserByUserId", Cnn.Connection, CommandTimeout, null);
 				// The key has already been checked to be a Guid, so CreateMembershipUser can read
 				// the row in key mode.
 				CommandHelper.AddInputParam(Cmd, "@UserId", providerUserKey);
@@ -1376,7 +1376,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				Cmd = CommandHelper.CreateProcedure("Membership_GetUserByName", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Cmd = CommandHelper.CreateProcedure("Membership_GetUserByName", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Cmd, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(Cmd, "@UserName", username);
 				CommandHelper.AddInputParam(Cmd, "@UpdateLastActivity", userIsOnline);
@@ -1423,7 +1423,7 @@ namespace Elrevia.Web.Security
 			{
 				string UserName = null;
 				this.CheckSchemaVersion(Cnn.Connection);
-				Cmd = CommandHelper.CreateProcedure("Membership_GetUserByEmail", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Cmd = CommandHelper.CreateProcedure("Membership_GetUserByEmail", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Cmd, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(Cmd, "@Email", email);
 				P = CommandHelper.AddReturnParam(CommandHelper.Meta.Instance, Cmd);
@@ -1611,7 +1611,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				DbCommand Cmd = CommandHelper.CreateProcedure("Membership_ResetPassword", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				DbCommand Cmd = CommandHelper.CreateProcedure("Membership_ResetPassword", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Cmd, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(Cmd, "@UserName", username);
 				CommandHelper.AddInputParam(Cmd, "@NewPassword", EncodePassword(newPassword, passwordFormat, salt));
@@ -1656,7 +1656,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				Cmd = CommandHelper.CreateProcedure("Membership_UnlockUser", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Cmd = CommandHelper.CreateProcedure("Membership_UnlockUser", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Cmd, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(Cmd, "@UserName", username);
 				DbParameter P = CommandHelper.AddReturnParam(CommandHelper.Meta.Instance, Cmd);
@@ -1693,7 +1693,7 @@ namespace Elrevia.Web.Security
 			try
 			{
 				this.CheckSchemaVersion(Cnn.Connection);
-				Cmd = CommandHelper.CreateProcedure("Membership_UpdateUser", Cnn.Connection, CommandTimeout, (DbTransaction)null);
+				Cmd = CommandHelper.CreateProcedure("Membership_UpdateUser", Cnn.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(Cmd, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(Cmd, "@UserName", user.UserName);
 				CommandHelper.AddInputParam(Cmd, "@Email", user.Email);

@@ -94,7 +94,7 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static _Connection _Create(CoConnection.ConnectionSelf Self)
 		{
-			_Connection result = (_Connection)(object)ComObj.CreateComObject(new Guid("{00000514-0000-0010-8000-00AA006D2EA4}"));
+			_Connection result = (_Connection)ComObj.CreateComObject(new Guid("{00000514-0000-0010-8000-00AA006D2EA4}"));
 			return result;
 		}
 		
@@ -105,7 +105,7 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static _Connection CreateRemote(CoConnection.ConnectionSelf Self, [In] string MachineName)
 		{
-			_Connection result = (_Connection)(object)ComObj.CreateRemoteComObject(MachineName, new Guid("{00000514-0000-0010-8000-00AA006D2EA4}"));
+			_Connection result = (_Connection)ComObj.CreateRemoteComObject(MachineName, new Guid("{00000514-0000-0010-8000-00AA006D2EA4}"));
 			return result;
 		}
 		
@@ -127,44 +127,44 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static string ClassName(CoConnection.ConnectionSelf Self)
 		{
-			return TObjectHelper.ClassName((ObjectClassRef)Self);
+			return TObjectHelper.ClassName(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static bool ClassNameIs(CoConnection.ConnectionSelf Self, [In] string Name)
 		{
-			return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
 		[TMethodAttribute(4u)]
 		[return: TAliasType(typeof(ObjectClassRef))]
 		public static ObjectClassRef ClassParent(CoConnection.ConnectionSelf Self)
 		{
-			return TObjectHelper.ClassParent((ObjectClassRef)Self);
+			return TObjectHelper.ClassParent(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static Type ClassInfo(CoConnection.ConnectionSelf Self)
 		{
-			return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static bool InheritsFrom(CoConnection.ConnectionSelf Self, ObjectClassRef AClass)
 		{
-			return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static MemberInfo MethodAddress(CoConnection.ConnectionSelf Self, [In] string AName)
 		{
-			return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static string MethodName(CoConnection.ConnectionSelf Self, MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([In] string AName)
@@ -200,7 +200,7 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static _Command _Create(CoCommand.CommandSelf Self)
 		{
-			_Command result = (_Command)(object)ComObj.CreateComObject(new Guid("{00000507-0000-0010-8000-00AA006D2EA4}"));
+			_Command result = (_Command)ComObj.CreateComObject(new Guid("{00000507-0000-0010-8000-00AA006D2EA4}"));
 			return result;
 		}
 		
@@ -210,7 +210,7 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static _Command CreateRemote(CoCommand.CommandSelf Self, [In] string MachineName)
 		{
-			_Command result = (_Command)(object)ComObj.CreateRemoteComObject(MachineName, new Guid("{00000507-0000-0010-8000-00AA006D2EA4}"));
+			_Command result = (_Command)ComObj.CreateRemoteComObject(MachineName, new Guid("{00000507-0000-0010-8000-00AA006D2EA4}"));
 			return result;
 		}
 		
@@ -228,44 +228,44 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static string ClassName(CoCommand.CommandSelf Self)
 		{
-			return TObjectHelper.ClassName((ObjectClassRef)Self);
+			return TObjectHelper.ClassName(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static bool ClassNameIs(CoCommand.CommandSelf Self, [In] string Name)
 		{
-			return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
 		[TMethodAttribute(4u)]
 		[return: TAliasType(typeof(ObjectClassRef))]
 		public static ObjectClassRef ClassParent(CoCommand.CommandSelf Self)
 		{
-			return TObjectHelper.ClassParent((ObjectClassRef)Self);
+			return TObjectHelper.ClassParent(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static Type ClassInfo(CoCommand.CommandSelf Self)
 		{
-			return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static bool InheritsFrom(CoCommand.CommandSelf Self, ObjectClassRef AClass)
 		{
-			return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static MemberInfo MethodAddress(CoCommand.CommandSelf Self, [In] string AName)
 		{
-			return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static string MethodName(CoCommand.CommandSelf Self, MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([In] string AName)
@@ -301,7 +301,7 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static _Recordset _Create(CoRecordset.RecordsetSelf Self)
 		{
-			_Recordset result = (_Recordset)(object)ComObj.CreateComObject(new Guid("{00000535-0000-0010-8000-00AA006D2EA4}"));
+			_Recordset result = (_Recordset)ComObj.CreateComObject(new Guid("{00000535-0000-0010-8000-00AA006D2EA4}"));
 			return result;
 		}
 		
@@ -312,7 +312,7 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static _Recordset CreateRemote(CoRecordset.RecordsetSelf Self, [In] string MachineName)
 		{
-			_Recordset result = (_Recordset)(object)ComObj.CreateRemoteComObject(MachineName, new Guid("{00000535-0000-0010-8000-00AA006D2EA4}"));
+			_Recordset result = (_Recordset)ComObj.CreateRemoteComObject(MachineName, new Guid("{00000535-0000-0010-8000-00AA006D2EA4}"));
 			return result;
 		}
 		
@@ -330,44 +330,44 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static string ClassName(CoRecordset.RecordsetSelf Self)
 		{
-			return TObjectHelper.ClassName((ObjectClassRef)Self);
+			return TObjectHelper.ClassName(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static bool ClassNameIs(CoRecordset.RecordsetSelf Self, [In] string Name)
 		{
-			return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
 		[TMethodAttribute(4u)]
 		[return: TAliasType(typeof(ObjectClassRef))]
 		public static ObjectClassRef ClassParent(CoRecordset.RecordsetSelf Self)
 		{
-			return TObjectHelper.ClassParent((ObjectClassRef)Self);
+			return TObjectHelper.ClassParent(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static Type ClassInfo(CoRecordset.RecordsetSelf Self)
 		{
-			return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static bool InheritsFrom(CoRecordset.RecordsetSelf Self, ObjectClassRef AClass)
 		{
-			return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static MemberInfo MethodAddress(CoRecordset.RecordsetSelf Self, [In] string AName)
 		{
-			return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static string MethodName(CoRecordset.RecordsetSelf Self, MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([In] string AName)
@@ -403,7 +403,7 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static _Parameter _Create(CoParameter.ParameterSelf Self)
 		{
-			_Parameter result = (_Parameter)(object)ComObj.CreateComObject(new Guid("{0000050B-0000-0010-8000-00AA006D2EA4}"));
+			_Parameter result = (_Parameter)ComObj.CreateComObject(new Guid("{0000050B-0000-0010-8000-00AA006D2EA4}"));
 			return result;
 		}
 		
@@ -413,7 +413,7 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static _Parameter CreateRemote(CoParameter.ParameterSelf Self, [In] string MachineName)
 		{
-			_Parameter result = (_Parameter)(object)ComObj.CreateRemoteComObject(MachineName, new Guid("{0000050B-0000-0010-8000-00AA006D2EA4}"));
+			_Parameter result = (_Parameter)ComObj.CreateRemoteComObject(MachineName, new Guid("{0000050B-0000-0010-8000-00AA006D2EA4}"));
 			return result;
 		}
 		
@@ -431,44 +431,44 @@ namespace Elrevia.Vcl
 		[TMethodAttribute(4u)]
 		public static string ClassName(CoParameter.ParameterSelf Self)
 		{
-			return TObjectHelper.ClassName((ObjectClassRef)Self);
+			return TObjectHelper.ClassName(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static bool ClassNameIs(CoParameter.ParameterSelf Self, [In] string Name)
 		{
-			return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
 		[TMethodAttribute(4u)]
 		[return: TAliasType(typeof(ObjectClassRef))]
 		public static ObjectClassRef ClassParent(CoParameter.ParameterSelf Self)
 		{
-			return TObjectHelper.ClassParent((ObjectClassRef)Self);
+			return TObjectHelper.ClassParent(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static Type ClassInfo(CoParameter.ParameterSelf Self)
 		{
-			return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static bool InheritsFrom(CoParameter.ParameterSelf Self, ObjectClassRef AClass)
 		{
-			return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static MemberInfo MethodAddress(CoParameter.ParameterSelf Self, [In] string AName)
 		{
-			return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static string MethodName(CoParameter.ParameterSelf Self, MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([In] string AName)

@@ -579,8 +579,8 @@ namespace Elrevia.Vcl
       Param.ParamType = (TParamType)Self.Direction;
       Param.DataType = Self.DataType;
       Param.Size = Self.Size;
-      Param.Precision = (int)Self.Precision;
-      Param.NumericScale = (int)Self.NumericScale;
+      Param.Precision = Self.Precision;
+      Param.NumericScale = Self.NumericScale;
       Param.Value = Self.Value;
     }
 

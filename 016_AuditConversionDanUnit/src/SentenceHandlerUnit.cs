@@ -103,7 +103,7 @@ public partial class TSentenceList : System.IDisposable {
         FXmlDocument.SaveToFile(FilePath);
     }
     public TSentenceList() {
-        FXmlDocument = new TXMLDocument((System.ComponentModel.Component)null);
+        FXmlDocument = new TXMLDocument(null);
         // Options are cleared and whitespace is kept so that indentation and blank lines inside a
         // passage survive a load and save round trip.
         FXmlDocument.SetOptions(0);

@@ -73,7 +73,7 @@ namespace AccountRowModelCollectUnit
 		{
 			double result = default;
 			if (CheckFinite(System.Math.Abs(StartValue)) > 0.00000100d)
-				result = (double)checked((long)System.Math.Round((EndValue - StartValue) / System.Math.Abs(StartValue) * 10000.000d)) / 100.000d;
+				result = checked((long)System.Math.Round((EndValue - StartValue) / System.Math.Abs(StartValue) * 10000.000d)) / 100.000d;
 			else
 				result = 0.000d;
 			return result;
@@ -91,11 +91,11 @@ namespace AccountRowModelCollectUnit
 			Grid.AddRow();
 			// AddRow appends at the end, so after it RowCount() - 1 is the new row's index.
 			int i = Grid.RowCount();
-			((MvModelUnit.TStrMd)((MvModelUnit.ModelNode)Grid).GetModel(0).GetModel(i - 1)).Value = AccountId;
-			((MvModelUnit.TStrMd)((MvModelUnit.ModelNode)Grid).GetModel(1).GetModel(i - 1)).Value = Description;
-			((MvModelUnit.TFloatMd)((MvModelUnit.ModelNode)Grid).GetModel(2).GetModel(i - 1)).Value = Closing;
-			((MvModelUnit.TFloatMd)((MvModelUnit.ModelNode)Grid).GetModel(3).GetModel(i - 1)).Value = GetEndStart_Change(Self, Opening, Closing);
-			((MvModelUnit.TFloatMd)((MvModelUnit.ModelNode)Grid).GetModel(4).GetModel(i - 1)).Value = Opening;
+			((MvModelUnit.TStrMd)Grid.GetModel(0).GetModel(i - 1)).Value = AccountId;
+			((MvModelUnit.TStrMd)Grid.GetModel(1).GetModel(i - 1)).Value = Description;
+			((MvModelUnit.TFloatMd)Grid.GetModel(2).GetModel(i - 1)).Value = Closing;
+			((MvModelUnit.TFloatMd)Grid.GetModel(3).GetModel(i - 1)).Value = GetEndStart_Change(Self, Opening, Closing);
+			((MvModelUnit.TFloatMd)Grid.GetModel(4).GetModel(i - 1)).Value = Opening;
 			ClosingSum = CheckFinite(ClosingSum + Closing);
 			OpeningSum = CheckFinite(OpeningSum + Opening);
 		}
@@ -122,13 +122,13 @@ namespace AccountRowModelCollectUnit
 				if (ValidCalcRow)
 				{
 					if (ChildRow is AccountVisualRows.TVisualAccountRow &&
-						((RowUnit.TRow)ChildRow).HasParentRow() && TAccountRowModelCollect.IsRowOfPost(Id, (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)ChildRow).Parent))
+						ChildRow.HasParentRow() && TAccountRowModelCollect.IsRowOfPost(Id, (CustomVisualRows.TCustomVisualRow)ChildRow.Parent))
 					{
 						string StrAcc = ((CustomRuntimeVisualRows.TRuntimeAccountRow)ChildRow).RowAccount.AccountId;
 						AddAccountRow(Self, Grid, StrAcc, StripAccountFromCaption(StrAcc, ChildRow.Caption), (double)ChildRow.VisualValues.get_Values(VisualRowValuesUnit.TRowValueColumn.AccountValueColumn), (double)ChildRow.VisualValues.get_Values(VisualRowValuesUnit.TRowValueColumn.PreviousAccountValueColumn), ref ClosingSum, ref OpeningSum);
 					}
 					else if (ChildRow is SplitAccountRowAttributeUnit.TSplitAccountRow &&
-						 ((RowUnit.TRow)ChildRow).HasParentRow() && TAccountRowModelCollect.IsRowOfPost(Id, (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)ChildRow).Parent))
+						 ChildRow.HasParentRow() && TAccountRowModelCollect.IsRowOfPost(Id, (CustomVisualRows.TCustomVisualRow)ChildRow.Parent))
 					{
 						string StrAcc = ((SplitAccountRowAttributeUnit.TSplitAccountRow)ChildRow).GetAccountId();
 						// A split account gets its own reference key: the account id plus a
@@ -158,8 +158,8 @@ namespace AccountRowModelCollectUnit
 						AddAccountRow(Self, Grid, StrIndex, StripAccountFromCaption(StrAcc, ChildRow.Caption),
 							 (double)ChildRow.VisualValues.get_Values(VisualRowValuesUnit.TRowValueColumn.AccountValueColumn), (double)ChildRow.VisualValues.get_Values(VisualRowValuesUnit.TRowValueColumn.PreviousAccountValueColumn), ref ClosingSum, ref OpeningSum);
 					}
-					else if (ChildRow is SplitRowAttributeUnit.TSplitRow && ((RowUnit.TRow)ChildRow).HasParentRow() && TAccountRowModelCollect.IsRowOfPost
-						(Id, (CustomVisualRows.TCustomVisualRow)((RowUnit.TRow)ChildRow).Parent))
+					else if (ChildRow is SplitRowAttributeUnit.TSplitRow && ChildRow.HasParentRow() && TAccountRowModelCollect.IsRowOfPost
+						(Id, (CustomVisualRows.TCustomVisualRow)ChildRow.Parent))
 						AddAccountRow(Self, Grid, "", ChildRow.Caption, (double)ChildRow.VisualValues.get_Values(VisualRowValuesUnit.TRowValueColumn.AccountValueColumn),
 							 (double)ChildRow.VisualValues.get_Values(VisualRowValuesUnit.TRowValueColumn.PreviousAccountValueColumn), ref ClosingSum, ref OpeningSum);
 					else
@@ -186,19 +186,19 @@ namespace AccountRowModelCollectUnit
 			MvModelUnit.TGridMd Grid = default;
 			Grid = new MvModelUnit.TGridMd("accountcompilation-model-endless");
 			MvModelUnit.TColMd ColModel = new MvModelUnit.TColMd("account-edit",
-				 (MvModelUnit.TFldMd)(new MvModelUnit.TStrMd("", "")));
-			((MvModelUnit.ModelNode)Grid).AddModel(ColModel, true);
-			((MvModelUnit.ModelNode)Grid).AddModel((MvModelUnit.TColMd)new MvModelUnit.TColMd("term-edit",
-				 (MvModelUnit.TFldMd)new MvModelUnit.TStrMd("", "")), true);
-			((MvModelUnit.ModelNode)Grid).AddModel((MvModelUnit.TColMd)new MvModelUnit.TColMd(
-				"periodend-floatedit", (MvModelUnit.TFldMd)new MvModelUnit.TFloatMd("", 0.000d)), true);
-			((MvModelUnit.ModelNode)Grid).AddModel((MvModelUnit.TColMd)new MvModelUnit.TColMd(
-				"variation-floatedit", (MvModelUnit.TFldMd)new MvModelUnit.TFloatMd("", 0.000d)), true);
-			((MvModelUnit.ModelNode)Grid).AddModel((MvModelUnit.TColMd)new MvModelUnit.TColMd(
-				"periodstart-floatedit", (MvModelUnit.TFldMd)new MvModelUnit.TFloatMd("", 0.000d)), true);
-			MvModelUnit.TColMd RefModel = new MvModelUnit.TColMd("ref-edit", (MvModelUnit.TFldMd)
+				 new MvModelUnit.TStrMd("", ""));
+			Grid.AddModel(ColModel, true);
+			Grid.AddModel(new MvModelUnit.TColMd("term-edit",
+				 new MvModelUnit.TStrMd("", "")), true);
+			Grid.AddModel(new MvModelUnit.TColMd(
+				"periodend-floatedit", new MvModelUnit.TFloatMd("", 0.000d)), true);
+			Grid.AddModel(new MvModelUnit.TColMd(
+				"variation-floatedit", new MvModelUnit.TFloatMd("", 0.000d)), true);
+			Grid.AddModel(new MvModelUnit.TColMd(
+				"periodstart-floatedit", new MvModelUnit.TFloatMd("", 0.000d)), true);
+			MvModelUnit.TColMd RefModel = new MvModelUnit.TColMd("ref-edit",
 				new MvModelUnit.TStrMd("", ""));
-			((MvModelUnit.ModelNode)Grid).AddModel(RefModel, true);
+			Grid.AddModel(RefModel, true);
 			Grid.DeleteAllRows();
 			// ShowAccountTypes is tested as a bit set, one bit per post account type. Balance
 			// sheet and income statement can both contribute to the same grid and totals.
@@ -248,8 +248,8 @@ namespace AccountRowModelCollectUnit
 								// before being added. Example: 1234.5 becomes 1234 under banker's
 								// rounding, 1235.5 becomes 1236. Values outside the long range
 								// throw OverflowException.
-								AccountYear_1 = (double)checked((long)System.Math.Round(Account.GetUB(1)));
-								AccountYear_2 = (double)checked((long)System.Math.Round(Account.GetUB(2)));
+								AccountYear_1 = checked((long)System.Math.Round(Account.GetUB(1)));
+								AccountYear_2 = checked((long)System.Math.Round(Account.GetUB(2)));
 								AddAccountRow(Self, Grid, Account.GetAccountNo(), Account.GetAccountName(), AccountYear_1, 
 								AccountYear_2, ref ClosingSum, ref OpeningSum);
 							}
@@ -283,26 +283,26 @@ namespace AccountRowModelCollectUnit
 			// The reference column mirrors the account column row by row. Rows with an empty
 			// account id, such as split rows, use the description (column 1) as their key. Reads
 			// and writes then go through the reference model's virtual events.
-			for (int i = 0; i <= ((MvModelUnit.ModelNode)ColModel).ModelCount() - 1; i++)
+			for (int i = 0; i <= ColModel.ModelCount() - 1; i++)
 			{
-				NewValue = (MvModelUnit.TStrMd)((MvModelUnit.ModelNode)RefModel).GetModel(i);
-				NewValue.Value = ((MvModelUnit.TStrMd)((MvModelUnit.ModelNode)ColModel).GetModel(i)).Value;
+				NewValue = (MvModelUnit.TStrMd)RefModel.GetModel(i);
+				NewValue.Value = ((MvModelUnit.TStrMd)ColModel.GetModel(i)).Value;
 				if (0 == Elrevia.Delphi.Units.System.WStrCmp(NewValue.Value, ""))
 				{
-					NewValue.Value = ((MvModelUnit.TStrMd)((MvModelUnit.ModelNode)((MvModelUnit.ModelNode)Grid).GetModel(1)).GetModel(i)).Value;
+					NewValue.Value = ((MvModelUnit.TStrMd)Grid.GetModel(1).GetModel(i)).Value;
 				}
 
 				NewValue.OnVirtualGetData = new MvModelUnit.TGetStrValueEvent(RefModel_Ref.GetVirtualReferenceEvent);
 				NewValue.OnVirtualSetData = new MvModelUnit.TSetStrValueEvent(RefModel_Ref.SetVirtualReferenceEvent);
 			}
 
-			result.AddModel((MvModelUnit.TFloatMd)new MvModelUnit.TFloatMd("periodstartsum-floatedit", OpeningSum), true);
+			result.AddModel(new MvModelUnit.TFloatMd("periodstartsum-floatedit", OpeningSum), true);
 			// The total change is computed from the summed values, not by averaging the row
 			// percentages. Example: openings 100 and 300 with closings 150 and 300 give 50/400,
 			// which is 12.50.
-			result.AddModel((MvModelUnit.TFloatMd)new MvModelUnit.TFloatMd("variationsum-floatedit", GetEndStart_Change(Self,
+			result.AddModel(new MvModelUnit.TFloatMd("variationsum-floatedit", GetEndStart_Change(Self,
 				 OpeningSum, ClosingSum)), true);
-			result.AddModel((MvModelUnit.TFloatMd)new MvModelUnit.TFloatMd("periodendsum-floatedit", ClosingSum), true);
+			result.AddModel(new MvModelUnit.TFloatMd("periodendsum-floatedit", ClosingSum), true);
 			return result;
 		}
 

@@ -49,11 +49,11 @@ namespace AccountUnit
             // Income statement accounts are added first and balance sheet accounts second, so
             // index-based access follows that order.
             TAccountManager.GetAllAccounts(TAccountManager.AccountManagerFactory.Standard,
-                this.FAppStorageUnit, (IPostAccountList)this,
+                this.FAppStorageUnit, this,
                 AuditStorage.IncomeStatementVisualRowManager.DataRowManager, this.FStartYear,
                 this.FNoOfYears);
             TAccountManager.GetAllAccounts(TAccountManager.AccountManagerFactory.Standard,
-                this.FAppStorageUnit, (IPostAccountList)this,
+                this.FAppStorageUnit, this,
                 AuditStorage.BalanceSheetVisualRowManager.DataRowManager, this.FStartYear,
                 this.FNoOfYears);
             // Reset only after both loads finish; if either load throws, the flag stays set and
@@ -160,39 +160,39 @@ namespace AccountUnit
         public static string ClassName(
             PostAccountListClassRef Self)
         {
-            return TObjectHelper.ClassName((ObjectClassRef)Self);
+            return TObjectHelper.ClassName(Self);
         }
         public static bool ClassNameIs(
             PostAccountListClassRef Self, [InAttribute] string Name)
         {
-            return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
         public static ObjectClassRef ClassParent(
             PostAccountListClassRef Self)
         {
-            return TObjectHelper.ClassParent((ObjectClassRef)Self);
+            return TObjectHelper.ClassParent(Self);
         }
         public static Type ClassInfo(
             PostAccountListClassRef Self)
         {
-            return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
         public static bool InheritsFrom(
             PostAccountListClassRef Self,
             ObjectClassRef AClass)
         {
-            return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
         public static System.Reflection.MemberInfo MethodAddress(
             PostAccountListClassRef Self, [InAttribute] string AName)
         {
-            return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
         public static string MethodName(
             PostAccountListClassRef Self,
             System.Reflection.MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
         public object FieldAddress([InAttribute] string AName)
         {

@@ -64,7 +64,7 @@ namespace AccountsManagerUnit
 			if (FDB == null) throw new InvalidOperationException("The accounts database is not open.");
 			SqliteCommand Result = FDB.CreateCommand();
 			Result.CommandText = Sql;
-			for (int I = 0; I < Args.Length; I++) Result.Parameters.AddWithValue("@p" + I, Args[I] ?? (object)DBNull.Value);
+			for (int I = 0; I < Args.Length; I++) Result.Parameters.AddWithValue("@p" + I, Args[I] ?? DBNull.Value);
 			return Result;
 		}
 

@@ -25,7 +25,7 @@ namespace ActionControlListFormUnit
 			CloseButton = new TButton(this) { Caption = "Luk", ModalResult = TModalResult.mrOk, Left = 456, Top = 324 };
 			HelpButton = new TButton(this) { Caption = "Hjælp", Left = 536, Top = 324 };
 			Controls.AddRange(new Control[] { Shape1, DrawGrid, NewButton, ChangeButton, DeleteButton, CloseButton, HelpButton });
-			((Form)this).CancelButton = CloseButton;
+			this.CancelButton = CloseButton;
 			DrawGrid.OnDrawCell = DrawGridDrawCell;
 			NewButton.OnClick = NewButtonClick;
 			ChangeButton.OnClick = ChangeButtonClick;

@@ -35,7 +35,7 @@ namespace ActionControlListFormUnit
 			{
 				this.FProcessMd.GetCtrlListMd().AddModel(newCtrlMd, true);
 				// One row per control plus the header row, e.g. 3 controls give RowCount 4.
-				this.DrawGrid.RowCount = (int)(this.FProcessMd.CtrlCount + 1);
+				this.DrawGrid.RowCount = this.FProcessMd.CtrlCount + 1;
 				this.DrawGrid.Invalidate();
 			}
 			else newCtrlMd.Free();
@@ -45,9 +45,9 @@ namespace ActionControlListFormUnit
 		{
 			// Row 0 is the header and an empty list still shows one blank data row, so both checks
 			// are needed before indexing Row - 1.
-			if (((TCustomDrawGrid)this.DrawGrid).Row > 0 && this.FProcessMd.CtrlCount > 0)
+			if (DrawGrid.Row > 0 && this.FProcessMd.CtrlCount > 0)
 			{
-				TCtrlMd ctrlMd = this.FProcessMd[((TCustomDrawGrid)this.DrawGrid).Row - 1];
+				TCtrlMd ctrlMd = this.FProcessMd[DrawGrid.Row - 1];
 				if (ActionControlFormUnit.TActionControlForm.ShowDialog(ActionControlFormUnit.TActionControlForm.ActionControlFormHost.ActionControlDefault, FAppStorageUnit, FProcessMd, ctrlMd))
 				{
 					this.DrawGrid.Invalidate();
@@ -57,12 +57,12 @@ namespace ActionControlListFormUnit
 		
 		public void DeleteButtonClick(System.Object Sender)
 		{
-			if (((TCustomDrawGrid)this.DrawGrid).Row > 0 && this.FProcessMd.CtrlCount > 0)
+			if (DrawGrid.Row > 0 && this.FProcessMd.CtrlCount > 0)
 			{
-				this.FProcessMd.DeleteControl(this.FProcessMd[((TCustomDrawGrid)this.DrawGrid).Row - 1].Id);
+				this.FProcessMd.DeleteControl(this.FProcessMd[DrawGrid.Row - 1].Id);
 				// The grid never drops below two rows (header plus one blank row), matching what
 				// FormShow sets for an empty list.
-				if (this.DrawGrid.RowCount > 2) this.DrawGrid.RowCount = (int)(this.DrawGrid.RowCount - 1);
+				if (this.DrawGrid.RowCount > 2) this.DrawGrid.RowCount = this.DrawGrid.RowCount - 1;
 				this.DrawGrid.Invalidate();
 			}
 		}
@@ -74,7 +74,7 @@ namespace ActionControlListFormUnit
 			TCtrlMd ctrlMd;
 			TImageList tmpImageList;
 			string text = default;
-			canvas = ((TCustomDrawGrid)(TDrawGrid)Sender).Canvas;
+			canvas = ((TDrawGrid)Sender).Canvas;
 			if (ARow == 0)
 			{
 				canvas.FillRect(Rect);
@@ -145,21 +145,21 @@ namespace ActionControlListFormUnit
 		{
 			// An empty process still gets RowCount 2, because a grid needs at least one row below
 			// its fixed header row.
-			if (this.FProcessMd.CtrlCount > 0) this.DrawGrid.RowCount = (int)(this.FProcessMd.CtrlCount + 1);
+			if (this.FProcessMd.CtrlCount > 0) this.DrawGrid.RowCount = this.FProcessMd.CtrlCount + 1;
 			else this.DrawGrid.RowCount = 2;
 			this.DrawGrid.ColCount = 3;
-			((TCustomDrawGrid)this.DrawGrid).set_ColWidths(0, 20);
-			((TCustomDrawGrid)this.DrawGrid).set_ColWidths(1, 500);
-			((TCustomDrawGrid)this.DrawGrid).set_ColWidths(2, 60);
+			DrawGrid.set_ColWidths(0, 20);
+			DrawGrid.set_ColWidths(1, 500);
+			DrawGrid.set_ColWidths(2, 60);
 			// Column widths are set for 96 DPI and scaled by the DPI ratio, e.g. width 500 at 120
 			// DPI becomes 625. Row height follows the font's text height plus 4 pixels.
 			if (Screen.PixelsPerInch > 96f)
 			{
-				((TCustomDrawGrid)this.DrawGrid).Canvas.Font.Assign(this.DrawGrid.Font);
-				this.DrawGrid.DefaultRowHeight = (int)(((TCustomDrawGrid)this.DrawGrid).Canvas.TextHeight("Ay") + 4);
-				((TCustomDrawGrid)this.DrawGrid).set_ColWidths(0, checked((int)System.Math.Round(checked((double)((TCustomDrawGrid)this.DrawGrid).get_ColWidths(0) / 96f * Screen.PixelsPerInch))));
-				((TCustomDrawGrid)this.DrawGrid).set_ColWidths(1, checked((int)System.Math.Round(checked((double)((TCustomDrawGrid)this.DrawGrid).get_ColWidths(1) / 96f * Screen.PixelsPerInch))));
-				((TCustomDrawGrid)this.DrawGrid).set_ColWidths(2, checked((int)System.Math.Round(checked((double)((TCustomDrawGrid)this.DrawGrid).get_ColWidths(2) / 96f * Screen.PixelsPerInch))));
+				DrawGrid.Canvas.Font.Assign(this.DrawGrid.Font);
+				this.DrawGrid.DefaultRowHeight = DrawGrid.Canvas.TextHeight("Ay") + 4;
+				DrawGrid.set_ColWidths(0, checked((int)System.Math.Round(checked((double)DrawGrid.get_ColWidths(0) / 96f * Screen.PixelsPerInch))));
+				DrawGrid.set_ColWidths(1, checked((int)System.Math.Round(checked((double)DrawGrid.get_ColWidths(1) / 96f * Screen.PixelsPerInch))));
+				DrawGrid.set_ColWidths(2, checked((int)System.Math.Round(checked((double)DrawGrid.get_ColWidths(2) / 96f * Screen.PixelsPerInch))));
 			}
 		}
 		

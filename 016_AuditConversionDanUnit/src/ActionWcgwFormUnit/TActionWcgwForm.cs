@@ -43,8 +43,8 @@ namespace ActionWcgwFormUnit
 			{
 				// Item heights are scaled by the DPI ratio so the check boxes fit the larger font,
 				// e.g. 16 at 144 DPI becomes 24.
-				this.AuditClaimsCheckListBox.ItemHeight = (int)checked((int)System.Math.Round(checked((double)this.AuditClaimsCheckListBox.ItemHeight / 96f * Screen.PixelsPerInch)));
-				this.ControlsCheckListBox.ItemHeight = (int)checked((int)System.Math.Round(checked((double)this.ControlsCheckListBox.ItemHeight / 96f * Screen.PixelsPerInch)));
+				this.AuditClaimsCheckListBox.ItemHeight = checked((int)System.Math.Round(checked((double)this.AuditClaimsCheckListBox.ItemHeight / 96f * Screen.PixelsPerInch)));
+				this.ControlsCheckListBox.ItemHeight = checked((int)System.Math.Round(checked((double)this.ControlsCheckListBox.ItemHeight / 96f * Screen.PixelsPerInch)));
 			}
 		}
 		

@@ -56,7 +56,7 @@ namespace AttachedFileExtenderUnit
                 TExternalDocument ExternalDocument = FindExternalDocument(FUniqueId);
                 if (ExternalDocument != null)
                 {
-                    IXMLNode node = ((IXMLNode)(ExternalDocument.MetaData.GetDocumentElement())).GetChildNodes().GetNode("category");
+                    IXMLNode node = ExternalDocument.MetaData.GetDocumentElement().GetChildNodes().GetNode("category");
                     Result = node.GetText();
                 }
             }
@@ -92,7 +92,7 @@ namespace AttachedFileExtenderUnit
                 TExternalDocument ExternalDocument = FindExternalDocument(FUniqueId);
                 if (ExternalDocument != null)
                 {
-                    IXMLNode node = ((IXMLNode)(ExternalDocument.MetaData.GetDocumentElement()));
+                    IXMLNode node = ExternalDocument.MetaData.GetDocumentElement();
                     node = node.GetChildNodes().GetNode("category");
                     // Existing children are cleared first so the category ends up as a single text
                     // node rather than being appended to old text.
@@ -285,7 +285,7 @@ namespace AttachedFileExtenderUnit
             FUrl = SysUtils.EmptyStr;
             FLinkIcon = null;
             IXMLDocument MetaData;
-            MetaData = new TXMLDocument((System.ComponentModel.Component)null);
+            MetaData = new TXMLDocument(null);
             MetaData.SetOptions(default(TXMLDocOptions));
             MetaData.SetActive(true);
             // White space is preserved in both the parse options and the DOM so that metadata text
@@ -609,7 +609,7 @@ namespace AttachedFileExtenderUnit
 
         public string GetExternalDocumentUniqueId(int Index)
         {
-            return GetExternalDocumentUniqueId((TBaseAppStorageUnit)GetAppStorageUnit(), Index);
+            return GetExternalDocumentUniqueId(GetAppStorageUnit(), Index);
         }
 
         /// <summary>
@@ -656,7 +656,7 @@ namespace AttachedFileExtenderUnit
             int Result = 0;
             if (ExternalDocument != null)
             {
-                IXMLNode node = ((IXMLNode)(ExternalDocument.MetaData.GetDocumentElement()));
+                IXMLNode node = ExternalDocument.MetaData.GetDocumentElement();
                 node = node.GetChildNodes().GetNode("year");
                 Result = SysUtils.StrToInt(node.GetText());
             }
@@ -670,7 +670,7 @@ namespace AttachedFileExtenderUnit
         {
             if (ExternalDocument != null)
             {
-                IXMLNode node = ((IXMLNode)(ExternalDocument.MetaData.GetDocumentElement()));
+                IXMLNode node = ExternalDocument.MetaData.GetDocumentElement();
                 node = node.GetChildNodes().GetNode("year");
                 node.GetChildNodes().Clear();
                 node.SetText(SysUtils.IntToStr(Year));

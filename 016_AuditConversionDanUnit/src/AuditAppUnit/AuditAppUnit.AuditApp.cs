@@ -330,9 +330,9 @@ namespace AuditAppUnit {
 			}
 			if (!(CancelStart || Options.ForceUserName)) {
 				try {
-					FNetWorkUniqFile = new Elrevia.Vcl.TFileStream(FNetWorkUniqFileName, (ushort)Elrevia.Vcl.Units.SysUtils.fmCreate);
+					FNetWorkUniqFile = new Elrevia.Vcl.TFileStream(FNetWorkUniqFileName, Elrevia.Vcl.Units.SysUtils.fmCreate);
 					FNetWorkUniqFile.Free();
-					FNetWorkUniqFile = new Elrevia.Vcl.TFileStream(FNetWorkUniqFileName, (ushort)(Elrevia.Vcl.Units.SysUtils.fmOpenRead | Elrevia.Vcl.Units.SysUtils.fmShareExclusive));
+					FNetWorkUniqFile = new Elrevia.Vcl.TFileStream(FNetWorkUniqFileName, Elrevia.Vcl.Units.SysUtils.fmOpenRead | Elrevia.Vcl.Units.SysUtils.fmShareExclusive);
 				} catch {
 					CancelStart = true;
 					Elrevia.Vcl.Units.Dialogs.ShowMessage("A unique network file could not be created.\r\n" + FNetWorkUniqFileName + "\r\n" + "The application is terminated.");

@@ -285,7 +285,7 @@ namespace AuditAppUnit
                         }
                         // If the first guide run produced no models, the guide runs again in
                         // new-document mode.
-                        if (((CYVEVIAModelManagerUnit.TMEPModelManager) (storageUnit.WpModelManager)).ModelsCount < 1)
+                        if (storageUnit.WpModelManager.ModelsCount < 1)
                         {
                             TemplateGuideFormDanUnit.Units.TemplateGuideFormDanUnit.ExecTemplateGuide(storageUnit, false, TemplateGuideTypeUnit.TCalledFromType.cftNew, "");
                         }
@@ -331,7 +331,7 @@ namespace AuditAppUnit
                         {
                             ShowStartPage = false;
                         }
-                        if (((CYVEVIAModelManagerUnit.TMEPModelManager) (ActiveStorageUnit.WpModelManager)).ModelsCount < 1)
+                        if (ActiveStorageUnit.WpModelManager.ModelsCount < 1)
                         {
                             TemplateGuideFormDanUnit.Units.TemplateGuideFormDanUnit.ExecTemplateGuide(ActiveStorageUnit, false, TemplateGuideTypeUnit.TCalledFromType.cftNew, "");
                         }

@@ -18,13 +18,13 @@ namespace AuditAppUnit
 		[TMethodAttribute(4u)]
 		public static System.Reflection.MemberInfo MethodAddress(TAuditApp.AppInstanceHandle Self, [In()] string AName)
 		{
-			return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		[TMethodAttribute(4u)]
 		public static string MethodName(TAuditApp.AppInstanceHandle Self, System.Reflection.MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([In()] string AName)
@@ -54,7 +54,7 @@ namespace AuditAppUnit
 		private static string ShortStringToString(byte[] data)
 		{
 			if (data == null || data.Length == 0) return "";
-			int length = System.Math.Min((int)data[0], data.Length - 1);
+			int length = System.Math.Min(data[0], data.Length - 1);
 			return System.Text.Encoding.Default.GetString(data, 1, length);
 		}
 		
@@ -87,7 +87,7 @@ namespace AuditAppUnit
 			#endregion
 			
 			// Clears Value up front so that a miss always leaves it empty.
-			Value.Data[0] = ((byte)0);
+			Value.Data[0] = 0;
 			_ParseInputParam = false;
 			if (Elrevia.Delphi.Units.System.ParamCount() > 0)
 			{
@@ -126,7 +126,7 @@ namespace AuditAppUnit
 			string s = "";
 			#endregion
 			
-			Elrevia.Delphi.Units.System.GetDir((byte)0, out s);
+			Elrevia.Delphi.Units.System.GetDir(0, out s);
 			// IOResult must be checked right after GetDir, because reading it clears the pending
 			// I/O error.
 			if (Elrevia.Delphi.Units.System.IOResult() != 0) s = SysUtils.EmptyStr; else
@@ -202,7 +202,7 @@ namespace AuditAppUnit
 		{
 			RemFileOptionsUnit.TRemFileOptions ARemOptions;
 			string _GetRemPeriodDescription = default(string);
-			if ((object)AuditStorageUnit.GetMetadataVariable(BaseAppStorageUnit.TReMetaData.mdRemTemplateOptions) != null)
+			if (AuditStorageUnit.GetMetadataVariable(BaseAppStorageUnit.TReMetaData.mdRemTemplateOptions) != null)
 			{
 				{
 					ARemOptions = new RemFileOptionsUnit.TRemFileOptions();
@@ -472,14 +472,14 @@ namespace AuditAppUnit
 			#endregion
 			
 			answer = "";
-			for (; i < ((Elrevia.Vcl.TStrings)local).Count && !found; i++)
+			for (; i < local.Count && !found; i++)
 			{
-				if (Elrevia.Delphi.Units.System.Pos(Find, ((Elrevia.Vcl.TStrings)local).get_Strings(i)) > 0)
+				if (Elrevia.Delphi.Units.System.Pos(Find, local.get_Strings(i)) > 0)
 				{
-					P = Elrevia.Delphi.Units.System.Pos("=", ((Elrevia.Vcl.TStrings)local).get_Strings(i));
+					P = Elrevia.Delphi.Units.System.Pos("=", local.get_Strings(i));
 					if (P > 0)
 					{
-						answer = Elrevia.Delphi.Units.System.Copy(((Elrevia.Vcl.TStrings)local).get_Strings(i), P + 1, (((Elrevia.Vcl.TStrings)local).get_Strings(i)?.Length ?? 0) - P);
+						answer = Elrevia.Delphi.Units.System.Copy(local.get_Strings(i), P + 1, (local.get_Strings(i)?.Length ?? 0) - P);
 					}
 					found = true;
 				}

@@ -112,7 +112,7 @@ namespace AuditAppUnit
 		internal void WpCreatedNotification(WordProcessorModelUnit.TWordProcessorModel aModel)
 		{
 			AuditStorageUnit.TAuditStorageUnit FindStorageUnit;
-			int StorageUnitID = ((CYVEVIAModelManagerUnit.TMEPModelManager)((WordProcessorModelManagerUnit.TWordProcessorModelManager)((CYVEVIAModelUnit.TMEPModel)aModel).ModelManager)).StorageUnit.Id;
+			int StorageUnitID = ((WordProcessorModelManagerUnit.TWordProcessorModelManager)((CYVEVIAModelUnit.TMEPModel)aModel).ModelManager).StorageUnit.Id;
 			FindStorageUnit = FAuditStorageUnitList.Find(StorageUnitID);
 			if (FindStorageUnit != null)
 			{
@@ -136,7 +136,7 @@ namespace AuditAppUnit
 		internal void DgdCreatedNotification(DocumentGeneratorModelUnit.TDocumentGeneratorModel aModel)
 		{
 			AuditStorageUnit.TAuditStorageUnit FindStorageUnit;
-			int StorageUnitID = ((CYVEVIAModelManagerUnit.TMEPModelManager)((DocumentGeneratorModelManagerUnit.TDocumentGeneratorModelManager)((CYVEVIAModelUnit.TMEPModel)aModel).ModelManager)).StorageUnit.Id;
+			int StorageUnitID = ((DocumentGeneratorModelManagerUnit.TDocumentGeneratorModelManager)((CYVEVIAModelUnit.TMEPModel)aModel).ModelManager).StorageUnit.Id;
 			FindStorageUnit = FAuditStorageUnitList.Find(StorageUnitID);
 			if (FindStorageUnit != null)
 			{

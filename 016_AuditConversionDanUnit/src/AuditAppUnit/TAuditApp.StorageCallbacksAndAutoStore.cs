@@ -246,7 +246,7 @@ namespace AuditAppUnit
                 if (AuditStorageUnit.IsBureauFile)
                     FileName = @"\...\" + SysUtils.ExtractFileName(FileName);
             }
-            result = TMEPMessages.AskMsg((int)101, SysUtils.Format("Filen %0:S findes allerede. Vil du overskrive filen?", new System.Object[] { FileName }), TAskMsgBtn.amb_YesNo) == TAskMsgResult.amr_Yes;
+            result = TMEPMessages.AskMsg(101, SysUtils.Format("Filen %0:S findes allerede. Vil du overskrive filen?", new System.Object[] { FileName }), TAskMsgBtn.amb_YesNo) == TAskMsgResult.amr_Yes;
             TLog.Msg(TLog.LogFactory.Audit, "{D3F99DA6-16B4-4BE2-85C7-B5B00CD5439A}", TLogLevel.llNormal, TLogType.ltInfo, "TAuditApp.FS_OkToOverwrite END [" + (StrUtils.IfThen(result, "Overwrite=YES", "Overwrite=NO")) + "]");
             TLog.Msg(TLog.LogFactory.Audit, "{398ED116-CEB5-496A-959C-BCA18DA3BB5C}", TLogLevel.llState, TLogType.ltInfo, "end " + BasicFunctionsUnit.TBasicFunction.BoolToStr(BasicFunctionsUnit.TBasicFunction.BoolTextFormat.TrueFalse, result));
             return result;

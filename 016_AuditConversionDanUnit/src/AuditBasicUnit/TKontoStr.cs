@@ -8,7 +8,7 @@ using Elrevia.Delphi;
 // TKontoStr
 [StructLayout(LayoutKind.Auto)]
 [TUnitName("AuditBasicUnit")]
-[TShortString((byte)(6))]
+[TShortString(6)]
 public struct TKontoStr : IFormattable {
   public byte[] Data;
   /// <summary>

@@ -62,14 +62,14 @@ namespace AuditConversionDanUnit
 			{
 				LC3 = (TItemMd)(LC5.GetModel(LC4));
 				MvModelUnit.TMd LC12;
-				LC12 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
+				LC12 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject(LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LC3, "");
 				LC6.AddModel(LC12, true);
 			}
 			// Remove old item
 			RemoveForm("{1C181141-0CB8-4353-AC32-A0C12C1D445D}", "{9C791C62-77C3-458D-B0D4-23097D70C8AC}"); // Remove from previous parent
 			// The old item is now gone from this parent, so the new one is inserted at position 0
 			// to become its first child.
-			LC7 = TItemMd.FindItemMdFromGuid("{9C791C62-77C3-458D-B0D4-23097D70C8AC}", (BaseAppStorageUnit.TBaseAppStorageUnit)LC2.AuditStorageUnit);
+			LC7 = TItemMd.FindItemMdFromGuid("{9C791C62-77C3-458D-B0D4-23097D70C8AC}", LC2.AuditStorageUnit);
 			LC7.InsertModel(0, LC6, true);
 			
 			// Converts the tree item and form model for the incoming balance document under its
@@ -161,7 +161,7 @@ namespace AuditConversionDanUnit
 				if(LC3.Id != "{FCC36502-C53E-4803-9DBE-66D441892874}" || LC3.Id != "{BB1ADF6A-966D-4D4D-B69D-6BCEFD7F73B4}")
 				{
 					MvModelUnit.TMd LC16;
-					LC16 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
+					LC16 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject(LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LC3, "");
 					LC6.AddModel(LC16, true);
 				}
 			}
@@ -169,7 +169,7 @@ namespace AuditConversionDanUnit
 			RemoveForm("{9EE18505-25D9-4A46-97FF-C3BEDAFB84DA}", "{9C791C62-77C3-458D-B0D4-23097D70C8AC}"); // Remove from previous parent
 			// The old fraud item has been removed, so the new parent is inserted at position 3
 			// under the same grandparent.
-			LC7 = TItemMd.FindItemMdFromGuid("{9C791C62-77C3-458D-B0D4-23097D70C8AC}", (BaseAppStorageUnit.TBaseAppStorageUnit)LC2.AuditStorageUnit);
+			LC7 = TItemMd.FindItemMdFromGuid("{9C791C62-77C3-458D-B0D4-23097D70C8AC}", LC2.AuditStorageUnit);
 			LC7.InsertModel(3, LC6, true);
 			
 			// Add children
@@ -265,8 +265,8 @@ namespace AuditConversionDanUnit
 				if(LC3.Id == "{56D87497-2F6D-409A-AE2A-958E9E6BA157}")
 				{
 					MvModelUnit.TMd LC17;
-					LC17 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
-					LC7.AddModel((MvModelUnit.TMd)LC17, true);
+					LC17 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject(LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LC3, "");
+					LC7.AddModel(LC17, true);
 					LC6.DeleteModel(LC4, true);
 				}
 			}
@@ -281,7 +281,7 @@ namespace AuditConversionDanUnit
 				if(LC3.Id == "{88B9C49F-F57D-43D4-B09F-0801838515F5}")
 				{
 					MvModelUnit.TMd LC18;
-					LC18 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject((object)LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, (MvModelUnit.TMd)LC3, "");
+					LC18 = (MvModelUnit.TMd)MvModelUnit.TModelManager.DuplicateByStreaming(Elrevia.Delphi.Units.System.GetMetaFromObject(LC2.AuditStorageUnit.ModelManager) as MvModelUnit.TModelManager.DuplicatedModel, LC3, "");
 					LC7.InsertModel(0, LC18, true);
 					LC6.DeleteModel(LC4, true);
 				}

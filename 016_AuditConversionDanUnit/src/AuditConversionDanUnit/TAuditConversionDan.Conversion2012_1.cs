@@ -177,7 +177,7 @@ public partial class TAuditConversionDan : AuditConversionUnit.TAuditConversion 
 			PlanningModel.AddModel(new MvModelUnit.TStrMd("budget"), true);
 		}
 
-		TMvCompanyDescriptionModel comp = TMvCompanyDescriptionModel.GetCompanyDescriptionModel((BaseAppStorageUnit.TBaseAppStorageUnit)AppStorageUnit, "/root/years[1]/", "bookkeeping-principles");
+		TMvCompanyDescriptionModel comp = TMvCompanyDescriptionModel.GetCompanyDescriptionModel(AppStorageUnit, "/root/years[1]/", "bookkeeping-principles");
 		if (comp != null) {
 			comp.AddModel(new TStrMd("accounttext-memo", ""), true);
 			comp.AddModel(new TStrMd("unusualtext-memo", ""), true);
@@ -206,7 +206,7 @@ public partial class TAuditConversionDan : AuditConversionUnit.TAuditConversion 
 			comp.AddModel(new TBoolMd("add-to-letter-description9", false, true), true);
 		}
 			
-		TMvCompanyDescriptionModel comp2 = TMvCompanyDescriptionModel.GetCompanyDescriptionModel((BaseAppStorageUnit.TBaseAppStorageUnit)AppStorageUnit, "/root/years[1]/", "KeyRatio");
+		TMvCompanyDescriptionModel comp2 = TMvCompanyDescriptionModel.GetCompanyDescriptionModel(AppStorageUnit, "/root/years[1]/", "KeyRatio");
 		if (comp2 != null) {
 			comp2.AddModel(new TDateMd("date1"), true);
 			comp2.AddModel(new TDateMd("date2"), true);

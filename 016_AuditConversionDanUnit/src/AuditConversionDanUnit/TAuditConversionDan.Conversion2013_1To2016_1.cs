@@ -35,14 +35,14 @@ namespace AuditConversionDanUnit
 				  TItemMd TreeItemMd;
 				  ModelNode FormMd;
 				  FindTd = null;
-				  TMvDocumentationGuideModel DocumentationGuideModel = TMvDocumentationGuideModel.GetDocumentationGuideModel(TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/");
+				  TMvDocumentationGuideModel DocumentationGuideModel = TMvDocumentationGuideModel.GetDocumentationGuideModel(TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance, StorageUnit, "/root/years[1]/");
 				  // Skapa Dokumentationsalternativ
 				  if (DocumentationGuideModel != null) FindTd = DocumentationGuideModel.GetModelWithAddress("documentation-options");
 				  // The node is added only when it is missing, so running this again does not
 				  // create a duplicate "documentation-options".
 				  if (DocumentationGuideModel != null && FindTd == null) DocumentationGuideModel.AddModel((ModelNode)(new TStrMd("documentation-options", "")), true);
 				  // Byt ut värdet 'Limeted' mot 'Limited'
-				  TStrMd AmountStrMd = (TStrMd)TMvUtil.GetModel((TBaseAppStorageUnit)StorageUnit, "/root/years[1]/fundamentaldata/documentation-guide/amount-of-doc");
+				  TStrMd AmountStrMd = (TStrMd)TMvUtil.GetModel(StorageUnit, "/root/years[1]/fundamentaldata/documentation-guide/amount-of-doc");
 				  if (AmountStrMd != null)
 				  {
 						  // The comparison is exact and case-sensitive. Only the lowercase
@@ -75,7 +75,7 @@ namespace AuditConversionDanUnit
 						  // annotations; reversing these steps would lose the text.
 						  FormMd.RemoveModel(FormMd.FindModel("budget", false));
 				  }
-				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", "PURCHASE");
+				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, StorageUnit, "/root/years[1]/", "PURCHASE");
 				  if (RoutineDescriptionModel != null)
 				  {
 						  FindTd = RoutineDescriptionModel.GetModelWithAddress("show-details");
@@ -94,7 +94,7 @@ namespace AuditConversionDanUnit
 								  RoutineDescriptionModel.AddModel((ModelNode)(new TBoolMd("show-details", NewValue, true)), true);
 						  }
 				  }
-				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", "SALE");
+				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, StorageUnit, "/root/years[1]/", "SALE");
 				  if (RoutineDescriptionModel != null)
 				  {
 						  FindTd = RoutineDescriptionModel.GetModelWithAddress("show-details");
@@ -107,7 +107,7 @@ namespace AuditConversionDanUnit
 								  RoutineDescriptionModel.AddModel((ModelNode)(new TBoolMd("show-details", NewValue, true)), true);
 						  }
 				  }
-				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", "SALARY");
+				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, StorageUnit, "/root/years[1]/", "SALARY");
 				  if (RoutineDescriptionModel != null)
 				  {
 						  FindTd = RoutineDescriptionModel.GetModelWithAddress("show-details");
@@ -120,7 +120,7 @@ namespace AuditConversionDanUnit
 								  RoutineDescriptionModel.AddModel((ModelNode)(new TBoolMd("show-details", NewValue, true)), true);
 						  }
 				  }
-				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", "STOCK");
+				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, StorageUnit, "/root/years[1]/", "STOCK");
 				  if (RoutineDescriptionModel != null)
 				  {
 						  FindTd = RoutineDescriptionModel.GetModelWithAddress("show-details");
@@ -133,7 +133,7 @@ namespace AuditConversionDanUnit
 								  RoutineDescriptionModel.AddModel((ModelNode)(new TBoolMd("show-details", NewValue, true)), true);
 						  }
 				  }
-				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", "PAYMENT");
+				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, StorageUnit, "/root/years[1]/", "PAYMENT");
 				  if (RoutineDescriptionModel != null)
 				  {
 						  FindTd = RoutineDescriptionModel.GetModelWithAddress("show-details");
@@ -146,7 +146,7 @@ namespace AuditConversionDanUnit
 								  RoutineDescriptionModel.AddModel((ModelNode)(new TBoolMd("show-details", NewValue, true)), true);
 						  }
 				  }
-				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", "OTHER");
+				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, StorageUnit, "/root/years[1]/", "OTHER");
 				  if (RoutineDescriptionModel != null)
 				  {
 						  FindTd = RoutineDescriptionModel.GetModelWithAddress("show-details");
@@ -159,7 +159,7 @@ namespace AuditConversionDanUnit
 								  RoutineDescriptionModel.AddModel((ModelNode)(new TBoolMd("show-details", NewValue, true)), true);
 						  }
 				  }
-				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", "ACCOUNTING");
+				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, StorageUnit, "/root/years[1]/", "ACCOUNTING");
 				  if (RoutineDescriptionModel != null)
 				  {
 						  FindTd = RoutineDescriptionModel.GetModelWithAddress("show-details");
@@ -172,7 +172,7 @@ namespace AuditConversionDanUnit
 								  RoutineDescriptionModel.AddModel((ModelNode)(new TBoolMd("show-details", NewValue, true)), true);
 						  }
 				  }
-				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", "IT-PROCESS");
+				  RoutineDescriptionModel = TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, StorageUnit, "/root/years[1]/", "IT-PROCESS");
 				  if (RoutineDescriptionModel != null)
 				  {
 						  FindTd = RoutineDescriptionModel.GetModelWithAddress("show-details");
@@ -191,12 +191,12 @@ namespace AuditConversionDanUnit
 				  if (SummaryItemMd != null)
 				  {
 						  ModelNode AddMd;
-						  AddMd = (ModelNode)TMvSummaryReviewModel.GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.SummaryReviewId, SummaryItemMd);
+						  AddMd = TMvSummaryReviewModel.GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.SummaryReviewId, SummaryItemMd);
 						  if (AddMd != null) AddMd.AddModel((ModelNode)(new TStrMd("changes-memo", "")), true);
 				  }
 				  ConvertRegnskapspaastander();
 				  // Planeringsmötet >> checklista
-				  TMvPlanningModel PMModel = TMvPlanningModel.GetPlanningModel(TMvPlanningModel.PlanningKind.PlanningModelId, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", "PreparationMeeting");
+				  TMvPlanningModel PMModel = TMvPlanningModel.GetPlanningModel(TMvPlanningModel.PlanningKind.PlanningModelId, StorageUnit, "/root/years[1]/", "PreparationMeeting");
 				  if (PMModel != null)
 				  {
 						  // The checklist is switched off by default. Its model is still built
@@ -207,7 +207,7 @@ namespace AuditConversionDanUnit
 						  TGenericCheckListFrame.EstablishModels(TGenericCheckListFrame.CheckListFrameHost.CheckListFrameId, EstablishedMd, TMvPreparationMeetingModel.FormIdHolder.PreparationMeetingId.HardCodedFormId(), true);
 				  }
 				  // Events and observations Flytta Händelser till egen kommentar
-				  TMvPlanningModel EventAndObservationsModel = TMvPlanningModel.GetPlanningModel((TMvPlanningModel.PlanningKind)TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance.HardCodedFormId());
+				  TMvPlanningModel EventAndObservationsModel = TMvPlanningModel.GetPlanningModel(TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance, StorageUnit, "/root/years[1]/", TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance.HardCodedFormId());
 				  if (EventAndObservationsModel != null)
 				  {
 						  // The existence of "own-text" marks this step as already done. Running
@@ -242,7 +242,7 @@ namespace AuditConversionDanUnit
 								  }
 						  }
 				  }
-				  TMvSummaryReviewModel SummaryReviewModel = TMvSummaryReviewModel.GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.SummaryReviewId, (TBaseAppStorageUnit)StorageUnit, "/root/years[1]/", "Summary Review");
+				  TMvSummaryReviewModel SummaryReviewModel = TMvSummaryReviewModel.GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.SummaryReviewId, StorageUnit, "/root/years[1]/", "Summary Review");
 				  if (SummaryReviewModel != null)
 				  {
 						  // Empty fields for last year's notes, summary and risk memo are added to
@@ -289,13 +289,13 @@ namespace AuditConversionDanUnit
 						  CountrySpecificBaseUnit.TBaseCountrySpecific.SetAmountOfDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, FindedItemMd, TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Min | TAmountOfDocumentationSet.amFull_Lim | TAmountOfDocumentationSet.amFull_Full | TAmountOfDocumentationSet.amFull_Add | TAmountOfDocumentationSet.amFull_Acc);
 				  }
 				  // Add new form st revisionsberättelser
-				  TItemMd YearTreeItemMD = TItemMd.FindItemMdFromGuid("{1E3A239F-BB46-4BF3-9F39-CDE6A641B654}", (TBaseAppStorageUnit)AuditStorageUnit);
+				  TItemMd YearTreeItemMD = TItemMd.FindItemMdFromGuid("{1E3A239F-BB46-4BF3-9F39-CDE6A641B654}", AuditStorageUnit);
 				  // The tree item and form model must be converted before the new checklist form
 				  // is inserted beside them.
 				  CnvTreeItemAndFormModel(TGenericCheckListModel.ModelClassRef.CheckListModelId, "reviewing-audit-summery", "TGenericCheckListDoc", TGenericCheckListModel.ModelClassRef.CheckListModelId);
 				  // The new form goes in at child index 6 of the node with this GUID, so its place
 				  // in the tree depends on the children already there.
-				  YearTreeItemMD.InsertModel(6, (ModelNode)(CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.CheckListModelId), "reviewing-extendedreview-summery", "Kvalitetssikring af udført udvidet gennemgang (Erklæringsbekendtgørelsen)", 0, "{FE1D0256-C9BC-4D03-B4AB-6D5CAA678919}", false, false, MvNavigationTreeUnit.TItemType.itForm, true, TVisible.vsNotSet), true)), true);
+				  YearTreeItemMD.InsertModel(6, (ModelNode)(CountrySpecificBaseUnit.TBaseCountrySpecific.SetSmallDocumentation(CountrySpecificBaseUnit.TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName(TGenericCheckListModel.ModelClassRef.CheckListModelId), "reviewing-extendedreview-summery", "Kvalitetssikring af udført udvidet gennemgang (Erklæringsbekendtgørelsen)", 0, "{FE1D0256-C9BC-4D03-B4AB-6D5CAA678919}", false, false, MvNavigationTreeUnit.TItemType.itForm, true, TVisible.vsNotSet), true)), true);
 				  // Fix auditpact
 				  TStrMd AuditPact = TAuditStepHandler.FindAuditStepTemplateLawMd(AuditStorageUnit);
 				  if (AuditPact != null)
@@ -350,7 +350,7 @@ namespace AuditConversionDanUnit
 		 internal void ConvertFrom2014_1To2014_3()
 		 {
 				  TAuditStorageUnit AuditStorageUnit = (TAuditStorageUnit)AppStorageUnit;
-				  TItemMd YearTreeItemMD = TItemMd.FindItemMdFromGuid("{027EDBDC-04E1-400F-8489-8773462D9C30}", (TBaseAppStorageUnit)AuditStorageUnit);
+				  TItemMd YearTreeItemMD = TItemMd.FindItemMdFromGuid("{027EDBDC-04E1-400F-8489-8773462D9C30}", AuditStorageUnit);
 				  if (YearTreeItemMD != null)
 				  {
 						  YearTreeItemMD.AmountOfDocumentation = TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Min | TAmountOfDocumentationSet.amFull_Lim | TAmountOfDocumentationSet.amFull_Full | TAmountOfDocumentationSet.amFull_Add | TAmountOfDocumentationSet.amFull_Acc;
@@ -445,7 +445,7 @@ namespace AuditConversionDanUnit
 						  YearTreeItemMD.AmountOfDocumentation = TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull;
 				  }
 				  // Switcha evalutaion med selection i Enstaka fel
-				  TMvPlanningModel PlanningModel = TMvPlanningModel.GetPlanningModel(TMvPlanningModel.PlanningKind.PlanningModelId, (TBaseAppStorageUnit)(TAuditStorageUnit)AppStorageUnit, "/root/years[1]/", "Summary");
+				  TMvPlanningModel PlanningModel = TMvPlanningModel.GetPlanningModel(TMvPlanningModel.PlanningKind.PlanningModelId, (TAuditStorageUnit)AppStorageUnit, "/root/years[1]/", "Summary");
 				  if (PlanningModel != null)
 				  {
 						  TStrMd EvalStrMd, SelectionStrMd;

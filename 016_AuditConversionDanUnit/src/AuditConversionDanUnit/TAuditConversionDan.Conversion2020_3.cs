@@ -48,7 +48,7 @@ namespace AuditConversionDanUnit {
          AuditStorageUnit.TAuditStorageUnit AuditStorageModel;
          AuditStorageModel = ((AuditStorageUnit.TAuditStorageUnit)(AppStorageUnit));
          ItemMd = TItemMd.FindItemMdFromGuid("{C98AC448-5B6B-4EB2-9E6B-EE80B175DB99}", AuditStorageModel);
-         ItemMd.AddModel((ModelNode)TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)(TGenericCheckListModel.ModelClassRef.Instance)), 
+         ItemMd.AddModel((ModelNode)TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName(TGenericCheckListModel.ModelClassRef.Instance), 
    "covid19-taxcredit", 
    "Covid 19 Anmodning om skattekredit", 
    0, 

@@ -38,7 +38,7 @@ public partial class TAuditConversionDan : TAuditConversion
             {
                 // Point the entry at the new model class by its class name and give it the new
                 // form id.
-                formItemRef.FormItemMd.AuditFormMdStr = ModelNode.ClassName((ModelNode.ModelClassRef)(formItemRef.NewModelClass));
+                formItemRef.FormItemMd.AuditFormMdStr = ModelNode.ClassName(formItemRef.NewModelClass);
                 formItemRef.FormItemMd.FormId = formItemRef.FormId;
                 // Clear the old re-document type, so the entry is resolved only through the new
                 // model class.
@@ -58,7 +58,7 @@ public partial class TAuditConversionDan : TAuditConversion
             int index;
             TItemMd groupItem, item = null;
             TAuditStorageUnit storageUnit = ((TAuditStorageUnit)(AppStorageUnit));
-            groupItem = TItemMd.FindItemMdFromGuid(Group, (TBaseAppStorageUnit)(storageUnit));
+            groupItem = TItemMd.FindItemMdFromGuid(Group, storageUnit);
             if (groupItem != null)
             {
                 // Walk from the last child down to the first, so that deleting an entry never
@@ -85,7 +85,7 @@ public partial class TAuditConversionDan : TAuditConversion
         {
             TMvCompanyDescriptionModel companyDescription;
             TAuditStorageUnit storageUnit = ((TAuditStorageUnit)(AppStorageUnit));
-            companyDescription = TMvCompanyDescriptionModel.GetCompanyDescriptionModel((TBaseAppStorageUnit)(storageUnit), "/root/years[1]/", "bookkeeping-principles");
+            companyDescription = TMvCompanyDescriptionModel.GetCompanyDescriptionModel(storageUnit, "/root/years[1]/", "bookkeeping-principles");
             if (companyDescription != null)
             {
                 companyDescription.RenameChildModelId("punctualtext-memo", "accounting-and-valuation-principles");
@@ -160,7 +160,7 @@ public partial class TAuditConversionDan : TAuditConversion
             TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, storageUnit.GetTreeModel(false), TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Min | TAmountOfDocumentationSet.amFull_Lim | TAmountOfDocumentationSet.amFull_Full | TAmountOfDocumentationSet.amFull_Add | TAmountOfDocumentationSet.amFull_Acc);
 
 
-            TItemMd item = TItemMd.FindItemMdFromGuid("{9670A748-99F2-4020-98D3-1C708B217446}", (TBaseAppStorageUnit)(storageUnit));
+            TItemMd item = TItemMd.FindItemMdFromGuid("{9670A748-99F2-4020-98D3-1C708B217446}", storageUnit);
             TItemMd treeModel, owner;
             string checkSum;
             TItemMd newItem;
@@ -182,7 +182,7 @@ public partial class TAuditConversionDan : TAuditConversion
                 owner.InsertModel(index, newItem, true);
             }
 
-            item = TItemMd.FindItemMdFromGuid("{85DBA5E1-1BE3-44C4-9C74-0EC6F951ACA1}", (TBaseAppStorageUnit)(storageUnit));
+            item = TItemMd.FindItemMdFromGuid("{85DBA5E1-1BE3-44C4-9C74-0EC6F951ACA1}", storageUnit);
             if (item != null)
             {
                 // Same replacement for the account grouping view. This command is built with its
@@ -195,7 +195,7 @@ public partial class TAuditConversionDan : TAuditConversion
                 owner.InsertModel(index, newItem, true);
             }
 
-            item = TItemMd.FindItemMdFromGuid("{1F8F47EE-4F3B-4762-B8E0-6B08EC3698B9}", (TBaseAppStorageUnit)(storageUnit));
+            item = TItemMd.FindItemMdFromGuid("{1F8F47EE-4F3B-4762-B8E0-6B08EC3698B9}", storageUnit);
             if (item != null)
             {
                 // The auditor's report entry is rebuilt as a report-type command.
@@ -239,7 +239,7 @@ public partial class TAuditConversionDan : TAuditConversion
 
             // The balance entry is rebuilt a second time after the tree has been reordered. It is
             // looked up again by guid, so the item found is whatever now carries that guid.
-            item = TItemMd.FindItemMdFromGuid("{9670A748-99F2-4020-98D3-1C708B217446}", (TBaseAppStorageUnit)(storageUnit));
+            item = TItemMd.FindItemMdFromGuid("{9670A748-99F2-4020-98D3-1C708B217446}", storageUnit);
             if (item != null)
             {
                 newItem = TBaseCountrySpecific.SetAmountOfDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TCommandItemMd("ShowAccountBalanceView", "Saldobalance", TItemType.itForm, "{9670A748-99F2-4020-98D3-1C708B217446}", false, false, false), TAmountOfDocumentationSet.amMinimal | TAmountOfDocumentationSet.amLimited | TAmountOfDocumentationSet.amFull | TAmountOfDocumentationSet.amFull_Min | TAmountOfDocumentationSet.amFull_Lim | TAmountOfDocumentationSet.amFull_Full | TAmountOfDocumentationSet.amFull_Add | TAmountOfDocumentationSet.amFull_Acc);
@@ -253,14 +253,14 @@ public partial class TAuditConversionDan : TAuditConversion
             // Five checklists are appended to this group, each with its own fixed guid and flagged
             // for small documentation. They cover company founding, capital changes, tax and VAT,
             // ISAE 3000 and ISAE 3400.
-            TItemMd checkListGroup = TItemMd.FindItemMdFromGuid("{361BE9C5-67E1-426A-BF68-34CD3F6B022E}", (TBaseAppStorageUnit)(storageUnit));
+            TItemMd checkListGroup = TItemMd.FindItemMdFromGuid("{361BE9C5-67E1-426A-BF68-34CD3F6B022E}", storageUnit);
             if (checkListGroup != null)
             {
-            (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.Instance), "founding-of-corporation", "Stiftelse af kapitalselskab", 0, "{DBA34E81-7A03-48D9-A7ED-A6DABC2E16F8}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
-            (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.Instance), "changes-capital", "Kapitalforhøjelse og nedsættelse i Kapitalselskab", 0, "{E831954C-F6D7-4EA1-B1B8-AB11DD8E5569}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
-            (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.Instance), "own-checklist", "Skatte- og momstjek", 0, "{764FCC4E-4C50-4783-A2EB-A9A63D9072A4}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
-            (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.Instance), "ISAE3000", "Andre erklæringsopgaver med sikkerhed end... (ISAE 3000)", 0, "{156E615D-8DF3-4C68-A6F0-437A6A2D7490}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
-            (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName((ModelNode.ModelClassRef)TGenericCheckListModel.ModelClassRef.Instance), "ISAE3400", "Erklæringsopgaver ifm. budgetter og fremskrivning (ISAE 3400)", 0, "{5EAD21C7-93C0-483A-990A-9F41AFC70FCB}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
+            (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName(TGenericCheckListModel.ModelClassRef.Instance), "founding-of-corporation", "Stiftelse af kapitalselskab", 0, "{DBA34E81-7A03-48D9-A7ED-A6DABC2E16F8}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
+            (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName(TGenericCheckListModel.ModelClassRef.Instance), "changes-capital", "Kapitalforhøjelse og nedsættelse i Kapitalselskab", 0, "{E831954C-F6D7-4EA1-B1B8-AB11DD8E5569}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
+            (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName(TGenericCheckListModel.ModelClassRef.Instance), "own-checklist", "Skatte- og momstjek", 0, "{764FCC4E-4C50-4783-A2EB-A9A63D9072A4}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
+            (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName(TGenericCheckListModel.ModelClassRef.Instance), "ISAE3000", "Andre erklæringsopgaver med sikkerhed end... (ISAE 3000)", 0, "{156E615D-8DF3-4C68-A6F0-437A6A2D7490}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
+            (checkListGroup).AddModel((ModelNode)(TBaseCountrySpecific.SetSmallDocumentation(TBaseCountrySpecific.ClassSelfHandle.SmallDocumentation, new TMvFormItemMd(ModelNode.ClassName(TGenericCheckListModel.ModelClassRef.Instance), "ISAE3400", "Erklæringsopgaver ifm. budgetter og fremskrivning (ISAE 3400)", 0, "{5EAD21C7-93C0-483A-990A-9F41AFC70FCB}", false, false, TItemType.itForm, true, TVisible.vsNotSet), true)), true);
             }
 
             UpdateOwnReportOption();

@@ -371,7 +371,7 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 		
 		//1. endre kategorinavnet for alle WP'er med gammel navnet til nye navnet
 		
-		WpIndex = ((CYVEVIAModelManagerUnit.TMEPModelManager) MyStorage.WpModelManager).ModelsCount;
+		WpIndex = MyStorage.WpModelManager.ModelsCount;
 		// The do-while loop is entered only when the count is positive. It decrements before each
 		// read, so it visits indexes count-1 down to 0 and never reads a negative index.
 		if (WpIndex > 0) {

@@ -296,7 +296,7 @@ namespace AuditConversionUnit
 				{
 					for (anIdx = 0, anIdxLow = 0, anIdxHigh = PostListModelHandle.ModelCount() - 1; anIdx <= anIdxHigh; anIdx++) 
 					{
-						PostModelHandle = (MvModelUnit.ModelNode) PostListModelHandle.GetModel(anIdx);
+						PostModelHandle = PostListModelHandle.GetModel(anIdx);
 						PostMd = PostModelHandle as MvAuditStepModelsUnit.TPostMd;
 						if (PostMd != null) 
 						{
@@ -375,14 +375,14 @@ namespace AuditConversionUnit
 				MvNavigationTreeUnit.TMvFormItemMd FormItemMd;
 				
 				AuditStorage = (TAuditStorageUnit) this.FAppStorageUnit;
-				FormNode = Node.GetChildNodes().GetNode((object) OleVariantHelper.op_Implicit("form"));
+				FormNode = Node.GetChildNodes().GetNode(OleVariantHelper.op_Implicit("form"));
 				if (FormNode != null) 
 				{
 					FormStr = FormNode.GetText();
 					FormMdType = TAuditMvView.GetFormMdType(FormStr);
 					if (FormMdType != null) 
 					{
-						FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw, MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef) FormMdType), AuditStorage.GetTreeModel(false));
+						FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw, MvModelUnit.ModelNode.ClassName(FormMdType), AuditStorage.GetTreeModel(false));
 						if (FormItemMd != null) 
 						{
 							FormItemMd.FormDataNeeded();
@@ -1162,7 +1162,7 @@ namespace AuditConversionUnit
 				{
 					if (FormItemMd != null) 
 					{
-						FormModelMd = (MvModelUnit.ModelNode) FormItemMd.GetModel(anIdx);
+						FormModelMd = FormItemMd.GetModel(anIdx);
 						PostItemMd = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid(FormModelMd.Id, AuditTreeModel) as MvNavigationTreeUnit.TMvFormItemMd;
 						FormModelMd = null;
 						if (TMvUtil.GetModel(AppStorageUnit, SysUtils.AnsiLowerCase(PostItemMd.GetYearStr() + MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys.Instance.GroupString() + "/" + PostItemMd.FormId)) is MvCompanyDescriptionUnit.TMvCompanyDescriptionModel) 
@@ -1320,7 +1320,7 @@ namespace AuditConversionUnit
 				{
 					for (anIdx = 0, anIdxLow = 0, anIdxHigh = PostListModelHandle.ModelCount() - 1; anIdx <= anIdxHigh; anIdx++) 
 					{
-						PostModelHandle = (MvModelUnit.ModelNode) PostListModelHandle.GetModel(anIdx);
+						PostModelHandle = PostListModelHandle.GetModel(anIdx);
 						PostMd = PostModelHandle as MvAuditStepModelsUnit.TPostMd;
 						if (PostMd != null) 
 						{
@@ -1459,16 +1459,16 @@ namespace AuditConversionUnit
 					ModelManager.DeleteModel("/root/years[1]/fundamentaldata/fundamental data");
 					ModelManager.DeleteModel("/root/years[1]/fundamentaldata/AssignmentEntry");
 					this.RemoveAllAccountsManagerData(AppStorageUnit);
-					ModelManager.DeleteModel("/root/years[1]/" + ((MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys) MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.Instance).GroupString() + "/" + MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.Instance.HardCodedFormId());
+					ModelManager.DeleteModel("/root/years[1]/" + MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.Instance.GroupString() + "/" + MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.Instance.HardCodedFormId());
 					ModelManager.DeleteModel("/root/years[1]/" + MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz.GroupString() + "/" + MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz.HardCodedFormId());
 					AuditStorage.AuditManager.ClearImportHistory();
-					ModelManager.DeleteModel("/root/years[1]/" + ((MvRoutineDescriptionUnit.TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory) MvAnalysisHeadUnit.TMvAnalysisHeadModel.AnalysisHeadKind.AnalysisHeadItem).GroupString() + "/" + MvAnalysisHeadUnit.TMvAnalysisHeadModel.AnalysisHeadKind.AnalysisHeadItem.HardCodedFormId());
+					ModelManager.DeleteModel("/root/years[1]/" + MvAnalysisHeadUnit.TMvAnalysisHeadModel.AnalysisHeadKind.AnalysisHeadItem.GroupString() + "/" + MvAnalysisHeadUnit.TMvAnalysisHeadModel.AnalysisHeadKind.AnalysisHeadItem.HardCodedFormId());
 					if (Options.ClearSigning) SignatureFrameUnit.TSignatureFrame.ClearSignAndDateOnAllForms(AppStorageUnit);
 					ModelManager.DeleteModel("/root/years[1]/company-description/graph1");
 					ModelManager.DeleteModel("/root/years[1]/company-description/graph2");
 					ModelManager.DeleteModel("/root/years[1]/company-description/graph3");
 					ModelManager.DeleteModel("/root/years[1]/company-description/graph4");
-					ModelManager.DeleteModel("/root/years[1]/" + ((MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys) MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance).GroupString() + "/" + MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance.HardCodedFormId());
+					ModelManager.DeleteModel("/root/years[1]/" + MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance.GroupString() + "/" + MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance.HardCodedFormId());
 					this.RemoveAllYears_ButNotCurrentYearsPageData(AppStorageUnit);
 					this.RemoveAllAttachedFiles(AppStorageUnit, Options);
 					this.RemoveNotConnectedWpFiles(AppStorageUnit, Options);
@@ -1677,7 +1677,7 @@ namespace AuditConversionUnit
 				{
 					for (anIdx = 0, anIdxLow = 0, anIdxHigh = PostListModelHandle.ModelCount() - 1; anIdx <= anIdxHigh; anIdx++) 
 					{
-						PostModelHandle = (MvModelUnit.ModelNode) PostListModelHandle.GetModel(anIdx);
+						PostModelHandle = PostListModelHandle.GetModel(anIdx);
 						PostMd = PostModelHandle as MvAuditStepModelsUnit.TPostMd;
 						if (PostMd != null) 
 						{
@@ -1691,7 +1691,7 @@ namespace AuditConversionUnit
 									AccountClaim.Reference = "";
 								}
 							}
-							StepListModelHandle = (MvModelUnit.ModelNode) PostMd.FindStepListMd();
+							StepListModelHandle = PostMd.FindStepListMd();
 							for (anIdy = 0, anIdyLow = 0, anIdyHigh = StepListModelHandle.ModelCount() - 1; anIdy <= anIdyHigh; anIdy++) 
 							{
 								StepMd = StepListModelHandle.GetModel(anIdy) as MvAuditStepModelsUnit.TStepMd;

@@ -123,7 +123,7 @@ namespace AuditKeyRatioUnit
       // The language must be resolved before Factory runs, because Factory fills default rows
       // through the country set.
       InitLanguage();
-      FTmpModelManager = new TModelManager((Component)null);
+      FTmpModelManager = new TModelManager(null);
       // The temporary model gets the same "year-data" grid layout as the fixed page, so both pages
       // can be handled by the same helpers.
       FTmpModelManager.Model = new TMd("parent");
@@ -143,7 +143,7 @@ namespace AuditKeyRatioUnit
 
     public void Factory(TMd ParentModel)
     {
-      TGridMd grid = ParentModel.AddModel(new TGridMd("year-data"), true) as TGridMd;
+      TGridMd grid = ParentModel.AddModel(new TGridMd("year-data"), true);
       // Column order is relied on by position: id is 0, text is 1, and year1 to year4 are 2 to 5.
       // GetId, GetName and GetValue read them by these indices.
       grid.AddModel(new TColMd("id", new TStrMd("id")), true);

@@ -24,7 +24,7 @@ internal class TAccessArchiveReadEntry : StorageTypes.TStorageReadEntry {
       storage.AuditStorageUnit = AuditAppUnit.Units.AuditAppUnit.AuditApp.AuditStorageUnitList.Find(((CYVEVIAStorageUnitUnit.TMEPStorageUnit)(aInfo)).Id);
       ReMultiUser.TAccessManager accessManager;
       IXMLNode node;
-      IXMLDocument dom = (IXMLDocument)new TXMLDocument((Component)null);
+      IXMLDocument dom = new TXMLDocument(null);
       dom.SetOptions(0);
       dom.SetActive(true);
       // Whitespace is preserved both through the VCL parse options and on the underlying DOM, so

@@ -47,7 +47,7 @@ namespace AuditModelManagerUnit
 		protected internal override TStream WriteFirst(TWriteSettings aSettings)
 		{
 			ReMultiUser.TAccessManager AccessManager = FAuditModelManager.AccessManager;
-			IXMLDocument Dom = new TXMLDocument((System.ComponentModel.Component)null);
+			IXMLDocument Dom = new TXMLDocument(null);
 			Dom.LoadFromXML("<access/>");
 			IXMLNode Root = Dom.GetDocumentElement();
 			BasicXmlUnit.TXml.AddTextElement(Root, "owner-guid", AccessManager.OwnerGuid);

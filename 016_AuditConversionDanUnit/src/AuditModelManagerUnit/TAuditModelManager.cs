@@ -318,7 +318,7 @@ namespace AuditModelManagerUnit
             WriteManager.AddEntry(new TMvXmlFormArchiveWriteEntry(this, "mvaudit_formpages", ""), null);
             WriteManager.AddEntry(new TAccessArchivewriteEntry(this, "access", ""), null);
             WriteManager.AddEntry(new TClientInfoArchiveWriteEntry(this, "clientinfo", ""), null);
-            Is_ = SysUtils.Supports((object)WriteManager, typeof(IZipWriteManager).TypeHandle, out object ZipObject);
+            Is_ = SysUtils.Supports(WriteManager, typeof(IZipWriteManager).TypeHandle, out object ZipObject);
             ZipWriteManager = ZipObject as IZipWriteManager;
             if (Is_)
             {

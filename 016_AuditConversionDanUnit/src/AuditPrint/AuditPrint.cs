@@ -344,7 +344,7 @@ namespace AuditPrint
                             // receive nothing.
                             Stream.Position = 0;
                             // Replaces any lines the list already held.
-                            aStringList.LoadFromStream((TStream)Stream);
+                            aStringList.LoadFromStream(Stream);
                             Result = true;
                         }
                         finally

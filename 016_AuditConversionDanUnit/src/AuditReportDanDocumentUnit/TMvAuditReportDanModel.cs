@@ -75,10 +75,10 @@ namespace AuditReportDanDocumentUnit{
       // Signer grid holds first name, last name, auditor title and MNE number as string columns,
       // in that order.
       Grid = new TGridMd(cSignerList);
-      ((ModelNode)Grid).AddModel(new TColMd(cSignerFirstName, new TStrMd("", "")), true);
-      ((ModelNode)Grid).AddModel(new TColMd(cSignerLastName, new TStrMd("", "")), true);
-      ((ModelNode)Grid).AddModel(new TColMd(cSignerAuditorTitle, new TStrMd("", "")), true);
-      ((ModelNode)Grid).AddModel(new TColMd(cSignerMneNo, new TStrMd("", "")), true);
+      Grid.AddModel(new TColMd(cSignerFirstName, new TStrMd("", "")), true);
+      Grid.AddModel(new TColMd(cSignerLastName, new TStrMd("", "")), true);
+      Grid.AddModel(new TColMd(cSignerAuditorTitle, new TStrMd("", "")), true);
+      Grid.AddModel(new TColMd(cSignerMneNo, new TStrMd("", "")), true);
       this.AddModel(Grid, true);
       // Adds one empty signer row so a new statement opens with a row ready to fill in.
       Grid.AddRow();

@@ -162,7 +162,7 @@ namespace AuditReportDanFrameUnit {
 		/// row becomes 50. Every change is rounded, so repeated rescaling can drift by a pixel.
 		/// </summary>
 		protected internal override void ChangeScale(int M, int D) {
-			FScaleRatio = (double)M / (double)D;
+			FScaleRatio = M / (double)D;
 			base.ChangeScale(M, D);
 			for (int i = 0, stop = BottomGridPanel.RowCollection.Count - 1; i <= stop; i++) {
 				BottomGridPanel.RowCollection.get_Items(i).Value = Math.Round(BottomGridPanel.RowCollection.get_Items(i).Value * FScaleRatio);

@@ -146,9 +146,9 @@ namespace AuditReportSveDocumentUnit
 
 			// Each column's inner TStrMd is the empty template value for new signer rows.
 			MvModelUnit.TGridMd signers = new MvModelUnit.TGridMd(cSignerList);
-			((MvModelUnit.ModelNode)signers).AddModel(new MvModelUnit.TColMd(cSignerFirstName, new MvModelUnit.TStrMd("", "")), true);
-			((MvModelUnit.ModelNode)signers).AddModel(new MvModelUnit.TColMd(cSignerLastName, new MvModelUnit.TStrMd("", "")), true);
-			((MvModelUnit.ModelNode)signers).AddModel(new MvModelUnit.TColMd(cSignerAuditorTitle, new MvModelUnit.TStrMd("", "")), true);
+			signers.AddModel(new MvModelUnit.TColMd(cSignerFirstName, new MvModelUnit.TStrMd("", "")), true);
+			signers.AddModel(new MvModelUnit.TColMd(cSignerLastName, new MvModelUnit.TStrMd("", "")), true);
+			signers.AddModel(new MvModelUnit.TColMd(cSignerAuditorTitle, new MvModelUnit.TStrMd("", "")), true);
 			// The grid is attached before the first row is added, so the page starts with one
 			// empty signer line to fill in.
 			AddModel(signers, true);
@@ -320,9 +320,9 @@ namespace AuditReportSveDocumentUnit
 				return string.Concat(new string[]
 				{
 					AuditBasicUnit.TAuditBasic.GetMsgText(450), " ",
-					Elrevia.Vcl.Units.SysUtils.IntToStr((int)date.Day), " ",
+					Elrevia.Vcl.Units.SysUtils.IntToStr(date.Day), " ",
 					date.MonthName(), " ",
-					Elrevia.Vcl.Units.SysUtils.IntToStr((int)date.Year)
+					Elrevia.Vcl.Units.SysUtils.IntToStr(date.Year)
 				});
 			}
 			finally

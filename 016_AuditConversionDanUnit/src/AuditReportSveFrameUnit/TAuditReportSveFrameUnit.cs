@@ -128,12 +128,12 @@ namespace AuditReportSveFrameUnit
 		
 		public void IRadioButtonClick(object Sender)
 		{
-			((TBoolMd)(View.GetModel("author-singular") as TBoolMd)).Value = (IRadioButton.Checked) ? true: false;
+			(View.GetModel("author-singular") as TBoolMd).Value = (IRadioButton.Checked) ? true: false;
 		}
 		
 		public void ProfitRadioButtonClick(object Sender)
 		{
-			((TBoolMd)(View.GetModel("made-profit") as TBoolMd)).Value = (ProfitRadioButton.Checked) ? true: false;
+			(View.GetModel("made-profit") as TBoolMd).Value = (ProfitRadioButton.Checked) ? true: false;
 		}
 		
 		/// <summary>
@@ -190,7 +190,7 @@ namespace AuditReportSveFrameUnit
 		
 		public void TheBoardRadioButtonClick(object Sender)
 		{
-			((TBoolMd)(View.GetModel("the-board") as TBoolMd)).Value = (TheBoardRadioButton.Checked) ? true: false;
+			(View.GetModel("the-board") as TBoolMd).Value = (TheBoardRadioButton.Checked) ? true: false;
 		}
 		
 		/// <summary>
@@ -241,7 +241,7 @@ namespace AuditReportSveFrameUnit
 		/// </summary>
 		public void Equal_to_2016_12_31_or_later_RadioButtonClick(object Sender)
 		{
-			((TBoolMd)(View.GetModel("financial-year-end-before_2016_12_31") as TBoolMd)).Value = (Equal_to_2016_12_31_or_later_RadioButton.Checked) ? false: true;
+			(View.GetModel("financial-year-end-before_2016_12_31") as TBoolMd).Value = (Equal_to_2016_12_31_or_later_RadioButton.Checked) ? false: true;
 			if (GetCompanyType(AuditReportSveFrameFactory.CompanyTemplate, FFormData) == AuditReportSveDocumentUnit.TRbCompanyType.ctAB)
 			{
 				Label10.Enabled = true;
@@ -254,7 +254,7 @@ namespace AuditReportSveFrameUnit
 			}
 			else
 			{
-				((TBoolMd)(View.GetModel("web-reference") as TBoolMd)).Value = false;
+				(View.GetModel("web-reference") as TBoolMd).Value = false;
 				Web_Reference_MvCheckBox.Enabled = false;
 			}
 		}
@@ -265,7 +265,7 @@ namespace AuditReportSveFrameUnit
 		/// </summary>
 		public void Prior_2016_12_31_RadioButtonClick(object Sender)
 		{
-			((TBoolMd)(View.GetModel("financial-year-end-before_2016_12_31") as TBoolMd)).Value = (Prior_2016_12_31_RadioButton.Checked) ? true: false;
+			(View.GetModel("financial-year-end-before_2016_12_31") as TBoolMd).Value = (Prior_2016_12_31_RadioButton.Checked) ? true: false;
 			if (GetCompanyType(AuditReportSveFrameFactory.CompanyTemplate, FFormData) == AuditReportSveDocumentUnit.TRbCompanyType.ctAB)
 			{
 				Label10.Enabled = true;
@@ -273,7 +273,7 @@ namespace AuditReportSveFrameUnit
 				QualifiedOpininionButton.Enabled = true;
 				Qualified_Opininion_Panel.Enabled = true;
 			}
-			((TBoolMd)(View.GetModel("web-reference") as TBoolMd)).Value = false;
+			(View.GetModel("web-reference") as TBoolMd).Value = false;
 			Web_Reference_MvCheckBox.Enabled = false;
 		}
 		
@@ -282,13 +282,13 @@ namespace AuditReportSveFrameUnit
 			// Only the checked button writes, because the click handler may also run for the
 			// button being unchecked.
 			if (LawK2RadioButton.Checked)
-				((TStrMd)(View.GetModel("law") as TStrMd)).Value = "K2";
+				(View.GetModel("law") as TStrMd).Value = "K2";
 		}
 		
 		public void LawK3RadioButtonClick(object Sender)
 		{
 			if (LawK3RadioButton.Checked)
-				((TStrMd)(View.GetModel("law") as TStrMd)).Value = "K3";
+				(View.GetModel("law") as TStrMd).Value = "K3";
 		}
 		
 		/// <summary>
@@ -300,43 +300,43 @@ namespace AuditReportSveFrameUnit
 			string Str;
 			CYVEVIADateUnit.TCyveviaDate D;
 			
-			if (String.Compare(((TStrMd)(View.GetModel("sign-date-input-str") as TStrMd)).Value, "") != 0)
+			if (String.Compare((View.GetModel("sign-date-input-str") as TStrMd).Value, "") != 0)
 			{
 				// For the written-out format, the report gets the long form and the input field is
 				// normalised to yyyy-mm-dd. This lets it be parsed again on the next exit.
 				if (String.Compare(DateFormatStrMvComboBox.Value, "den 1 januari 20xx") == 0)
-					if (TCompData.Date_Nice(TCompData.DateFormat.TodayFormat, ((TStrMd)(View.GetModel("sign-date-input-str") as TStrMd)).Value, out Str, out D))
+					if (TCompData.Date_Nice(TCompData.DateFormat.TodayFormat, (View.GetModel("sign-date-input-str") as TStrMd).Value, out Str, out D))
 					{
-						((TStrMd)(View.GetModel("sign-date") as TStrMd)).Value = Str;
+						(View.GetModel("sign-date") as TStrMd).Value = Str;
 						// The success of this second parse is not checked; it is reached only
 						// after Date_Nice accepted the same text.
-						TCompData.Date_XXXX_YY_ZZ(TCompData.DateFormat.TodayFormat, ((TStrMd)(View.GetModel("sign-date-input-str") as TStrMd)).Value, out Str, out D);
-						((TStrMd)(View.GetModel("sign-date-input-str") as TStrMd)).Value = Str;
+						TCompData.Date_XXXX_YY_ZZ(TCompData.DateFormat.TodayFormat, (View.GetModel("sign-date-input-str") as TStrMd).Value, out Str, out D);
+						(View.GetModel("sign-date-input-str") as TStrMd).Value = Str;
 					}
 					else
 					{
 						// An invalid date clears both the input and the printed date, so a stale
 						// signing date cannot remain.
-						TMEPMessages.ErrMsg(TErrMsgKind.emk_Info, 9384, '\"' + ((TStrMd)(View.GetModel("sign-date-input-str") as TStrMd)).Value + '\"' + " är inte ett gilitgt datum", "", "");
-						((TStrMd)(View.GetModel("sign-date-input-str") as TStrMd)).Value = "";
-						((TStrMd)(View.GetModel("sign-date") as TStrMd)).Value = "";
+						TMEPMessages.ErrMsg(TErrMsgKind.emk_Info, 9384, '\"' + (View.GetModel("sign-date-input-str") as TStrMd).Value + '\"' + " är inte ett gilitgt datum", "", "");
+						(View.GetModel("sign-date-input-str") as TStrMd).Value = "";
+						(View.GetModel("sign-date") as TStrMd).Value = "";
 					}
 				else
 					if (String.Compare(DateFormatStrMvComboBox.Value, "åååå-mm-dd") == 0)
-					if (TCompData.Date_XXXX_YY_ZZ(TCompData.DateFormat.TodayFormat, ((TStrMd)(View.GetModel("sign-date-input-str") as TStrMd)).Value, out Str, out D))
+					if (TCompData.Date_XXXX_YY_ZZ(TCompData.DateFormat.TodayFormat, (View.GetModel("sign-date-input-str") as TStrMd).Value, out Str, out D))
 					{
-						((TStrMd)(View.GetModel("sign-date") as TStrMd)).Value = Str;
-						((TStrMd)(View.GetModel("sign-date-input-str") as TStrMd)).Value = Str;
+						(View.GetModel("sign-date") as TStrMd).Value = Str;
+						(View.GetModel("sign-date-input-str") as TStrMd).Value = Str;
 					}
 					else
 					{
-						TMEPMessages.ErrMsg(TErrMsgKind.emk_Info, 9384, '\"' + ((TStrMd)(View.GetModel("sign-date-input-str") as TStrMd)).Value + '\"' + " är inte ett gilitgt datum", "", "");
-						((TStrMd)(View.GetModel("sign-date-input-str") as TStrMd)).Value = "";
-						((TStrMd)(View.GetModel("sign-date") as TStrMd)).Value = "";
+						TMEPMessages.ErrMsg(TErrMsgKind.emk_Info, 9384, '\"' + (View.GetModel("sign-date-input-str") as TStrMd).Value + '\"' + " är inte ett gilitgt datum", "", "");
+						(View.GetModel("sign-date-input-str") as TStrMd).Value = "";
+						(View.GetModel("sign-date") as TStrMd).Value = "";
 					}
 				else
 						if (String.Compare(DateFormatStrMvComboBox.Value, "Eget format") == 0)
-					((TStrMd)(View.GetModel("sign-date") as TStrMd)).Value = ((TStrMd)(View.GetModel("sign-date-input-str") as TStrMd)).Value;
+					(View.GetModel("sign-date") as TStrMd).Value = (View.GetModel("sign-date-input-str") as TStrMd).Value;
 			}
 		}
 		
@@ -393,7 +393,7 @@ namespace AuditReportSveFrameUnit
 				QualifiedOpininionButton.Enabled = false;
 				QualifiedOpininion_CheckBox.Checked = false;
 				QualifiedOpininion_CheckBox.Enabled = false;
-				((TBoolMd)(View.GetModel("web-reference") as TBoolMd)).Value = false;
+				(View.GetModel("web-reference") as TBoolMd).Value = false;
 				Web_Reference_MvCheckBox.Enabled = false;
 				Web_Reference_MvCheckBox.Checked = false;
 				Web_Reference_MvCheckBox_same.Enabled = false;
@@ -408,7 +408,7 @@ namespace AuditReportSveFrameUnit
 		protected internal override void ChangeScale(int M, int D)
 		{
 			// The ratio is stored before the base call, because the row loop below uses it.
-			FScaleRatio = (double)M / (double)D;
+			FScaleRatio = M / (double)D;
 			base.ChangeScale(M, D);
 			for (int I = 0; I < BottomGridPanel.RowCollection.Count; I++)
 			{
@@ -564,15 +564,15 @@ namespace AuditReportSveFrameUnit
 			
 			// Setting Checked on a radio button may fire its click handler, which writes the same
 			// value back to the model. The model is read first so nothing is lost.
-			if (((TBoolMd)View.GetModel("author-singular") as TBoolMd).Value)
+			if (((TBoolMd)View.GetModel("author-singular")).Value)
 				IRadioButton.Checked = true;
 			else
 				WeRadioButton.Checked = true;
-			if (((TBoolMd)View.GetModel("made-profit") as TBoolMd).Value)
+			if (((TBoolMd)View.GetModel("made-profit")).Value)
 				ProfitRadioButton.Checked = true;
 			else
 				LossRadioButton.Checked = true;
-			if (((TBoolMd)View.GetModel("the-board") as TBoolMd).Value)
+			if (((TBoolMd)View.GetModel("the-board")).Value)
 				TheBoardRadioButton.Checked = true;
 			else
 				TheTrusteeRadioButton.Checked = true;
@@ -595,22 +595,22 @@ namespace AuditReportSveFrameUnit
 			// The radio button is set from the stored flag. The flag is then recomputed from the
 			// end of the financial year held in storage. For example, a year ending 2016-12-31
 			// gives false, and one ending 2016-06-30 gives true.
-			if (((TBoolMd)View.GetModel("financial-year-end-before_2016_12_31") as TBoolMd).Value)
+			if (((TBoolMd)View.GetModel("financial-year-end-before_2016_12_31")).Value)
 				Prior_2016_12_31_RadioButton.Checked = true;
 			else
 				Equal_to_2016_12_31_or_later_RadioButton.Checked = true;
 			
 			// When the law value is neither K2 nor K3, both radio buttons stay unchecked.
-			if (String.Compare(((TStrMd)View.GetModel("law") as TStrMd).Value, "K2") == 0)
+			if (String.Compare(((TStrMd)View.GetModel("law")).Value, "K2") == 0)
 				LawK2RadioButton.Checked = true;
 			else
-				if (String.Compare(((TStrMd)View.GetModel("law") as TStrMd).Value, "K3") == 0)
+				if (String.Compare(((TStrMd)View.GetModel("law")).Value, "K3") == 0)
 				LawK3RadioButton.Checked = true;
 			
 			// Exactly one of the two financial-year choice panels is visible at a time.
 			FIY_AfterOrEqual_20171231_Choise_Panel.Visible = AfterOrEqual_20171231;
 			FIY_Before_20171231_Choise_Panel.Visible = !AfterOrEqual_20171231;
-			((TBoolMd)View.GetModel("financial-year-end-before_2016_12_31") as TBoolMd).Value = !(TCompData.GetEndFinancialYearTDateTime(FAppStorageUnit, 1) >= D2017);
+			((TBoolMd)View.GetModel("financial-year-end-before_2016_12_31")).Value = !(TCompData.GetEndFinancialYearTDateTime(FAppStorageUnit, 1) >= D2017);
 		}
 		public void DoneGui()
 		{

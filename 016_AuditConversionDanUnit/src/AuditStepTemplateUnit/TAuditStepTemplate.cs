@@ -54,32 +54,32 @@ namespace AuditStepTemplateUnit
         }
         public static string ClassName(TAuditStepTemplate.AuditStepTemplateSelfType Self)
         {
-            return TObjectHelper.ClassName((ObjectClassRef)Self);
+            return TObjectHelper.ClassName(Self);
         }
         public static bool ClassNameIs(TAuditStepTemplate.AuditStepTemplateSelfType Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
         [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
         public static ObjectClassRef ClassParent(TAuditStepTemplate.AuditStepTemplateSelfType Self)
         {
-            return TObjectHelper.ClassParent((ObjectClassRef)Self);
+            return TObjectHelper.ClassParent(Self);
         }
         public static Type ClassInfo(TAuditStepTemplate.AuditStepTemplateSelfType Self)
         {
-            return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
         public static bool InheritsFrom(TAuditStepTemplate.AuditStepTemplateSelfType Self, ObjectClassRef AClass)
         {
-            return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
         public static MemberInfo MethodAddress(TAuditStepTemplate.AuditStepTemplateSelfType Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
         public static String MethodName(TAuditStepTemplate.AuditStepTemplateSelfType Self, MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
         public object FieldAddress([In] string AName)
         {

@@ -137,7 +137,7 @@ namespace AuditStorageUnit
 				case FinancialYearsManagerUnit.TFinancialYearsEventCommand.FINANCIALYEARORPERIOD_NEW: // New financial year or period
 					// This builds the new year's data in the stored company data. Any conversion
 					// work waits for the POSTNEW command, which follows.
-					CompDataUnit.TCompData.NewFinancialYear(this, (TDateTime)Data.FinancialYear.GetStartDate(), (TDateTime)Data.FinancialYear.GetEndDate());
+					CompDataUnit.TCompData.NewFinancialYear(this, Data.FinancialYear.GetStartDate(), Data.FinancialYear.GetEndDate());
 					break;
 				case FinancialYearsManagerUnit.TFinancialYearsEventCommand.FINANCIALYEARORPERIOD_PRENEW: // Pre new period
 				// The PRENEW and POSTNEW pairs share one handler each. The last argument tells a
@@ -168,8 +168,8 @@ namespace AuditStorageUnit
 		{
 			// The manager counts years from zero, but the stored list counts from one, so manager
 			// index 0 reads stored year 1.
-			StartDate = (TDateTime)CompDataUnit.TCompData.GetStartFinancialYearTDateTime(this, (Index + 1));
-			EndDate = (TDateTime)CompDataUnit.TCompData.GetEndFinancialYearTDateTime(this, (Index + 1));
+			StartDate = CompDataUnit.TCompData.GetStartFinancialYearTDateTime(this, (Index + 1));
+			EndDate = CompDataUnit.TCompData.GetEndFinancialYearTDateTime(this, (Index + 1));
 		}
 		internal void AddFinancialYear([System.Runtime.InteropServices.In] [Elrevia.Delphi.TDate]TDateTime StartDate, [System.Runtime.InteropServices.In] [Elrevia.Delphi.TDate]TDateTime EndDate)
 		{
@@ -179,11 +179,11 @@ namespace AuditStorageUnit
 			// overwrites it instead of being appended as year 2.
 			if ((Index == 1) && (!CompDataUnit.TCompData.IsFinancialYear(this, 1)))
 			{
-				CompDataUnit.TCompData.SetFinancialYear(this, (TDateTime)StartDate, (TDateTime)EndDate, Index);
+				CompDataUnit.TCompData.SetFinancialYear(this, StartDate, EndDate, Index);
 			}
 			else
 			{
-				CompDataUnit.TCompData.SetFinancialYear(this, (TDateTime)StartDate, (TDateTime)EndDate, (Index + 1));
+				CompDataUnit.TCompData.SetFinancialYear(this, StartDate, EndDate, (Index + 1));
 			}
 			// the accounts manager keeps the file's years too (the imports read them there)
 			if (AMUtilitiesUnit.TAMUtilities.GetFinancialYearByDates(StartDate, EndDate, AccountsManager) == null)
@@ -193,19 +193,19 @@ namespace AuditStorageUnit
 		{
 			// Stored positions start at 1, so any index below 1 means the old dates matched no
 			// stored year.
-			int Index = CompDataUnit.TCompData.FindFinancialYearIndex(this, (TDateTime)OldStartDate, (TDateTime)OldEndDate);
+			int Index = CompDataUnit.TCompData.FindFinancialYearIndex(this, OldStartDate, OldEndDate);
 			if (Index >= 1)
 			{
-				CompDataUnit.TCompData.SetFinancialYear(this, (TDateTime)NewStartDate, (TDateTime)NewEndDate, Index);
+				CompDataUnit.TCompData.SetFinancialYear(this, NewStartDate, NewEndDate, Index);
 			}
 			else if ((OldStartDate == (TDateTime)0) && (OldEndDate == (TDateTime)0))
 			{
-				CompDataUnit.TCompData.SetFinancialYear(this, (TDateTime)NewStartDate, (TDateTime)NewEndDate, 1);
+				CompDataUnit.TCompData.SetFinancialYear(this, NewStartDate, NewEndDate, 1);
 			}
 		}
 		internal void DeleteFinancialYear([System.Runtime.InteropServices.In] [Elrevia.Delphi.TDate]TDateTime StartDate, [System.Runtime.InteropServices.In] [Elrevia.Delphi.TDate]TDateTime EndDate)
 		{
-			int Index = CompDataUnit.TCompData.FindFinancialYearIndex(this, (TDateTime)StartDate, (TDateTime)EndDate);
+			int Index = CompDataUnit.TCompData.FindFinancialYearIndex(this, StartDate, EndDate);
 			CompDataUnit.TCompData.DeleteFinancialYear(this, Index);
 		}
 		internal void PreNewFinancialYearOrPeriod([Elrevia.Delphi.TDate]TDateTime NewStartDate, [Elrevia.Delphi.TDate]TDateTime NewEndDate, bool NewPeriod)
@@ -266,7 +266,7 @@ namespace AuditStorageUnit
 			int _to = (RowManager.ColumnsInfo.Count - 1);
 			for (i = 0; i <= _to; i++)
 			{
-				CI = (CustomVisualRows.TColumnInfo)((Elrevia.Vcl.TList)RowManager.ColumnsInfo).get_Items(i);
+				CI = (CustomVisualRows.TColumnInfo)RowManager.ColumnsInfo.get_Items(i);
 				CI.Visible = CI.Visible;
 			}
 		}
@@ -474,12 +474,12 @@ namespace AuditStorageUnit
 			// The two key ratio views share one synchronizer, and the two user views share
 			// another. So scrolling or layout changes are synchronized only within each pair.
 			CustomVisualRows.ISyncronizeVisualRowManagers SyncronizeBalanceSheet = new SyncronizeVisualRowManagersUnit.TSyncronizeVisualRowManagers(null);
-			((CustomVisualRows.TCustomVisualRowManager)BalanceSheetVisualRowManager).Syncronizer = SyncronizeBalanceSheet;
-			((CustomVisualRows.TCustomVisualRowManager)IncomeStatementVisualRowManager).Syncronizer = SyncronizeBalanceSheet;
+			BalanceSheetVisualRowManager.Syncronizer = SyncronizeBalanceSheet;
+			IncomeStatementVisualRowManager.Syncronizer = SyncronizeBalanceSheet;
 
 			CustomVisualRows.ISyncronizeVisualRowManagers SyncronizeIncomeStatement = new SyncronizeVisualRowManagersUnit.TSyncronizeVisualRowManagers(null);
-			((CustomVisualRows.TCustomVisualRowManager)UserBalanceSheetVisualRowManager).Syncronizer = SyncronizeIncomeStatement;
-			((CustomVisualRows.TCustomVisualRowManager)UserIncomeStatementVisualRowManager).Syncronizer = SyncronizeIncomeStatement;
+			UserBalanceSheetVisualRowManager.Syncronizer = SyncronizeIncomeStatement;
+			UserIncomeStatementVisualRowManager.Syncronizer = SyncronizeIncomeStatement;
 
 			FPostAccountList = new AccountUnit.TPostAccountList(this, true, AccountUnit.TMergeShowType.mstHD, AccountUnit.TPostType.ptBalanceSheet);
 			FUpdatedTreeStatusNeeded = true;
@@ -1114,7 +1114,7 @@ namespace AuditStorageUnit
 		}
 		public void InitTaQueryManager(TaQueryManagerUnit.TTaQueryManager aManager)
 		{
-			aManager.AppData = (TaStatementUnit.IAppData)this;
+			aManager.AppData = this;
 			aManager.Load();
 		}
 		public void InitAptaQueryManager(AptaQueryManagerUnit.TAptaQueryManager aManager)

@@ -82,7 +82,7 @@ public partial class TWpTemplateArchive : TBaseWpTemplateArchive
 		IZipFile Zip;
 		string DocName, TempFileName;
 		
-		if ((Object) TemplateDgdManager == null || TemplateDgdManager.ModelsCount == 0) {
+		if (TemplateDgdManager == null || TemplateDgdManager.ModelsCount == 0) {
 			return;
 		}
 		Model = TemplateDgdManager.get_Models(0);
@@ -97,7 +97,7 @@ public partial class TWpTemplateArchive : TBaseWpTemplateArchive
 			Zip = TZipFileFactory.GetZipFile();
 			Zip.UseCache = true;
 			Zip.Open(FileName, false);
-			Document = new TXMLDocument((System.ComponentModel.Component) null);
+			Document = new TXMLDocument(null);
 			Document.SetOptions(0);
 			Document.SetActive(true);
 			// White space is preserved on both the parse option and the DOM so text values written
@@ -189,16 +189,16 @@ public partial class TWpTemplateArchive : TBaseWpTemplateArchive
 			try {
 				FZip.UnZip(MemoryStream, "metadata.xml");
 				MemoryStream.Position = 0;
-				FXMLDocument = new TXMLDocument((System.ComponentModel.Component) null);
+				FXMLDocument = new TXMLDocument(null);
 				FXMLDocument.SetOptions(0);
 				FXMLDocument.SetActive(true);
 				FXMLDocument.SetParseOptions(FXMLDocument.GetParseOptions() | TParseOptions.poPreserveWhiteSpace);
 				((IDOMParseOptions) FXMLDocument.GetDOMDocument()).preserveWhiteSpace = true;
 				FXMLDocument.LoadFromStream(MemoryStream, TXMLEncodingType.xetUnknown);
 				FNode = FXMLDocument.GetDocumentElement().GetChildNodes().FindNode("metadata");
-				if ((Object) FNode != null) {
+				if (FNode != null) {
 					FNode1 = FNode.GetChildNodes().FindNode("name");
-					if ((Object) FNode1 != null) {
+					if (FNode1 != null) {
 						FNode1.SetText(NewName);
 						MemoryStream.Clear();
 						FXMLDocument.SaveToStream(MemoryStream);
@@ -250,12 +250,12 @@ public partial class TWpTemplateArchive : TBaseWpTemplateArchive
 		TAuditWpAttribute Attrib;
 		int WpId;
 		
-		DgdModelManager = (TDocumentGeneratorModelManager) DgdModel.ModelManager;
+		DgdModelManager = DgdModel.ModelManager;
 		WpModel = DgdModelManager.GetWpModel(DgdModel, false);
 		// This dereferences WpModelManager before the null check below, so a null manager only
 		// works when no linked model exists.
-		if ((Object) WpModel != null) WpModelManager.DeleteModel(WpModel.Identifier);
-		if ((Object) WpModelManager != null) {
+		if (WpModel != null) WpModelManager.DeleteModel(WpModel.Identifier);
+		if (WpModelManager != null) {
 			WpId = TWpRoutines.FirstEmptyWpId(WpModelManager);
 			if (WpId > -1) {
 				WpModel = WpModelManager.InsertModel(WpId);
@@ -333,7 +333,7 @@ public partial class TWpTemplateArchive : TBaseWpTemplateArchive
 		TAuditWpTemplateAttribute TemplateAttribute;
 		
 		Result = TWpRoutines.GetTemplateFromTemplateDocIdGuid(TemplateDgdManager, Guid);
-		if ((Object) Result == null) {
+		if (Result == null) {
 			I = TWpRoutines.FirstEmptyTemplateId(TemplateDgdManager);
 			Result = TemplateDgdManager.InsertModel(I, "");
 		}
@@ -462,7 +462,7 @@ public abstract partial class TBaseWpTemplateArchive : System.IDisposable
 				InputStr = DefaultTemplateName;
 				if (UiInput.InputBox("Gem dokumentskabelon", "Angiv skabelonnavn", ref InputStr, 80, 0, CheckMallNameSave, 0) == 1) {
 					FindName(SelectCollection, InputStr, ref Item);
-					if ((Object) Item == null) FileName = GetNewFileName(MaxNumber); else FileName = Item.FileName;
+					if (Item == null) FileName = GetNewFileName(MaxNumber); else FileName = Item.FileName;
 					SaveFile(FileName, InputStr, TemplateDgdManager);
 					if (TemplateDgdManager.ModelsCount > 0)
 						for (I = 0; I <= TemplateDgdManager.ModelsCount - 1; I++) {

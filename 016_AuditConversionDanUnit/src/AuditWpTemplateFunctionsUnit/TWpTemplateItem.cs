@@ -85,44 +85,44 @@ namespace AuditWpTemplateFunctionsUnit
         [TMethod(4)]
         public static string ClassName(ClassReference Self)
         {
-            return TObjectHelper.ClassName((ObjectClassRef) Self);
+            return TObjectHelper.ClassName(Self);
         }
 
         [TMethod(4)]
         [return: TAliasType(typeof(ObjectClassRef))]
         public static ObjectClassRef ClassParent(ClassReference Self)
         {
-            return TObjectHelper.ClassParent((ObjectClassRef) Self);
+            return TObjectHelper.ClassParent(Self);
         }
 
         [TMethod(4)]
         public static Type ClassInfo(ClassReference Self)
         {
-            return TObjectHelper.ClassInfo((ObjectClassRef) Self);
+            return TObjectHelper.ClassInfo(Self);
         }
 
         [TMethod(4)]
         public static bool InheritsFrom(ClassReference Self, ObjectClassRef AClass)
         {
-            return TObjectHelper.InheritsFrom((ObjectClassRef) Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         [TMethod(4)]
         public static global::System.Reflection.MemberInfo MethodAddress(ClassReference Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress((ObjectClassRef) Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
 
         [TMethod(4)]
         public static string MethodName(ClassReference Self, global::System.Reflection.MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ObjectClassRef) Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         [TMethod(4)]
         public static bool ClassNameIs(ClassReference Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs((ObjectClassRef) Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         public void Dispatch(ref object Message)

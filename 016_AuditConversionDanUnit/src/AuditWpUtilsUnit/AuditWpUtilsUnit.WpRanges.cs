@@ -56,7 +56,7 @@ namespace AuditWpUtilsUnit
 			for (int _stop = (AuditStorageUnit.WpModelManager.ModelsCount - 1), I_ = 0; I_ <= _stop; I_++)
 			{
 				I = I_;
-				Model = (TWordProcessorModel) AuditStorageUnit.WpModelManager[I];
+				Model = AuditStorageUnit.WpModelManager[I];
 				Attribute = TWpUtils.UseOnlyInCnv_GetAttribute(Model);
 				if ((Range.InRange(Model) && string.CompareOrdinal(Attribute.FMallDocIdGuid.Get(), Guid) == 0))
 				{
@@ -241,7 +241,7 @@ namespace AuditWpUtilsUnit
 			for (int _stop = 0, I_ = (AuditStorageUnit.WpModelManager.ModelsCount - 1); I_ >= _stop; I_--)
 			{
 				I = I_;
-				Model = (TWordProcessorModel) AuditStorageUnit.WpModelManager[I];
+				Model = AuditStorageUnit.WpModelManager[I];
 				if (TWpUtils.UseOnlyInCnv_InRange(Model, WpRange, YearIndex))
 				{
 					AuditStorageUnit.WpModelManager.DeleteModel(Model.Identifier);
@@ -271,7 +271,7 @@ namespace AuditWpUtilsUnit
 				// attribute supplies every out value. A null storage unit returns false.
 				while (!(@result || I >= AuditStorageUnit.WpModelManager.ModelsCount))
 				{
-					WpTemplate = (TWordProcessorModel) AuditStorageUnit.WpModelManager[I];
+					WpTemplate = AuditStorageUnit.WpModelManager[I];
 					if (TWpUtils.UseOnlyInCnv_InRange(WpTemplate, TWpRange.wprMall, 0) || TWpUtils.UseOnlyInCnv_InRange(WpTemplate, TWpRange.wprWithConnect, 0))
 					{
 						@result = true;

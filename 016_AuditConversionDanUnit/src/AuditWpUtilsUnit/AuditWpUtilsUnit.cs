@@ -686,7 +686,7 @@ namespace AuditWpUtilsUnit
     public static String ClassName(ObjectPointer Self)
     {
       String Result = default;
-      Result = TObjectHelper.ClassName((ObjectClassRef)Self);
+      Result = TObjectHelper.ClassName(Self);
       return Result;
     }
 
@@ -694,7 +694,7 @@ namespace AuditWpUtilsUnit
     public static Boolean ClassNameIs(ObjectPointer Self, [In] String Name)
     {
       Boolean Result = default;
-      Result = TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+      Result = TObjectHelper.ClassNameIs(Self, Name);
       return Result;
     }
 
@@ -703,7 +703,7 @@ namespace AuditWpUtilsUnit
     public static ObjectClassRef ClassParent(ObjectPointer Self)
     {
       ObjectClassRef Result = default;
-      Result = TObjectHelper.ClassParent((ObjectClassRef)Self);
+      Result = TObjectHelper.ClassParent(Self);
       return Result;
     }
 
@@ -711,7 +711,7 @@ namespace AuditWpUtilsUnit
     public static System.Type ClassInfo(ObjectPointer Self)
     {
       System.Type Result = default(System.Type);
-      Result = TObjectHelper.ClassInfo((ObjectClassRef)Self);
+      Result = TObjectHelper.ClassInfo(Self);
       return Result;
     }
 
@@ -719,7 +719,7 @@ namespace AuditWpUtilsUnit
     public static Boolean InheritsFrom(ObjectPointer Self, ObjectClassRef AClass)
     {
       Boolean Result = default;
-      Result = TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+      Result = TObjectHelper.InheritsFrom(Self, AClass);
       return Result;
     }
 
@@ -727,7 +727,7 @@ namespace AuditWpUtilsUnit
     public static System.Reflection.MemberInfo MethodAddress(ObjectPointer Self, [In] String AName)
     {
       System.Reflection.MemberInfo Result = default(System.Reflection.MemberInfo);
-      Result = TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+      Result = TObjectHelper.MethodAddress(Self, AName);
       return Result;
     }
 
@@ -735,7 +735,7 @@ namespace AuditWpUtilsUnit
     public static String MethodName(ObjectPointer Self, System.Reflection.MemberInfo ACode)
     {
       String Result = default;
-      Result = TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+      Result = TObjectHelper.MethodName(Self, ACode);
       return Result;
     }
 

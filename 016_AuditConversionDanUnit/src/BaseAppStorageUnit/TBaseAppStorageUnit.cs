@@ -28,7 +28,7 @@ public class TBaseAppStorageUnit : IDisposable {
     CYVEVIAStorageUnitManagerUnit.TMEPStorageUnitManager manager = CYVEVIAStorageUnitManagerUnit.TMEPStorageUnitManager.GetInstance();
     CYVEVIAStorageUnitUnit.TMEPStorageUnit result = null;
     if (FStorageUnitId == -1) {
-      result = manager.InsertStorageUnit((DataModelTypes.IMEPModelManagerInitializator)AuditAppUnit.Units.AuditAppUnit.AuditApp);
+      result = manager.InsertStorageUnit(AuditAppUnit.Units.AuditAppUnit.AuditApp);
       result.Id = FNextId;
       FStorageUnitId = FNextId;
       FNextId++;

@@ -79,32 +79,32 @@ namespace CSVTextDataTransferManagerUnit
         }
         public static string ClassName(TCombinedDataItem.CombinedDataItemSelfType Self)
         {
-            return TObjectHelper.ClassName((ObjectClassRef)Self);
+            return TObjectHelper.ClassName(Self);
         }
         public static bool ClassNameIs(TCombinedDataItem.CombinedDataItemSelfType Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
         [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
         public static ObjectClassRef ClassParent(TCombinedDataItem.CombinedDataItemSelfType Self)
         {
-            return TObjectHelper.ClassParent((ObjectClassRef)Self);
+            return TObjectHelper.ClassParent(Self);
         }
         public static Type ClassInfo(TCombinedDataItem.CombinedDataItemSelfType Self)
         {
-            return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
         public static bool InheritsFrom(TCombinedDataItem.CombinedDataItemSelfType Self, ObjectClassRef AClass)
         {
-            return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
         public static MemberInfo MethodAddress(TCombinedDataItem.CombinedDataItemSelfType Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
         public static String MethodName(TCombinedDataItem.CombinedDataItemSelfType Self, MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
         public object FieldAddress([In] string AName)
         {
@@ -188,7 +188,7 @@ namespace CSVTextDataTransferManagerUnit
                         ToAdr = ToAdr + " " + DataL.get_Strings(Count, 2);
 
                     CDI = new TCombinedDataItem(FromAdr, "", ToAdr, false);
-                    ((TList)ObjectL).Add(CDI);
+                    ObjectL.Add(CDI);
                 }
             }
         }
@@ -205,7 +205,7 @@ namespace CSVTextDataTransferManagerUnit
             string ToAdr;
             DataL.Separator = ";";
             int The_Max_Range;
-            The_Max_Range = ((TList)ObjectL).Count - 1;
+            The_Max_Range = ObjectL.Count - 1;
             for (int Count = 0; Count <= DataL.Count - 1; Count++)
             {
                 FromAdr = DataL.get_Strings(Count, 0);
@@ -213,10 +213,10 @@ namespace CSVTextDataTransferManagerUnit
 
                 for (int Count2 = 0; Count2 <= The_Max_Range; Count2++)
                 {
-                    if (System.String.CompareOrdinal(((((TList)ObjectL).get_Items(Count2) as TCombinedDataItem)).FromAdr, FromAdr) == 0)
+                    if (System.String.CompareOrdinal(((ObjectL.get_Items(Count2) as TCombinedDataItem)).FromAdr, FromAdr) == 0)
                     {
-                        (((TList)ObjectL).get_Items(Count2) as TCombinedDataItem).ToAdr = ToAdr;
-                        (((TList)ObjectL).get_Items(Count2) as TCombinedDataItem).Found = true;
+                        (ObjectL.get_Items(Count2) as TCombinedDataItem).ToAdr = ToAdr;
+                        (ObjectL.get_Items(Count2) as TCombinedDataItem).Found = true;
                     };
                 }
             }
@@ -253,14 +253,14 @@ namespace CSVTextDataTransferManagerUnit
                 FindAndCreateAllAuditFormMd(Self, M_TreeItemMd1);
                 for (int Count = 0; Count <= ObjectL.Count - 1; Count++)
                 {
-                    if ((((TList)ObjectL).get_Items(Count) as TCombinedDataItem).Found)
+                    if ((ObjectL.get_Items(Count) as TCombinedDataItem).Found)
                     {
-                        string ModelAddress = (((TList)ObjectL).get_Items(Count) as TCombinedDataItem).ToAdr;
+                        string ModelAddress = (ObjectL.get_Items(Count) as TCombinedDataItem).ToAdr;
                         MvModelUnit.ModelNode TmpModel = MvUtilsUnit.TMvUtil.GetModel(AppStorageUnit, Elrevia.Vcl.Units.SysUtils.AnsiLowerCase(ModelAddress));
                         if (TmpModel != null)
                         {
                             if (TmpModel is MvModelUnit.TStrMd)
-                                ((MvModelUnit.TStrMd)(TmpModel)).Value = (((TList)ObjectL).get_Items(Count) as TCombinedDataItem).Value;
+                                ((MvModelUnit.TStrMd)(TmpModel)).Value = (ObjectL.get_Items(Count) as TCombinedDataItem).Value;
 
                         };
                     };
@@ -358,32 +358,32 @@ namespace CSVTextDataTransferManagerUnit
         }
         public static string ClassName(TCSVTextDataTransferManager.CsvTransferManagerSelfType Self)
         {
-            return TObjectHelper.ClassName((ObjectClassRef)Self);
+            return TObjectHelper.ClassName(Self);
         }
         public static bool ClassNameIs(TCSVTextDataTransferManager.CsvTransferManagerSelfType Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
         [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
         public static ObjectClassRef ClassParent(TCSVTextDataTransferManager.CsvTransferManagerSelfType Self)
         {
-            return TObjectHelper.ClassParent((ObjectClassRef)Self);
+            return TObjectHelper.ClassParent(Self);
         }
         public static Type ClassInfo(TCSVTextDataTransferManager.CsvTransferManagerSelfType Self)
         {
-            return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
         public static bool InheritsFrom(TCSVTextDataTransferManager.CsvTransferManagerSelfType Self, ObjectClassRef AClass)
         {
-            return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
         public static MemberInfo MethodAddress(TCSVTextDataTransferManager.CsvTransferManagerSelfType Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
         public static String MethodName(TCSVTextDataTransferManager.CsvTransferManagerSelfType Self, MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
         public object FieldAddress([In] string AName)
         {

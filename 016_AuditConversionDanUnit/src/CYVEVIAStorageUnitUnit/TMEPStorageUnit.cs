@@ -253,7 +253,7 @@ namespace CYVEVIAStorageUnitUnit
 
 		bool ExecuteDialog(bool Saving, ref string AFileName)
 		{
-			using (System.Windows.Forms.FileDialog Dialog = Saving ? (System.Windows.Forms.FileDialog)new System.Windows.Forms.SaveFileDialog() : new System.Windows.Forms.OpenFileDialog())
+			using (System.Windows.Forms.FileDialog Dialog = Saving ? new System.Windows.Forms.SaveFileDialog() : new System.Windows.Forms.OpenFileDialog())
 			{
 				Dialog.Filter = FOptions.DialogFileFilter;
 				Dialog.DefaultExt = FOptions.DefaultFileExtention.TrimStart('*', '.');

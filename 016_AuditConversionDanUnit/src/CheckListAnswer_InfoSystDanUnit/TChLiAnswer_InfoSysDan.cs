@@ -31,11 +31,11 @@ public partial class TChLiAnswer_InfoSysDan : CheckListAnswer_InfoSystBaseUnit.T
         UpdateIndex = -1;
         // Placeholder shown when no description model is found; every branch below replaces it.
         AnswerStr = "Provide answer";
-        ItemMd = MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetCompanyDescriptionModel((TBaseAppStorageUnit)AppStorageUnit,
+        ItemMd = MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetCompanyDescriptionModel(AppStorageUnit,
           TCompData.MakeYearsStr(1), MvCompanyDescriptionUnit.TInformationSystemCompanyDescriptionModel.CompanyDescriptionForm.InformationSystemRow.HardCodedFormId());
         if ((ItemMd != null)) {
             Grid = ((TGridMd)(ItemMd.GetModelWithAddress("checklist")));
-            AnswerCol = (TColMd)((ModelNode)Grid).FindModel("answer", false);
+            AnswerCol = (TColMd)Grid.FindModel("answer", false);
             // The answers form a chain: each row's answer decides whether later rows are open. A
             // "no" in row 0 ends the checklist, so every row after 1 is disabled.
             if ((Elrevia.Delphi.Units.System.WStrCmp(((TStrMd)(AnswerCol.get_Value(0))).Value, "no") == 0)) {

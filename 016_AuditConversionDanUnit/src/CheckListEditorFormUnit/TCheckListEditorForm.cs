@@ -146,7 +146,7 @@ namespace CheckListEditorFormUnit
             ClearListboxObjects();
             // A new template starts with an empty id, and an empty id is written to the file as it
             // is on the next save.
-            FIdGuid = (string)"";
+            FIdGuid = "";
             FileNameEdit.Text = "";
             (this.QuestionMemo).Text = "";
             (this.NoteCaptionEdit).Text = "";
@@ -170,7 +170,7 @@ namespace CheckListEditorFormUnit
             TemplateInfoRec.TemplateType = TemplatesUnit.TTemplate.tpCheckList;
             TemplateInfoRec.Description = "";
             TStream DataStream = new TMemoryStream();
-            IXMLDocument XMLDocument = new TXMLDocument((Component)null);
+            IXMLDocument XMLDocument = new TXMLDocument(null);
             XMLDocument.SetOptions(0);
             XMLDocument.SetActive(true);
             // Whitespace is preserved on both the wrapper and the DOM so that question text keeps
@@ -216,7 +216,7 @@ namespace CheckListEditorFormUnit
                 {
                     try
                     {
-                        IXMLDocument XMLDocument = new TXMLDocument((Component)null);
+                        IXMLDocument XMLDocument = new TXMLDocument(null);
                         XMLDocument.SetOptions(0);
                         XMLDocument.SetActive(true);
                         XMLDocument.SetParseOptions(XMLDocument.GetParseOptions() | (TParseOptions)(1 << (int)TParseOption.poPreserveWhiteSpace));
@@ -225,11 +225,11 @@ namespace CheckListEditorFormUnit
                         if (XMLDocument.GetDocumentElement() != null)
                         {
                             RootNode = XMLDocument.GetDocumentElement().GetChildNodes().FindNode("metadata", "");
-                            FIdGuid = (string)(GetXmlNodeText(RootNode, "id"));
-                            (this.HelpTextMemo).Text = (string)(GetXmlNodeText(RootNode, "help-text"));
-                            (this.NoteCaptionEdit).Text = (string)(GetXmlNodeText(RootNode, "note-caption"));
-                            (this.ConclusionCaptionEdit).Text = (string)(GetXmlNodeText(RootNode, "conclusion-caption"));
-                            (this.SummaryCaptionEdit).Text = (string)(GetXmlNodeText(RootNode, "summary-caption"));
+                            FIdGuid = GetXmlNodeText(RootNode, "id");
+                            (this.HelpTextMemo).Text = GetXmlNodeText(RootNode, "help-text");
+                            (this.NoteCaptionEdit).Text = GetXmlNodeText(RootNode, "note-caption");
+                            (this.ConclusionCaptionEdit).Text = GetXmlNodeText(RootNode, "conclusion-caption");
+                            (this.SummaryCaptionEdit).Text = GetXmlNodeText(RootNode, "summary-caption");
                             RootNode = XMLDocument.GetDocumentElement().GetChildNodes().FindNode("list", "");
                             // This assumes the list element exists. Missing-node tolerance comes
                             // only from GetXmlNodeText.

@@ -305,7 +305,7 @@ namespace ChooseMallFormUnit
                 Elrevia.Delphi.Units.System.StringToAnsiChar(ref temp_byte, 255, AuditAppUnit.Units.AuditAppUnit.AuditApp.UserName);
                 Elrevia.Delphi.Units.System.StrLCopy(ref Options.Signum, temp_byte, 100);
                 byte[] temp_byte2 = new byte[256];
-                Elrevia.Delphi.Units.System.StringToAnsiChar(ref temp_byte2, 255, CYVEVIADateUnit.TDateRules.GetInstance().ConvertDateToMask(Elrevia.Vcl.Units.DateUtils.Today(), ((byte)2)));
+                Elrevia.Delphi.Units.System.StringToAnsiChar(ref temp_byte2, 255, CYVEVIADateUnit.TDateRules.GetInstance().ConvertDateToMask(Elrevia.Vcl.Units.DateUtils.Today(), 2));
                 Elrevia.Delphi.Units.System.StrLCopy(ref Options.Date, temp_byte2, 100);
                 ChooseMallForm.ToForm(Options);
                 Result = ChooseMallForm.ShowModal();

@@ -25,7 +25,7 @@ namespace ClosingAccImpDlgUnit
     public static bool ShowDlg(TClosingAccImportDlg.DlgClassMarker Self, out string FileName, bool BureauUsed, [DefaultParameterValue(false)] bool OnlyClosingAcc)
     {
       bool ShowDlg;
-      TClosingAccImportDlg Dlg = new TClosingAccImportDlg((System.ComponentModel.Component)null);
+      TClosingAccImportDlg Dlg = new TClosingAccImportDlg(null);
       FileSelectionDlgUnit.TFileSelectionSettings fileSettings;
       TStringList slFilter;
       ShowDlg = false;
@@ -95,7 +95,7 @@ namespace ClosingAccImpDlgUnit
               string filename = "";
               // Filter index 2 preselects the second filter entry, the BKS files, not "All files".
               int filterindex = 2;
-              if (StdDialogUnit.TStdDialog.FileOpenDlg(StdDialogUnit.TStdDialog.FileDialogKind.Instance, "Angiv BKS-filens placering", "", "All files (*.*)|*.*|BKS-filer (*.BKS)|*.bks", 0, (byte)0, ref path, ref filename, ref filterindex))
+              if (StdDialogUnit.TStdDialog.FileOpenDlg(StdDialogUnit.TStdDialog.FileDialogKind.Instance, "Angiv BKS-filens placering", "", "All files (*.*)|*.*|BKS-filer (*.BKS)|*.bks", 0, 0, ref path, ref filename, ref filterindex))
               {
                 // The folder and file name come back separately, so a path delimiter is added only
                 // when the folder lacks one: "C:\Data" and "x.bks" give "C:\Data\x.bks".

@@ -23,37 +23,37 @@ namespace CommandQueueUnit
 
 		public static string ClassName(TQueueCommand.QueueCommandMeta Self)
 		{
-			return TObjectHelper.ClassName((ObjectClassRef) Self);
+			return TObjectHelper.ClassName(Self);
 		}
 
 		public static bool ClassNameIs(TQueueCommand.QueueCommandMeta Self, [In] string Name)
 		{
-			return TObjectHelper.ClassNameIs((ObjectClassRef) Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
 		public static ObjectClassRef ClassParent(TQueueCommand.QueueCommandMeta Self)
 		{
-			return (ObjectClassRef)TObjectHelper.ClassParent((ObjectClassRef) Self);
+			return (ObjectClassRef)TObjectHelper.ClassParent(Self);
 		}
 
 		public static System.Type ClassInfo(TQueueCommand.QueueCommandMeta Self)
 		{
-			return TObjectHelper.ClassInfo((ObjectClassRef) Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 
 		public static bool InheritsFrom(TQueueCommand.QueueCommandMeta Self, ObjectClassRef AClass)
 		{
-			return TObjectHelper.InheritsFrom((ObjectClassRef) Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
 		public static System.Reflection.MemberInfo MethodAddress(TQueueCommand.QueueCommandMeta Self, [In] string AName)
 		{
-			return TObjectHelper.MethodAddress((ObjectClassRef) Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
 		public static string MethodName(TQueueCommand.QueueCommandMeta Self, System.Reflection.MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((ObjectClassRef) Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 
 		public object FieldAddress([In] string AName)

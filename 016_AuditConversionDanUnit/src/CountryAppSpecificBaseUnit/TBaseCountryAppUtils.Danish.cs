@@ -124,7 +124,7 @@ namespace CountryAppSpecificBaseUnit {
                 default:
                     // The value is cast to byte and then to sbyte before printing, so an enum
                     // value above 127 shows as a negative number in the message.
-                    throw new Exception("Internal error: FileNameComposerVisualName called with unknown parameter " + Elrevia.Vcl.Units.SysUtils.IntToStr((int)(sbyte)(byte)FileNameFormat));
+                    throw new Exception("Internal error: FileNameComposerVisualName called with unknown parameter " + Elrevia.Vcl.Units.SysUtils.IntToStr((sbyte)(byte)FileNameFormat));
             }
         }
 
@@ -171,7 +171,7 @@ namespace CountryAppSpecificBaseUnit {
                 case OptionsUnit.TConvType.ctRinseLYExtDoc:
                     return "Slet alle sidste \x00e5rs vedh\x00e6ftede filer.";
                 default:
-                    throw new Exception("Internal error: ConversionIDVisualLabel called with unknown parameter " + Elrevia.Vcl.Units.SysUtils.IntToStr((int)(sbyte)(byte)ConvType));
+                    throw new Exception("Internal error: ConversionIDVisualLabel called with unknown parameter " + Elrevia.Vcl.Units.SysUtils.IntToStr((sbyte)(byte)ConvType));
             }
         }
 
@@ -204,7 +204,7 @@ namespace CountryAppSpecificBaseUnit {
                 case OptionsUnit.TConvType.ctRinseLYExtDoc:
                     return "Slet alle sidste \x00e5rs vedh\x00e6ftede filer. \x00c5rsuafh\x00e6ngige vedh\x00e6ftede filer bliver ikke slettet.";
                 default:
-                    throw new Exception("Internal error: ConversionIDVisualHelpText called with unknown parameter " + Elrevia.Vcl.Units.SysUtils.IntToStr((int)(sbyte)(byte)ConvType));
+                    throw new Exception("Internal error: ConversionIDVisualHelpText called with unknown parameter " + Elrevia.Vcl.Units.SysUtils.IntToStr((sbyte)(byte)ConvType));
             }
         }
 
@@ -215,7 +215,7 @@ namespace CountryAppSpecificBaseUnit {
 
             // The version is read before the null check on the storage, so this line also runs
             // when there is no active storage.
-            if ((byte)MvAuditStepModelsUnit.TAuditStepHandler.GetAuditStepVersion(activeStorage) == 0) {
+            if (MvAuditStepModelsUnit.TAuditStepHandler.GetAuditStepVersion(activeStorage) == 0) {
                 // When the version is not 0 and there is no active storage, the result stays
                 // false.
                 b = true;
@@ -239,7 +239,7 @@ namespace CountryAppSpecificBaseUnit {
 
             // Version 0 means no conversion applies to this storage, so calling here is treated as
             // a caller error and throws instead of returning a code.
-            if ((byte)MvAuditStepModelsUnit.TAuditStepHandler.GetAuditStepVersion(activeStorage) == 0) {
+            if (MvAuditStepModelsUnit.TAuditStepHandler.GetAuditStepVersion(activeStorage) == 0) {
                 throw new Exception("There is someting wrong here a Convert is not to be done now ->TBaseCountryAppUtils.GetAccontClaimConvertVer100ToVer101");
             }
 
@@ -291,26 +291,26 @@ namespace CountryAppSpecificBaseUnit {
         public Elrevia.Delphi.ObjectClassRef ClassType() => TObjectHelper.ClassType(this);
 
         [TMethodAttribute(4u)]
-        public static string ClassName(BaseCountryAppUtilsFactory Self) => TObjectHelper.ClassName((Elrevia.Delphi.ObjectClassRef)Self);
+        public static string ClassName(BaseCountryAppUtilsFactory Self) => TObjectHelper.ClassName(Self);
 
         [TMethodAttribute(4u)]
-        public static bool ClassNameIs(BaseCountryAppUtilsFactory Self, [In] string Name) => TObjectHelper.ClassNameIs((Elrevia.Delphi.ObjectClassRef)Self, Name);
+        public static bool ClassNameIs(BaseCountryAppUtilsFactory Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
         [TMethodAttribute(4u)]
         [return: TAliasTypeAttribute(typeof(Elrevia.Delphi.ObjectClassRef))]
-        public static Elrevia.Delphi.ObjectClassRef ClassParent(BaseCountryAppUtilsFactory Self) => TObjectHelper.ClassParent((Elrevia.Delphi.ObjectClassRef)Self);
+        public static Elrevia.Delphi.ObjectClassRef ClassParent(BaseCountryAppUtilsFactory Self) => TObjectHelper.ClassParent(Self);
 
         [TMethodAttribute(4u)]
-        public static Type ClassInfo(BaseCountryAppUtilsFactory Self) => TObjectHelper.ClassInfo((Elrevia.Delphi.ObjectClassRef)Self);
+        public static Type ClassInfo(BaseCountryAppUtilsFactory Self) => TObjectHelper.ClassInfo(Self);
 
         [TMethodAttribute(4u)]
-        public static bool InheritsFrom(BaseCountryAppUtilsFactory Self, Elrevia.Delphi.ObjectClassRef AClass) => TObjectHelper.InheritsFrom((Elrevia.Delphi.ObjectClassRef)Self, AClass);
+        public static bool InheritsFrom(BaseCountryAppUtilsFactory Self, Elrevia.Delphi.ObjectClassRef AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
         [TMethodAttribute(4u)]
-        public static System.Reflection.MemberInfo MethodAddress(BaseCountryAppUtilsFactory Self, [In] string AName) => TObjectHelper.MethodAddress((Elrevia.Delphi.ObjectClassRef)Self, AName);
+        public static System.Reflection.MemberInfo MethodAddress(BaseCountryAppUtilsFactory Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
         [TMethodAttribute(4u)]
-        public static string MethodName(BaseCountryAppUtilsFactory Self, System.Reflection.MemberInfo ACode) => TObjectHelper.MethodName((Elrevia.Delphi.ObjectClassRef)Self, ACode);
+        public static string MethodName(BaseCountryAppUtilsFactory Self, System.Reflection.MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 
         public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
 

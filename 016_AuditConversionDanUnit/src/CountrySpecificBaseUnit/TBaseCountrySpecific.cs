@@ -642,26 +642,26 @@ namespace CountrySpecificBaseUnit
         public ObjectClassRef ClassType() => TObjectHelper.ClassType(this);
 
         [TMethod(4)]
-        public static string ClassName(TBaseCountrySpecific.ClassSelfHandle Self) => TObjectHelper.ClassName((ObjectClassRef)Self);
+        public static string ClassName(TBaseCountrySpecific.ClassSelfHandle Self) => TObjectHelper.ClassName(Self);
 
         [TMethod(4)]
-        public static bool ClassNameIs(TBaseCountrySpecific.ClassSelfHandle Self, [In] string Name) => TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+        public static bool ClassNameIs(TBaseCountrySpecific.ClassSelfHandle Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
         [TMethod(4)]
         [return: TAliasType(typeof(ObjectClassRef))]
-        public static ObjectClassRef ClassParent(TBaseCountrySpecific.ClassSelfHandle Self) => TObjectHelper.ClassParent((ObjectClassRef)Self);
+        public static ObjectClassRef ClassParent(TBaseCountrySpecific.ClassSelfHandle Self) => TObjectHelper.ClassParent(Self);
 
         [TMethod(4)]
-        public static System.Type ClassInfo(TBaseCountrySpecific.ClassSelfHandle Self) => TObjectHelper.ClassInfo((ObjectClassRef)Self);
+        public static System.Type ClassInfo(TBaseCountrySpecific.ClassSelfHandle Self) => TObjectHelper.ClassInfo(Self);
 
         [TMethod(4)]
-        public static bool InheritsFrom(TBaseCountrySpecific.ClassSelfHandle Self, ObjectClassRef AClass) => TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+        public static bool InheritsFrom(TBaseCountrySpecific.ClassSelfHandle Self, ObjectClassRef AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
         [TMethod(4)]
-        public static MemberInfo MethodAddress(TBaseCountrySpecific.ClassSelfHandle Self, [In] string AName) => TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+        public static MemberInfo MethodAddress(TBaseCountrySpecific.ClassSelfHandle Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
         [TMethod(4)]
-        public static string MethodName(TBaseCountrySpecific.ClassSelfHandle Self, MemberInfo ACode) => TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+        public static string MethodName(TBaseCountrySpecific.ClassSelfHandle Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 
         public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
 

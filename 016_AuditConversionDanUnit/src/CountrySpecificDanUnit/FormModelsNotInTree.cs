@@ -61,11 +61,11 @@ namespace MvSummaryJudgeMentListUnit
 		public override void PageFactory(TMvFormItemMd ItemMd, [In] string FormCaption)
 		{
 			MvPlanningUnit.TMvPlanningModel.EstablishTopPanel(this, ItemMd, FormCaption);
-			TGridMd TopList = (TGridMd)AddModel(new TGridMd("toplist-endless"), true);
+			TGridMd TopList = AddModel(new TGridMd("toplist-endless"), true);
 			TopList.AddModel(new TColMd("menu", new TBoolMd("", false, true)), true);
 			TopList.AddModel(new TColMd("labeltext-edit", new TStrMd("", "")), true);
 			TopList.AddModel(new TColMd("YNchkbox", new TBoolMd("", false, true)), true);
-			TGridMd BottomList = (TGridMd)AddModel(new TGridMd("bottomlist-endless"), true);
+			TGridMd BottomList = AddModel(new TGridMd("bottomlist-endless"), true);
 			BottomList.AddModel(new TColMd("YNchkbox", new TBoolMd("", false, true)), true);
 			BottomList.AddRow();
 			AddModel(new TStrMd("notetext-memo", ""), true);

@@ -17,7 +17,7 @@ namespace CountrySpecificDanUnit
 		/// <summary>Adds the diagram analysis head with its four graph pages to ParentItemMd.</summary>
 		public static TItemMd AddDiagramAnalysisItemMd(TItemMd ParentItemMd)
 		{
-			TItemMd Result = (TItemMd)ParentItemMd.AddModel(DiagramItem(MvDiagram_AnalysisUnit.TMvDiagram_AnalysisHead_Model.MetaClass.Instance, "graph-conclusion-head", "Diagramanalyse", "{6F1C2A4E-7B3D-4E59-9A1F-2C8D5E6B7A01}"), true);
+			TItemMd Result = ParentItemMd.AddModel(DiagramItem(MvDiagram_AnalysisUnit.TMvDiagram_AnalysisHead_Model.MetaClass.Instance, "graph-conclusion-head", "Diagramanalyse", "{6F1C2A4E-7B3D-4E59-9A1F-2C8D5E6B7A01}"), true);
 			string[] Captions = { "Resultat", "Bruttoavance", "Likviditet", "Gennemgang" };
 			for (int I = 0; I < Captions.Length; I++)
 				Result.AddModel(DiagramItem(MvDiagram_AnalysisUnit.TMvDiagram_Analysis_Model.MetaClass.Instance, "graph" + (I + 1) + "-conclusion", Captions[I], "{6F1C2A4E-7B3D-4E59-9A1F-2C8D5E6B7A0" + (I + 2) + "}"), true);

@@ -51,44 +51,44 @@ namespace Diagram_AnalysisEngineUnit {
         [TMethodAttribute(4u)]
         public static string ClassName(TDiagramData.DiagramDataClassRef Self)
         {
-            return TObjectHelper.ClassName((ObjectClassRef) Self);
+            return TObjectHelper.ClassName(Self);
         }
 
         [TMethodAttribute(4u)]
         public static bool ClassNameIs(TDiagramData.DiagramDataClassRef Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs((ObjectClassRef) Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [TMethodAttribute(4u)]
         [return: TAliasTypeAttribute(typeof(ObjectClassRef))]
         public static ObjectClassRef ClassParent(TDiagramData.DiagramDataClassRef Self)
         {
-            return TObjectHelper.ClassParent((ObjectClassRef) Self);
+            return TObjectHelper.ClassParent(Self);
         }
 
         [TMethodAttribute(4u)]
         public static Type ClassInfo(TDiagramData.DiagramDataClassRef Self)
         {
-            return TObjectHelper.ClassInfo((ObjectClassRef) Self);
+            return TObjectHelper.ClassInfo(Self);
         }
 
         [TMethodAttribute(4u)]
         public static bool InheritsFrom(TDiagramData.DiagramDataClassRef Self, ObjectClassRef AClass)
         {
-            return TObjectHelper.InheritsFrom((ObjectClassRef) Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         [TMethodAttribute(4u)]
         public static MemberInfo MethodAddress(TDiagramData.DiagramDataClassRef Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress((ObjectClassRef) Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
 
         [TMethodAttribute(4u)]
         public static string MethodName(TDiagramData.DiagramDataClassRef Self, MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ObjectClassRef) Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         public object FieldAddress([In] string AName)

@@ -738,31 +738,31 @@ namespace Diagram_AnalysisEngineUnit
 		{
 			// Var
 			// Begin
-			return TObjectHelper.ClassName((Elrevia.Delphi.ObjectClassRef)Self);
+			return TObjectHelper.ClassName(Self);
 		}
 		public static bool ClassNameIs(TDiagramAnalysEngine.DiagramAnalysEngineFactory Self, [System.Runtime.InteropServices.In] string Name)
 		{
 			// Var
 			// Begin
-			return TObjectHelper.ClassNameIs((Elrevia.Delphi.ObjectClassRef)Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 		public static Elrevia.Delphi.ObjectClassRef ClassParent(TDiagramAnalysEngine.DiagramAnalysEngineFactory Self)
 		{
 			// Var
 			// Begin
-			return TObjectHelper.ClassParent((Elrevia.Delphi.ObjectClassRef)Self);
+			return TObjectHelper.ClassParent(Self);
 		}
 		public static System.Type ClassInfo(TDiagramAnalysEngine.DiagramAnalysEngineFactory Self)
 		{
 			// Var
 			// Begin
-			return TObjectHelper.ClassInfo((Elrevia.Delphi.ObjectClassRef)Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 		public static bool InheritsFrom(TDiagramAnalysEngine.DiagramAnalysEngineFactory Self, Elrevia.Delphi.ObjectClassRef AClass)
 		{
 			// Var
 			// Begin
-			return TObjectHelper.InheritsFrom((Elrevia.Delphi.ObjectClassRef)Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		public object FieldAddress([System.Runtime.InteropServices.In] string AName)
 		{
@@ -774,13 +774,13 @@ namespace Diagram_AnalysisEngineUnit
 		{
 			// Var
 			// Begin
-			return TObjectHelper.MethodAddress((Elrevia.Delphi.ObjectClassRef)Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 		public static string MethodName(TDiagramAnalysEngine.DiagramAnalysEngineFactory Self, MemberInfo ACode)
 		{
 			// Var
 			// Begin
-			return TObjectHelper.MethodName((Elrevia.Delphi.ObjectClassRef)Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 		public void Dispatch(ref object Message)
 		{

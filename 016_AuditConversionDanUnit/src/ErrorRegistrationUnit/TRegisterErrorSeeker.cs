@@ -108,47 +108,47 @@ namespace ErrorRegistrationUnit
       return Elrevia.Delphi.TObjectHelper.ClassType(this);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static string ClassName(TRegisterErrorSeeker.RegisterErrorSeekerClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassName(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static bool ClassNameIs(TRegisterErrorSeeker.RegisterErrorSeekerClass Self, [System.Runtime.InteropServices.In] string Name)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ObjectClassRef) Self, Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
     public static Elrevia.Delphi.ObjectClassRef ClassParent(TRegisterErrorSeeker.RegisterErrorSeekerClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static System.Type ClassInfo(TRegisterErrorSeeker.RegisterErrorSeekerClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static bool InheritsFrom(TRegisterErrorSeeker.RegisterErrorSeekerClass Self, Elrevia.Delphi.ObjectClassRef AClass)
     {
-      return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ObjectClassRef) Self, AClass);
+      return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static System.Reflection.MemberInfo MethodAddress(TRegisterErrorSeeker.RegisterErrorSeekerClass Self, [System.Runtime.InteropServices.In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ObjectClassRef) Self, AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static string MethodName(TRegisterErrorSeeker.RegisterErrorSeekerClass Self, System.Reflection.MemberInfo ACode)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ObjectClassRef) Self, ACode);
+      return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([System.Runtime.InteropServices.In] string AName)

@@ -142,7 +142,7 @@ namespace ExtentEndlessFrameUnit {
                 Elrevia.Vcl.TStream Stream = TemplatesUnit.TTemplateHandler.GetDataStreamFromFile(LocalTemplateName);
                 if ((Stream != null)) {
                     try {
-                        Elrevia.Vcl.IXMLDocument XMLDoc = new Elrevia.Vcl.TXMLDocument(((System.ComponentModel.Component)(null)));
+                        Elrevia.Vcl.IXMLDocument XMLDoc = new Elrevia.Vcl.TXMLDocument(null);
                         XMLDoc.SetOptions(default(Elrevia.Vcl.TXMLDocOptions));
                         // Whitespace is preserved so multi-line texts keep their layout. Line
                         // breaks are then filtered in GetString.
@@ -173,10 +173,10 @@ namespace ExtentEndlessFrameUnit {
                                     // so i stays equal to the number of rows added.
                                     if ((Node.GetLocalName() == "item")) {
                                         ExtentGrid.AddRow();
-                                        ((((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(ExtentGrid)).GetModel(0))).get_Value(i))))).Value = GetString(Node, "id");
-                                        ((((MvModelUnit.TBoolMd)(((MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(ExtentGrid)).GetModel(1))).get_Value(i))))).Value = (GetString(Node, "menu") == "t");
-                                        ((((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(ExtentGrid)).GetModel(2))).get_Value(i))))).Value = GetString(Node, "caption");
-                                        ((((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(ExtentGrid)).GetModel(3))).get_Value(i))))).Value = GetString(Node, "text");
+                                        ((((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(ExtentGrid.GetModel(0))).get_Value(i))))).Value = GetString(Node, "id");
+                                        ((((MvModelUnit.TBoolMd)(((MvModelUnit.TColMd)(ExtentGrid.GetModel(1))).get_Value(i))))).Value = (GetString(Node, "menu") == "t");
+                                        ((((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(ExtentGrid.GetModel(2))).get_Value(i))))).Value = GetString(Node, "caption");
+                                        ((((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(ExtentGrid.GetModel(3))).get_Value(i))))).Value = GetString(Node, "text");
                                         i++;
                                     }
                                     Node = Node.NextSibling();

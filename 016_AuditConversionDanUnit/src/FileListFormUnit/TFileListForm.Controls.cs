@@ -71,7 +71,7 @@ namespace FileListFormUnit
             Checkout1 = MenuItem(CheckOutAction);
             Checkin1 = MenuItem(CheckInAction);
             Undocheckout1 = MenuItem(UndoCheckOutAction);
-            ((Form)this).CancelButton = CloseButton;
+            this.CancelButton = CloseButton;
 
             OnShow = FormShow;
             OnKeyDown = FormKeyDown;

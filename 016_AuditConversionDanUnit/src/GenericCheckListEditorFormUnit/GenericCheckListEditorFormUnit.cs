@@ -279,7 +279,7 @@ namespace GenericCheckListEditorFormUnit {
             R.TemplateType = TemplatesUnit.TTemplate.tpCheckList;
             R.Description = "";
             TStream Stream = new TMemoryStream();
-            IXMLDocument XmlDoc = ((IXMLDocument)(new TXMLDocument((Component)null)));
+            IXMLDocument XmlDoc = new TXMLDocument(null);
             XmlDoc.SetOptions(0);
             XmlDoc.SetParseOptions((TParseOptions)4);
             XmlDoc.SetActive(true);
@@ -331,7 +331,7 @@ namespace GenericCheckListEditorFormUnit {
                 if ((Stream != null)) {
                     try {
                         IXMLNode CL, Item;
-                        IXMLDocument XMLContent = ((IXMLDocument)(new TXMLDocument((Component)null)));
+                        IXMLDocument XMLContent = new TXMLDocument(null);
                         XMLContent.SetOptions(0);
                         XMLContent.SetParseOptions((TParseOptions)4);
                         XMLContent.LoadFromStream(Stream, 0);

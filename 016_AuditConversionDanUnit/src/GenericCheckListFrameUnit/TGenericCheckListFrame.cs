@@ -131,9 +131,9 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 				// painting it. The row height is set to that height plus 3 pixels, and then the
 				// text is drawn for real. Setting a row height while painting triggers another
 				// paint.
-				Elrevia.Vcl.Units.Windows.DrawText(DrawCanvas_.Handle, CaptionStr, CaptionStr == null ? 0 : CaptionStr.Length, ref ARect, (uint)(Elrevia.Vcl.Units.Windows.DT_CALCRECT | Elrevia.Vcl.Units.Windows.DT_WORDBREAK));
-				(ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).set_RowHeights(ARow, ARect.Bottom - ARect.Top + 3);
-				Elrevia.Vcl.Units.Windows.DrawText(DrawCanvas_.Handle, CaptionStr, CaptionStr == null ? 0 : CaptionStr.Length, ref ARect, (uint)Elrevia.Vcl.Units.Windows.DT_WORDBREAK);
+				Elrevia.Vcl.Units.Windows.DrawText(DrawCanvas_.Handle, CaptionStr, CaptionStr == null ? 0 : CaptionStr.Length, ref ARect, Elrevia.Vcl.Units.Windows.DT_CALCRECT | Elrevia.Vcl.Units.Windows.DT_WORDBREAK);
+				ChecklistMvEndless.set_RowHeights(ARow, ARect.Bottom - ARect.Top + 3);
+				Elrevia.Vcl.Units.Windows.DrawText(DrawCanvas_.Handle, CaptionStr, CaptionStr == null ? 0 : CaptionStr.Length, ref ARect, Elrevia.Vcl.Units.Windows.DT_WORDBREAK);
 				DrawCanvas_.Font.Style = default(Elrevia.Vcl.TFontStyles);
 			} else {
 				DrawCanvas_.FillRect(ARect);
@@ -159,7 +159,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	}		
 	
 	public void UpdateFromTemplateButtonClick(object Sender) {
-		int VirtualRowIndex = (ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).Row;
+		int VirtualRowIndex = ChecklistMvEndless.Row;
 		if(VirtualRowIndex >= 0) {
 			int NormalRowIndex;
 			MvModelUnit.TGridMd NormalGrid_;
@@ -203,8 +203,8 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	public void DeleteLineButtonClick(object Sender) {
 		// The grid row includes the fixed header row, so the virtual data index is Row - 1.
 		// VirtualGuidOnRow and IsMenu take the grid row directly.
-		int EndlessRow = (ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).Row - 1;
-		string VirtGuidStr = VirtualGuidOnRow((ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).Row);
+		int EndlessRow = ChecklistMvEndless.Row - 1;
+		string VirtGuidStr = VirtualGuidOnRow(ChecklistMvEndless.Row);
 		int NormalRowIndex, TemplateRowIndex;
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(VirtGuidStr, "") != 0) {
 			NormalRowIndex = GuidRowIndexInGrid(VirtGuidStr, GetNormalGrid());
@@ -259,7 +259,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	public void NewLineBeforeButtonClick(object Sender) {
 		MvModelUnit.TGridMd TmpGrid = GetNormalGrid();
 		int NormalIndex;
-		int EndlessRow = (ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).Row - 1;
+		int EndlessRow = ChecklistMvEndless.Row - 1;
 		string FirstGuid = GetFirstGuidInVirtualGridThatExistInNormalGrid(EndlessRow - 1);
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(FirstGuid, "") != 0) {
 			NormalIndex = GuidRowIndexInGrid(FirstGuid, TmpGrid) + 1;
@@ -278,12 +278,12 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	}
 	
 	public void ToggleMenuButtonClick(object Sender) {
-		if((ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).Row > 0) {
-			int EndlessIndex = (ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).Row - 1;
+		if(ChecklistMvEndless.Row > 0) {
+			int EndlessIndex = ChecklistMvEndless.Row - 1;
 			MvModelUnit.TGridMd NormalGrid_ = GetNormalGrid();
 			MvModelUnit.TGridMd TemplateGrid_ = GetTemplateGrid();
 			MvModelUnit.TGridMd VirtualGrid_ = GetVirtualGrid();
-			string VirtGuidStr = VirtualGuidOnRow((ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).Row);
+			string VirtGuidStr = VirtualGuidOnRow(ChecklistMvEndless.Row);
 			// Only user-added questions (not in the template) can be toggled between header and
 			// question; the template decides this for its own rows.
 			if(!GuidExistsInGrid(VirtGuidStr, TemplateGrid_)) {
@@ -306,7 +306,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	}		
 	
 	public void ToPmColMvCheckBoxClick(object Sender) {
-		int EndlessIndex = (ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).Row - 1;
+		int EndlessIndex = ChecklistMvEndless.Row - 1;
 		if(EndlessIndex >= 0) {
 			// A row can only be sent to the PM when it has a non-blank note. Otherwise the flag is
 			// cleared again and a warning is shown.
@@ -392,7 +392,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					CYVEVIASettingsUnit.TMEPSettings.GetInstance().WriteInteger("CheckListSetting", "typedropBox", ChooseNewOldMvComboBox.ItemIndex, false);
 				}
 			} else {
-				((Sender as MvModelViewControlsUnit.TStrMvComboBox) as MvModelViewControlsUnit.TBaseMvComboBox).ItemIndex = FCurrentIndex;
+				(Sender as MvModelViewControlsUnit.TStrMvComboBox).ItemIndex = FCurrentIndex;
 			}
 		}
 	}		
@@ -435,7 +435,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		// which becomes 250 with Min 250. DefaultH and aGridMd are not read.
 		LastIndex = ChecklistMvEndless.Rows;
 		for(RowIndex = 0; RowIndex <= LastIndex; RowIndex++) {
-			ResultHeight += (ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).get_RowHeights(RowIndex);
+			ResultHeight += ChecklistMvEndless.get_RowHeights(RowIndex);
 		}
 		ResultHeight += AddHeight;
 		if(ResultHeight > Max)
@@ -604,8 +604,8 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 	
 	internal void RefreshGrid() {
 		ChecklistMvEndless.ReconnectToView(FTmpView);
-		(ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).Col = 1;
-		(ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).Col = 0;
+		ChecklistMvEndless.Col = 1;
+		ChecklistMvEndless.Col = 0;
 	}		
 	
 	/// <summary>
@@ -932,7 +932,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 			int EndlessRow;
 			int NormalIndex = -1;
 			int TemplateIndex = -1;
-			EndlessRow = (ChecklistMvEndless as Elrevia.Vcl.TCustomDrawGrid).Row;
+			EndlessRow = ChecklistMvEndless.Row;
 			if(EndlessRow >= 0) {
 				MvModelUnit.TGridMd NormalGrid_;
 				string VirtualGuid = VirtualGuidOnRow(EndlessRow);
@@ -978,7 +978,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					Label_.Parent = Jump_GridPanel;
 					Label_.Caption = TmpJumpLabelCaption;
 					Label_.Hint = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jumplabel-hint");
-					(Label_ as MvModelViewControlsUnit.TBaseMvLabel).OnClick = JumpMvLinkLabelClick_Generated;
+					Label_.OnClick = JumpMvLinkLabelClick_Generated;
 					Label_.ActiveFont.Height = -11;
 					Label_.ActiveFont.Color = (Elrevia.Vcl.TColor)0xFF0000;
 					Label_.InActiveFont.Height = -11;
@@ -987,7 +987,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					Label_.ActiveFont.Style = Elrevia.Vcl.TFontStyles.fsBold | Elrevia.Vcl.TFontStyles.fsUnderline;
 					Label_.Top = (LabelCount * 10) + 10;
 					Label_.Left = 16;
-					(Label_ as MvModelViewControlsUnit.TBaseMvLabel).Align = Elrevia.Vcl.TAlign.alLeft;
+					Label_.Align = Elrevia.Vcl.TAlign.alLeft;
 					Jump_GridPanel.ControlCollection.AddControl(Label_, -1, -1);
 					LabelCount += 1;
 					Result = true;
@@ -1020,7 +1020,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					Label_.Parent = JumpHTTP_GridPanel;
 					Label_.Caption = TmpJumpLabelCaption;
 					Label_.Hint = MvUtilsUnit.TMvUtil.GetStrModelValue(TmpModel, "jump-http-label-hint");
-					(Label_ as MvModelViewControlsUnit.TBaseMvLabel).OnClick = JumpHTTPMvLinkLabelClick_Generated;
+					Label_.OnClick = JumpHTTPMvLinkLabelClick_Generated;
 					Label_.ActiveFont.Height = -11;
 					Label_.ActiveFont.Color = (Elrevia.Vcl.TColor)0xFF0000;
 					Label_.InActiveFont.Height = -11;
@@ -1029,7 +1029,7 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					Label_.ActiveFont.Style = Elrevia.Vcl.TFontStyles.fsBold | Elrevia.Vcl.TFontStyles.fsUnderline;
 					Label_.Top = (LabelCount * 10) + 10;
 					Label_.Left = 16;
-					(Label_ as MvModelViewControlsUnit.TBaseMvLabel).Align = Elrevia.Vcl.TAlign.alLeft;
+					Label_.Align = Elrevia.Vcl.TAlign.alLeft;
 					JumpHTTP_GridPanel.ControlCollection.AddControl(Label_, -1, -1);
 					LabelCount += 1;
 					Result = true;

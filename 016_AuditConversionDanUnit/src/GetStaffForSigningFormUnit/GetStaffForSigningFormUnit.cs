@@ -175,7 +175,7 @@ namespace GetStaffForSigningFormUnit
 			// Item height is scaled only above 96 DPI. For example, a height of 16 at 144 DPI
 			// becomes 16/96*144 = 24.
 			if (Forms.Screen.PixelsPerInch > 96)
-				this.SignerCheckListBox.ItemHeight = (int)(System.Math.Round((double)this.SignerCheckListBox.ItemHeight / (double)96 * (double)Forms.Screen.PixelsPerInch));
+				this.SignerCheckListBox.ItemHeight = (int)(System.Math.Round(SignerCheckListBox.ItemHeight / (double)96 * Forms.Screen.PixelsPerInch));
 		}
 		
 		/// <summary>
@@ -273,7 +273,7 @@ namespace GetStaffForSigningFormUnit
 		{
 			bool Result;
 			// The form is created without an owner, so it is freed here and nowhere else.
-			TSigningStaffForm SigningStaffForm = new TSigningStaffForm((Component)null);
+			TSigningStaffForm SigningStaffForm = new TSigningStaffForm(null);
 			try
 			{
 				// The order matters: the form is filled before it is shown, and it is read

@@ -477,7 +477,7 @@ namespace KeyRatioFrameUnit {
         {
             // The scale ratio is kept as a factor. For example, M=120 and D=96 give 1.25. The
             // graph is then rebuilt at the new size.
-            this.FScaleRatio = (double)M / (double)D;
+            this.FScaleRatio = M / (double)D;
             base.ChangeScale(M, D);
             this.InitGraphData(this.KeyRatioMvEndless.Row - 1);
         }

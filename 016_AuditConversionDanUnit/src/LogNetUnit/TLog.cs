@@ -26,7 +26,7 @@ namespace LogNetUnit
       FLog = Log;
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static void Msg(TLog.LogFactory Self, string Id, TLogLevel Level, TLogType LogType, string Text)
     {
       // Each logging entry point ignores Self and passes its arguments straight to the shared
@@ -34,7 +34,7 @@ namespace LogNetUnit
       FLog.LogMsg(Id, Level, LogType, Text);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static void MsgIf(TLog.LogFactory Self, string Id, TLogLevel Level, bool Log, TLogType LogType, string Text)
     {
       // The Log flag is handed to the logger, so the decision to write or skip the message is made
@@ -42,7 +42,7 @@ namespace LogNetUnit
       FLog.LogMsgIf(Id, Level, Log, LogType, Text);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static void MsgIf(TLog.LogFactory Self, string Id, TLogLevel Level, bool Log, TLogType LogType, string TrueText, string FalseText)
     {
       // Overload taking two texts: the logger chooses between TrueText and FalseText based on the
@@ -50,7 +50,7 @@ namespace LogNetUnit
       FLog.LogMsgIf(Id, Level, Log, LogType, TrueText, FalseText);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static string PushMsg(TLog.LogFactory Self, string Text)
     {
       // The returned value is the id that the logger's PushMsg produced.
@@ -59,7 +59,7 @@ namespace LogNetUnit
       return result;
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static void PopMsg(TLog.LogFactory Self, string IdReturnedFromPush)
     {
       // The argument is passed on unchanged to the logger's PopMsg.
@@ -78,47 +78,47 @@ namespace LogNetUnit
       return Elrevia.Delphi.TObjectHelper.ClassType(this);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static string ClassName(TLog.LogFactory Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassName(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static bool ClassNameIs(TLog.LogFactory Self, [System.Runtime.InteropServices.In] string Name)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ObjectClassRef) Self, Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
     public static Elrevia.Delphi.ObjectClassRef ClassParent(TLog.LogFactory Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static System.Type ClassInfo(TLog.LogFactory Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static bool InheritsFrom(TLog.LogFactory Self, Elrevia.Delphi.ObjectClassRef AClass)
     {
-      return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ObjectClassRef) Self, AClass);
+      return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static System.Reflection.MemberInfo MethodAddress(TLog.LogFactory Self, [System.Runtime.InteropServices.In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ObjectClassRef) Self, AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static string MethodName(TLog.LogFactory Self, System.Reflection.MemberInfo ACode)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ObjectClassRef) Self, ACode);
+      return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([System.Runtime.InteropServices.In] string AName)

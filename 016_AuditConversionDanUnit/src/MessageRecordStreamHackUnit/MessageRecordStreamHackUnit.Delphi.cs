@@ -133,9 +133,9 @@ namespace MessageRecordStreamHackUnit
 			if (FStream == null)
 			{
 				if (FRsOpenState == TRsOpenState.rsOpenRead)
-					FStream = new TFileStream(FFileName, (ushort)64);
+					FStream = new TFileStream(FFileName, 64);
 				else
-					FStream = new TFileStream(FFileName, (ushort)65535);
+					FStream = new TFileStream(FFileName, 65535);
 			}
 		}
 

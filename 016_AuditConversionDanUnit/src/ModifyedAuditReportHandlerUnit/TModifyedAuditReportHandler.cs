@@ -209,7 +209,7 @@ namespace ModifyedAuditReportHandlerUnit
 				{
 					try
 					{
-						XMLDoc = new TXMLDocument((System.ComponentModel.Component)null);
+						XMLDoc = new TXMLDocument(null);
 						{
 							XMLDoc.SetOptions(new TXMLDocOptions());
 							XMLDoc.SetActive(true);

@@ -381,7 +381,7 @@ namespace MvAptaTestFrameUnit
             int to = WpModelsCount - 1;
             for (var I = 0; I <= to; I++)
             {
-                WordProcessorModel = (TWordProcessorModel)AuditStorageUnit.WpModelManager.get_Models(I);
+                WordProcessorModel = AuditStorageUnit.WpModelManager.get_Models(I);
                 // Selects documents carrying the test-report template GUID set in
                 // GenerateTestReportButtonClick.
                 if ((Elrevia.Delphi.Units.System.WStrCmp(TWpRoutines.GetWpAttribute(WordProcessorModel).TemplateDocIdGuid, "{56DBB6F3-73E6-4ED7-BB53-04B4CE09851D}")) == 0)
@@ -658,7 +658,7 @@ namespace MvAptaTestFrameUnit
         /// </summary>
         protected internal override void ChangeScale(int M, int D)
         {
-            FScaleRatio = (double)M / (double)D;
+            FScaleRatio = M / (double)D;
             // The base scaling runs first; column widths are then multiplied from their current
             // values, so each call compounds on earlier scaling.
             base.ChangeScale(M, D);

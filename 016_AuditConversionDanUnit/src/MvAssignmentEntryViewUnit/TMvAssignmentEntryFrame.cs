@@ -1692,7 +1692,7 @@ namespace MvAssignmentEntryViewUnit
 		protected internal override void ChangeScale(System.Int32 M, System.Int32 D)
 		{
 			System.Int32 NewWidth;
-			FScaleRatio = (System.Double)M / (System.Double)D;
+			FScaleRatio = M / (System.Double)D;
 			base.ChangeScale(M, D);
 			TCtrlUtils.UpdateEndlessControlWidth(TCtrlUtils.CtrlUtilsFactory.Endless2, AssignmentStaff_MvEndless, AssignmentStaff_MvEndless.Width, 0);
 			Shape1.Width = AssignmentStaff_MvEndless.Width + 8;
@@ -1866,9 +1866,9 @@ namespace MvAssignmentEntryViewUnit
 			{
 				for (Row = 0; Row <= Grid.RowCount() - 1; Row++)
 				{
-					System.String Application = ((TStrMd)((ModelNode)Grid).GetModelWithAddress("application").GetModel(Row)).Value;
-					System.Boolean Effective = ((TBoolMd)((ModelNode)Grid).GetModelWithAddress("effective").GetModel(Row)).Value;
-					System.String Connections = ((TStrMd)((ModelNode)Grid).GetModelWithAddress("connections").GetModel(Row)).Value;
+					System.String Application = ((TStrMd)Grid.GetModelWithAddress("application").GetModel(Row)).Value;
+					System.Boolean Effective = ((TBoolMd)Grid.GetModelWithAddress("effective").GetModel(Row)).Value;
+					System.String Connections = ((TStrMd)Grid.GetModelWithAddress("connections").GetModel(Row)).Value;
 					List.Add(new TApplicationRow(Application, Effective, Connections));
 				}
 			}
@@ -1886,9 +1886,9 @@ namespace MvAssignmentEntryViewUnit
 				{
 					Grid.AddRow();
 					TApplicationRow ApplicationRow = ApplicationList.get_Items(Row) as TApplicationRow;
-					((TStrMd)((ModelNode)Grid).GetModelWithAddress("application").GetModel(Row)).Value = ApplicationRow.Application;
-					((TBoolMd)((ModelNode)Grid).GetModelWithAddress("effective").GetModel(Row)).Value = ApplicationRow.Effective;
-					((TStrMd)((ModelNode)Grid).GetModelWithAddress("connections").GetModel(Row)).Value = ApplicationRow.Connections;
+					((TStrMd)Grid.GetModelWithAddress("application").GetModel(Row)).Value = ApplicationRow.Application;
+					((TBoolMd)Grid.GetModelWithAddress("effective").GetModel(Row)).Value = ApplicationRow.Effective;
+					((TStrMd)Grid.GetModelWithAddress("connections").GetModel(Row)).Value = ApplicationRow.Connections;
 				}
 			}
 		}

@@ -131,7 +131,7 @@ public static TSortedStepsList SortStepsUnderPostType(BaseAppStorageUnit.TBaseAp
 /// </summary>
 public static Elrevia.Vcl.TStream GetAuditStepStream(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit) { Elrevia.Vcl.TStream  Result = default(Elrevia.Vcl.TStream); MvModelUnit.ModelNode Md = default(MvModelUnit.ModelNode); MvModelUnit.TModelManager ModelManager = default(MvModelUnit.TModelManager); TReWriteXmlParam WriteXmlParam = default(TReWriteXmlParam); Md = FindAuditStepTemplate(AppStorageUnit); if (Md != null) {
 			Result = new Elrevia.Vcl.TMemoryStream();
-			ModelManager = new MvModelUnit.TModelManager((System.ComponentModel.Component)null);
+			ModelManager = new MvModelUnit.TModelManager(null);
 			try {
 				ModelManager.Model = Md;
 				WriteXmlParam = new TReWriteXmlParam(true);
@@ -213,7 +213,7 @@ public static void LoadTemplateStream(BaseAppStorageUnit.TBaseAppStorageUnit App
 		// risk copy below. It is freed once that copy is done.
 		OldTemplateMd.Owner.ExtractModel(OldTemplateMd);
 	}
-	ModelManager = new MvModelUnit.TModelManager((System.ComponentModel.Component)null);
+	ModelManager = new MvModelUnit.TModelManager(null);
 	try {
 		// The guid read/write list is cleared both before and after loading, so guids seen while
 		// reading this stream are neither shared with earlier loads nor left behind for later
@@ -301,7 +301,7 @@ public static void LoadTemplateFile(BaseAppStorageUnit.TBaseAppStorageUnit AppSt
 /// is done if year 1 has no template or year 2 does not exist.
 /// </summary>
 public static void CopyAuditStructureToLastYear(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit) { MvModelUnit.ModelNode AuditTemplateMd = default(MvModelUnit.ModelNode); MvModelUnit.ModelNode YearsMd = default(MvModelUnit.ModelNode); Elrevia.Vcl.IXMLDocument XmlDoc = default(Elrevia.Vcl.IXMLDocument); Elrevia.Vcl.IXMLNode xmlRoot = default(Elrevia.Vcl.IXMLNode); Elrevia.Vcl.IXMLNode xmlModel = default(Elrevia.Vcl.IXMLNode); string ModelType = default(string); MvModelUnit.ModelNode LastYearTemplateMd = default(MvModelUnit.ModelNode); AuditTemplateMd = FindAuditStepTemplate(AppStorageUnit); YearsMd = MvUtilsUnit.TMvUtil.GetModel(AppStorageUnit, CompDataUnit.TCompData.MakeYearsStr(2)); if ((AuditTemplateMd != null) && (YearsMd != null)) {
-		XmlDoc = new Elrevia.Vcl.TXMLDocument((System.ComponentModel.Component)null);
+		XmlDoc = new Elrevia.Vcl.TXMLDocument(null);
 		XmlDoc.SetOptions(new Elrevia.Vcl.TXMLDocOptions());
 		XmlDoc.SetActive(true);
 		// White space is preserved both in the parse options and on the DOM itself, so text values
@@ -310,7 +310,7 @@ public static void CopyAuditStructureToLastYear(BaseAppStorageUnit.TBaseAppStora
 		((Elrevia.Vcl.IDOMParseOptions)XmlDoc.GetDOMDocument()).preserveWhiteSpace = true;
 		XmlDoc.SetEncoding("ISO-8859-1");
 		XmlDoc.SetDocumentElement(XmlDoc.CreateElement("copy", ""));
-		AuditTemplateMd.ToXmlElement(XmlDoc.GetDocumentElement(), (MvModelUnit.TWriteXmlParam)null);
+		AuditTemplateMd.ToXmlElement(XmlDoc.GetDocumentElement(), null);
 		xmlRoot = XmlDoc.GetDocumentElement();
 		// The template is written as an "md" child of the "copy" element. Its "cs" child names the
 		// registered model class that is used to rebuild it.

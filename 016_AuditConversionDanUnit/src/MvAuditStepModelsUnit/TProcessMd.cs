@@ -74,7 +74,7 @@ namespace MvAuditStepModelsUnit
 		public override Elrevia.Vcl.IXMLNode ToXmlElement(Elrevia.Vcl.IXMLNode ParentElement, [DefaultParameterValue(null)] MvModelUnit.TWriteXmlParam Param)
 		{
 			Elrevia.Vcl.IXMLNode Result = base.ToXmlElement(ParentElement, Param);
-			MvModelUnit.ModelNode.AppendTextNode((MvModelUnit.ModelNode.ModelClassRef) ((object) Elrevia.Delphi.Units.System.GetMetaFromObject((object) this) as TProcessMd.ProcessHandles), Result, "pt-ref", this.FPostTypeRef);
+			MvModelUnit.ModelNode.AppendTextNode((object)Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TProcessMd.ProcessHandles, Result, "pt-ref", this.FPostTypeRef);
 			return Result;
 		}
 
@@ -90,14 +90,14 @@ namespace MvAuditStepModelsUnit
 			int J;
 			bool Result = false;
 			J1 = 0;
-			J = ((Elrevia.Vcl.TStrings) Wcgw.CtrlRefs).Count - 1;
+			J = Wcgw.CtrlRefs.Count - 1;
 			int J2 = J1;
 			if (J >= J2)
 			{
 				J++;
 				do
 				{
-					if (this.FindCtrlRef(((Elrevia.Vcl.TStrings) Wcgw.CtrlRefs).get_Strings((int) J2))?.IsOn == true)
+					if (this.FindCtrlRef(Wcgw.CtrlRefs.get_Strings(J2))?.IsOn == true)
 					{
 						Result = true;
 						break;
@@ -132,10 +132,10 @@ namespace MvAuditStepModelsUnit
 				J++;
 				do
 				{
-					Wcgw = this.get_Wcgws((int) J2);
-					for (L = ((Elrevia.Vcl.TStrings) Wcgw.CtrlRefs).Count - 1; L >= 0; L--)
+					Wcgw = this.get_Wcgws(J2);
+					for (L = Wcgw.CtrlRefs.Count - 1; L >= 0; L--)
 					{
-						if (Elrevia.Delphi.Units.System.WStrCmp(((Elrevia.Vcl.TStrings) Wcgw.CtrlRefs).get_Strings(L), Guid) == 0)
+						if (Elrevia.Delphi.Units.System.WStrCmp(Wcgw.CtrlRefs.get_Strings(L), Guid) == 0)
 							Wcgw.CtrlRefs.Delete(L);
 					}
 					++J2;
@@ -165,9 +165,9 @@ namespace MvAuditStepModelsUnit
 				J++;
 				do
 				{
-					if (Elrevia.Delphi.Units.System.WStrCmp(this[(int) J2].Id, Ref) == 0)
+					if (Elrevia.Delphi.Units.System.WStrCmp(this[J2].Id, Ref) == 0)
 					{
-						Result = this[(int) J2];
+						Result = this[J2];
 						break;
 					}
 					++J2;

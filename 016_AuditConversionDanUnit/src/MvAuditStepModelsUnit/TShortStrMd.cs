@@ -27,7 +27,7 @@ namespace MvAuditStepModelsUnit {
 		/// The copy takes the current Value as its default, along with the short label.
 		/// </summary>
 		public override MvModelUnit.TFldMd Duplicate() {
-			return (MvModelUnit.TFldMd)new TShortStrMd(Id, Caption, Value, FShortValue);
+			return new TShortStrMd(Id, Caption, Value, FShortValue);
 		}
 		
 		public override void SetXmlValue(Elrevia.Vcl.IXMLNode ModelElement) {
@@ -42,7 +42,7 @@ namespace MvAuditStepModelsUnit {
 			Result = base.ToXmlElement(ParentElement, Param);
 			// An empty short label writes no node. Reading back then yields "" again through
 			// SetXmlValue.
-			if (System.String.CompareOrdinal(FShortValue, "") != 0) MvModelUnit.ModelNode.AppendTextNode((MvModelUnit.ModelNode.ModelClassRef)(ClassType() as TShortStrMd.ShortStrMdRef), Result, "sv", FShortValue);
+			if (System.String.CompareOrdinal(FShortValue, "") != 0) MvModelUnit.ModelNode.AppendTextNode(ClassType() as TShortStrMd.ShortStrMdRef, Result, "sv", FShortValue);
 			return Result;
 		}
 		

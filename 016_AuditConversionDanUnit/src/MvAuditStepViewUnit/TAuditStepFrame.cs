@@ -1193,7 +1193,7 @@ namespace MvAuditStepViewUnit
 			
 			Index = 0;
 			if (FActiveStepModel != null)
-				return FActiveStepModel.FindWhenRef((((Md as MvModelUnit.TFldMd)).VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id, ref Index);
+				return FActiveStepModel.FindWhenRef((Md.VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id, ref Index);
 			else
 				return false;
 		}
@@ -1207,7 +1207,7 @@ namespace MvAuditStepViewUnit
 			ToggleActiveWhenFormUnit.TCheckWhenOption CheckWhenOption;
 			string NewWhenRef;
 			
-			ModelId = (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id;
+			ModelId = (Md.VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id;
 			Index = 0;
 			if (FActiveStepModel != null)
 			{
@@ -1262,7 +1262,7 @@ namespace MvAuditStepViewUnit
 			
 			Result = "";
 			Index = 0;
-			if (FActiveStepModel != null && FActiveStepModel.FindWhenRef((((Md as MvModelUnit.TFldMd)).VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id, ref Index))
+			if (FActiveStepModel != null && FActiveStepModel.FindWhenRef((Md.VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id, ref Index))
 				Result = FActiveStepModel[Index].PeriodNumber;
 			return Result;
 		}
@@ -1272,7 +1272,7 @@ namespace MvAuditStepViewUnit
 			int Index;
 			
 			Index = 0;
-			if (FActiveStepModel != null && FActiveStepModel.FindWhenRef((((Md as MvModelUnit.TFldMd)).VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id, ref Index))
+			if (FActiveStepModel != null && FActiveStepModel.FindWhenRef((Md.VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id, ref Index))
 				FActiveStepModel[Index].PeriodNumber = Value;
         }
 		
@@ -1283,7 +1283,7 @@ namespace MvAuditStepViewUnit
 			
 			Result = "";
 			Index = 0;
-			if (FActiveStepModel != null && FActiveStepModel.FindWhenRef((((Md as MvModelUnit.TFldMd)).VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id, ref Index))
+			if (FActiveStepModel != null && FActiveStepModel.FindWhenRef((Md.VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id, ref Index))
 				Result = FActiveStepModel[Index].Amount;
 			return Result;
 		}
@@ -1293,7 +1293,7 @@ namespace MvAuditStepViewUnit
 			int Index;
 			
 			Index = 0;
-			if (FActiveStepModel != null && FActiveStepModel.FindWhenRef((((Md as MvModelUnit.TFldMd)).VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id, ref Index))
+			if (FActiveStepModel != null && FActiveStepModel.FindWhenRef((Md.VirtualData as MvAuditStepModelsUnit.TShortStrMd).Id, ref Index))
 				FActiveStepModel[Index].Amount = Value;
         }
 		
@@ -1334,7 +1334,7 @@ namespace MvAuditStepViewUnit
 		
 		protected internal override void ChangeScale(int M, int D)
 		{
-			FScaleRatio = ((double)(M) / (double)(D));
+			FScaleRatio = (M / (double)(D));
 			base.ChangeScale(M, D);
 			// The item height is rounded up, so 13 at ratio 1.5 becomes 20, not 19.
 			FulFilledCheckListBox.ItemHeight = (int)(System.Math.Ceiling((FulFilledCheckListBox.ItemHeight * FScaleRatio)));

@@ -37,7 +37,7 @@ namespace MvCheckListUnit
 			if (TemplateStream == null) return;
 			try
 			{
-				IXMLDocument XML = new TXMLDocument((System.ComponentModel.Component)null);
+				IXMLDocument XML = new TXMLDocument(null);
 				XML.SetOptions(0);
 				XML.SetParseOptions(TParseOptions.poPreserveWhiteSpace);
 				XML.LoadFromStream(TemplateStream, 0);

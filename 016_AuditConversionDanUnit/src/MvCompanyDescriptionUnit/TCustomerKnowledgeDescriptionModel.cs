@@ -32,21 +32,21 @@ public partial class TCustomerKnowledgeDescriptionModel : TMvCompanyDescriptionM
         AddModel(new TBoolMd("add-to-pm-note", false, true), true);
         AddModel(new TBoolMd("add-to-letter-note", false, true), true);
         AddModel(new TBoolMd("add-to-modified-note", false, true), true);
-        Grid = AddModel(TInformationSystemCompanyDescriptionModel.ApplicationGridFactory(TInformationSystemCompanyDescriptionModel.CompanyDescriptionForm.InformationSystemRow, true), true) as TGridMd;
+        Grid = AddModel(TInformationSystemCompanyDescriptionModel.ApplicationGridFactory(TInformationSystemCompanyDescriptionModel.CompanyDescriptionForm.InformationSystemRow, true), true);
         // The applications grid reference is no longer needed after it is added, so the variable
         // is reused for the checklist grid.
         Grid = new TGridMd("checklist", "");
-        ((ModelNode)Grid).AddModel(new TColMd("id", new TStrMd("", "")), true);
-        ((ModelNode)Grid).AddModel(new TColMd("menu", new TBoolMd("", false, true)), true);
-        ((ModelNode)Grid).AddModel(new TColMd("caption", new TStrMd("", "")), true);
-        ((ModelNode)Grid).AddModel(new TColMd("description", new TStrMd("", "")), true);
-        ((ModelNode)Grid).AddModel(new TColMd("col-note", new TStrMd("", "")), true);
-        ((ModelNode)Grid).AddModel(new TColMd("answer", new TStrMd("", "")), true);
-        ((ModelNode)Grid).AddModel(new TColMd("ref", new TStrMd("", "")), true);
-        ((ModelNode)Grid).AddModel(new TColMd("add-to-pm", new TBoolMd("", false, true)), true);
+        Grid.AddModel(new TColMd("id", new TStrMd("", "")), true);
+        Grid.AddModel(new TColMd("menu", new TBoolMd("", false, true)), true);
+        Grid.AddModel(new TColMd("caption", new TStrMd("", "")), true);
+        Grid.AddModel(new TColMd("description", new TStrMd("", "")), true);
+        Grid.AddModel(new TColMd("col-note", new TStrMd("", "")), true);
+        Grid.AddModel(new TColMd("answer", new TStrMd("", "")), true);
+        Grid.AddModel(new TColMd("ref", new TStrMd("", "")), true);
+        Grid.AddModel(new TColMd("add-to-pm", new TBoolMd("", false, true)), true);
         AddModel(Grid, true);
         // The template file name is the form id plus ".xcl".
-        MvCheckListUnit.TMvCheckListModel.LoadTemplateFile(TMvCheckListModel.MvCheckListModelFactory.Instance, (((CustomerKnowledgeDescriptionModelFactory)(Elrevia.Delphi.Units.System.GetMetaFromObject(((Object)(this))))).HardCodedFormId() + ".xcl"), this, (ModelNode)null);
+        MvCheckListUnit.TMvCheckListModel.LoadTemplateFile(TMvCheckListModel.MvCheckListModelFactory.Instance, (((CustomerKnowledgeDescriptionModelFactory)(Elrevia.Delphi.Units.System.GetMetaFromObject(this))).HardCodedFormId() + ".xcl"), this, null);
     }
     
     /// <summary>
@@ -104,10 +104,10 @@ public partial class TCustomerKnowledgeDescriptionModel : TMvCompanyDescriptionM
             throw new Exception(((AuditStorageUnit.TAuditStorageUnit)(AppStorageUnit)).LocalLanguage + " not supported in TAuditStorageUnit.GetCountrySpecific.");
         }
         // Both references are freed; the one that was never created is still null.
-        Object temp0_0 = ((Object)(CheckListAnswer_InfoSys));
+        Object temp0_0 = CheckListAnswer_InfoSys;
         Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref temp0_0);
         CheckListAnswer_InfoSys = temp0_0 as CheckListAnswer_InfoSystDan2Unit.TChLiAnswer_InfoSysDan2;
-        Object temp0_1 = ((Object)(CheckListAnswer_InfoSys3));
+        Object temp0_1 = CheckListAnswer_InfoSys3;
         Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref temp0_1);
         CheckListAnswer_InfoSys3 = temp0_1 as CheckListAnswer_InfoSystDan3Unit.TChLiAnswer_InfoSysDan3;
         return Result;
@@ -116,9 +116,9 @@ public partial class TCustomerKnowledgeDescriptionModel : TMvCompanyDescriptionM
     public static TGridMd ApplicationGridFactory(CustomerKnowledgeDescriptionModelFactory Self, bool AddEmptyRow) {
         TGridMd Result;
         Result = new TGridMd("applications");
-        ((ModelNode)Result).AddModel(new TColMd("application", new TStrMd("", "")), true);
-        ((ModelNode)Result).AddModel(new TColMd("effective", new TBoolMd("", false, true)), true);
-        ((ModelNode)Result).AddModel(new TColMd("connections", new TStrMd("", "")), true);
+        Result.AddModel(new TColMd("application", new TStrMd("", "")), true);
+        Result.AddModel(new TColMd("effective", new TBoolMd("", false, true)), true);
+        Result.AddModel(new TColMd("connections", new TStrMd("", "")), true);
         // With AddEmptyRow the grid starts with one blank row ready for input.
         if (AddEmptyRow) {
             Result.AddRow();
@@ -131,7 +131,7 @@ public partial class TCustomerKnowledgeDescriptionModel : TMvCompanyDescriptionM
     /// "applications". The cast fails for any storage that is not a TAuditStorageUnit.
     /// </summary>
     public static TGridMd GetApplicationGrid(CustomerKnowledgeDescriptionModelFactory Self, TBaseAppStorageUnit AppStorageUnit) {
-        return ((TGridMd)(((AuditStorageUnit.TAuditStorageUnit)(AppStorageUnit)).ModelManager.GetModelWithAddress(TCompData.MakeYearsStr(1) + "/" + ((TMvCompanyDescriptionModel.CompanyDescriptionKeys)(CustomerKnowledgeDescriptionModelFactory.Instance)).GroupString() + "/" + CustomerKnowledgeDescriptionModelFactory.Instance.HardCodedFormId() + "/" + "applications")));
+        return ((TGridMd)(((AuditStorageUnit.TAuditStorageUnit)(AppStorageUnit)).ModelManager.GetModelWithAddress(TCompData.MakeYearsStr(1) + "/" + CustomerKnowledgeDescriptionModelFactory.Instance.GroupString() + "/" + CustomerKnowledgeDescriptionModelFactory.Instance.HardCodedFormId() + "/" + "applications")));
     }
     
     public TCustomerKnowledgeDescriptionModel(TMvFormItemMd ItemMd) : 

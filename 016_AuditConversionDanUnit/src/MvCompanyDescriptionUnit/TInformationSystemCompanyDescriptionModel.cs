@@ -40,7 +40,7 @@ namespace MvCompanyDescriptionUnit
             this.AddModel(new TStrMd("changesandupdates-memo", ""), true);
             this.AddModel(new TStrMd("operatingsystem-memo", ""), true);
             // Passing true makes the applications grid start with one blank row.
-            TGridMd GridMd = (this.AddModel(TInformationSystemCompanyDescriptionModel.ApplicationGridFactory(CompanyDescriptionForm.InformationSystemRow, true), true) as TGridMd);
+            TGridMd GridMd = this.AddModel(TInformationSystemCompanyDescriptionModel.ApplicationGridFactory(CompanyDescriptionForm.InformationSystemRow, true), true);
             this.AddModel(new TStrMd("summary-memo", ""), true);
             this.AddModel(new TStrMd("summary-last-year", ""), true);
             // No rows are added here. IsDisabledRow reads the answer column at indices 0 to 6, so

@@ -223,9 +223,9 @@ namespace MvCompanyDescriptionUnit
                 for (i = 0; i <= GridMd.RowCount() - 1; i++)
                 {
                     if (i == 0)
-                        Result = ((((ModelNode)GridMd).GetModel(0) as TColMd).get_Value(i) as TStrMd).Value;
-                    else if (!string.IsNullOrEmpty(((((ModelNode)GridMd).GetModel(0) as TColMd).get_Value(i) as TStrMd).Value))
-                        Result = Result + "\r\n" + "\r\n" + ((((ModelNode)GridMd).GetModel(0) as TColMd).get_Value(i) as TStrMd).Value;
+                        Result = ((GridMd.GetModel(0) as TColMd).get_Value(i) as TStrMd).Value;
+                    else if (!string.IsNullOrEmpty(((GridMd.GetModel(0) as TColMd).get_Value(i) as TStrMd).Value))
+                        Result = Result + "\r\n" + "\r\n" + ((GridMd.GetModel(0) as TColMd).get_Value(i) as TStrMd).Value;
                 }
             }
             return Result;
@@ -238,10 +238,10 @@ namespace MvCompanyDescriptionUnit
         private static void MakeControlModel(TItEnvironmentCompanyDescriptionModel Model, string GridName)
         {
             TGridMd GridMd = new TGridMd(GridName, "");
-            ((ModelNode)GridMd).AddModel(new TColMd("description-edit", new TStrMd("description-edit", "")), true);
-            ((ModelNode)GridMd).AddModel(new TColMd("planned-edit", new TStrMd("planned-edit", "")), true);
-            ((ModelNode)GridMd).AddModel(new TColMd("posts-edit", new TStrMd("posts-edit", "")), true);
-            ((ModelNode)GridMd).AddModel(new TColMd("accountclaims-edit", new TStrMd("accountclaims-edit", "")), true);
+            GridMd.AddModel(new TColMd("description-edit", new TStrMd("description-edit", "")), true);
+            GridMd.AddModel(new TColMd("planned-edit", new TStrMd("planned-edit", "")), true);
+            GridMd.AddModel(new TColMd("posts-edit", new TStrMd("posts-edit", "")), true);
+            GridMd.AddModel(new TColMd("accountclaims-edit", new TStrMd("accountclaims-edit", "")), true);
             GridMd.AddRow();
             Model.AddModel(GridMd, true);
         }

@@ -555,7 +555,7 @@ namespace MvCompanyDescriptionUnit
             // The group is found from the form item bound to the plain company description model
             // class. Its owner in the tree is taken as the group menu, so moving that form to
             // another group changes which forms GetGroupSortedFormList returns.
-            FormItem = MvNavigationTreeUnit.TMvFormItemMd.FindMvForm_FromModelClass(((AuditStorageUnit.TAuditStorageUnit)AppStorageUnit).GetTreeModel(true), MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)TPlainCompanyDescriptionModel.PlainCompanyDescriptionModelFactory.Instance));
+            FormItem = MvNavigationTreeUnit.TMvFormItemMd.FindMvForm_FromModelClass(((AuditStorageUnit.TAuditStorageUnit)AppStorageUnit).GetTreeModel(true), MvModelUnit.ModelNode.ClassName(TPlainCompanyDescriptionModel.PlainCompanyDescriptionModelFactory.Instance));
             if (FormItem != null && FormItem.Owner != null && FormItem.Owner is MvNavigationTreeUnit.TItemMd)
                 Result = FormItem.Owner as MvNavigationTreeUnit.TItemMd;
             return Result;

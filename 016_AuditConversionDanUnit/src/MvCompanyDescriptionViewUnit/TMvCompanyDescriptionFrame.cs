@@ -289,7 +289,7 @@ namespace MvCompanyDescriptionViewUnit {
 		public TMvCompanyDescriptionFrame(System.ComponentModel.Component AOwner) : base(AOwner) {
 			this.FScaleRatio = 1.0;
 			// The event object has no owner, so Destroy frees it explicitly.
-			this.ApplicationEvents = new CSharpApplicationEventsUnit.TCSharpApplicationEvents((System.ComponentModel.Component)(null));
+			this.ApplicationEvents = new CSharpApplicationEventsUnit.TCSharpApplicationEvents(null);
 			this.ApplicationEvents.OnIdle = new Elrevia.Vcl.TIdleEvent(this.ApplicationEventsIdle);
 			CreateControls();
 		}
@@ -328,7 +328,7 @@ namespace MvCompanyDescriptionViewUnit {
 					}
 					// The template file is named after the form id, for example id "ABC" loads
 					// "ABC.xcl".
-					MvCheckListUnit.TMvCheckListModel.LoadTemplateFile(MvCheckListUnit.TMvCheckListModel.MvCheckListModelFactory.Instance, (string)(this.FFormData.Id + ".xcl"), this.FFormData, null);
+					MvCheckListUnit.TMvCheckListModel.LoadTemplateFile(MvCheckListUnit.TMvCheckListModel.MvCheckListModelFactory.Instance, this.FFormData.Id + ".xcl", this.FFormData, null);
 					this.EvaluationMemo.SetFocus();
 				}
 				finally {
@@ -341,7 +341,7 @@ namespace MvCompanyDescriptionViewUnit {
 		public void YesMvCheckBoxClick(object Sender) {
 			string AnswerStr = null;
 			bool Disabled = this.IsDisabledRow(this.CompanyMvEndless.Row, ref AnswerStr);
-			ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, (Elrevia.Vcl.TCustomRichEdit)(this.AnswerRichEdit), 8, (string)(AnswerStr));
+			ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, this.AnswerRichEdit, 8, AnswerStr);
 		}
 		
 		/// <summary>
@@ -359,16 +359,16 @@ namespace MvCompanyDescriptionViewUnit {
 			if (!this.FUpdateCheckList) {
 				if (this.FFormData is MvCompanyDescriptionUnit.TCustomerKnowledgeDescriptionModel) {
 					Disabled = this.IsDisabledRow(ARow, ref AnswerStr);
-					ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, (Elrevia.Vcl.TCustomRichEdit)(this.CKAnswerRichEdit), 8, (string)(AnswerStr));
+					ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, this.CKAnswerRichEdit, 8, AnswerStr);
 				} else {
 					Disabled = this.IsDisabledRow(ARow, ref AnswerStr);
-					ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, (Elrevia.Vcl.TCustomRichEdit)(this.AnswerRichEdit), 8, (string)(AnswerStr));
+					ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, this.AnswerRichEdit, 8, AnswerStr);
 				}
 				string GridCellStrValue = null;
 				// Column 0 shows the row number only for rows with a caption. Rows without one get
 				// an empty cell in the disabled colour.
 				if (ACol == 0) {
-					ThisCanvas = ((Elrevia.Vcl.TCustomDrawGrid)(Sender as MvEndlessControlUnit.TMvEndless)).Canvas;
+					ThisCanvas = (Sender as MvEndlessControlUnit.TMvEndless).Canvas;
 					TempColor = ThisCanvas.Brush.Color;
 					ThisCanvas.Brush.Color = ColorStyleUnit.TColorStyle.GetDisabledColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
 					GridCellStrValue = MvUtilsUnit.TMvUtil.GetGridCellStrValue((MvModelUnit.TGridMd)(this.DescriptionModelView.GetModel("checklist")), "caption", ARow);
@@ -383,7 +383,7 @@ namespace MvCompanyDescriptionViewUnit {
 					BasicDraw = false;
 				} else {
 					if (Disabled) {
-						ThisCanvas = ((Elrevia.Vcl.TCustomDrawGrid)(Sender as MvEndlessControlUnit.TMvEndless)).Canvas;
+						ThisCanvas = (Sender as MvEndlessControlUnit.TMvEndless).Canvas;
 						TempColor = ThisCanvas.Brush.Color;
 						ThisCanvas.Brush.Color = ColorStyleUnit.TColorStyle.GetDisabledColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
 						if (ACol == 1) {
@@ -391,7 +391,7 @@ namespace MvCompanyDescriptionViewUnit {
 							// Painting a disabled row also clears its stored answer, so an answer
 							// cannot stay on a row that earlier answers have made not applicable.
 							MvUtilsUnit.TMvUtil.SetGridCell((MvModelUnit.TGridMd)(this.DescriptionModelView.GetModel("checklist")), "answer", ARow, "");
-							MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.TypeInfoForTMvEndless.Instance, false, ThisCanvas, ARect, (string)(GridCellStrValue), Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
+							MvEndlessControlUnit.TMvEndless.CalcOrDrawText(MvEndlessControlUnit.TMvEndless.TypeInfoForTMvEndless.Instance, false, ThisCanvas, ARect, GridCellStrValue, Elrevia.Vcl.TAlignment.taLeftJustify, true, false);
 							ThisCanvas.Font.Style = default(Elrevia.Vcl.TFontStyles);
 						} else {
 							ThisCanvas.FillRect(ARect);
@@ -410,7 +410,7 @@ namespace MvCompanyDescriptionViewUnit {
 			bool Disabled = false;
 			string AnswerStr = null;
 			Disabled = this.IsDisabledRow(ARow, ref AnswerStr);
-			ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, (Elrevia.Vcl.TCustomRichEdit)(this.AnswerRichEdit), 8, (string)(AnswerStr));
+			ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, this.AnswerRichEdit, 8, AnswerStr);
 			// Disabled rows cannot be selected, so the cursor skips questions that do not apply.
 			CanSelect = !Disabled;
 			this.CompanyMvEndless.Invalidate();
@@ -425,7 +425,7 @@ namespace MvCompanyDescriptionViewUnit {
 			if (this.FEvaluationCheckList != null) {
 				this.FEvaluationCheckList.Visible = this.UseEvaluationCheckListMvCheckBox.Checked;
 			}
-			this.GridPanel.RowCollection.get_Items(2).Value = (double)(Elrevia.Vcl.Units.Math.IfThen(this.EvaluationMvMemo.Visible, this.EvaluationMvMemo.Height + 10, this.FEvaluationCheckList.Height));
+			this.GridPanel.RowCollection.get_Items(2).Value = Elrevia.Vcl.Units.Math.IfThen(this.EvaluationMvMemo.Visible, this.EvaluationMvMemo.Height + 10, this.FEvaluationCheckList.Height);
 		}
 		
 		public void UseObservationCheckListMvCheckBoxClick(object Sender) {
@@ -433,7 +433,7 @@ namespace MvCompanyDescriptionViewUnit {
 			if (this.FObservationCheckList != null) {
 				this.FObservationCheckList.Visible = this.UseObservationCheckListMvCheckBox.Checked;
 			}
-			this.GridPanel.RowCollection.get_Items(4).Value = (double)(Elrevia.Vcl.Units.Math.IfThen(this.ObservationMvMemo.Visible, this.ObservationMvMemo.Height + 10, this.FObservationCheckList.Height));
+			this.GridPanel.RowCollection.get_Items(4).Value = Elrevia.Vcl.Units.Math.IfThen(this.ObservationMvMemo.Visible, this.ObservationMvMemo.Height + 10, this.FObservationCheckList.Height);
 		}
 		
 		public void ConnectedPostsButtonClick(object Sender) {
@@ -443,7 +443,7 @@ namespace MvCompanyDescriptionViewUnit {
 				// row. For grid row 3 this is model row 2.
 				int Row = this.InherentRiskWithSRMvEndless.Row - 1;
 				if (GridMd.RowCount() >= Row) {
-					MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(GridMd)).FindModel("postconnectionlist-str", false));
+					MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(GridMd.FindModel("postconnectionlist-str", false));
 					MvModelUnit.TStrMd Md = (MvModelUnit.TStrMd)(ColMd.get_Value(Row));
 					string Value = Md.Value;
 					bool OpenAccountClaim = false;
@@ -471,7 +471,7 @@ namespace MvCompanyDescriptionViewUnit {
 		
 		protected internal override void ChangeScale(int M, int D) {
 			// The scale ratio is M/D; for example M = 144 and D = 96 give 1.5.
-			this.FScaleRatio = (double)(M) / (double)(D);
+			this.FScaleRatio = M / (double)(D);
 			int I = 0;
 			// The rich-edit contents are saved as RTF before the base scaling and reloaded
 			// afterwards, so their formatting survives the rescale.
@@ -485,7 +485,7 @@ namespace MvCompanyDescriptionViewUnit {
 			for (I = 0; I < this.GridPanel.RowCollection.Count; I++) {
 				// GridPanel row sizes are absolute, so each one is scaled by the ratio and
 				// rounded. A row of 200 becomes 300 at 1.5.
-				Rows.get_Items(I).Value = (double)(checked((long)System.Math.Round(FScaleRatio * Rows.get_Items(I).Value)));
+				Rows.get_Items(I).Value = checked((long)System.Math.Round(FScaleRatio * Rows.get_Items(I).Value));
 			}
 			ScaleUtilsUnit.TScaleUtils.LoadTempRtfAndFreeStream(ScaleUtilsUnit.TScaleUtils.ClassHandle.RtfScale, this.AnswerRichEdit, AnswerRichEditStream);
 			ScaleUtilsUnit.TScaleUtils.LoadTempRtfAndFreeStream(ScaleUtilsUnit.TScaleUtils.ClassHandle.RtfScale, this.Evaluation_RichEdit, EvaluationRichEditStream);
@@ -536,7 +536,7 @@ namespace MvCompanyDescriptionViewUnit {
 		public bool ApplicationMvEndlessDeleteEndlessRow(object Sender, int Row) {
 			bool CanDelete = true;
 			MvModelUnit.TGridMd ApplicationsGrid = (MvModelUnit.TGridMd)(this.FFormData.GetModelWithAddress("applications"));
-			MvModelUnit.TColMd ConnectionsCol = (MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(ApplicationsGrid)).GetModelWithAddress("connections"));
+			MvModelUnit.TColMd ConnectionsCol = (MvModelUnit.TColMd)(ApplicationsGrid.GetModelWithAddress("connections"));
 			// The grid row is turned into a model row by subtracting the fixed header rows.
 			string Connections = ((MvModelUnit.TStrMd)(ConnectionsCol.get_Value(Row - this.ApplicationMvEndless.FixedRows))).Value;
 			// Confirmation is asked for only when the application is referenced from process
@@ -548,11 +548,11 @@ namespace MvCompanyDescriptionViewUnit {
 		}
 		
 		public void AnswerRichEditDblClick(object Sender) {
-			MvRichEditFormUnit.TMvRichEditForm.CreateModal(MvRichEditFormUnit.TMvRichEditForm.MvRichEditFormFactory.SpecialRiskText, (Elrevia.Vcl.TCustomRichEdit)(((Elrevia.Vcl.TRichEdit)(Sender))));
+			MvRichEditFormUnit.TMvRichEditForm.CreateModal(MvRichEditFormUnit.TMvRichEditForm.MvRichEditFormFactory.SpecialRiskText, ((Elrevia.Vcl.TRichEdit)(Sender)));
 		}
 		
 		public void Evaluation_RichEditDblClick(object Sender) {
-			MvRichEditFormUnit.TMvRichEditForm.CreateModal(MvRichEditFormUnit.TMvRichEditForm.MvRichEditFormFactory.SpecialRiskText, (Elrevia.Vcl.TCustomRichEdit)(((Elrevia.Vcl.TRichEdit)(Sender))));
+			MvRichEditFormUnit.TMvRichEditForm.CreateModal(MvRichEditFormUnit.TMvRichEditForm.MvRichEditFormFactory.SpecialRiskText, ((Elrevia.Vcl.TRichEdit)(Sender)));
 		}
 		
 		public void ItControlMvCheckBoxClick(object Sender) {
@@ -576,7 +576,7 @@ namespace MvCompanyDescriptionViewUnit {
 			if (GridMd != null) {
 				int Row = this.Control_MvEndless.Row - 1;
 				if (GridMd.RowCount() >= Row) {
-					MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(GridMd)).FindModel("posts-edit", false));
+					MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(GridMd.FindModel("posts-edit", false));
 					MvModelUnit.TStrMd Md = (MvModelUnit.TStrMd)(ColMd.get_Value(Row));
 					string Value = Md.Value;
 					bool OpenAccountClaim = false;
@@ -598,7 +598,7 @@ namespace MvCompanyDescriptionViewUnit {
 			if (GridMd != null) {
 				int Row = this.InherentRiskWithSRMvEndless.Row - 1;
 				if (GridMd.RowCount() >= Row) {
-					MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(GridMd)).FindModel("accountclaims-edit", false));
+					MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(GridMd.FindModel("accountclaims-edit", false));
 					MvModelUnit.TStrMd Md = (MvModelUnit.TStrMd)(ColMd.get_Value(Row));
 					string Value = Md.Value;
 					// The cell reader takes a 1-based grid row, hence Row + 1. Its first post is
@@ -618,7 +618,7 @@ namespace MvCompanyDescriptionViewUnit {
 			if (GridMd != null) {
 				int Row = this.Control_MvEndless.Row - 1;
 				if (GridMd.RowCount() >= Row) {
-					MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(GridMd)).FindModel("accountclaims-edit", false));
+					MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(GridMd.FindModel("accountclaims-edit", false));
 					MvModelUnit.TStrMd Md = (MvModelUnit.TStrMd)(ColMd.get_Value(Row));
 					string Value = Md.Value;
 					string PostsValue = MvUtilsUnit.TMvUtil.GetGridCellStrValue(GridMd, "posts-edit", Row + 1);
@@ -634,7 +634,7 @@ namespace MvCompanyDescriptionViewUnit {
 		/// </summary>
 		public string ConnectedAccountClaim_StrMvEditConvertMdTextToUiText(string ModelText) {
 			string Result = null;
-			AccountClaimConnectionUnit.IAccountClaimConnections AccountClaimConnection = (AccountClaimConnectionUnit.IAccountClaimConnections)(new AccountClaimConnectionUnit.TAccountClaimConnections(this.FAppStorageUnit, (string)(ModelText)));
+			AccountClaimConnectionUnit.IAccountClaimConnections AccountClaimConnection = new AccountClaimConnectionUnit.TAccountClaimConnections(this.FAppStorageUnit, ModelText);
 			Result = AccountClaimConnection.MakeShortValueCommaList();
 			return Result;
 		}
@@ -644,7 +644,7 @@ namespace MvCompanyDescriptionViewUnit {
 			if (GridMd != null) {
 				int Row = this.InherentRiskWithSRMvEndless.Row - 1;
 				if (GridMd.RowCount() >= Row) {
-					MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(GridMd)).FindModel("accountclaimconnection-str", false));
+					MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(GridMd.FindModel("accountclaimconnection-str", false));
 					MvModelUnit.TStrMd Md = (MvModelUnit.TStrMd)(ColMd.get_Value(Row));
 					string Value = Md.Value;
 					// The first post of the current risk row is passed, so the claim dialog opens
@@ -667,7 +667,7 @@ namespace MvCompanyDescriptionViewUnit {
 			if (GridMd != null) {
 				Row = this.InherentRiskWithSRMvEndless.Row - 1;
 				if (GridMd.RowCount() >= Row) {
-					ColMd = (MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(GridMd)).FindModel("postconnectionlist-str", false));
+					ColMd = (MvModelUnit.TColMd)(GridMd.FindModel("postconnectionlist-str", false));
 					Md = (MvModelUnit.TStrMd)(ColMd.get_Value(Row));
 					Value = Md.Value;
 					// Only the first linked post is opened, using the same 1-based Pos arithmetic
@@ -685,7 +685,7 @@ namespace MvCompanyDescriptionViewUnit {
 			bool Disabled = false;
 			string AnswerStr = null;
 			Disabled = this.IsDisabledRow(ARow, ref AnswerStr);
-			ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, (Elrevia.Vcl.TCustomRichEdit)(this.CKAnswerRichEdit), 8, (string)(AnswerStr));
+			ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, this.CKAnswerRichEdit, 8, AnswerStr);
 			// Disabled rows cannot be selected, as in the IT checklist.
 			CanSelect = !Disabled;
 			this.CustomerKnowledgeMvEndless.Invalidate();
@@ -706,7 +706,7 @@ namespace MvCompanyDescriptionViewUnit {
 					if (Grid != null) {
 						Grid.DeleteAllRows();
 					}
-					MvCheckListUnit.TMvCheckListModel.LoadTemplateFile(MvCheckListUnit.TMvCheckListModel.MvCheckListModelFactory.Instance, (string)(this.FFormData.Id + ".xcl"), this.FFormData, null);
+					MvCheckListUnit.TMvCheckListModel.LoadTemplateFile(MvCheckListUnit.TMvCheckListModel.MvCheckListModelFactory.Instance, this.FFormData.Id + ".xcl", this.FFormData, null);
 					this.MvMemo12.SetFocus();
 				}
 				finally {
@@ -723,7 +723,7 @@ namespace MvCompanyDescriptionViewUnit {
 			// IsDisabledRow is forced to be recomputed.
 			this.TempClick = true;
 			Disabled = this.IsDisabledRow(this.CustomerKnowledgeMvEndless.Row, ref AnswerStr);
-			ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, (Elrevia.Vcl.TCustomRichEdit)(this.CKAnswerRichEdit), 8, (string)(AnswerStr));
+			ControlUtilsUnit.TCtrlUtils.SetRichEditFromHtml(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, this.CKAnswerRichEdit, 8, AnswerStr);
 		}
 		
 		/// <summary>
@@ -788,7 +788,7 @@ namespace MvCompanyDescriptionViewUnit {
 			this.TopPanel_Frame.Align = Elrevia.Vcl.TAlign.alClient;
 			if (MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.UseRiskPanel(this.FFormData.Id)) {
 				this.RiskPanel.Visible = true;
-				this.RiskPanelFrame.Init(this.FAppStorageUnit, (Elrevia.Vcl.TFrame)(this), (MvViewUnit.TView)(this.DescriptionModelView));
+				this.RiskPanelFrame.Init(this.FAppStorageUnit, this, this.DescriptionModelView);
 				// The risk panel stays visible in both cases. When unused it is given height 1 and
 				// disabled rather than hidden, which keeps its place in the alignment order.
 				this.RiskPanel.Height = 63;
@@ -849,7 +849,7 @@ namespace MvCompanyDescriptionViewUnit {
 				// The cursor starts on the first data row below the header. Reconnecting then
 				// reloads the grid from the model under the new settings.
 				this.CompanyMvEndless.Row = 1;
-				this.CompanyMvEndless.ReconnectToView((MvViewUnit.TView)(null));
+				this.CompanyMvEndless.ReconnectToView(null);
 			}
 			if (this.FFormData is MvCompanyDescriptionUnit.TCustomerKnowledgeDescriptionModel) {
 				this.PageControl.ActivePage = this.CustomerKnowledge_TabSheet;
@@ -872,7 +872,7 @@ namespace MvCompanyDescriptionViewUnit {
 				this.CKAnswerRichEdit.TabStop = false;
 				this.CKAnswerRichEdit.Color = ColorStyleUnit.TColorStyle.GetDisabledColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
 				this.CustomerKnowledgeMvEndless.Row = 1;
-				this.CustomerKnowledgeMvEndless.ReconnectToView((MvViewUnit.TView)(null));
+				this.CustomerKnowledgeMvEndless.ReconnectToView(null);
 			}
 			if (this.FFormData is MvCompanyDescriptionUnit.TInregularityAndErrorsCompanyDescriptionModel) {
 				this.PageControl.ActivePage = this.ErrorPanel_TabSheet;
@@ -901,7 +901,7 @@ namespace MvCompanyDescriptionViewUnit {
 				this.MultCompanyPanel.Visible = true;
 				// The evaluation text lists control risks from all forms in group order. It is
 				// display only and uses the disabled colour.
-				RiskFrameUnit.TRisk_Frame.GetRisksByRiskTypeStrList(this.FAppStorageUnit, ReTypes.TRiskTypes.rtControlRisk, MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetGroupSortedFormList(this.FAppStorageUnit), "", true, "").FillControl(this.FAppStorageUnit, this.Evaluation_RichEdit, (int)(this.FFontSizeEvaluation), false, false, true, false, false);
+				RiskFrameUnit.TRisk_Frame.GetRisksByRiskTypeStrList(this.FAppStorageUnit, ReTypes.TRiskTypes.rtControlRisk, MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetGroupSortedFormList(this.FAppStorageUnit), "", true, "").FillControl(this.FAppStorageUnit, this.Evaluation_RichEdit, this.FFontSizeEvaluation, false, false, true, false, false);
 				this.Evaluation_RichEdit.Color = ColorStyleUnit.TColorStyle.GetDisabledColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
 				// Any frame left from an earlier Init is freed first, so calling Init again does
 				// not leave two checklist frames on the panel.
@@ -956,7 +956,7 @@ namespace MvCompanyDescriptionViewUnit {
 			}
 			MvModelUnit.TGridMd GridMd = (MvModelUnit.TGridMd)(this.DescriptionModelView.GetModel(this.Control_MvEndless.Address));
 			if (GridMd != null) {
-				MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(GridMd)).FindModel("posts-edit", false));
+				MvModelUnit.TColMd ColMd = (MvModelUnit.TColMd)(GridMd.FindModel("posts-edit", false));
 				// Stored post lists get a space after each comma, to match how the dialogs display
 				// them.
 				FormatColumnValues(this, GridMd, ColMd, "posts-edit");
@@ -991,8 +991,8 @@ namespace MvCompanyDescriptionViewUnit {
 			}
 			// Messages 0x0115 with 6 are the Win32 WM_VSCROLL and SB_TOP pair, so both scrolling
 			// containers start at the top after the panels have been resized and aligned above.
-			Elrevia.Vcl.Units.Windows.SendMessage(this.MultCompanyPanel.Handle, (uint)((0x0115)), new System.IntPtr(6), System.IntPtr.Zero);
-			Elrevia.Vcl.Units.Windows.SendMessage(this.BottomScrollBox.Handle, (uint)((0x0115)), new System.IntPtr(6), System.IntPtr.Zero);
+			Elrevia.Vcl.Units.Windows.SendMessage(this.MultCompanyPanel.Handle, (0x0115), new System.IntPtr(6), System.IntPtr.Zero);
+			Elrevia.Vcl.Units.Windows.SendMessage(this.BottomScrollBox.Handle, (0x0115), new System.IntPtr(6), System.IntPtr.Zero);
 		}
 		
 		internal void InitVisual() {
@@ -1134,7 +1134,7 @@ namespace MvCompanyDescriptionViewUnit {
 			this.RiskPanelFrame.set_OnRiskDialogClosed(new RiskPanelFrameUnit.TRiskDialogClosedEvent(this.RiskDialogClosed));
 			this.FormCheckList_Frame = new FormCheckListFrameUnit.TFormCheckList_Frame(this.FormCheckList_Panel);
 			// Hints on these fields are turned on only for the "NOR" local language.
-			if (Elrevia.Vcl.Units.SysUtils.AnsiSameText((string)(AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit.LocalLanguage), (string)("NOR"))) {
+			if (Elrevia.Vcl.Units.SysUtils.AnsiSameText(AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit.LocalLanguage, "NOR")) {
 				this.Description_MvMemo.ShowHint = true;
 				this.ConclusionMemo.ShowHint = true;
 				this.MvMemo10.ShowHint = true;
@@ -1165,33 +1165,33 @@ namespace MvCompanyDescriptionViewUnit {
 			// Help ids from the country-specific layer take precedence. The fixed names below are
 			// used only when it returns none.
 			if (!(((AuditStorageUnit.TAuditStorageUnit)(this.FAppStorageUnit)).CountrySpecific.GetFormHelpId(this.FFormData, this.GetType().Name, 0, out Result))) {
-				if (object.Equals((object)(this.FFormData.ClassType()), (object)(MvCompanyDescriptionUnit.TSummaryCompanyDescriptionModel.SummaryCompanyDescriptionKind.Instance))) {
+				if (object.Equals(this.FFormData.ClassType(), MvCompanyDescriptionUnit.TSummaryCompanyDescriptionModel.SummaryCompanyDescriptionKind.Instance)) {
 					Result = "SummaryCompanyDescription_MONITOR";
 				} else {
-					if (object.Equals((object)(this.FFormData.ClassType()), (object)(MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.Instance))) {
+					if (object.Equals(this.FFormData.ClassType(), MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.Instance)) {
 						Result = "KeyRatioCompanyDescription_MONITOR";
 					} else {
-						if (object.Equals((object)(this.FFormData.ClassType()), (object)(MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance))) {
+						if (object.Equals(this.FFormData.ClassType(), MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance)) {
 							Result = "MaterialityNumberCompanyDescription_MONITOR";
 						} else {
-							if (object.Equals((object)(this.FFormData.ClassType()), (object)(MvCompanyDescriptionUnit.TInregularityAndErrorsCompanyDescriptionModel.IrregularityAndErrorsKind.Instance))) {
+							if (object.Equals(this.FFormData.ClassType(), MvCompanyDescriptionUnit.TInregularityAndErrorsCompanyDescriptionModel.IrregularityAndErrorsKind.Instance)) {
 								Result = "InregularityAndErrorsCompanyDescription_MONITOR";
 							} else {
-								if (object.Equals((object)(this.FFormData.ClassType()), (object)(MvCompanyDescriptionUnit.TItEnvironmentCompanyDescriptionModel.CompanyDescriptionModelClass.Instance))) {
+								if (object.Equals(this.FFormData.ClassType(), MvCompanyDescriptionUnit.TItEnvironmentCompanyDescriptionModel.CompanyDescriptionModelClass.Instance)) {
 									Result = "ItEnvirotmentCompanyDescription_MONITOR";
 								} else {
-									if (object.Equals((object)(this.FFormData.ClassType()), (object)(MvCompanyDescriptionUnit.TInformationSystemCompanyDescriptionModel.CompanyDescriptionForm.InformationSystemRow))) {
+									if (object.Equals(this.FFormData.ClassType(), MvCompanyDescriptionUnit.TInformationSystemCompanyDescriptionModel.CompanyDescriptionForm.InformationSystemRow)) {
 										Result = "InformationSystemCompanyDescription_MONITOR";
 									} else {
-										if (object.Equals((object)(this.FFormData.ClassType()), (object)(MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance))) {
+										if (object.Equals(this.FFormData.ClassType(), MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance)) {
 											Result = "BookkeepingPrinciplesCompanyDescription_MONITOR";
 										} else {
-											if (object.Equals((object)(this.FFormData.ClassType()), (object)(MvCompanyDescriptionUnit.TBusinessDescriptionModel.BusinessDescriptionKind.Instance))) {
+											if (object.Equals(this.FFormData.ClassType(), MvCompanyDescriptionUnit.TBusinessDescriptionModel.BusinessDescriptionKind.Instance)) {
 												// The business and owner-management forms share the
 												// summary help id.
 												Result = "SummaryCompanyDescription_MONITOR";
 											} else {
-												if (object.Equals((object)(this.FFormData.ClassType()), (object)(MvCompanyDescriptionUnit.TOwnerManagementDescriptionModel.OwnerManagementDescriptionKind.Instance))) {
+												if (object.Equals(this.FFormData.ClassType(), MvCompanyDescriptionUnit.TOwnerManagementDescriptionModel.OwnerManagementDescriptionKind.Instance)) {
 													Result = "SummaryCompanyDescription_MONITOR";
 												} else {
 													// Any other form type gets this general id.

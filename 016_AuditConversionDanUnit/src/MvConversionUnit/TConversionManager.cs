@@ -24,7 +24,7 @@ namespace MvConversionUnit
 		{
 			if (!File.Exists(FileName))
 				return;
-			TXMLDocument Doc = new TXMLDocument((System.ComponentModel.Component)null);
+			TXMLDocument Doc = new TXMLDocument(null);
 			Doc.LoadFromFile(FileName);
 			IXMLNode Tag = FindTag(Doc.GetDocumentElement(), TagName);
 			if (Tag == null)

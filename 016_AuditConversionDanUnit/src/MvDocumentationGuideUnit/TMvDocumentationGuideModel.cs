@@ -107,8 +107,8 @@ namespace MvDocumentationGuideUnit
                 string QuestionText;
                 IXMLNode AnElement;
                 IXMLDocument ADocument =
-                    new TXMLDocument((System.ComponentModel.Component)null);
-                ADocument.SetOptions((TXMLDocOptions)0);
+                    new TXMLDocument(null);
+                ADocument.SetOptions(0);
                 ADocument.SetActive(true);
                 // White space is preserved so question text keeps its inner spacing; FilterCrLf
                 // then handles line breaks.
@@ -210,10 +210,10 @@ namespace MvDocumentationGuideUnit
         public static TMvDocumentationGuideModel GetDocumentationGuideModel(
             DocumentationGuideClassRef Self, MvNavigationTreeUnit.TMvFormItemMd ItemMd)
         {
-            return (TMvDocumentationGuideModel)
-                (TMvDocumentationGuideModel.GetDocumentationGuideModel(Self,
+            return
+                TMvDocumentationGuideModel.GetDocumentationGuideModel(Self,
                 MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(ItemMd),
-                ItemMd.GetYearStr()));
+                ItemMd.GetYearStr());
         }
         [TMethodAttribute(4u)]
         public static TDocumentationOption StrToDocumentationOption(DocumentationGuideClassRef Self,
@@ -255,7 +255,7 @@ namespace MvDocumentationGuideUnit
         {
             int I;
             TStringList DocumentationOptions;
-            TDocumentationOptionSet Result = (TDocumentationOptionSet)0;
+            TDocumentationOptionSet Result = 0;
             DocumentationOptions = new TStringList();
             DocumentationOptions.StrictDelimiter = true;
             DocumentationOptions.CommaText = S;

@@ -55,7 +55,7 @@ namespace MvDocumentationGuideViewUnit
 				DocGuideChecklist = (MvModelUnit.TGridMd) TMvUtil.GetModel(FAppStorageUnit, "/root/years[1]/fundamentaldata/documentation-guide/checklist");
 				if (DocGuideChecklist != null)
 					DocGuideChecklist.DeleteAllRows();
-				FFormData.LoadQuestionList(MvDocumentationGuideUnit.TMvDocumentationGuideModel.QuestionFilePath(Elrevia.Delphi.Units.System.GetMetaFromObject((object) FFormData) as MvDocumentationGuideUnit.TMvDocumentationGuideModel.DocumentationGuideClassRef));
+				FFormData.LoadQuestionList(MvDocumentationGuideUnit.TMvDocumentationGuideModel.QuestionFilePath(Elrevia.Delphi.Units.System.GetMetaFromObject(FFormData) as MvDocumentationGuideUnit.TMvDocumentationGuideModel.DocumentationGuideClassRef));
 				NotationMvMemo.SetFocus();
 			}
 		}
@@ -269,7 +269,7 @@ namespace MvDocumentationGuideViewUnit
 		{
 			string GetHelpId = default(string);
 			string HelpId = default(string);
-			if (((AuditStorageUnit.TAuditStorageUnit) FAppStorageUnit).CountrySpecific.GetFormHelpId(FFormData, Elrevia.Vcl.TControl.ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject((object) this) as TMvDocumentationGuideFrame.MvDocumentationGuideFrameClassRef), 0, out HelpId))
+			if (((AuditStorageUnit.TAuditStorageUnit) FAppStorageUnit).CountrySpecific.GetFormHelpId(FFormData, Elrevia.Vcl.TControl.ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TMvDocumentationGuideFrame.MvDocumentationGuideFrameClassRef), 0, out HelpId))
 				GetHelpId = HelpId;
 			else
 				GetHelpId = "DokumentationsGuide_MONITOR";

@@ -81,7 +81,7 @@ namespace MvErrorNotationFormUnit
         /// </summary>
         private static void SetFloatValue([In] TMvErrorNotationForm Self, String aAddress, Double aValue)
         {
-            ((MvModelUnit.TFloatMd)((MvModelUnit.ModelNode)Self.FErrorModelManager.Model).GetModelWithAddress(aAddress)).Value = aValue;
+            ((MvModelUnit.TFloatMd)Self.FErrorModelManager.Model.GetModelWithAddress(aAddress)).Value = aValue;
         }
 
         public void FormShow(object Sender)

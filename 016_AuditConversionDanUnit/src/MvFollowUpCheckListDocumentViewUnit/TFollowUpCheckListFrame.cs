@@ -243,7 +243,7 @@ namespace MvFollowUpCheckListDocumentViewUnit {
             if ((((ARow > 0) 
                         && MvUtilsUnit.TMvUtil.GetGridCellBoolValue(((MvModelUnit.TGridMd)(this.FollowUpCheckListView.GetModel("followup-endless"))), "menu", ARow)) 
                         != false)) {
-                canvas = ((Elrevia.Vcl.TCustomDrawGrid)((MvEndlessControlUnit.TMvEndless)(Sender))).Canvas;
+                canvas = ((MvEndlessControlUnit.TMvEndless)(Sender)).Canvas;
                 orgColor = canvas.Brush.Color;
                 canvas.Brush.Color = ((Elrevia.Vcl.TColor)(-16777201));
                 if ((ACol == 0)) {
@@ -254,7 +254,7 @@ namespace MvFollowUpCheckListDocumentViewUnit {
                     pt = ((this.CheckListMvEndless.DefaultRowHeight - canvas.TextHeight(text)) 
                                 / 2);
                     canvas.TextRect(ARect, (ARect.Left + 3), (ARect.Top + pt), text);
-                    canvas.Font.Style = ((Elrevia.Vcl.TFontStyles)(0));
+                    canvas.Font.Style = 0;
                 }
                 else {
                     canvas.FillRect(ARect);
@@ -265,7 +265,7 @@ namespace MvFollowUpCheckListDocumentViewUnit {
             // This runs for every row, including the ones just custom-drawn. Column 0 always gets
             // the disabled background colour.
             if ((ACol == 0)) {
-                ((Elrevia.Vcl.TCustomDrawGrid)((MvEndlessControlUnit.TMvEndless)(Sender))).Canvas.Brush.Color = ColorStyleUnit.TColorStyle.GetDisabledColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
+                ((MvEndlessControlUnit.TMvEndless)(Sender)).Canvas.Brush.Color = ColorStyleUnit.TColorStyle.GetDisabledColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
             }
             return result;
         }
@@ -593,7 +593,7 @@ namespace MvFollowUpCheckListDocumentViewUnit {
                 int stop = (GridMd.RowCount() - 1);
                 if ((res <= stop)) {
                     do {
-                        if (((((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(GridMd)).GetModel(0))).get_Value(res))).Value ?? "") == (SourceText ?? ""))) {
+                        if (((((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(GridMd.GetModel(0))).get_Value(res))).Value ?? "") == (SourceText ?? ""))) {
                             row = res;
                             break;
                         }
@@ -616,8 +616,8 @@ namespace MvFollowUpCheckListDocumentViewUnit {
             frm = this.FollowUpCheckListView.GetModel("");
             md = ((MvModelUnit.TGridMd)(frm.FindModel(EndlessId, false)));
             date = Elrevia.Vcl.Units.DateUtils.Today();
-            if ((((MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(md)).GetModel(index))).ModelCount() > 0)) {
-                ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(md)).GetModel(index))).get_Value(this.FActiveRow))).Value = (CyveviaSystemTypes.TMEPGlobal.GetInstance().UserName + (" " 
+            if ((((MvModelUnit.TColMd)(md.GetModel(index))).ModelCount() > 0)) {
+                ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(md.GetModel(index))).get_Value(this.FActiveRow))).Value = (CyveviaSystemTypes.TMEPGlobal.GetInstance().UserName + (" " 
                             + Elrevia.Vcl.Units.SysUtils.DateToStr(date)));
             }
         }
@@ -807,10 +807,10 @@ namespace MvFollowUpCheckListDocumentViewUnit {
                                             // follows the walk order. Example: with 5 rows and
                                             // LineIdx 2, the row is added at 5 and moved to 2.
                                             grid.AddRow();
-                                            ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(grid)).GetModel(0))).get_Value(Self.FRowInc))).Value = caption;
-                                            ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(grid)).GetModel(1))).get_Value(Self.FRowInc))).Value = comment.Text;
+                                            ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(grid.GetModel(0))).get_Value(Self.FRowInc))).Value = caption;
+                                            ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(grid.GetModel(1))).get_Value(Self.FRowInc))).Value = comment.Text;
                                             if ((LineIdx != Self.FRowInc)) {
-                                                ((MvModelUnit.TCustomGridMd)(grid)).Move(Self.FRowInc, LineIdx, false);
+                                                grid.Move(Self.FRowInc, LineIdx, false);
                                             }
                                             // Grows DeleteLine by one, so it stays as long as the
                                             // grid after the added row, and shifts the flags from
@@ -821,10 +821,10 @@ namespace MvFollowUpCheckListDocumentViewUnit {
                                             Self.FRowInc = (Self.FRowInc + 1);
                                         }
                                         else {
-                                            ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(grid)).GetModel(0))).get_Value(row))).Value = caption;
-                                            ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(((MvModelUnit.ModelNode)(grid)).GetModel(1))).get_Value(row))).Value = comment.Text;
+                                            ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(grid.GetModel(0))).get_Value(row))).Value = caption;
+                                            ((MvModelUnit.TStrMd)(((MvModelUnit.TColMd)(grid.GetModel(1))).get_Value(row))).Value = comment.Text;
                                             if ((LineIdx != row)) {
-                                                ((MvModelUnit.TCustomGridMd)(grid)).Move(row, LineIdx, false);
+                                                grid.Move(row, LineIdx, false);
                                             }
                                         }
                                         // Any row written or moved to LineIdx in this pass is

@@ -106,7 +106,7 @@ namespace MvFollowUpCheckListUnit {
           try
           {
             IXMLNode vNode;
-            IXMLDocument vXML = new TXMLDocument((global::System.ComponentModel.Component)null);
+            IXMLDocument vXML = new TXMLDocument(null);
             // Whitespace is preserved so node text keeps its layout; GetXmlNodeText later strips
             // line breaks through FilterCrLf.
             vXML.SetOptions(0);

@@ -185,47 +185,47 @@ namespace MvNavigationTreeUnit
       return Elrevia.Delphi.TObjectHelper.ClassType(this);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static string ClassName(TStatusRules.StatusRulesClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassName(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static bool ClassNameIs(TStatusRules.StatusRulesClass Self, [System.Runtime.InteropServices.In] string Name)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ObjectClassRef) Self, Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
     public static Elrevia.Delphi.ObjectClassRef ClassParent(TStatusRules.StatusRulesClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static System.Type ClassInfo(TStatusRules.StatusRulesClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static bool InheritsFrom(TStatusRules.StatusRulesClass Self, Elrevia.Delphi.ObjectClassRef AClass)
     {
-      return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ObjectClassRef) Self, AClass);
+      return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static System.Reflection.MemberInfo MethodAddress(TStatusRules.StatusRulesClass Self, [System.Runtime.InteropServices.In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ObjectClassRef) Self, AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static string MethodName(TStatusRules.StatusRulesClass Self, System.Reflection.MemberInfo ACode)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ObjectClassRef) Self, ACode);
+      return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([System.Runtime.InteropServices.In] string AName)
@@ -303,47 +303,47 @@ namespace MvNavigationTreeUnit
       return Elrevia.Delphi.TObjectHelper.ClassType(this);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static string ClassName(TStatusObject.StatusObjectClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassName(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static bool ClassNameIs(TStatusObject.StatusObjectClass Self, [System.Runtime.InteropServices.In] string Name)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ObjectClassRef) Self, Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
     public static Elrevia.Delphi.ObjectClassRef ClassParent(TStatusObject.StatusObjectClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static System.Type ClassInfo(TStatusObject.StatusObjectClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static bool InheritsFrom(TStatusObject.StatusObjectClass Self, Elrevia.Delphi.ObjectClassRef AClass)
     {
-      return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ObjectClassRef) Self, AClass);
+      return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static System.Reflection.MemberInfo MethodAddress(TStatusObject.StatusObjectClass Self, [System.Runtime.InteropServices.In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ObjectClassRef) Self, AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static string MethodName(TStatusObject.StatusObjectClass Self, System.Reflection.MemberInfo ACode)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ObjectClassRef) Self, ACode);
+      return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([System.Runtime.InteropServices.In] string AName)

@@ -221,7 +221,7 @@ namespace MvNavigationTreeUnit
 			string RtfFileName = TFileUtils.GetTempFileName(true, "");
 			if(TReportToWp.GenerateRTFDocument(State.AuditStorageUnit, RtfFileName))
 			{
-				Itm = State.AuditStorageUnit.GetTreeModel(false) as TItemMd;
+				Itm = State.AuditStorageUnit.GetTreeModel(false);
 				ParentItemMd = Self.Owner as TItemMd;
 				WordProcessorModelUnit.TWordProcessorModel WpModel = TWpRoutines.CreateWpFromRtfFile(State.AuditStorageUnit, true, ParentItemMd.Caption, true, RtfFileName, "");
 				SysUtils.DeleteFile(RtfFileName);

@@ -19,7 +19,7 @@ namespace MvNavigationTreeUnit
 
 		internal override bool HasData(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit)
 		{
-			return FDataExist = MvWorkPaperUnit.TMvWorkPaperModel.HasData(AppStorageUnit, this as MvNavigationTreeUnit.TWorkpaperItemMd, (MvWorkPaperUnit.TMvWorkPaperModel)GetAuditFormMd());
+			return FDataExist = MvWorkPaperUnit.TMvWorkPaperModel.HasData(AppStorageUnit, this, (MvWorkPaperUnit.TMvWorkPaperModel)GetAuditFormMd());
 		}
 
 		protected internal override string GetCaption()
@@ -45,7 +45,7 @@ namespace MvNavigationTreeUnit
 			// This must stay symmetric with the XML constructor, which reads "kind" back with
 			// StrToInt. Renaming the node or changing the number format breaks loading of saved
 			// models.
-			MvModelUnit.ModelNode.AppendTextNode(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as MvNavigationTreeUnit.TWorkpaperItemMd.WorkpaperClassRef, a, "kind", SysUtils.IntToStr((int)(sbyte)(byte)(FKind)));
+			MvModelUnit.ModelNode.AppendTextNode(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as MvNavigationTreeUnit.TWorkpaperItemMd.WorkpaperClassRef, a, "kind", SysUtils.IntToStr((sbyte)(byte)(FKind)));
 			return a;
 		}
 

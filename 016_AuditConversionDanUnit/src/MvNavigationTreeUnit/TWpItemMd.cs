@@ -27,8 +27,8 @@ namespace MvNavigationTreeUnit
 		[TIdentifierAttribute("CreateXml")]
 		public TWpItemMd(Elrevia.Vcl.IXMLNode ModelElement, string FileVersion, [Optional, DefaultParameterValue(default(MvModelUnit.ModelNode.OptionalModelFlag))][In] MvModelUnit.ModelNode.OptionalModelFlag Flag) : base(ModelElement, FileVersion, default(MvModelUnit.ModelNode.OptionalModelFlag))
 		{
-			FWpId = MvModelUnit.ModelNode.ChildTextValue((MvModelUnit.ModelNode.ModelClassRef) (TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta), ModelElement, "wp-id");
-			FWpMdType = StrToWpMdType(TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta, MvModelUnit.ModelNode.ChildTextValue((MvModelUnit.ModelNode.ModelClassRef) (TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta), ModelElement, "wp-md-type"));
+			FWpId = MvModelUnit.ModelNode.ChildTextValue(TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta, ModelElement, "wp-id");
+			FWpMdType = StrToWpMdType(TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta, MvModelUnit.ModelNode.ChildTextValue(TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta, ModelElement, "wp-md-type"));
 		}
 
 		/// <summary>produce xml element</summary>
@@ -36,8 +36,8 @@ namespace MvNavigationTreeUnit
 		{
 			Elrevia.Vcl.IXMLNode Result;
 			Result = base.ToXmlElement(ParentElement, Param);
-			MvModelUnit.ModelNode.AppendTextNode((MvModelUnit.ModelNode.ModelClassRef) (TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta), Result, "wp-id", FWpId);
-			MvModelUnit.ModelNode.AppendTextNode((MvModelUnit.ModelNode.ModelClassRef) (TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta), Result, "wp-md-type", WpMdTypeToStr(TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta, FWpMdType));
+			MvModelUnit.ModelNode.AppendTextNode(TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta, Result, "wp-id", FWpId);
+			MvModelUnit.ModelNode.AppendTextNode(TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta, Result, "wp-md-type", WpMdTypeToStr(TObjectHelper.ClassType(this) as TWpItemMd.WpItemMdMeta, FWpMdType));
 			return Result;
 		}
 

@@ -80,7 +80,7 @@ namespace MvPlanningUnit
 			base.PageFactory(ItemMd, FormCaption);
 			// The order of these seven columns sets the column indexes used by
 			// cColumnBeforeFirstAssignmentGuid.
-			TGridMd GridMd = (TGridMd) base.AddModel(new TGridMd(TMvBudgetPlanningModel.cBudgetGrid), true);
+			TGridMd GridMd = base.AddModel(new TGridMd(TMvBudgetPlanningModel.cBudgetGrid), true);
 			GridMd.AddModel(new TColMd(TMvBudgetPlanningModel.cBudgetOperationCode, new TStrMd(TMvBudgetPlanningModel.cBudgetOperationCode)), true);
 			GridMd.AddModel(new TColMd(TMvBudgetPlanningModel.cBudgetOperationText, new TStrMd(TMvBudgetPlanningModel.cBudgetOperationText)), true);
 			GridMd.AddModel(new TColMd(TMvBudgetPlanningModel.cBudgetOperationHours, new TFloatMd(TMvBudgetPlanningModel.cBudgetOperationHours)), true);
@@ -118,7 +118,7 @@ namespace MvPlanningUnit
 		{
 			// Only the first year's planning model is used. Null is returned when it is missing,
 			// but several callers below use the result without checking.
-			ModelNode PlanningMd = TMvPlanningModel.GetPlanningModel((TMvPlanningModel.PlanningKind) Self, AppStorageUnit, "/root/years[1]/");
+			ModelNode PlanningMd = TMvPlanningModel.GetPlanningModel(Self, AppStorageUnit, "/root/years[1]/");
 			if (PlanningMd != null)
 			{
 				return (TGridMd) PlanningMd.GetModelWithAddress(TMvBudgetPlanningModel.cBudgetGrid);
@@ -219,7 +219,7 @@ namespace MvPlanningUnit
 			{
 				BudgetGrid.DeleteRow(0);
 			}
-			IXMLDocument XmlDoc = new TXMLDocument((Component) null);
+			IXMLDocument XmlDoc = new TXMLDocument(null);
 			XmlDoc.SetOptions(default(TXMLDocOptions));
 			XmlDoc.SetActive(true);
 			XmlDoc.SetParseOptions(XmlDoc.GetParseOptions() | TParseOptions.poPreserveWhiteSpace);

@@ -80,7 +80,7 @@ namespace MvPlanning_BudgetViewUnit
     /// </summary>
     public void MoveLeftSpeedButtonClick(object Sender)
     {
-      ((TWinControl) this.BudgetMvEndless).SetFocus();
+      BudgetMvEndless.SetFocus();
       --this.FStartIndex;
       this.SetButtonStatus();
       this.UpdateAssignmentStaffColumns();
@@ -89,7 +89,7 @@ namespace MvPlanning_BudgetViewUnit
 
     public void MoveRightSpeedButtonClick(object Sender)
     {
-      ((TWinControl) this.BudgetMvEndless).SetFocus();
+      BudgetMvEndless.SetFocus();
       ++this.FStartIndex;
       this.SetButtonStatus();
       this.UpdateAssignmentStaffColumns();
@@ -176,7 +176,7 @@ namespace MvPlanning_BudgetViewUnit
       TMvPlanning_BudgetFrame.UpdateAssignmentStaffCol(this, 3, this.Position4Label, this.Tariff4FloatMvEdit, this.Time4FloatMvEdit);
       TMvPlanning_BudgetFrame.UpdateAssignmentStaffCol(this, 4, this.Position5Label, this.Tariff5FloatMvEdit, this.Time5FloatMvEdit);
       // The grid reconnects so that it picks up the changed time-column addresses.
-      this.BudgetMvEndless.ReconnectToView((MvViewUnit.TView)null);
+      this.BudgetMvEndless.ReconnectToView(null);
     }
 
     /// <summary>

@@ -464,8 +464,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             // The post grid is a temporary model owned by this frame, freed in Destroy. Its
             // virtual columns read and write the TPostMd bound to each row, and the other columns
             // hold copies.
-            FPostManager = new MvModelUnit.TModelManager((System.ComponentModel.Component)null);
-            FPostView = new MvViewUnit.TView((System.ComponentModel.Component)null);
+            FPostManager = new MvModelUnit.TModelManager(null);
+            FPostView = new MvViewUnit.TView(null);
             MvModelUnit.TGridMd sm = new MvModelUnit.TGridMd("posts");
             FPostManager.Model = sm;
             MvModelUnit.TColMd postCm;
@@ -686,8 +686,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             string result = default;
             // Posts without risks show "-" and cannot be edited. The setters below ignore input
             // for them, so a value typed on such a row is dropped.
-            if ((((MvModelUnit.TFldMd)Md).VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
-                result = MvAuditStepModelsUnit.TPostMd.MaterialityToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Materiality, false);
+            if ((Md.VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
+                result = MvAuditStepModelsUnit.TPostMd.MaterialityToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Materiality, false);
             else
                 result = "-";
             return result;
@@ -695,31 +695,31 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
 
         internal void SetMateriality(MvModelUnit.TStrMd Md, string Value)
         {
-            if ((((MvModelUnit.TFldMd)Md).VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
+            if ((Md.VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
             {
                 // Risks are cleared only when materiality is lowered, not when it is raised or
                 // stays the same. The two helpers act on the post in the currently selected grid
                 // row, which is the row being edited.
-                if ((((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Materiality != MvAuditStepModelsUnit.TPostMd.StrToMateriality(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false) && MvAuditStepModelsUnit.TPostMd.StrToMateriality(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false) < (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Materiality)
+                if ((Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Materiality != MvAuditStepModelsUnit.TPostMd.StrToMateriality(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false) && MvAuditStepModelsUnit.TPostMd.StrToMateriality(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false) < (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Materiality)
                 {
                     SetInherentRiskOnAllAccountOnCurrentPost(MvAuditStepModelsUnit.TInherentRisk.irBlank);
                     SetControlRiskOnAllAccountOnCurrentPost(MvAuditStepModelsUnit.TControlRisk.crBlank);
                 }
 
-                (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Materiality = MvAuditStepModelsUnit.TPostMd.StrToMateriality(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
-                UpdateAccountClaimList((((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id);
-                UpdateInherentRisk((((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id);
+                (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Materiality = MvAuditStepModelsUnit.TPostMd.StrToMateriality(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
+                UpdateAccountClaimList((Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id);
+                UpdateInherentRisk((Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id);
                 // Passing true always fills the what-can-go-wrong texts here, regardless of the
                 // noRisk result used on row selection.
-                UpdateWcgw((((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id, true);
+                UpdateWcgw((Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id, true);
             }
         }
 
         internal bool GetSpecialRisk(MvModelUnit.TBoolMd Md)
         {
             bool result = default;
-            if ((((MvModelUnit.TFldMd)Md).VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
-                result = RiskFrameUnit.TRisk_Frame.HasWorkpaperInherentSpecRisk(MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetGroupSortedFormList(FAppStorageUnit), (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id);
+            if ((Md.VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
+                result = RiskFrameUnit.TRisk_Frame.HasWorkpaperInherentSpecRisk(MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetGroupSortedFormList(FAppStorageUnit), (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id);
             else
                 result = false;
             return result;
@@ -736,8 +736,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
         internal string GetInherentRisk(MvModelUnit.TStrMd Md)
         {
             string result = default;
-            if ((((MvModelUnit.TFldMd)Md).VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
-                result = MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).InherentRisk, false);
+            if ((Md.VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
+                result = MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).InherentRisk, false);
             else
                 result = "-";
             return result;
@@ -745,15 +745,15 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
 
         internal void SetInherentRisk(MvModelUnit.TStrMd Md, string Value)
         {
-            if ((((MvModelUnit.TFldMd)Md).VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
-                (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).InherentRisk = MvAuditStepModelsUnit.TPostMd.StrToInherentRisk(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
+            if ((Md.VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
+                (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).InherentRisk = MvAuditStepModelsUnit.TPostMd.StrToInherentRisk(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
         }
 
         internal string GetControlRisk(MvModelUnit.TStrMd Md)
         {
             string result = default;
-            if ((((MvModelUnit.TFldMd)Md).VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
-                result = MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).ControlRisk, false);
+            if ((Md.VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
+                result = MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).ControlRisk, false);
             else
                 result = "-";
             return result;
@@ -761,15 +761,15 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
 
         internal void SetControlRisk(MvModelUnit.TStrMd Md, string Value)
         {
-            if ((((MvModelUnit.TFldMd)Md).VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
-                (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).ControlRisk = MvAuditStepModelsUnit.TPostMd.StrToControlRisk(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
+            if ((Md.VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
+                (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).ControlRisk = MvAuditStepModelsUnit.TPostMd.StrToControlRisk(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
         }
 
         internal string GetCombinedRisk(MvModelUnit.TStrMd Md)
         {
             string result = default;
-            if ((((MvModelUnit.TFldMd)Md).VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
-                result = MvAuditStepModelsUnit.TPostMd.CombinedRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).CombinedRisk, false);
+            if ((Md.VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisks(FAppStorageUnit, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
+                result = MvAuditStepModelsUnit.TPostMd.CombinedRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).CombinedRisk, false);
             else
                 result = "-";
             return result;
@@ -787,8 +787,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             string result = default;
             // Substantive testing is gated by claim-level risks, not by post-level risks as the
             // other columns are.
-            if ((((MvModelUnit.TFldMd)Md).VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisksOnAccountClaim(FAppStorageUnit, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
-                result = MvAuditStepModelsUnit.TPostMd.SubstantiveTestingToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).SubstantiveTesting, false);
+            if ((Md.VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisksOnAccountClaim(FAppStorageUnit, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
+                result = MvAuditStepModelsUnit.TPostMd.SubstantiveTestingToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).SubstantiveTesting, false);
             else
                 result = "-";
             return result;
@@ -796,15 +796,15 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
 
         internal void SetSubstantiveTesting(MvModelUnit.TStrMd Md, string Value)
         {
-            if ((((MvModelUnit.TFldMd)Md).VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisksOnAccountClaim(FAppStorageUnit, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
-                (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).SubstantiveTesting = MvAuditStepModelsUnit.TPostMd.StrToSubstantiveTesting(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
+            if ((Md.VirtualData != null) && MvAuditStepModelsUnit.TPostHandler.PostHasRisksOnAccountClaim(FAppStorageUnit, (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).Id))
+                (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).SubstantiveTesting = MvAuditStepModelsUnit.TPostMd.StrToSubstantiveTesting(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
         }
 
         internal string GetPostMemo(MvModelUnit.TStrMd Md)
         {
             string result = default;
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                result = (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).EvaluationText;
+            if (Md.VirtualData != null)
+                result = (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).EvaluationText;
             else
                 result = "";
             return result;
@@ -812,8 +812,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
 
         internal void SetPostMemo(MvModelUnit.TStrMd Md, string Value)
         {
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TPostMd).EvaluationText = Value;
+            if (Md.VirtualData != null)
+                (Md.VirtualData as MvAuditStepModelsUnit.TPostMd).EvaluationText = Value;
         }
 
         internal bool OkToSetRisk(MvAuditStepModelsUnit.TPostMd PostMd)
@@ -854,8 +854,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             AccountClaimMvEndless.Row = 1;
             if (FAccountClaimManager == null)
             {
-                FAccountClaimManager = new MvModelUnit.TModelManager((System.ComponentModel.Component)null);
-                FAccountClaimView = new MvViewUnit.TView((System.ComponentModel.Component)null);
+                FAccountClaimManager = new MvModelUnit.TModelManager(null);
+                FAccountClaimView = new MvViewUnit.TView(null);
                 FAccountClaimView.ModelManager = FAccountClaimManager;
             }
 
@@ -963,8 +963,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             InherentRiskMvEndless.Row = 1;
             if (FInherentRiskManager == null)
             {
-                FInherentRiskManager = new MvModelUnit.TModelManager((System.ComponentModel.Component)null);
-                FInherentRiskView = new MvViewUnit.TView((System.ComponentModel.Component)null);
+                FInherentRiskManager = new MvModelUnit.TModelManager(null);
+                FInherentRiskView = new MvViewUnit.TView(null);
                 FInherentRiskView.ModelManager = FInherentRiskManager;
                 FInherentRiskView.BaseAddress = "/";
             }
@@ -1009,8 +1009,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             WCGWMvEndless.Row = 1;
             if (FWcgwManager == null)
             {
-                FWcgwManager = new MvModelUnit.TModelManager((System.ComponentModel.Component)null);
-                FWcgwView = new MvViewUnit.TView((System.ComponentModel.Component)null);
+                FWcgwManager = new MvModelUnit.TModelManager(null);
+                FWcgwView = new MvViewUnit.TView(null);
                 FWcgwView.ModelManager = FWcgwManager;
             }
 
@@ -1086,8 +1086,8 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
         {
             string result = default;
             // Claims without a bound object show the blank risk text instead of an empty cell.
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                result = MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TAccountClaim).InherentRisk, false);
+            if (Md.VirtualData != null)
+                result = MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (Md.VirtualData as MvAuditStepModelsUnit.TAccountClaim).InherentRisk, false);
             else
                 result = MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, MvAuditStepModelsUnit.TInherentRisk.irBlank, false);
             return result;
@@ -1095,15 +1095,15 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
 
         internal void SetInherentRiskAccountClaim(MvModelUnit.TStrMd Md, string Value)
         {
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TAccountClaim).InherentRisk = MvAuditStepModelsUnit.TPostMd.StrToInherentRisk(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
+            if (Md.VirtualData != null)
+                (Md.VirtualData as MvAuditStepModelsUnit.TAccountClaim).InherentRisk = MvAuditStepModelsUnit.TPostMd.StrToInherentRisk(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
         }
 
         internal string GetControlRiskAccountClaim(MvModelUnit.TStrMd Md)
         {
             string result = default;
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                result = MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TAccountClaim).ControlRisk, false);
+            if (Md.VirtualData != null)
+                result = MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, (Md.VirtualData as MvAuditStepModelsUnit.TAccountClaim).ControlRisk, false);
             else
                 result = MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, MvAuditStepModelsUnit.TControlRisk.crBlank, false);
             return result;
@@ -1111,22 +1111,22 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
 
         internal void SetControlRiskAccountClaim(MvModelUnit.TStrMd Md, string Value)
         {
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TAccountClaim).ControlRisk = MvAuditStepModelsUnit.TPostMd.StrToControlRisk(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
+            if (Md.VirtualData != null)
+                (Md.VirtualData as MvAuditStepModelsUnit.TAccountClaim).ControlRisk = MvAuditStepModelsUnit.TPostMd.StrToControlRisk(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, Value, false);
         }
 
         internal string GetMemoAccountClaim(MvModelUnit.TStrMd Md)
         {
             string result = default;
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                result = (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TAccountClaim).EvaluationText;
+            if (Md.VirtualData != null)
+                result = (Md.VirtualData as MvAuditStepModelsUnit.TAccountClaim).EvaluationText;
             return result;
         }
 
         internal void SetMemoAccountClaim(MvModelUnit.TStrMd Md, string Value)
         {
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                (((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TAccountClaim).EvaluationText = Value;
+            if (Md.VirtualData != null)
+                (Md.VirtualData as MvAuditStepModelsUnit.TAccountClaim).EvaluationText = Value;
         }
 
         internal void SelectStartRow()
@@ -1190,7 +1190,7 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
             LimitForEssentialPostFloatMvEdit.Color = ColorStyleUnit.TColorStyle.GetDisabledColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme);
             // The limit field is bound to the "limit-balance-sheet-item" value of the
             // materiality-number form for the first year.
-            LimitForEssentialPostFloatMvEdit.Address = CompDataUnit.TCompData.MakeYearsStr(1) + ((MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys)MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance).GroupString() + "/" + MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance.HardCodedFormId() + "/" + "limit-balance-sheet-item";
+            LimitForEssentialPostFloatMvEdit.Address = CompDataUnit.TCompData.MakeYearsStr(1) + MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance.GroupString() + "/" + MvCompanyDescriptionUnit.TMvMaterialityNumberModel.MaterialityNumberModelFactory.Instance.HardCodedFormId() + "/" + "limit-balance-sheet-item";
             UpdateRisksAreSetOnAccountClaim();
             if (!WCGWMvEndless.Visible)
             {
@@ -1318,7 +1318,7 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
         {
             // The RTF content is saved before the base scaling and loaded again afterwards, so the
             // rich edits keep their formatted text through rescaling.
-            FScaleRatio = (double)M / (double)D;
+            FScaleRatio = M / (double)D;
             TStream internalControlRtf;
             TStream whatCanGoWrongRtf;
             internalControlRtf = ScaleUtilsUnit.TScaleUtils.SaveTempRtf(ScaleUtilsUnit.TScaleUtils.ClassHandle.RtfScale, InternalControlRichEdit);
@@ -1524,7 +1524,7 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
                             // The limit is inclusive. With a limit of 10000, a balance of exactly
                             // 10000 makes the post high, and 9999 does not. The balance compared
                             // is opening or closing, as the dialog chose.
-                            if (Self.LimitForEssentialPostFloatMvEdit.Value <= (double)balance)
+                            if (Self.LimitForEssentialPostFloatMvEdit.Value <= balance)
                             {
                                 postMd.Materiality = MvAuditStepModelsUnit.TMateriality.mtHigh;
                             }
@@ -1571,7 +1571,7 @@ namespace MvPlanning_EvaluationOfMaterialityAndRisk_ViewUnit
                         // Strictly below the limit counts as low, which is the complement of the
                         // inclusive test in SetMaterialityGuideAbove. With a limit of 10000, a
                         // balance of 9999 is lowered and 10000 is not.
-                        if (Self.LimitForEssentialPostFloatMvEdit.Value > (double)usedBalanceValue)
+                        if (Self.LimitForEssentialPostFloatMvEdit.Value > usedBalanceValue)
                         {
                             // Posts whose opening and closing balances are both zero are left as
                             // they are here. Only posts that carry some balance are lowered to

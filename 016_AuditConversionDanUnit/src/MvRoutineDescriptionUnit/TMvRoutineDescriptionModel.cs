@@ -35,14 +35,14 @@ namespace MvRoutineDescriptionUnit
 			string aWcgwText;
 			// A guide text number of zero or below means no guide text, so the header gets an
 			// empty string.
-			if ((int) ItemMd.GuideTextNumber > 0)
-				aWcgwText = CustMsgUnit.TCustomerOverrideMsg.GetMsg(CustMsgUnit.TCustomerOverrideMsg.CustomerOverrideMsgClassRef.GuideTextMessage, (int) ItemMd.GuideTextNumber);
+			if (ItemMd.GuideTextNumber > 0)
+				aWcgwText = CustMsgUnit.TCustomerOverrideMsg.GetMsg(CustMsgUnit.TCustomerOverrideMsg.CustomerOverrideMsgClassRef.GuideTextMessage, ItemMd.GuideTextNumber);
 			else
 				aWcgwText = "";
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishBasicMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, (MvModelUnit.ModelNode) this, FormCaption, aWcgwText);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishApprovedByMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, (MvModelUnit.ModelNode) this, "", "", (TDateTime) 0.0);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishClientRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, (MvModelUnit.ModelNode) this, "", "", (TDateTime) 0.0, false);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishAuditRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, (MvModelUnit.ModelNode) this, "", "", (TDateTime) 0.0, false);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishBasicMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, FormCaption, aWcgwText);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishApprovedByMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", (TDateTime) 0.0);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishClientRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", (TDateTime) 0.0, false);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishAuditRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", (TDateTime) 0.0, false);
 		}
 
 		/// <summary>
@@ -54,7 +54,7 @@ namespace MvRoutineDescriptionUnit
 		/// A form counts as a process only if a matching audit process model exists in the same
 		/// storage.
 		/// </summary>
-		public bool IsProcess() => MvAuditStepModelsUnit.TAuditStepHandler.FindAuditProcessModel(MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel((MvModelUnit.ModelNode) this), this.Id, 1) != null;
+		public bool IsProcess() => MvAuditStepModelsUnit.TAuditStepHandler.FindAuditProcessModel(MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(this), this.Id, 1) != null;
 
 		/// <summary>
 		/// The IT process is the only form that hides post connections; this is the negation of
@@ -62,7 +62,7 @@ namespace MvRoutineDescriptionUnit
 		/// </summary>
 		public bool ShowPostConnections() => !Elrevia.Vcl.Units.SysUtils.AnsiSameText(this.Id, "IT-PROCESS");
 	
-		public TMvRoutineDescriptionModel GetRoutineDescriptionModel() => (TMvRoutineDescriptionModel) this;
+		public TMvRoutineDescriptionModel GetRoutineDescriptionModel() => this;
 		
 		/// <summary>
 		/// The address is lower-cased before lookup, e.g. year prefix "/Root/Years[1]/" and form
@@ -72,7 +72,7 @@ namespace MvRoutineDescriptionUnit
 		public static TMvRoutineDescriptionModel GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, [In] string aYear, [In] string aFormId) => (TMvRoutineDescriptionModel) MvUtilsUnit.TMvUtil.GetModel(AppStorageUnit, Elrevia.Vcl.Units.SysUtils.AnsiLowerCase(aYear + "routine-description" + "/" + aFormId));
 
 		[TMethod(4U)]
-		public static TMvRoutineDescriptionModel GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory Self, MvNavigationTreeUnit.TMvFormItemMd ItemMd) => TMvRoutineDescriptionModel.GetRoutineDescriptionModel(Self, MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel((MvModelUnit.ModelNode) ItemMd), ItemMd.GetYearStr(), ItemMd.FormId);
+		public static TMvRoutineDescriptionModel GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory Self, MvNavigationTreeUnit.TMvFormItemMd ItemMd) => TMvRoutineDescriptionModel.GetRoutineDescriptionModel(Self, MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(ItemMd), ItemMd.GetYearStr(), ItemMd.FormId);
 
 		/// <summary>
 		/// Collects the group's own model, if the group node is itself an active form, followed by
@@ -111,9 +111,9 @@ namespace MvRoutineDescriptionUnit
 						l++;
 						do
 						{
-							if (FormItemMd.GetModel((int) J) is MvNavigationTreeUnit.TMvFormItemMd)
+							if (FormItemMd.GetModel(J) is MvNavigationTreeUnit.TMvFormItemMd)
 							{
-								Iterator = FormItemMd.GetModel((int) J) as MvNavigationTreeUnit.TMvFormItemMd;
+								Iterator = FormItemMd.GetModel(J) as MvNavigationTreeUnit.TMvFormItemMd;
 								Model = ((AuditStorageUnit.TAuditStorageUnit) AppStorageUnit).ModelManager.GetModelWithAddress(Iterator.GetMvAddress());
 								if (Model != null)
 								{
@@ -152,7 +152,7 @@ namespace MvRoutineDescriptionUnit
 				J++;
 				do
 				{
-					SortedFormList_Item = SortedFormList[(int) J2];
+					SortedFormList_Item = SortedFormList[J2];
 					if (SortedFormList_Item is TMvRoutineDescriptionModel)
 					{
 						if ((SortedFormList_Item as TMvRoutineDescriptionModel).IsProcess())
@@ -212,7 +212,7 @@ namespace MvRoutineDescriptionUnit
 				J++;
 				do
 				{
-					SortedFormList_Item = SortedFormList[(int) J2];
+					SortedFormList_Item = SortedFormList[J2];
 					if (SortedFormList_Item is TMvRoutineDescriptionModel)
 					{
 						if ((SortedFormList_Item as TMvRoutineDescriptionModel).IsProcess())
@@ -276,7 +276,7 @@ namespace MvRoutineDescriptionUnit
 				{
 					string Memo, Caption;
 					Memo = "";
-					SortedFormList_Item = SortedFormList[(int) J2];
+					SortedFormList_Item = SortedFormList[J2];
 					Model = SortedFormList_Item.GetModelWithAddress("conclusion-of-tests");
 					if (Model != null)
 					{
@@ -341,7 +341,7 @@ namespace MvRoutineDescriptionUnit
 		{
 			RoutineDescriptionState State;
 			State.AppStorageUnit = AppStorageUnit;
-			((Elrevia.Vcl.TList) List).Clear();
+			List.Clear();
 			int J1;
 			int J;
 			double Sum;
@@ -354,12 +354,12 @@ namespace MvRoutineDescriptionUnit
 				J++;
 				do
 				{
-					AccountUnit.IAccountList AccountList = PostAccountList.GetAccountList((int) J2);
+					AccountUnit.IAccountList AccountList = PostAccountList.GetAccountList(J2);
 					MvModelUnit.ModelNode AccoutRowGridModel = AccountRowModelCollectUnit.TAccountRowModelCollect.CreateAccountGridModel(AccountRowModelCollectUnit.TAccountRowModelCollect.AccountRowModelClassRef.AccountGrid, State.AppStorageUnit, TMvRoutineDescriptionModel.GetPostAccountTypeSet(ref State, AccountList.GetPost()), AccountList.GetPost());
 					try
 					{
 						Sum = (double) ((MvModelUnit.TFloatMd) (object) AccoutRowGridModel.GetModelWithAddress("periodendsum-floatedit")).Value;
-						((Elrevia.Vcl.TList) List).Add((object) new TPostSum(AccountList.GetPost(), AccountList.GetPost() + " " + CompDataUnit.TAccountConnections.GetPostNameFromPost(State.AppStorageUnit, AccountList.GetPost()), Sum));
+						List.Add(new TPostSum(AccountList.GetPost(), AccountList.GetPost() + " " + CompDataUnit.TAccountConnections.GetPostNameFromPost(State.AppStorageUnit, AccountList.GetPost()), Sum));
 					}
 					finally
 					{
@@ -381,7 +381,7 @@ namespace MvRoutineDescriptionUnit
 		/// </summary>
 		private static ReTypes.TPostAccountTypeSet GetPostAccountTypeSet([In] ref RoutineDescriptionState State, string PostId)
 		{
-			ReTypes.TPostAccountTypeSet Result = (ReTypes.TPostAccountTypeSet) 0;
+			ReTypes.TPostAccountTypeSet Result = 0;
 			if (AccountUnit.TAccountManager.GetPostAccountType(AccountUnit.TAccountManager.AccountManagerFactory.Standard, State.AppStorageUnit, PostId) == ReTypes.TPostAccountType.pacBalance)
 				Result = ReTypes.TPostAccountTypeSet.pacBalance;
 			else if (AccountUnit.TAccountManager.GetPostAccountType(AccountUnit.TAccountManager.AccountManagerFactory.Standard, State.AppStorageUnit, PostId) == ReTypes.TPostAccountType.pacIncome)
@@ -395,9 +395,9 @@ namespace MvRoutineDescriptionUnit
 		/// </summary>
 		public string GetPostsConnectedToProcess()
 		{
-			AuditStorageUnit.TAuditStorageUnit AuditAppStorageUnit = (AuditStorageUnit.TAuditStorageUnit) (object) MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel((MvModelUnit.ModelNode) this);
-			string incomeStatementPosts = ProcessRowAttributeUnit.TProcessRowAttribute.GetPosts(ProcessRowAttributeUnit.TProcessRowAttribute.ProcessAccountKind.Default, (CustomVisualRows.TCustomVisualRowManager) AuditAppStorageUnit.IncomeStatementVisualRowManager, this.Id);
-			string balanceSheetPosts = ProcessRowAttributeUnit.TProcessRowAttribute.GetPosts(ProcessRowAttributeUnit.TProcessRowAttribute.ProcessAccountKind.Default, (CustomVisualRows.TCustomVisualRowManager) AuditAppStorageUnit.BalanceSheetVisualRowManager, this.Id);
+			AuditStorageUnit.TAuditStorageUnit AuditAppStorageUnit = (AuditStorageUnit.TAuditStorageUnit) (object) MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(this);
+			string incomeStatementPosts = ProcessRowAttributeUnit.TProcessRowAttribute.GetPosts(ProcessRowAttributeUnit.TProcessRowAttribute.ProcessAccountKind.Default, AuditAppStorageUnit.IncomeStatementVisualRowManager, this.Id);
+			string balanceSheetPosts = ProcessRowAttributeUnit.TProcessRowAttribute.GetPosts(ProcessRowAttributeUnit.TProcessRowAttribute.ProcessAccountKind.Default, AuditAppStorageUnit.BalanceSheetVisualRowManager, this.Id);
 			if (Elrevia.Delphi.Units.System.WStrCmp(balanceSheetPosts, "") != 0)
 			{
 				if (Elrevia.Delphi.Units.System.WStrCmp(incomeStatementPosts, "") != 0)
@@ -407,7 +407,7 @@ namespace MvRoutineDescriptionUnit
 			return incomeStatementPosts;
 		}
 
-		public IApplicationProcessList GetApplicationProcessList(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit) => (IApplicationProcessList) new TApplicationManager(AppStorageUnit, this.Id, this.IsItProcess());
+		public IApplicationProcessList GetApplicationProcessList(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit) => new TApplicationManager(AppStorageUnit, this.Id, this.IsItProcess());
 		
 		/// <summary>
 		/// Finds the first navigation form of the routine-description model class and returns its
@@ -418,7 +418,7 @@ namespace MvRoutineDescriptionUnit
 		{
 			MvNavigationTreeUnit.TMvFormItemMd FormItemMd;
 			MvNavigationTreeUnit.TItemMd Result = null;
-			FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindMvForm_FromModelClass(((AuditStorageUnit.TAuditStorageUnit) AppStorageUnit).GetTreeModel(true), MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef) TMvRoutineDescription_Model.MvRoutineDescriptionModelFactory.Instance));
+			FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindMvForm_FromModelClass(((AuditStorageUnit.TAuditStorageUnit) AppStorageUnit).GetTreeModel(true), MvModelUnit.ModelNode.ClassName(TMvRoutineDescription_Model.MvRoutineDescriptionModelFactory.Instance));
 			if (FormItemMd != null)
 			{
 				if (FormItemMd.Owner != null)
@@ -454,7 +454,7 @@ namespace MvRoutineDescriptionUnit
 					J++;
 					do
 					{
-						Iterator = Routinedescription.GetModel((int) Local1);
+						Iterator = Routinedescription.GetModel(Local1);
 						if (SignatureFrameUnit.TSignatureFrame.ExistsApprovedBy(Iterator))
 							SignatureFrameUnit.TSignatureFrame.UpdateApprovedBy(Iterator, aSign, aPosition, aDate);
 						++Local1;

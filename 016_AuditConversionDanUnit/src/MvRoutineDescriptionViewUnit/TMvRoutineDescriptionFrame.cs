@@ -299,7 +299,7 @@ namespace MvRoutineDescriptionViewUnit
         public void WCGWTreeViewMouseDown(object Sender, TMouseButton Button, TShiftState Shift, int X, int Y)
         {
             if (!WCGWTreeView.ReadOnly)
-                if (((int)WCGWTreeView.GetHitTestInfoAt(X, Y) & (1 << (int)THitTest.htOnIcon)) != 0)
+                if ((WCGWTreeView.GetHitTestInfoAt(X, Y) & (1 << (int)THitTest.htOnIcon)) != 0)
                 {
                     TTreeNode Node = WCGWTreeView.GetNodeAt(X, Y);
                     if (Node != null)
@@ -955,7 +955,7 @@ namespace MvRoutineDescriptionViewUnit
                                     // ControlList keeps each control reference once, in first-seen
                                     // order. A control linked to several items is listed only once
                                     // in the special-risk memo and the control grid.
-                                    if (ControlList.IndexOf((WcgwMd.CtrlRefs as TStrings).get_Strings(CtrlIndex)) == -1)
+                                    if (ControlList.IndexOf(WcgwMd.CtrlRefs.get_Strings(CtrlIndex)) == -1)
                                     {
                                         ControlList.Add(WcgwMd.CtrlRefs.get_Strings(CtrlIndex));
                                     }
@@ -979,7 +979,7 @@ namespace MvRoutineDescriptionViewUnit
                                 CtrlsWithSpecialRiskMvMemo.Value = (CtrlsWithSpecialRiskMvMemo.Value + 
                                                                     ", " + 
                                                                     TCtrlMd.TypeOfControlStr(TCtrlMd.CtrlMdFactory.Display,
-                                                                                             (CtrlMd as TCtrlMd).TypeOfControl, false));
+                                                                                             CtrlMd.TypeOfControl, false));
                                 CtrlsWithSpecialRiskMvMemo.Value = (CtrlsWithSpecialRiskMvMemo.Value + "\r\n");
                             }
                         }
@@ -999,7 +999,7 @@ namespace MvRoutineDescriptionViewUnit
                             Gr.AddRow();
                             ((((Gr.GetModel(0) as TColMd).get_Value(Row) as TStrMd)).Value) = CtrlMd.Id;
                             ((((Gr.GetModel(1) as TColMd).get_Value(Row) as TStrMd)).Value) = CtrlMd.Text;
-                            (((((Gr.GetModel(2) as TColMd).get_Value(Row) as TStrMd)) as TStrMd)).VirtualData = CtrlMd;
+                            ((Gr.GetModel(2) as TColMd).get_Value(Row) as TStrMd).VirtualData = CtrlMd;
                             Row++;
                         }
                     }
@@ -1207,7 +1207,7 @@ namespace MvRoutineDescriptionViewUnit
             {
                 // Column bindings are built from the application grid's model address. They are
                 // left unset when the manager has no grid.
-                ApplicationMvEndless.Address = ((ModelNode)FApplicationManager.Grid).GetAddress().GetAsString();
+                ApplicationMvEndless.Address = FApplicationManager.Grid.GetAddress().GetAsString();
                 
                 ApplicationMvLabel.Address = ApplicationMvEndless.Address + "/application";
                 EffectiveMvCheckBox.Address = ApplicationMvEndless.Address + "/effective";
@@ -1269,7 +1269,7 @@ namespace MvRoutineDescriptionViewUnit
             }
             // A scroll message is sent to the bottom scroll box so that it starts at the top
             // position.
-            Windows.SendMessage(BottomScrollBox.Handle, 277, Elrevia.Vcl.THandleHelper.op_Implicit((byte)6), 
+            Windows.SendMessage(BottomScrollBox.Handle, 277, Elrevia.Vcl.THandleHelper.op_Implicit(6), 
                                 System.IntPtr.Zero);
             ApplicationMvEndless.Invalidate();
             TStrMd MaxDocAmount = (TStrMd)TMvUtil.GetModel(FAppStorageUnit, 
@@ -1393,7 +1393,7 @@ namespace MvRoutineDescriptionViewUnit
             int ItemHeight;
             // M/D is the scale ratio used for every pixel size set in code on this frame. At M =
             // 144 and D = 96 it is 1.5, so the 95-pixel special-risk edit becomes 143.
-            FScaleRatio = (double)M / (double)D;
+            FScaleRatio = M / (double)D;
 
             // The rich edit's content is saved to a stream before base scaling and reloaded
             // afterwards. The base call runs between the two, and the stream is freed by the

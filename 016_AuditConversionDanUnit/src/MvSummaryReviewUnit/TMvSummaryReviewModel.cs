@@ -14,10 +14,10 @@ namespace MvSummaryReviewUnit
 		{
 			AuditStorageUnit.TAuditStorageUnit appStorageUnit = (AuditStorageUnit.TAuditStorageUnit)MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(ItemMd);
 			aHelpText = CustMsgUnit.TCustomerOverrideMsg.GetMsg(CustMsgUnit.TCustomerOverrideMsg.CustomerOverrideMsgClassRef.GuideTextMessage, ItemMd.GuideTextNumber);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishBasicMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, (MvModelUnit.ModelNode) this, FormCaption, aHelpText);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishApprovedByMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, (MvModelUnit.ModelNode) this, "", "", (Elrevia.Delphi.TDateTime) 0);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishClientRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, (MvModelUnit.ModelNode) this, "", "", (Elrevia.Delphi.TDateTime) 0, false);
-			TopPanelFrameUnit.TTopPanel_Frame.EstablishAuditRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, (MvModelUnit.ModelNode) this, "", "", (Elrevia.Delphi.TDateTime) 0, false);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishBasicMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, FormCaption, aHelpText);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishApprovedByMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", (Elrevia.Delphi.TDateTime) 0);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishClientRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", (Elrevia.Delphi.TDateTime) 0, false);
+			TopPanelFrameUnit.TTopPanel_Frame.EstablishAuditRespSignAndDateMd(TopPanelFrameUnit.TTopPanel_Frame.TopPanelKind.Basic, this, "", "", (Elrevia.Delphi.TDateTime) 0, false);
 		}
 		
 		/// <summary>
@@ -148,7 +148,7 @@ namespace MvSummaryReviewUnit
 					// id returns an empty result.
 					if (System.String.CompareOrdinal(Id, TMvSummaryReviewHeadModel.SummaryReviewHeadKind.Instance.HardCodedFormId()) == 0)
 					{
-						aCaption = ((MvSummaryReviewViewUnit.TMvSummaryReviewFrame) aFrame).C.Caption;
+						aCaption = aFrame.C.Caption;
 						// The targets are tried in a fixed order: management letter, then letter
 						// to the board, then modified report. The next one is tried only when
 						// AddComment returned false for the one before.
@@ -164,7 +164,7 @@ namespace MvSummaryReviewUnit
 					{
 						if (System.String.CompareOrdinal(Id, TMvSummaryReviewOneModel.SummaryReviewOneKind.Instance.HardCodedFormId()) == 0)
 						{
-							aCaption = ((MvSummaryReviewViewUnit.TMvSummaryReviewFrame) aFrame).Label6.Caption;
+							aCaption = aFrame.Label6.Caption;
 							// Same order as for the head form, here with the summary flags of the
 							// summation memo.
 							if (!result.AddComment(aCaption, this, "summation-memo", "add-to-pm-summary", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsToPM) != 0))
@@ -174,7 +174,7 @@ namespace MvSummaryReviewUnit
 									result.AddComment(aCaption, this, "summation-memo", "add-to-modified-summary", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsToModified) != 0);
 								}
 							}
-							aCaption = ((MvSummaryReviewViewUnit.TMvSummaryReviewFrame) aFrame).Label7.Caption;
+							aCaption = aFrame.Label7.Caption;
 							// The conclusion memo has its own flag set (the "2" suffix), so it is
 							// routed on its own, apart from the summation memo.
 							if (!result.AddComment(aCaption, this, "conclusion-memo", "add-to-pm-conclusion2", (Settings.Statuses & AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsToPM) != 0))
@@ -402,7 +402,7 @@ namespace MvSummaryReviewUnit
 			// Despite its name, this flag is true once any post has been written. It puts two
 			// blank lines between post blocks but none before the first.
 			bool IsFirstInPost = false;
-			((Elrevia.Vcl.TCustomRichEdit) RichEdit).Clear();
+			RichEdit.Clear();
 			// A negative VCL font height gives the character height in pixels, taken from points
 			// at the screen's DPI. For example, 10 pt at 96 DPI gives round(96*10/72) = 13, so
 			// Height is -13.
@@ -439,13 +439,13 @@ namespace MvSummaryReviewUnit
 										RichEdit.Lines.Add("");
 									}
 									IsFirstInPost = true;
-									((Elrevia.Vcl.TCustomRichEdit) RichEdit).SelAttributes.Style = (Elrevia.Vcl.TFontStyles) (1 << (int) Elrevia.Vcl.TFontStyle.fsBold);
-									((Elrevia.Vcl.TCustomRichEdit) RichEdit).SelText = CompDataUnit.TAccountConnections.GetVisualPostAndName(AppStorageUnit, PostId);
+									RichEdit.SelAttributes.Style = (Elrevia.Vcl.TFontStyles) (1 << (int) Elrevia.Vcl.TFontStyle.fsBold);
+									RichEdit.SelText = CompDataUnit.TAccountConnections.GetVisualPostAndName(AppStorageUnit, PostId);
 									HasResultInPost = true;
 								}
-								((Elrevia.Vcl.TCustomRichEdit) RichEdit).SelAttributes.Style = default(Elrevia.Vcl.TFontStyles);
+								RichEdit.SelAttributes.Style = default(Elrevia.Vcl.TFontStyles);
 								RichEdit.Lines.Add("");
-								((Elrevia.Vcl.TCustomRichEdit) RichEdit).SelText = StepMd.Header;
+								RichEdit.SelText = StepMd.Header;
 							}
 						}
 					}

@@ -139,44 +139,44 @@ public static void AddInList(TMvWorkPaperRow.TMvWorkPaperRowClass Self, TBaseApp
   [TMethod(4u)]
 public static string ClassName(TMvWorkPaperRow.TMvWorkPaperRowClass Self)
   {
-    return TObjectHelper.ClassName((ObjectClassRef)Self);
+    return TObjectHelper.ClassName(Self);
   }
 
   [TMethod(4u)]
 public static bool ClassNameIs(TMvWorkPaperRow.TMvWorkPaperRowClass Self, [In] string Name)
   {
-    return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+    return TObjectHelper.ClassNameIs(Self, Name);
   }
 
   [TMethod(4u)]
 [return: TAliasType(typeof(ObjectClassRef))]
 public static ObjectClassRef ClassParent(TMvWorkPaperRow.TMvWorkPaperRowClass Self)
   {
-    return TObjectHelper.ClassParent((ObjectClassRef)Self);
+    return TObjectHelper.ClassParent(Self);
   }
 
   [TMethod(4u)]
 public static Type ClassInfo(TMvWorkPaperRow.TMvWorkPaperRowClass Self)
   {
-    return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+    return TObjectHelper.ClassInfo(Self);
   }
 
   [TMethod(4u)]
 public static bool InheritsFrom(TMvWorkPaperRow.TMvWorkPaperRowClass Self,ObjectClassRef AClass)
   {
-    return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+    return TObjectHelper.InheritsFrom(Self, AClass);
   }
 
   [TMethod(4u)]
 public static MemberInfo MethodAddress(TMvWorkPaperRow.TMvWorkPaperRowClass Self, [In] string AName)
   {
-    return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+    return TObjectHelper.MethodAddress(Self, AName);
   }
 
   [TMethod(4u)]
 public static string MethodName(TMvWorkPaperRow.TMvWorkPaperRowClass Self, MemberInfo ACode)
   {
-    return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+    return TObjectHelper.MethodName(Self, ACode);
   }
 
   public object FieldAddress([In] string AName)
@@ -301,44 +301,44 @@ public partial class TMvWorkPaperStepItem  : IDisposable
   [TMethod(4u)]
 public static string ClassName(TMvWorkPaperStepItem.TMvWorkPaperStepItemClass Self)
   {
-    return TObjectHelper.ClassName((ObjectClassRef)Self);
+    return TObjectHelper.ClassName(Self);
   }
 
   [TMethod(4u)]
 public static bool ClassNameIs(TMvWorkPaperStepItem.TMvWorkPaperStepItemClass Self, [In] string Name)
   {
-    return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+    return TObjectHelper.ClassNameIs(Self, Name);
   }
 
   [TMethod(4u)]
 [return: TAliasType(typeof(ObjectClassRef))]
 public static ObjectClassRef ClassParent(TMvWorkPaperStepItem.TMvWorkPaperStepItemClass Self)
   {
-    return TObjectHelper.ClassParent((ObjectClassRef)Self);
+    return TObjectHelper.ClassParent(Self);
   }
 
   [TMethod(4u)]
 public static Type ClassInfo(TMvWorkPaperStepItem.TMvWorkPaperStepItemClass Self)
   {
-    return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+    return TObjectHelper.ClassInfo(Self);
   }
 
   [TMethod(4u)]
 public static bool InheritsFrom(TMvWorkPaperStepItem.TMvWorkPaperStepItemClass Self,ObjectClassRef AClass)
   {
-    return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+    return TObjectHelper.InheritsFrom(Self, AClass);
   }
 
   [TMethod(4u)]
 public static MemberInfo MethodAddress(TMvWorkPaperStepItem.TMvWorkPaperStepItemClass Self, [In] string AName)
   {
-    return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+    return TObjectHelper.MethodAddress(Self, AName);
   }
 
   [TMethod(4u)]
 public static string MethodName(TMvWorkPaperStepItem.TMvWorkPaperStepItemClass Self, MemberInfo ACode)
   {
-    return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+    return TObjectHelper.MethodName(Self, ACode);
   }
 
   public object FieldAddress([In] string AName)
@@ -483,44 +483,44 @@ public partial class TErrorNotationSum
     [TMethod(4u)]
 public static string ClassName(TErrorNotationSum.TErrorNotationSumClass Self)
     {
-      return TObjectHelper.ClassName((ObjectClassRef)Self);
+      return TObjectHelper.ClassName(Self);
     }
 
     [TMethod(4u)]
 public static bool ClassNameIs(TErrorNotationSum.TErrorNotationSumClass Self, [In] string Name)
     {
-      return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [TMethod(4u)]
 [return: TAliasType(typeof(ObjectClassRef))]
 public static ObjectClassRef ClassParent(TErrorNotationSum.TErrorNotationSumClass Self)
     {
-      return TObjectHelper.ClassParent((ObjectClassRef)Self);
+      return TObjectHelper.ClassParent(Self);
     }
 
     [TMethod(4u)]
 public static Type ClassInfo(TErrorNotationSum.TErrorNotationSumClass Self)
     {
-      return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+      return TObjectHelper.ClassInfo(Self);
     }
 
     [TMethod(4u)]
 public static bool InheritsFrom(TErrorNotationSum.TErrorNotationSumClass Self,ObjectClassRef AClass)
     {
-      return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     [TMethod(4u)]
 public static MemberInfo MethodAddress(TErrorNotationSum.TErrorNotationSumClass Self, [In] string AName)
     {
-      return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+      return TObjectHelper.MethodAddress(Self, AName);
     }
 
     [TMethod(4u)]
 public static string MethodName(TErrorNotationSum.TErrorNotationSumClass Self, MemberInfo ACode)
     {
-      return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+      return TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([In] string AName)
@@ -666,44 +666,44 @@ public partial class TPostConnection  : IDisposable
   [TMethod(4u)]
 public static string ClassName(TPostConnection.TPostConnectionClass Self)
   {
-    return TObjectHelper.ClassName((ObjectClassRef)Self);
+    return TObjectHelper.ClassName(Self);
   }
 
   [TMethod(4u)]
 public static bool ClassNameIs(TPostConnection.TPostConnectionClass Self, [In] string Name)
   {
-    return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+    return TObjectHelper.ClassNameIs(Self, Name);
   }
 
   [TMethod(4u)]
 [return: TAliasType(typeof(ObjectClassRef))]
 public static ObjectClassRef ClassParent(TPostConnection.TPostConnectionClass Self)
   {
-    return TObjectHelper.ClassParent((ObjectClassRef)Self);
+    return TObjectHelper.ClassParent(Self);
   }
 
   [TMethod(4u)]
 public static Type ClassInfo(TPostConnection.TPostConnectionClass Self)
   {
-    return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+    return TObjectHelper.ClassInfo(Self);
   }
 
   [TMethod(4u)]
 public static bool InheritsFrom(TPostConnection.TPostConnectionClass Self,ObjectClassRef AClass)
   {
-    return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+    return TObjectHelper.InheritsFrom(Self, AClass);
   }
 
   [TMethod(4u)]
 public static MemberInfo MethodAddress(TPostConnection.TPostConnectionClass Self, [In] string AName)
   {
-    return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+    return TObjectHelper.MethodAddress(Self, AName);
   }
 
   [TMethod(4u)]
 public static string MethodName(TPostConnection.TPostConnectionClass Self, MemberInfo ACode)
   {
-    return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+    return TObjectHelper.MethodName(Self, ACode);
   }
 
   public object FieldAddress([In] string AName)

@@ -18,7 +18,7 @@ namespace MvWorkPaperUnit
             if (ItemMd == null)
             {
                 MvNavigationTreeUnit.TItemMd TreeModel = ((AuditStorageUnit.TAuditStorageUnit)MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(this)).GetTreeModel(true);
-                ItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw, MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)(TObjectHelper.ClassType(this) as MvWorkPaperModelFactory)), Id, TreeModel);
+                ItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw, MvModelUnit.ModelNode.ClassName(TObjectHelper.ClassType(this) as MvWorkPaperModelFactory), Id, TreeModel);
             }
             // An item that is missing or of the wrong type throws an exception instead of
             // returning a default kind.
@@ -39,9 +39,9 @@ namespace MvWorkPaperUnit
 
         internal string GetControlRisk(MvModelUnit.TStrMd Md)
         {
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
+            if (Md.VirtualData != null)
                 return MvAuditStepModelsUnit.TPostMd.ControlRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance,
-                  ((MvAuditStepModelsUnit.TAccountClaim)((MvModelUnit.TFldMd)Md).VirtualData).ControlRisk, false);
+                  ((MvAuditStepModelsUnit.TAccountClaim)Md.VirtualData).ControlRisk, false);
             else return "";
         }
 
@@ -55,9 +55,9 @@ namespace MvWorkPaperUnit
 
         internal string GetInherentRisk(MvModelUnit.TStrMd Md)
         {
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
+            if (Md.VirtualData != null)
                 return MvAuditStepModelsUnit.TPostMd.InherentRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance,
-                  ((MvAuditStepModelsUnit.TAccountClaim)((MvModelUnit.TFldMd)Md).VirtualData).InherentRisk, false);
+                  ((MvAuditStepModelsUnit.TAccountClaim)Md.VirtualData).InherentRisk, false);
             else return "";
         }
 
@@ -69,9 +69,9 @@ namespace MvWorkPaperUnit
         {
             // The combined risk is not stored. Each time, it is worked out from the claim's
             // inherent and control risk.
-            if (((MvModelUnit.TFldMd)Md).VirtualData == null)
+            if (Md.VirtualData == null)
                 return "";
-            MvAuditStepModelsUnit.TAccountClaim AccountClaim = (MvAuditStepModelsUnit.TAccountClaim)((MvModelUnit.TFldMd)Md).VirtualData;
+            MvAuditStepModelsUnit.TAccountClaim AccountClaim = (MvAuditStepModelsUnit.TAccountClaim)Md.VirtualData;
             return MvAuditStepModelsUnit.TPostMd.CombinedRiskToStr(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance,
               MvAuditStepModelsUnit.TPostMd.CountCombinedRisk(MvAuditStepModelsUnit.TPostMd.PostMdClassInfo.Instance, AccountClaim.InherentRisk, AccountClaim.ControlRisk), false);
         }
@@ -82,8 +82,8 @@ namespace MvWorkPaperUnit
 
         internal bool GetEssential(MvModelUnit.TBoolMd Md)
         {
-            return (((MvModelUnit.TFldMd)Md).VirtualData != null) &&
-              ((MvAuditStepModelsUnit.TAccountClaim)((MvModelUnit.TFldMd)Md).VirtualData).EssentialAccountClaim;
+            return (Md.VirtualData != null) &&
+              ((MvAuditStepModelsUnit.TAccountClaim)Md.VirtualData).EssentialAccountClaim;
         }
 
         internal void SetEssential(MvModelUnit.TBoolMd Md, bool Value, TCheckBoxState State)
@@ -92,14 +92,14 @@ namespace MvWorkPaperUnit
 
         internal string GetFulfillment(MvModelUnit.TStrMd Md)
         {
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                return ((MvAuditStepModelsUnit.TAccountClaim)((MvModelUnit.TFldMd)Md).VirtualData).Fulfillment;
+            if (Md.VirtualData != null)
+                return ((MvAuditStepModelsUnit.TAccountClaim)Md.VirtualData).Fulfillment;
             else return "";
         }
 
         internal void SetFulfillment(MvModelUnit.TStrMd Md, string Value)
         {
-            MvAuditStepModelsUnit.TAccountClaim AccountClaim = ((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TAccountClaim;
+            MvAuditStepModelsUnit.TAccountClaim AccountClaim = Md.VirtualData as MvAuditStepModelsUnit.TAccountClaim;
             // The old and new values are compared with null treated as "", so switching between
             // null and empty does not set Changed. Changed is set only when the text really
             // differs. The same rule holds in SetSign and SetRef.
@@ -112,14 +112,14 @@ namespace MvWorkPaperUnit
 
         internal TDateTime GetDate(MvModelUnit.TDateMd Md)
         {
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                return ((MvAuditStepModelsUnit.TAccountClaim)((MvModelUnit.TFldMd)Md).VirtualData).Date;
+            if (Md.VirtualData != null)
+                return ((MvAuditStepModelsUnit.TAccountClaim)Md.VirtualData).Date;
             else return 0;
         }
 
         internal void SetDate(MvModelUnit.TDateMd Md, TDateTime Value)
         {
-            MvAuditStepModelsUnit.TAccountClaim AccountClaim = ((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TAccountClaim;
+            MvAuditStepModelsUnit.TAccountClaim AccountClaim = Md.VirtualData as MvAuditStepModelsUnit.TAccountClaim;
             // The date is compared and stored as a double, and Changed is set only when the value
             // differs.
             if ((AccountClaim != null) && (AccountClaim.Date != (double)Value))
@@ -131,14 +131,14 @@ namespace MvWorkPaperUnit
 
         internal string GetSign(MvModelUnit.TStrMd Md)
         {
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                return ((MvAuditStepModelsUnit.TAccountClaim)((MvModelUnit.TFldMd)Md).VirtualData).Signature;
+            if (Md.VirtualData != null)
+                return ((MvAuditStepModelsUnit.TAccountClaim)Md.VirtualData).Signature;
             else return "";
         }
 
         internal void SetSign(MvModelUnit.TStrMd Md, string Value)
         {
-            MvAuditStepModelsUnit.TAccountClaim AccountClaim = ((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TAccountClaim;
+            MvAuditStepModelsUnit.TAccountClaim AccountClaim = Md.VirtualData as MvAuditStepModelsUnit.TAccountClaim;
             if ((AccountClaim != null) && ((AccountClaim.Signature ?? "") != (Value ?? "")))
             {
                 AccountClaim.Signature = Value;
@@ -148,14 +148,14 @@ namespace MvWorkPaperUnit
 
         internal string GetRef(MvModelUnit.TStrMd Md)
         {
-            if (((MvModelUnit.TFldMd)Md).VirtualData != null)
-                return ((MvAuditStepModelsUnit.TAccountClaim)((MvModelUnit.TFldMd)Md).VirtualData).Reference;
+            if (Md.VirtualData != null)
+                return ((MvAuditStepModelsUnit.TAccountClaim)Md.VirtualData).Reference;
             else return "";
         }
 
         internal void SetRef(MvModelUnit.TStrMd Md, string Value)
         {
-            MvAuditStepModelsUnit.TAccountClaim AccountClaim = ((MvModelUnit.TFldMd)Md).VirtualData as MvAuditStepModelsUnit.TAccountClaim;
+            MvAuditStepModelsUnit.TAccountClaim AccountClaim = Md.VirtualData as MvAuditStepModelsUnit.TAccountClaim;
             if ((AccountClaim != null) && ((AccountClaim.Reference ?? "") != (Value ?? "")))
             {
                 AccountClaim.Reference = Value;

@@ -1360,7 +1360,7 @@ namespace MvWorkPaperViewUnit {
       for (I = 0; I <= ItemWhenListModel.ModelCount() - 1; I++)
       {
         TypeOfAction_ComboBox.Items.AddObject(
-            ((MvModelUnit.TStrMd)(((MvModelUnit.ModelNode)(ItemWhenListModel.GetModel(I))))).Value, ItemWhenListModel.GetModel(I)
+            ((MvModelUnit.TStrMd)ItemWhenListModel.GetModel(I)).Value, ItemWhenListModel.GetModel(I)
           );
       }
       TypeOfAction_ComboBox.ItemIndex = CYVEVIASettingsUnit.TMEPSettings.GetInstance().ReadInteger("WorkPaperSetting", "TypeOfActionIndex", 0, false);
@@ -2763,7 +2763,7 @@ namespace MvWorkPaperViewUnit {
 
       Windows.DrawText(DrawState.Canvas.Handle, S, -1, ref R, Format);
       if (UseBold)
-        DrawState.Canvas.Font.Style = (TFontStyles)0;
+        DrawState.Canvas.Font.Style = 0;
     }
 
     private static int CalculateStepTextWidth(ref GridTextDrawState DrawState, TMvWorkPaperFrame Self, String S, bool UseBold, bool UseOffset)
@@ -2779,7 +2779,7 @@ namespace MvWorkPaperViewUnit {
 
       int Result = Windows.DrawText(DrawState.Canvas.Handle, S, -1, ref R, Format);
       if (UseBold)
-        DrawState.Canvas.Font.Style = (TFontStyles)0;
+        DrawState.Canvas.Font.Style = 0;
       return Result;
     }
 
@@ -2826,7 +2826,7 @@ namespace MvWorkPaperViewUnit {
       {
         if(Self.StatusActionList.get_Actions(I).Category == WhenStatusLangIndependentStr)
         {
-          result = (TAction)(Self.StatusActionList.get_Actions(I));
+          result = Self.StatusActionList.get_Actions(I);
           break;
         }
       }
@@ -2841,7 +2841,7 @@ namespace MvWorkPaperViewUnit {
 
       for (I = 0; I <= Self.StatusActionList.ActionCount - 1; I++)
       {
-        Action = (TAction)(Self.StatusActionList.get_Actions(I));
+        Action = Self.StatusActionList.get_Actions(I);
         if (Action.Category != "")
         {
           ReTypes.TWhenStatus WhenStatus = MvAuditStepModelsUnit.TWhen.LanguageIndependentStrToWhenStatus(MvAuditStepModelsUnit.TWhen.MetaTWhen.Instance, Action.Category);
@@ -2881,8 +2881,8 @@ namespace MvWorkPaperViewUnit {
 
         if (TempButton.Action != null)
         {
-          ((TAction)(TempButton.Action)).Hint = StatusButtonHelpHint;
-          ((TAction)(TempButton.Action)).ShortCut = 0;
+          TempButton.Action.Hint = StatusButtonHelpHint;
+          TempButton.Action.ShortCut = 0;
         }
 
         TempButton.ShowHint = true;
@@ -2923,7 +2923,7 @@ namespace MvWorkPaperViewUnit {
 
       int Result = Windows.DrawText(CellState.Canvas.Handle, S, -1, ref R, CellState.Format);
       if (UseBold)
-        CellState.Canvas.Font.Style = (TFontStyles)0;
+        CellState.Canvas.Font.Style = 0;
       return Result;
     }
 

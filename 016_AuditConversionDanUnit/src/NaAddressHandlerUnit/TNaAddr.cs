@@ -139,7 +139,7 @@ namespace NaAddressHandlerUnit
             NaCyveviaAddressUnit.TNaCyveviaAddress A = default;
             // Every accessor casts the address to TNaCyveviaAddress. An address from another
             // provider fails this cast with an InvalidCastException.
-            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)(object) Address.GetAsObject();
+            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)Address.GetAsObject();
             // Every accessor passes the address through NA_PatchAddress before parsing, so any
             // change made there is seen by the index split and the name match.
             NA_PatchAddress(PrevLoopIterators, ProviderDefaultList, A);
@@ -173,7 +173,7 @@ namespace NaAddressHandlerUnit
             string AddrStr = default;
             int Index = default;
             string Category = "";
-            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)(object) Address.GetAsObject();
+            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)Address.GetAsObject();
             NA_PatchAddress(PrevLoopIterators, ProviderDefaultList, A);
             RemoveIndexFromAddress(A, out AddrStr, out Index);
             if (SysUtils.SameText(AddrStr, "insert-qualified-opinion"))
@@ -284,7 +284,7 @@ namespace NaAddressHandlerUnit
         {
             NaCyveviaAddressUnit.TNaCyveviaAddress A = default;
             int R = default;
-            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)(object) Address.GetAsObject();
+            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)Address.GetAsObject();
             NA_PatchAddress(PrevLoopIterators, ProviderDefaultList, A);
             return R;
         }
@@ -297,7 +297,7 @@ namespace NaAddressHandlerUnit
         {
             NaCyveviaAddressUnit.TNaCyveviaAddress A = default;
             double R = default;
-            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)(object) Address.GetAsObject();
+            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)Address.GetAsObject();
             NA_PatchAddress(PrevLoopIterators, ProviderDefaultList, A);
             string AddrStr = default;
             int Index = default;
@@ -319,7 +319,7 @@ namespace NaAddressHandlerUnit
             string AddrStr = default;
             int Index = default;
             string Category = "";
-            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)(object) Address.GetAsObject();
+            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)Address.GetAsObject();
             NA_PatchAddress(PrevLoopIterators, ProviderDefaultList, A);
             RemoveIndexFromAddress(A, out AddrStr, out Index);
             if (SysUtils.SameText(AddrStr, "version"))
@@ -466,7 +466,7 @@ namespace NaAddressHandlerUnit
           , CyveviaAddressInterfaceUnit.ICyveviaAddress Address
         )
         {
-            NaCyveviaAddressUnit.TNaCyveviaAddress A = (NaCyveviaAddressUnit.TNaCyveviaAddress)(object) Address.GetAsObject();
+            NaCyveviaAddressUnit.TNaCyveviaAddress A = (NaCyveviaAddressUnit.TNaCyveviaAddress)Address.GetAsObject();
             NA_PatchAddress(PrevLoopIterators, ProviderDefaultList, A);
             string AddrStr = default;
             int Index = default;
@@ -492,7 +492,7 @@ namespace NaAddressHandlerUnit
         {
             NaCyveviaAddressUnit.TNaCyveviaAddress A = default;
             bool R = true;
-            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)(object) Address.GetAsObject();
+            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)Address.GetAsObject();
             NA_PatchAddress(PrevLoopIterators, ProviderDefaultList, A);
             return R;
         }
@@ -508,7 +508,7 @@ namespace NaAddressHandlerUnit
         {
             NaCyveviaAddressUnit.TNaCyveviaAddress A = default;
             LoopIteratorInterfaceUnit.ILoopIterator R = default;
-            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)(object) LoopAddress.GetAsObject();
+            A = (NaCyveviaAddressUnit.TNaCyveviaAddress)LoopAddress.GetAsObject();
             NA_PatchAddress(PrevLoopIterators, ProviderDefaultList, A);
             return R;
         }

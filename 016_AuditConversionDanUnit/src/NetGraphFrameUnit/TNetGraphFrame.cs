@@ -63,7 +63,7 @@ namespace NetGraphFrameUnit
         DataCarrier.TitleColor = System.Drawing.Color.Black;
         DataCarrier.TitleColorTo = System.Drawing.Color.Black;
         DataCarrier.GraphTitleFont = new Font("Times New Roman", 12);
-        ((TGraphModuleBase) TempGraphModule).SetDataCarrier(DataCarrier, true);
+        TempGraphModule.SetDataCarrier(DataCarrier, true);
         try {
           // The chart reaches the image through a uniquely named PNG in the temp folder, which the
           // finally block deletes even if rendering or loading fails.

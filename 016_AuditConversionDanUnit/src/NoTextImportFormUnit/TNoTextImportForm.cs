@@ -89,7 +89,7 @@ namespace NoTextImportFormUnit
 			{
 				this.FShowWarningMsgDlg = true;
 				this.FIsLoadingFile = true;
-				this.SkipFirstUpDown.Position = ((short)(0));
+				this.SkipFirstUpDown.Position = 0;
 				this.FileNameEdit.Text = this.OpenDialog.FileName;
 				this.LoadFromFile(true, true);
 			};
@@ -226,7 +226,7 @@ namespace NoTextImportFormUnit
 						yearIndex = NoTextImportFormUnit.Units.NoTextImportFormUnit.ImportColumnYearIndex[(int)kind];
 						process = this.FProgressDialog.Processes.Add(TImportProcess.ImportProcessRef.Instance);
 						(process).Count = this.FAccountList.GetCount();
-						(process).Text = @"Nullstiller saldobalanse for " + Elrevia.Vcl.Units.SysUtils.FormatDateTime(@"yyyy", (Elrevia.Delphi.TDateTime)(this.FFinancialYears.GetFinancialYear(yearIndex).GetStartDate())) + @"...";
+						(process).Text = @"Nullstiller saldobalanse for " + Elrevia.Vcl.Units.SysUtils.FormatDateTime(@"yyyy", this.FFinancialYears.GetFinancialYear(yearIndex).GetStartDate()) + @"...";
 						(process).OnProgress = this.ResetBalancesProgress;
 						((TImportProcess)(process)).Kind = kind;
 						((TImportProcess)(process)).YearIndex = yearIndex;
@@ -248,7 +248,7 @@ namespace NoTextImportFormUnit
 				{
 					process = this.FProgressDialog.Processes.Add(TImportProcess.ImportProcessRef.Instance);
 					(process).Count = this.FData.Count;
-					(process).Text = @"Importerer saldobalanse for " + Elrevia.Vcl.Units.SysUtils.FormatDateTime(@"yyyy", (Elrevia.Delphi.TDateTime)(this.FFinancialYears.GetFinancialYear(yearIndex).GetStartDate())) + @"...";
+					(process).Text = @"Importerer saldobalanse for " + Elrevia.Vcl.Units.SysUtils.FormatDateTime(@"yyyy", this.FFinancialYears.GetFinancialYear(yearIndex).GetStartDate()) + @"...";
 					(process).OnProgress = this.ImportBalancesProgress;
 					((TImportProcess)(process)).Kind = kind;
 					((TImportProcess)(process)).YearIndex = yearIndex;
@@ -581,7 +581,7 @@ namespace NoTextImportFormUnit
 			if (0 == this.FSkipFirstUpDownUpdating)
 			if (string.IsNullOrEmpty(this.SkipFirstEdit.Text))
 			{
-				this.SkipFirstUpDown.Position = ((short)(0));
+				this.SkipFirstUpDown.Position = 0;
 			}
 			else
 			{
@@ -706,14 +706,14 @@ namespace NoTextImportFormUnit
 				SelectedYear = (int)Kind - (int)TImportColumnKind.icAmountThisYear;
 				if (((AuditStorageUnit.TAuditStorageUnit)this.FAppStorageUnit).FinancialYears.Count > 0)
 				{
-					Year = Elrevia.Vcl.Units.DateUtils.YearOf((Elrevia.Delphi.TDateTime)(((AuditStorageUnit.TAuditStorageUnit)this.FAppStorageUnit).FinancialYears.get_FinancialYears(0).GetEndDate())) - SelectedYear;
+					Year = Elrevia.Vcl.Units.DateUtils.YearOf(((AuditStorageUnit.TAuditStorageUnit)this.FAppStorageUnit).FinancialYears.get_FinancialYears(0).GetEndDate()) - SelectedYear;
 					Today = new CYVEVIADateUnit.TCyveviaDate();
 					Today.CurrentDate();
 					if (Year <= 1899)
 					{
 						Year = Today.Year - SelectedYear;
 					}
-					i = Elrevia.Vcl.Units.DateUtils.MonthOf((Elrevia.Delphi.TDateTime)(((AuditStorageUnit.TAuditStorageUnit)this.FAppStorageUnit).FinancialYears.get_FinancialYears(0).GetEndDate()));
+					i = Elrevia.Vcl.Units.DateUtils.MonthOf(((AuditStorageUnit.TAuditStorageUnit)this.FAppStorageUnit).FinancialYears.get_FinancialYears(0).GetEndDate());
 					if (i >= 1 && i < 4)
 					{
 						-- Year;
@@ -1063,7 +1063,7 @@ namespace NoTextImportFormUnit
 						if (FieldCount == 1)
 						{
 							this.FileNameEdit.Text = @"";
-							this.SkipFirstUpDown.Position = ((short)(0));
+							this.SkipFirstUpDown.Position = 0;
 							this.FieldSeparatorComboBox.ItemIndex = 0;
 							this.ShowWarningsButton.Visible = false;
 							AuditMessageDlg.Units.AuditMessageDlg.AuMessageDlg(@"Import filen har forkert format, der findes ingen gyldig feltseparator." + "\r" + "\n" + "" + "\r" + "\n" + @"Importfilen må genereres på ny fra regnskapssystemet, og der må angives en gyldig feltseparator, for eksempel semikolon.", Elrevia.Vcl.TMsgDlgType.mtError, new Elrevia.Vcl.TMsgDlgBtn[] {Elrevia.Vcl.TMsgDlgBtn.mbOK}, 0);

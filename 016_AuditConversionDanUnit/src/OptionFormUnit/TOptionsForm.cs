@@ -773,7 +773,7 @@ namespace OptionFormUnit
       // A stored value of 0 means disabled. Both the checkbox and the position come from the same
       // value.
       form.MakeAutoSaveTimeUpDown.Position = (short)opt.GetAutoStoreMin();
-      form.NumberOfLatestFilesUpDown.Position = (short)opt.GetNumberOfLastOpenFiles();
+      form.NumberOfLatestFilesUpDown.Position = opt.GetNumberOfLastOpenFiles();
       form.Fill_FileNameComposerComboBox();
       form.ChangeFontCheckBox.Checked = opt.GetChangeFont();
       form.HelpPrintCheckBox.Checked = opt.GetIfHelptext();
@@ -873,7 +873,7 @@ namespace OptionFormUnit
         opt.SetMultYearTransfer(form.MultYearTransferCheckBox.Checked);
         opt.SetSaveBackupfileWithClient(form.BackupCheckBox.Checked);
 
-        TMEPSettings.GetInstance().WriteInteger("Citrix", "Timer", (int)form.UpdateTimerUpDown.Position, false);
+        TMEPSettings.GetInstance().WriteInteger("Citrix", "Timer", form.UpdateTimerUpDown.Position, false);
         AuditAppUnit.Units.AuditAppUnit.NewMainForm.TimerTick = form.UpdateTimerUpDown.Position;
 
         if (form.SequennceRadioButton2.Checked)

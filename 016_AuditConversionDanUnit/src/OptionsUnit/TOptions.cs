@@ -179,7 +179,7 @@ namespace OptionsUnit
 			// -1 is the "not yet read" marker set in the constructor. The first call reads the
 			// setting, with 15 minutes as the default, and later calls use the cache.
 			if(FAutoSaveIni == -1)
-				FAutoSaveIni = TMEPSettings.GetInstance().ReadInteger((string) "Application", (string) "AutoSaveMinutes", X: 15, VersionCheck: false);
+				FAutoSaveIni = TMEPSettings.GetInstance().ReadInteger("Application", "AutoSaveMinutes", X: 15, VersionCheck: false);
 			// A stored negative integer would wrap to a large unsigned value here, because the
 			// cast does not check the range.
 			Result = (uint) FAutoSaveIni;
@@ -189,58 +189,58 @@ namespace OptionsUnit
 		
 		public bool GetUseKlientRegister()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "KlientRegister", (string) "UseKlientRegister", X: false, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("KlientRegister", "UseKlientRegister", X: false, VersionCheck: false);
 		}
 		
 		public void SetUseKlientRegister(bool Checkbox)
 		{
-			TMEPSettings.GetInstance().WriteVersionNr((string) "KlientRegister", false);
-			TMEPSettings.GetInstance().WriteBool((string) "KlientRegister", (string) "UseKlientRegister", X: Checkbox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteVersionNr("KlientRegister", false);
+			TMEPSettings.GetInstance().WriteBool("KlientRegister", "UseKlientRegister", X: Checkbox, VersionCheck: false);
 		}
 		//------------------------BackupFil-------------------------------
 		
 		public bool GetUseBackupFile()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "UseBackupFile", (string) "UseBackupFile", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("UseBackupFile", "UseBackupFile", X: true, VersionCheck: false);
 		}
 		
 		public void SetUseBackupFile(bool Checkbox)
 		{
 			// Unlike several other setters, no version number is written for this section.
-			TMEPSettings.GetInstance().WriteBool((string) "UseBackupFile", (string) "UseBackupFile", X: Checkbox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UseBackupFile", "UseBackupFile", X: Checkbox, VersionCheck: false);
 		}
 		//----------------Byt default font------------------------------
 		
 		public bool GetChangeFont()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "ChangeFont", (string) "ChangeFont", X: false, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("ChangeFont", "ChangeFont", X: false, VersionCheck: false);
 		}
 		
 		public void SetChangeFont(bool Checkbox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "ChangeFont", (string) "ChangeFont", X: Checkbox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("ChangeFont", "ChangeFont", X: Checkbox, VersionCheck: false);
 		}
 		//----------Visa träd i expandat läge------------------------
 		
 		public bool GetTreeExpanded()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "TreeView", (string) "TreeExpanded", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("TreeView", "TreeExpanded", X: true, VersionCheck: false);
 		}
 		
 		public void SetTreeExpanded(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "TreeView", (string) "TreeExpanded", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("TreeView", "TreeExpanded", X: CheckBox, VersionCheck: false);
 		}
 		//------------Se efter nya versioner vid programstart--------------
 		
 		public bool GetCheckForUpdatesAtStartUp()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "Update", (string) "Show updates", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("Update", "Show updates", X: true, VersionCheck: false);
 		}
 		
 		public void SetCheckForUpdatesAtStartUp(bool Value)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "Update", (string) "Show updates", X: Value, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("Update", "Show updates", X: Value, VersionCheck: false);
 		}
 		//------------Visa som textruta i gransknigsbladet------------------
 		
@@ -248,34 +248,34 @@ namespace OptionsUnit
 		{
 			// The section and value names do not follow the getter's name. They must match
 			// SetIfHelpText exactly, or the setting will not round-trip.
-			return TMEPSettings.GetInstance().ReadBool((string) "UseHelpTextYes", (string) "UseHelpTextNo", X: false, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("UseHelpTextYes", "UseHelpTextNo", X: false, VersionCheck: false);
 		}
 		
 		public void SetIfHelpText(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "UseHelpTextYes", (string) "UseHelpTextNo", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UseHelpTextYes", "UseHelpTextNo", X: CheckBox, VersionCheck: false);
 		}
 		//---------------Visa som graf i gransknigsbladet-------------------
 		
 		public bool GetIfGraphs()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "UseGraphsYes", (string) "UseGraphsNo", X: false, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("UseGraphsYes", "UseGraphsNo", X: false, VersionCheck: false);
 		}
 		
 		public void SetIfGraphs(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "UseGraphsYes", (string) "UseGraphsNo", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UseGraphsYes", "UseGraphsNo", X: CheckBox, VersionCheck: false);
 		}
 		//--------------Visa specificerade kontonr i gransknigsbladet---------------------------
 		
 		public bool GetAccountSpec()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "UseAccountSpecYes", (string) "UseAccountSpecNo", X: false, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("UseAccountSpecYes", "UseAccountSpecNo", X: false, VersionCheck: false);
 		}
 		
 		public void SetAccountSpec(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "UseAccountSpecYes", (string) "UseAccountSpecNo", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UseAccountSpecYes", "UseAccountSpecNo", X: CheckBox, VersionCheck: false);
 		}
 		//----------Visa alla sidbrytningar------------
 		
@@ -285,15 +285,15 @@ namespace OptionsUnit
 			// The overrule flag is checked first. If it is true, the result is true whatever
 			// UsePageBreakNo holds; otherwise UsePageBreakNo decides. Neither setter clears the
 			// other flag.
-			Result = TMEPSettings.GetInstance().ReadBool((string) "UsePageBreakYes", (string) "UsePageBreakOverrule", X: false, VersionCheck: false);
+			Result = TMEPSettings.GetInstance().ReadBool("UsePageBreakYes", "UsePageBreakOverrule", X: false, VersionCheck: false);
 			if(!Result)
-				Result = TMEPSettings.GetInstance().ReadBool((string) "UsePageBreakYes", (string) "UsePageBreakNo", X: false, VersionCheck: false);
+				Result = TMEPSettings.GetInstance().ReadBool("UsePageBreakYes", "UsePageBreakNo", X: false, VersionCheck: false);
 			return Result;
 		}
 		
 		public void SetIfPageBreaks(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "UsePageBreakYes", (string) "UsePageBreakNo", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UsePageBreakYes", "UsePageBreakNo", X: CheckBox, VersionCheck: false);
 		}
 		
 		/// <summary>
@@ -302,62 +302,62 @@ namespace OptionsUnit
 		/// </summary>
 		public void SetIfPageBreaksOverrule(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "UsePageBreakYes", (string) "UsePageBreakOverrule", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UsePageBreakYes", "UsePageBreakOverrule", X: CheckBox, VersionCheck: false);
 		}
 		//-------------Visa undre marginal på utskivbara sidor-------------------
 		
 		public bool GetIfPrintFooter()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "UsePrintFooterYes", (string) "UsePrintFooterNo", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("UsePrintFooterYes", "UsePrintFooterNo", X: true, VersionCheck: false);
 		}
 		
 		public void SetIfPrintFooter(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "UsePrintFooterYes", (string) "UsePrintFooterNo", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UsePrintFooterYes", "UsePrintFooterNo", X: CheckBox, VersionCheck: false);
 		}
 		//----------------Visa hjälptexter i arbetspappren------------
 		
 		public bool GetIncludeHelpTextWorkpaper()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "HelpTextWorkpaperSection", (string) "IncludeHelpTextWorkpaper", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("HelpTextWorkpaperSection", "IncludeHelpTextWorkpaper", X: true, VersionCheck: false);
 		}
 		
 		public void SetIncludeHelpTextWorkpaper(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "HelpTextWorkpaperSection", (string) "IncludeHelpTextWorkpaper", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("HelpTextWorkpaperSection", "IncludeHelpTextWorkpaper", X: CheckBox, VersionCheck: false);
 		}
 		//--------------Writing backup file with client-----------------
 		
 		public bool GetSaveBackupfileWithClient()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "SaveBackupfileSection", (string) "UseSaveBackupfileWithClient", X: false, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("SaveBackupfileSection", "UseSaveBackupfileWithClient", X: false, VersionCheck: false);
 		}
 		
 		public void SetSaveBackupfileWithClient(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "SaveBackupfileSection", (string) "UseSaveBackupfileWithClient", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("SaveBackupfileSection", "UseSaveBackupfileWithClient", X: CheckBox, VersionCheck: false);
 		}
 		//--------------Ska vi stora ikoner i CyveviaMenu------------------
 		
 		public bool GetUseLargeIkon()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "LargeIkons", (string) "UseLargeIkons", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("LargeIkons", "UseLargeIkons", X: true, VersionCheck: false);
 		}
 		
 		public void SetUseLargeIkon(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "LargeIkons", (string) "UseLargeIkons", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("LargeIkons", "UseLargeIkons", X: CheckBox, VersionCheck: false);
 		}
 		//---------------Ska vi överföra flera år----------------------
 		
 		public bool GetMultYearTransfer()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "MultYearTransfer", (string) "UseMultYearTransfer", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("MultYearTransfer", "UseMultYearTransfer", X: true, VersionCheck: false);
 		}
 		
 		public void SetMultYearTransfer(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "MultYearTransfer", (string) "UseMultYearTransfer", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("MultYearTransfer", "UseMultYearTransfer", X: CheckBox, VersionCheck: false);
 		}
 		//---------------antal senast öppnade filer-----------------
 		
@@ -376,69 +376,69 @@ namespace OptionsUnit
 		public ushort GetSekvens()
 		{
 			// A stored value outside 0..65535 is truncated by the cast to ushort.
-			return (ushort) TMEPSettings.GetInstance().ReadInteger((string) "SequenceSection", (string) "SequenceMode", X: (int) 0, VersionCheck: false);
+			return (ushort) TMEPSettings.GetInstance().ReadInteger("SequenceSection", "SequenceMode", X: 0, VersionCheck: false);
 		}
 		
 		public void SetSekvens(ushort enSekvens)
 		{
-			TMEPSettings.GetInstance().WriteVersionNr((string) "SequenceSection", false);
-			TMEPSettings.GetInstance().WriteInteger((string) "SequenceSection", (string) "SequenceMode", (int) enSekvens, false);
+			TMEPSettings.GetInstance().WriteVersionNr("SequenceSection", false);
+			TMEPSettings.GetInstance().WriteInteger("SequenceSection", "SequenceMode", enSekvens, false);
 		}
 		//---------Viktigt Ska Grundtecknas Visas Eller Ej----------
 		
 		public bool GetIfBasisSign()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "UseBasisSign", (string) "UseBasisSignNo", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("UseBasisSign", "UseBasisSignNo", X: true, VersionCheck: false);
 		}
 		
 		public void SetIfBasisSign(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "UseBasisSign", (string) "UseBasisSignNo", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UseBasisSign", "UseBasisSignNo", X: CheckBox, VersionCheck: false);
 		}
 		//------------Viktigt Ska Planeringstecknas Visas Eller Ej------
 		
 		public bool GetIfPlanningSign()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "UsePlanningSign", (string) "UsePlanningSignNo", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("UsePlanningSign", "UsePlanningSignNo", X: true, VersionCheck: false);
 		}
 		
 		public void SetIfPlanningSign(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "UsePlanningSign", (string) "UsePlanningSignNo", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UsePlanningSign", "UsePlanningSignNo", X: CheckBox, VersionCheck: false);
 		}
 		//--------Viktigt Ska Processtecknas Visas Eller Ej--------
 		
 		public bool GetIfProcessSign()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "UseProcessSign", (string) "UseProcessSignNo", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("UseProcessSign", "UseProcessSignNo", X: true, VersionCheck: false);
 		}
 		
 		public void SetIfProcessSign(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "UseProcessSign", (string) "UseProcessSignNo", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UseProcessSign", "UseProcessSignNo", X: CheckBox, VersionCheck: false);
 		}
 		//------Viktigt Ska Slutsatstecknas Visas Eller Ej---------
 		
 		public bool GetIfConclusionSign()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "UseConclusionSign", (string) "UseConclusionSignNo", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("UseConclusionSign", "UseConclusionSignNo", X: true, VersionCheck: false);
 		}
 		
 		public void SetIfConclusionSign(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "UseConclusionSign", (string) "UseConclusionSignNo", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UseConclusionSign", "UseConclusionSignNo", X: CheckBox, VersionCheck: false);
 		}
 		//------Viktigt Ska Referenstecknas Visas Eller Ej------------
 		
 		public bool GetIfReference()
 		{
 			// The value name differs from the section name. Keep it identical in SetIfReference.
-			return TMEPSettings.GetInstance().ReadBool((string) "UseReference", (string) "UseBasisReferenceNo", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("UseReference", "UseBasisReferenceNo", X: true, VersionCheck: false);
 		}
 		
 		public void SetIfReference(bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "UseReference", (string) "UseBasisReferenceNo", X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("UseReference", "UseBasisReferenceNo", X: CheckBox, VersionCheck: false);
 		}
 		//-----Användning av års konvertering-------
 		
@@ -446,23 +446,23 @@ namespace OptionsUnit
 		{
 			// The default for each conversion comes from the application's per-type default, not
 			// from a fixed value.
-			return TMEPSettings.GetInstance().ReadBool((string) "YearConvSection", (string) ConversionIDRegistryLabel(ConvType), X: AuditAppUnit.Units.AuditAppUnit.AuditApp.AppUtils.ConversionIDRegistryDefaultV(ConvType), VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("YearConvSection", ConversionIDRegistryLabel(ConvType), X: AuditAppUnit.Units.AuditAppUnit.AuditApp.AppUtils.ConversionIDRegistryDefaultV(ConvType), VersionCheck: false);
 		}
 		
 		public void SetYearConvTask(TConvType ConvType, bool CheckBox)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "YearConvSection", (string) ConversionIDRegistryLabel(ConvType), X: CheckBox, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("YearConvSection", ConversionIDRegistryLabel(ConvType), X: CheckBox, VersionCheck: false);
 		}
 		//------Top frame maximiserat eller ej----------
 		
 		public bool GetMaxTopFrame()
 		{
-			return TMEPSettings.GetInstance().ReadBool((string) "Top Frame", (string) "Max TopFrame", X: true, VersionCheck: false);
+			return TMEPSettings.GetInstance().ReadBool("Top Frame", "Max TopFrame", X: true, VersionCheck: false);
 		}
 		
 		public void SetMaxTopFrame(bool Value)
 		{
-			TMEPSettings.GetInstance().WriteBool((string) "Top Frame", (string) "Max TopFrame", X: Value, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteBool("Top Frame", "Max TopFrame", X: Value, VersionCheck: false);
 		}
 		//------Get current work path (start path or programdir if startpath not exists)----------
 		
@@ -503,7 +503,7 @@ namespace OptionsUnit
 				SavePath = GetPathThatExist();
 			}
 			// The save path is only the default. A stored BackupFilePath takes precedence over it.
-			Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "BackupFilePath", SavePath, false);
+			Result = TMEPSettings.GetInstance().ReadString("Paths", "BackupFilePath", SavePath, false);
 			ResultDontExists(ref Result, "BackupPath");
 			if(Expand)
 				TFileUtils.ExpandEnvironmentVariable(ref Result);
@@ -533,8 +533,8 @@ namespace OptionsUnit
 			{
 				CyveviaRegistry.Free();
 			}
-			TMEPSettings.GetInstance().WriteVersionNr((string) "Paths", false);
-			TMEPSettings.GetInstance().WriteString((string) "Paths", (string) "BackupFilePath", BackupPath, false);
+			TMEPSettings.GetInstance().WriteVersionNr("Paths", false);
+			TMEPSettings.GetInstance().WriteString("Paths", "BackupFilePath", BackupPath, false);
 		}
 		//-------------------------backupshare path-----------------------
 		
@@ -550,7 +550,7 @@ namespace OptionsUnit
 			{
 				SavePath = GetPathThatExist();
 			}
-			Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "BackupShareFilePath", SavePath, false);
+			Result = TMEPSettings.GetInstance().ReadString("Paths", "BackupShareFilePath", SavePath, false);
 			ResultDontExists(ref Result, "BackupPath2");
 			if(Expand)
 				TFileUtils.ExpandEnvironmentVariable(ref Result);
@@ -559,8 +559,8 @@ namespace OptionsUnit
 		
 		public void SetBackupPath2([In] string BackupPath)
 		{
-			TMEPSettings.GetInstance().WriteVersionNr((string) "Paths", false);
-			TMEPSettings.GetInstance().WriteString((string) "Paths", (string) "BackupShareFilePath", BackupPath, false);
+			TMEPSettings.GetInstance().WriteVersionNr("Paths", false);
+			TMEPSettings.GetInstance().WriteString("Paths", "BackupShareFilePath", BackupPath, false);
 		}
 		//-------------------------save path-----------------------
 		
@@ -575,7 +575,7 @@ namespace OptionsUnit
 			else if(tiTigerConnectionUnit.Units.tiTigerConnectionUnit.Tiger != null && tiTigerConnectionUnit.Units.tiTigerConnectionUnit.Tiger.ServerState == tiTigerConnectionUnit.TServerState.NetOnline && AuditAppUnit.Units.AuditAppUnit.AuditApp != null && AuditAppUnit.Units.AuditAppUnit.AuditApp.SimpleCheckoutManager.State == TSimpleCheckoutState.coAlfaTestDummy && !ForceNetworkPath)
 				Result = AuditAppUnit.Units.AuditAppUnit.AuditApp.SimpleCheckoutManager.GetCheckoutFolder(true);
 			else
-				Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "Save", TMEPGlobal.GetInstance().StartPath, false);
+				Result = TMEPSettings.GetInstance().ReadString("Paths", "Save", TMEPGlobal.GetInstance().StartPath, false);
 			// Applies to all three branches, so a missing checkout or application data folder also
 			// falls back to the program folder and is logged.
 			ResultDontExists(ref Result, "SavePath");
@@ -594,15 +594,15 @@ namespace OptionsUnit
 		
 		public void SetSavePath([In] string SavePath)
 		{
-			TMEPSettings.GetInstance().WriteVersionNr((string) "Paths", false);
-			TMEPSettings.GetInstance().WriteString((string) "Paths", (string) "Save", SavePath, false);
+			TMEPSettings.GetInstance().WriteVersionNr("Paths", false);
+			TMEPSettings.GetInstance().WriteString("Paths", "Save", SavePath, false);
 		}
 		//-------------------------SIE export path-----------------------
 		
 		public string GetSIEPath(bool Expand)
 		{
 			string Result = "";
-			Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "SIE", GetPathThatExist(), false);
+			Result = TMEPSettings.GetInstance().ReadString("Paths", "SIE", GetPathThatExist(), false);
 			ResultDontExists(ref Result, "SIEPath");
 			if(Expand)
 				TFileUtils.ExpandEnvironmentVariable(ref Result);
@@ -611,15 +611,15 @@ namespace OptionsUnit
 		
 		public void SetSIEPath([In] string SIEPath)
 		{
-			TMEPSettings.GetInstance().WriteVersionNr((string) "Paths", false);
-			TMEPSettings.GetInstance().WriteString((string) "Paths", (string) "SIE", SIEPath, false);
+			TMEPSettings.GetInstance().WriteVersionNr("Paths", false);
+			TMEPSettings.GetInstance().WriteString("Paths", "SIE", SIEPath, false);
 		}
 		//-------------------------balance import path-----------------------
 		
 		public string GetBalanceImportPath(bool Expand)
 		{
 			string Result = "";
-			Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "BalanceImport", GetPathThatExist(), false);
+			Result = TMEPSettings.GetInstance().ReadString("Paths", "BalanceImport", GetPathThatExist(), false);
 			ResultDontExists(ref Result, "BalanceImportPath");
 			if(Expand)
 				TFileUtils.ExpandEnvironmentVariable(ref Result);
@@ -634,7 +634,7 @@ namespace OptionsUnit
 			TRegistry CyveviaRegistry = null;
 			// The shared settings value is read first and is only a fallback. If the common
 			// registry key has a BkExport value, that value wins.
-			Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "BokslutImport", GetPathThatExist(), false);
+			Result = TMEPSettings.GetInstance().ReadString("Paths", "BokslutImport", GetPathThatExist(), false);
 			CyveviaRegistry = new TRegistry();
 			try
 			{
@@ -690,8 +690,8 @@ namespace OptionsUnit
 			}
 			// Written to both places so the settings store and the common registry value stay the
 			// same.
-			TMEPSettings.GetInstance().WriteVersionNr((string) "Paths", false);
-			TMEPSettings.GetInstance().WriteString((string) "Paths", (string) "BokslutImport", BokslutImportPath, false);
+			TMEPSettings.GetInstance().WriteVersionNr("Paths", false);
+			TMEPSettings.GetInstance().WriteString("Paths", "BokslutImport", BokslutImportPath, false);
 		}
 		//-------------------------Compact import path-----------------------
 		
@@ -699,7 +699,7 @@ namespace OptionsUnit
 		{
 			string Result = "";
 			// There is no existence check here, on purpose; see the note below.
-			Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "CompactImport", GetPathThatExist(), false);
+			Result = TMEPSettings.GetInstance().ReadString("Paths", "CompactImport", GetPathThatExist(), false);
 			//we do not want warning if not exist, since the path is for support person
 			//and could be an invalid path if locked by ok
 			if(Expand)
@@ -709,15 +709,15 @@ namespace OptionsUnit
 		
 		public void SetCompactImportPath([In] string CompactImportPath)
 		{
-			TMEPSettings.GetInstance().WriteVersionNr((string) "Paths", false);
-			TMEPSettings.GetInstance().WriteString((string) "Paths", (string) "CompactImport", CompactImportPath, false);
+			TMEPSettings.GetInstance().WriteVersionNr("Paths", false);
+			TMEPSettings.GetInstance().WriteString("Paths", "CompactImport", CompactImportPath, false);
 		}
 		//-------------------------templates import path-----------------------
 		
 		public string GetTemplatesPath(bool Expand)
 		{
 			string Result = "";
-			Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "Templates", GetPathThatExist(), false);
+			Result = TMEPSettings.GetInstance().ReadString("Paths", "Templates", GetPathThatExist(), false);
 			ResultDontExists(ref Result, "TemplatesPath");
 			if(Expand)
 				TFileUtils.ExpandEnvironmentVariable(ref Result);
@@ -726,15 +726,15 @@ namespace OptionsUnit
 		
 		public void SetTemplatesPath([In] string TemplatesPath)
 		{
-			TMEPSettings.GetInstance().WriteVersionNr((string) "Paths", false);
-			TMEPSettings.GetInstance().WriteString((string) "Paths", (string) "Templates", TemplatesPath, false);
+			TMEPSettings.GetInstance().WriteVersionNr("Paths", false);
+			TMEPSettings.GetInstance().WriteString("Paths", "Templates", TemplatesPath, false);
 		}
 		//-------------------------external templates import path-----------------------
 		
 		public string GetExternalTemplatePath(bool Expand)
 		{
 			string Result = "";
-			Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "ExternalTemplates", GetPathThatExist(), false);
+			Result = TMEPSettings.GetInstance().ReadString("Paths", "ExternalTemplates", GetPathThatExist(), false);
 			ResultDontExists(ref Result, "ExternalTemplatePath");
 			if(Expand)
 				TFileUtils.ExpandEnvironmentVariable(ref Result);
@@ -743,15 +743,15 @@ namespace OptionsUnit
 		
 		public void SetExternalTemplatesPath([In] string TemplatesPath)
 		{
-			TMEPSettings.GetInstance().WriteVersionNr((string) "Paths", false);
-			TMEPSettings.GetInstance().WriteString((string) "Paths", (string) "ExternalTemplates", TemplatesPath, false);
+			TMEPSettings.GetInstance().WriteVersionNr("Paths", false);
+			TMEPSettings.GetInstance().WriteString("Paths", "ExternalTemplates", TemplatesPath, false);
 		}
 		//-------------------------pdf export path-----------------------
 		
 		public string GetPDFExportPath(bool Expand)
 		{
 			string Result = "";
-			Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "PDFExport", GetPathThatExist(), false);
+			Result = TMEPSettings.GetInstance().ReadString("Paths", "PDFExport", GetPathThatExist(), false);
 			ResultDontExists(ref Result, "PDFExportPath");
 			if(Expand)
 				TFileUtils.ExpandEnvironmentVariable(ref Result);
@@ -760,8 +760,8 @@ namespace OptionsUnit
 		
 		public void SetPDFExportPath([In] string PDFExportPath)
 		{
-			TMEPSettings.GetInstance().WriteVersionNr((string) "Paths", false);
-			TMEPSettings.GetInstance().WriteString((string) "Paths", (string) "PDFExport", PDFExportPath, false);
+			TMEPSettings.GetInstance().WriteVersionNr("Paths", false);
+			TMEPSettings.GetInstance().WriteString("Paths", "PDFExport", PDFExportPath, false);
 		}
 		//------------------Orginallistimport path-------
 		// Vi byter standardpath till progampath (r8.1.1)
@@ -771,7 +771,7 @@ namespace OptionsUnit
 			string Result = "";
 			// The default here is the program folder, not the start path as in the other import
 			// paths.
-			Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "TextImport", TMEPGlobal.GetInstance().ProgramPath, false);
+			Result = TMEPSettings.GetInstance().ReadString("Paths", "TextImport", TMEPGlobal.GetInstance().ProgramPath, false);
 			ResultDontExists(ref Result, "TextImportPath");
 			if(Expand)
 				TFileUtils.ExpandEnvironmentVariable(ref Result);
@@ -780,8 +780,8 @@ namespace OptionsUnit
 		
 		public void SetTextImportPath([In] string TextImportPath)
 		{
-			TMEPSettings.GetInstance().WriteVersionNr((string) "Paths", false);
-			TMEPSettings.GetInstance().WriteString((string) "Paths", (string) "TextImport", TextImportPath, false);
+			TMEPSettings.GetInstance().WriteVersionNr("Paths", false);
+			TMEPSettings.GetInstance().WriteString("Paths", "TextImport", TextImportPath, false);
 		}
 		//-------------------------header and footer path-----------------------
 		
@@ -799,7 +799,7 @@ namespace OptionsUnit
 				// program folder.
 				SavePath = TMEPGlobal.GetInstance().ProgramPath;
 			}
-			Result = TMEPSettings.GetInstance().ReadString((string) "Paths", (string) "AttachmentPath", SavePath, false);
+			Result = TMEPSettings.GetInstance().ReadString("Paths", "AttachmentPath", SavePath, false);
 			ResultDontExists(ref Result, "AttachmentPath");
 			if(Expand)
 				TFileUtils.ExpandEnvironmentVariable(ref Result);
@@ -808,15 +808,15 @@ namespace OptionsUnit
 		
 		public void SetAttachmentPath([In] string AttachmentPath)
 		{
-			TMEPSettings.GetInstance().WriteVersionNr((string) "Paths", false);
-			TMEPSettings.GetInstance().WriteString((string) "Paths", (string) "AttachmentPath", AttachmentPath, false);
+			TMEPSettings.GetInstance().WriteVersionNr("Paths", false);
+			TMEPSettings.GetInstance().WriteString("Paths", "AttachmentPath", AttachmentPath, false);
 		}
 		//--------Filnamnskomponering--------
 		
 		public TFileNameFormat GetFileNameComposer()
 		{
 			TFileNameFormat Result = default(TFileNameFormat);
-			string FnComposerStr = TMEPSettings.GetInstance().ReadString((string) "FileNameComposerSection", (string) "FileNameComposer", "", VersionCheck: false);
+			string FnComposerStr = TMEPSettings.GetInstance().ReadString("FileNameComposerSection", "FileNameComposer", "", VersionCheck: false);
 			// An empty stored string means no format has been saved. The default composer is then
 			// built and written back, so later calls read the stored string.
 			if(SysUtils.CompareStr(FnComposerStr, "") == 0)
@@ -829,7 +829,7 @@ namespace OptionsUnit
 		public void SetFileNameComposer(TFileNameFormat FileNameFormat)
 		{
 			string Value = TFileNameComposer.TFileNameFormat_to_String(FileNameFormat);
-			TMEPSettings.GetInstance().WriteString((string) "FileNameComposerSection", (string) "FileNameComposer", Value, VersionCheck: false);
+			TMEPSettings.GetInstance().WriteString("FileNameComposerSection", "FileNameComposer", Value, VersionCheck: false);
 		}
 		
 		public string GetAnalytic_UserId()
@@ -883,44 +883,44 @@ namespace OptionsUnit
 		[Elrevia.Delphi.TMethod(4u)]
 		public static string ClassName(ObjectClassRef Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ObjectClassRef) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 		
 		[Elrevia.Delphi.TMethod(4u)]
 		public static bool ClassNameIs(ObjectClassRef Self, [In] string Name)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ObjectClassRef) Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
 		[Elrevia.Delphi.TMethod(4u)]
 		[return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
 		public static Elrevia.Delphi.ObjectClassRef ClassParent(ObjectClassRef Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ObjectClassRef) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 		
 		[Elrevia.Delphi.TMethod(4u)]
 		public static System.Type ClassInfo(ObjectClassRef Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ObjectClassRef) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 		
 		[Elrevia.Delphi.TMethod(4u)]
 		public static bool InheritsFrom(ObjectClassRef Self, Elrevia.Delphi.ObjectClassRef AClass)
 		{
-			return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ObjectClassRef) Self, AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
 		[Elrevia.Delphi.TMethod(4u)]
 		public static System.Reflection.MemberInfo MethodAddress(ObjectClassRef Self, [In] string AName)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ObjectClassRef) Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		[Elrevia.Delphi.TMethod(4u)]
 		public static string MethodName(ObjectClassRef Self, System.Reflection.MemberInfo ACode)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ObjectClassRef) Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([In] string AName)

@@ -374,7 +374,7 @@ namespace OwnReportOptionsFormUnit
             TFileStream FStream = new TFileStream(FileName, Classes.fmCreate);
             try
             {
-                IXMLDocument XMLDoc = new TXMLDocument((System.ComponentModel.Component)null);
+                IXMLDocument XMLDoc = new TXMLDocument(null);
                 XMLDoc.SetOptions(default(TXMLDocOptions));
                 XMLDoc.SetActive(true);
                 XMLDoc.SetParseOptions(XMLDoc.GetParseOptions() | TParseOptions.poPreserveWhiteSpace);
@@ -402,7 +402,7 @@ namespace OwnReportOptionsFormUnit
         /// </summary>
         internal void LoadFromFile(string FileName)
         {
-            IXMLDocument XMLDoc = new TXMLDocument((System.ComponentModel.Component)null);
+            IXMLDocument XMLDoc = new TXMLDocument(null);
             XMLDoc.SetOptions(default(TXMLDocOptions));
             XMLDoc.SetActive(true);
             XMLDoc.SetParseOptions(XMLDoc.GetParseOptions() | TParseOptions.poPreserveWhiteSpace);
@@ -773,7 +773,7 @@ namespace OwnReportOptionsFormUnit
         public static void SaveToRootProperty(AuditStorageUnit.TAuditStorageUnit AuditStorageUnit, TOwnReportOptions ReportOptions)
         {
             string s = null;
-            IXMLDocument XMLDoc = new TXMLDocument((System.ComponentModel.Component)null);
+            IXMLDocument XMLDoc = new TXMLDocument(null);
             XMLDoc.SetOptions(default(TXMLDocOptions));
             XMLDoc.SetActive(true);
             XMLDoc.SetParseOptions(XMLDoc.GetParseOptions() | TParseOptions.poPreserveWhiteSpace);
@@ -796,7 +796,7 @@ namespace OwnReportOptionsFormUnit
             s = AuditStorageUnit.GetMetadataValue(BaseAppStorageUnit.TReMetaData.mdLastOwnReportOptions);
             if ((SysUtils.Trim(s) != ""))
             {
-                IXMLDocument XMLDoc = new TXMLDocument((System.ComponentModel.Component)null);
+                IXMLDocument XMLDoc = new TXMLDocument(null);
                 XMLDoc.SetOptions(default(TXMLDocOptions));
                 XMLDoc.SetActive(true);
                 XMLDoc.SetParseOptions(XMLDoc.GetParseOptions() | TParseOptions.poPreserveWhiteSpace);

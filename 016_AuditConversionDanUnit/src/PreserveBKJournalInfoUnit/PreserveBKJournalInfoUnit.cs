@@ -273,7 +273,7 @@ namespace PreserveBKJournalInfoUnit
         public string J_Id;
         public TList JE_List = new TList();
         public void Free() =>
-            Elrevia.Delphi.TObjectHelper.Free((object)this);
+            Elrevia.Delphi.TObjectHelper.Free(this);
     }
 
     /// <summary>
@@ -287,7 +287,7 @@ namespace PreserveBKJournalInfoUnit
         public bool JE_Cancelled;
         public TList LE_List = new TList();
         public void Free() =>
-            Elrevia.Delphi.TObjectHelper.Free((object)this);
+            Elrevia.Delphi.TObjectHelper.Free(this);
     }
 
     internal class LE_Item
@@ -297,6 +297,6 @@ namespace PreserveBKJournalInfoUnit
         public Currency Amount;
         public TDateTime LE_Date;
         public void Free() =>
-            Elrevia.Delphi.TObjectHelper.Free((object)this);
+            Elrevia.Delphi.TObjectHelper.Free(this);
     }
 }

@@ -28,15 +28,15 @@ namespace PrintAssessmentUnit
           Report.PrintCheckList(lStrings.get_Strings(0), MvFormItemMd);
         // The head grid lives under "checklisten", while the other sections use "checklist". Using
         // the wrong name returns a different model or null, and the casts below then fail.
-        TGridMd lModel = (TGridMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)((int)'/' & 0xff) + "checklisten");
-        TColMd lquestion = (TColMd)((ModelNode)lModel).GetModelWithAddress("caption");
-        TColMd lanswer = (TColMd)((ModelNode)lModel).GetModelWithAddress("answer");
-        TColMd lcol_note = (TColMd)((ModelNode)lModel).GetModelWithAddress("col-note");
+        TGridMd lModel = (TGridMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)('/' & 0xff) + "checklisten");
+        TColMd lquestion = (TColMd)lModel.GetModelWithAddress("caption");
+        TColMd lanswer = (TColMd)lModel.GetModelWithAddress("answer");
+        TColMd lcol_note = (TColMd)lModel.GetModelWithAddress("col-note");
         // The table is left out when the answer and note columns are both empty. The question
         // captions alone never produce a table.
         if (!lanswer.IsEmptyColumn() || !lcol_note.IsEmptyColumn())
           Report.PrintAuditActionControlledByNoteTable(lquestion, lanswer, lcol_note, lModel.RowCount());
-        string lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)((int)'/' & 0xff) + "conclusion")).Value;
+        string lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)('/' & 0xff) + "conclusion")).Value;
         // The memo needs both a second heading line and a non-empty value. With one heading line,
         // no conclusion is printed even when text exists.
         if (lStrings.Count > 1 && !string.IsNullOrEmpty(lValue))
@@ -85,25 +85,25 @@ namespace PrintAssessmentUnit
         // The help text goes before the tables and only when the help text setting is on. The
         // address gets a trailing '/' so the help lookup sees the node's prefix.
         if (RePaths.Units.RePaths.GetIfHelptext())
-          Report.PrintHelpAtTop(aBasicAddress + (char)((int)'/' & 0xff));
+          Report.PrintHelpAtTop(aBasicAddress + (char)('/' & 0xff));
         Elrevia.Vcl.TStringList lStrings = new Elrevia.Vcl.TStringList();
         try
         {
           AuditPrint.Units.AuditPrint.FillStringListFromFile(lStrings, aFileName);
           // Unlike the section root checked above, the grid and its columns are not null-checked.
           // A section root without a "checklist" child fails at the casts.
-          TGridMd lModel = (TGridMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(aBasicAddress + (char)((int)'/' & 0xff) + "checklist");
-          TColMd lquestion = (TColMd)((ModelNode)lModel).GetModelWithAddress("caption");
-          TColMd lanswer = (TColMd)((ModelNode)lModel).GetModelWithAddress("answer");
-          TColMd lcol_note = (TColMd)((ModelNode)lModel).GetModelWithAddress("col-note");
+          TGridMd lModel = (TGridMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(aBasicAddress + (char)('/' & 0xff) + "checklist");
+          TColMd lquestion = (TColMd)lModel.GetModelWithAddress("caption");
+          TColMd lanswer = (TColMd)lModel.GetModelWithAddress("answer");
+          TColMd lcol_note = (TColMd)lModel.GetModelWithAddress("col-note");
           if (!lanswer.IsEmptyColumn() || !lcol_note.IsEmptyColumn())
             Report.PrintAuditActionControlledByNoteTable(lquestion, lanswer, lcol_note, lModel.RowCount());
-          string lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(aBasicAddress + (char)((int)'/' & 0xff) + "note")).Value;
+          string lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(aBasicAddress + (char)('/' & 0xff) + "note")).Value;
           // The note memo uses heading 0 and the conclusion memo heading 1. Either memo is skipped
           // when its text is null or empty.
           if (lStrings.Count > 0 && !string.IsNullOrEmpty(lValue))
             Report.PrintMemo(lStrings.get_Strings(0), lValue);
-          lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(aBasicAddress + (char)((int)'/' & 0xff) + "conclusion")).Value;
+          lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(aBasicAddress + (char)('/' & 0xff) + "conclusion")).Value;
           if (lStrings.Count > 1 && !string.IsNullOrEmpty(lValue))
             Report.PrintMemo(lStrings.get_Strings(1), lValue);
         }

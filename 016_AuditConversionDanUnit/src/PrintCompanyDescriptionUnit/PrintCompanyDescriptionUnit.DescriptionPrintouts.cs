@@ -361,8 +361,8 @@ namespace PrintCompanyDescriptionUnit
           // Företagets informationssystem 
           GridMd /*local3*/ = (TGridMd)Storage.ModelManager.GetModelWithAddress(BasicAddress + "/" +
             "checklist");
-          Caption /*local4*/ = (TColMd)((ModelNode)GridMd).GetModelWithAddress("caption");
-          Answer /*local5*/ = (TColMd)((ModelNode)GridMd).GetModelWithAddress("answer");
+          Caption /*local4*/ = (TColMd)GridMd.GetModelWithAddress("caption");
+          Answer /*local5*/ = (TColMd)GridMd.GetModelWithAddress("answer");
           // If the answer column is empty, both the heading and the table are left out. The
           // caption column alone is never printed.
           if (!Answer.IsEmptyColumn())
@@ -400,7 +400,7 @@ namespace PrintCompanyDescriptionUnit
           // so an empty heading can be left in the report.
           Report.NewRow(TRowSpacing.rxSpace6);
           GridMd = (TGridMd /*class*/)Storage.ModelManager.GetModelWithAddress(BasicAddress + "/" + "applications");
-          Caption = (TColMd /*class*/)((ModelNode)GridMd).GetModelWithAddress("application");
+          Caption = (TColMd /*class*/)GridMd.GetModelWithAddress("application");
           // The column prints only when the fourth heading line exists and the column has content.
           if ((SL.Count > 3) && !Caption.IsEmptyColumn())
             Report.PrintColumn(SL[3], Caption, GridMd.RowCount());

@@ -290,7 +290,7 @@ namespace PrintCompanyDescriptionUnit {
 						// The risk query only looks at this form's company description model; when
 						// none exists the group list stays empty and the empty-list branch below
 						// prints a closed empty frame.
-						if ((object)CompanyDescriptionModel != null)
+						if (CompanyDescriptionModel != null)
 							FormMdGroupList.Add(CompanyDescriptionModel);
 						// Only inherent specific risks are collected here; each item is cast to
 						// TInherentRiskObj, so the list must not hold any other risk object type.

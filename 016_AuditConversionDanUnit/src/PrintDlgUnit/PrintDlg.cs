@@ -18,11 +18,11 @@ namespace PrintDlgUnit
 		{
 			// The Disposed_ flag makes repeated Destroy calls free FSettings and run base cleanup
 			// only once.
-			if (!( (RendableReportUnit.TRendableReport)(this) ).Disposed_)
+			if (!this.Disposed_)
 			{
 				FSettings.Free();
 				base.Destroy();
-				( (RendableReportUnit.TRendableReport)(this) ).Disposed_ = true;
+				this.Disposed_ = true;
 			}
 		}
 		public override void Header(int aPage)
@@ -46,7 +46,7 @@ namespace PrintDlgUnit
 		{
 		}
 		[Elrevia.Delphi.TMethodAttribute(4)]
-		public static void Print(PrintDlgUnit.TNoPageBreakReport.MetaTNoPageBreakReport Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, CyveviaSystemTypes.TReportBehaviour ReportBehaviour, [System.Runtime.InteropServices.DefaultParameterValue((int) 1)] int NoOfPrintOuts)
+		public static void Print(PrintDlgUnit.TNoPageBreakReport.MetaTNoPageBreakReport Self, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, CyveviaSystemTypes.TReportBehaviour ReportBehaviour, [System.Runtime.InteropServices.DefaultParameterValue(1)] int NoOfPrintOuts)
 		{
 		}
 		
@@ -75,7 +75,7 @@ namespace AuditPrint
 			{
 				AuditStorage = (AuditStorageUnit.TAuditStorageUnit)(this.AppStorageUnit);
 				ExtDoc = AttachedFile.GetExternalDocument();
-				if (ExtDoc != (object) null)
+				if (ExtDoc != null)
 				{
 					Result = ExtDoc.TempFile;
 				}
@@ -91,11 +91,11 @@ namespace AuditPrint
 			{
 				if (((AuditFormMdUnit.TAuditFormMd)(this.FMvFormItemMd.GetAuditFormMd())).OwnReportDirection() == TPageLayout.plLandscape)
 				{
-					base.NewPage((Elrevia.Vcl.TPrinterOrientation)(Elrevia.Vcl.TPrinterOrientation.poLandscape));
+					base.NewPage(TPrinterOrientation.poLandscape);
 				}
 				else
 				{
-					base.NewPage((Elrevia.Vcl.TPrinterOrientation)(Elrevia.Vcl.TPrinterOrientation.poPortrait));
+					base.NewPage(TPrinterOrientation.poPortrait);
 				}
 			}
 			// Without page breaks the headline also gets the form item, which is passed to
@@ -125,7 +125,7 @@ namespace AuditPrint
 			System.Collections.Generic.List<ReportTypesUnit.IAttachment> Result = null;
 			AttachedFileExtenderUnit.TAttachedFile AttachedFile = default(AttachedFileExtenderUnit.TAttachedFile);
 			int i = 0;
-			AttachedFileExtenderUnit.TAttachedFilesExtender AttachedFileExt = MvUtilsUnit.TMvUtil.GetAttachedFilesExtender((MvNavigationTreeUnit.TItemMd)(this.FMvFormItemMd));
+			AttachedFileExtenderUnit.TAttachedFilesExtender AttachedFileExt = MvUtilsUnit.TMvUtil.GetAttachedFilesExtender(this.FMvFormItemMd);
 			// Returns null, not an empty list, when there is no extender or it has no entries.
 			// Callers must handle null.
 			if (AttachedFileExt != null && AttachedFileExt.Count > 0)
@@ -138,15 +138,15 @@ namespace AuditPrint
 					// IsUrl is tested before IsLink, so an entry that is both is typed as atUrl.
 					if (AttachedFile.IsUrl() )
 					{
-						AttachmentType = (ReportTypesUnit.TAttachmentType)(ReportTypesUnit.TAttachmentType.atUrl);
+						AttachmentType = ReportTypesUnit.TAttachmentType.atUrl;
 					}
 					else if (AttachedFile.IsLink )
 					{
-						AttachmentType = (ReportTypesUnit.TAttachmentType)(ReportTypesUnit.TAttachmentType.atLink);
+						AttachmentType = ReportTypesUnit.TAttachmentType.atLink;
 					}
 					else
 					{
-						AttachmentType = (ReportTypesUnit.TAttachmentType)(ReportTypesUnit.TAttachmentType.atFile);
+						AttachmentType = ReportTypesUnit.TAttachmentType.atFile;
 					}
 					string Path = default(string);
 					// Links keep their own FilePath. Everything else uses a temp file, which is ""
@@ -159,7 +159,7 @@ namespace AuditPrint
 					{
 						Path = this.GetTmpFile(AttachedFile);
 					}
-					Result.Add((ReportTypesUnit.IAttachment)(new TAttachment(AttachedFile.Description, Path, AttachedFile.Url, AttachmentType)));
+					Result.Add(new TAttachment(AttachedFile.Description, Path, AttachedFile.Url, AttachmentType));
 				}
 			}
 			return Result;
@@ -168,8 +168,8 @@ namespace AuditPrint
 		{
 			// The signer name starts 1 unit after the end of the first cell, and the date is
 			// right-aligned 1 unit before the end of the second cell.
-			base.TextPrint(SignatureFrameUnit.TSignatureFrame.GetApprovedBySigned(this.ModelManager.GetModelWithAddress(this.FFormAddress)), (double)((double)(RowFrame.get_Cells(0).EndPosition + 1)), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)(AuditPrint.TAuditFontAlias.faTFTFContentNorm)), (ReportTypesUnit.TTabAlignment)(ReportTypesUnit.TTabAlignment.taLeft));
-			base.TextPrint(SignatureFrameUnit.TSignatureFrame.GetApprovedByDate(this.ModelManager.GetModelWithAddress(this.FFormAddress)), (double)((double)(RowFrame.get_Cells(1).EndPosition - 1)), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)(AuditPrint.TAuditFontAlias.faTFTFContentNorm)), (ReportTypesUnit.TTabAlignment)(ReportTypesUnit.TTabAlignment.taRight));
+			base.TextPrint(SignatureFrameUnit.TSignatureFrame.GetApprovedBySigned(this.ModelManager.GetModelWithAddress(this.FFormAddress)), (double)((double)(RowFrame.get_Cells(0).EndPosition + 1)), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faTFTFContentNorm), ReportTypesUnit.TTabAlignment.taLeft);
+			base.TextPrint(SignatureFrameUnit.TSignatureFrame.GetApprovedByDate(this.ModelManager.GetModelWithAddress(this.FFormAddress)), (double)((double)(RowFrame.get_Cells(1).EndPosition - 1)), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faTFTFContentNorm), ReportTypesUnit.TTabAlignment.taRight);
 		}
 		public override void PrintSignature(CyveviaRowFrameUnit.TCyveviaRowFrame RowFrame)
 		{
@@ -200,23 +200,23 @@ namespace AuditPrint
 				bothsigned = s1 + s2;
 				bothdate = s1date + s2date;
 			}
-			base.TextPrint((string)(bothsigned), (double)((double)(RowFrame.get_Cells(0).EndPosition + 1)), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)(AuditPrint.TAuditFontAlias.faTFTFContentNorm)), (ReportTypesUnit.TTabAlignment)(ReportTypesUnit.TTabAlignment.taLeft));
-			base.TextPrint(bothdate, (double)((double)(RowFrame.get_Cells(1).EndPosition - 1)), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)(AuditPrint.TAuditFontAlias.faTFTFContentNorm)), (ReportTypesUnit.TTabAlignment)(ReportTypesUnit.TTabAlignment.taRight));
+			base.TextPrint(bothsigned, (double)((double)(RowFrame.get_Cells(0).EndPosition + 1)), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faTFTFContentNorm), ReportTypesUnit.TTabAlignment.taLeft);
+			base.TextPrint(bothdate, (double)((double)(RowFrame.get_Cells(1).EndPosition - 1)), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faTFTFContentNorm), ReportTypesUnit.TTabAlignment.taRight);
 		}
 		public void PrintSignatureStrings(CyveviaRowFrameUnit.TCyveviaRowFrame RowFrame, string SignedByUser, string SignedDate, [System.Runtime.InteropServices.DefaultParameterValue("")] string PrintSignatureFrom)
 		{
 			if (RePaths.Units.RePaths.GetIfPageBreaks())
 			{
-				base.TextPrint((string)(SignedByUser), (double)((double)(RowFrame.get_Cells(0).EndPosition + 1)), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)(AuditPrint.TAuditFontAlias.faTFTFContentNorm)), (ReportTypesUnit.TTabAlignment)(ReportTypesUnit.TTabAlignment.taLeft));
+				base.TextPrint(SignedByUser, (double)((double)(RowFrame.get_Cells(0).EndPosition + 1)), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faTFTFContentNorm), ReportTypesUnit.TTabAlignment.taLeft);
 				// With page breaks on, the date is printed left-aligned 18 units before the end of
 				// the second cell. Without page breaks it is right-aligned 1 unit before the end.
 				// Both branches start the signer name 1 unit after the end of the first cell.
-				base.TextPrint(SignedDate, (double)((double)(RowFrame.get_Cells(1).EndPosition - 18)), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)(AuditPrint.TAuditFontAlias.faTFTFContentNorm)), (ReportTypesUnit.TTabAlignment)(ReportTypesUnit.TTabAlignment.taLeft));
+				base.TextPrint(SignedDate, (double)((double)(RowFrame.get_Cells(1).EndPosition - 18)), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faTFTFContentNorm), ReportTypesUnit.TTabAlignment.taLeft);
 			}
 			else
 			{
-				this.TextPrint((string)(SignedByUser), (double)((double)(RowFrame.get_Cells(0).EndPosition + 1)), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)(AuditPrint.TAuditFontAlias.faTFTFContentNorm)), (ReportTypesUnit.TTabAlignment)(ReportTypesUnit.TTabAlignment.taLeft));
-				this.TextPrint(SignedDate, (double)((double)(RowFrame.get_Cells(1).EndPosition - 1)), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)(AuditPrint.TAuditFontAlias.faTFTFContentNorm)), (ReportTypesUnit.TTabAlignment)(ReportTypesUnit.TTabAlignment.taRight));
+				this.TextPrint(SignedByUser, (double)((double)(RowFrame.get_Cells(0).EndPosition + 1)), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faTFTFContentNorm), ReportTypesUnit.TTabAlignment.taLeft);
+				this.TextPrint(SignedDate, (double)((double)(RowFrame.get_Cells(1).EndPosition - 1)), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faTFTFContentNorm), ReportTypesUnit.TTabAlignment.taRight);
 			}
 		}
 		public override void PrintCreatedBy(CyveviaRowFrameUnit.TCyveviaRowFrame RowFrame)
@@ -295,8 +295,8 @@ namespace AuditPrint
 				}
 				if (!string.IsNullOrEmpty(Headline))
 				{
-					this.TextPrint(Headline, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)(AuditPrint.TAuditFontAlias.faSubTitle)), (ReportTypesUnit.TTabAlignment)(ReportTypesUnit.TTabAlignment.taLeft));
-					this.NewRow((ReportTypesUnit.TRowSpacing)(ReportTypesUnit.TRowSpacing.rsNormal));
+					this.TextPrint(Headline, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faSubTitle), ReportTypesUnit.TTabAlignment.taLeft);
+					this.NewRow(ReportTypesUnit.TRowSpacing.rsNormal);
 				}
 				Count = 0;
 				for (i = 0; i <= this.FMvFormItemMd.ModelCount() - 1; i++)
@@ -305,19 +305,19 @@ namespace AuditPrint
 					// Only models visible for this storage unit are listed and counted.
 					if (Model.GetVisible(this.AppStorageUnit))
 					{
-						this.TextPrint(string.Concat((string)("·  "), AuditBasicUnit.TAuditBasic.RinseTextFromShortCut(Model.Caption, true)), 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)(AuditPrint.TAuditFontAlias.faTFTFContentNorm)), (ReportTypesUnit.TTabAlignment)(ReportTypesUnit.TTabAlignment.taLeft));
-						this.NewRow((ReportTypesUnit.TRowSpacing)(ReportTypesUnit.TRowSpacing.rsNormal));
+						this.TextPrint(string.Concat("·  ", AuditBasicUnit.TAuditBasic.RinseTextFromShortCut(Model.Caption, true)), 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faTFTFContentNorm), ReportTypesUnit.TTabAlignment.taLeft);
+						this.NewRow(ReportTypesUnit.TRowSpacing.rsNormal);
 						Count++;
 					}
 				}
 				if (Count == 0)
 				{
-					this.TextPrint("- - -", 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)(AuditPrint.TAuditFontAlias.faTFTFContentNorm)), (ReportTypesUnit.TTabAlignment)(ReportTypesUnit.TTabAlignment.taLeft));
-					this.NewRow((ReportTypesUnit.TRowSpacing)(ReportTypesUnit.TRowSpacing.rsNormal));
-					this.NewRow((ReportTypesUnit.TRowSpacing)(ReportTypesUnit.TRowSpacing.rsNormal));
+					this.TextPrint("- - -", 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.faTFTFContentNorm), ReportTypesUnit.TTabAlignment.taLeft);
+					this.NewRow(ReportTypesUnit.TRowSpacing.rsNormal);
+					this.NewRow(ReportTypesUnit.TRowSpacing.rsNormal);
 				}
 				// The closing gap uses rsLarge with 23 as its extra argument.
-				this.NewRow((ReportTypesUnit.TRowSpacing)(ReportTypesUnit.TRowSpacing.rsLarge), 23);
+				this.NewRow(ReportTypesUnit.TRowSpacing.rsLarge, 23);
 			}
 		}
 		/// <summary>

@@ -179,7 +179,7 @@ public partial class TPrintDlgForm : Elrevia.Vcl.TForm
   public new void FormKeyDown(object Sender, ref ushort Key, Elrevia.Vcl.TShiftState Shift)
   {
     // With no modifier keys held, this key opens the same help topic as the Help button.
-    if (Key == 112 && Shift == ((Elrevia.Vcl.TShiftState) 0))
+    if (Key == 112 && Shift == 0)
     HelpButtonClick(Sender);
   }
   #pragma warning restore 109
@@ -407,7 +407,7 @@ public partial class TPrintDlgForm : Elrevia.Vcl.TForm
     // FileName becomes "C:\Data\Firm.pdf".
     LastPart = LastPart == null ? "" : LastPart.Substring(0, LastPart.Length - (NewExt?.Length ?? 0));
     FileName = FilePath + LastPart + ".pdf";
-    using (Elrevia.Vcl.TSaveDialog PDFDialog = new Elrevia.Vcl.TSaveDialog((global::System.ComponentModel.Component) null))
+    using (Elrevia.Vcl.TSaveDialog PDFDialog = new Elrevia.Vcl.TSaveDialog(null))
     {
       PDFDialog.Title = "Lagre pdf";
       PDFDialog.FileName = LastPart + ".pdf";

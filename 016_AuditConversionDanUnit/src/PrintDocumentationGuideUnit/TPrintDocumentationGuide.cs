@@ -26,8 +26,8 @@ namespace PrintDocumentationGuideUnit
 				AuditPrint.Units.AuditPrint.FillStringListFromFile(Strings, @"DocumentationsGuide.txt");
 
 				QuestionAnswerCheckList = (MvModelUnit.TGridMd) Report.ModelManager.GetModelWithAddress(System.String.Concat(BasicAddress, @"/", @"checklist"));
-				QuestionMd = (MvModelUnit.TColMd) ((MvModelUnit.ModelNode) QuestionAnswerCheckList).GetModelWithAddress(@"question");
-				AnswerMd = (MvModelUnit.TColMd) ((MvModelUnit.ModelNode) QuestionAnswerCheckList).GetModelWithAddress(@"answer");
+				QuestionMd = (MvModelUnit.TColMd)QuestionAnswerCheckList.GetModelWithAddress(@"question");
+				AnswerMd = (MvModelUnit.TColMd)QuestionAnswerCheckList.GetModelWithAddress(@"answer");
 				// The whole table is skipped when no answer has been entered, so an untouched
 				// checklist prints nothing.
 				if (!AnswerMd.IsEmptyColumn())

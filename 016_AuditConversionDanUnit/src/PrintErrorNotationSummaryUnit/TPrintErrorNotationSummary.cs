@@ -75,7 +75,7 @@ namespace PrintErrorNotationSummaryUnit
 					Report.TextPrint(Lines.get_Strings(16), CorrDeviationPos, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.Bold), TTabAlignment.Right);
 					Report.TextPrint(Lines.get_Strings(17), ClassPos, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.Bold), TTabAlignment.Right);
 					Report.TextPrint(Lines.get_Strings(16), CorrClassPos, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.Bold), TTabAlignment.Right);
-					Report.NewRow(TRowSpacing.Normal, (TCyveviaRowFrame)null);
+					Report.NewRow(TRowSpacing.Normal, null);
 				}
 				string CPost = "";
 				double dDev = 0d;
@@ -399,7 +399,7 @@ namespace PrintErrorNotationSummaryUnit
 				                   GMFormatFieldData);
 				Report.NewRow(TRowSpacing.Normal, ConsideringYearFrame);
 				// A null frame finishes the table area without drawing any borders.
-				Report.NewRow(TRowSpacing.Normal, (TCyveviaRowFrame)null);
+				Report.NewRow(TRowSpacing.Normal, null);
 				// The note is read from the form's model at BasicAddress + "/note". It is printed
 				// only when it is non-empty and the text file has a heading for it at index 22.
 				string mm = ((TStrMd)Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "note")).Value;

@@ -21,14 +21,14 @@ namespace PrintEvaluationOfAchievedAuditUnit
         AuditPrint.Units.AuditPrint.FillStringListFromFile(lStrings, "EvaluationOfAchievedAudit.txt");
         // The grid and its caption, answer and col-note columns must exist, because the casts are
         // used without null checks.
-        TGridMd lModel = (TGridMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)((int)'/' & 0xff) + "checklist");
-        TColMd lquestion = (TColMd)((ModelNode)lModel).GetModelWithAddress("caption");
-        TColMd lanswer = (TColMd)((ModelNode)lModel).GetModelWithAddress("answer");
-        TColMd lcol_note = (TColMd)((ModelNode)lModel).GetModelWithAddress("col-note");
+        TGridMd lModel = (TGridMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)('/' & 0xff) + "checklist");
+        TColMd lquestion = (TColMd)lModel.GetModelWithAddress("caption");
+        TColMd lanswer = (TColMd)lModel.GetModelWithAddress("answer");
+        TColMd lcol_note = (TColMd)lModel.GetModelWithAddress("col-note");
         // The table is skipped only when both the answer and note columns are empty.
         if (!lanswer.IsEmptyColumn() || !lcol_note.IsEmptyColumn())
           Report.PrintQuestionYesNoCommentTable(lquestion, lanswer, lcol_note, lModel.RowCount());
-        string lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)((int)'/' & 0xff) + "conclusion")).Value;
+        string lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)('/' & 0xff) + "conclusion")).Value;
         // The conclusion memo is skipped when the heading file gave no lines or the stored text is
         // null or empty.
         if (lStrings.Count > 0 && !string.IsNullOrEmpty(lValue))

@@ -35,11 +35,11 @@ namespace PrintFollowUpUnit {
                 // printed.
                 AuditPrint.Units.AuditPrint.FillStringListFromFile(StringList, "FollowUp.txt");
                 G = ((TGridMd)(FormMd.FindModel("followup-endless", false)));
-                CaptionCol = ((TColMd)(((TColMd)(G.GetModelWithAddress("caption")))));
-                Col1Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-note")))));
-                Col2Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-ref")))));
-                Col3Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-status")))));
-                Col4Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-clear")))));
+                CaptionCol = ((TColMd)(G.GetModelWithAddress("caption")));
+                Col1Md = ((TColMd)(G.GetModelWithAddress("col-note")));
+                Col2Md = ((TColMd)(G.GetModelWithAddress("col-ref")));
+                Col3Md = ((TColMd)(G.GetModelWithAddress("col-status")));
+                Col4Md = ((TColMd)(G.GetModelWithAddress("col-clear")));
                 // A null sixth column makes PrintTable use its five-column layout.
                 Col5Md = null;
                 PrintTable(Self, CaptionCol, Col1Md, Col2Md, Col3Md, Col4Md, Col5Md, StringList, G.RowCount(), Report, "Revisornotat");
@@ -47,19 +47,19 @@ namespace PrintFollowUpUnit {
                 // status and clear columns move one slot to the right compared with the other two
                 // tables.
                 G = ((TGridMd)(FormMd.FindModel("followup-endless-managment", false)));
-                CaptionCol = ((TColMd)(((TColMd)(G.GetModelWithAddress("caption")))));
-                Col1Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-note")))));
-                Col2Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-ref")))));
-                Col3Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-edit")))));
-                Col4Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-status")))));
-                Col5Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-clear")))));
+                CaptionCol = ((TColMd)(G.GetModelWithAddress("caption")));
+                Col1Md = ((TColMd)(G.GetModelWithAddress("col-note")));
+                Col2Md = ((TColMd)(G.GetModelWithAddress("col-ref")));
+                Col3Md = ((TColMd)(G.GetModelWithAddress("col-edit")));
+                Col4Md = ((TColMd)(G.GetModelWithAddress("col-status")));
+                Col5Md = ((TColMd)(G.GetModelWithAddress("col-clear")));
                 PrintTable(Self, CaptionCol, Col1Md, Col2Md, Col3Md, Col4Md, Col5Md, StringList, G.RowCount(), Report, "Brev til ledelse");
                 G = ((TGridMd)(FormMd.FindModel("followup-endless-modified", false)));
-                CaptionCol = ((TColMd)(((TColMd)(G.GetModelWithAddress("caption")))));
-                Col1Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-note")))));
-                Col2Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-ref")))));
-                Col3Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-status")))));
-                Col4Md = ((TColMd)(((TColMd)(G.GetModelWithAddress("col-clear")))));
+                CaptionCol = ((TColMd)(G.GetModelWithAddress("caption")));
+                Col1Md = ((TColMd)(G.GetModelWithAddress("col-note")));
+                Col2Md = ((TColMd)(G.GetModelWithAddress("col-ref")));
+                Col3Md = ((TColMd)(G.GetModelWithAddress("col-status")));
+                Col4Md = ((TColMd)(G.GetModelWithAddress("col-clear")));
                 Col5Md = null;
                 PrintTable(Self, CaptionCol, Col1Md, Col2Md, Col3Md, Col4Md, Col5Md, StringList, G.RowCount(), Report, "Modifikation/fremhævelse");
                 // The memo is printed only when the file supplied at least one line to serve as

@@ -20,11 +20,11 @@ namespace PrintIncommingBalanceUnit
         {
           // The cast to TStrMd assumes the model at this address exists and is a string model. The
           // value is printed even when it is empty, unlike the assessment sections.
-          string lValue = ((MvModelUnit.TStrMd)((AuditStorageUnit.TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)((int)'/' & 0xff) + "description-memo")).Value;
+          string lValue = ((MvModelUnit.TStrMd)((AuditStorageUnit.TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)('/' & 0xff) + "description-memo")).Value;
           // The heading file must hold at least two lines here, because index 1 is read without a
           // Count check.
           Report.PrintMemo(lStrings.get_Strings(0), lValue);
-          lValue = ((MvModelUnit.TStrMd)((AuditStorageUnit.TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)((int)'/' & 0xff) + "conclusion-memo")).Value;
+          lValue = ((MvModelUnit.TStrMd)((AuditStorageUnit.TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)('/' & 0xff) + "conclusion-memo")).Value;
           Report.PrintMemo(lStrings.get_Strings(1), lValue);
         }
       }

@@ -158,7 +158,7 @@ namespace PrintKeyRatioSummaryReviewUnit
                         GraphModule.Init();
                         try
                         {
-                            ((GraphModuleBaseUnit.TGraphModuleBase)GraphModule).GraphTitle = AuditKeyRatioManager.GetName(KeyRatioGrid, i).Value;
+                            GraphModule.GraphTitle = AuditKeyRatioManager.GetName(KeyRatioGrid, i).Value;
 
                             string[] mm = null;
                             // Both arrays are sized by the same non-empty end-year test used in
@@ -197,20 +197,20 @@ namespace PrintKeyRatioSummaryReviewUnit
 
                             GraphModule.GetDataCarrier().Dpi = 300;
                             GraphModule.GetDataCarrier().UseGradient = false;
-                            ((GraphDataCarrierBaseUnit.TDataCarrierForGraph)GraphModule.GetDataCarrier()).TitleColor = Color.Black;
-                            ((GraphDataCarrierBaseUnit.TDataCarrierForGraph)GraphModule.GetDataCarrier()).TitleColorTo = Color.Black;
-                            ((GraphDataCarrierBaseUnit.TDataCarrierForGraph)GraphModule.GetDataCarrier()).TitlePosition = GraphUtilityTypesUnit.TTitlePos.tpTop;
-                            ((GraphDataCarrierBaseUnit.TDataCarrierForGraph)GraphModule.GetDataCarrier()).TitleTitleFont = new Font("Times New Roman", 12);
-                            ((GraphModuleBaseUnit.TGraphModuleBase)GraphModule).ShowLegend = false;
-                            ((GraphDataCarrierBaseUnit.TDataCarrierForGraph)GraphModule.GetDataCarrier()).ShowLegend = false;
-                            ((GraphDataCarrierBaseUnit.TDataCarrierForGraph)GraphModule.GetDataCarrier()).XAxisValues = mm;
+                            GraphModule.GetDataCarrier().TitleColor = Color.Black;
+                            GraphModule.GetDataCarrier().TitleColorTo = Color.Black;
+                            GraphModule.GetDataCarrier().TitlePosition = GraphUtilityTypesUnit.TTitlePos.tpTop;
+                            GraphModule.GetDataCarrier().TitleTitleFont = new Font("Times New Roman", 12);
+                            GraphModule.ShowLegend = false;
+                            GraphModule.GetDataCarrier().ShowLegend = false;
+                            GraphModule.GetDataCarrier().XAxisValues = mm;
                             GraphModule.GetDataCarrier().SetDataSerie(
                                 AuditKeyRatioManager.GetName(KeyRatioGrid, i).Value,
                                 " ",
                                 daGraphValue);
 
-                            ((GraphModuleBaseUnit.TGraphModuleBase)GraphModule).GraphWidth = 285;
-                            ((GraphModuleBaseUnit.TGraphModuleBase)GraphModule).GraphHeight = 285;
+                            GraphModule.GraphWidth = 285;
+                            GraphModule.GraphHeight = 285;
 
                             var generatedImage = new Elrevia.Vcl.TImage(null);
                             try
@@ -253,7 +253,7 @@ namespace PrintKeyRatioSummaryReviewUnit
                         }
                         finally
                         {
-                            ((GraphModuleBaseUnit.TGraphModuleBase)GraphModule).Free();
+                            GraphModule.Free();
                         }
 
                         // The row closes after the right-hand graph, and also after a lone

@@ -161,12 +161,12 @@ namespace PrintOverallAuditPlanUnit
 							// only when it has at least 17 lines.
 							if (sl.Count > 16)
 							{
-								TextPrint(((Elrevia.Vcl.TStrings)sl).get_Strings(12), 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fonth2), ReportTypesUnit.TTabAlignment.taLeftAligned);
-								TextPrint(((Elrevia.Vcl.TStrings)sl).get_Strings(14), rowFrame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fonth2), ReportTypesUnit.TTabAlignment.taLeftAligned);
-								TextPrint(((Elrevia.Vcl.TStrings)sl).get_Strings(15), rowFrame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fonth2), ReportTypesUnit.TTabAlignment.taLeftAligned);
+								TextPrint(sl.get_Strings(12), 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fonth2), ReportTypesUnit.TTabAlignment.taLeftAligned);
+								TextPrint(sl.get_Strings(14), rowFrame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fonth2), ReportTypesUnit.TTabAlignment.taLeftAligned);
+								TextPrint(sl.get_Strings(15), rowFrame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fonth2), ReportTypesUnit.TTabAlignment.taLeftAligned);
 								NewRow(ReportTypesUnit.TRowSpacing.rsSingle, rowFrame);
-								TextPrint(((Elrevia.Vcl.TStrings)sl).get_Strings(13), 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fonth2), ReportTypesUnit.TTabAlignment.taLeftAligned);
-								TextPrint(((Elrevia.Vcl.TStrings)sl).get_Strings(16), rowFrame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fonth2), ReportTypesUnit.TTabAlignment.taLeftAligned);
+								TextPrint(sl.get_Strings(13), 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fonth2), ReportTypesUnit.TTabAlignment.taLeftAligned);
+								TextPrint(sl.get_Strings(16), rowFrame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fonth2), ReportTypesUnit.TTabAlignment.taLeftAligned);
 							}
 							NewRow(ReportTypesUnit.TRowSpacing.rsSingle, rowFrame);
 							// Grid rows are 1-based. i is raised by one so the do-while stops

@@ -132,7 +132,7 @@ namespace PrintOwnReportUnit
                         TAuditFormMd AuditMd= (TAuditFormMd)Md;
                         // The page is created before the form data so that AddOwnReportData has a
                         // page to write to. It is titled with the tree node's caption.
-                        TOwnReportPage ReportPage = ReportData.AddPage(((TItemMd)TreeMd).Caption, TreeMd);
+                        TOwnReportPage ReportPage = ReportData.AddPage(TreeMd.Caption, TreeMd);
                         AuditMd.AddOwnReportData(AuditStorageUnit, TreeMd, ReportOptions, ReportPage);
                         // Acts on the page just added, since it is the last one. A form that
                         // contributes no data therefore leaves no empty page behind.

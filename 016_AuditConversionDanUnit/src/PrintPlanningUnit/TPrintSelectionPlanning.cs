@@ -29,7 +29,7 @@ namespace PrintPlanningUnit
                     && Elrevia.Delphi.Units.System.AnsiCompareText(lTmpStr0, "") != 0)
                 {
                     // The file's first line is the heading, and the description is the body.
-                    Report.PrintMemo(((TStrings)lStrings).get_Strings(0), lTmpStr0);
+                    Report.PrintMemo(lStrings.get_Strings(0), lTmpStr0);
                 }
             }
             finally

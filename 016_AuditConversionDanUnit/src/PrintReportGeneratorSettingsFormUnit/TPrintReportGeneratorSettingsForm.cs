@@ -138,7 +138,7 @@ namespace PrintReportGeneratorSettingsFormUnit {
         CompleteRadioButton.Visible = false;
         // Scales a 320-pixel design width by the screen DPI. Example: at 144 DPI the width is 320
         // * 144 / 96 = 480.
-        this.Width = (int)System.Math.Round((double)(320 * global::Elrevia.Vcl.Units.Forms.Screen.PixelsPerInch)/(double)96);
+        this.Width = (int)System.Math.Round(320 * global::Elrevia.Vcl.Units.Forms.Screen.PixelsPerInch/(double)96);
       }
       else if (((global::AuditStorageUnit.TAuditStorageUnit)FAppStorageUnit).CountrySpecific is global::CountrySpecificDanUnit.TDanCountrySpecific) {
         ASMReportRadioButton.Visible = true;
@@ -185,7 +185,7 @@ namespace PrintReportGeneratorSettingsFormUnit {
     /// </summary>
     public static void ShowDlg(global::BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit) {
       TPrintReportGeneratorSettingsForm PrintReportGeneratorSettingsForm;
-      PrintReportGeneratorSettingsForm = new TPrintReportGeneratorSettingsForm((global::System.ComponentModel.Component)null);
+      PrintReportGeneratorSettingsForm = new TPrintReportGeneratorSettingsForm(null);
       try {
         PrintReportGeneratorSettingsForm.FAppStorageUnit = AppStorageUnit;
         PrintReportGeneratorSettingsForm.ShowModal();

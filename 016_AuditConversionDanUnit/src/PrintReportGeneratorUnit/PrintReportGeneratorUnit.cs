@@ -17,35 +17,35 @@ namespace PrintReportGeneratorUnit
 			// Count - 1 is the last index, and the loop only runs when it is at least 0, so an
 			// empty list prints nothing. The later increment turns it into an exclusive bound.
 			// With 4 items, the loop covers indexes 0 to 3.
-			dataCount = ((Elrevia.Vcl.TList)FList).Count - 1;
+			dataCount = FList.Count - 1;
 			dataIndex = 0;
 			if (dataCount >= dataIndex)
 			{
 				dataCount++;
 				do
 				{
-					data = (AuditReportGeneratorUnit.TReportGeneratorData)(((Elrevia.Vcl.TList)FList).get_Items(dataIndex));
+					data = (AuditReportGeneratorUnit.TReportGeneratorData)(FList.get_Items(dataIndex));
 					header = data.Header;
 					// Pages with an empty header are skipped entirely, comments included.
 					if (!string.IsNullOrEmpty(header))
 					{
-						base.TextPrint(header + ":", (double)0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBoldHeading), ReportTypesUnit.TTabAlignment.taLeft);
+						base.TextPrint(header + ":", 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBoldHeading), ReportTypesUnit.TTabAlignment.taLeft);
 						base.NewRow(ReportTypesUnit.TRowSpacing.rsDouble, 23);
 						int commentCount;
-						commentCount = ((Elrevia.Vcl.TList)data.Comments).Count - 1;
+						commentCount = data.Comments.Count - 1;
 						commentIndex = 0;
 						if (commentCount >= commentIndex)
 						{
 							commentCount++;
 							do
 							{
-								comment = (AuditReportGeneratorUnit.TReportGeneratorComment)(((Elrevia.Vcl.TList)data.Comments).get_Items(commentIndex));
+								comment = (AuditReportGeneratorUnit.TReportGeneratorComment)(data.Comments.get_Items(commentIndex));
 								// The split lines are freed in the finally block, so an exception
 								// while printing a comment does not leak them.
-								lines = base.LongTextSplit(comment.Text, (double)0, (double)GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal), false);
+								lines = base.LongTextSplit(comment.Text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal), false);
 								try
 								{
-									base.TextPrint(comment.Header, (double)0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBoldHeading), ReportTypesUnit.TTabAlignment.taLeft);
+									base.TextPrint(comment.Header, 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBoldHeading), ReportTypesUnit.TTabAlignment.taLeft);
 									base.NewRow(ReportTypesUnit.TRowSpacing.rsDouble, 14, null);
 									int lineIndex;
 									lineCount = lines.Count - 1;
@@ -55,7 +55,7 @@ namespace PrintReportGeneratorUnit
 										lineCount++;
 										do
 										{
-											base.TextPrint(lines.get_Items(lineIndex).JustGetText(), (double)0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal), ReportTypesUnit.TTabAlignment.taLeft);
+											base.TextPrint(lines.get_Items(lineIndex).JustGetText(), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal), ReportTypesUnit.TTabAlignment.taLeft);
 											base.NewRow(ReportTypesUnit.TRowSpacing.rsDouble, 14, null);
 											lineIndex++;
 										} while (!(lineIndex == lineCount));
@@ -119,7 +119,7 @@ namespace PrintReportGeneratorUnit
 			// it owns, is freed only on the first call.
 			if (!this.Disposed_)
 			{
-				((Elrevia.Vcl.TList)FList).Free();
+				FList.Free();
 				base.Destroy();
 				this.Disposed_ = true;
 			}
@@ -133,7 +133,7 @@ namespace PrintReportGeneratorUnit
 				base.Header(aPage);
 			else
 			{
-				base.PageNumberPrint("%P (%T)", (double)GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal), ReportTypesUnit.TTabAlignment.taRight, null);
+				base.PageNumberPrint("%P (%T)", GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal), ReportTypesUnit.TTabAlignment.taRight, null);
 				base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
 			}
 		}
@@ -157,14 +157,14 @@ namespace PrintReportGeneratorUnit
 					if (((AuditStorageUnit.TAuditStorageUnit)AppStorageUnit).CountrySpecific is CountrySpecificSveUnit.TSveCountrySpecific)
 					PrintLetterToBoardHeader_Sve();
 			int i = 0;
-			int count = ((Elrevia.Vcl.TList)FList).Count - 1;
+			int count = FList.Count - 1;
 			int index = i;
 			if (count >= index)
 			{
 				count++;
 				do
 				{
-					PrintPageData((AuditReportGeneratorUnit.TReportGeneratorData)(((Elrevia.Vcl.TList)FList).get_Items(index)));
+					PrintPageData((AuditReportGeneratorUnit.TReportGeneratorData)(FList.get_Items(index)));
 					index++;
 				} while (!(index == count));
 			}
@@ -211,7 +211,7 @@ namespace PrintReportGeneratorUnit
 						count++;
 						do
 						{
-							ReportGeneratorManagerUnit.TReportGeneratorManager.GetInstance().Print(report, (System.Type)null);
+							ReportGeneratorManagerUnit.TReportGeneratorManager.GetInstance().Print(report, null);
 							i++;
 						} while (!(i == count));
 					}
@@ -230,17 +230,17 @@ namespace PrintReportGeneratorUnit
 			ReportTypesUnit.IRendableReportData report = FObj;
 			// These margins apply to the RTF export only. Print and Preview keep the base class
 			// defaults.
-			FObj.DefaultUserLeftMargin = (double)20;
-			FObj.DefaultUserTopMargin = (double)15;
-			FObj.DefaultUserRightMargin = (double)15;
-			FObj.DefaultUserBottomMargin = (double)15;
+			FObj.DefaultUserLeftMargin = 20;
+			FObj.DefaultUserTopMargin = 15;
+			FObj.DefaultUserRightMargin = 15;
+			FObj.DefaultUserBottomMargin = 15;
 			// An RTF file is written only when there is at least one form page, or when one of the
 			// summary reports is switched on. Otherwise no file is produced and the method returns
 			// false.
-			if (((FObj.FList != null) && (((Elrevia.Vcl.TList)FObj.FList).Count > 0)) || (Settings.SumOfRisksReport || Settings.ASMReport || Settings.SRMReport))
+			if (((FObj.FList != null) && (FObj.FList.Count > 0)) || (Settings.SumOfRisksReport || Settings.ASMReport || Settings.SRMReport))
 			{
 				report.InitReport();
-				ExportAsRtfUnit.TExportRtf.SendAllPagesToRtfFile((ReportTypesUnit.IRendableReportContainer)(FObj), FileName);
+				ExportAsRtfUnit.TExportRtf.SendAllPagesToRtfFile(FObj, FileName);
 				Result = true;
 			}
 			report = null;
@@ -281,7 +281,7 @@ namespace PrintReportGeneratorUnit
 					{
 						// Pages with neither comments nor risks are freed here and never reach the
 						// list, so every item in FList2 has something to print.
-						if (((Elrevia.Vcl.TList)data.Comments).Count > 0 || ((Elrevia.Vcl.TList)data.Risks).Count > 0)
+						if (data.Comments.Count > 0 || data.Risks.Count > 0)
 						{
 							data.Header = ((MvNavigationTreeUnit.TMvFormItemMd)(Md)).Caption;
 							if (GridMd != null)
@@ -291,9 +291,9 @@ namespace PrintReportGeneratorUnit
 								string pageHeader = data.Header;
 								// Runs only when a follow-up grid was found. A comment with no
 								// matching row keeps the text produced by GenerateReport.
-								for (commentIndex = 0; commentIndex < ((Elrevia.Vcl.TList)data.Comments).Count; commentIndex++)
+								for (commentIndex = 0; commentIndex < data.Comments.Count; commentIndex++)
 								{
-									string commentCaption = pageHeader + ", " + (((Elrevia.Vcl.TList)data.Comments).List[commentIndex] as AuditReportGeneratorUnit.TReportGeneratorComment).Header;
+									string commentCaption = pageHeader + ", " + (data.Comments.List[commentIndex] as AuditReportGeneratorUnit.TReportGeneratorComment).Header;
 									found = false;
 									i = 0;
 									while (!found && i < GridMd.RowCount())
@@ -303,18 +303,18 @@ namespace PrintReportGeneratorUnit
 										// text, and only a non-empty col-edit value counts. The
 										// first match wins; with several matching rows, later ones
 										// are ignored.
-										string rowCaption = ((((MvModelUnit.ModelNode)(GridMd)).GetModelWithAddress("caption") as MvModelUnit.TColMd).get_Value(i) as MvModelUnit.TStrMd).Value;
-										string rowText = ((((MvModelUnit.ModelNode)(GridMd)).GetModelWithAddress("col-edit") as MvModelUnit.TColMd).get_Value(i) as MvModelUnit.TStrMd).Value;
+										string rowCaption = ((GridMd.GetModelWithAddress("caption") as MvModelUnit.TColMd).get_Value(i) as MvModelUnit.TStrMd).Value;
+										string rowText = ((GridMd.GetModelWithAddress("col-edit") as MvModelUnit.TColMd).get_Value(i) as MvModelUnit.TStrMd).Value;
 										if (!string.IsNullOrEmpty(rowText) && Elrevia.Delphi.Units.System.Pos(commentCaption, rowCaption) > 0)
 										{
-											(((Elrevia.Vcl.TList)data.Comments).List[commentIndex] as AuditReportGeneratorUnit.TReportGeneratorComment).Text = rowText;
+											(data.Comments.List[commentIndex] as AuditReportGeneratorUnit.TReportGeneratorComment).Text = rowText;
 											found = true;
 										}
 										i++;
 									}
 								}
 							}
-							((Elrevia.Vcl.TList)FList2).Add(data);
+							FList2.Add(data);
 						}
 						else
 							data.Free();

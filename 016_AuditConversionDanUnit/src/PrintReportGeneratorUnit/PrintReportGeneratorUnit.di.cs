@@ -23,8 +23,8 @@ namespace PrintReportGeneratorUnit {
             object initRef1, initRef3, initRef5;
             try {
                 AuditPrint.Units.AuditPrint.FillStringListFromFile(texts, "ReportGeneratorSRM.txt");
-                PrintHeadline(((Elrevia.Vcl.TStrings)texts).get_Strings(0));
-                text = ((Elrevia.Vcl.TStrings)texts).get_Strings(1);
+                PrintHeadline(texts.get_Strings(0));
+                text = texts.get_Strings(1);
                 base.TextPrint(text, 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                 base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                 address = Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/summary-judgement/summary-judgement");
@@ -37,7 +37,7 @@ namespace PrintReportGeneratorUnit {
                     // Lines 2 and 3 of the text file are the two judgement sentences for the
                     // checked and unchecked cases. If the chosen line is empty, the whole
                     // judgement block, including its dated headline, is skipped.
-                    if (isChecked) text = ((Elrevia.Vcl.TStrings)texts).get_Strings(2); else text = ((Elrevia.Vcl.TStrings)texts).get_Strings(3);
+                    if (isChecked) text = texts.get_Strings(2); else text = texts.get_Strings(3);
                     if (Elrevia.Delphi.Units.System.WStrCmp(text, "") != 0) {
                         // SetupInitDates takes three of its parameters as ref object, so the
                         // string values are boxed into object locals, passed, and copied back with
@@ -71,7 +71,7 @@ namespace PrintReportGeneratorUnit {
                         initRef1 = initValue1; initRef3 = initValue3; initRef5 = initValue5;
                         SetupInitDates(modelManager, address, ref initRef1, ref initValue2, ref initRef3, ref initValue4, ref initRef5, ref initValue6);
                         initValue1 = initRef1 as string; initValue3 = initRef3 as string; initValue5 = initRef5 as string;
-                        PrintHeadline(((Elrevia.Vcl.TStrings)texts).get_Strings(4), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, false, false);
+                        PrintHeadline(texts.get_Strings(4), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, false, false);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14);
@@ -87,9 +87,9 @@ namespace PrintReportGeneratorUnit {
                     initValue1 = initRef1 as string; initValue3 = initRef3 as string; initValue5 = initRef5 as string;
                     // Caption indices are not sequential: this headline uses line 35, while the
                     // sub-captions use 6 to 9. Line 5 is never read here.
-                    PrintHeadline(((Elrevia.Vcl.TStrings)texts).get_Strings(35), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, false, false);
+                    PrintHeadline(texts.get_Strings(35), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, false, false);
                     base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
-                    text = ((Elrevia.Vcl.TStrings)texts).get_Strings(6);
+                    text = texts.get_Strings(6);
                     base.TextPrint(text, 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                     base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(address + "/" + "affirmation-memo")).Value;
@@ -97,7 +97,7 @@ namespace PrintReportGeneratorUnit {
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                     }
-                    text = ((Elrevia.Vcl.TStrings)texts).get_Strings(7);
+                    text = texts.get_Strings(7);
                     base.TextPrint(text, 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                     base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(address + "/" + "update-memo")).Value;
@@ -107,10 +107,10 @@ namespace PrintReportGeneratorUnit {
                     }
                     // Lines 8 and 9 are printed back to back as two bold rows before the changes
                     // memo, with no memo between them.
-                    text = ((Elrevia.Vcl.TStrings)texts).get_Strings(8);
+                    text = texts.get_Strings(8);
                     base.TextPrint(text, 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                     base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
-                    text = ((Elrevia.Vcl.TStrings)texts).get_Strings(9);
+                    text = texts.get_Strings(9);
                     base.TextPrint(text, 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                     base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(address + "/" + "changes-memo")).Value;
@@ -130,7 +130,7 @@ namespace PrintReportGeneratorUnit {
                 // The true flag passed here and to the later error summary, follow-up, risk and
                 // conclusion headlines differs from the false used for the earlier headlines. Its
                 // effect is decided inside PrintHeadline.
-                PrintHeadline(((Elrevia.Vcl.TStrings)texts).get_Strings(10), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, true, false);
+                PrintHeadline(texts.get_Strings(10), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, true, false);
                 model = modelManager.GetModelWithAddress(address);
                 if (model != null) {
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]//summary-review/" + MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance.HardCodedFormId()) + "/" + "annotations")).Value;
@@ -142,12 +142,12 @@ namespace PrintReportGeneratorUnit {
                 base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                 // Line 11 is a plain headline with no dates. The dated principles headline from
                 // line 36 follows directly beneath it.
-                PrintHeadline(((Elrevia.Vcl.TStrings)texts).get_Strings(11));
+                PrintHeadline(texts.get_Strings(11));
                 address = Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance.HardCodedFormId());
                 initRef1 = initValue1; initRef3 = initValue3; initRef5 = initValue5;
                 SetupInitDates(modelManager, address, ref initRef1, ref initValue2, ref initRef3, ref initValue4, ref initRef5, ref initValue6);
                 initValue1 = initRef1 as string; initValue3 = initRef3 as string; initValue5 = initRef5 as string;
-                PrintHeadline(((Elrevia.Vcl.TStrings)texts).get_Strings(36), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, false, false);
+                PrintHeadline(texts.get_Strings(36), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, false, false);
                 base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                 model = modelManager.GetModelWithAddress(address);
                 // Each of the eight principle fields prints its caption (lines 12 to 19, then 20)
@@ -156,63 +156,63 @@ namespace PrintReportGeneratorUnit {
                 if (model != null) {
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance.HardCodedFormId()) + "/" + "accounting-and-valuation-principles")).Value;
                     if (Elrevia.Delphi.Units.System.WStrCmp(text, "") != 0) {
-                        base.TextPrint(((Elrevia.Vcl.TStrings)texts).get_Strings(12), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
+                        base.TextPrint(texts.get_Strings(12), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                     }
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance.HardCodedFormId()) + "/" + "accounting-issues")).Value;
                     if (Elrevia.Delphi.Units.System.WStrCmp(text, "") != 0) {
-                        base.TextPrint(((Elrevia.Vcl.TStrings)texts).get_Strings(13), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
+                        base.TextPrint(texts.get_Strings(13), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                     }
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance.HardCodedFormId()) + "/" + "related-parties")).Value;
                     if (Elrevia.Delphi.Units.System.WStrCmp(text, "") != 0) {
-                        base.TextPrint(((Elrevia.Vcl.TStrings)texts).get_Strings(14), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
+                        base.TextPrint(texts.get_Strings(14), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                     }
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance.HardCodedFormId()) + "/" + "accounting-estimates")).Value;
                     if (Elrevia.Delphi.Units.System.WStrCmp(text, "") != 0) {
-                        base.TextPrint(((Elrevia.Vcl.TStrings)texts).get_Strings(15), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
+                        base.TextPrint(texts.get_Strings(15), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                     }
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance.HardCodedFormId()) + "/" + "unusual-transactions")).Value;
                     if (Elrevia.Delphi.Units.System.WStrCmp(text, "") != 0) {
-                        base.TextPrint(((Elrevia.Vcl.TStrings)texts).get_Strings(16), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
+                        base.TextPrint(texts.get_Strings(16), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                     }
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance.HardCodedFormId()) + "/" + "tax-issues")).Value;
                     if (Elrevia.Delphi.Units.System.WStrCmp(text, "") != 0) {
-                        base.TextPrint(((Elrevia.Vcl.TStrings)texts).get_Strings(17), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
+                        base.TextPrint(texts.get_Strings(17), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                     }
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance.HardCodedFormId()) + "/" + "charge-issues")).Value;
                     if (Elrevia.Delphi.Units.System.WStrCmp(text, "") != 0) {
-                        base.TextPrint(((Elrevia.Vcl.TStrings)texts).get_Strings(18), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
+                        base.TextPrint(texts.get_Strings(18), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                     }
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance.HardCodedFormId()) + "/" + "audit-related-challenges")).Value;
                     if (Elrevia.Delphi.Units.System.WStrCmp(text, "") != 0) {
-                        base.TextPrint(((Elrevia.Vcl.TStrings)texts).get_Strings(19), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
+                        base.TextPrint(texts.get_Strings(19), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                     }
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance.HardCodedFormId()) + "/" + "conclusion")).Value;
                     if (Elrevia.Delphi.Units.System.WStrCmp(text, "") != 0) {
-                        base.TextPrint(((Elrevia.Vcl.TStrings)texts).get_Strings(20), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
+                        base.TextPrint(texts.get_Strings(20), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
@@ -228,7 +228,7 @@ namespace PrintReportGeneratorUnit {
                         initRef1 = initValue1; initRef3 = initValue3; initRef5 = initValue5;
                         SetupInitDates(modelManager, address, ref initRef1, ref initValue2, ref initRef3, ref initValue4, ref initRef5, ref initValue6);
                         initValue1 = initRef1 as string; initValue3 = initRef3 as string; initValue5 = initRef5 as string;
-                        PrintHeadline(((Elrevia.Vcl.TStrings)texts).get_Strings(37), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, false, false);
+                        PrintHeadline(texts.get_Strings(37), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, false, false);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                         base.LongTextPrint(text, 0, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal));
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
@@ -260,7 +260,7 @@ namespace PrintReportGeneratorUnit {
                 initRef1 = initValue1; initRef3 = initValue3; initRef5 = initValue5;
                 SetupInitDates(modelManager, address, ref initRef1, ref initValue2, ref initRef3, ref initValue4, ref initRef5, ref initValue6);
                 initValue1 = initRef1 as string; initValue3 = initRef3 as string; initValue5 = initRef5 as string;
-                PrintHeadline(((Elrevia.Vcl.TStrings)texts).get_Strings(21), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, true, false);
+                PrintHeadline(texts.get_Strings(21), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, true, false);
                 // The error summary body comes wholly from PrintErrorSummary. This method only
                 // supplies its dated headline.
                 PrintErrorSummary();
@@ -270,14 +270,14 @@ namespace PrintReportGeneratorUnit {
                 initRef1 = initValue1; initRef3 = initValue3; initRef5 = initValue5;
                 SetupInitDates(modelManager, address, ref initRef1, ref initValue2, ref initRef3, ref initValue4, ref initRef5, ref initValue6);
                 initValue1 = initRef1 as string; initValue3 = initRef3 as string; initValue5 = initRef5 as string;
-                PrintHeadline(((Elrevia.Vcl.TStrings)texts).get_Strings(22), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, true, false);
+                PrintHeadline(texts.get_Strings(22), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, true, false);
                 base.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                 // The follow-up checkbox is read through ValueAsBoolean on the node already found,
                 // so no cast is needed. Lines 23 and 24 hold the two follow-up sentences.
                 model = modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/summary-review/followup/numbered-letter"));
                 if (model != null) {
                     isChecked = model.ValueAsBoolean();
-                    if (isChecked) text = ((Elrevia.Vcl.TStrings)texts).get_Strings(23); else text = ((Elrevia.Vcl.TStrings)texts).get_Strings(24);
+                    if (isChecked) text = texts.get_Strings(23); else text = texts.get_Strings(24);
                     if (Elrevia.Delphi.Units.System.WStrCmp(text, "") != 0) {
                         base.TextPrint(text, 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afNormal), ReportTypesUnit.TTabAlignment.taLeft);
                         base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 10, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
@@ -295,16 +295,16 @@ namespace PrintReportGeneratorUnit {
                 // and the printout stops.
                 settings.LetterToBoardIndex = Elrevia.Vcl.Units.SysUtils.StrToInt(storage.GetMetadataValue(BaseAppStorageUnit.TReMetaData.mdLetterToBoardIndex));
                 FList = TBuildReport.Build(TBuildReport.BuildReportClassRef.Instance, storage, settings);
-                base.TextPrint(((Elrevia.Vcl.TStrings)texts).get_Strings(25), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
+                base.TextPrint(texts.get_Strings(25), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                 base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                 PrintLetterToBoardAndPM();
                 // For the letter to management, the report header comes from line 26 of the text
                 // file, and LetterToBoardIndex is not set.
                 settings = new AuditReportGeneratorUnit.TReportGeneratorSettings();
                 settings.Statuses = AuditReportGeneratorUnit.TReportGeneratorStatuses.rgsToPM;
-                settings.ReportHeader = ((Elrevia.Vcl.TStrings)texts).get_Strings(26);
+                settings.ReportHeader = texts.get_Strings(26);
                 FList = TBuildReport.Build(TBuildReport.BuildReportClassRef.Instance, storage, settings);
-                base.TextPrint(((Elrevia.Vcl.TStrings)texts).get_Strings(27), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
+                base.TextPrint(texts.get_Strings(27), 0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.afBold), ReportTypesUnit.TTabAlignment.taLeft);
                 base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                 PrintLetterToBoardAndPM();
                 // This sets address back to the review node. The conclusion memo at line 275
@@ -313,7 +313,7 @@ namespace PrintReportGeneratorUnit {
                 initRef1 = initValue1; initRef3 = initValue3; initRef5 = initValue5;
                 SetupInitDates(modelManager, address, ref initRef1, ref initValue2, ref initRef3, ref initValue4, ref initRef5, ref initValue6);
                 initValue1 = initRef1 as string; initValue3 = initRef3 as string; initValue5 = initRef5 as string;
-                PrintHeadline(((Elrevia.Vcl.TStrings)texts).get_Strings(28), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, true, false);
+                PrintHeadline(texts.get_Strings(28), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, true, false);
                 model = modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/summary-review/" + MvSummaryReviewUnit.TMvSummaryReviewOneModel.SummaryReviewOneKind.Instance.HardCodedFormId()));
                 if (model != null) {
                     text = ((MvModelUnit.TStrMd)(object)modelManager.GetModelWithAddress(Elrevia.Vcl.Units.SysUtils.AnsiLowerCase("/root/years[1]/summary-review/" + MvSummaryReviewUnit.TMvSummaryReviewOneModel.SummaryReviewOneKind.Instance.HardCodedFormId()) + "/" + "conclusionofrisk-memo")).Value;
@@ -335,7 +335,7 @@ namespace PrintReportGeneratorUnit {
                 base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                 // This reuses the initial and date values from the SetupInitDates call at line 249
                 // rather than fetching them again, so both headlines show the same dates.
-                PrintHeadline(((Elrevia.Vcl.TStrings)texts).get_Strings(29), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, true, false);
+                PrintHeadline(texts.get_Strings(29), initValue1, initValue2, initValue3, initValue4, initValue5, initValue6, true, false);
                 base.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 14, default(CyveviaRowFrameUnit.TCyveviaRowFrame));
                 model = modelManager.GetModelWithAddress(address);
                 if (model != null) {

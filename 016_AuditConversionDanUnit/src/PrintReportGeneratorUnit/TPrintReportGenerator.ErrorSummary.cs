@@ -82,7 +82,7 @@ namespace PrintReportGeneratorUnit {
                     TextPrint(sl.get_Strings(16), corrclassi, CnvFontAlias(TAuditFontAlias.afaIndications), TTabAlignment.taRightJustify);
                     TextPrint(sl.get_Strings(17), classi, CnvFontAlias(TAuditFontAlias.afaIndications), TTabAlignment.taRightJustify);
                     TextPrint(sl.get_Strings(16), r, CnvFontAlias(TAuditFontAlias.afaIndications), TTabAlignment.taRightJustify);
-                    NewRow(TRowSpacing.rsNormal, (TCyveviaRowFrame)null);
+                    NewRow(TRowSpacing.rsNormal, null);
                 }
 
                 lastdevpost = "";
@@ -399,7 +399,7 @@ namespace PrintReportGeneratorUnit {
                 NumberPrint(ac.MarginClassError.Value, rf.get_Cells(2).EndPosition - 1, CnvFontAlias(TAuditFontAlias.afaBold), TTabAlignment.taRightJustify, ft);
 
                 NewRow(TRowSpacing.rsNormal, rfE);
-                NewRow(TRowSpacing.rsNormal, (TCyveviaRowFrame)null);
+                NewRow(TRowSpacing.rsNormal, null);
 
                 // outros
                 ModelNode rme;

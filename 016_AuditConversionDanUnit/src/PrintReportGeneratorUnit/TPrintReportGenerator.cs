@@ -26,9 +26,9 @@ namespace PrintReportGeneratorUnit {
                     if (((MvModelUnit.TBoolMd) manager.GetModelWithAddress(address + "/bottomlist-endless/YNchkbox[1]")).Value) text = texts.get_Strings(1); else text = texts.get_Strings(2);
                     if (!string.IsNullOrEmpty(text)) {
                         PrintAsmFormHeadline(manager, address, texts.get_Strings(3), false, initDates);
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                        base.NewRow(0);
                         text = texts.get_Strings(4) + "   " + text;
-                        base.LongTextPrint(text, 0d, (double) GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 0), (ReportTypesUnit.TRowSpacing) 0, 0);
+                        base.LongTextPrint(text, 0d, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 0), 0, 0);
                         base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14);
                     }
                 }
@@ -39,7 +39,7 @@ namespace PrintReportGeneratorUnit {
                 if (manager.GetModelWithAddress(address) != null) {
                     PrintAsmFormSection(manager, address, texts.get_Strings(5), GetAsmText(manager, address + "/conclusion"), initDates);
                 } else {
-                    address = SysUtils.AnsiLowerCase("/root/years[1]/" + MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef) GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance) + "/data-evaluation");
+                    address = SysUtils.AnsiLowerCase("/root/years[1]/" + MvModelUnit.ModelNode.ClassName(GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.Instance) + "/data-evaluation");
                     if (manager.GetModelWithAddress(address) != null)
                         PrintAsmFormSection(manager, address, texts.get_Strings(5), GetAsmText(manager, address + "/conclusion"), initDates);
                 }
@@ -73,9 +73,9 @@ namespace PrintReportGeneratorUnit {
                     text = GetAsmText(manager, address + "/significant-event-text");
                     if (!string.IsNullOrEmpty(text)) {
                         PrintAsmLabel(texts.get_Strings(9));
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                        base.NewRow(0);
                         PrintAsmText(text);
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                        base.NewRow(0);
                     }
                 }
                 base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14);
@@ -84,7 +84,7 @@ namespace PrintReportGeneratorUnit {
                 address = SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TItEnvironmentCompanyDescriptionModel.CompanyDescriptionModelClass.Instance.HardCodedFormId());
                 // An empty caption here, since the IT section headline was printed just above.
                 PrintAsmFormHeadline(manager, address, "", false, initDates);
-                base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                base.NewRow(0);
                 if (manager.GetModelWithAddress(address) != null) {
                     PrintAsmTextIfAny(MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetSummaryText(AppStorageUnit, MvCompanyDescriptionUnit.TItEnvironmentCompanyDescriptionModel.CompanyDescriptionModelClass.Instance.HardCodedFormId()));
                     base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14);
@@ -125,7 +125,7 @@ namespace PrintReportGeneratorUnit {
                             if (!string.IsNullOrEmpty(risk.PostConnections))
                                 postConnections = risk.PostConnections;
                             typeOfRisk = risk.TypeOfRisk;
-                            base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                            base.NewRow(0);
                         }
                         if (string.IsNullOrEmpty(postConnections))
                             formIndex++;
@@ -141,34 +141,34 @@ namespace PrintReportGeneratorUnit {
                     // front and are indented by riskIndent.
                     if (firstChar == "*") {
                         PrintAsmLabel(texts.get_Strings(12) + " ");
-                        base.TextPrint(line + " *", (double) riskIndent, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 0), (ReportTypesUnit.TTabAlignment) 0);
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                        base.TextPrint(line + " *", riskIndent, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 0), 0);
+                        base.NewRow(0);
                     } else if (line == "-" + riskDescription) {
                         PrintAsmText(line);
                         PrintAsmLine(postConnections);
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                        base.NewRow(0);
                         // Clearing postConnections lets the while loop above move on to the next
                         // form for the next line.
                         postConnections = "";
                         formIndex++;
                     } else {
                         PrintAsmText(line);
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                        base.NewRow(0);
                     }
                 }
                 // Ends the inherent risk list with the larger spacing row.
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, null);
 
                 address = SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TInregularityAndErrorsCompanyDescriptionModel.IrregularityAndErrorsKind.Instance.HardCodedFormId());
                 if (manager.GetModelWithAddress(address) != null) {
                     PrintAsmFormHeadline(manager, address, "", false, initDates);
-                    base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                    base.NewRow(0);
                     PrintAsmTextIfAny(GetAsmText(manager, SysUtils.AnsiLowerCase("/root/years[1]//company-description/inregularity-and-errors") + "/conclusion-memo"));
                     base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14);
                 }
 
                 PrintAsmLabel(texts.get_Strings(13));
-                base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                base.NewRow(0);
                 // Purchase and sale come right after the label; the later routines ask for a small
                 // gap first, which is only added when that routine prints text.
                 PrintAsmRoutineControls(storage, manager, "PURCHASE", texts.get_Strings(14), false);
@@ -178,7 +178,7 @@ namespace PrintReportGeneratorUnit {
                 PrintAsmRoutineControls(storage, manager, "PAYMENT", texts.get_Strings(18), true);
                 PrintAsmRoutineControls(storage, manager, "OTHER", texts.get_Strings(19), true);
                 PrintAsmRoutineControls(storage, manager, "ACCOUNTING", texts.get_Strings(20), true);
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, null);
 
                 address = SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TBookkeepingPrinciplesCompanyDescriptionModel.BookkeepingPrinciplesKind.Instance.HardCodedFormId());
                 PrintAsmFormHeadline(manager, address, texts.get_Strings(21), true, initDates);
@@ -194,19 +194,19 @@ namespace PrintReportGeneratorUnit {
                     PrintAsmLabeledText(texts.get_Strings(29), GetAsmText(manager, address + "/audit-related-challenges"));
                     PrintAsmLabeledText(texts.get_Strings(30), GetAsmText(manager, address + "/conclusion"));
                 }
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, null);
 
                 address = SysUtils.AnsiLowerCase("/root/years[1]/company-description/" + MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.Instance.HardCodedFormId());
                 PrintAsmFormHeadline(manager, address, texts.get_Strings(31), true, initDates);
                 if (manager.GetModelWithAddress(address) != null)
                     PrintAsmTextIfAny(GetAsmText(manager, address + "/annotations"));
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, null);
 
                 address = SysUtils.AnsiLowerCase("/root/years[1]/planning/" + MvPlanningUnit.TMvEventsAndObservationsPlanningModel.EventsObservationsPlanningKind.Instance.HardCodedFormId());
                 PrintAsmFormHeadline(manager, address, texts.get_Strings(32), true, initDates);
                 if (manager.GetModelWithAddress(address) != null)
                     PrintAsmTextIfAny(GetAsmText(manager, address + "/observations-previous-audits-text"));
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, null);
 
                 address = SysUtils.AnsiLowerCase("/root/years[1]/planning/" + MvPlanningUnit.TMvSummaryPlanningModel.SummaryPlanningKind.Instance.HardCodedFormId());
                 PrintAsmFormHeadline(manager, address, texts.get_Strings(33), true, initDates);
@@ -214,7 +214,7 @@ namespace PrintReportGeneratorUnit {
                     text = GetAsmText(manager, address + "/annotations");
                     if (!string.IsNullOrEmpty(text)) {
                         PrintAsmText(text);
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                        base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, null);
                     }
                 }
 
@@ -225,12 +225,12 @@ namespace PrintReportGeneratorUnit {
                 for (int postIndex = 0; postIndex < postCount; postIndex++) {
                     MvAuditStepModelsUnit.TPostMd post = (MvAuditStepModelsUnit.TPostMd) postList.GetModel(postIndex);
                     if (!string.IsNullOrEmpty(post.EvaluationText) && post.Materiality == MvAuditStepModelsUnit.TMateriality.mtMedium) {
-                        base.LongTextPrint(texts.get_Strings(34), 0d, (double) GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 8));
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 0);
-                        base.LongTextPrint(CompDataUnit.TAccountConnections.GetPostNameFromPost(storage, post.Id), 0d, (double) GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 8));
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                        base.LongTextPrint(texts.get_Strings(34), 0d, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 8));
+                        base.NewRow(0);
+                        base.LongTextPrint(CompDataUnit.TAccountConnections.GetPostNameFromPost(storage, post.Id), 0d, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 8));
+                        base.NewRow(0);
                         PrintAsmText(post.EvaluationText);
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                        base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, null);
                     }
                 }
 
@@ -238,7 +238,7 @@ namespace PrintReportGeneratorUnit {
                 address = SysUtils.AnsiLowerCase("/root/years[1]/planning/" + MvPlanningUnit.TMvInstructionsPlanningModel.InstructionsPlanningKind.Instance.HardCodedFormId());
                 if (manager.GetModelWithAddress(address) != null) {
                     PrintAsmFormHeadline(manager, address, "", false, initDates);
-                    base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                    base.NewRow(0);
                     PrintAsmTextIfAny(GetAsmText(manager, address + "/received"));
                     PrintAsmTextIfAny(GetAsmText(manager, address + "/sent"));
                     PrintAsmTextIfAny(GetAsmText(manager, address + "/annotations"));
@@ -250,12 +250,12 @@ namespace PrintReportGeneratorUnit {
                     text = GetAsmText(manager, address + "/selection");
                     if (!string.IsNullOrEmpty(text)) {
                         PrintAsmFormHeadline(manager, address, "", false, initDates);
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                        base.NewRow(0);
                         PrintAsmText(text);
-                        base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                        base.NewRow(0);
                     }
                 }
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, null);
 
                 // The headline uses this address; the amounts are read from the address built from
                 // the materiality form id, while tax limit and annotations use this one.
@@ -275,30 +275,30 @@ namespace PrintReportGeneratorUnit {
                         PrintAsmTextIfAny(((MvModelUnit.TStrMd) taxLimit).Value);
                     PrintAsmTextIfAny(GetAsmText(manager, address + "/annotations"));
                 }
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, null);
 
                 PrintHeadline(texts.get_Strings(41));
                 PrintAsmLine(texts.get_Strings(42));
-                base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                base.NewRow(0);
                 PrintAsmLine(texts.get_Strings(43));
-                base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                base.NewRow(0);
                 PrintAsmLine(texts.get_Strings(44));
-                base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                base.NewRow(0);
                 PrintAsmLine(texts.get_Strings(45));
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 25, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 25, null);
                 string nameCaption;
                 // Danish storage gets the Danish caption; any other language gets the other
                 // spelling.
                 if (SysUtils.AnsiSameText(storage.LocalLanguage, "dan"))
                     nameCaption = "                      Navn/titel"; else nameCaption = "                      Navn/tittel";
                 PrintAsmLine(texts.get_Strings(46) + "   ________________________________   Dato:    __________");
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 20, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 20, null);
                 PrintAsmLine(nameCaption);
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 20, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 20, null);
                 PrintAsmLine(texts.get_Strings(47) + "   ________________________________   Dato:    __________");
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 20, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 20, null);
                 PrintAsmLine(nameCaption);
-                base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                base.NewRow(0);
             } finally {
                 // Frees the caption list even when printing throws.
                 texts.Free();
@@ -314,30 +314,30 @@ namespace PrintReportGeneratorUnit {
         }
 
         private void PrintAsmText(string text) {
-            base.LongTextPrint(text, 0d, (double) GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 0));
+            base.LongTextPrint(text, 0d, GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 0));
         }
 
         private void PrintAsmTextIfAny(string text) {
             if (!string.IsNullOrEmpty(text)) {
                 PrintAsmText(text);
-                base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                base.NewRow(0);
             }
         }
 
         private void PrintAsmLine(string text) {
-            base.TextPrint(text, 0d, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 0), (ReportTypesUnit.TTabAlignment) 0);
+            base.TextPrint(text, 0d, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 0), 0);
         }
 
         private void PrintAsmLabel(string label) {
-            base.TextPrint(label, 0d, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 8), (ReportTypesUnit.TTabAlignment) 0);
+            base.TextPrint(label, 0d, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias) 8), 0);
         }
 
         private void PrintAsmLabeledText(string label, string text) {
             if (!string.IsNullOrEmpty(text)) {
                 PrintAsmLabel(label);
-                base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                base.NewRow(0);
                 PrintAsmText(text);
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14, null);
             }
         }
 
@@ -346,7 +346,7 @@ namespace PrintReportGeneratorUnit {
             // currency format with no decimals.
             if (amount != 0) {
                 PrintAsmText(label + SysUtils.FloatToStrF(amount, Elrevia.Vcl.TFloatFormat.ffCurrency, 8, 0));
-                base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+                base.NewRow(0);
             }
         }
 
@@ -373,7 +373,7 @@ namespace PrintReportGeneratorUnit {
             if (string.IsNullOrEmpty(text))
                 return;
             PrintAsmFormHeadline(manager, address, headline, false, initDates);
-            base.NewRow((ReportTypesUnit.TRowSpacing) 0);
+            base.NewRow(0);
             PrintAsmText(text);
             base.NewRow((ReportTypesUnit.TRowSpacing) 3, 14);
         }
@@ -386,7 +386,7 @@ namespace PrintReportGeneratorUnit {
             string routineAddress = "/root/years[1]/routine-description/" + routine;
             bool printed = false;
             MvAuditStepModelsUnit.TAuditStepHandler.FindAuditProcessModel(AppStorageUnit, routine, 1);
-            MvRoutineDescriptionUnit.TMvRoutineDescriptionModel routineModel = MvRoutineDescriptionUnit.TMvRoutineDescriptionModel.GetRoutineDescriptionModel(MvRoutineDescriptionUnit.TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, (BaseAppStorageUnit.TBaseAppStorageUnit) storage, "/root/years[1]/", routine);
+            MvRoutineDescriptionUnit.TMvRoutineDescriptionModel routineModel = MvRoutineDescriptionUnit.TMvRoutineDescriptionModel.GetRoutineDescriptionModel(MvRoutineDescriptionUnit.TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, storage, "/root/years[1]/", routine);
             // The cast assumes the routine model always holds the wcgw-use-action-list flag.
             if (routineModel != null && ((MvModelUnit.TBoolMd) routineModel.FindModel("wcgw-use-action-list", false)).Value) {
                 if (manager.GetModelWithAddress(routineAddress) != null) {
@@ -408,7 +408,7 @@ namespace PrintReportGeneratorUnit {
                 return false;
             // The gap goes before the label, so a routine with no text leaves no blank space.
             if (spaceBefore)
-                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 5, (CyveviaRowFrameUnit.TCyveviaRowFrame) null);
+                base.NewRow((ReportTypesUnit.TRowSpacing) 3, 5, null);
             PrintAsmLabeledText(label, text);
             return true;
         }

@@ -106,12 +106,12 @@ namespace PrintReportGeneratorUnit
 									for (int i_g = 0, _stop2 = l - 1; i_g <= _stop2; i_g++)
 									{
 										if (i_g < aMemoLines2.Count)
-											TextPrint(((TMemoLine)(aMemoLines2[i_g])).JustGetText(), 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, true);
+											TextPrint(aMemoLines2[i_g].JustGetText(), 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, true);
 										else
 											TextPrint("", 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, false);
 										double tValue = vCyveviaRowFrame.Cells[0].EndPosition + 1;
 										if (i_g < aMemoLines.Count)
-											TextPrint(((TMemoLine)(aMemoLines[i_g])).JustGetText(), tValue, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, true);
+											TextPrint(aMemoLines[i_g].JustGetText(), tValue, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, true);
 										else
 											TextPrint("", vCyveviaRowFrame.Cells[0].EndPosition + 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, false);
 										// Middle rows get side borders only, so a multi-line entry
@@ -199,11 +199,11 @@ namespace PrintReportGeneratorUnit
 										for (int i_g = 0, _stop5 = l - 1; i_g <= _stop5; i_g++)
 										{
 											if (i_g < aMemoLines2.Count)
-												TextPrint(((TMemoLine)(aMemoLines2[i_g])).JustGetText(), 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, true);
+												TextPrint(aMemoLines2[i_g].JustGetText(), 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, true);
 											else
 												TextPrint("", 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, false);
 											if (i_g < aMemoLines.Count)
-												TextPrint(((TMemoLine)(aMemoLines[i_g])).JustGetText(), vCyveviaRowFrame.Cells[0].EndPosition + 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, true);
+												TextPrint(aMemoLines[i_g].JustGetText(), vCyveviaRowFrame.Cells[0].EndPosition + 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, true);
 											else
 												TextPrint("", vCyveviaRowFrame.Cells[0].EndPosition + 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, false);
 											// Every row except the last is emitted inside the
@@ -285,7 +285,7 @@ namespace PrintReportGeneratorUnit
 								{
 									for (j = 0; j < aMemoLines3.Count; j++)
 									{
-										TextPrint(((TMemoLine)(aMemoLines3[j])).JustGetText(), 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, true);
+										TextPrint(aMemoLines3[j].JustGetText(), 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft, -1, null, true);
 										// Only the final wrapped line of a control closes its box.
 										if (j == aMemoLines3.Count - 1)
 											vCyveviaRowFrame2.Cells[0].Borders = TBorderSet.bsLeft | TBorderSet.bsRight | TBorderSet.bsBottom;
@@ -382,11 +382,11 @@ namespace PrintReportGeneratorUnit
 									for (int j = 0; j < aMemoLines.Count || j < aMemoLines2.Count || j < aMemoLines3.Count; j++)
 									{
 										if (j < aMemoLines.Count)
-											TextPrint(((TMemoLine)(aMemoLines[j])).JustGetText(), 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft);
+											TextPrint(aMemoLines[j].JustGetText(), 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft);
 										if (j < aMemoLines2.Count)
-											TextPrint(((TMemoLine)(aMemoLines2[j])).JustGetText(), aFirstNoteCyveviaRowFrame.Cells[0].EndPosition + 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft);
+											TextPrint(aMemoLines2[j].JustGetText(), aFirstNoteCyveviaRowFrame.Cells[0].EndPosition + 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft);
 										if (j < aMemoLines3.Count)
-											TextPrint(((TMemoLine)(aMemoLines3[j])).JustGetText(), aFirstNoteCyveviaRowFrame.Cells[1].EndPosition + 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft);
+											TextPrint(aMemoLines3[j].JustGetText(), aFirstNoteCyveviaRowFrame.Cells[1].EndPosition + 1, AuditPrintUnit.CnvFontAlias(TAuditFontAlias.afaCyveviaBrod11), TTabAlignment.ttaLeft);
 										// Continuation lines switch to the second-row frame style
 										// so the cells read as one.
 										if (j > 0)

@@ -19,14 +19,14 @@ namespace PrintReviewAccountsUnit
       {
         AuditPrint.Units.AuditPrint.FillStringListFromFile(lStrings, "ReviewAccountsHead.txt");
         // The head grid uses the "checklisten" child name, the same as the assessment head.
-        TGridMd lModel = (TGridMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)((int)'/' & 0xff) + "checklisten");
-        TColMd lquestion = (TColMd)((ModelNode)lModel).GetModelWithAddress("caption");
-        TColMd lanswer = (TColMd)((ModelNode)lModel).GetModelWithAddress("answer");
-        TColMd lcol_note = (TColMd)((ModelNode)lModel).GetModelWithAddress("col-note");
+        TGridMd lModel = (TGridMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)('/' & 0xff) + "checklisten");
+        TColMd lquestion = (TColMd)lModel.GetModelWithAddress("caption");
+        TColMd lanswer = (TColMd)lModel.GetModelWithAddress("answer");
+        TColMd lcol_note = (TColMd)lModel.GetModelWithAddress("col-note");
         // The table is printed when at least one of the answer and note columns has content.
         if (!lanswer.IsEmptyColumn() || !lcol_note.IsEmptyColumn())
           Report.PrintQuestionYesNoCommentTable(lquestion, lanswer, lcol_note, lModel.RowCount());
-        string lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)((int)'/' & 0xff) + "conclusion")).Value;
+        string lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)('/' & 0xff) + "conclusion")).Value;
         if (lStrings.Count > 0 && !string.IsNullOrEmpty(lValue))
           Report.PrintMemo(lStrings.get_Strings(0), lValue);
       }
@@ -65,16 +65,16 @@ namespace PrintReviewAccountsUnit
         AuditPrint.Units.AuditPrint.FillStringListFromFile(lStrings, "ReviewAccounts.txt");
         // Account reviews use "checklist", not "checklisten". The grid is assumed to exist, since
         // there is no null check.
-        TGridMd lModel = (TGridMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)((int)'/' & 0xff) + "checklist");
-        TColMd lquestion = (TColMd)((ModelNode)lModel).GetModelWithAddress("caption");
-        TColMd lanswer = (TColMd)((ModelNode)lModel).GetModelWithAddress("answer");
-        TColMd lcol_note = (TColMd)((ModelNode)lModel).GetModelWithAddress("col-note");
+        TGridMd lModel = (TGridMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)('/' & 0xff) + "checklist");
+        TColMd lquestion = (TColMd)lModel.GetModelWithAddress("caption");
+        TColMd lanswer = (TColMd)lModel.GetModelWithAddress("answer");
+        TColMd lcol_note = (TColMd)lModel.GetModelWithAddress("col-note");
         if (!lanswer.IsEmptyColumn() || !lcol_note.IsEmptyColumn())
           Report.PrintAuditActionControlledByNoteTable(lquestion, lanswer, lcol_note, lModel.RowCount());
-        string lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)((int)'/' & 0xff) + "note")).Value;
+        string lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)('/' & 0xff) + "note")).Value;
         if (lStrings.Count > 0 && !string.IsNullOrEmpty(lValue))
           Report.PrintMemo(lStrings.get_Strings(0), lValue);
-        lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)((int)'/' & 0xff) + "conclusion")).Value;
+        lValue = ((MvModelUnit.TStrMd)((TAuditStorageUnit)Report.AppStorageUnit).ModelManager.GetModelWithAddress(BasicAddress + (char)('/' & 0xff) + "conclusion")).Value;
         // Requires two heading lines, so a file with one line prints the note memo but never the
         // conclusion.
         if (lStrings.Count > 1 && !string.IsNullOrEmpty(lValue))

@@ -93,7 +93,7 @@ namespace PrintRoutineDescriptionUnit
                             MEMO_Text = ((TStrMd)(State.Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "descriptiontext-memo"))).Value;
                             if (!string.IsNullOrEmpty(MEMO_Text))
                             {
-                                State.Report.PrintMemo(((TStrings)PrintStrings).get_Strings(0), MEMO_Text);
+                                State.Report.PrintMemo(PrintStrings.get_Strings(0), MEMO_Text);
                             }
                         }
 
@@ -111,17 +111,17 @@ namespace PrintRoutineDescriptionUnit
                                 {
                                     if (Grid.RowCount() > 0)
                                     {
-                                        State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(1), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)3), (ReportTypesUnit.TTabAlignment)(0));
-                                        State.Report.NewRow((ReportTypesUnit.TRowSpacing)0, Frame);
+                                        State.Report.TextPrint(PrintStrings.get_Strings(1), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)3), 0);
+                                        State.Report.NewRow(0, Frame);
                                         AuditPrint.TAuditPrintout.InitRowFrame(Self, ref Frame, 2);
                                         // The last column is fixed to the right margin, and the
                                         // first column ends 30 units before it, leaving a narrow
                                         // column for the effective mark.
                                         Frame.get_Cells(1).EndPosition = State.Report.GlueToRightMargin();
                                         Frame.get_Cells(0).EndPosition = Frame.get_Cells(1).EndPosition - 30;
-                                        State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(2), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
-                                        State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(3), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
-                                        State.Report.NewRow((ReportTypesUnit.TRowSpacing)0, Frame);
+                                        State.Report.TextPrint(PrintStrings.get_Strings(2), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
+                                        State.Report.TextPrint(PrintStrings.get_Strings(3), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
+                                        State.Report.NewRow(0, Frame);
                                         int RowCount = Grid.RowCount();
                                         // Grid rows start at 1. The last row gets a closing frame
                                         // so the table is drawn with a bottom line.
@@ -132,11 +132,11 @@ namespace PrintRoutineDescriptionUnit
                                                 // The mark is drawn 13 units into the narrow column.
                                                 // A blank is printed when the row is not effective,
                                                 // so each row still gets the same output.
-                                                State.Report.TextPrint("X", Frame.get_Cells(0).EndPosition + 1 + 13, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TTabAlignment)(0));
+                                                State.Report.TextPrint("X", Frame.get_Cells(0).EndPosition + 1 + 13, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), 0);
                                             }
                                             else
                                             {
-                                                State.Report.TextPrint(" ", Frame.get_Cells(0).EndPosition + 1 + 13, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TTabAlignment)(0));
+                                                State.Report.TextPrint(" ", Frame.get_Cells(0).EndPosition + 1 + 13, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), 0);
                                             }
                                             MEMO_Text = TMvUtil.GetGridCellStrValue(Grid, "application", i);
                                             WrappedLines = State.Report.LongTextSplit(MEMO_Text, 1, Frame.get_Cells(0).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), false);
@@ -144,7 +144,7 @@ namespace PrintRoutineDescriptionUnit
                                             {
                                                 for (i_2 = 0; i_2 < WrappedLines.Count; i_2 += 1)
                                                 {
-                                                    State.Report.TextPrint(WrappedLines.get_Items(i_2).JustGetText(), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TTabAlignment)(0));
+                                                    State.Report.TextPrint(WrappedLines.get_Items(i_2).JustGetText(), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), 0);
                                                     // Wrapped lines after the first use the continuation
                                                     // frame, so no line is drawn through the middle of a
                                                     // single cell.
@@ -154,7 +154,7 @@ namespace PrintRoutineDescriptionUnit
                                                     }
                                                     if (i_2 < WrappedLines.Count - 1)
                                                     {
-                                                        State.Report.NewRow((ReportTypesUnit.TRowSpacing)0, Frame);
+                                                        State.Report.NewRow(0, Frame);
                                                     }
                                                 }
 
@@ -186,14 +186,14 @@ namespace PrintRoutineDescriptionUnit
 
                                     // The gap after the applications block is printed even when
                                     // the grid has no rows, as long as the grid exists.
-                                    State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 14, (TCyveviaRowFrame)null);
+                                    State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 14, null);
                                 }
                             }
 
                             if (TMvRoutineDescriptionFrame.IsPostConnectionsPanelOn(TMvRoutineDescriptionFrame.FrameClassRef.Instance, State.Report.AppStorageUnit, RoutineDescriptionModel))
                             {
-                                State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(15), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)3), (ReportTypesUnit.TTabAlignment)(0));
-                                State.Report.NewRow((ReportTypesUnit.TRowSpacing)0);
+                                State.Report.TextPrint(PrintStrings.get_Strings(15), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)3), 0);
+                                State.Report.NewRow(0);
                                 Frame.Columns = 3;
                                 Frame.get_Cells(0).Borders = (FrameTypesUnit.TBorderSet)11;
                                 Frame.get_Cells(1).Borders = (FrameTypesUnit.TBorderSet)13;
@@ -204,10 +204,10 @@ namespace PrintRoutineDescriptionUnit
                                 // units before the right edge. With a right edge of 200, column 0
                                 // ends at 120 and column 1 ends at 167.
                                 Frame.get_Cells(1).EndPosition = Frame.get_Cells(2).EndPosition - 33;
-                                State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(17), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
-                                State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(26), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
-                                State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(27), Frame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
-                                State.Report.NewRow((ReportTypesUnit.TRowSpacing)0, Frame);
+                                State.Report.TextPrint(PrintStrings.get_Strings(17), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
+                                State.Report.TextPrint(PrintStrings.get_Strings(26), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
+                                State.Report.TextPrint(PrintStrings.get_Strings(27), Frame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
+                                State.Report.NewRow(0, Frame);
                                 // PostGridList lives in State so that GetPostSum can read it; it
                                 // is freed in the finally below, so GetPostSum must not be called
                                 // after this block ends.
@@ -226,7 +226,7 @@ namespace PrintRoutineDescriptionUnit
                                         // unchecked posts are skipped with no row.
                                         if (PostConnections[i_3].Checked)
                                         {
-                                            State.Report.TextPrint(TAccountConnections.GetVisualPostAndName(State.Report.AppStorageUnit, PostStr), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TTabAlignment)(0));
+                                            State.Report.TextPrint(TAccountConnections.GetVisualPostAndName(State.Report.AppStorageUnit, PostStr), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), 0);
                                             // Sum column is right aligned 35 units left of the
                                             // right frame edge, and the opening balance column is
                                             // right aligned at the edge itself. With a right edge
@@ -239,16 +239,16 @@ namespace PrintRoutineDescriptionUnit
                                             // rather than wrapping.
                                             double PeriodStartSum = checked((long)Math.Round(((TFloatMd)(TAccountRowModelCollect.CreateAccountGridModel(TAccountRowModelCollect.AccountRowModelClassRef.AccountGrid, State.Report.AppStorageUnit, GetPostAccountTypeSet(ref State, PostStr), PostStr).GetModelWithAddress("periodstartsum-floatedit"))).Value));
                                             State.Report.NumberPrint(PeriodStartSum, (double)Frame.get_Cells(2).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TTabAlignment)(2), FormatString);
-                                            State.Report.NewRow((ReportTypesUnit.TRowSpacing)0, Frame);
+                                            State.Report.NewRow(0, Frame);
                                         }
                                     }
                                 }
                                 finally
                                 {
-                                    ((TList)State.PostGridList).Free();
+                                    State.PostGridList.Free();
                                 }
 
-                                State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, (TCyveviaRowFrame)null);
+                                State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, null);
                             }
 
                             if (TMvRoutineDescriptionFrame.IsPrevSpecialRiskPanelOn(TMvRoutineDescriptionFrame.FrameClassRef.Instance, State.Report.AppStorageUnit, RoutineDescriptionModel))
@@ -258,44 +258,44 @@ namespace PrintRoutineDescriptionUnit
                                 try
                                 {
                                     TRisk_Frame.GetRisksByRiskTypeStrList(State.Report.AppStorageUnit, TRiskTypes.rtInherentSpecRisk, TMvCompanyDescriptionModel.GetGroupSortedFormList(State.Report.AppStorageUnit), TMvRoutineDescriptionModel.GetRoutineDescriptionModel(TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, MvFormItemMd).GetPostsConnectedToProcess(), false, "").FillControl(State.Report.AppStorageUnit, AccountsManagerSpecialRisks, false, false, true, true, false);
-                                    if (((TStrings)AccountsManagerSpecialRisks).Count > 0)
+                                    if (AccountsManagerSpecialRisks.Count > 0)
                                     {
-                                        State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(19), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)3), (ReportTypesUnit.TTabAlignment)(0));
-                                        State.Report.NewRow((ReportTypesUnit.TRowSpacing)0);
-                                        int RiskCount = ((TStrings)AccountsManagerSpecialRisks).Count;
+                                        State.Report.TextPrint(PrintStrings.get_Strings(19), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)3), 0);
+                                        State.Report.NewRow(0);
+                                        int RiskCount = AccountsManagerSpecialRisks.Count;
                                         for (i = 0; i < RiskCount; i += 1)
                                         {
                                             // Lines from the risk list that start with "** " are
                                             // group headings. The marker is dropped and the rest
                                             // is printed in the heading font. Every heading except
                                             // the first is preceded by a small gap.
-                                            if (Elrevia.Delphi.Units.System.Pos("** ", ((TStrings)AccountsManagerSpecialRisks).get_Strings(i)) == 1)
+                                            if (Elrevia.Delphi.Units.System.Pos("** ", AccountsManagerSpecialRisks.get_Strings(i)) == 1)
                                             {
                                                 if (i != 0)
                                                 {
-                                                    State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 6, (TCyveviaRowFrame)null);
+                                                    State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 6, null);
                                                 }
 
-                                                MEMO_Text = ((TStrings)AccountsManagerSpecialRisks).get_Strings(i);
+                                                MEMO_Text = AccountsManagerSpecialRisks.get_Strings(i);
                                                 MEMO_Text = MEMO_Text.Remove(0, 3);
-                                                State.Report.TextPrint(MEMO_Text, 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
-                                                State.Report.NewRow((ReportTypesUnit.TRowSpacing)0);
+                                                State.Report.TextPrint(MEMO_Text, 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
+                                                State.Report.NewRow(0);
                                             }
                                             else
                                             {
                                                 // Risk text may be longer than one line, so it is
                                                 // wrapped across the full width up to the right
                                                 // margin.
-                                                State.Report.LongTextPrint(((TStrings)AccountsManagerSpecialRisks).get_Strings(i), 0, State.Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TRowSpacing)0, 0);
+                                                State.Report.LongTextPrint(AccountsManagerSpecialRisks.get_Strings(i), 0, State.Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), 0, 0);
                                             }
                                         }
 
-                                        State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, (TCyveviaRowFrame)null);
+                                        State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, null);
                                     }
                                     else
                                     {
                                         State.Report.RePrintEmptyLines();
-                                        State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, (TCyveviaRowFrame)null);
+                                        State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, null);
                                     }
                                 }
                                 finally
@@ -312,8 +312,8 @@ namespace PrintRoutineDescriptionUnit
                                 State.Report.AnythingInFieldsBegin();
                                 try
                                 {
-                                    State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(4), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)3), (ReportTypesUnit.TTabAlignment)(0));
-                                    State.Report.NewRow((ReportTypesUnit.TRowSpacing)0);
+                                    State.Report.TextPrint(PrintStrings.get_Strings(4), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)3), 0);
+                                    State.Report.NewRow(0);
                                     if (((TBoolMd)(RoutineDescriptionModel.FindModel("wcgw-use-action-list", false))).Value)
                                     {
                                         if (WalkThroughProcessModel != null)
@@ -325,10 +325,10 @@ namespace PrintRoutineDescriptionUnit
                                             Frame.get_Cells(2).EndPosition = State.Report.GlueToRightMargin();
                                             Frame.get_Cells(0).EndPosition = (int)Math.Round(Frame.get_Cells(2).EndPosition * 0.6);
                                             Frame.get_Cells(1).EndPosition = Frame.get_Cells(2).EndPosition - 20;
-                                            State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(5), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
-                                            State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(6), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
-                                            State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(7), Frame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
-                                            State.Report.NewRow((ReportTypesUnit.TRowSpacing)0, Frame);
+                                            State.Report.TextPrint(PrintStrings.get_Strings(5), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
+                                            State.Report.TextPrint(PrintStrings.get_Strings(6), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
+                                            State.Report.TextPrint(PrintStrings.get_Strings(7), Frame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
+                                            State.Report.NewRow(0, Frame);
                                             int WcgwCount = WalkThroughProcessModel.WcgwCount;
                                             for (i_3 = 0; i_3 < WcgwCount; i_3 += 1)
                                             {
@@ -343,11 +343,11 @@ namespace PrintRoutineDescriptionUnit
                                                         // The mark is placed 8 units into the last column
                                                         // and shows whether this item has controls in the
                                                         // company.
-                                                        State.Report.TextPrint("X", Frame.get_Cells(1).EndPosition + 1 + 8, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TTabAlignment)(0), -1, null, true);
+                                                        State.Report.TextPrint("X", Frame.get_Cells(1).EndPosition + 1 + 8, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), 0, -1, null, true);
                                                     }
                                                     else
                                                     {
-                                                        State.Report.TextPrint(" ", Frame.get_Cells(1).EndPosition + 1 + 8, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TTabAlignment)(0), -1, null, true);
+                                                        State.Report.TextPrint(" ", Frame.get_Cells(1).EndPosition + 1 + 8, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), 0, -1, null, true);
                                                     }
 
                                                     WrappedLines = State.Report.LongTextSplit(Wcgw.Text, 1, Frame.get_Cells(0).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), false);
@@ -363,12 +363,12 @@ namespace PrintRoutineDescriptionUnit
                                                         {
                                                             if (i_2 < WrappedLines.Count)
                                                             {
-                                                                State.Report.TextPrint(WrappedLines.get_Items(i_2).JustGetText(), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TTabAlignment)(0), -1, null, true);
+                                                                State.Report.TextPrint(WrappedLines.get_Items(i_2).JustGetText(), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), 0, -1, null, true);
                                                             }
 
                                                             if (i_2 < PostListLines.Count)
                                                             {
-                                                                State.Report.TextPrint(PostListLines.get_Items(i_2).JustGetText(), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TTabAlignment)(0), -1, null, true);
+                                                                State.Report.TextPrint(PostListLines.get_Items(i_2).JustGetText(), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), 0, -1, null, true);
                                                             }
 
                                                             // A cell spanning more than one row switches to the
@@ -384,7 +384,7 @@ namespace PrintRoutineDescriptionUnit
                                                             // loop with a larger spacing.
                                                             if (i_2 < WrappedLines.Count - 1 || i_2 < PostListLines.Count - 1)
                                                             {
-                                                                State.Report.NewRow((ReportTypesUnit.TRowSpacing)0, Frame);
+                                                                State.Report.NewRow(0, Frame);
                                                             }
                                                         }
 
@@ -422,7 +422,7 @@ namespace PrintRoutineDescriptionUnit
                                         }
                                     }
 
-                                    State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, (TCyveviaRowFrame)null);
+                                    State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, null);
                                 }
                                 finally
                                 {
@@ -435,8 +435,8 @@ namespace PrintRoutineDescriptionUnit
                             // call.
                             State.Report.AnythingInFieldsBegin();
 
-                            State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(8), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)3), (ReportTypesUnit.TTabAlignment)(0));
-                            State.Report.NewRow((ReportTypesUnit.TRowSpacing)0);
+                            State.Report.TextPrint(PrintStrings.get_Strings(8), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)3), 0);
+                            State.Report.NewRow(0);
                             // Bit 32 of the report options turns on the internal control sections.
                             // Without it, only the heading and the empty placeholder lines are
                             // printed.
@@ -455,18 +455,18 @@ namespace PrintRoutineDescriptionUnit
                                                 // Index 23 is read only when the resource file has
                                                 // that many lines, so a shorter resource file leaves
                                                 // out the label but still prints the memo.
-                                                if (((TStrings)PrintStrings).Count > 23)
+                                                if (PrintStrings.Count > 23)
                                                 {
-                                                    State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(23), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
+                                                    State.Report.TextPrint(PrintStrings.get_Strings(23), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
                                                 }
 
-                                                State.Report.NewRow((ReportTypesUnit.TRowSpacing)0);
+                                                State.Report.NewRow(0);
                                                 if (!string.IsNullOrEmpty(MEMO_Text))
                                                 {
                                                     State.Report.PrintMemo("", MEMO_Text);
                                                 }
 
-                                                State.Report.NewRow((ReportTypesUnit.TRowSpacing)0);
+                                                State.Report.NewRow(0);
                                             }
                                         }
                                     }
@@ -483,19 +483,19 @@ namespace PrintRoutineDescriptionUnit
                                     ControlsUseActionList = MM.GetModelWithAddress(BasicAddress + "/" + "controls-use-action-list");
                                     if (!ControlsUseActionList.ValueAsBoolean())
                                     {
-                                        if (((TStrings)PrintStrings).Count > 24)
+                                        if (PrintStrings.Count > 24)
                                         {
-                                            State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(24), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
+                                            State.Report.TextPrint(PrintStrings.get_Strings(24), 0, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
                                         }
 
-                                        State.Report.NewRow((ReportTypesUnit.TRowSpacing)0);
+                                        State.Report.NewRow(0);
                                         MEMO_Text = ((TStrMd)(State.Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "ctrls-with-special-risk-text"))).Value;
                                         if (!string.IsNullOrEmpty(MEMO_Text))
                                         {
                                             State.Report.PrintMemo("", MEMO_Text);
                                         }
 
-                                        State.Report.NewRow((ReportTypesUnit.TRowSpacing)0);
+                                        State.Report.NewRow(0);
                                     }
                                 }
 
@@ -511,12 +511,12 @@ namespace PrintRoutineDescriptionUnit
                                         Wcgw = WalkThroughProcessModel.get_Wcgws(i_3);
                                         if (Wcgw.IsOn)
                                         {
-                                            int CtrlRefCount = ((TStrings)Wcgw.CtrlRefs).Count;
+                                            int CtrlRefCount = Wcgw.CtrlRefs.Count;
                                             for (Index = 0; Index < CtrlRefCount; Index += 1)
                                             {
-                                                if (WcgwControlRefsList.IndexOf(((TStrings)Wcgw.CtrlRefs).get_Strings(Index)) == -1)
+                                                if (WcgwControlRefsList.IndexOf(Wcgw.CtrlRefs.get_Strings(Index)) == -1)
                                                 {
-                                                    WcgwControlRefsList.Add(((TStrings)Wcgw.CtrlRefs).get_Strings(Index));
+                                                    WcgwControlRefsList.Add(Wcgw.CtrlRefs.get_Strings(Index));
                                                 }
                                             }
                                         }
@@ -532,14 +532,14 @@ namespace PrintRoutineDescriptionUnit
                                         // Control text takes the first 70 percent of the width,
                                         // and the type of control takes the rest.
                                         Frame.get_Cells(0).EndPosition = (int)Math.Round(Frame.get_Cells(1).EndPosition * 0.7);
-                                        State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(9), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
-                                        State.Report.TextPrint(((TStrings)PrintStrings).get_Strings(10), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), (ReportTypesUnit.TTabAlignment)(0));
-                                        State.Report.NewRow((ReportTypesUnit.TRowSpacing)0, Frame);
-                                        int ControlRefCount = ((TStrings)WcgwControlRefsList).Count;
+                                        State.Report.TextPrint(PrintStrings.get_Strings(9), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
+                                        State.Report.TextPrint(PrintStrings.get_Strings(10), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)8), 0);
+                                        State.Report.NewRow(0, Frame);
+                                        int ControlRefCount = WcgwControlRefsList.Count;
                                         for (i_3 = 0; i_3 < ControlRefCount; i_3 += 1)
                                         {
                                             AuditPrint.TAuditPrintout.LastRowNoTopLineRowFrame(Self, ref Frame, 2);
-                                            WcgwControlRef = WalkThroughProcessModel.FindCtrlRef(((TStrings)WcgwControlRefsList).get_Strings(i_3));
+                                            WcgwControlRef = WalkThroughProcessModel.FindCtrlRef(WcgwControlRefsList.get_Strings(i_3));
                                             // Only active controls without a special risk are
                                             // listed here; controls with a special risk appear in
                                             // the section above.
@@ -553,12 +553,12 @@ namespace PrintRoutineDescriptionUnit
                                                     {
                                                         if (i_2 < WrappedLines.Count)
                                                         {
-                                                            State.Report.TextPrint(WrappedLines.get_Items(i_2).JustGetText(), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TTabAlignment)(0), -1, null, true);
+                                                            State.Report.TextPrint(WrappedLines.get_Items(i_2).JustGetText(), 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), 0, -1, null, true);
                                                         }
 
                                                         if (i_2 < PostListLines.Count)
                                                         {
-                                                            State.Report.TextPrint(PostListLines.get_Items(i_2).JustGetText(), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), (ReportTypesUnit.TTabAlignment)(0), -1, null, true);
+                                                            State.Report.TextPrint(PostListLines.get_Items(i_2).JustGetText(), Frame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), 0, -1, null, true);
                                                         }
 
                                                         if (WrappedLines.Count > 1 || PostListLines.Count > 1)
@@ -568,7 +568,7 @@ namespace PrintRoutineDescriptionUnit
 
                                                         if (i_2 < WrappedLines.Count - 1 || i_2 < PostListLines.Count - 1)
                                                         {
-                                                            State.Report.NewRow((ReportTypesUnit.TRowSpacing)0, Frame);
+                                                            State.Report.NewRow(0, Frame);
                                                         }
                                                     }
 
@@ -598,7 +598,7 @@ namespace PrintRoutineDescriptionUnit
                                 State.Report.RePrintEmptyLines();
                             }
 
-                            State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, (TCyveviaRowFrame)null);
+                            State.Report.NewRow((ReportTypesUnit.TRowSpacing)3, 23, null);
 
 
                             State.Report.AnythingInFieldsEnd();
@@ -615,19 +615,19 @@ namespace PrintRoutineDescriptionUnit
                         MEMO_Text = ((TStrMd)(State.Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "ctrls-with-special-risk-memo"))).Value;
                         if (!string.IsNullOrEmpty(MEMO_Text))
                         {
-                            State.Report.PrintMemo(((TStrings)PrintStrings).get_Strings(24), MEMO_Text);
+                            State.Report.PrintMemo(PrintStrings.get_Strings(24), MEMO_Text);
                         }
 
                         MEMO_Text = ((TStrMd)(State.Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "walk-through-text"))).Value;
                         if (!string.IsNullOrEmpty(MEMO_Text))
                         {
-                            State.Report.PrintMemo(((TStrings)PrintStrings).get_Strings(11), MEMO_Text);
+                            State.Report.PrintMemo(PrintStrings.get_Strings(11), MEMO_Text);
                         }
 
                         MEMO_Text = ((TStrMd)(State.Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "conclusion-of-tests"))).Value;
                         if (!string.IsNullOrEmpty(MEMO_Text))
                         {
-                            State.Report.PrintMemo(((TStrings)PrintStrings).get_Strings(13), MEMO_Text);
+                            State.Report.PrintMemo(PrintStrings.get_Strings(13), MEMO_Text);
                         }
 
                         MEMO_Text = ((TStrMd)(State.Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "observations"))).Value;
@@ -637,7 +637,7 @@ namespace PrintRoutineDescriptionUnit
                             // connect observation panel is on.
                             if (TMvRoutineDescriptionFrame.IsConnectObservationPanelOn(TMvRoutineDescriptionFrame.FrameClassRef.Instance, State.Report.AppStorageUnit, RoutineDescriptionModel))
                             {
-                                State.Report.PrintMemo(((TStrings)PrintStrings).get_Strings(14), MEMO_Text);
+                                State.Report.PrintMemo(PrintStrings.get_Strings(14), MEMO_Text);
                             }
                         }
                     }
@@ -694,12 +694,12 @@ namespace PrintRoutineDescriptionUnit
         private static double GetPostSum([In] ref RoutineDescriptionPrintState State, [In] string PostStr)
         {
             double Result = 0;
-            int PostSumCount = ((TList)State.PostGridList).Count;
+            int PostSumCount = State.PostGridList.Count;
             for (int i = 0; i < PostSumCount; i++)
             {
-                if (Elrevia.Vcl.Units.SysUtils.AnsiSameText((((TList)State.PostGridList).get_Items(i) as TPostSum).Post, PostStr))
+                if (Elrevia.Vcl.Units.SysUtils.AnsiSameText((State.PostGridList.get_Items(i) as TPostSum).Post, PostStr))
                 {
-                    Result = (((TList)State.PostGridList).get_Items(i) as TPostSum).Sum;
+                    Result = (State.PostGridList.get_Items(i) as TPostSum).Sum;
                     break;
                 }
             }

@@ -26,10 +26,10 @@ namespace PrintRoutineDescriptionUnit
                 string filename2;
                 // Printing the checklist and description needs both heading lines 0 and 1, so a
                 // file with fewer than two lines skips this whole block.
-                if (AuditPrint.Units.AuditPrint.FillStringListFromFile(filename1, "RoutineDescriptionHead.txt") && ((TStrings)filename1).Count > 1)
+                if (AuditPrint.Units.AuditPrint.FillStringListFromFile(filename1, "RoutineDescriptionHead.txt") && filename1.Count > 1)
                 {
                     // Here the count is at least two, so this test always passes.
-                    if (((TStrings)filename1).Count > 0)
+                    if (filename1.Count > 0)
                         Report.PrintCheckList(((TStrings)filename1)[0], MvFormItemMd);
                     filename2 = ((MvModelUnit.TStrMd)Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "descriptiontext-memo")).Value;
                     if (!string.IsNullOrEmpty(filename2))
@@ -40,7 +40,7 @@ namespace PrintRoutineDescriptionUnit
                 PostConnectionUnit.IFormMemoList conclusionOfTestsAndObservations = MvRoutineDescriptionUnit.TMvRoutineDescriptionModel.GetRoutineDescriptionConclusionOfTestsAndObservations(MvRoutineDescriptionUnit.TMvRoutineDescriptionModel.MvRoutineDescriptionBaseFactory.RoutineByAddress, Report.AppStorageUnit, "");
                 // Index 2 is read only when the file has at least three lines, and only when the
                 // conclusion list exists, so a missing list leaves its heading unprinted.
-                if (((TStrings)filename1).Count > 2 && conclusionOfTestsAndObservations!= null)
+                if (filename1.Count > 2 && conclusionOfTestsAndObservations!= null)
                 {
                     Report.TextPrint(((TStrings)filename1)[2], 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.NotBold), ReportTypesUnit.TTabAlignment.taNoTab);
                     Report.NewRow(ReportTypesUnit.TRowSpacing.rsNoOffset);
@@ -63,7 +63,7 @@ namespace PrintRoutineDescriptionUnit
                             Report.NewRow((ReportTypesUnit.TRowSpacing)3, 6, null);
                         Report.TextPrint(str, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.NotBold), ReportTypesUnit.TTabAlignment.taNoTab);
                         Report.NewRow(ReportTypesUnit.TRowSpacing.rsNoOffset);
-                        Report.LongTextPrint(conclusionOfTestsAndObservations.get_Memos(num1), 0.0, (double)Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), ReportTypesUnit.TRowSpacing.rsNoOffset, 0);
+                        Report.LongTextPrint(conclusionOfTestsAndObservations.get_Memos(num1), 0.0, Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias((AuditPrint.TAuditFontAlias)0), ReportTypesUnit.TRowSpacing.rsNoOffset, 0);
                         ++num1;
                     }
                     while (num1 != num3);
@@ -72,7 +72,7 @@ namespace PrintRoutineDescriptionUnit
                 filename2 = ((MvModelUnit.TStrMd)Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "conclusion-memo")).Value;
                 // The final conclusion is printed only when heading line 3 exists and the memo
                 // holds text.
-                if (((TStrings)filename1).Count > 3 && !string.IsNullOrEmpty(filename2))
+                if (filename1.Count > 3 && !string.IsNullOrEmpty(filename2))
                     Report.PrintMemo(((TStrings)filename1)[3], filename2);
             }
             finally

@@ -166,26 +166,26 @@ namespace PrintSummaryReviewUnit
                                     // The first heading gets no 6-unit gap, because it sits
                                     // directly under the section header.
                                     if (i != 0)
-                                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 6, (CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 6, null);
                                     str = Strings1.get_Strings(i);
                                     str = str.Substring(3);
                                     Report.TextPrint(str, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fsFormSubHeader), ReportTypesUnit.TTabAlignment.ttaLeft);
                                     Report.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                                 }
                                 else
-                                    Report.LongTextPrint(Strings1.get_Strings(i), 0.0, (double)Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fsFormRow), ReportTypesUnit.TRowSpacing.rsSingle, 0);
+                                    Report.LongTextPrint(Strings1.get_Strings(i), 0.0, Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fsFormRow), ReportTypesUnit.TRowSpacing.rsSingle, 0);
                                 ++i;
                             }
                             while (i != toInclusive);
                         }
-                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 23, (CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 23, null);
                     }
                     else
                     {
                         // With no risks, empty lines are printed in place of the list. The 23-unit
                         // gap after the section is kept in both branches.
                         Report.RePrintEmptyLines();
-                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 23, (CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 23, null);
                     }
                 }
                 finally
@@ -212,24 +212,24 @@ namespace PrintSummaryReviewUnit
                                 if (Elrevia.Delphi.Units.System.Pos("** ", Strings1.get_Strings(i)) == 1)
                                 {
                                     if (i != 0)
-                                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 6, (CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 6, null);
                                     str = Strings1.get_Strings(i);
                                     str = str.Substring(3);
                                     Report.TextPrint(str, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fsFormSubHeader), ReportTypesUnit.TTabAlignment.ttaLeft);
                                     Report.NewRow(ReportTypesUnit.TRowSpacing.rsSingle);
                                 }
                                 else
-                                    Report.LongTextPrint(Strings1.get_Strings(i), 0.0, (double)Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fsFormRow), ReportTypesUnit.TRowSpacing.rsSingle, 0);
+                                    Report.LongTextPrint(Strings1.get_Strings(i), 0.0, Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fsFormRow), ReportTypesUnit.TRowSpacing.rsSingle, 0);
                                 ++i;
                             }
                             while (i != toInclusive);
                         }
-                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 23, (CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 23, null);
                     }
                     else
                     {
                         Report.RePrintEmptyLines();
-                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 23, (CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                        Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 23, null);
                     }
                 }
                 finally
@@ -275,9 +275,9 @@ namespace PrintSummaryReviewUnit
         {
             if (!string.IsNullOrEmpty(aText))
             {
-                a.Report.LongTextPrint(aText, 0.0, (double)a.Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fsFormRow));
+                a.Report.LongTextPrint(aText, 0.0, a.Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fsFormRow));
                 if (NewRow)
-                    a.Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 6, (CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                    a.Report.NewRow(ReportTypesUnit.TRowSpacing.rsCustom, 6, null);
             }
         }
     }

@@ -119,14 +119,14 @@ namespace ReAptaSelectionTypeUnit
 		public static string ClassName(TStepConnectionClassType Self)
 		{
 			string Result;
-			Result = TObjectHelper.ClassName((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassName(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static bool ClassNameIs(TStepConnectionClassType Self, [In] string Name)
 		{
 			bool Result;
-			Result = TObjectHelper.ClassNameIs((global::Elrevia.Delphi.ObjectClassRef)Self, Name);
+			Result = TObjectHelper.ClassNameIs(Self, Name);
 			return Result;
 		}
 		[return: global::Elrevia.Delphi.TAliasType(typeof(global::Elrevia.Delphi.ObjectClassRef))]
@@ -134,35 +134,35 @@ namespace ReAptaSelectionTypeUnit
 		public static global::Elrevia.Delphi.ObjectClassRef ClassParent(TStepConnectionClassType Self)
 		{
 			global::Elrevia.Delphi.ObjectClassRef Result;
-			Result = TObjectHelper.ClassParent((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassParent(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static System.Type ClassInfo(TStepConnectionClassType Self)
 		{
 			System.Type Result;
-			Result = TObjectHelper.ClassInfo((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassInfo(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static bool InheritsFrom(TStepConnectionClassType Self, global::Elrevia.Delphi.ObjectClassRef AClass)
 		{
 			bool Result;
-			Result = TObjectHelper.InheritsFrom((global::Elrevia.Delphi.ObjectClassRef)Self, AClass);
+			Result = TObjectHelper.InheritsFrom(Self, AClass);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static System.Reflection.MemberInfo MethodAddress(TStepConnectionClassType Self, [In] string AName)
 		{
 			System.Reflection.MemberInfo Result;
-			Result = TObjectHelper.MethodAddress((global::Elrevia.Delphi.ObjectClassRef)Self, AName);
+			Result = TObjectHelper.MethodAddress(Self, AName);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static string MethodName(TStepConnectionClassType Self, System.Reflection.MemberInfo ACode)
 		{
 			string Result;
-			Result = TObjectHelper.MethodName((global::Elrevia.Delphi.ObjectClassRef)Self, ACode);
+			Result = TObjectHelper.MethodName(Self, ACode);
 			return Result;
 		}
 		public object FieldAddress([In] string AName)
@@ -234,7 +234,7 @@ namespace ReAptaSelectionTypeUnit
 			Elrevia.Vcl.IXMLNode MetadataNode;
 			Elrevia.Vcl.IXMLNode PostConnectionsNode;
 			Elrevia.Vcl.IXMLNode PostConnectionNode;
-			Elrevia.Vcl.IXMLDocument Document = new TXMLDocument((System.ComponentModel.Component)null);
+			Elrevia.Vcl.IXMLDocument Document = new TXMLDocument(null);
 			(Document).SetOptions(default(Elrevia.Vcl.TXMLDocOptions));
 			(Document).SetActive(true);
 			(Document).SetParseOptions((Document).GetParseOptions() | Elrevia.Vcl.TParseOptions.poPreserveWhiteSpace);
@@ -300,7 +300,7 @@ namespace ReAptaSelectionTypeUnit
 		{
 			int I;
 			int J;
-			Elrevia.Vcl.IXMLDocument Document = new TXMLDocument((System.ComponentModel.Component)null);
+			Elrevia.Vcl.IXMLDocument Document = new TXMLDocument(null);
 			(Document).SetOptions(default(Elrevia.Vcl.TXMLDocOptions));
 			(Document).SetActive(true);
 			(Document).SetParseOptions((Document).GetParseOptions() | Elrevia.Vcl.TParseOptions.poPreserveWhiteSpace);
@@ -318,7 +318,7 @@ namespace ReAptaSelectionTypeUnit
 				J = (J + 1);
 				do
 				{
-					((TPostConnection)(object)(this.FPostConnections).get_Items(I)).SaveToXml(PostConnectionsNode);
+					((TPostConnection)(this.FPostConnections).get_Items(I)).SaveToXml(PostConnectionsNode);
 					I = (I + 1);
 				}
 				while (I != J);
@@ -343,7 +343,7 @@ namespace ReAptaSelectionTypeUnit
 				J = (J + 1);
 				do
 				{
-					CurrPostConnection = (TPostConnection)(object)(this.FPostConnections).get_Items(I);
+					CurrPostConnection = (TPostConnection)(this.FPostConnections).get_Items(I);
 					if (global::Elrevia.Delphi.Units.System.CompareText(CurrPostConnection.Post, Post) == 0)
 					{
 						Result = CurrPostConnection;
@@ -400,14 +400,14 @@ namespace ReAptaSelectionTypeUnit
 		public static string ClassName(CaptionStyle Self)
 		{
 			string Result;
-			Result = TObjectHelper.ClassName((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassName(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static bool ClassNameIs(CaptionStyle Self, [In] string Name)
 		{
 			bool Result;
-			Result = TObjectHelper.ClassNameIs((global::Elrevia.Delphi.ObjectClassRef)Self, Name);
+			Result = TObjectHelper.ClassNameIs(Self, Name);
 			return Result;
 		}
 		[return: global::Elrevia.Delphi.TAliasType(typeof(global::Elrevia.Delphi.ObjectClassRef))]
@@ -415,35 +415,35 @@ namespace ReAptaSelectionTypeUnit
 		public static global::Elrevia.Delphi.ObjectClassRef ClassParent(CaptionStyle Self)
 		{
 			global::Elrevia.Delphi.ObjectClassRef Result;
-			Result = TObjectHelper.ClassParent((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassParent(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static System.Type ClassInfo(CaptionStyle Self)
 		{
 			System.Type Result;
-			Result = TObjectHelper.ClassInfo((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassInfo(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static bool InheritsFrom(CaptionStyle Self, global::Elrevia.Delphi.ObjectClassRef AClass)
 		{
 			bool Result;
-			Result = TObjectHelper.InheritsFrom((global::Elrevia.Delphi.ObjectClassRef)Self, AClass);
+			Result = TObjectHelper.InheritsFrom(Self, AClass);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static System.Reflection.MemberInfo MethodAddress(CaptionStyle Self, [In] string AName)
 		{
 			System.Reflection.MemberInfo Result;
-			Result = TObjectHelper.MethodAddress((global::Elrevia.Delphi.ObjectClassRef)Self, AName);
+			Result = TObjectHelper.MethodAddress(Self, AName);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static string MethodName(CaptionStyle Self, System.Reflection.MemberInfo ACode)
 		{
 			string Result;
-			Result = TObjectHelper.MethodName((global::Elrevia.Delphi.ObjectClassRef)Self, ACode);
+			Result = TObjectHelper.MethodName(Self, ACode);
 			return Result;
 		}
 		public object FieldAddress([In] string AName)

@@ -50,7 +50,7 @@ namespace ReConvertChoicesDlg
     public static void ShowDlg(ChoicesDlgSelf Self, ref bool UpdateAI, ref bool UseFI_AI)
     {
       TConvertChoicesDlg _ConvertChoicesDlg_ = default(TConvertChoicesDlg);
-      _ConvertChoicesDlg_ = new TConvertChoicesDlg((System.ComponentModel.Component)(null));
+      _ConvertChoicesDlg_ = new TConvertChoicesDlg(null);
       try
       {
         // These defaults are set after construction, so they override anything the form's designer

@@ -259,14 +259,14 @@ namespace RePrintWorkPaperUnit
                                 if (aStringList.Count > 4)
                                 {
                                     Report.TextPrint(aStringList.get_Strings(1), 1.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
-                                    Report.TextPrint(aStringList.get_Strings(2), (double)(RowFrame.get_Cells(0).EndPosition + 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                    Report.TextPrint(aStringList.get_Strings(2), RowFrame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
                                     // Numbers are right-aligned one unit inside the end of their
                                     // cell. Column 2 holds the first financial year, column 3 the
                                     // change, and column 4 the second year.
-                                    Report.TextPrint(TCompData.GetEndFinancialYear(Report.AppStorageUnit, 1), (double)(RowFrame.get_Cells(2).EndPosition - 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment);
-                                    Report.TextPrint(aStringList.get_Strings(3), (double)(RowFrame.get_Cells(3).EndPosition - 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment);
-                                    Report.TextPrint(TCompData.GetEndFinancialYear(Report.AppStorageUnit, 2), (double)(RowFrame.get_Cells(4).EndPosition - 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment);
-                                    Report.TextPrint(aStringList.get_Strings(4), (double)(RowFrame.get_Cells(4).EndPosition + 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                    Report.TextPrint(TCompData.GetEndFinancialYear(Report.AppStorageUnit, 1), RowFrame.get_Cells(2).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment);
+                                    Report.TextPrint(aStringList.get_Strings(3), RowFrame.get_Cells(3).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment);
+                                    Report.TextPrint(TCompData.GetEndFinancialYear(Report.AppStorageUnit, 2), RowFrame.get_Cells(4).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment);
+                                    Report.TextPrint(aStringList.get_Strings(4), RowFrame.get_Cells(4).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
                                     Report.NewRow(TRowSpacing.rsNoExtraSpace);
                                 }
 
@@ -276,42 +276,42 @@ namespace RePrintWorkPaperUnit
                                     // The grid is fetched again for every row, always from the
                                     // same address as the row count above.
                                     GridMd = (TGridMd)DataModel.GetModelWithAddress("accountcompilation-model-endless");
-                                    StrVal = ((TMd)GridMd.GetCell(0, DataRow)).ValueAsString();
+                                    StrVal = GridMd.GetCell(0, DataRow).ValueAsString();
                                     Report.TextPrint(StrVal, 1.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                                    StrVal = ((TMd)GridMd.GetCell(1, DataRow)).ValueAsString();
+                                    StrVal = GridMd.GetCell(1, DataRow).ValueAsString();
                                     // The name is wrapped to a width of 50 units after column 0.
                                     // Only the first line goes on the data row; the rest are
                                     // printed on the continuation rows below.
-                                    MemoLines = Report.LongTextSplit(StrVal, 1.0, (double)(RowFrame.get_Cells(0).EndPosition + 1 + 50), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), false);
+                                    MemoLines = Report.LongTextSplit(StrVal, 1.0, RowFrame.get_Cells(0).EndPosition + 1 + 50, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), false);
                                     try
                                     {
                                         if (MemoLines.Count > 0)
                                         {
-                                            Report.TextPrint(MemoLines.get_Items(0).JustGetText(), (double)(RowFrame.get_Cells(0).EndPosition + 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint(MemoLines.get_Items(0).JustGetText(), RowFrame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                         }
                                         else
                                         {
                                             // An empty text is still printed, so the row keeps its
                                             // cell position when the name is blank.
-                                            Report.TextPrint("", (double)(RowFrame.get_Cells(0).EndPosition + 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint("", RowFrame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                         }
-                                        FloatVal = ((TMd)GridMd.GetCell(2, DataRow)).ValueAsFloat();
-                                        Report.NumberPrint(FloatVal, (double)(RowFrame.get_Cells(2).EndPosition - 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment, FormatRec);
-                                        FloatVal = ((TMd)GridMd.GetCell(3, DataRow)).ValueAsFloat();
-                                        Report.NumberPrint(FloatVal, (double)(RowFrame.get_Cells(3).EndPosition - 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment, FormatRec);
-                                        FloatVal = ((TMd)GridMd.GetCell(4, DataRow)).ValueAsFloat();
-                                        Report.NumberPrint(FloatVal, (double)(RowFrame.get_Cells(4).EndPosition - 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment, FormatRec);
-                                        StrVal = ((TMd)GridMd.GetCell(5, DataRow)).ValueAsString();
+                                        FloatVal = GridMd.GetCell(2, DataRow).ValueAsFloat();
+                                        Report.NumberPrint(FloatVal, RowFrame.get_Cells(2).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment, FormatRec);
+                                        FloatVal = GridMd.GetCell(3, DataRow).ValueAsFloat();
+                                        Report.NumberPrint(FloatVal, RowFrame.get_Cells(3).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment, FormatRec);
+                                        FloatVal = GridMd.GetCell(4, DataRow).ValueAsFloat();
+                                        Report.NumberPrint(FloatVal, RowFrame.get_Cells(4).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment, FormatRec);
+                                        StrVal = GridMd.GetCell(5, DataRow).ValueAsString();
                                         // The note in the last column wraps between the end of
                                         // cell 4 and the right margin.
-                                        NoteLines = Report.LongTextSplit(StrVal, (double)(RowFrame.get_Cells(4).EndPosition + 1), (double)Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), false);
+                                        NoteLines = Report.LongTextSplit(StrVal, RowFrame.get_Cells(4).EndPosition + 1, Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), false);
                                         if (NoteLines.Count > 0)
                                         {
-                                            Report.TextPrint(NoteLines.get_Items(0).JustGetText(), (double)(RowFrame.get_Cells(4).EndPosition + 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint(NoteLines.get_Items(0).JustGetText(), RowFrame.get_Cells(4).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                         }
                                         else
                                         {
-                                            Report.TextPrint("", (double)(RowFrame.get_Cells(4).EndPosition + 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint("", RowFrame.get_Cells(4).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                         }
 
                                         // The row is closed with RowFrame so that the current grey
@@ -325,7 +325,7 @@ namespace RePrintWorkPaperUnit
                                         {
                                             // Print the remaining lines of the name.
                                             Report.TextPrint("", 1.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                                            Report.TextPrint(MemoLines.get_Items(row).JustGetText(), (double)(RowFrame.get_Cells(0).EndPosition + 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint(MemoLines.get_Items(row).JustGetText(), RowFrame.get_Cells(0).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                             Report.NewRow(TRowSpacing.rsNoExtraSpace, RowFrame);
                                             row = row + 1;
                                         }
@@ -336,7 +336,7 @@ namespace RePrintWorkPaperUnit
                                             // Print the remaining lines of the last column.
                                             StrVal = NoteLines.get_Items(row).JustGetText();
                                             Report.TextPrint("", 1.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                                            Report.TextPrint(StrVal, (double)(RowFrame.get_Cells(4).EndPosition + 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint(StrVal, RowFrame.get_Cells(4).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                             // An empty wrapped note line does not open a new row.
                                             // The next text is printed on the same row instead.
                                             if (!string.IsNullOrEmpty(StrVal))
@@ -380,11 +380,11 @@ namespace RePrintWorkPaperUnit
                                 Report.NewRow(TRowSpacing.rsSpace2, 6);
                                 // Print summary amounts in the Sum row.
                                 FloatVal = ((TFloatMd)DataModel.GetModelWithAddress("periodendsum-floatedit")).Value;
-                                Report.NumberPrint(FloatVal, (double)(RowFrame.get_Cells(2).EndPosition - 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment, FormatRec);
+                                Report.NumberPrint(FloatVal, RowFrame.get_Cells(2).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment, FormatRec);
                                 FloatVal = ((TFloatMd)DataModel.GetModelWithAddress("variationsum-floatedit")).Value;
-                                Report.NumberPrint(FloatVal, (double)(RowFrame.get_Cells(3).EndPosition - 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment, FormatRec);
+                                Report.NumberPrint(FloatVal, RowFrame.get_Cells(3).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment, FormatRec);
                                 FloatVal = ((TFloatMd)DataModel.GetModelWithAddress("periodstartsum-floatedit")).Value;
-                                Report.NumberPrint(FloatVal, (double)(RowFrame.get_Cells(4).EndPosition - 1), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment, FormatRec);
+                                Report.NumberPrint(FloatVal, RowFrame.get_Cells(4).EndPosition - 1, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taRightAlignment, FormatRec);
                             }
                         }
 
@@ -466,13 +466,13 @@ namespace RePrintWorkPaperUnit
                             if (aStringList.Count > 23)
                             {
                                 Report.TextPrint(aStringList.get_Strings(16), 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(aStringList.get_Strings(17), (double)CyveviaRowFrame.get_Cells(0).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(aStringList.get_Strings(18), (double)CyveviaRowFrame.get_Cells(1).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(aStringList.get_Strings(19), (double)CyveviaRowFrame.get_Cells(2).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(aStringList.get_Strings(20), (double)CyveviaRowFrame.get_Cells(3).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(aStringList.get_Strings(21), (double)CyveviaRowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(aStringList.get_Strings(22), (double)CyveviaRowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(aStringList.get_Strings(23), (double)CyveviaRowFrame.get_Cells(6).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(aStringList.get_Strings(17), CyveviaRowFrame.get_Cells(0).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(aStringList.get_Strings(18), CyveviaRowFrame.get_Cells(1).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(aStringList.get_Strings(19), CyveviaRowFrame.get_Cells(2).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(aStringList.get_Strings(20), CyveviaRowFrame.get_Cells(3).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(aStringList.get_Strings(21), CyveviaRowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(aStringList.get_Strings(22), CyveviaRowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(aStringList.get_Strings(23), CyveviaRowFrame.get_Cells(6).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
                                 Report.NewRow(TRowSpacing.rsNoExtraSpace, CyveviaRowFrame);
                             }
 
@@ -480,27 +480,27 @@ namespace RePrintWorkPaperUnit
                             {
                                 // The goal text is clipped at one unit before cell 0 ends, so it
                                 // does not run into the risk columns.
-                                Report.TextPrint(((TStrMd)Goal.GetModel(idx)).Value, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment, (double)(CyveviaRowFrame.get_Cells(0).EndPosition - 1));
+                                Report.TextPrint(((TStrMd)Goal.GetModel(idx)).Value, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment, CyveviaRowFrame.get_Cells(0).EndPosition - 1);
                                 // The inherent risk is printed before the control risk, matching
                                 // the order of headings 17 and 18.
-                                Report.TextPrint(((TStrMd)InherRisk.GetModel(idx)).Value, (double)CyveviaRowFrame.get_Cells(0).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(((TStrMd)CtrlRisk.GetModel(idx)).Value, (double)CyveviaRowFrame.get_Cells(1).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(((TStrMd)CombRisk.GetModel(idx)).Value, (double)CyveviaRowFrame.get_Cells(2).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(((TStrMd)Fulfill.GetModel(idx)).Value, (double)CyveviaRowFrame.get_Cells(3).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(((TStrMd)InherRisk.GetModel(idx)).Value, CyveviaRowFrame.get_Cells(0).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(((TStrMd)CtrlRisk.GetModel(idx)).Value, CyveviaRowFrame.get_Cells(1).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(((TStrMd)CombRisk.GetModel(idx)).Value, CyveviaRowFrame.get_Cells(2).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(((TStrMd)Fulfill.GetModel(idx)).Value, CyveviaRowFrame.get_Cells(3).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                 // Print the check date if it is set.
                                 if (((TDateMd)CheckTime.GetModel(idx)).Value != 0.0)
                                 {
-                                    Report.TextPrint(SysUtils.DateToStr(((TDateMd)CheckTime.GetModel(idx)).Value), (double)CyveviaRowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                    Report.TextPrint(SysUtils.DateToStr(((TDateMd)CheckTime.GetModel(idx)).Value), CyveviaRowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                 }
                                 else
                                 {
-                                    Report.TextPrint(" ", (double)CyveviaRowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                    Report.TextPrint(" ", CyveviaRowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                 }
 
-                                Report.TextPrint(((TStrMd)Sign.GetModel(idx)).Value, (double)CyveviaRowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(((TStrMd)Sign.GetModel(idx)).Value, CyveviaRowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                 // The long text print of the reference column also ends the row,
                                 // since there is no NewRow inside this loop.
-                                Report.LongTextPrint(((TStrMd)Refs.GetModel(idx)).Value, (double)CyveviaRowFrame.get_Cells(6).EndPosition, (double)Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont));
+                                Report.LongTextPrint(((TStrMd)Refs.GetModel(idx)).Value, CyveviaRowFrame.get_Cells(6).EndPosition, Report.GlueToRightMargin(), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont));
                             }
 
                             Report.NewRow(TRowSpacing.rsSpace2, 6);
@@ -514,14 +514,14 @@ namespace RePrintWorkPaperUnit
 
                                 // Both error sums are right-aligned at 70 units. Because FormatRec
                                 // hides zeros, a sum of zero prints as blank.
-                                Report.NumberPrint((double)ErrorOnPost.SumDevError.Value, 70.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment, FormatRec);
+                                Report.NumberPrint(ErrorOnPost.SumDevError.Value, 70.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment, FormatRec);
                                 Report.NewRow(TRowSpacing.rsNoExtraSpace);
                                 if (aStringList.Count > 25)
                                 {
                                     Report.TextPrint(aStringList.get_Strings(25), 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                 }
 
-                                Report.NumberPrint((double)ErrorOnPost.SumClassError.Value, 70.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment, FormatRec);
+                                Report.NumberPrint(ErrorOnPost.SumClassError.Value, 70.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment, FormatRec);
                                 Report.NewRow(TRowSpacing.rsNoExtraSpace);
                             }
                             finally
@@ -593,12 +593,12 @@ namespace RePrintWorkPaperUnit
                             if (aStringList.Count > 38)
                             {
                                 Report.TextPrint(aStringList.get_Strings(11), 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(aStringList.get_Strings(12), (double)RowFrame.get_Cells(2).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(aStringList.get_Strings(38), (double)(RowFrame.get_Cells(4).EndPosition - 15), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
-                                Report.TextPrint(aStringList.get_Strings(13), (double)RowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(aStringList.get_Strings(12), RowFrame.get_Cells(2).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(aStringList.get_Strings(38), RowFrame.get_Cells(4).EndPosition - 15, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                Report.TextPrint(aStringList.get_Strings(13), RowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
                                 if (ShowWhenColumn)
                                 {
-                                    Report.TextPrint(aStringList.get_Strings(14), (double)RowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                    Report.TextPrint(aStringList.get_Strings(14), RowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
                                 }
 
                                 Report.NewRow(TRowSpacing.rsNoExtraSpace);
@@ -623,19 +623,19 @@ namespace RePrintWorkPaperUnit
                                 else if (Item.IsStepRow() && TMEPSettings.GetInstance().ReadInteger("WorkPaperSetting", "TypeOfActionIndex", 0, false) == 0 || (WhenListModel != null) && ((Item.StepRow.WhenText ?? "") == (((TStrMd)WhenListModel.GetModel(TMEPSettings.GetInstance().ReadInteger("WorkPaperSetting", "TypeOfActionIndex", 0, false) - 1)).Value ?? "")))
                                 {
                                     // Normal working program step row.
-                                    Report.TextPrint(Item.StepRow.StepModel.Header, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment, (double)(RowFrame.get_Cells(2).EndPosition - 1));
-                                    Report.TextPrint(Item.StepRow.PostTypeStr, (double)RowFrame.get_Cells(2).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                    Report.TextPrint(Item.StepRow.StepModel.Header, 0.0, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment, RowFrame.get_Cells(2).EndPosition - 1);
+                                    Report.TextPrint(Item.StepRow.PostTypeStr, RowFrame.get_Cells(2).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                     // When is dereferenced here before the null check further
                                     // down.
                                     if (Item.StepRow.When.SpecialRisk)
                                     {
-                                        Report.TextPrint("X", (double)(RowFrame.get_Cells(4).EndPosition - 5), AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment);
+                                        Report.TextPrint("X", RowFrame.get_Cells(4).EndPosition - 5, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taRightAlignment);
                                     }
 
-                                    Report.TextPrint(TWhen.WhenStatusSetToStr(TWhen.MetaTWhen.Instance, Report.AppStorageUnit, Item.StepRow.When.Status), (double)RowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                    Report.TextPrint(TWhen.WhenStatusSetToStr(TWhen.MetaTWhen.Instance, Report.AppStorageUnit, Item.StepRow.When.Status), RowFrame.get_Cells(4).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                     if (ShowWhenColumn)
                                     {
-                                        Report.TextPrint(Item.StepRow.WhenText, (double)RowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                        Report.TextPrint(Item.StepRow.WhenText, RowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                     }
 
                                     Report.NewRow(TRowSpacing.rsNoExtraSpace, RowFrame);
@@ -646,8 +646,8 @@ namespace RePrintWorkPaperUnit
                                         // Period number and amount.
                                         if (!string.IsNullOrEmpty(Item.StepRow.When.PeriodNumber) || !string.IsNullOrEmpty(Item.StepRow.When.Amount))
                                         {
-                                            Report.TextPrint(Item.StepRow.When.PeriodNumber, (double)RowFrame.get_Cells(0).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                                            Report.TextPrint(Item.StepRow.When.Amount, (double)RowFrame.get_Cells(1).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint(Item.StepRow.When.PeriodNumber, RowFrame.get_Cells(0).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint(Item.StepRow.When.Amount, RowFrame.get_Cells(1).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                         }
 
                                         Report.NewRow(TRowSpacing.rsNoExtraSpace);
@@ -664,9 +664,9 @@ namespace RePrintWorkPaperUnit
                                         // The status line uses strings 28 to 30.
                                         if (aStringList.Count > 30)
                                         {
-                                            Report.TextPrint(aStringList.get_Strings(28) + ": " + StatusDate, (double)RowFrame.get_Cells(0).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                                            Report.TextPrint(aStringList.get_Strings(29) + ": " + Item.StepRow.When.StatusSign, (double)RowFrame.get_Cells(1).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
-                                            Report.TextPrint(aStringList.get_Strings(30) + ": " + Item.StepRow.When.Referens, (double)RowFrame.get_Cells(3).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint(aStringList.get_Strings(28) + ": " + StatusDate, RowFrame.get_Cells(0).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint(aStringList.get_Strings(29) + ": " + Item.StepRow.When.StatusSign, RowFrame.get_Cells(1).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint(aStringList.get_Strings(30) + ": " + Item.StepRow.When.Referens, RowFrame.get_Cells(3).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont), TTabAlignment.taLeftAlignment);
                                         }
 
                                         Report.NewRow(TRowSpacing.rsNoExtraSpace);
@@ -674,7 +674,7 @@ namespace RePrintWorkPaperUnit
                                         if (!string.IsNullOrEmpty(Item.StepRow.StepModel.Text) && RePaths.Units.RePaths.GetIncludeHelpTextWorkpaper())
                                         {
                                             Report.NewRow(TRowSpacing.rsSpace2, 6);
-                                            Report.LongTextPrint(Item.StepRow.StepModel.Text, (double)RowFrame.get_Cells(0).EndPosition, (double)RowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont));
+                                            Report.LongTextPrint(Item.StepRow.StepModel.Text, RowFrame.get_Cells(0).EndPosition, RowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont));
                                             Report.NewRow(TRowSpacing.rsNoExtraSpace);
                                         }
 
@@ -682,9 +682,9 @@ namespace RePrintWorkPaperUnit
                                         if (!string.IsNullOrEmpty(Item.StepRow.When.Note) && (aStringList.Count > 31))
                                         {
                                             Report.NewRow(TRowSpacing.rsSpace2, 6);
-                                            Report.TextPrint(aStringList.get_Strings(31), (double)RowFrame.get_Cells(0).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
+                                            Report.TextPrint(aStringList.get_Strings(31), RowFrame.get_Cells(0).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaItalicFont), TTabAlignment.taLeftAlignment);
                                             Report.NewRow(TRowSpacing.rsSpace2, 14);
-                                            Report.LongTextPrint(Item.StepRow.When.Note, (double)RowFrame.get_Cells(0).EndPosition, (double)RowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont));
+                                            Report.LongTextPrint(Item.StepRow.When.Note, RowFrame.get_Cells(0).EndPosition, RowFrame.get_Cells(5).EndPosition, AuditPrint.Units.AuditPrint.CnvFontAlias(TAuditFontAlias.aaPlainFont));
                                             Report.NewRow(TRowSpacing.rsNoExtraSpace);
                                         }
 

@@ -39,17 +39,17 @@ namespace ReSRegnskap
                 {
                     (this.FLineList[i] as TSRegnskapReportItem).DoReport(_with1, ref sumDiff, ref sumUB_Prev, ref sumUB, this.FShowUB, this.FNumOfYears);
                 }
-                base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
                 base.TextPrint(" ", 0.0, lFont, global::ReportTypesUnit.TTabAlignment.LeftAligned);
                 base.TextPrint("Kontrollsum:", 12.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsBoldFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
                 if (this.FShowUB)
                 {
                     // The columns are positioned right to left, 20 mm per year. With FNumOfYears =
                     // 2, sumUB lands at 125 and sumUB_Prev at 145.
-                    base.NumberPrint(sumUB, (double)(165 - this.FNumOfYears * 20), lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, (global::CyveviaFrameUnit.TCyveviaFrame)null);
+                    base.NumberPrint(sumUB, 165 - this.FNumOfYears * 20, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, null);
                     if (this.FNumOfYears > 0)
                     {
-                        base.NumberPrint(sumUB_Prev, (double)(165 - (this.FNumOfYears - 1) * 20), lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, (global::CyveviaFrameUnit.TCyveviaFrame)null);
+                        base.NumberPrint(sumUB_Prev, 165 - (this.FNumOfYears - 1) * 20, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, null);
                     }
                 }
                 else
@@ -57,15 +57,15 @@ namespace ReSRegnskap
                     // sumUB - sumDiff gives the preliminary figure before additional postings. For
                     // example, 1000 - 150 = 850 sits under "Foreløpig i år" and 150 under
                     // "Tilleggspost.".
-                    base.NumberPrint(sumUB - sumDiff, 75.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, (global::CyveviaFrameUnit.TCyveviaFrame)null);
-                    base.NumberPrint(sumDiff, 102.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, (global::CyveviaFrameUnit.TCyveviaFrame)null);
-                    base.NumberPrint(sumUB, 115.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, (global::CyveviaFrameUnit.TCyveviaFrame)null);
-                    base.NumberPrint(sumUB_Prev, 142.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, (global::CyveviaFrameUnit.TCyveviaFrame)null);
+                    base.NumberPrint(sumUB - sumDiff, 75.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, null);
+                    base.NumberPrint(sumDiff, 102.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, null);
+                    base.NumberPrint(sumUB, 115.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, null);
+                    base.NumberPrint(sumUB_Prev, 142.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, null);
                     // This is the change in kroner, this year minus last year. Nothing is printed
                     // for the percentage column here.
-                    base.NumberPrint(sumUB - sumUB_Prev, 162.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, (global::CyveviaFrameUnit.TCyveviaFrame)null);
+                    base.NumberPrint(sumUB - sumUB_Prev, 162.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, null);
                 }
-                base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
                 string unlinkedAccountsCaption = "Ikke tilføjet konto med saldo er ikke koblet i linjeinndelingen:";
                 int addAccountsCount = 0;
                 // This first pass reads the same balances as the printing pass below, but it never
@@ -93,11 +93,11 @@ namespace ReSRegnskap
                 }
                 if (this.AllAccounts.Count > addAccountsCount)
                 {
-                    base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                    base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
                     base.TextPrint(unlinkedAccountsCaption, 12.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsBoldFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
-                    base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                    base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
                     base.TextPrint("", 12.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsBoldFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
-                    base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                    base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
                 }
                 for (i = 0; i <=  this.AllAccounts.Count - 1; i ++ )
                 {
@@ -129,10 +129,10 @@ namespace ReSRegnskap
                             {
                                 base.TextPrint(lAccount.GetAccountName(), 27.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsBoldFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
                             }
-                            base.NumberPrint((double)global::ReSRegnskap.Units.ReSRegnskap.Balance0.GetLedgerEntries(), 102.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, (global::CyveviaFrameUnit.TCyveviaFrame)null);
-                            base.NumberPrint((double)global::ReSRegnskap.Units.ReSRegnskap.Balance0.GetClosing(), 145.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, (global::CyveviaFrameUnit.TCyveviaFrame)null);
-                            base.NumberPrint(lMyOpening, 172.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, (global::CyveviaFrameUnit.TCyveviaFrame)null);
-                            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 14, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                            base.NumberPrint((double)global::ReSRegnskap.Units.ReSRegnskap.Balance0.GetLedgerEntries(), 102.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, null);
+                            base.NumberPrint((double)global::ReSRegnskap.Units.ReSRegnskap.Balance0.GetClosing(), 145.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, null);
+                            base.NumberPrint(lMyOpening, 172.0, lFont, global::ReportTypesUnit.TTabAlignment.RightAligned, lFormat, null);
+                            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 14, null);
                         }
                     }
                 }
@@ -156,7 +156,7 @@ namespace ReSRegnskap
                     global::ReportGeneratorManagerUnit.TReportGeneratorManager.GetInstance().Preview(newReport);
                     break;
                 case global::CyveviaSystemTypes.TReportBehaviour.fsPrint:
-                    global::ReportGeneratorManagerUnit.TReportGeneratorManager.GetInstance().Print(newReport, (global::System.Type)null);
+                    global::ReportGeneratorManagerUnit.TReportGeneratorManager.GetInstance().Print(newReport, null);
                     break;
             }
         }
@@ -167,12 +167,12 @@ namespace ReSRegnskap
             global::AuditStorageUnit.TAuditStorageUnit lAuditStorage = (global::AuditStorageUnit.TAuditStorageUnit)this.FAppStorageUnit;
             lFundamental = global::MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(global::MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.FUNDAMENTAL_BOOKING_MODUL, lAuditStorage, "/root/years[1]/");
             base.TextPrint(global::MvUtilsUnit.TMvUtil.GetStrModelValue(lFundamental, "firmname-edit"), 0.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsBoldFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
-            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 14, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 14, null);
             string stringValue = global::MvUtilsUnit.TMvUtil.GetStrModelValue(lFundamental, "financial-year-end-edit");
             if (global::Elrevia.Delphi.Units.System.CompareString(stringValue, "") != 0)
             {
                 base.TextPrint("Avslutningsdato " + stringValue, 0.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsBoldFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
-                base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 9, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+                base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 9, null);
             }
             ;
             stringValue = "Specificeret regnskab";
@@ -184,10 +184,10 @@ namespace ReSRegnskap
             }
             ;
             base.TextPrint(stringValue, 0.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsBoldFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
-            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
             base.TextPrint("________________________________________________________________________________________________________________", 0.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsTableFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
-            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
-            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
+            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
             string referenceCaption = "Reference";
             if (this.FShowUB)
             {
@@ -214,10 +214,10 @@ namespace ReSRegnskap
                 base.TextPrint("Endring i %", 182.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsTableFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
             }
             ;
-            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
             base.TextPrint("________________________________________________________________________________________________________________", 0.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsTableFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
-            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
-            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
+            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
         }
         public override void Footer(int aPage)
         {
@@ -225,7 +225,7 @@ namespace ReSRegnskap
             string lDateText;
             global::CYVEVIADateUnit.TCyveviaDate lCyveviaDate;
             base.TextPrint("________________________________________________________________________________________________________________", 0.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsTableFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
-            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 14, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 14, null);
             strTime = global::AuditBasicUnit.TAuditBasic.TimeStr();
             // A single-digit hour is padded to two digits. For example, "9.05" becomes "09.05".
             if (global::Elrevia.Delphi.Units.System.Pos(".", strTime) == 2)
@@ -245,17 +245,17 @@ namespace ReSRegnskap
                 lCyveviaDate.CurrentDate();
                 // The footer date is built as day, month name and year, for example "3 mars 2021".
                 // The temporary date object is always freed, even if formatting fails.
-                lDateText = global::Elrevia.Vcl.Units.SysUtils.IntToStr((int)lCyveviaDate.Day) + " " + lCyveviaDate.MonthName() + " " + global::Elrevia.Vcl.Units.SysUtils.IntToStr((int)lCyveviaDate.Year);
+                lDateText = global::Elrevia.Vcl.Units.SysUtils.IntToStr(lCyveviaDate.Day) + " " + lCyveviaDate.MonthName() + " " + global::Elrevia.Vcl.Units.SysUtils.IntToStr(lCyveviaDate.Year);
             }
             finally
             {
                 lCyveviaDate.Free();
             }
             base.TextPrint(lDateText, 0.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsBoldFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
-            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 14, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 14, null);
             base.TextPrint(strTime, 0.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsBoldFont), global::ReportTypesUnit.TTabAlignment.LeftAligned);
-            base.PageNumberPrint("Side %P", 180.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsParagraphFont), global::ReportTypesUnit.TTabAlignment.RightAligned, (global::CyveviaFrameUnit.TCyveviaFrame)null);
-            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, (global::CyveviaRowFrameUnit.TCyveviaRowFrame)null);
+            base.PageNumberPrint("Side %P", 180.0, global::AuditPrint.Units.AuditPrint.CnvFontAlias(global::AuditPrint.TAuditFontAlias.fsParagraphFont), global::ReportTypesUnit.TTabAlignment.RightAligned, null);
+            base.NewRow(global::ReportTypesUnit.TRowSpacing.fsSingleLine, 6, null);
         }
 
         private static void FindRowForReport(TSRegnskapReport Self, global::AccountVisualRows.TVisualRowManager Manager)
@@ -265,7 +265,7 @@ namespace ReSRegnskap
             // The result of DoNeedToPerformReport is not used here. PrintRow runs regardless,
             // starting from the first row the manager returns.
             bool aContinue = DoNeedToPerformReport();
-            lRow = (global::CustomVisualRows.TCustomVisualRow)Manager.GetNextRow((global::RowUnit.TRow)null);
+            lRow = (global::CustomVisualRows.TCustomVisualRow)Manager.GetNextRow(null);
             if (lRow != null)
             {
                 PrintRow(Self, ref aSReportCheck, lRow);
@@ -301,9 +301,9 @@ namespace ReSRegnskap
                 if (Row.get_Children(i) is global::AccountVisualRows.TVisualAccountRow)
                 {
                     a.Child = (global::AccountVisualRows.TVisualAccountRow)Row.get_Children(i);
-                    string AccountId = ((global::CustomRuntimeVisualRows.TRuntimeAccountRow)a.Child).RowAccount.AccountId;
+                    string AccountId = a.Child.RowAccount.AccountId;
                     var Account = global::ReSRegnskap.Units.ReSRegnskap.AM.GetAccount(AccountId);
-                    if (((global::CustomVisualRows.TCustomVisualRow)a.Child).Values[0] != 0 || ((global::CustomVisualRows.TCustomVisualRow)a.Child).Values[1] != 0 || ( SubAccounts_HR_572_DTA != 0 ))
+                    if (a.Child.Values[0] != 0 || a.Child.Values[1] != 0 || ( SubAccounts_HR_572_DTA != 0 ))
                     {
                         result = true;
                         break;
@@ -314,7 +314,7 @@ namespace ReSRegnskap
                     lSplitData = Row.get_Children(i) as global::SplitAccountRowAttributeUnit.TSplitAccountRow;
                     string AccountId = lSplitData.GetAccountId();
                     var Account = global::ReSRegnskap.Units.ReSRegnskap.AM.GetAccount(AccountId);
-                    if (((global::CustomVisualRows.TCustomVisualRow)lSplitData).Values[0] != 0 || ((global::CustomVisualRows.TCustomVisualRow)lSplitData).Values[1] != 0 || ( SubAccounts_HR_572_DTA != 0 ))
+                    if (lSplitData.Values[0] != 0 || lSplitData.Values[1] != 0 || ( SubAccounts_HR_572_DTA != 0 ))
                     {
                         result = true;
                         break;
@@ -322,7 +322,7 @@ namespace ReSRegnskap
                 }
                 else if (Row.get_Children(i) is global::SplitRowAttributeUnit.TSplitRow)
                 {
-                    if (((global::CustomVisualRows.TCustomVisualRow)( Row.get_Children(i) as global::SplitRowAttributeUnit.TSplitRow )).Values[0] != 0 || ((global::CustomVisualRows.TCustomVisualRow)( Row.get_Children(i) as global::SplitRowAttributeUnit.TSplitRow )).Values[1] != 0)
+                    if ((Row.get_Children(i) as global::SplitRowAttributeUnit.TSplitRow).Values[0] != 0 || (Row.get_Children(i) as global::SplitRowAttributeUnit.TSplitRow).Values[1] != 0)
                     {
                         result = true;
                         break;
@@ -377,7 +377,7 @@ namespace ReSRegnskap
                 // The GUID identifies the row attribute that marks a row as a report-line item.
                 // The same id is checked in IsSRegnskapReportItem and PrintRow, so they must stay
                 // in step.
-                global::RowAttributeUnit.IRowAttribute lRowAttribute = ( ((global::AccountVisualRows.TVisualRow)Row).SumRow as global::CustomVisualRows.TCustomVisualRow ).RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
+                global::RowAttributeUnit.IRowAttribute lRowAttribute =  ((AccountVisualRows.TVisualRow)Row).SumRow .RowAttributes.ContainsId("{2E18B8B9-020A-41D6-9B21-E5068E55B934}");
                 if (lRowAttribute != null)
                 {
                     global::RowAttributeUnit.IRowAttributeMetaData lSRegnskapReportItemRowAttribute = (global::RowAttributeUnit.IRowAttributeMetaData)lRowAttribute.GetInstance();
@@ -447,11 +447,11 @@ namespace ReSRegnskap
                 if (Row.get_Children(I) is global::AccountVisualRows.TVisualAccountRow)
                 {
                     a.Child = (global::AccountVisualRows.TVisualAccountRow)Row.get_Children(I);
-                    lConto = ((global::CustomRuntimeVisualRows.TRuntimeAccountRow)a.Child).RowAccount.AccountId;
+                    lConto = a.Child.RowAccount.AccountId;
                     lAccount = global::ReSRegnskap.Units.ReSRegnskap.AM.GetAccount(lConto);
                     lAccountName = lAccount.GetAccountName();
-                    lMyOpening = (double)((global::CustomVisualRows.TCustomVisualRow)a.Child).Values[0];
-                    lMyClosing = (double)((global::CustomVisualRows.TCustomVisualRow)a.Child).Values[1];
+                    lMyOpening = (double)a.Child.Values[0];
+                    lMyClosing = (double)a.Child.Values[1];
                     lModel = global::MvAccountReferenceModelUnit.TMvAccountReferenceModel.GetReferenceModel(global::MvAccountReferenceModelUnit.TMvAccountReferenceModel.MvAccountReferenceModelFactory.Default, Self.FAppStorageUnit);
                     lRef = lModel.GetReference(lConto);
                     if (Self.FShowUB)
@@ -512,18 +512,18 @@ namespace ReSRegnskap
                 {
                     lSplitData = Row.get_Children(I) as global::SplitAccountRowAttributeUnit.TSplitAccountRow;
                     lConto = lSplitData.GetAccountId();
-                    lAccountName = ((global::CustomVisualRows.TCustomVisualRow)lSplitData).Caption;
-                    lMyOpening = (double)((global::CustomVisualRows.TCustomVisualRow)lSplitData).Values[0];
-                    lMyClosing = (double)((global::CustomVisualRows.TCustomVisualRow)lSplitData).Values[1];
+                    lAccountName = lSplitData.Caption;
+                    lMyOpening = (double)lSplitData.Values[0];
+                    lMyClosing = (double)lSplitData.Values[1];
                     lDoThis = true;
                 }
                 else if (Row.get_Children(I) is global::SplitRowAttributeUnit.TSplitRow)
                 {
                     lSplitMainRowData = Row.get_Children(I) as global::SplitRowAttributeUnit.TSplitRow;
                     lConto = "0";
-                    lAccountName = ((global::CustomVisualRows.TCustomVisualRow)lSplitMainRowData).Caption;
-                    lMyOpening = (double)((global::CustomVisualRows.TCustomVisualRow)lSplitMainRowData).Values[0];
-                    lMyClosing = (double)((global::CustomVisualRows.TCustomVisualRow)lSplitMainRowData).Values[1];
+                    lAccountName = lSplitMainRowData.Caption;
+                    lMyOpening = (double)lSplitMainRowData.Values[0];
+                    lMyClosing = (double)lSplitMainRowData.Values[1];
                     lDoThis = true;
                 }
                 if (lDoThis)

@@ -35,7 +35,7 @@ namespace RecordStreamMessageDatabaseUnit
     /// Closes any previously opened file before opening FilePath. Any exception leaves the field
     /// null, so later lookups fall back to the "does not exist" text instead of throwing.
     /// </summary>
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static void InitializeMsgDataBase(TRecordStreamMessageDatabase.RecordStreamMessageDatabaseClass Self, string FilePath)
     {
       try
@@ -51,7 +51,7 @@ namespace RecordStreamMessageDatabaseUnit
       }
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static void ExtractMsg(TRecordStreamMessageDatabase.RecordStreamMessageDatabaseClass Self, int MessageNo, [System.Runtime.InteropServices.In] string[] Args, ref string Message, ref string Explanation)
     {
       // A missing database and an unknown message number are handled alike. Callers always get a
@@ -76,47 +76,47 @@ namespace RecordStreamMessageDatabaseUnit
       return Elrevia.Delphi.TObjectHelper.ClassType(this);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static string ClassName(TRecordStreamMessageDatabase.RecordStreamMessageDatabaseClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassName(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static bool ClassNameIs(TRecordStreamMessageDatabase.RecordStreamMessageDatabaseClass Self, [System.Runtime.InteropServices.In] string Name)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ObjectClassRef) Self, Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     [return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ObjectClassRef))]
     public static Elrevia.Delphi.ObjectClassRef ClassParent(TRecordStreamMessageDatabase.RecordStreamMessageDatabaseClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static System.Type ClassInfo(TRecordStreamMessageDatabase.RecordStreamMessageDatabaseClass Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ObjectClassRef) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static bool InheritsFrom(TRecordStreamMessageDatabase.RecordStreamMessageDatabaseClass Self, Elrevia.Delphi.ObjectClassRef AClass)
     {
-      return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ObjectClassRef) Self, AClass);
+      return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static System.Reflection.MemberInfo MethodAddress(TRecordStreamMessageDatabase.RecordStreamMessageDatabaseClass Self, [System.Runtime.InteropServices.In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ObjectClassRef) Self, AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
 
-    [Elrevia.Delphi.TMethod((uint)4)]
+    [Elrevia.Delphi.TMethod(4)]
     public static string MethodName(TRecordStreamMessageDatabase.RecordStreamMessageDatabaseClass Self, System.Reflection.MemberInfo ACode)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ObjectClassRef) Self, ACode);
+      return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([System.Runtime.InteropServices.In] string AName)

@@ -76,7 +76,7 @@ namespace ReportNameFormUnit
 		{
 			AuditStorageUnit.TAuditStorageUnit LAuditStorageUnit;
 			string LReportName;
-			LAuditStorageUnit = (AuditStorageUnit.TAuditStorageUnit) AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit;
+			LAuditStorageUnit = AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit;
 			if (ModalResult == TModalResult.mrOk)
 			{
 				// Blocks closing on OK until a non-empty name passes the check, so an empty or
@@ -284,37 +284,37 @@ namespace ReportNameFormUnit
 
 		public static string ClassName(TInteger.IntegerMeta Self)
 		{
-			return TObjectHelper.ClassName((ObjectClassRef) Self);
+			return TObjectHelper.ClassName(Self);
 		}
 
 		public static bool ClassNameIs(TInteger.IntegerMeta Self, [In] string Name)
 		{
-			return TObjectHelper.ClassNameIs((ObjectClassRef) Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
 		public static ObjectClassRef ClassParent(TInteger.IntegerMeta Self)
 		{
-			return (ObjectClassRef)TObjectHelper.ClassParent((ObjectClassRef) Self);
+			return (ObjectClassRef)TObjectHelper.ClassParent(Self);
 		}
 
 		public static System.Type ClassInfo(TInteger.IntegerMeta Self)
 		{
-			return TObjectHelper.ClassInfo((ObjectClassRef) Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 
 		public static bool InheritsFrom(TInteger.IntegerMeta Self, ObjectClassRef AClass)
 		{
-			return TObjectHelper.InheritsFrom((ObjectClassRef) Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
 		public static System.Reflection.MemberInfo MethodAddress(TInteger.IntegerMeta Self, [In] string AName)
 		{
-			return TObjectHelper.MethodAddress((ObjectClassRef) Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
 		public static string MethodName(TInteger.IntegerMeta Self, System.Reflection.MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((ObjectClassRef) Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 
 		public object FieldAddress([In] string AName)

@@ -158,7 +158,7 @@ public partial class TSaveTemplateForm : Elrevia.Vcl.TForm
   #pragma warning disable 109
   public new void FormKeyDown(object Sender, ref ushort Key, Elrevia.Vcl.TShiftState Shift)
   {
-    if (Key == 112 && Shift == ((Elrevia.Vcl.TShiftState) 0))
+    if (Key == 112 && Shift == 0)
     HelpButtonClick(Sender);
   }
   #pragma warning restore 109

@@ -34,12 +34,12 @@ namespace SelectHelpTextOptionsFormUnit
 		{
 			bool result;
 			TSelectHelpTextOptionsForm frm;
-			frm = new TSelectHelpTextOptionsForm((System.ComponentModel.Component)(null));
+			frm = new TSelectHelpTextOptionsForm(null);
 			try
 			{
 				// The radio group index is the enum's ordinal, so item order in the form must
 				// match the THelpTextOptions member order.
-				frm.HelpOptionsRadioGroup.ItemIndex = ((int)((Byte)(Options)));
+				frm.HelpOptionsRadioGroup.ItemIndex = (Byte)(Options);
 				// A modal result of 1 is taken as OK; any other result leaves Options untouched
 				// and returns false.
 				result = frm.ShowModal() == 1;

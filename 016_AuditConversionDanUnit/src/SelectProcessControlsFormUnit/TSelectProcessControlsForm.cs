@@ -24,7 +24,7 @@ namespace SelectProcessControlsFormUnit
 		{
 			this.FProcessMd = null;
 			this.FCtrlGuidList = new TStringList();
-			if (Screen.PixelsPerInch > 96f) this.CheckListBox.ItemHeight = (int)checked((int)System.Math.Round(checked((double)this.CheckListBox.ItemHeight / 96f * Screen.PixelsPerInch)));
+			if (Screen.PixelsPerInch > 96f) this.CheckListBox.ItemHeight = checked((int)System.Math.Round(checked((double)this.CheckListBox.ItemHeight / 96f * Screen.PixelsPerInch)));
 		}
 		
 		public void HelpButtonClick(System.Object Sender)
@@ -75,10 +75,10 @@ namespace SelectProcessControlsFormUnit
 						}
 					}
 					int _to3;
-					_to3 = ((TStrings)this.FCtrlGuidList).Count - 1;
+					_to3 = FCtrlGuidList.Count - 1;
 					for (j = 0; j <= _to3; j++)
 					{
-						CtrlMd = ProcessMd.FindCtrlRef(((TStrings)this.FCtrlGuidList).get_Strings(j));
+						CtrlMd = ProcessMd.FindCtrlRef(FCtrlGuidList.get_Strings(j));
 						this.CheckListBox.Items.Add(CtrlMd.Text);
 					}
 				}
@@ -104,7 +104,7 @@ namespace SelectProcessControlsFormUnit
 					result += this.CheckListBox.Items.get_Strings(i);
 					if (WithTestOfCtrls)
 					{
-						CtrlMd = this.FProcessMd.FindCtrlRef(((TStrings)this.FCtrlGuidList).get_Strings(i));
+						CtrlMd = this.FProcessMd.FindCtrlRef(FCtrlGuidList.get_Strings(i));
 						if (CtrlMd.TestIsOn) result = result + "\r\n" + "  " + CtrlMd.TestOfControl;
 					}
 				}

@@ -76,11 +76,11 @@ namespace SentenceHandlerUnit
 		/// </summary>
 		public void Load([In] bool CanBeChanged, [In] string UserPath)
 		{
-			((TList)(this.VendorsList.FSentences)).Clear();
+			VendorsList.FSentences.Clear();
 			global::System.String FilePath = Elrevia.Vcl.Units.SysUtils.ExtractFilePath(Elrevia.Vcl.Units.Forms.Application.ExeName);
 			VendorsList.Load(FilePath + "StdSentence.ssx");
 			VendorsList.CanBeChanged = AuditAppUnit.Units.AuditAppUnit.AuditApp.IsSystemTemplateMode;
-			((TList)(this.UserList.FSentences)).Clear();
+			UserList.FSentences.Clear();
 			UserList.Load(Elrevia.Vcl.Units.SysUtils.IncludeTrailingPathDelimiter(UserPath) + "StdUserSentence.ssx");
 			UserList.CanBeChanged = CanBeChanged;
 		}
@@ -126,14 +126,14 @@ namespace SentenceHandlerUnit
 		public static string ClassName(SentenceHandlerKind Self)
 		{
 			string Result;
-			Result = TObjectHelper.ClassName((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassName(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static bool ClassNameIs(SentenceHandlerKind Self, [In] string Name)
 		{
 			bool Result;
-			Result = TObjectHelper.ClassNameIs((global::Elrevia.Delphi.ObjectClassRef)Self, Name);
+			Result = TObjectHelper.ClassNameIs(Self, Name);
 			return Result;
 		}
 		[return: global::Elrevia.Delphi.TAliasType(typeof(global::Elrevia.Delphi.ObjectClassRef))]
@@ -141,35 +141,35 @@ namespace SentenceHandlerUnit
 		public static global::Elrevia.Delphi.ObjectClassRef ClassParent(SentenceHandlerKind Self)
 		{
 			global::Elrevia.Delphi.ObjectClassRef Result;
-			Result = TObjectHelper.ClassParent((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassParent(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static System.Type ClassInfo(SentenceHandlerKind Self)
 		{
 			System.Type Result;
-			Result = TObjectHelper.ClassInfo((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassInfo(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static bool InheritsFrom(SentenceHandlerKind Self, global::Elrevia.Delphi.ObjectClassRef AClass)
 		{
 			bool Result;
-			Result = TObjectHelper.InheritsFrom((global::Elrevia.Delphi.ObjectClassRef)Self, AClass);
+			Result = TObjectHelper.InheritsFrom(Self, AClass);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static System.Reflection.MemberInfo MethodAddress(SentenceHandlerKind Self, [In] string AName)
 		{
 			System.Reflection.MemberInfo Result;
-			Result = TObjectHelper.MethodAddress((global::Elrevia.Delphi.ObjectClassRef)Self, AName);
+			Result = TObjectHelper.MethodAddress(Self, AName);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static string MethodName(SentenceHandlerKind Self, System.Reflection.MemberInfo ACode)
 		{
 			string Result;
-			Result = TObjectHelper.MethodName((global::Elrevia.Delphi.ObjectClassRef)Self, ACode);
+			Result = TObjectHelper.MethodName(Self, ACode);
 			return Result;
 		}
 		public object FieldAddress([In] string AName)

@@ -76,7 +76,7 @@ namespace SentenceMenuBuilderUnit
 						// tags and user items positive ones. The value is the list index plus one,
 						// so zero is never used. For example, index 0 becomes -1 for the vendor
 						// list and 1 for the user list.
-						Item.Tag = (int)(Elrevia.Vcl.Units.Math.IfThen(ChgSignOnTag, -(I + 1), I + 1));
+						Item.Tag = Elrevia.Vcl.Units.Math.IfThen(ChgSignOnTag, -(I + 1), I + 1);
 						StageMenuItem.Add(Item);
 						Handled = true;
 					}
@@ -101,7 +101,7 @@ namespace SentenceMenuBuilderUnit
 						Item = new Elrevia.Vcl.TMenuItem(null);
 						Item.Caption = Sentence.Description;
 						Item.OnClick = new Elrevia.Vcl.TNotifyEvent(this.SentenceItemClick);
-						Item.Tag = (int)(Elrevia.Vcl.Units.Math.IfThen(ChgSignOnTag, -(I + 1), I + 1));
+						Item.Tag = Elrevia.Vcl.Units.Math.IfThen(ChgSignOnTag, -(I + 1), I + 1);
 						SubMenuItem.Add(Item);
 						Handled = true;
 					}
@@ -157,14 +157,14 @@ namespace SentenceMenuBuilderUnit
 		public static string ClassName(TSentenceMenuBuilderClassType Self)
 		{
 			string Result;
-			Result = TObjectHelper.ClassName((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassName(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static bool ClassNameIs(TSentenceMenuBuilderClassType Self, [In] string Name)
 		{
 			bool Result;
-			Result = TObjectHelper.ClassNameIs((global::Elrevia.Delphi.ObjectClassRef)Self, Name);
+			Result = TObjectHelper.ClassNameIs(Self, Name);
 			return Result;
 		}
 		[return: global::Elrevia.Delphi.TAliasType(typeof(global::Elrevia.Delphi.ObjectClassRef))]
@@ -172,35 +172,35 @@ namespace SentenceMenuBuilderUnit
 		public static global::Elrevia.Delphi.ObjectClassRef ClassParent(TSentenceMenuBuilderClassType Self)
 		{
 			global::Elrevia.Delphi.ObjectClassRef Result;
-			Result = TObjectHelper.ClassParent((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassParent(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static System.Type ClassInfo(TSentenceMenuBuilderClassType Self)
 		{
 			System.Type Result;
-			Result = TObjectHelper.ClassInfo((global::Elrevia.Delphi.ObjectClassRef)Self);
+			Result = TObjectHelper.ClassInfo(Self);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static bool InheritsFrom(TSentenceMenuBuilderClassType Self, global::Elrevia.Delphi.ObjectClassRef AClass)
 		{
 			bool Result;
-			Result = TObjectHelper.InheritsFrom((global::Elrevia.Delphi.ObjectClassRef)Self, AClass);
+			Result = TObjectHelper.InheritsFrom(Self, AClass);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static System.Reflection.MemberInfo MethodAddress(TSentenceMenuBuilderClassType Self, [In] string AName)
 		{
 			System.Reflection.MemberInfo Result;
-			Result = TObjectHelper.MethodAddress((global::Elrevia.Delphi.ObjectClassRef)Self, AName);
+			Result = TObjectHelper.MethodAddress(Self, AName);
 			return Result;
 		}
 		[TMethod(0x04)]
 		public static string MethodName(TSentenceMenuBuilderClassType Self, System.Reflection.MemberInfo ACode)
 		{
 			string Result;
-			Result = TObjectHelper.MethodName((global::Elrevia.Delphi.ObjectClassRef)Self, ACode);
+			Result = TObjectHelper.MethodName(Self, ACode);
 			return Result;
 		}
 		public object FieldAddress([In] string AName)

@@ -205,7 +205,7 @@ namespace SharedFileListFormUnit
         public void FormKeyDown(object Sender, ref ushort Key, TShiftState Shift)
         {
             // Key code 112 is F1; help opens only when no modifier key is held.
-            if ((Key == 112) && (Shift == (TShiftState)(0)))
+            if ((Key == 112) && (Shift == 0))
                 HelpButtonClick(Sender);
         }
         

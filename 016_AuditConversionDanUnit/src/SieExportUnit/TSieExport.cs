@@ -84,7 +84,7 @@ namespace SieExportUnit
 			FWriter.CompanyName = TCompData.GetFirmName(auditStorageUnit);
 			FWriter.CompanyOrganizationalNumber = TCompData.GetCompanyIdNo(auditStorageUnit);
 			FWriter.CompanyDeliveryAddress = TCompData.GetFirmAddress_Street(auditStorageUnit);
-			FWriter.CompanyPostalAddress = (String)(TCompData.GetFirmAddress_ZipCode(auditStorageUnit)) + (String)(" ") + (String)(TCompData.GetFirmAddress_Town(auditStorageUnit));
+			FWriter.CompanyPostalAddress = TCompData.GetFirmAddress_ZipCode(auditStorageUnit) + " " + TCompData.GetFirmAddress_Town(auditStorageUnit);
 			businessCode = TCompData.GetBusinessCode(auditStorageUnit);
 			// Only the part before the first space is parsed as the branch code, e.g. "62010
 			// Programming" gives 62010; a code that is not numeric gives 0.
@@ -120,8 +120,8 @@ namespace SieExportUnit
 			FWriter.GetSRUCodeProcedure = new TGetSRUCodeProcedure(GetSRUCodeProcedure);
 			// The chosen full name is split back into file name and folder for the writer,
 			// replacing the empty values set above.
-			FWriter.FileName = SysUtils.ExtractFileName((String)(FileName));
-			FWriter.Path = SysUtils.ExtractFilePath((String)(FileName));
+			FWriter.FileName = SysUtils.ExtractFileName(FileName);
+			FWriter.Path = SysUtils.ExtractFilePath(FileName);
 		}
 
     /// <summary>
@@ -133,9 +133,9 @@ namespace SieExportUnit
 			result = "*.se";
 			// A blank firm name falls back to the "*.se" mask; otherwise the name is firm name,
 			// underscore, financial year 1 text and ".SE".
-			if (!string.IsNullOrEmpty(SysUtils.Trim((String)(TCompData.GetFirmName(FAppStorageUnit)))))
+			if (!string.IsNullOrEmpty(SysUtils.Trim(TCompData.GetFirmName(FAppStorageUnit))))
 			{
-				result = (String)(TCompData.GetFirmName(FAppStorageUnit)) + (String)("_") + (String)(TCompData.GetWholeFinancialYear(FAppStorageUnit, 1)) + (String)(".SE");
+				result = TCompData.GetFirmName(FAppStorageUnit) + "_" + TCompData.GetWholeFinancialYear(FAppStorageUnit, 1) + ".SE";
 			}
 			return result;
 		}
@@ -180,9 +180,9 @@ namespace SieExportUnit
 						SEFile = GetDefaultSeFile();
 						SIEPath = RePaths.Units.RePaths.GetSIEPath(true);
 					}
-					else if (SysUtils.FileExists((String)(SIEPath) + (String)(SEFile)))
+					else if (SysUtils.FileExists(SIEPath + SEFile))
 					{
-						overwrite = TMEPMessages.AskMsg(229, SysUtils.Format("Filen \"%0:S\" findes allerede. Vil du overskrive filen?", (object[])(new object[] {SEFile})), TAskMsgBtn.abYesNo) == TAskMsgResult.arYes;
+						overwrite = TMEPMessages.AskMsg(229, SysUtils.Format("Filen \"%0:S\" findes allerede. Vil du overskrive filen?", new object[] {SEFile}), TAskMsgBtn.abYesNo) == TAskMsgResult.arYes;
 						if (!(overwrite))
 						{
 							SEFile = GetDefaultSeFile();
@@ -198,7 +198,7 @@ namespace SieExportUnit
 			result = ok;
 			// On cancel the caller still gets a name joined from the current path and file, but
 			// the result is false.
-			FileName = (String)(SIEPath) + (String)(SEFile);
+			FileName = SIEPath + SEFile;
 			return result;
 		}
 
@@ -279,37 +279,37 @@ namespace SieExportUnit
 
 		public static string ClassName(TSieExport.SieExportClassRef Self)
 		{
-			return TObjectHelper.ClassName((ObjectClassRef)Self);
+			return TObjectHelper.ClassName(Self);
 		}
 
 		public static bool ClassNameIs(TSieExport.SieExportClassRef Self, string Name)
 		{
-			return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
 		public static ObjectClassRef ClassParent(TSieExport.SieExportClassRef Self)
 		{
-			return TObjectHelper.ClassParent((ObjectClassRef)Self);
+			return TObjectHelper.ClassParent(Self);
 		}
 
 		public static Type ClassInfo(TSieExport.SieExportClassRef Self)
 		{
-			return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 
 		public static bool InheritsFrom(TSieExport.SieExportClassRef Self, ObjectClassRef AClass)
 		{
-			return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
 		public static System.Reflection.MemberInfo MethodAddress(TSieExport.SieExportClassRef Self, string AName)
 		{
-			return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
 		public static string MethodName(TSieExport.SieExportClassRef Self, System.Reflection.MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 
 		public object FieldAddress(string AName)

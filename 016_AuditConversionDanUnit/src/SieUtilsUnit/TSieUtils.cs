@@ -55,11 +55,11 @@ namespace SieUtilsUnit
 				orginalSieFileName = SieInfo.SieFileName;
 	      // Test of the file searched after is existing.
 				TLog.Msg(TLog.LogFactory.Audit, "{8E02C3FC-6F5E-4BE2-9A09-177E57BA502F}", TLogLevel.llNormal, TLogType.ltInfo, "TSieUtils.DoUpdateFromSIE Check SIE file - OrginalSieFileName[" + SieInfo.SieFileName + "]");
-	            if ((!string.IsNullOrEmpty(SieInfo.SieFileName)) && (SysUtils.FileExists((String)(SieInfo.SieFileName))) && (!string.IsNullOrEmpty(SieInfo.SieTimeStamp)))
+	            if ((!string.IsNullOrEmpty(SieInfo.SieFileName)) && (SysUtils.FileExists(SieInfo.SieFileName)) && (!string.IsNullOrEmpty(SieInfo.SieTimeStamp)))
 				{
             // Closing-of-books files are checksummed through the extracted SIE content, not the
             // container file itself.
-            if ((SysUtils.AnsiSameText(SysUtils.ExtractFileExt((String)(SieInfo.SieFileName)), ".bks")) || (SysUtils.AnsiSameText(SysUtils.ExtractFileExt((String)(SieInfo.SieFileName)), ".pbs")))
+            if ((SysUtils.AnsiSameText(SysUtils.ExtractFileExt(SieInfo.SieFileName), ".bks")) || (SysUtils.AnsiSameText(SysUtils.ExtractFileExt(SieInfo.SieFileName), ".pbs")))
 					{
 						if (!(TSieFileReader.ExtractSieFromClosingOfBooks(ref SieInfo.SieFileName)))
 						{
@@ -91,7 +91,7 @@ namespace SieUtilsUnit
 			{
 				if (deleteExtractedSieFile)
 				{
-					SysUtils.DeleteFile((String)(SieInfo.SieFileName));
+					SysUtils.DeleteFile(SieInfo.SieFileName);
 				}
 			}
 		}
@@ -119,37 +119,37 @@ namespace SieUtilsUnit
 
 		public static string ClassName(TSieUtils.SieUtilsClassRef Self)
 		{
-			return TObjectHelper.ClassName((ObjectClassRef)Self);
+			return TObjectHelper.ClassName(Self);
 		}
 
 		public static bool ClassNameIs(TSieUtils.SieUtilsClassRef Self, string Name)
 		{
-			return TObjectHelper.ClassNameIs((ObjectClassRef)Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
 		public static ObjectClassRef ClassParent(TSieUtils.SieUtilsClassRef Self)
 		{
-			return TObjectHelper.ClassParent((ObjectClassRef)Self);
+			return TObjectHelper.ClassParent(Self);
 		}
 
 		public static Type ClassInfo(TSieUtils.SieUtilsClassRef Self)
 		{
-			return TObjectHelper.ClassInfo((ObjectClassRef)Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 
 		public static bool InheritsFrom(TSieUtils.SieUtilsClassRef Self, ObjectClassRef AClass)
 		{
-			return TObjectHelper.InheritsFrom((ObjectClassRef)Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
 		public static System.Reflection.MemberInfo MethodAddress(TSieUtils.SieUtilsClassRef Self, string AName)
 		{
-			return TObjectHelper.MethodAddress((ObjectClassRef)Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
 		public static string MethodName(TSieUtils.SieUtilsClassRef Self, System.Reflection.MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((ObjectClassRef)Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 
 		public object FieldAddress(string AName)

@@ -81,7 +81,7 @@ namespace StorageManagerUnit
 			MemoryStream Copy = new MemoryStream();
 			S.CopyTo(Copy);
 			Copy.Position = 0;
-			IXMLDocument Doc = new TXMLDocument((System.ComponentModel.Component)null);
+			IXMLDocument Doc = new TXMLDocument(null);
 			Doc.LoadFromStream(Copy, TXMLEncodingType.xetUnknown);
 			return Doc;
 		}
@@ -248,7 +248,7 @@ namespace StorageManagerUnit
 
 		public void Save(string FileName, TStorageMetaData MetaData, TWriteSettings Settings)
 		{
-			IXMLDocument Index = new TXMLDocument((System.ComponentModel.Component)null);
+			IXMLDocument Index = new TXMLDocument(null);
 			Index.LoadFromXML("<archive/>");
 			IXMLNode Root = Index.GetDocumentElement();
 			IXMLNode Meta = Root.AddChild("metadata");

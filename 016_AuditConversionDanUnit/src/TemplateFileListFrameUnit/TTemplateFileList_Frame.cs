@@ -418,7 +418,7 @@ namespace TemplateFileListFrameUnit
                 // Documents are collected only when one of these holds: a template already exists,
                 // the call comes from a new engagement, there is at most one archive, or no models
                 // are loaded.
-                if ((this.FOldExists || TemplateGuideRec.CalledFromNew) || ((this.FTemplateArchives.Count <= 1) || ((this.FAppStorageUnit as TAuditStorageUnit).DgdModelManager as TMEPModelManager).ModelsCount == 0))
+                if ((this.FOldExists || TemplateGuideRec.CalledFromNew) || ((this.FTemplateArchives.Count <= 1) || (FAppStorageUnit as TAuditStorageUnit).DgdModelManager.ModelsCount == 0))
                 {
                     archive = new TWpTemplateArchive();
                     try

@@ -72,26 +72,26 @@ namespace TemplateGuideFormDanUnit
 			/// All bits set, so it includes every flag below, both the byte-sized and the ushort
 			/// ones.
 			/// </summary>
-			public const ushort tcAll = (ushort)65535;
+			public const ushort tcAll = 65535;
 			/// <summary>
 			/// Single-bit flags that can be OR-ed together; each value is a distinct power of two
 			/// from 1 to 1024.
 			/// </summary>
-			public const byte tcPage = (byte)1;
-			public const byte tcLaw = (byte)2;
-			public const byte tcAccountPlan = (byte)4;
-			public const byte tcKeepAvsn = (byte)8;
-			public const byte tcLstAvsn = (byte)16;
-			public const byte tcAtg = (byte)32;
-			public const byte tcAtgMall = (byte)64;
-			public const byte tcWpMall = (byte)128;
+			public const byte tcPage = 1;
+			public const byte tcLaw = 2;
+			public const byte tcAccountPlan = 4;
+			public const byte tcKeepAvsn = 8;
+			public const byte tcLstAvsn = 16;
+			public const byte tcAtg = 32;
+			public const byte tcAtgMall = 64;
+			public const byte tcWpMall = 128;
 			/// <summary>
 			/// Flags from 256 upward no longer fit in a byte, hence ushort; combining with a byte
 			/// flag widens to int, e.g. tcPage | tcAllDocs = 257.
 			/// </summary>
-			public const ushort tcAllDocs = (ushort)256;
-			public const ushort tcNoDocs = (ushort)512;
-			public const ushort tcOneDoc = (ushort)1024;
+			public const ushort tcAllDocs = 256;
+			public const ushort tcNoDocs = 512;
+			public const ushort tcOneDoc = 1024;
 			internal static bool StopRec;
 			/// <summary>
 			/// Runs once before first use of the class; resets StopRec and then calls the unit's

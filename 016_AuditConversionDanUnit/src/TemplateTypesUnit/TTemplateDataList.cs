@@ -41,7 +41,7 @@ public class TTemplateDataList : IDisposable {
   /// </summary>
   public void LoadFile([In] string FileName) {
     IXMLNode N = default(IXMLNode);
-    IXMLDocument xdom = (IXMLDocument)new TXMLDocument((Component)null);
+    IXMLDocument xdom = new TXMLDocument(null);
     xdom.SetOptions(0);
     xdom.SetActive(true);
     xdom.SetParseOptions(xdom.GetParseOptions() | TParseOptions.poPreserveWhiteSpace);

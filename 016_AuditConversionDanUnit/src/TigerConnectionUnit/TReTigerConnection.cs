@@ -283,7 +283,7 @@ namespace TigerConnectionUnit
         {
           i = Client.Addresses.GetAddressIndex(_.ClientInfo.get_AddressId(-1));
           if (i != -1)
-            TiPostAddress = Client.Addresses[i] as tiAddressUnit.TtiAddress;
+            TiPostAddress = Client.Addresses[i];
         }
         else
         {
@@ -792,7 +792,7 @@ namespace TigerConnectionUnit
       // here.
       AuditStorageUnit.TAuditStorageUnit AppStorageUnit = AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit;
 
-      if ((object)AppStorageUnit != null)
+      if (AppStorageUnit != null)
       {
         if (tiTigerConnectionUnit.Units.tiTigerConnectionUnit.IsBureauConnected() == true && AppStorageUnit.IsBureauFile == true)
         {
@@ -828,7 +828,7 @@ namespace TigerConnectionUnit
       // dialog.
       AuditStorageUnit.TAuditStorageUnit AppStorageUnit = AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit;
 
-      if ((object)AppStorageUnit != null)
+      if (AppStorageUnit != null)
       {
         if (tiTigerConnectionUnit.Units.tiTigerConnectionUnit.IsBureauConnected() == true && AppStorageUnit.IsBureauFile == true)
         {
@@ -1218,10 +1218,10 @@ namespace TigerConnectionUnit
 
           // Since we need a mix of stuff (both roles and real owner info) we have to fetch a person by guid from Bureau!
           // We have a list to cache this person till we destroy it...
-          int UBound = ((TList)JCompany.CompanyRoles).Count - 1;
+          int UBound = JCompany.CompanyRoles.Count - 1;
           for (i = 0; i <= UBound; i++)
           {
-            CompanyRole = (TiCompanyRoleUnit.TTiCompanyRole)((TList)JCompany.CompanyRoles)[i];
+            CompanyRole = (TiCompanyRoleUnit.TTiCompanyRole)JCompany.CompanyRoles[i];
             if (CompanyRole != null)
             {
               // Each distinct role person is fetched once. A null result is cached too, so a
@@ -1591,7 +1591,7 @@ namespace TigerConnectionUnit
       // Looks up by type. The saved id changes only when a phone of that type exists.
       i = _.Person.Phonenumbers.GetPhonenumberIndex(aPhoneType);
       if (i != -1)
-        _.ClientInfo.set_PhoneNumberId(aPhoneType, ((tiPhoneNumberUnit.TtiPhonenumber)_.Person.Phonenumbers[i]).Guid);
+        _.ClientInfo.set_PhoneNumberId(aPhoneType, _.Person.Phonenumbers[i].Guid);
     }
 
     //------------------------------------------------------------------------
@@ -1631,7 +1631,7 @@ namespace TigerConnectionUnit
         EndDate.FromString(PeriosEnd);
         int NumMonth = StartDate.MonthInPeriod(EndDate);
         StartDate.DelphiDateFactor = EndDate.DelphiDateFactor;
-        StartDate.AddDaysToDate((ushort)1);
+        StartDate.AddDaysToDate(1);
         EndDate.AddMonthToDate(unchecked((ushort)NumMonth));
         Result = StartDate.ToStringRule(2) + "-" + EndDate.ToStringRule(2);
       }
@@ -1910,7 +1910,7 @@ namespace TigerConnectionUnit
         {
           if (TiClient.Addresses[i] != null)
           {
-            Result = (tiAddressUnit.TtiAddress)TiClient.Addresses[i];
+            Result = TiClient.Addresses[i];
             break;
           }// of if
         }// of for
@@ -1950,7 +1950,7 @@ namespace TigerConnectionUnit
 
 
       if (i != -1)
-        return (tiPhoneNumberUnit.TtiPhonenumber)aClient.Phonenumbers[i];
+        return aClient.Phonenumbers[i];
       else
         return null;
     }

@@ -49,7 +49,7 @@ namespace TransferAnnualAccountUnit
             int vLine;
             bool vFirstAuthorizedSignatory;
             IXMLNode XMLDocumentElement;
-            IXMLDocument XMLDocument = new TXMLDocument((System.ComponentModel.Component)null);
+            IXMLDocument XMLDocument = new TXMLDocument(null);
             XMLDocument.SetOptions(new TXMLDocOptions());
             // Whitespace is preserved, so element text is read exactly as exported, including any
             // leading or trailing spaces.

@@ -616,7 +616,7 @@ namespace TransferAnnualAccountUnit
 								fp.LEntryList.Clear();
 								// From here the audit file's financial years are brought into line
 								// with the years now in the accounts manager.
-								SourceCM = (fp.LAuditStorageUnit.AccountsManager as AccountsManagerInterfaceUnit.IAccountsManager);
+								SourceCM = fp.LAuditStorageUnit.AccountsManager;
 								FinancialYears = SourceCM.GetFinancialYearList(SourceCM.NewFinancialYearQuery());
 								t = FinancialYears.GetCount();
 								LastFinancialYears = SourceCM.GetLastXFinancialYearList(t);
@@ -1082,7 +1082,7 @@ namespace TransferAnnualAccountUnit
 			// with writes denied to others, and is freed even if the read throws.
 			bool Result = default;
 			TFileStream ACloStream;
-			ACloStream = new TFileStream(DBFile, (ushort)(SysUtils.fmOpenRead | SysUtils.fmShareDenyWrite));
+			ACloStream = new TFileStream(DBFile, SysUtils.fmOpenRead | SysUtils.fmShareDenyWrite);
 
 			try
 			{

@@ -173,7 +173,7 @@ namespace UpdateAuditFormUnit
 					Elrevia.Vcl.TStream DM = TemplatesUnit.TTemplateHandler.GetDataStreamFromFile(FileNameComplete);
 					if(DM != null)
 					{
-						MvModelUnit.TModelManager ModelManager = new MvModelUnit.TModelManager((System.ComponentModel.Component)null);
+						MvModelUnit.TModelManager ModelManager = new MvModelUnit.TModelManager(null);
 						try
 						{
 							ModelManager.LoadFromStream("", DM);
@@ -1128,7 +1128,7 @@ namespace UpdateAuditFormUnit
 				StepsListBox.Clear();
 				FList.Clear();
 				FListCommon.Clear();
-				Elrevia.Vcl.TTimer tempTimer = new Elrevia.Vcl.TTimer((System.ComponentModel.Component)null);
+				Elrevia.Vcl.TTimer tempTimer = new Elrevia.Vcl.TTimer(null);
 				tempTimer.Enabled = true;
 				for(int I = 0; I <= FPostList.Count - 1; I++)
 				{
@@ -1776,7 +1776,7 @@ namespace UpdateAuditFormUnit
 			DM = TemplatesUnit.TTemplateHandler.GetDataStreamFromFile(WKFileName_Using);
 			if(DM != null)
 			{
-				ModelManager = new MvModelUnit.TModelManager((System.ComponentModel.Component)null);
+				ModelManager = new MvModelUnit.TModelManager(null);
 				try
 				{
 					ModelManager.LoadFromStream("", DM);

@@ -56,7 +56,7 @@ namespace UpdateSignAndDateFormUnit
 				string SignEdittext = SignEdit.Text;
 				// A signature of 7 or more characters is rejected, so at most 6 characters get
 				// through, e.g. "ABCDEF" passes but "ABCDEFG" keeps the dialog open.
-				if (SignEdittext != null && ((string) SignEdittext).Length >= 7)
+				if (SignEdittext != null && SignEdittext.Length >= 7)
 				{
 					TMEPMessages.ErrMsg(TErrMsgKind.emkInformation, 2100, TAuditBasic.GetMsgText(2), "", "");
 					CanClose = false;

@@ -63,7 +63,7 @@ public partial class TTemplateManager
 
     static TemplateMetadataUnit.TTemplateMetadata ReadMetadata(string FileName, TemplateMetadataUnit.TTemplateKind Kind)
     {
-        TXMLDocument Doc = new TXMLDocument((Component)null);
+        TXMLDocument Doc = new TXMLDocument(null);
         Doc.LoadFromFile(FileName);
         TemplateXml.IXMLGroupTemplateType Template = (TemplateXml.IXMLGroupTemplateType)Doc.GetDocBinding("group-template", typeof(TemplateXml.TXMLGrouptemplateType));
         return new TemplateMetadataUnit.TTemplateMetadata(Template.Metadata, FileName, Kind);

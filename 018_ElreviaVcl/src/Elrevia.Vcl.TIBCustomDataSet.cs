@@ -510,8 +510,8 @@ namespace Elrevia.Vcl
                     {
                         RecordData = (TRecordData)Marshal.PtrToStructure(Buffer, typeof(TRecordData));
                         RecordData.fh();
-                        Array.Resize(ref DataBytes, SqlVarBuffer.SqlLen > 0 ? (int)SqlVarBuffer.SqlLen : 0);
-                        Marshal.Copy(Qry.Current()[i].AsIntPtr, DataBytes, 0, (int)SqlVarBuffer.SqlLen);
+                        Array.Resize(ref DataBytes, SqlVarBuffer.SqlLen > 0 ? SqlVarBuffer.SqlLen : 0);
+                        Marshal.Copy(Qry.Current()[i].AsIntPtr, DataBytes, 0, SqlVarBuffer.SqlLen);
                         if (DataBytes != null)
                         {
                             int CopyLength = DataBytes.Length;
@@ -629,7 +629,7 @@ namespace Elrevia.Vcl
                             {
                                 long MSecs = (long)SysUtils.TimeStampToMSecs(SysUtils.DateTimeToTimeStamp(Qry.Current()[i].AsDateTime));
                                 SqlData = Marshal.AllocHGlobal(8);
-                                Marshal.WriteInt64(SqlData, BitConverter.DoubleToInt64Bits((double)MSecs));
+                                Marshal.WriteInt64(SqlData, BitConverter.DoubleToInt64Bits(MSecs));
                             }
                             break;
                         // TIME is stored as the TTimeStamp time part, milliseconds since midnight,
@@ -746,9 +746,9 @@ namespace Elrevia.Vcl
                     }
                     else
                     {
-                        Array.Resize(ref DataBytes, FieldData.fdDataSize > 0 ? (int)FieldData.fdDataSize : 0);
-                        Marshal.Copy(SqlData, DataBytes, 0, (int)FieldData.fdDataSize);
-                        Marshal.Copy(DataBytes, 0, (IntPtr)((long)Buffer + FieldData.fdDataOfs), (int)FieldData.fdDataSize);
+                        Array.Resize(ref DataBytes, FieldData.fdDataSize > 0 ? FieldData.fdDataSize : 0);
+                        Marshal.Copy(SqlData, DataBytes, 0, FieldData.fdDataSize);
+                        Marshal.Copy(DataBytes, 0, (IntPtr)((long)Buffer + FieldData.fdDataOfs), FieldData.fdDataSize);
                         // These types still point into the query's own buffer. The others were
                         // allocated above and are released here.
                         if (FieldData.fdDataType != SQL_TEXT && FieldData.fdDataType != SQL_BLOB && FieldData.fdDataType != SQL_ARRAY && FieldData.fdDataType != SQL_QUAD && FieldData.fdDataType != SQL_BOOLEAN)
@@ -1192,7 +1192,7 @@ namespace Elrevia.Vcl
                                 case SQL_TEXT:
                                     // Text length comes from fdDataLength, and the bytes are read
                                     // as ANSI.
-                                    Qry.Params[i].AsString = Marshal.PtrToStringAnsi(FieldPtr, (int)FieldData.fdDataLength);
+                                    Qry.Params[i].AsString = Marshal.PtrToStringAnsi(FieldPtr, FieldData.fdDataLength);
                                     break;
                                 case SQL_DOUBLE:
                                 case SQL_FLOAT:
@@ -1360,9 +1360,9 @@ namespace Elrevia.Vcl
             DisableControls();
             try
             {
-                if (((TDataLink)FDataLink).DataSource != null)
+                if (FDataLink.DataSource != null)
                 {
-                    TDataSet MasterDataSet = ((TDataLink)FDataLink).DataSource.DataSet;
+                    TDataSet MasterDataSet = FDataLink.DataSource.DataSet;
                     if (MasterDataSet != null && MasterDataSet.Active && MasterDataSet.State != TDataSetState.dsSetKey && SQLParamsChanged(this))
                     {
                         Close();
@@ -1391,7 +1391,7 @@ namespace Elrevia.Vcl
             }
             if (object.Equals(Sender, FQSelect))
             {
-                ((TCollection)FieldDefs).Clear();
+                FieldDefs.Clear();
             }
         }
         /// <summary>
@@ -1666,23 +1666,23 @@ namespace Elrevia.Vcl
             // error. Non-row results get the model image so no stale values show.
             if (Result == TGetResult.grOK)
             {
-                Marshal.WriteInt16(Buffer, (short)0);
+                Marshal.WriteInt16(Buffer, 0);
                 GetCalcFields(Buffer);
             }
             else if (Result == TGetResult.grEOF)
             {
                 CopyRecordBuffer(FModelBuffer, Buffer);
-                Marshal.WriteInt16(Buffer, (short)2);
+                Marshal.WriteInt16(Buffer, 2);
             }
             else if (Result == TGetResult.grBOF)
             {
                 CopyRecordBuffer(FModelBuffer, Buffer);
-                Marshal.WriteInt16(Buffer, (short)1);
+                Marshal.WriteInt16(Buffer, 1);
             }
             else if (Result == TGetResult.grError)
             {
                 CopyRecordBuffer(FModelBuffer, Buffer);
-                Marshal.WriteInt16(Buffer, (short)2);
+                Marshal.WriteInt16(Buffer, 2);
             }
             return Result;
         }
@@ -1742,26 +1742,26 @@ namespace Elrevia.Vcl
                                 {
                                     for (int i = 0; i < Field.Size; i++)
                                     {
-                                        Marshal.WriteByte(Buffer, i, (byte)32);
+                                        Marshal.WriteByte(Buffer, i, 32);
                                     }
                                 }
-                                Array.Resize(ref DataBytes, FieldData.fdDataLength > 0 ? (int)FieldData.fdDataLength : 0);
-                                Marshal.Copy(Data, DataBytes, 0, (int)FieldData.fdDataLength);
-                                Marshal.Copy(DataBytes, 0, Buffer, (int)FieldData.fdDataLength);
+                                Array.Resize(ref DataBytes, FieldData.fdDataLength > 0 ? FieldData.fdDataLength : 0);
+                                Marshal.Copy(Data, DataBytes, 0, FieldData.fdDataLength);
+                                Marshal.Copy(DataBytes, 0, Buffer, FieldData.fdDataLength);
                                 if (Field is TStringField && (Field as TStringField).FixedChar)
                                 {
-                                    Marshal.WriteByte(Buffer, Field.Size, (byte)0);
+                                    Marshal.WriteByte(Buffer, Field.Size, 0);
                                 }
                                 else
                                 {
-                                    Marshal.WriteByte(Buffer, (int)FieldData.fdDataLength, (byte)0);
+                                    Marshal.WriteByte(Buffer, FieldData.fdDataLength, 0);
                                 }
                                 // For CHAR without FixedChar, trailing spaces are dropped by
                                 // moving the terminator, e.g. 'ab   ' becomes 'ab'.
                                 if (FieldData.fdDataType == SQL_TEXT && !(Field as TStringField).FixedChar)
                                 {
                                     string TrimmedText = SysUtils.TrimRight(Marshal.PtrToStringAnsi(Buffer));
-                                    Marshal.WriteByte(Buffer, TrimmedText != null ? TrimmedText.Length : 0, (byte)0);
+                                    Marshal.WriteByte(Buffer, TrimmedText != null ? TrimmedText.Length : 0, 0);
                                 }
                             }
                             else
@@ -1830,9 +1830,9 @@ namespace Elrevia.Vcl
                         // Copies at most the smaller of slot and field size; the rest of the slot
                         // is zero-filled. For example, slot 34 and field 8 give 8 bytes followed
                         // by 26 zeros.
-                        Array.Resize(ref DataBytes, FieldData.fdDataSize > 0 ? (int)FieldData.fdDataSize : 0);
+                        Array.Resize(ref DataBytes, FieldData.fdDataSize > 0 ? FieldData.fdDataSize : 0);
                         Marshal.Copy(Buffer, DataBytes, 0, IBUtils.Min(FieldData.fdDataSize, Field.DataSize));
-                        Marshal.Copy(DataBytes, 0, (IntPtr)((long)ActiveBuff + FieldData.fdDataOfs), (int)FieldData.fdDataSize);
+                        Marshal.Copy(DataBytes, 0, (IntPtr)((long)ActiveBuff + FieldData.fdDataOfs), FieldData.fdDataSize);
                         if (FieldData.fdDataType == SQL_TEXT || FieldData.fdDataType == SQL_VARYING)
                         {
                             // Text length is taken from the null-terminated ANSI string, not from
@@ -2112,7 +2112,7 @@ namespace Elrevia.Vcl
             if (FInternalPrepared)
             {
                 CheckDatasetClosed();
-                ((TCollection)FieldDefs).Clear();
+                FieldDefs.Clear();
                 FInternalPrepared = false;
                 FLiveMode = default(TLiveModes);
             }
@@ -2377,7 +2377,7 @@ namespace Elrevia.Vcl
                 }
                 SelectSQLQuery.QSelect.GenerateParamNames = true;
                 SelectSQLQuery.SelectSQL.Text = ASQL;
-                int ParamCount = ((TCollection)AParams).Count;
+                int ParamCount = AParams.Count;
                 for (int i = 0; i < ParamCount; i++)
                 {
                     SelectSQLQuery.Params[i].Value = AParams.get_Items(i).Value;
@@ -2406,7 +2406,7 @@ namespace Elrevia.Vcl
                     }
                     ExecSQLQuery.QSelect.GenerateParamNames = true;
                     ExecSQLQuery.SelectSQL.Text = ASQL;
-                    int ParamCount = ((TCollection)AParams).Count;
+                    int ParamCount = AParams.Count;
                     for (int i = 0; i < ParamCount; i++)
                     {
                         ExecSQLQuery.Params[i].Value = AParams.get_Items(i).Value;
@@ -2603,7 +2603,7 @@ namespace Elrevia.Vcl
         }
         protected internal bool ConstraintsStored()
         {
-            bool Result = ((TCollection)Constraints).Count > 0;
+            bool Result = Constraints.Count > 0;
             return Result;
         }
         /// <summary>
@@ -2615,7 +2615,7 @@ namespace Elrevia.Vcl
             VoidPtr CalcBuff = (IntPtr)((long)Buffer + FRecordSize);
             for (int i = 0; i < CalcFieldsSize; i++)
             {
-                Marshal.WriteByte(CalcBuff, i, (byte)0);
+                Marshal.WriteByte(CalcBuff, i, 0);
             }
         }
         /// <summary>
@@ -2788,7 +2788,7 @@ namespace Elrevia.Vcl
             }
             else
             {
-                Result = ((TDataLink)FDataLink).DataSource;
+                Result = FDataLink.DataSource;
             }
             return Result;
         }
@@ -3062,8 +3062,8 @@ namespace Elrevia.Vcl
                 FNeedsRefresh = false;
                 try
                 {
-                    ((TCollection)FieldDefs).BeginUpdate();
-                    ((TCollection)FieldDefs).Clear();
+                    FieldDefs.BeginUpdate();
+                    FieldDefs.Clear();
                     TSQLVAR SqlVarData;
                     TFieldDef FieldDef;
                     TFieldType DataType;
@@ -3214,10 +3214,10 @@ namespace Elrevia.Vcl
                             FMappedFieldPosition[FieldDefCount] = i;
                             FieldDefCount++;
                             FieldDef = FieldDefs.AddFieldDef();
-                            ((TNamedItem)FieldDef).Name = SqlAlias;
+                            FieldDef.Name = SqlAlias;
                             FieldDef.FieldNo = i + 1;
                             FieldDef.DataType = DataType;
-                            FieldDef.Size = (int)FieldSize;
+                            FieldDef.Size = FieldSize;
                             FieldDef.Precision = FieldPrecision;
                             // Required only for a non-nullable column of a real table; expression
                             // columns are never required.
@@ -3250,7 +3250,7 @@ namespace Elrevia.Vcl
                 }
                 finally
                 {
-                    ((TCollection)FieldDefs).EndUpdate();
+                    FieldDefs.EndUpdate();
                 }
             }
         }
@@ -3519,7 +3519,7 @@ namespace Elrevia.Vcl
             }
             if (FDataLink != null)
             {
-                ((TDataLink)FDataLink).DataSource = Value;
+                FDataLink.DataSource = Value;
             }
         }
         /// <summary>
@@ -3599,7 +3599,7 @@ namespace Elrevia.Vcl
             {
                 FGeneratorField.Apply();
             }
-            if (IBUtils.CopyMasterFieldToDetail && ((TDataLink)FDataLink).DataSource != null && ((TDataLink)FDataLink).DataSource.DataSet != null)
+            if (IBUtils.CopyMasterFieldToDetail && FDataLink.DataSource != null && FDataLink.DataSource.DataSet != null)
             {
                 CopyMasterFields(this);
             }
@@ -5331,7 +5331,7 @@ namespace Elrevia.Vcl
             int Size = Self.BlobFieldCount * sizeof(int);
             for (int i = 0; i < Size; i++)
             {
-                Marshal.WriteByte(BlobCache, i, (byte)0);
+                Marshal.WriteByte(BlobCache, i, 0);
             }
         }
         /// <summary>
@@ -5419,7 +5419,7 @@ namespace Elrevia.Vcl
             TField Field;
             TParam Param;
             bool IsOldValue;
-            int Count = ((TCollection)Params).Count;
+            int Count = Params.Count;
             for (int i = 0; i < Count; i++)
             {
                 Param = Params.get_Items(i);
@@ -5462,7 +5462,7 @@ namespace Elrevia.Vcl
                 int Count = Self.SQLParams.Count;
                 for (int i = 0; i < Count; i++)
                 {
-                    MasterField = ((TDataLink)Self.FDataLink).DataSource.DataSet.FindField(Self.SQLParams[i].Name);
+                    MasterField = Self.FDataLink.DataSource.DataSet.FindField(Self.SQLParams[i].Name);
                     Field = Self.FindField(Self.SQLParams[i].Name);
                     if (MasterField != null && Field != null && Field.IsNull)
                     {

@@ -71,9 +71,9 @@ namespace Elrevia.Vcl
 					while (true)
 					{
 						int Status = GDS.isc_get_segment(IB.StatusVector, Handle, Len, 32768, Seg);
-						if (Status != 0 && Status != IBHeader.isc_segment && (long)IB.StatusVectorArray(1) != IBHeader.isc_segment)
+						if (Status != 0 && Status != IBHeader.isc_segment && IB.StatusVectorArray(1) != IBHeader.isc_segment)
 						{
-							if (Status == IBHeader.isc_segstr_eof || (long)IB.StatusVectorArray(1) == IBHeader.isc_segstr_eof)
+							if (Status == IBHeader.isc_segstr_eof || IB.StatusVectorArray(1) == IBHeader.isc_segstr_eof)
 								break;
 							IB.IBDataBaseError();
 						}

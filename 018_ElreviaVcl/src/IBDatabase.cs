@@ -139,7 +139,7 @@ namespace Elrevia.Vcl
 		byte[] GenerateDPB()
 		{
 			List<byte> DPB = new List<byte>();
-			DPB.Add((byte)IBHeader.isc_dpb_version1);
+			DPB.Add(IBHeader.isc_dpb_version1);
 			for (int i = 0; i < FParams.Count; i++)
 			{
 				string Line = FParams[i];
@@ -166,7 +166,7 @@ namespace Elrevia.Vcl
 				DPB.Add((byte)B.Length);
 				DPB.AddRange(B);
 			}
-			DPB.Add((byte)IBHeader.isc_dpb_sql_dialect);
+			DPB.Add(IBHeader.isc_dpb_sql_dialect);
 			DPB.Add(4);
 			DPB.AddRange(BitConverter.GetBytes(FSQLDialect));
 			return DPB.ToArray();
@@ -255,7 +255,7 @@ namespace Elrevia.Vcl
 			try
 			{
 				Marshal.WriteByte(Items, (byte)Item);
-				Marshal.WriteByte(Items, 1, (byte)IBHeader.isc_info_end);
+				Marshal.WriteByte(Items, 1, IBHeader.isc_info_end);
 				IB.Call(FGDSLibrary.isc_database_info(IB.StatusVector, FHandle, 2, Items, 32, Buffer), true);
 				if (Marshal.ReadByte(Buffer) != Item)
 					return 0;
@@ -419,7 +419,7 @@ namespace Elrevia.Vcl
 		{
 			if (FParams.Count == 0)
 				return new byte[0];
-			List<byte> TPB = new List<byte> { (byte)IBHeader.isc_tpb_version3 };
+			List<byte> TPB = new List<byte> { IBHeader.isc_tpb_version3 };
 			for (int i = 0; i < FParams.Count; i++)
 			{
 				string Name = FParams[i].Trim().ToLowerInvariant();

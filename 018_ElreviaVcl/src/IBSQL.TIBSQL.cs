@@ -312,7 +312,7 @@ namespace Elrevia.Vcl
 			{
 				Marshal.FreeHGlobal(PText);
 			}
-			byte[] Info = SqlInfo((byte)IBHeader.isc_info_sql_stmt_type, 16);
+			byte[] Info = SqlInfo(IBHeader.isc_info_sql_stmt_type, 16);
 			int StmtType = Info[0] == IBHeader.isc_info_sql_stmt_type ? VaxInteger(Info, 3, VaxInteger(Info, 1, 2)) : 0;
 			FSQLType = StmtType >= 0 && StmtType <= 13 ? (TIBSQLTypes)StmtType : TIBSQLTypes.SQLUnknown;
 			// Bind variables
@@ -389,7 +389,7 @@ namespace Elrevia.Vcl
 		public void Close()
 		{
 			if (FOpen && HasHandle && Transaction != null && Transaction.InTransaction)
-				Call(FGDSLibrary.isc_dsql_free_statement(IB.StatusVector, FHandle, (ushort)IBHeader.DSQL_close));
+				Call(FGDSLibrary.isc_dsql_free_statement(IB.StatusVector, FHandle, IBHeader.DSQL_close));
 			FOpen = false;
 			FEOF = false;
 			FBOF = false;
@@ -403,7 +403,7 @@ namespace Elrevia.Vcl
 				if (FOpen)
 					Close();
 				if (HasHandle && Database != null && Database.Connected)
-					Call(FGDSLibrary.isc_dsql_free_statement(IB.StatusVector, FHandle, (ushort)IBHeader.DSQL_drop));
+					Call(FGDSLibrary.isc_dsql_free_statement(IB.StatusVector, FHandle, IBHeader.DSQL_drop));
 			}
 			finally
 			{
@@ -424,7 +424,7 @@ namespace Elrevia.Vcl
 			{
 				if (!HasHandle)
 					return -1;
-				byte[] B = SqlInfo((byte)IBHeader.isc_info_sql_records, 64);
+				byte[] B = SqlInfo(IBHeader.isc_info_sql_records, 64);
 				if (B[0] != IBHeader.isc_info_sql_records)
 					return -1;
 				int Result = 0;
@@ -454,7 +454,7 @@ namespace Elrevia.Vcl
 				if (!FPrepared || !(FSQLType == TIBSQLTypes.SQLSelect || FSQLType == TIBSQLTypes.SQLSelectForUpdate
 					|| FSQLType == TIBSQLTypes.SQLUpdate || FSQLType == TIBSQLTypes.SQLDelete))
 					return "";
-				byte[] B = SqlInfo((byte)IBHeader.isc_info_sql_get_plan, 16384);
+				byte[] B = SqlInfo(IBHeader.isc_info_sql_get_plan, 16384);
 				if (B[0] != IBHeader.isc_info_sql_get_plan)
 					return "";
 				return Encoding.Default.GetString(B, 3, VaxInteger(B, 1, 2)).Trim();

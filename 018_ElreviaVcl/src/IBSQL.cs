@@ -99,7 +99,7 @@ namespace Elrevia.Vcl
 				IB.IBAlloc(ref FXSQLDA, FSize, NewSize);
 				FSize = NewSize;
 			}
-			Marshal.WriteInt16(FXSQLDA, 0, (short)IBHeader.SQLDA_VERSION1);
+			Marshal.WriteInt16(FXSQLDA, 0, IBHeader.SQLDA_VERSION1);
 			Marshal.WriteInt16(FXSQLDA, 16, (short)System.Math.Max(Value, 1));
 			Marshal.WriteInt16(FXSQLDA, 18, (short)Value);
 		}
@@ -446,7 +446,7 @@ namespace Elrevia.Vcl
 			}
 			set
 			{
-				int Scale = (int)((decimal.GetBits(value)[3] >> 16) & 0xFF);
+				int Scale = (decimal.GetBits(value)[3] >> 16) & 0xFF;
 				decimal Unscaled = value;
 				for (int i = 0; i < Scale; i++)
 					Unscaled *= 10m;

@@ -161,7 +161,7 @@ namespace Elrevia.Vcl
 					ConnectString = "service_mgr";
 					break;
 			}
-			List<byte> SPB = new List<byte> { (byte)IBHeader.isc_spb_version, (byte)IBHeader.isc_spb_current_version };
+			List<byte> SPB = new List<byte> { IBHeader.isc_spb_version, IBHeader.isc_spb_current_version };
 			for (int i = 0; i < FParams.Count; i++)
 			{
 				string Line = FParams[i];

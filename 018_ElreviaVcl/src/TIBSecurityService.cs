@@ -145,10 +145,10 @@ namespace Elrevia.Vcl
 				// Records repeat until a byte of value 1 appears. Each record must hold its tags
 				// in the fixed order 7, 10, 11, 12, 5, 6, the same tags used when sending user
 				// name, names and IDs.
-				while (Marshal.ReadByte(OutputBuffer, P) != (byte) 1) {
+				while (Marshal.ReadByte(OutputBuffer, P) != 1) {
 					if (((i) >= ((((FUserInfo) == null) ? 0 : FUserInfo.Length))))
 						Array.Resize(ref FUserInfo, i + 10);
-					if (Marshal.ReadByte(OutputBuffer, P) != (byte) 7)
+					if (Marshal.ReadByte(OutputBuffer, P) != 7)
 						Elrevia.Vcl.Units.IB.IBError(TIBClientError.ibxeOutputParsingError, new Object[]{null});
 					++P;
 					// Array.Resize fills new slots with null, so each new slot needs its own
@@ -156,23 +156,23 @@ namespace Elrevia.Vcl
 					if (FUserInfo[i] == null)
 						FUserInfo[i] = new TUserInfo();
 					FUserInfo[i].UserName = ParseString(ref P);
-					if (Marshal.ReadByte(OutputBuffer, P) != (byte) 10)
+					if (Marshal.ReadByte(OutputBuffer, P) != 10)
 						Elrevia.Vcl.Units.IB.IBError(TIBClientError.ibxeOutputParsingError, new Object[]{null});
 					++P;
 					FUserInfo[i].FirstName = ParseString(ref P);
-					if (Marshal.ReadByte(OutputBuffer, P) != (byte) 11)
+					if (Marshal.ReadByte(OutputBuffer, P) != 11)
 						Elrevia.Vcl.Units.IB.IBError(TIBClientError.ibxeOutputParsingError, new Object[]{null});
 					++P;
 					FUserInfo[i].MiddleName = ParseString(ref P);
-					if (Marshal.ReadByte(OutputBuffer, P) != (byte) 12)
+					if (Marshal.ReadByte(OutputBuffer, P) != 12)
 						Elrevia.Vcl.Units.IB.IBError(TIBClientError.ibxeOutputParsingError, new Object[]{null});
 					++P;
 					FUserInfo[i].LastName = ParseString(ref P);
-					if (Marshal.ReadByte(OutputBuffer, P) != (byte) 5)
+					if (Marshal.ReadByte(OutputBuffer, P) != 5)
 						Elrevia.Vcl.Units.IB.IBError(TIBClientError.ibxeOutputParsingError, new Object[]{null});
 					++P;
 					FUserInfo[i].UserID = ParseInteger(ref P);
-					if (Marshal.ReadByte(OutputBuffer, P) != (byte) 6)
+					if (Marshal.ReadByte(OutputBuffer, P) != 6)
 						Elrevia.Vcl.Units.IB.IBError(TIBClientError.ibxeOutputParsingError, new Object[]{null});
 					++P;
 					FUserInfo[i].GroupID = ParseInteger(ref P);
@@ -833,7 +833,7 @@ namespace Elrevia.Vcl
 		/// <summary>
 		/// User ID for Add, Delete, or Modify operations.
 		/// </summary>
-		[Browsable(true), DefaultValue((int) 0)]
+		[Browsable(true), DefaultValue(0)]
 		public int UserID {
 			get {
 				return FUserID;
@@ -846,7 +846,7 @@ namespace Elrevia.Vcl
 		/// <summary>
 		/// Group ID for Add, Delete, or Modify operations.
 		/// </summary>
-		[Browsable(true), DefaultValue((int) 0)]
+		[Browsable(true), DefaultValue(0)]
 		public int GroupID {
 			get {
 				return FGroupID;

@@ -111,7 +111,7 @@ namespace TruCheckRemote
 				if (!IsDisposed)
 				{
 					// Blocks the calling thread until CloseDialog sets DialogResult.
-					ShowDialog((IWin32Window)this.Parent);
+					ShowDialog(Parent);
 				}
 			}
 		}
@@ -163,7 +163,7 @@ namespace TruCheckRemote
 			// 
 			// lblStatus
 			// 
-			this.lblStatus.Font = new System.Drawing.Font("Microsoft Sans Serif", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblStatus.Font = new System.Drawing.Font("Microsoft Sans Serif", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblStatus.Location = new System.Drawing.Point(-1, 2);
 			this.lblStatus.Name = "lblStatus";
 			this.lblStatus.Size = new System.Drawing.Size(509, 53);

@@ -211,7 +211,7 @@ namespace TruCheckRemote
 
 					// Instantiate the graphics object.
                     Graphics gXScan = Graphics.FromImage(scanImage);
-					gXScan.ScaleTransform(((float) cutoutWidth) / ((float) sourceWidth), 
+					gXScan.ScaleTransform(cutoutWidth / ((float) sourceWidth), 
 										  ((float) (stopPos - startPos)) / value.Height);
 
 					Rectangle srcRect = new Rectangle(scanCenter - sourceWidth / 2, 0, sourceWidth, value.Height);
@@ -291,15 +291,15 @@ namespace TruCheckRemote
 			bufferGraphics.FillPolygon(Brushes.Black, shadowPoints2);
 
 			// Draw the start line.
-			bufferGraphics.DrawString("BEGIN", textFont, Brushes.White, (float) (this.Width / 2 - 30), (float) (startPos - 18), new StringFormat());
-			bufferGraphics.DrawLine(new Pen(Color.Red, (float) brushWidth),0, (float) startPos,this.Width,(float) startPos);
+			bufferGraphics.DrawString("BEGIN", textFont, Brushes.White, this.Width / 2 - 30, startPos - 18, new StringFormat());
+			bufferGraphics.DrawLine(new Pen(Color.Red, (float) brushWidth),0, startPos,this.Width,(float) startPos);
 
 			// Draw the stop line.
-			bufferGraphics.DrawString("END", textFont, Brushes.White, (float) (this.Width / 2 - 20), (float)  (stopPos + 3), new StringFormat());
-			bufferGraphics.DrawLine(new Pen(Color.Red, (float) brushWidth),0, (float) stopPos,this.Width,(float) stopPos);
+			bufferGraphics.DrawString("END", textFont, Brushes.White, this.Width / 2 - 20, stopPos + 3, new StringFormat());
+			bufferGraphics.DrawLine(new Pen(Color.Red, (float) brushWidth),0, stopPos,this.Width,(float) stopPos);
 
 			// Draw the scan height text between the lines.
-            float halfStop = (float)((stopPos + startPos) / 2);
+            float halfStop = (stopPos + startPos) / 2;
             float scanHeightString = (float)(halfStop - (textFont.GetHeight(bufferGraphics) * 0.5));
             bufferGraphics.DrawString(heightString + "\"", textFont, Brushes.White, 25, scanHeightString, new StringFormat());
 		}

@@ -838,7 +838,7 @@ namespace TruCheckRemote
                 {
                     // start comparing
                     iFileIndex = 0;
-                    while ((long)iFileIndex < fsFile1.Length)
+                    while (iFileIndex < fsFile1.Length)
                     {
                         // read out one byte
                         bFile1_Byte = brFile1.ReadByte();
@@ -1356,7 +1356,7 @@ namespace TruCheckRemote
             double fullScanInMils = remoteConfig.scanLength * 1000d;
 
             //Convert the position scaling it based on how many scans throughout the entire pass.
-            return fullScanInMils / activeRemote.mGetNumberOfScans() * (double)ReqScanIndx;
+            return fullScanInMils / activeRemote.mGetNumberOfScans() * ReqScanIndx;
         }
                 
         /// <summary>
@@ -1768,7 +1768,7 @@ namespace TruCheckRemote
             // 
             this.btnStop.ButtonImage = (System.Drawing.Image)resources.GetObject("btnStop.ButtonImage");
             this.btnStop.Checked = false;
-            this.btnStop.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
+            this.btnStop.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.btnStop.ForeColor = System.Drawing.SystemColors.ControlText;
             this.btnStop.HoverImageIndex = 2;
             this.btnStop.ImageIndex = 3;
@@ -1784,7 +1784,7 @@ namespace TruCheckRemote
             // 
             this.btnStart.ButtonImage = (System.Drawing.Image)resources.GetObject("btnStart.ButtonImage");
             this.btnStart.Checked = true;
-            this.btnStart.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
+            this.btnStart.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.btnStart.HoverImageIndex = 0;
             this.btnStart.ImageIndex = 1;
             this.btnStart.ImageList = this.imageListButtons;

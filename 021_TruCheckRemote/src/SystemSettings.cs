@@ -337,7 +337,7 @@ namespace TruCheckRemote
             this._metricSystem = false;
             this._scanOnHotkey = false;
             this._enableNegative = false;
-            this._newNegativeEnable = (sbyte)0;
+            this._newNegativeEnable = 0;
             this._restrictSettings = false;
             // Because the active context is 2D at this point, only the 2D context is written here.
             // The 1D context keeps its ContextSettings default.
@@ -551,7 +551,7 @@ namespace TruCheckRemote
                 this._activeContext = (ContextType)c;
                 fromSettings._activeContext = (ContextType)c;
 
-                this._csArray[((int)_activeContext)].verifyQr = fromSettings._csArray[(int)c].verifyQr;
+                this._csArray[((int)_activeContext)].verifyQr = fromSettings._csArray[c].verifyQr;
                 this._csArray[((int)_activeContext)].verifyDmx = fromSettings._csArray[((int)fromSettings._activeContext)].verifyDmx;
                 this._csArray[((int)_activeContext)].verifyMaxi = fromSettings._csArray[((int)fromSettings._activeContext)].verifyMaxi;
                 this._csArray[((int)_activeContext)].verifyPdf = fromSettings._csArray[((int)fromSettings._activeContext)].verifyPdf;

@@ -301,9 +301,9 @@ namespace TruCheckRemote
 					start_x = imageWidth / 3;
 					start_y = imageHeight / 6;
 					end_y1 = start_y + (imageHeight / 3);
-					end_x1 = (int)(((double)Math.Abs((end_y1 - start_y))) * Math.Tan(1.0995574287563947) + start_x);
+					end_x1 = (int)(Math.Abs((end_y1 - start_y)) * Math.Tan(1.0995574287563947) + start_x);
 					end_x2 = start_x - (imageHeight / 4);
-					end_y2 = (int)(((double)Math.Abs((start_x - end_x2))) * Math.Tan(1.0995574287563947) + start_y);
+					end_y2 = (int)(Math.Abs((start_x - end_x2)) * Math.Tan(1.0995574287563947) + start_y);
 					break;
 				}
 				case 2:
@@ -311,9 +311,9 @@ namespace TruCheckRemote
 					start_x = imageWidth - (imageWidth / 4);
 					start_y = imageHeight / 6;
 					end_y1 = start_y + (imageHeight / 3);
-					end_x1 = (int)(((double)Math.Abs((end_y1 - start_y))) * Math.Tan(-0.15707963267948521) + start_x);
+					end_x1 = (int)(Math.Abs((end_y1 - start_y)) * Math.Tan(-0.15707963267948521) + start_x);
 					end_x2 = start_x - (imageHeight / 4);
-					end_y2 = (int)(((double)Math.Abs((start_x - end_x2))) * Math.Tan(-0.15707963267948521) + start_y);
+					end_y2 = (int)(Math.Abs((start_x - end_x2)) * Math.Tan(-0.15707963267948521) + start_y);
 					break;
 				}
 				case 3:
@@ -331,9 +331,9 @@ namespace TruCheckRemote
 					start_x = imageWidth / 4;
 					start_y = imageHeight - (imageHeight / 6);
 					end_y1 = start_y - (imageHeight / 3);
-					end_x1 = (int)(((double)Math.Abs((end_y1 - start_y))) * Math.Tan(5.8119464091409452) + start_x);
+					end_x1 = (int)(Math.Abs((end_y1 - start_y)) * Math.Tan(5.8119464091409452) + start_x);
 					end_x2 = (imageHeight / 3) + start_x;
-					end_y2 = (int)(((double)Math.Abs((start_x - end_x2))) * Math.Tan(5.8119464091409452) + start_y);
+					end_y2 = (int)(Math.Abs((start_x - end_x2)) * Math.Tan(5.8119464091409452) + start_y);
 					break;
 				}
 				default:
@@ -344,9 +344,9 @@ namespace TruCheckRemote
 					start_x = imageWidth / 8;
 					start_y = imageHeight / 2;
 					end_y1 = start_y - (imageHeight / 4);
-					end_x1 = (int)(((double)Math.Abs((end_y1 - start_y))) * Math.Tan(dblAngle) + start_x);
+					end_x1 = (int)(Math.Abs((end_y1 - start_y)) * Math.Tan(dblAngle) + start_x);
 					end_x2 = (imageHeight / 4) + start_x;
-					end_y2 = (int)(((double)Math.Abs((start_x - end_x2))) * Math.Tan(dblAngle) + start_y);
+					end_y2 = (int)(Math.Abs((start_x - end_x2)) * Math.Tan(dblAngle) + start_y);
 					break;
 				}
 			}
@@ -512,8 +512,8 @@ namespace TruCheckRemote
 					{
 						// While zoomed, the drag is mapped into the already zoomed bitmap instead
 						// of the full image.
-						magnifyScaleFactorX = (float)((float)zoomedInImage.Width / (float)this.Width * (float)scaleFactorX);
-						magnifyScaleFactorY = (float)((float)zoomedInImage.Height / (float)this.Height  * (float)scaleFactorY);
+						magnifyScaleFactorX = (float)(zoomedInImage.Width / (float)this.Width * scaleFactorX);
+						magnifyScaleFactorY = (float)(zoomedInImage.Height / (float)this.Height  * scaleFactorY);
 						image = zoomedInImage;
 					}
 					else
@@ -523,10 +523,10 @@ namespace TruCheckRemote
 						image = (Bitmap)BackgroundImage;
 					}
 
-					mZoomRect.X = (int)((float)mZoomRect.X * magnifyScaleFactorX);
-					mZoomRect.Y = (int)((float)mZoomRect.Y * magnifyScaleFactorY);
-					mZoomRect.Width = (int)((float)mZoomRect.Width * magnifyScaleFactorX);
-					mZoomRect.Height = (int)((float)mZoomRect.Height * magnifyScaleFactorY);
+					mZoomRect.X = (int)(mZoomRect.X * magnifyScaleFactorX);
+					mZoomRect.Y = (int)(mZoomRect.Y * magnifyScaleFactorY);
+					mZoomRect.Width = (int)(mZoomRect.Width * magnifyScaleFactorX);
+					mZoomRect.Height = (int)(mZoomRect.Height * magnifyScaleFactorY);
 					
 					// Clone throws on a rectangle outside the bitmap, so a region that is too
 					// small or reaches past the edge is skipped and the zoom stays as it was.

@@ -80,7 +80,7 @@ namespace TruCheckRemote.TruCheckUSBCamera {
             }
             // 64-byte buffer matching the read length; the string is built from it as
             // null-terminated text, read no further than the buffer length.
-            sbyte* eepromBuffer = ((sbyte*)(Module1.@new(((uint)(64)))));
+            sbyte* eepromBuffer = ((sbyte*)(Module1.@new(64)));
             Module1.is_ReadEEPROM(((uint)(this.cameraHandle)), 0, eepromBuffer, 64);
             int length = 0;
             while (((length < 64) && (eepromBuffer[length] != 0))) {

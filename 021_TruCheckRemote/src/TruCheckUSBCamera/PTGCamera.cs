@@ -86,10 +86,10 @@ namespace TruCheckRemote.TruCheckUSBCamera {
                         // onOff is set on the local copy, not on trigMode, so the mode written
                         // back keeps its previous on/off state.
                         currentTrigMode.onOff = true;
-                        this.trigMode.mode = ((uint)(0));
+                        this.trigMode.mode = 0;
                         // Source 7 with mode 0 selects the software trigger source.
-                        this.trigMode.source = ((uint)(7));
-                        this.trigMode.parameter = ((uint)(0));
+                        this.trigMode.source = 7;
+                        this.trigMode.parameter = 0;
                         this.pgrCam.SetTriggerMode(this.trigMode);
                     }
                     config = this.pgrCam.GetConfiguration();
@@ -206,7 +206,7 @@ namespace TruCheckRemote.TruCheckUSBCamera {
         public override unsafe System.IntPtr GetImageMem() {
             System.IntPtr result = System.IntPtr.Zero;
             if ((this.isCameraOpen == true)) {
-                result = new System.IntPtr(((void*)(this.imgBuffer)));
+                result = new System.IntPtr(this.imgBuffer);
             }
             return result;
         }

@@ -207,7 +207,7 @@ namespace TruCheckRemote.TruCheckUSBCamera
 
 		protected override void CleanUp()
 		{
-			SetLights((short)0, 175);
+			SetLights(0, 175);
 		}
 
 		protected override unsafe void WndProc(ref Message m)
@@ -397,7 +397,7 @@ namespace TruCheckRemote.TruCheckUSBCamera
 				{
 					packetBuffer[0] = 0;
 					packetBuffer[1] = (byte)HIDCommands.fileWr;
-					packetBuffer[2] = (byte)62;
+					packetBuffer[2] = 62;
 					Buffer.BlockCopy(fileData, k, packetBuffer, 3, 62);
 					Write(packetBuffer);
 					frmStatus.PerformStep();

@@ -38,7 +38,7 @@ namespace TruCheckRemote.TruCheckUSBCamera {
             int handle = this.cameraHandle;
             if ((handle != 0)) {
                 Module1.Close(handle);
-                Module1.delete(((void*)(this.imgBuffer)));
+                Module1.delete(this.imgBuffer);
                 this.cameraHandle = 0;
                 this.imgBuffer = null;
             }
@@ -61,7 +61,7 @@ namespace TruCheckRemote.TruCheckUSBCamera {
         }
         
         public override unsafe System.IntPtr GetImageMem() {
-            return new System.IntPtr(((void*)(this.imgBuffer)));
+            return new System.IntPtr(this.imgBuffer);
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]

@@ -28,20 +28,20 @@ namespace TruCheckRemote.TruCheckUSBLaser
 
 		public D2A_hardware()
 		{
-			m_version = (int)(0x00000100);
-			m_clock_freq_hz = (double)1.000e+6;
+			m_version = 0x00000100;
+			m_clock_freq_hz = 1.000e+6;
 
-			m_max_pos_peak_volts = (double)2.5;
-			m_max_neg_peak_volts = (double)0.5;
+			m_max_pos_peak_volts = 2.5;
+			m_max_neg_peak_volts = 0.5;
 
-			m_max_pos_dc_ofs_volts = (double)2;
-			m_max_neg_dc_ofs_volts = (double)-0;
+			m_max_pos_dc_ofs_volts = 2;
+			m_max_neg_dc_ofs_volts = -0;
 
-			m_output_gain = (double)1.0;
+			m_output_gain = 1.0;
 
 			// 12 bits gives output codes 0 to 4095.
 			m_resolution = 12;
-			m_memory_depth = (int)65536;
+			m_memory_depth = 65536;
 
 		}
 	}
@@ -235,7 +235,7 @@ namespace TruCheckRemote.TruCheckUSBLaser
 			{
 				return Double.MaxValue;
 			}
-			Double m = (Double)mo, y = (Double)yr, a = 0, b;
+			Double m = mo, y = yr, a = 0, b;
 			Double r = (Double)(hr/24.0 + day + min/1440.0 + sec/86400.0 + mSec/86400000.0 + uSec/86400000000.0 + nSec/86400000000000.0);
 
 			// January and February count as months 13 and 14 of the previous year, so the leap day
@@ -268,7 +268,7 @@ namespace TruCheckRemote.TruCheckUSBLaser
 			day = ts.Minute/1440.0 + day;
 			day = ts.Second/86400.0 + day;
 			day = ts.Millisecond/86400000.0 + day;
-			Double m = (Double)ts.Month, y = (Double)ts.Year, a = 0, b;
+			Double m = ts.Month, y = ts.Year, a = 0, b;
 
 			if( m==1 || m==2 )
 			{
@@ -311,14 +311,14 @@ namespace TruCheckRemote.TruCheckUSBLaser
 			if( d4 >= 2299161) 
 			{
 				l = (int)((d4 - 1867216.25) / 36524.25);
-				d4 = (int)(d4 + l - (int)(l / 4) + 1 );
+				d4 = d4 + l - l / 4 + 1;
 			}
 			else
 			{
-				d4 = (int)(d4);
+				d4 = d4;
 			}
 
-			c = (int)(d4 + 1524);
+			c = d4 + 1524;
 			y3 = (int)((c - 122.1) / 365.25);
 			l = (int)(y3*365.25);
 			m3 = (int)((c - l) / 30.6001);
@@ -369,7 +369,7 @@ namespace TruCheckRemote.TruCheckUSBLaser
 			*Sec = (int)seconds;
 			*mSec = (int)msecs;
 
-			return (ValueType)CalToDate; 
+			return CalToDate; 
 		}
 	}
 
@@ -442,7 +442,7 @@ namespace TruCheckRemote.TruCheckUSBLaser
 					break;
 				}
 			case 1:
-				checksum = (int)(crc32.ComputeInt32Hash( memBytes, offset, count ));
+				checksum = crc32.ComputeInt32Hash(memBytes, offset, count);
 				break;
 			}
 			return checksum;

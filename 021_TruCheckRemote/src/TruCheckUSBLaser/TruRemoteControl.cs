@@ -644,7 +644,7 @@ public partial class TruRemoteControl : System.IDisposable {
 
 		switch ((WorkItemType)wi.wiType) {
 			case WorkItemType.TriggerEvent: {
-				EventHandler evHandler = (EventHandler) TriggerEvent;
+				EventHandler evHandler = TriggerEvent;
 				if (evHandler != null)
 					evHandler(wi.wiSource, null);
 				break;
@@ -660,13 +660,13 @@ public partial class TruRemoteControl : System.IDisposable {
 					Thread.Sleep(500);	// Wait for consumer thread to finish...
 				}
 				ep2DataThreadExitEvent.Set();
-				ScanFinishedEventHandler evHandler = (ScanFinishedEventHandler)ScanFinishedEvent;
+				ScanFinishedEventHandler evHandler = ScanFinishedEvent;
 				if (evHandler != null)
 					evHandler(wi.wiSource);
 				break;
 			}
 			case WorkItemType.NotificationEvent: {
-				NotificationEventHandler evHandler = (NotificationEventHandler)NotificationEvent;
+				NotificationEventHandler evHandler = NotificationEvent;
 				if (evHandler != null)
 					evHandler(wi.wiSource, wi.wiMessage);
 				break;
@@ -787,7 +787,7 @@ public partial class TruRemoteControl : System.IDisposable {
 
 	private bool SendBytes(byte[] hXmitByteArray, ControlData currentCDB) {
 	    bool retVal = false;
-		int bytesToXfer = (int) hXmitByteArray.Length;
+		int bytesToXfer = hXmitByteArray.Length;
 		try {
 			if (ep2DataSource == EP2DATASRC.TRU_RMT_HDW && ep1Out != null) {
 				retVal = ep1Out.XferData(ref hXmitByteArray, ref bytesToXfer);
@@ -940,7 +940,7 @@ public partial class TruRemoteControl : System.IDisposable {
 			// A negative OpCode keeps the placeholder 32767.
 			hInitCDB.m_OpCode = 32767;
 			if (OpCode >= 0) {
-				hInitCDB.m_OpCode = (short) OpCode;
+				hInitCDB.m_OpCode = OpCode;
 			}
 			hInitCDB.m_UTC_JD = tStmp;
 			hInitCDB.m_Flags = 0;
@@ -992,12 +992,12 @@ public partial class TruRemoteControl : System.IDisposable {
 						for (i = 0; i < hStr.Length; i++) {
 							// Each character becomes one byte. Convert.ToByte throws
 							// OverflowException for characters above 255.
-							hPayLoadStr[i] = Convert.ToByte((char)hStr[i]);
+							hPayLoadStr[i] = Convert.ToByte(hStr[i]);
 						}
 						hPayLoadStr[i] = 0;
 						// The length is cast to short, so a 32767-character string gives 32768,
 						// which wraps to -32768.
-						retVal = mProcessXmitPayload(CDB, 4, (void*) hPayLoadStr, (short)(hStr.Length + 1));
+						retVal = mProcessXmitPayload(CDB, 4, hPayLoadStr, (short)(hStr.Length + 1));
 						Marshal.FreeHGlobal((IntPtr)hPayLoadStr);
 					}
 				}
@@ -1034,7 +1034,7 @@ public partial class TruRemoteControl : System.IDisposable {
 		}
 
 		laserDevices                     = new ArrayList();
-		cyUSBDeviceList                  = new USBDeviceList((byte) 0x01);
+		cyUSBDeviceList                  = new USBDeviceList(0x01);
 		cyUSBDeviceList.DeviceRemoved   += CyUSBDevice_DeviceRemoved;
 		cyUSBDeviceList.DeviceAttached  += CyUSBDevice_DeviceAttached;
 		if (cyUSBDeviceList.Count > 0) {

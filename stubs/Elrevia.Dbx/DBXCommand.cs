@@ -79,7 +79,7 @@ namespace Elrevia.Data
 
 		static NpgsqlParameter ToNpgsql(string Name, TDBXParameter P)
 		{
-			NpgsqlParameter R = new NpgsqlParameter(Name, P.Value.IsNull() ? (object)DBNull.Value : P.Value.FValue);
+			NpgsqlParameter R = new NpgsqlParameter(Name, P.Value.IsNull() ? DBNull.Value : P.Value.FValue);
 			switch (P.DataType)
 			{
 				case TDBXDataTypes.AnsiStringType: case TDBXDataTypes.WideStringType: R.DbType = DbType.String; break;

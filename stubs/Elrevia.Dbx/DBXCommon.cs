@@ -374,7 +374,7 @@ namespace Elrevia.Data
 		/// <summary>A time as milliseconds since midnight.</summary>
 		public void SetTime(int V) { Set(TimeSpan.FromMilliseconds(V)); }
 		public void SetBcd(TBcd V) { Set(Elrevia.Vcl.Units.FMTBcd.BcdToDecimal(V)); }
-		public void SetTimeStamp(TSQLTimeStamp V) { Set((DateTime)Elrevia.Vcl.Units.SqlTimSt.SQLTimeStampToDateTime(V).ToDateTime()); }
+		public void SetTimeStamp(TSQLTimeStamp V) { Set(Elrevia.Vcl.Units.SqlTimSt.SQLTimeStampToDateTime(V).ToDateTime()); }
 		public void SetDynamicBytes(long Offset, byte[] Buffer, long BufferOffset, long Length)
 		{
 			byte[] B = new byte[Offset + Length];

@@ -132,7 +132,7 @@ namespace Dalsa.WebScan.WebscanSchema
 				string.Format(Inv, "RMin: {0}%", (int)Math.Round(RMin * 100)),
 				string.Format(Inv, "RMax: {0}%", (int)Math.Round(RMax * 100)) });
 			Res.advancedDetail = "Codeword Modulation:\r\n" + string.Join(" ", WordMod.Select(M => ((int)Math.Round(M * 100)).ToString(Inv)));
-			Res.iso15415Grade = string.Format(Inv, "{0} ({1:0.0})", Overall, Overall == 'F' ? 0.0 : (double)('E' - Overall));
+			Res.iso15415Grade = string.Format(Inv, "{0} ({1:0.0})", Overall, Overall == 'F' ? 0.0 : 'E' - Overall);
 			Res.iso16022Grade = Overall.ToString();
 			Res.as9132Grade = Overall <= 'C' ? "PASS" : "FAIL";
 			Res.mil130FormatGrade = "";

@@ -280,7 +280,7 @@ namespace Elrevia.Vcl
 		public static void PaletteCreated(Component Self) { }
 		public static bool UpdateAction(Component Self, object Action) { return false; }
 		public static bool ExecuteAction(Component Self, object Action) { return false; }
-		public static bool IsImplementorOf(Component Self, object I) { return I != null && I == (object)Self; }
+		public static bool IsImplementorOf(Component Self, object I) { return I != null && I == Self; }
 		public static bool ReferenceInterface(Component Self, object I, TOperation Operation)
 		{
 			Component C = I as Component;

@@ -83,7 +83,7 @@ namespace Elrevia.Vcl
 		}
 		static byte[] ToBytes<T>(T Value) where T : struct
 		{
-			object V = typeof(T).IsEnum ? Convert.ChangeType(Value, Enum.GetUnderlyingType(typeof(T))) : (object)Value;
+			object V = typeof(T).IsEnum ? Convert.ChangeType(Value, Enum.GetUnderlyingType(typeof(T))) : Value;
 			if (V is bool) return new[] { (byte)((bool)V ? 1 : 0) };
 			if (V is byte) return new[] { (byte)V };
 			if (V is sbyte) return new[] { (byte)(sbyte)V };

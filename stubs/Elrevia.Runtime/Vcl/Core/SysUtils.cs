@@ -280,7 +280,7 @@ namespace Elrevia.Vcl.Units
 			if (I < Fmt.Length && Fmt[I] == '*') { I++; return Convert.ToInt32(Args[ArgIndex++]); }
 			int Start = I;
 			while (I < Fmt.Length && char.IsDigit(Fmt[I])) I++;
-			return I > Start ? int.Parse(Fmt.Substring(Start, I - Start), CultureInfo.InvariantCulture) : (int?)null;
+			return I > Start ? int.Parse(Fmt.Substring(Start, I - Start), CultureInfo.InvariantCulture) : null;
 		}
 
 		static string FormatArg(char T, object A, int? Prec, string Fmt)
@@ -324,7 +324,7 @@ namespace Elrevia.Vcl.Units
 
 		static double ToDouble(object A, string Fmt)
 		{
-			if (A is double || A is float || A is decimal || A is Currency || A is TDateTime) return Convert.ToDouble(A is TDateTime ? ((TDateTime)A).Value : A is Currency ? (object)((Currency)A).Value : A);
+			if (A is double || A is float || A is decimal || A is Currency || A is TDateTime) return Convert.ToDouble(A is TDateTime ? ((TDateTime)A).Value : A is Currency ? ((Currency)A).Value : A);
 			throw new FormatException("Format '" + Fmt + "' invalid or incompatible with argument");
 		}
 
@@ -378,8 +378,8 @@ namespace Elrevia.Vcl.Units
 			double T = TS.Time / 86400000.0;
 			return new TDateTime(Days < 0 ? Days - T : Days + T);
 		}
-		public static double TimeStampToMSecs(TTimeStamp TS) { return (double)TS.Date * 86400000.0 + TS.Time; }
-		public static TTimeStamp MSecsToTimeStamp(double MSecs) { TTimeStamp R; R.Date = (int)(MSecs / 86400000.0); R.Time = (int)(MSecs - (double)R.Date * 86400000.0); return R; }
+		public static double TimeStampToMSecs(TTimeStamp TS) { return TS.Date * 86400000.0 + TS.Time; }
+		public static TTimeStamp MSecsToTimeStamp(double MSecs) { TTimeStamp R; R.Date = (int)(MSecs / 86400000.0); R.Time = (int)(MSecs - R.Date * 86400000.0); return R; }
 
 		public static string DateToStr(TDateTime D) { return FormatDateTime(ShortDateFormat, D); }
 		public static string TimeToStr(TDateTime D) { return FormatDateTime(LongTimeFormat, D); }

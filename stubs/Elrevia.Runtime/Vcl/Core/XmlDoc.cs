@@ -376,7 +376,7 @@ namespace Elrevia.Vcl
 			if (FDOMNode.NodeType == XmlNodeType.Element)
 			{
 				if (!GetIsTextElement()) throw new EXMLDocError(string.Format("Element \"{0}\" does not contain a single text node", FDOMNode.Name));
-				return FDOMNode.HasChildNodes ? (object)FDOMNode.InnerText : DBNull.Value;
+				return FDOMNode.HasChildNodes ? FDOMNode.InnerText : DBNull.Value;
 			}
 			return FDOMNode.Value;
 		}
@@ -386,13 +386,13 @@ namespace Elrevia.Vcl
 		XmlElement Element { get { return FDOMNode as XmlElement; } }
 		public bool HasAttribute(string Name) { return Element != null && Element.HasAttribute(Name); }
 		/// <summary>An attribute's value; Null (DBNull) when absent.</summary>
-		public object GetAttribute(string AttrName) { return HasAttribute(AttrName) ? (object)Element.GetAttribute(AttrName) : DBNull.Value; }
+		public object GetAttribute(string AttrName) { return HasAttribute(AttrName) ? Element.GetAttribute(AttrName) : DBNull.Value; }
 		public void SetAttribute(string AttrName, object Value) { SetAttributeNS(AttrName, "", Value); }
 		public object GetAttributeNS(string AttrName, string NamespaceURI)
 		{
 			if (Element == null) return DBNull.Value;
 			if (string.IsNullOrEmpty(NamespaceURI)) return GetAttribute(AttrName);
-			return Element.HasAttribute(AttrName, NamespaceURI) ? (object)Element.GetAttribute(AttrName, NamespaceURI) : DBNull.Value;
+			return Element.HasAttribute(AttrName, NamespaceURI) ? Element.GetAttribute(AttrName, NamespaceURI) : DBNull.Value;
 		}
 		/// <summary>Sets an attribute; a nil/Null value removes it.</summary>
 		public void SetAttributeNS(string AttrName, string NamespaceURI, object Value)
@@ -697,13 +697,13 @@ namespace Elrevia.Vcl.Units
 	{
 		public static IXMLDocument NewXMLDocument(string Version = "1.0")
 		{
-			var D = new TXMLDocument((Component)null);
+			var D = new TXMLDocument(null);
 			D.SetActive(true);
 			D.SetVersion(Version);
 			return D;
 		}
-		public static IXMLDocument LoadXMLDocument(string FileName) { var D = new TXMLDocument((Component)null); D.SetFileName(FileName); D.SetActive(true); return D; }
-		public static IXMLDocument LoadXMLData(string XMLData) { var D = new TXMLDocument((Component)null); D.LoadFromXML(XMLData); return D; }
+		public static IXMLDocument LoadXMLDocument(string FileName) { var D = new TXMLDocument(null); D.SetFileName(FileName); D.SetActive(true); return D; }
+		public static IXMLDocument LoadXMLData(string XMLData) { var D = new TXMLDocument(null); D.LoadFromXML(XMLData); return D; }
 		public static void __initializer() { }
 	}
 	public static partial class XmlIntf { public static void __initializer() { } }

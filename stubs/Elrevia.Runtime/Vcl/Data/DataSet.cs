@@ -919,7 +919,7 @@ namespace Elrevia.Vcl
 					if (D != null && D.DetailDataSet != null) List.Add(D.DetailDataSet);
 				}
 		}
-		public virtual void GetDetailLinkFields(TObjectList MasterFields, TObjectList DetailFields) { ((TList)MasterFields).Clear(); ((TList)DetailFields).Clear(); }
+		public virtual void GetDetailLinkFields(TObjectList MasterFields, TObjectList DetailFields) { MasterFields.Clear(); DetailFields.Clear(); }
 
 		/// <summary>True when this data set is (through its data source chain) the master of DataSet.</summary>
 		protected internal bool IsLinkedTo(TDataSource DataSource)

@@ -200,7 +200,7 @@ namespace Elrevia.Vcl
 		}
 
 		// ---- typed access (virtual, as in Db) ----
-		protected internal virtual object GetAsVariant() { object V = ReadObject(); return V ?? (object)Units.Variants.Null(); }
+		protected internal virtual object GetAsVariant() { object V = ReadObject(); return V ?? Units.Variants.Null(); }
 		protected internal virtual void SetAsVariant(object Value)
 		{
 			if (Value == null || Value is DBNull || Units.Variants.VarIsNull(Value)) Clear();
@@ -221,7 +221,7 @@ namespace Elrevia.Vcl
 		protected internal virtual void SetAsBoolean(bool Value) { SetVarValue(Value); }
 		protected internal virtual TDateTime GetAsDateTime() { object V = ReadObject(); return V == null ? TDateTime.Zero : V is TDateTime ? (TDateTime)V : new TDateTime(Convert.ToDateTime(V)); }
 		protected internal virtual void SetAsDateTime(TDateTime Value) { SetVarValue(Value); }
-		protected internal virtual TBcd GetAsBCD() { return FMTBcd.DecimalToBcd((decimal)GetAsCurrency().Value); }
+		protected internal virtual TBcd GetAsBCD() { return FMTBcd.DecimalToBcd(GetAsCurrency().Value); }
 		protected internal virtual void SetAsBCD(TBcd Value) { SetAsCurrency(new Currency(FMTBcd.BcdToDecimal(Value))); }
 		protected internal virtual TSQLTimeStamp GetAsSQLTimeStamp() { return SqlTimSt.DateTimeToSQLTimeStamp(GetAsDateTime()); }
 		protected internal virtual void SetAsSQLTimeStamp(TSQLTimeStamp Value) { SetAsDateTime(SqlTimSt.SQLTimeStampToDateTime(Value)); }
@@ -441,7 +441,7 @@ namespace Elrevia.Vcl
 		public bool Currency { get { return FCurrency; } set { FCurrency = value; } }
 		protected internal override int GetDataSize() { return 8; }
 		internal override object ReadNative(byte[] B) { return BitConverter.ToDouble(B, 0); }
-		internal override byte[] WriteNative(object Value) { return BitConverter.GetBytes(Convert.ToDouble(Value is TDateTime ? ((TDateTime)Value).Value : Value is Currency ? (object)((Currency)Value).Value : Value)); }
+		internal override byte[] WriteNative(object Value) { return BitConverter.GetBytes(Convert.ToDouble(Value is TDateTime ? ((TDateTime)Value).Value : Value is Currency ? ((Currency)Value).Value : Value)); }
 		protected internal override string GetAsString() { object V = ReadObject(); return V == null ? "" : Units.SysUtils.FloatToStr((double)V); }
 		public bool GetValue(ref double Value) { object V = ReadObject(); if (V == null) return false; Value = (double)V; return true; }
 	}
@@ -496,11 +496,11 @@ namespace Elrevia.Vcl
 			}
 			finally { DBPlatform.TPlatformValueBuffer.Free(P); }
 		}
-		object ReadCurrency() { Currency C = default(Currency); return GetValue(ref C) ? (object)C.Value : null; }
+		object ReadCurrency() { Currency C = default(Currency); return GetValue(ref C) ? C.Value : null; }
 		protected internal override Currency GetAsCurrency() { object V = ReadCurrency(); return V == null ? new Currency(0m) : new Currency((decimal)V); }
 		protected internal override double GetAsFloat() { object V = ReadCurrency(); return V == null ? 0 : (double)(decimal)V; }
 		protected internal override string GetAsString() { object V = ReadCurrency(); return V == null ? "" : ((decimal)V).ToString(CultureInfo.CurrentCulture); }
-		protected internal override object GetAsVariant() { object V = ReadCurrency(); return V == null ? Units.Variants.Null() : (object)new Currency((decimal)V); }
+		protected internal override object GetAsVariant() { object V = ReadCurrency(); return V == null ? Units.Variants.Null() : new Currency((decimal)V); }
 		protected internal override TBcd GetAsBCD() { byte[] B; return ReadBuffer(out B) ? FMTBcd.BcdFromBytes(B) : default(TBcd); }
 		protected internal override void SetAsBCD(TBcd Value) { WriteBuffer(FMTBcd.BcdToBytes(Value)); }
 		internal override object ParseNumber(string S) { return decimal.Parse(S.Trim(), CultureInfo.CurrentCulture); }

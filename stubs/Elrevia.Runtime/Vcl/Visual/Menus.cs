@@ -17,7 +17,7 @@ namespace Elrevia.Vcl
 		public int Count { get { return FItems.Count; } }
 		public TMenuItem get_Items(int Index) { return FItems[Index]; }
 		/// <summary>Adds a sub-item; an item captioned "-" shows as a separator line.</summary>
-		public void Add(TMenuItem Item) { FItems.Add(Item); DropDownItems.Add(Item.Caption == "-" ? (ToolStripItem)new ToolStripSeparator() : Item); }
+		public void Add(TMenuItem Item) { FItems.Add(Item); DropDownItems.Add(Item.Caption == "-" ? new ToolStripSeparator() : Item); }
 		public void Clear() { FItems.Clear(); DropDownItems.Clear(); }
 	}
 

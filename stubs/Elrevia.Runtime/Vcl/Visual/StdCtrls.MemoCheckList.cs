@@ -51,7 +51,7 @@ namespace Elrevia.Vcl
 			{
 				if (FByCode) return;
 				if (FDisabled.Contains(e.Index)) { e.NewValue = e.CurrentValue; return; }
-				if (OnClickCheck != null && IsHandleCreated) BeginInvoke((Action)(() => OnClickCheck(this)));
+				if (OnClickCheck != null && IsHandleCreated) BeginInvoke(() => OnClickCheck(this));
 			};
 		}
 

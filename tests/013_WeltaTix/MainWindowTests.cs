@@ -108,8 +108,8 @@ namespace WeltaTix.Tests
         Form Save = Application.OpenForms.Cast<Form>().FirstOrDefault(F => F.Visible && F.Text == "Gem PDF");
         var Dlg = Application.OpenForms.OfType<PrintDlgUnit.TPrintDlgForm>().FirstOrDefault(F => F.Visible);
         PrintTreeUnit.TPrintNode Page = Dlg == null ? null : Node(Dlg.PrintTree, "Finansiel situation");
-        if (Save != null && !Saved) { Saved = true; Save.Controls.OfType<TextBox>().First().Text = Pdf; Save.BeginInvoke((Action)(() => ((Button)Save.AcceptButton).PerformClick())); }
-        else if (Dlg != null && !Clicked && Page != null) { Found = true; Page.NumberOfPrintOuts = 1; if (Dlg.PrintPDFButton.Enabled) { Clicked = true; Dlg.BeginInvoke((Action)(() => Dlg.PrintPDFButton.PerformClick())); } }
+        if (Save != null && !Saved) { Saved = true; Save.Controls.OfType<TextBox>().First().Text = Pdf; Save.BeginInvoke(() => ((Button)Save.AcceptButton).PerformClick()); }
+        else if (Dlg != null && !Clicked && Page != null) { Found = true; Page.NumberOfPrintOuts = 1; if (Dlg.PrintPDFButton.Enabled) { Clicked = true; Dlg.BeginInvoke(() => Dlg.PrintPDFButton.PerformClick()); } }
         else if (Dlg != null && (Page == null || Saved && Save == null)) Dlg.Close();
       };
       Tm.Start();

@@ -73,7 +73,7 @@ namespace WeltaTix.Tests
       NewFile();
       TItemMd Item = MenuItems(FApp.ActiveStorageUnit.GetTreeModel(true)).First(I => I.Caption == "Opgaveindtastning");
       Item.Execute();
-      TMvAssignmentEntryFrame Page = Assert.IsType<TMvAssignmentEntryFrame>(((Control)ActivePage()).Controls.Cast<Control>().SelectMany(C => C.Controls.Cast<Control>()).Single());
+      TMvAssignmentEntryFrame Page = Assert.IsType<TMvAssignmentEntryFrame>(ActivePage().Controls.Cast<Control>().SelectMany(C => C.Controls.Cast<Control>()).Single());
 
       Page.audit_fees_FloatMvEdit.Text = "1000";
       Page.audit_fees_FloatMvEdit.UpdateModel();

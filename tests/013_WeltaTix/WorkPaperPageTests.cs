@@ -36,7 +36,7 @@ namespace WeltaTix.Tests
     static ModelNode AuditPostList(TAuditStorageUnit File)
     {
       ModelNode Template = TMvUtil.AddModel(File, "/root/years[1]", new TMd("audit-template"));
-      TPostTypeMd PostType = (TPostTypeMd)Template.AddModel(new TMd("post-type-list"), true).AddModel(new TPostTypeMd("p1", "Revisionsmål", "{5B0E6C1A-3F7D-4B2E-9C8A-1D2E3F4A5B61}", false, true), true);
+      TPostTypeMd PostType = Template.AddModel(new TMd("post-type-list"), true).AddModel(new TPostTypeMd("p1", "Revisionsmål", "{5B0E6C1A-3F7D-4B2E-9C8A-1D2E3F4A5B61}", false, true), true);
       foreach (string Claim in new[] { "d1", "d2", "d3", "d4", "d5", "d7", "d9" })
         PostType.AddModel(new TShortStrMd(Claim, "Revisionsmål " + Claim, "", Claim.ToUpper()), true);
       ModelNode Times = Template.AddModel(new TMd("when-list"), true);

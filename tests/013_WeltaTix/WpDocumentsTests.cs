@@ -234,7 +234,7 @@ namespace WeltaTix.Tests
       Dlg.ListView.ItemIndex = Index;
       if (Button == "OpenButton") Dlg.OpenButton.PerformClick();
       // the rename's input box is answered by a later tick (a tick does not come while one runs)
-      else Dlg.BeginInvoke((Action)(() => { Dlg.RenameButton.PerformClick(); Dlg.CancelButton.PerformClick(); }));
+      else Dlg.BeginInvoke(() => { Dlg.RenameButton.PerformClick(); Dlg.CancelButton.PerformClick(); });
     }
   }
 }

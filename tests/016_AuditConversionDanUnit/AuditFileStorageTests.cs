@@ -83,7 +83,7 @@ namespace AuditConversionDanUnit.Tests
 			TMEPStorageUnit Unit = TMEPStorageUnitManager.GetInstance().InsertStorageUnit(null);
 			TModelManager Model = Pages(Unit).ModelManager;
 			Model.Model = new TMd("root");
-			TMvCompanyInfoModel Company = (TMvCompanyInfoModel)Model.Model.AddModel(new TMvCompanyInfoModel(TMvCompanyInfoModel.cCompanyInfoModel), true);
+			TMvCompanyInfoModel Company = Model.Model.AddModel(new TMvCompanyInfoModel(TMvCompanyInfoModel.cCompanyInfoModel), true);
 			Company.AddModel(new TStrMd(TMvCompanyInfoModel.cBankNameEdit, "Danske Bank"), true);
 			Company.AddModel(new TBoolMd(TMvCompanyInfoModel.cVoluntaryLiabilityChk, false, true), true);
 			Unit.FileStorage.FileName = FileName;

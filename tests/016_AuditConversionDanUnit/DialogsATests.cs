@@ -51,7 +51,7 @@ namespace AuditConversionDanUnit.Tests
 			T.Tick += (s, e) =>
 			{
 				Form F = Application.OpenForms.Cast<Form>().LastOrDefault(Fm => Fm.Visible);
-				if (I < Steps.Length && F != null && F.GetType().Name == Steps[I].Form) { Idle = 0; Action<Form> Act = Steps[I++].Act; F.BeginInvoke((Action)(() => Act(F))); }
+				if (I < Steps.Length && F != null && F.GetType().Name == Steps[I].Form) { Idle = 0; Action<Form> Act = Steps[I++].Act; F.BeginInvoke(() => Act(F)); }
 				else if (++Idle > 100 && F != null) { Stuck = F.GetType().Name + " " + F.Text + " at step " + I; F.Close(); }
 			};
 			T.Start();

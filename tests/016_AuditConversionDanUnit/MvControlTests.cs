@@ -16,10 +16,10 @@ namespace AuditConversionDanUnit.Tests
 		{
 			TModelManager Manager = new TModelManager(null);
 			Manager.Model = new TMd("root");
-			TMvCompanyInfoModel Company = (TMvCompanyInfoModel)Manager.Model.AddModel(new TMvCompanyInfoModel(TMvCompanyInfoModel.cCompanyInfoModel), true);
-			TBoolMd Liability = (TBoolMd)Company.AddModel(new TBoolMd(TMvCompanyInfoModel.cVoluntaryLiabilityChk, false, true), true);
-			TStrMd Bank = (TStrMd)Company.AddModel(new TStrMd(TMvCompanyInfoModel.cBankNameEdit, "Danske Bank"), true);
-			TFloatMd Amount = (TFloatMd)Company.AddModel(new TFloatMd("amount", 0), true);
+			TMvCompanyInfoModel Company = Manager.Model.AddModel(new TMvCompanyInfoModel(TMvCompanyInfoModel.cCompanyInfoModel), true);
+			TBoolMd Liability = Company.AddModel(new TBoolMd(TMvCompanyInfoModel.cVoluntaryLiabilityChk, false, true), true);
+			TStrMd Bank = Company.AddModel(new TStrMd(TMvCompanyInfoModel.cBankNameEdit, "Danske Bank"), true);
+			TFloatMd Amount = Company.AddModel(new TFloatMd("amount", 0), true);
 
 			TView View = new TView(null);
 			View.ModelManager = Manager;

@@ -27,12 +27,12 @@ namespace AuditConversionDanUnit.Tests
 			Manager.Model = new TMd("root");
 			ModelNode Years = Manager.AddModel(Manager.Model, new TIndLstMd("years"));
 			ModelNode Year = Manager.AddModel(Years, new TMd("year"));
-			Company = (TMvCompanyInfoModel)Year.AddModel(new TMvCompanyInfoModel(TMvCompanyInfoModel.cCompanyInfoModel), true);
+			Company = Year.AddModel(new TMvCompanyInfoModel(TMvCompanyInfoModel.cCompanyInfoModel), true);
 			Company.AddModel(new TStrMd(TMvCompanyInfoModel.cAccountingSystemEdit, ""), true);
 			Company.AddModel(new TBoolMd(TMvCompanyInfoModel.cVoluntaryLiabilityChk, false, true), true);
 			Company.AddModel(new TShortStrMd("risk", "Høj risiko", "H"), true);
 			Company.AddModel(new TFloatMd("amount", 0), true);
-			TGridMd Grid = (TGridMd)Company.AddModel(new TGridMd(TMvCompanyInfoModel.cAgreementListEndless), true);
+			TGridMd Grid = Company.AddModel(new TGridMd(TMvCompanyInfoModel.cAgreementListEndless), true);
 			Grid.AddModel(new TColMd("name", new TStrMd("name", "")), true);
 			Grid.AddModel(new TColMd("date", new TDateMd("date", 0)), true);
 			return Manager;

@@ -62,7 +62,7 @@ namespace AuditConversionDanUnit.Tests
 		static TAuditStorageUnit NewAuditFile()
 		{
 			if (FApp == null)
-				FApp = AuditAppUnit.Units.AuditAppUnit.AuditApp as TAuditApp; // made by another test of the collection
+				FApp = AuditAppUnit.Units.AuditAppUnit.AuditApp; // made by another test of the collection
 			if (FApp == null)
 			{
 				CyveviaSystemTypes.TMEPGlobal.GetInstance().LocaleId = 1030;

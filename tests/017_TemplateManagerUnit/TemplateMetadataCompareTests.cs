@@ -33,7 +33,7 @@ public class TemplateMetadataCompareTests
     [Fact]
     public void GroupTemplateBindingReadsMetadataAndTemplates()
     {
-        var Doc = new TXMLDocument((System.ComponentModel.Component)null);
+        var Doc = new TXMLDocument(null);
         Doc.LoadFromXML("<group-template><metadata file-version=\"1\"><name>Mall</name><state>system</state>"
             + "<law-of-template>ABL</law-of-template></metadata><languages><language lang=\"sv\" text=\"Svenska\"><templates>"
             + "<template><file>a.xml</file><name>Letter</name><purewp>true</purewp></template></templates></language></languages></group-template>");

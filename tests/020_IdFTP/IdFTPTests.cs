@@ -126,7 +126,7 @@ namespace IdFTP.Tests
 		[Fact]
 		public void KeepsItsTimeoutAndRaisesItsStartAndEndEvents()
 		{
-			var List = Assert.IsType<IdCustomHTTPServer.TIdHTTPCustomSessionList>(IdCustomHTTPServer.TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList.Instance.Create((Component)null));
+			var List = Assert.IsType<IdCustomHTTPServer.TIdHTTPCustomSessionList>(IdCustomHTTPServer.TIdHTTPCustomSessionList.MetaTIdHTTPCustomSessionList.Instance.Create(null));
 			var Session = new IdCustomHTTPServer.TIdHTTPSession();
 			object Started = null, Ended = null;
 			List.SessionTimeout = 600000;

@@ -1,6 +1,6 @@
 // The models of a new audit file of the audit application, through 016's classes: the year change's audit-step part on
 // a file without an audit template, the assignment page's budget when the prior year's page is made, and the modified
-// audit report's conclusion flags after its text blocks are loaded.
+// audit report's conclusion flags after its text blocks are loaded, and the grid of a file that a conversion adds a column to.
 using System;
 using Xunit;
 
@@ -74,6 +74,25 @@ namespace AuditConversionDanUnit.Tests
 			ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.SetLackOfConclusion3(AuditFile, true);
 			Assert.True(ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetLackOfConclusion3(AuditFile));
 			Assert.False(ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetLackOfConclusion2(AuditFile));
+		}
+
+		/// <summary>The 2018.2 conversion adds the follow-up checklist's column for edits to a grid that has rows and fills it
+		/// itself: the column gets one cell per row.</summary>
+		[Fact]
+		public void AColumnAConversionAddsGetsOneCellPerRow()
+		{
+			AuditStorageUnit.TAuditStorageUnit AuditFile = NewAuditFile();
+			MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory FollowUp = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance;
+			MvNavigationTreeUnit.TMvFormItemMd Item = new MvNavigationTreeUnit.TMvFormItemMd(MvModelUnit.ModelNode.ClassName(FollowUp), FollowUp.HardCodedFormId(), 0, "{445C7733-B13B-49FC-B6DA-447E7C66E8C3}", false, false, MvNavigationTreeUnit.TItemType.itForm, true);
+			AuditFile.GetTreeModel(true).AddModel(Item, true);
+			MvModelUnit.TGridMd Grid = (MvModelUnit.TGridMd)Item.FormDataNeeded().GetModelWithAddress("followup-endless-managment");
+			Grid.RemoveModel(Grid.GetModelWithAddress("col-edit"));
+			Grid.AddRow();
+			Grid.AddRow();
+			AuditConversionDanUnit.TAuditConversionDan Cnv = new AuditConversionDanUnit.TAuditConversionDan();
+			Cnv.FAppStorageUnit = AuditFile;
+			Cnv.Cnv2018_1_TO_2018_2();
+			Assert.Equal(2, Grid.GetModelWithAddress("col-edit").ModelCount());
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // The class reference of TAuditApplicationConnection (not in the tree): the Self its class methods take. Callers name
-// it ObjectReference (instances Instance, bpf) and hb (instance bqc): hb is the same reference under that name.
+// it ObjectReference (instance Instance).
 using Elrevia.Delphi;
 
 namespace AppConnectionUnit
@@ -9,13 +9,7 @@ namespace AppConnectionUnit
 		public partial class ObjectReference : ClassReference
 		{
 			public static readonly ObjectReference Instance = new ObjectReference();
-			public static readonly ObjectReference bpf = Instance;
 			public ObjectReference() { FInstanceTypeHandle = typeof(TAuditApplicationConnection).TypeHandle; }
-		}
-
-		public partial class hb : ObjectReference
-		{
-			public static readonly ObjectReference bqc = Instance;
 		}
 	}
 }

@@ -12,19 +12,17 @@ namespace AuditBasicUnit
 	[TUnitName("AuditBasicUnit")]
 	public partial class TAuditBasic
 	{
-		/// <summary>The class reference of TAuditBasic (passed as Self to its class methods); AuditBasicFactory.Full and
-		/// fj.bok are the same reference under the names the callers use.</summary>
+		/// <summary>The class reference of TAuditBasic (passed as Self to its class methods); AuditBasicFactory.Full is
+		/// the same reference under the names the callers use.</summary>
 		[CLSCompliant(false)]
 		[ComVisible(false)]
 		public partial class AuditBasicClass : ClassReference
 		{
 			public static readonly AuditBasicClass Instance = new AuditBasicClass();
 			public static AuditBasicClass Full { get { return Instance; } }
-			public static AuditBasicClass bok { get { return Instance; } }
 			public AuditBasicClass() { FInstanceTypeHandle = typeof(TAuditBasic).TypeHandle; }
 		}
 		public sealed partial class AuditBasicFactory : AuditBasicClass { }
-		public sealed partial class fj : AuditBasicClass { }
 
 		/// <summary>A new GUID: "{...}" upper case, or without the braces (for file names) when NoBraces.</summary>
 		public static string CreateGUID(bool NoBraces)

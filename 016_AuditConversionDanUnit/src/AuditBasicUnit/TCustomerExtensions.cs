@@ -6,8 +6,6 @@ namespace AuditBasicUnit
 {
 	public partial class TCustomerExtensions
 	{
-		public partial class CustomerExtensionsFactory { public static CustomerExtensionsFactory bqp => Instance; }
-
 		[Elrevia.Delphi.TMethod(4)]
 		public static string GetFileName(CustomerExtensionsFactory Self, [In] string TemplateName)
 		{

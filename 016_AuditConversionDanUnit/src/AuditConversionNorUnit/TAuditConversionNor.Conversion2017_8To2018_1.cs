@@ -40,7 +40,7 @@ namespace AuditConversionNorUnit
 
         /// <summary>
         /// This step runs in four independent parts: new base-data fields, two tracking grids on
-        /// the "buk" follow-up checklist, the "add-to-modified-conclusion" flag on each listed
+        /// the follow-up checklist, the "add-to-modified-conclusion" flag on each listed
         /// checklist form, and two new navigation tree items. Each part checks its own lookup for
         /// null, so one missing part does not block the others.
         /// </summary>
@@ -110,11 +110,11 @@ namespace AuditConversionNorUnit
             // The tree item has to be found first, because the checklist model is fetched from it.
             // If the item is absent, neither tracking grid is added, and the rest of the method
             // still runs.
-            MvNorFollowUpCheckList = Storage.AuditManager.FindTreeItemMd(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk,
-                    MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId());
+            MvNorFollowUpCheckList = Storage.AuditManager.FindTreeItemMd(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance,
+                    MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId());
             if (MvNorFollowUpCheckList != null)
             {
-                MvFollowUpCheckListModel = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk,
+                MvFollowUpCheckListModel = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance,
                    MvNorFollowUpCheckList);
                 if (MvFollowUpCheckListModel != null)
                 {

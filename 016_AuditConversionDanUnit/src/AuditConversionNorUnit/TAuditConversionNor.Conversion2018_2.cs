@@ -216,14 +216,14 @@ namespace AuditConversionNorUnit
             AddUnsetBoolModelsOnForm(this, "{A1A2CC75-44C2-47DE-8668-25AE1AA1E3D9}", new string[] { "add-to-modified-conclusion" });
 
             // Follow up check list
-            LFormItemId = LAppStorage.AuditManager.FindTreeItemMd(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk, MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk.HardCodedFormId());
+            LFormItemId = LAppStorage.AuditManager.FindTreeItemMd(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance, MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance.HardCodedFormId());
             // The follow-up checklist may be absent from this working paper. Then none of its
             // splitter or grid changes are made, and the steps after this block still run.
             if (LFormItemId != null)
             {
                 // Even when the tree item exists, the checklist model can still come back null, so
                 // both lookups are checked.
-                LModel = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.buk, LFormItemId);
+                LModel = MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.GetFollowUpCheckListModel(MvFollowUpCheckListUnit.TMvFollowUpCheckListModel.FollowUpCheckListModelFactory.Instance, LFormItemId);
                 if (LModel != null)
                 {
                     // All three splitters start at the same position of 250.

@@ -1400,7 +1400,7 @@ namespace AuditConversionSveUnit
         DocGuideModel.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TBoolMd("clientenvironment", ""), true);
       }
 
-      MvNavigationTreeUnit.TMvFormItemMd AssignmentItemMd = _with1.AuditManager.FindTreeItemMd(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.bpk, MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.bpk.HardCodedFormId());
+      MvNavigationTreeUnit.TMvFormItemMd AssignmentItemMd = _with1.AuditManager.FindTreeItemMd(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance, MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance.HardCodedFormId());
       MvModelUnit.TColMd ColMd;
       MvModelUnit.TColMd EndColMd;
       int RowCount;
@@ -1817,7 +1817,7 @@ namespace AuditConversionSveUnit
       {
         UpdateDocumentationGuideFromRsToIsa();
         _with1.SetMetadataValue(BaseAppStorageUnit.TReMetaData.mdUsedLawType, "ISA");
-        FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw, MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)MvCompanyDescriptionUnit.TInregularityAndErrorsCompanyDescriptionModel.IrregularityAndErrorsKind.bvn), _with1.GetTreeModel(true));
+        FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw, MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)MvCompanyDescriptionUnit.TInregularityAndErrorsCompanyDescriptionModel.IrregularityAndErrorsKind.Instance), _with1.GetTreeModel(true));
         // Assumes both forms exist in the tree. FindFormItemMd returning null here would throw.
         FormItemMd.SmallDocumentation = true;
         FormItemMd.ManuallyChecked = MvNavigationTreeUnit.TVisible.vsNotSet;

@@ -85,7 +85,7 @@ namespace AuditConversionSveUnit
           for (ModelCount = AMd.ModelCount() - 1; ModelCount >= 0; ModelCount--)
           {
             ChildModel = AMd.GetModel(ModelCount);
-            if (Elrevia.Vcl.Units.SysUtils.SameText(ChildModel.Id, MvPlanningUnit.TMvEvalOfMaterialityAndRiskPlanningModel.EvalMaterialityAndRiskPlanningKind.bzv.HardCodedFormId())
+            if (Elrevia.Vcl.Units.SysUtils.SameText(ChildModel.Id, MvPlanningUnit.TMvEvalOfMaterialityAndRiskPlanningModel.EvalMaterialityAndRiskPlanningKind.Instance.HardCodedFormId())
               && String.Equals(MvModelUnit.ModelNode.ClassName(Elrevia.Delphi.TObjectHelper.ClassType(ChildModel) as MvModelUnit.ModelNode.ModelClassRef), "TMvPlanningModel"))
             {
               AMd.DeleteModel(ModelCount, true);

@@ -1,5 +1,4 @@
-// The class reference of TAuditUtils (unit AuditUtilsUnit): passed as Self to its class methods; Instance and bui are
-// the one reference under the names the callers use.
+// The class reference of TAuditUtils (unit AuditUtilsUnit): passed as Self to its class methods (Instance).
 using System;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
@@ -13,7 +12,6 @@ namespace AuditUtilsUnit
 		public partial class AuditUtilsClassRef : ClassReference
 		{
 			public static readonly AuditUtilsClassRef Instance = new AuditUtilsClassRef();
-			public static AuditUtilsClassRef bui { get { return Instance; } }
 			public AuditUtilsClassRef() { FInstanceTypeHandle = typeof(TAuditUtils).TypeHandle; }
 		}
 	}

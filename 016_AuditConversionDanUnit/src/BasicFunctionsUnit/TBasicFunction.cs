@@ -1,5 +1,5 @@
 // The class TBasicFunction of unit BasicFunctionsUnit (not in the tree), the member the logs call: BoolToStr.
-// BoolTextFormat.Default/TrueFalse/bsj/Instance are its class reference under the names the callers use.
+// BoolTextFormat.Default/TrueFalse/Instance are its class reference under the names the callers use.
 using System;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
@@ -20,7 +20,6 @@ namespace BasicFunctionsUnit
 		{
 			public static BasicFunctionClass Default { get { return Instance; } }
 			public static BasicFunctionClass TrueFalse { get { return Instance; } }
-			public static BasicFunctionClass bsj { get { return Instance; } }
 		}
 
 		/// <summary>"True" or "False" (Delphi's BoolToStr with the bool strings).</summary>

@@ -1,5 +1,5 @@
 // Missing pieces of Diagram_AnalysisEngineUnit (not in the tree): the class reference TDiagramAnalysEngine's class
-// methods take as Self (Instance; cjp is the name TDiagramAnalysis gives it), and the frames its nested routines
+// methods take as Self (Instance), and the frames its nested routines
 // share (in Delphi, the outer function's Result and its account list).
 namespace Diagram_AnalysisEngineUnit
 {
@@ -9,7 +9,6 @@ namespace Diagram_AnalysisEngineUnit
 		public partial class DiagramAnalysEngineFactory : Elrevia.Delphi.ClassReference
 		{
 			public static readonly DiagramAnalysEngineFactory Instance = new DiagramAnalysEngineFactory();
-			public static readonly DiagramAnalysEngineFactory cjp = Instance;
 			public DiagramAnalysEngineFactory() { FInstanceTypeHandle = typeof(TDiagramAnalysEngine).TypeHandle; }
 		}
 	}

@@ -10,7 +10,6 @@ namespace ExtentEndlessFrameUnit
 		{
 			public static new FrameHost Instance;
 			public static FrameHost Default { get { return Instance; } }
-			public static FrameHost bps { get { return Instance; } }
 			public FrameHost() { FInstanceTypeHandle = typeof(TExtentEndlessFrame).TypeHandle; FClassParent = Elrevia.Vcl.TFrame.FrameClassRef.Instance; }
 			static FrameHost() { Instance = new FrameHost(); }
 			public override object Create(System.ComponentModel.Component AOwner) { return new TExtentEndlessFrame(AOwner); }

@@ -1,5 +1,5 @@
 // Missing piece of MvAssignmentEntryUnit.TMvAssignmentEntryModel: its class reference AssignmentEntryFormInfo (the Self of
-// its class methods; Instance, bpk). The assignment entry page is converted with the fundamental data tree
+// its class methods; Instance). The assignment entry page is converted with the fundamental data tree
 // (TAuditConversionDan.Cnv2011_3_TO_2012_1FundamentalDataTree) and kept in its group; its form id is AssignmentEntry, as
 // the tree's addresses of its staff grid name it (TSigningStaffForm, UpdateAssignmentStaffInBudget).
 using System;
@@ -17,7 +17,6 @@ namespace MvAssignmentEntryUnit
 		public partial class AssignmentEntryFormInfo : AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory
 		{
 			public static new AssignmentEntryFormInfo Instance;
-			public static AssignmentEntryFormInfo bpk { get { return Instance; } }
 			public AssignmentEntryFormInfo() { FInstanceTypeHandle = typeof(TMvAssignmentEntryModel).TypeHandle; FClassParent = AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory.Instance; }
 			static AssignmentEntryFormInfo() { Instance = new AssignmentEntryFormInfo(); }
 			public override string GroupString() { return "fundamentaldata"; }

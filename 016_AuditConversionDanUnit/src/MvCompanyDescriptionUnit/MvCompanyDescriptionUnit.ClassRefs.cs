@@ -202,7 +202,6 @@ namespace MvCompanyDescriptionUnit
 		{
 			public static new IrregularityAndErrorsKind Instance;
 			public static IrregularityAndErrorsKind SourceGuid { get { return Instance; } }
-			public static IrregularityAndErrorsKind bvn { get { return Instance; } }
 			public static IrregularityAndErrorsKind IrregularityAndErrorsModelId { get { return Instance; } }
 			public IrregularityAndErrorsKind() { FInstanceTypeHandle = typeof(TInregularityAndErrorsCompanyDescriptionModel).TypeHandle; FClassParent = CompanyDescriptionKeys.CompanyDescriptionKeysInstance; }
 			static IrregularityAndErrorsKind() { Instance = new IrregularityAndErrorsKind(); }

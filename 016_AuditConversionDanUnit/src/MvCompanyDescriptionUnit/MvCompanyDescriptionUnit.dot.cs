@@ -24,7 +24,7 @@ namespace MvCompanyDescriptionUnit {
 			// The cast assumes the model's storage unit is an audit storage unit; any other type
 			// throws here.
 			AuditStorageUnit.TAuditStorageUnit XAppStorageUnit = (AuditStorageUnit.TAuditStorageUnit) (object) MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(ItemMd) ;
-			// The key ratio models are created for the bvy kind on this model, so the annotations
+			// The key ratio models are created for the KeyRatioKind.Instance kind on this model, so the annotations
 			// keys used in the report exist.
 			KeyRatioFrameUnit.TKeyRatio_Frame.EstablishModels(KeyRatioFrameUnit.TKeyRatio_Frame.KeyRatioKind.Instance, XAppStorageUnit, this, true) ;
 		}

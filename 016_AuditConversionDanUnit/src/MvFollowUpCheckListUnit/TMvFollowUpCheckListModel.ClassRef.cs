@@ -1,5 +1,5 @@
-// The class reference of TMvFollowUpCheckListModel (not in the tree), FollowUpCheckListModelFactory (instances Instance and
-// buk): the follow-up form is kept under summary-review/followup (its error checks read root/years[1]/summary-review/followup);
+// The class reference of TMvFollowUpCheckListModel (not in the tree), FollowUpCheckListModelFactory (instance
+// Instance): the follow-up form is kept under summary-review/followup (its error checks read root/years[1]/summary-review/followup);
 // and AuditErrorContext, the state AuditErrorsControles hands its checks.
 using System;
 using System.Runtime.InteropServices;
@@ -16,7 +16,6 @@ namespace MvFollowUpCheckListUnit
 		public partial class FollowUpCheckListModelFactory : AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory
 		{
 			public static new FollowUpCheckListModelFactory Instance;
-			public static FollowUpCheckListModelFactory buk { get { return Instance; } }
 			public FollowUpCheckListModelFactory() { FInstanceTypeHandle = typeof(TMvFollowUpCheckListModel).TypeHandle; FClassParent = AuditFormMdFactoryInstance; }
 			static FollowUpCheckListModelFactory() { Instance = new FollowUpCheckListModelFactory(); }
 			public override string GroupString() { return "summary-review"; }

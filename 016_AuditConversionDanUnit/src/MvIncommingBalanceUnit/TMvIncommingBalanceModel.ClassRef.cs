@@ -1,4 +1,4 @@
-// The class reference of TMvIncommingBalanceModel (not in the tree), IncommingModelClassRef (Instance, bsu): the page of
+// The class reference of TMvIncommingBalanceModel (not in the tree), IncommingModelClassRef (Instance): the page of
 // the incoming balances is one form, "Incomming balance", kept directly under the year (the conversions read it at
 // /root/years[1]/Incomming balance), so its group is empty.
 using System;
@@ -16,7 +16,6 @@ namespace MvIncommingBalanceUnit
 		public partial class IncommingModelClassRef : AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory
 		{
 			public static new IncommingModelClassRef Instance;
-			public static IncommingModelClassRef bsu { get { return Instance; } }
 			public IncommingModelClassRef() { FInstanceTypeHandle = typeof(TMvIncommingBalanceModel).TypeHandle; FClassParent = AuditFormMdFactoryInstance; }
 			static IncommingModelClassRef() { Instance = new IncommingModelClassRef(); }
 			public override string GroupString() { return ""; }

@@ -82,7 +82,6 @@ namespace MvPlanningUnit
 		public partial class EvalMaterialityAndRiskPlanningKind : TMvPlanningModel.PlanningKind
 		{
 			public static new EvalMaterialityAndRiskPlanningKind Instance;
-			public static EvalMaterialityAndRiskPlanningKind bzv { get { return Instance; } }
 			public EvalMaterialityAndRiskPlanningKind() { FInstanceTypeHandle = typeof(TMvEvalOfMaterialityAndRiskPlanningModel).TypeHandle; FClassParent = PlanningKind.Instance; }
 			static EvalMaterialityAndRiskPlanningKind() { Instance = new EvalMaterialityAndRiskPlanningKind(); }
 			public override string HardCodedFormId() { return "EvalOfMaterialityAndRiskPlanning"; }

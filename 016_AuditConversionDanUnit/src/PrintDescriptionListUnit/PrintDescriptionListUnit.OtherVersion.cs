@@ -116,7 +116,7 @@ namespace PrintDescriptionListUnit
 			{
 				AuditPrint.Units.AuditPrint.FillStringListFromFile(FilesList, "AI_VestedInterest.txt");
 				// #1 content
-				TGridMd Grid = ExtentEndlessFrameUnit.TExtentEndlessFrame.GetExtentGrid(ExtentEndlessFrameUnit.TExtentEndlessFrame.FrameHost.bps, Report.AppStorageUnit);
+				TGridMd Grid = ExtentEndlessFrameUnit.TExtentEndlessFrame.GetExtentGrid(ExtentEndlessFrameUnit.TExtentEndlessFrame.FrameHost.Instance, Report.AppStorageUnit);
 				// The extent grid can be null when no such grid exists in storage; the whole check
 				// list is then skipped.
 				if ((FilesList.Count > 0) && (Grid != null))

@@ -1,4 +1,4 @@
-// The class reference of TPrintKeyRatioSummaryReview (not in the tree): the Self its static printing routine takes (ckj, the one
+// The class reference of TPrintKeyRatioSummaryReview (not in the tree): the Self its static printing routine takes (Instance, the one
 // PrintBodyContent passes), the factory that makes the printout of a page, and the context CountFinancialYears reads the report from.
 namespace PrintKeyRatioSummaryReviewUnit
 {
@@ -8,7 +8,6 @@ namespace PrintKeyRatioSummaryReviewUnit
 		public partial class ReportMode : AuditPrint.AuditMvPrintoutClassBase
 		{
 			public static new readonly ReportMode Instance = new ReportMode();
-			public static readonly ReportMode ckj = Instance;
 			public ReportMode() { FInstanceTypeHandle = typeof(TPrintKeyRatioSummaryReview).TypeHandle; FClassParent = AuditPrint.AuditMvPrintoutClassBase.Instance; }
 			public override object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)
 			{

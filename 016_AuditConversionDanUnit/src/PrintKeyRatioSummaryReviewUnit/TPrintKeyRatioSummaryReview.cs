@@ -277,7 +277,7 @@ namespace PrintKeyRatioSummaryReviewUnit
             MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd,
             AuditPrint.TAuditMvPrintout Report)
         {
-            // The ckj mode is always used from this override.
+            // The Instance mode is always used from this override.
             PrintBodyContentToReport(TPrintKeyRatioSummaryReview.ReportMode.Instance, BasicAddress, MvFormItemMd, Report);
         }
 

@@ -1,5 +1,5 @@
 // The class reference of QualifiedOpininionHandlerUnit.TQualifiedOpininionHandler (its static methods take it as Self;
-// TNaAddr passes it as buc).
+// TNaAddr passes its Instance).
 using Elrevia.Delphi;
 
 namespace QualifiedOpininionHandlerUnit
@@ -9,7 +9,6 @@ namespace QualifiedOpininionHandlerUnit
 		public partial class QualifiedOpininionHandlerFactory : ObjectClassRef
 		{
 			public static readonly QualifiedOpininionHandlerFactory Instance = new QualifiedOpininionHandlerFactory { FInstanceTypeHandle = typeof(TQualifiedOpininionHandler).TypeHandle };
-			public static readonly QualifiedOpininionHandlerFactory buc = Instance;
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // TSentenceMenuBuilder's pieces not in the tree: its class reference (TSentenceMenuBuilderClassType, the Self of its class
-// methods; the work paper frame passes it as oo.bwq) and the click of a sentence item, which puts the sentence's text
+// methods; the work paper frame passes its Instance) and the click of a sentence item, which puts the sentence's text
 // into the focused edit (a negative tag: the vendor list, else the user list; the tag is the list index plus one).
 using Elrevia.Delphi;
 using SentenceHandlerUnit;
@@ -13,13 +13,6 @@ namespace SentenceMenuBuilderUnit
 		public partial class TSentenceMenuBuilderClassType : ObjectClassRef
 		{
 			public static readonly TSentenceMenuBuilderClassType Instance = new TSentenceMenuBuilderClassType { FInstanceTypeHandle = typeof(TSentenceMenuBuilder).TypeHandle };
-		}
-
-		[System.CLSCompliant(false)]
-		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class oo : TSentenceMenuBuilderClassType
-		{
-			public static TSentenceMenuBuilderClassType bwq { get { return Instance; } }
 		}
 
 		internal void SentenceItemClick(object Sender)

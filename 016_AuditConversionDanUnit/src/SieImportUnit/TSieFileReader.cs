@@ -888,7 +888,7 @@ namespace SieImportUnit
     public static bool Import(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, TSieImportType ASieImportType = TSieImportType.sitDefault, string aFileName = "", bool NewDoc = false)
     {
       string AFileName = aFileName;
-      LogNetUnit.TLog.Msg(LogNetUnit.TLog.fb.boc, "{D1363462-601F-45A1-BC93-11666B7F3653}", LogNetUnit.TLogLevel.llNormal, LogNetUnit.TLogType.ltInfo, "TSieFileReader.Import START [" + AuditBasicUnit.TAuditBasic.StorageUnitToString(AuditBasicUnit.TAuditBasic.fj.bok, AppStorageUnit) + "] [" + AFileName + "]");
+      LogNetUnit.TLog.Msg(LogNetUnit.TLog.fb.boc, "{D1363462-601F-45A1-BC93-11666B7F3653}", LogNetUnit.TLogLevel.llNormal, LogNetUnit.TLogType.ltInfo, "TSieFileReader.Import START [" + AuditBasicUnit.TAuditBasic.StorageUnitToString(AuditBasicUnit.TAuditBasic.AuditBasicClass.Instance, AppStorageUnit) + "] [" + AFileName + "]");
       bool Rslt;
       string RsltInfo = "Error";
       string TempFileName = "";
@@ -903,7 +903,7 @@ namespace SieImportUnit
         // extraction, and .00a forces a plain read.
         if (((SysUtils.AnsiSameText(SysUtils.ExtractFileExt(AFileName), ".bks")) || (SysUtils.AnsiSameText(SysUtils.ExtractFileExt(AFileName), ".pbs"))))
         {
-          LogNetUnit.TLog.Msg(LogNetUnit.TLog.fb.boc, "{FFDD1AE2-2F3C-4107-96E0-0283F9123020}", LogNetUnit.TLogLevel.llNormal, LogNetUnit.TLogType.ltInfo, "TSieFileReader.Import Is ifInternalClosingOfBooks [" + AuditBasicUnit.TAuditBasic.StorageUnitToString(AuditBasicUnit.TAuditBasic.fj.bok, AppStorageUnit) + "] [" + AFileName + "]");
+          LogNetUnit.TLog.Msg(LogNetUnit.TLog.fb.boc, "{FFDD1AE2-2F3C-4107-96E0-0283F9123020}", LogNetUnit.TLogLevel.llNormal, LogNetUnit.TLogType.ltInfo, "TSieFileReader.Import Is ifInternalClosingOfBooks [" + AuditBasicUnit.TAuditBasic.StorageUnitToString(AuditBasicUnit.TAuditBasic.AuditBasicClass.Instance, AppStorageUnit) + "] [" + AFileName + "]");
           ASieImportType = TSieImportType.sitBokslut;
         }
         else if (SysUtils.AnsiSameText(SysUtils.ExtractFileExt(AFileName), ".00a"))
@@ -944,7 +944,7 @@ namespace SieImportUnit
       }
       finally
       {
-        LogNetUnit.TLog.Msg(LogNetUnit.TLog.fb.boc, "{3ABB7ADE-B396-4D3B-B424-819152A381A4}", LogNetUnit.TLogLevel.llNormal, LogNetUnit.TLogType.ltInfo, "TSieFileReader.Import END [" + RsltInfo + "] [" + AuditBasicUnit.TAuditBasic.StorageUnitToString(AuditBasicUnit.TAuditBasic.fj.bok, AppStorageUnit) + "]");
+        LogNetUnit.TLog.Msg(LogNetUnit.TLog.fb.boc, "{3ABB7ADE-B396-4D3B-B424-819152A381A4}", LogNetUnit.TLogLevel.llNormal, LogNetUnit.TLogType.ltInfo, "TSieFileReader.Import END [" + RsltInfo + "] [" + AuditBasicUnit.TAuditBasic.StorageUnitToString(AuditBasicUnit.TAuditBasic.AuditBasicClass.Instance, AppStorageUnit) + "]");
         // The extracted temporary file is removed even when Read throws.
         if ((ASieImportType == TSieImportType.sitBokslut) && (TempFileName != ""))
           SysUtils.DeleteFile(AFileName);

@@ -1,5 +1,5 @@
 // TReTigerConnection's class reference and the frames of its nested routines (not in the tree): the Self its class
-// methods take (TReTigerConnection.cs names it ConnectionContext; callers pass bpd, bqa or Instance) and the records of
+// methods take (TReTigerConnection.cs names it ConnectionContext; callers pass Instance) and the records of
 // locals that WritePersonToTiger, SetDataFromBureau, UpdateStagesAndStatuses and SetRolesFromBureau share with their
 // nested routines (SetPhoneNumberId, GetPhonenumberByType, UpdateStageStatus, GetCachedPerson); gettext, the
 // translated text of a resource string of a unit (the runtime's LoadResString).
@@ -13,8 +13,6 @@ namespace TigerConnectionUnit
 		public partial class TReTigerConnectionMethods : ClassReference
 		{
 			public static readonly TReTigerConnectionMethods Instance = new TReTigerConnectionMethods();
-			public static readonly TReTigerConnectionMethods bpd = Instance;
-			public static readonly TReTigerConnectionMethods bqa = Instance;
 			public TReTigerConnectionMethods() { FInstanceTypeHandle = typeof(TReTigerConnection).TypeHandle; }
 		}
 

@@ -48,8 +48,8 @@ namespace TigerConnectionUnit
 					CompDataUnit.TCompData.SetCompanyIdNo(AppStorageUnit, Person.Ssn);
 					string ST = "";
 					string ET = "";
-					AppConnectionUnit.TAuditApplicationConnection.SplitFYStrToDate(AppConnectionUnit.TAuditApplicationConnection.ObjectReference.bpf, true, ClientInfo.PeriodId, out ST, out ET);
-					this.SetFYearOnBAS(AppStorageUnit, AppConnectionUnit.TAuditApplicationConnection.GetPeriodDecription(AppConnectionUnit.TAuditApplicationConnection.ObjectReference.bpf, ST + "-" + ET));
+					AppConnectionUnit.TAuditApplicationConnection.SplitFYStrToDate(AppConnectionUnit.TAuditApplicationConnection.ObjectReference.Instance, true, ClientInfo.PeriodId, out ST, out ET);
+					this.SetFYearOnBAS(AppStorageUnit, AppConnectionUnit.TAuditApplicationConnection.GetPeriodDecription(AppConnectionUnit.TAuditApplicationConnection.ObjectReference.Instance, ST + "-" + ET));
 					AuditAppUnit.Units.AuditAppUnit.AuditApp.CurrentClientIDS.TgPersonType_id = Person.PersonType;
 					this.SetDataFromBureau(AppStorageUnit, Person, ClientInfo, ConvertingFromOldFile, true);
 					// Reads back the three stage statuses (-6, -37, -38) that WritePersonToTiger
@@ -174,7 +174,7 @@ namespace TigerConnectionUnit
 			{
 				aClient.Admin = base.AdministratorName;
 			}
-			TReTigerConnection.AssignCurrentName(TReTigerConnectionMethods.bpd, AppStorageUnit, aClient);
+			TReTigerConnection.AssignCurrentName(TReTigerConnectionMethods.Instance, AppStorageUnit, aClient);
 		}
 
 		internal void SetDataFromBureau(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, tiCustomClientUnit.TtiCustomClient Client, TiClientInfoUnit.TTiClientInfo ClientInfo, bool ConvertingFromOldFile, [DefaultParameterValue(true)] [Optional()] bool SetAllData)
@@ -310,7 +310,7 @@ namespace TigerConnectionUnit
 					while (I != TempInVar15);
 				}
 			}
-			bool ToSetAssignedtRoles = MvAssignmentEntryUnit.TMvAssignmentEntryModel.CheckIfToSetAssignedtRoles(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.bpk, AppStorageUnit, ConvertingFromOldFile);
+			bool ToSetAssignedtRoles = MvAssignmentEntryUnit.TMvAssignmentEntryModel.CheckIfToSetAssignedtRoles(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance, AppStorageUnit, ConvertingFromOldFile);
 			Elrevia.Delphi.TDateTime WholeCompanyFYStartDate = CompDataUnit.TCompData.GetStartFinancialYearTDateTime(AppStorageUnit, 1);
 			Elrevia.Delphi.TDateTime WholeCompanyFYEndDate = CompDataUnit.TCompData.GetEndFinancialYearTDateTime(AppStorageUnit, 1);
 			// Converting an old file works against the following year, so both FY dates move
@@ -327,7 +327,7 @@ namespace TigerConnectionUnit
 			WholeCompanyFYEndDate = Elrevia.Vcl.Units.SysUtils.IncMonth(WholeCompanyFYEndDate, 12);
 			string PeriosStart = Elrevia.Vcl.Units.SysUtils.FormatDateTime("yyyy-mm-dd", WholeCompanyFYStartDate);
 			string PeriosEnd = Elrevia.Vcl.Units.SysUtils.FormatDateTime("yyyy-mm-dd", WholeCompanyFYEndDate);
-			TReTigerConnection.SetRolesFromBureau(TReTigerConnectionMethods.bpd, AppStorageUnit, Client, PeriosStart, PeriosEnd, ToSetAssignedtRoles, WholeCompanyFYStartDate, ConvertingFromOldFile);
+			TReTigerConnection.SetRolesFromBureau(TReTigerConnectionMethods.Instance, AppStorageUnit, Client, PeriosStart, PeriosEnd, ToSetAssignedtRoles, WholeCompanyFYStartDate, ConvertingFromOldFile);
 		}
 
 		internal string GetCurrentPeriodId(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, string PersonId)
@@ -1135,7 +1135,7 @@ namespace TigerConnectionUnit
 				}
 				if (SetAssignmentRoles)
 				{
-					MvNavigationTreeUnit.TMvFormItemMd AssignmentItem = AuditStorage.AuditManager.FindTreeItemMd(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.bpk, MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.bpk.HardCodedFormId());
+					MvNavigationTreeUnit.TMvFormItemMd AssignmentItem = AuditStorage.AuditManager.FindTreeItemMd(MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance, MvAssignmentEntryUnit.TMvAssignmentEntryModel.AssignmentEntryFormInfo.Instance.HardCodedFormId());
 					MvModelUnit.ModelNode AssignmentModel = MvAssignmentEntryUnit.TMvAssignmentEntryModel.GetAssignmentEntryModel(AssignmentItem);
 					if (AssignmentModel == null)
 					{
@@ -1243,30 +1243,30 @@ namespace TigerConnectionUnit
 			Result = new Elrevia.Vcl.TObjectList();
 			// The last argument is the older label for the same form. GetPersonTypeDAN accepts
 			// either label, so files saved with the old label still map to a person type.
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Anpartsselskab", tiCustomClientUnit.TPersonType.ptDkAnpartsselskab, true, "Anpartsselskab (ApS)");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Privatperson", tiCustomClientUnit.TPersonType.ptPrivatePerson, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Aktieselskab", tiCustomClientUnit.TPersonType.ptDkAktieselskab, true, "Aktieselskab (A/S)");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Andelsboligforening", tiCustomClientUnit.TPersonType.ptDkAndelsboligforening, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Andelsmejeri", tiCustomClientUnit.TPersonType.ptDkAndelsmejeri, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Andelsselskab", tiCustomClientUnit.TPersonType.ptDkAndelsselskab, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Andelsselskab med begrænset ansvar", tiCustomClientUnit.TPersonType.ptDkAndelsselskabMBA, true, "Andelsselskab med begrænset ansvar (A.m.b.A)");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Anden forening", tiCustomClientUnit.TPersonType.ptDkAndenForening, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Brugsforening", tiCustomClientUnit.TPersonType.ptDkBrugsforening, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Energiselskab", tiCustomClientUnit.TPersonType.ptDkEnergiselskab, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Enkeltmandsvirksomhed", tiCustomClientUnit.TPersonType.ptDkEnkeltmandsvirksomhed, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Erhvervsdrivende fond", tiCustomClientUnit.TPersonType.ptDkErhvervsdrivendeFond, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Filial", tiCustomClientUnit.TPersonType.ptDkFilial, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Fond/selvejende institution", tiCustomClientUnit.TPersonType.ptDkFondSelvejendeInstitution, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Forening med begrænset ansvar", tiCustomClientUnit.TPersonType.ptDkForeningMBA, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Frivillig forening", tiCustomClientUnit.TPersonType.ptDkFrivilligForening, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Interessentskab", tiCustomClientUnit.TPersonType.ptDkInteressentskab, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Investeringsforening", tiCustomClientUnit.TPersonType.ptDkInvesteringsforening, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Iværksætterselskab", tiCustomClientUnit.TPersonType.ptDkIvaerksaetterselskab, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Kommanditselskab", tiCustomClientUnit.TPersonType.ptDkKommanditselskab, true, "Kommanditselskab (K/S)");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Medarbejderinvesteringsselskab", tiCustomClientUnit.TPersonType.ptDkMedarbejderinvesteringsselskab, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Offentlig ejet virksomhed", tiCustomClientUnit.TPersonType.ptDkOffentligEjetVirksomhed, true, "");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Partnerselskab", tiCustomClientUnit.TPersonType.ptDkPartnerselskab, true, "Partnerselskab (Kommandit-aktieselskab)");
-			TReTigerConnection.AddCompany(TReTigerConnectionMethods.bpd, Result, "Selskab med begrænset ansvar", tiCustomClientUnit.TPersonType.ptDkSelskabMBA, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Anpartsselskab", tiCustomClientUnit.TPersonType.ptDkAnpartsselskab, true, "Anpartsselskab (ApS)");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Privatperson", tiCustomClientUnit.TPersonType.ptPrivatePerson, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Aktieselskab", tiCustomClientUnit.TPersonType.ptDkAktieselskab, true, "Aktieselskab (A/S)");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Andelsboligforening", tiCustomClientUnit.TPersonType.ptDkAndelsboligforening, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Andelsmejeri", tiCustomClientUnit.TPersonType.ptDkAndelsmejeri, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Andelsselskab", tiCustomClientUnit.TPersonType.ptDkAndelsselskab, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Andelsselskab med begrænset ansvar", tiCustomClientUnit.TPersonType.ptDkAndelsselskabMBA, true, "Andelsselskab med begrænset ansvar (A.m.b.A)");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Anden forening", tiCustomClientUnit.TPersonType.ptDkAndenForening, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Brugsforening", tiCustomClientUnit.TPersonType.ptDkBrugsforening, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Energiselskab", tiCustomClientUnit.TPersonType.ptDkEnergiselskab, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Enkeltmandsvirksomhed", tiCustomClientUnit.TPersonType.ptDkEnkeltmandsvirksomhed, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Erhvervsdrivende fond", tiCustomClientUnit.TPersonType.ptDkErhvervsdrivendeFond, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Filial", tiCustomClientUnit.TPersonType.ptDkFilial, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Fond/selvejende institution", tiCustomClientUnit.TPersonType.ptDkFondSelvejendeInstitution, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Forening med begrænset ansvar", tiCustomClientUnit.TPersonType.ptDkForeningMBA, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Frivillig forening", tiCustomClientUnit.TPersonType.ptDkFrivilligForening, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Interessentskab", tiCustomClientUnit.TPersonType.ptDkInteressentskab, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Investeringsforening", tiCustomClientUnit.TPersonType.ptDkInvesteringsforening, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Iværksætterselskab", tiCustomClientUnit.TPersonType.ptDkIvaerksaetterselskab, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Kommanditselskab", tiCustomClientUnit.TPersonType.ptDkKommanditselskab, true, "Kommanditselskab (K/S)");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Medarbejderinvesteringsselskab", tiCustomClientUnit.TPersonType.ptDkMedarbejderinvesteringsselskab, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Offentlig ejet virksomhed", tiCustomClientUnit.TPersonType.ptDkOffentligEjetVirksomhed, true, "");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Partnerselskab", tiCustomClientUnit.TPersonType.ptDkPartnerselskab, true, "Partnerselskab (Kommandit-aktieselskab)");
+			TReTigerConnection.AddCompany(TReTigerConnectionMethods.Instance, Result, "Selskab med begrænset ansvar", tiCustomClientUnit.TPersonType.ptDkSelskabMBA, true, "");
 			return Result;
 		}
 

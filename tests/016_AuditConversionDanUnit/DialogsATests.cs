@@ -284,9 +284,9 @@ namespace AuditConversionDanUnit.Tests
 			byte[] Xml = System.Text.Encoding.UTF8.GetBytes("<checklist><list><item><id></id><default>t</default><ver>1</ver><menu>f</menu><caption>Er lageret optalt?</caption></item></list></checklist>");
 			Data.Write(Xml, 0, Xml.Length);
 			TemplatesUnit.TTemplateHandler.SaveTemplate(Template, new TemplatesUnit.TTemplateMetaDataRec { TemplateType = TemplatesUnit.TTemplate.tpCheckList }, Data);
-			TGridMd Grid = GenericCheckListFrameUnit.TGenericCheckListFrame.EstablishGridModels(GenericCheckListFrameUnit.TGenericCheckListFrame.CheckListFrameHost.bsq, null, GenericCheckListFrameUnit.TCheckListType.cltTemplateModel);
+			TGridMd Grid = GenericCheckListFrameUnit.TGenericCheckListFrame.EstablishGridModels(GenericCheckListFrameUnit.TGenericCheckListFrame.CheckListFrameHost.Instance, null, GenericCheckListFrameUnit.TCheckListType.cltTemplateModel);
 			string HelpKeyWord = "";
-			Answering(() => GenericCheckListFrameUnit.TGenericCheckListFrame.LoadTemplateFile(GenericCheckListFrameUnit.TGenericCheckListFrame.CheckListFrameHost.bsq, Template, ref HelpKeyWord, null, Grid, true, false),
+			Answering(() => GenericCheckListFrameUnit.TGenericCheckListFrame.LoadTemplateFile(GenericCheckListFrameUnit.TGenericCheckListFrame.CheckListFrameHost.Instance, Template, ref HelpKeyWord, null, Grid, true, false),
 				("MessageBoxForm", F => F.Close()));
 			Assert.Equal("Er lageret optalt?", ((TStrMd)((TColMd)Grid.FindModel("caption", false)).get_Value(0)).Value);
 		}

@@ -1,5 +1,5 @@
 // Missing pieces of TAuditConversion (AuditConversionUnit) that its files name: its class reference ConversionHost
-// (the Self of its class methods: bxr, Instance) and the context YearConvertEmptyChecklists hands down the tree.
+// (the Self of its class methods: Instance) and the context YearConvertEmptyChecklists hands down the tree.
 using System;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
@@ -12,10 +12,9 @@ namespace AuditConversionUnit
 		[ComVisible(false)]
 		public partial class ConversionHost : ClassReference
 		{
-			public static ConversionHost bxr;
-			public static ConversionHost Instance => bxr;
+			public static ConversionHost Instance;
 			public ConversionHost() { FInstanceTypeHandle = typeof(TAuditConversion).TypeHandle; }
-			static ConversionHost() { bxr = new ConversionHost(); }
+			static ConversionHost() { Instance = new ConversionHost(); }
 
 			/// <summary>Called by TAuditStorageUnit when the Mv model of a file has been read (the model's OnManagerLoaded),
 			/// with the program's and the file's application version. The file-version conversions run through

@@ -197,7 +197,7 @@ namespace AuditConversionUnit
 							// the last-year rinse task is on; otherwise it becomes year 1.
 							if ((anExtDocYear > - 1) && (anExtDocYear < 1)) 
 							{
-								if (DoConvertByTask(ConversionHost.bxr, OptionsUnit.TConvType.ctRinseLYExtDoc)) 
+								if (DoConvertByTask(ConversionHost.Instance, OptionsUnit.TConvType.ctRinseLYExtDoc)) 
 								{
 									TMvUtil.DeleteAttachedPhysicalFile(ExternalDocument, AuditStorage);
 								}
@@ -212,7 +212,7 @@ namespace AuditConversionUnit
 								// Years 1 to 5 move up by one unless a rinse task is on. Years
 								// above 5 are deleted. For example, year 5 becomes 6 and is
 								// deleted at the next rollover.
-								if ((DoConvertByTask(ConversionHost.bxr, OptionsUnit.TConvType.ctRinseExtDoc) || DoConvertByTask(ConversionHost.bxr, OptionsUnit.TConvType.ctRinseLYExtDoc)) || (anExtDocYear > 5)) 
+								if ((DoConvertByTask(ConversionHost.Instance, OptionsUnit.TConvType.ctRinseExtDoc) || DoConvertByTask(ConversionHost.Instance, OptionsUnit.TConvType.ctRinseLYExtDoc)) || (anExtDocYear > 5)) 
 								{
 									TMvUtil.DeleteAttachedPhysicalFile(ExternalDocument, AuditStorage);
 								}
@@ -234,7 +234,7 @@ namespace AuditConversionUnit
 			{
 				MvAccountReferenceModelUnit.TMvAccountReferenceModel ReferenceModel;
 				// Clears the account reference list only when the ctEmptAccRef task is enabled.
-				if (DoConvertByTask(ConversionHost.bxr, OptionsUnit.TConvType.ctEmptAccRef)) 
+				if (DoConvertByTask(ConversionHost.Instance, OptionsUnit.TConvType.ctEmptAccRef)) 
 				{
 					ReferenceModel = MvAccountReferenceModelUnit.TMvAccountReferenceModel.GetReferenceModel(MvAccountReferenceModelUnit.TMvAccountReferenceModel.MvAccountReferenceModelFactory.Default, AppStorageUnit);
 					if (ReferenceModel != null) 
@@ -1245,7 +1245,7 @@ namespace AuditConversionUnit
 		
 		protected internal void RemoveDuplicatedAccountClaims()
 		{
-			TAuditConversion.RemoveDuplicatedAccountClaims(ConversionHost.bxr, AppStorageUnit);
+			TAuditConversion.RemoveDuplicatedAccountClaims(ConversionHost.Instance, AppStorageUnit);
 		}
 		
 		protected internal void ChangeSignable(string Guid, bool SignableOnOff)

@@ -41,15 +41,15 @@ namespace AuditConversionUnit
             TAuditStorageUnit AuditStorage = (TAuditStorageUnit)AppStorageUnit;
             this.YearConvertExternalDocuments(AuditStorage);
 
-            if (DoConvertByTask(ConversionHost.bxr, OptionsUnit.TConvType.ctEmptSign))
+            if (DoConvertByTask(ConversionHost.Instance, OptionsUnit.TConvType.ctEmptSign))
               SignatureFrameUnit.TSignatureFrame.ClearSignAndDateNewFinacialYear(AppStorageUnit);
             this.YearConvertRemoveAccountReference(AppStorageUnit);
 
-            if (DoConvertByTask(ConversionHost.bxr, OptionsUnit.TConvType.ctEmptCheckL))
+            if (DoConvertByTask(ConversionHost.Instance, OptionsUnit.TConvType.ctEmptCheckL))
               this.YearConvertEmptyChecklists(AppStorageUnit);
-            if (DoConvertByTask(ConversionHost.bxr, OptionsUnit.TConvType.ctEmptIRisc))
+            if (DoConvertByTask(ConversionHost.Instance, OptionsUnit.TConvType.ctEmptIRisc))
               this.YearConvertEmptyRisc(AppStorageUnit);
-            if (DoConvertByTask(ConversionHost.bxr, OptionsUnit.TConvType.ctEmptPL5))
+            if (DoConvertByTask(ConversionHost.Instance, OptionsUnit.TConvType.ctEmptPL5))
               this.YearConvertEmptyPlan_5(AppStorageUnit);
         }
 
@@ -167,7 +167,7 @@ namespace AuditConversionUnit
         [TMethodAttribute(4)]
         public static void ValidateAfterInsertOfAuditStepTemplate(ConversionHost Self, TBaseAppStorageUnit AppStorageUnit)
         {
-            RemoveDuplicatedAccountClaims(ConversionHost.bxr, AppStorageUnit);
+            RemoveDuplicatedAccountClaims(ConversionHost.Instance, AppStorageUnit);
         }
 
         /// <summary>

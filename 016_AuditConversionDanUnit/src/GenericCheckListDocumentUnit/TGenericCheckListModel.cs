@@ -45,7 +45,7 @@ namespace GenericCheckListDocumentUnit {
           TTopPanel_Frame.EstablishClientRespSignAndDateMd (TTopPanel_Frame.TopPanelKind.Basic, this, "", "", (TDateTime)0, false);
           TTopPanel_Frame.EstablishAuditRespSignAndDateMd(TTopPanel_Frame.TopPanelKind.Basic, this, "", "", (TDateTime)0, false);
 
-          TGenericCheckListFrame.EstablishModels(TGenericCheckListFrame.CheckListFrameHost.bsq, this, AFormId, false);
+          TGenericCheckListFrame.EstablishModels(TGenericCheckListFrame.CheckListFrameHost.Instance, this, AFormId, false);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace GenericCheckListDocumentUnit {
         /// argument is not used here.
         /// </summary>
         public override bool GetHasData(TBaseAppStorageUnit AppStorageUnit) {
-            return TGenericCheckListFrame.HasData(TGenericCheckListFrame.CheckListFrameHost.bsq, this);
+            return TGenericCheckListFrame.HasData(TGenericCheckListFrame.CheckListFrameHost.Instance, this);
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace GenericCheckListDocumentUnit {
         }
 
         public override void AddOwnReportData(TBaseAppStorageUnit AppStorageUnit, TItemMd TreeMd, TOwnReportOptions ReportOptions, TOwnReportPage ReportPage){
-            TGenericCheckListFrame.AddOwnReportData (TGenericCheckListFrame.CheckListFrameHost.bsq, AppStorageUnit, TreeMd, this, ReportOptions, ReportPage);
+            TGenericCheckListFrame.AddOwnReportData (TGenericCheckListFrame.CheckListFrameHost.Instance, AppStorageUnit, TreeMd, this, ReportOptions, ReportPage);
         }
 
         public override void ReloadHelpText(TMvFormItemMd ItemMd){
@@ -138,7 +138,7 @@ namespace GenericCheckListDocumentUnit {
                 XclFileName = ItemMd.FormId;
             }
 
-            Text = TGenericCheckListFrame.ReloadHelpTextFromFile(TGenericCheckListFrame.CheckListFrameHost.bsq, XclFileName + ".xcl");
+            Text = TGenericCheckListFrame.ReloadHelpTextFromFile(TGenericCheckListFrame.CheckListFrameHost.Instance, XclFileName + ".xcl");
             // Help text that trims to empty is ignored, so the header keeps its current text.
             if (Elrevia.Delphi.Units.System.WStrCmp(SysUtils.Trim(Text), "") != 0)
                 TTopPanel_Frame.SetHelpText(TTopPanel_Frame.TopPanelKind.Basic, this, Text);

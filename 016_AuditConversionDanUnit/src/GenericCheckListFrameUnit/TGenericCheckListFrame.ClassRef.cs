@@ -1,5 +1,5 @@
 // Missing pieces of GenericCheckListFrameUnit (not in the tree): the frame's class reference, which its class methods
-// take as Self (the callers name its one instance bsq, Instance, ItItem and CheckListFrameId), and the record
+// take as Self (the callers name its one instance Instance, ItItem and CheckListFrameId), and the record
 // LoadTemplateFile hands to its jump-label helpers; the class reference of TMultCheckItem (its class methods' Self).
 using Elrevia.Delphi;
 
@@ -9,8 +9,8 @@ namespace GenericCheckListFrameUnit
 	{
 		public partial class CheckListFrameHost : ObjectClassRef
 		{
-			public static readonly CheckListFrameHost bsq = new CheckListFrameHost();
-			public static readonly CheckListFrameHost Instance = bsq, ItItem = bsq, CheckListFrameId = bsq;
+			public static readonly CheckListFrameHost Instance = new CheckListFrameHost();
+			public static readonly CheckListFrameHost ItItem = Instance, CheckListFrameId = Instance;
 			public CheckListFrameHost() { FInstanceTypeHandle = typeof(TGenericCheckListFrame).TypeHandle; }
 		}
 

@@ -341,15 +341,15 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 					VirtualGrid_ = MvUtilsUnit.TMvUtil.GetModelManager(FAppStorageUnit).GetModelWithAddress("/root/years[1]/company-description/it-environment/evaluation-checklist/checklist") as MvModelUnit.TGridMd;
 					VirtualGrid_.DeleteAllRows();
 					FFileName = "it-environment-evaluation";
-					LoadTemplateFile(CheckListFrameHost.bsq, $"{FFileName}.xcl", ref HelpKeyWord_, null, VirtualGrid_);
+					LoadTemplateFile(CheckListFrameHost.Instance, $"{FFileName}.xcl", ref HelpKeyWord_, null, VirtualGrid_);
 				} else if(Elrevia.Vcl.Units.SysUtils.CompareStr(FFormSubModelName, "observation-checklist") == 0) {
 					VirtualGrid_ = MvUtilsUnit.TMvUtil.GetModelManager(FAppStorageUnit).GetModelWithAddress("/root/years[1]/company-description/it-environment/observation-checklist/checklist") as MvModelUnit.TGridMd;
 					VirtualGrid_.DeleteAllRows();
 					FFileName = "it-environment-observation";
-					LoadTemplateFile(CheckListFrameHost.bsq, $"{FFileName}.xcl", ref HelpKeyWord_, null, VirtualGrid_);
+					LoadTemplateFile(CheckListFrameHost.Instance, $"{FFileName}.xcl", ref HelpKeyWord_, null, VirtualGrid_);
 				}
 				else
-					LoadTemplateFile(CheckListFrameHost.bsq, $"{FFileName}.xcl", ref HelpKeyWord_, GetNormalBaseMd(), null);
+					LoadTemplateFile(CheckListFrameHost.Instance, $"{FFileName}.xcl", ref HelpKeyWord_, GetNormalBaseMd(), null);
 			}
 		} else if(AskResult == UpdateAllegationsUnit.TAskResultUpdateAllegation.uaAllCb) {
 			int RowIndex, LastIndex;
@@ -1318,8 +1318,8 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		FFileName = NewFile;
 		(GetNormalBaseMd().FindModel("multiplechecklistfilename", false) as MvModelUnit.TStrMd).Value = FFileName;
 		string HelpKeyWord_ = null;
-		LoadTemplateFile(CheckListFrameHost.bsq, $"{FFileName}.xcl", ref HelpKeyWord_, GetNormalBaseMd(), null, true, UpdateHelpText);
-		LoadTemplateFile(CheckListFrameHost.bsq, $"{FFileName}.xcl", ref HelpKeyWord_, null, FTmpTemplateMd.FindModel("checklist", false) as MvModelUnit.TGridMd, false);
+		LoadTemplateFile(CheckListFrameHost.Instance, $"{FFileName}.xcl", ref HelpKeyWord_, GetNormalBaseMd(), null, true, UpdateHelpText);
+		LoadTemplateFile(CheckListFrameHost.Instance, $"{FFileName}.xcl", ref HelpKeyWord_, null, FTmpTemplateMd.FindModel("checklist", false) as MvModelUnit.TGridMd, false);
 		ChecklistMvEndless.SetFocus();
 		ListTypeChanged();
 	}		
@@ -1393,27 +1393,27 @@ public partial class TGenericCheckListFrame : Elrevia.Vcl.TFrame {
 		FTmpManager.Model = new MvModelUnit.TMd("tmp");
 		FTmpTemplateMd = FTmpManager.Model.AddModel(new MvModelUnit.TMd("template"), true);
 		FTmpVirtualMd = FTmpManager.Model.AddModel(new MvModelUnit.TMd("virtual"), true);
-		EstablishGridModels(CheckListFrameHost.bsq, FTmpTemplateMd, TCheckListType.cltTemplateModel);
-		EstablishGridModels(CheckListFrameHost.bsq, FTmpVirtualMd, TCheckListType.cltVirtualMixedModel);
+		EstablishGridModels(CheckListFrameHost.Instance, FTmpTemplateMd, TCheckListType.cltTemplateModel);
+		EstablishGridModels(CheckListFrameHost.Instance, FTmpVirtualMd, TCheckListType.cltVirtualMixedModel);
 		InitGridIndexes();
 		string HelpKeyWord_ = null;
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(FFormSubModelName, "") != 0) {
 			if(Elrevia.Vcl.Units.SysUtils.CompareStr(FFormSubModelName, "evaluation-checklist") == 0) {
 				FFileName = "it-environment-evaluation";
-				LoadTemplateFile(CheckListFrameHost.bsq, $"{FFileName}.xcl", ref HelpKeyWord_, null, FTmpTemplateMd.FindModel("checklist", false) as MvModelUnit.TGridMd, false);
+				LoadTemplateFile(CheckListFrameHost.Instance, $"{FFileName}.xcl", ref HelpKeyWord_, null, FTmpTemplateMd.FindModel("checklist", false) as MvModelUnit.TGridMd, false);
 			} else if(Elrevia.Vcl.Units.SysUtils.CompareStr(FFormSubModelName, "observation-checklist") == 0) {
 				FFileName = "it-environment-observation";
-				LoadTemplateFile(CheckListFrameHost.bsq, $"{FFileName}.xcl", ref HelpKeyWord_, null, FTmpTemplateMd.FindModel("checklist", false) as MvModelUnit.TGridMd, false);
+				LoadTemplateFile(CheckListFrameHost.Instance, $"{FFileName}.xcl", ref HelpKeyWord_, null, FTmpTemplateMd.FindModel("checklist", false) as MvModelUnit.TGridMd, false);
 			}
 			else {
 				FFileName = (GetNormalBaseMd().FindModel("file-name", false) as MvModelUnit.TStrMd).Value;
-				LoadTemplateFile(CheckListFrameHost.bsq, $"{FFileName}.xcl", ref HelpKeyWord_, null, FTmpTemplateMd.FindModel("checklist", false) as MvModelUnit.TGridMd, false);
+				LoadTemplateFile(CheckListFrameHost.Instance, $"{FFileName}.xcl", ref HelpKeyWord_, null, FTmpTemplateMd.FindModel("checklist", false) as MvModelUnit.TGridMd, false);
 			}
 		} else {
 			FFileName = (GetNormalBaseMd().FindModel("file-name", false) as MvModelUnit.TStrMd).Value;
 			if((GetNormalBaseMd().FindModel("use-multiple-checklist", false) as MvModelUnit.TBoolMd).Value)
 			 FFileName = (GetNormalBaseMd().FindModel("multiplechecklistfilename", false) as MvModelUnit.TStrMd).Value;
-			if(Elrevia.Vcl.Units.SysUtils.CompareStr(FFileName, "") != 0) LoadTemplateFile(CheckListFrameHost.bsq, $"{FFileName}.xcl", ref HelpKeyWord_, null, FTmpTemplateMd.FindModel("checklist", false) as MvModelUnit.TGridMd, false);
+			if(Elrevia.Vcl.Units.SysUtils.CompareStr(FFileName, "") != 0) LoadTemplateFile(CheckListFrameHost.Instance, $"{FFileName}.xcl", ref HelpKeyWord_, null, FTmpTemplateMd.FindModel("checklist", false) as MvModelUnit.TGridMd, false);
 		}
 		if(Elrevia.Vcl.Units.SysUtils.CompareStr(HelpKeyWord_, "") != 0) HelpKeyword = HelpKeyWord_;
 		//fix jump-labels

@@ -270,7 +270,7 @@ public static void LoadTemplateStream(BaseAppStorageUnit.TBaseAppStorageUnit App
 	AuditStepStructureBaseUnit.TAuditStepStructureHandler.AddAuditStepStructure(AuditStepStructureBaseUnit.TAuditStepStructureHandler.StructureHandlerRef.Instance, AppStorageUnit);
 	// Only a template whose version reads as astvVer100 runs the conversion check. An empty or
 	// unknown file-version also counts as 1.0.0 here.
-	if (GetAuditStepVersion(AppStorageUnit) == ReTypes.TAuditStepTempVersion.astvVer100) AuditConversionUnit.TAuditConversion.ValidateAfterInsertOfAuditStepTemplate(AuditConversionUnit.TAuditConversion.ConversionHost.bxr, AppStorageUnit);
+	if (GetAuditStepVersion(AppStorageUnit) == ReTypes.TAuditStepTempVersion.astvVer100) AuditConversionUnit.TAuditConversion.ValidateAfterInsertOfAuditStepTemplate(AuditConversionUnit.TAuditConversion.ConversionHost.Instance, AppStorageUnit);
 }
 public static void LoadXmlTemplateFile(BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, string XmlFileName) { Elrevia.Vcl.TFileStream FileStream = default(Elrevia.Vcl.TFileStream); FileStream = new Elrevia.Vcl.TFileStream(XmlFileName, 0); try {
 		LoadTemplateStream(AppStorageUnit, FileStream);

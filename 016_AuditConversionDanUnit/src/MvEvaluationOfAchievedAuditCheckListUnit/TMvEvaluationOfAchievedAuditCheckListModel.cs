@@ -30,7 +30,7 @@ namespace MvEvaluationOfAchievedAuditCheckListUnit
 			TTopPanel_Frame.EstablishApprovedByMd(TTopPanel_Frame.TopPanelKind.Basic, this, "", "", (TDateTime)0);
 			TTopPanel_Frame.EstablishClientRespSignAndDateMd(TTopPanel_Frame.TopPanelKind.Basic, this, "", "", (TDateTime)0, false);
 			TTopPanel_Frame.EstablishAuditRespSignAndDateMd(TTopPanel_Frame.TopPanelKind.Basic, this, "", "", (TDateTime)0, false);
-			TGenericCheckListFrame.EstablishModels(TGenericCheckListFrame.CheckListFrameHost.bsq, this, FormId, false);
+			TGenericCheckListFrame.EstablishModels(TGenericCheckListFrame.CheckListFrameHost.Instance, this, FormId, false);
 		}
 
 		[TMethod(4)]

@@ -89,7 +89,7 @@ namespace WeltaTix.Tests
       TWordProcessorModel Wp = TWpRoutines.CreateWpFromRtfFile(File1, false, "Notat", true, Rtf);
       File1.WpItemMdTreeBuilder.DataUpdated();
 
-      TWpItemMd Item = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.bxe, Wp.Identifier, File1.GetTreeModel(true));
+      TWpItemMd Item = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.Instance, Wp.Identifier, File1.GetTreeModel(true));
       Assert.Equal("Notat", Item.Caption);
       Item.Execute();
 
@@ -126,7 +126,7 @@ namespace WeltaTix.Tests
       Assert.Equal("Gemt notat", ReadWp.Title);
       Assert.Equal(Wp.Document.ToArray(), ReadWp.Document.ToArray());
       Assert.True(TWpRoutines.GetWpAttribute(ReadWp).IsConnectedToFinancialYear);
-      Assert.Equal("Gemt notat", TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.bxe, Wp.Identifier, Read.GetTreeModel(true)).Caption);
+      Assert.Equal("Gemt notat", TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.Instance, Wp.Identifier, Read.GetTreeModel(true)).Caption);
       TDocumentGeneratorModel ReadDgd = Read.DgdModelManager.FindModel(7);
       Assert.Equal(new byte[] { 1, 2, 3 }, ReadDgd.Template.ToArray());
       Assert.Equal("{6F1C2B0E-3D4A-4B5C-8E9F-0A1B2C3D4E5F}", TWpRoutines.GetWpTemplateAttribute(ReadDgd).TemplateDocIdGuid);
@@ -140,7 +140,7 @@ namespace WeltaTix.Tests
       TAuditStorageUnit File1 = OpenedFile();
       // a page sent to the word processor (TReportToWp) makes its document so; the manager tells the tree
       TWordProcessorModel Wp = TWpRoutines.CreateWpFromRtfFile(File1, true, "Udskrift", false, "");
-      Func<TAuditStorageUnit, TWpItemMd> Item = F => TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.bxe, Wp.Identifier, F.GetTreeModel(true));
+      Func<TAuditStorageUnit, TWpItemMd> Item = F => TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.Instance, Wp.Identifier, F.GetTreeModel(true));
       for (int I = 0; I < 50 && Item(File1)?.Caption != "Udskrift"; I++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
       Assert.Equal("Udskrift", Item(File1).Caption);
 
@@ -161,7 +161,7 @@ namespace WeltaTix.Tests
       Attribute.TemplateDocCaption = "Ledelsesbrev";
       File1.WpItemMdTreeBuilder.DataUpdated();
 
-      TWpItemMd Item = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.bxe, Attribute.TemplateDocIdGuid, File1.GetTreeModel(true));
+      TWpItemMd Item = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.Instance, Attribute.TemplateDocIdGuid, File1.GetTreeModel(true));
       Item.Execute();
       TWordProcessorModel Wp = TWpRoutines.FindWpConnectedToTemplate(File1, Dgd);
       Assert.Equal("Ledelsesbrev", Wp.Title);

@@ -98,7 +98,7 @@ namespace WeltaTix.Classes
 		/// guided.</summary>
 		public bool TemplateGuideWPFExecute(BaseAppStorageUnit.TBaseAppStorageUnit appStorageUnit, bool LockToNewestChartOfAccount, TemplateGuideTypeUnit.TCalledFromType CalledFrom)
 		{
-			MvNavigationTreeUnit.TMvFormItemMd DocGuideItem = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw,
+			MvNavigationTreeUnit.TMvFormItemMd DocGuideItem = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.Instance,
 				MvModelUnit.ModelNode.ClassName(MvDocumentationGuideUnit.TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance), ((AuditStorageUnit.TAuditStorageUnit)appStorageUnit).GetTreeModel(false));
 			DocGuideItem?.FormDataNeeded();
 			AuditFormMdUnit.TAuditFormMd DocGuide = MvDocumentationGuideUnit.TMvDocumentationGuideModel.GetDocumentationGuideModel(

@@ -10,7 +10,7 @@ namespace AuditConversionDanUnit
 			base.SameVersion(AppVersion);
 			AuditStorageUnit.TAuditStorageUnit AuditStorage = (AuditStorageUnit.TAuditStorageUnit)AppStorageUnit;
 			MvNavigationTreeUnit.TItemMd Tree = AuditStorage.GetTreeModel(false);
-			MvNavigationTreeUnit.TMvFormItemMd GuideItem = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw,
+			MvNavigationTreeUnit.TMvFormItemMd GuideItem = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.Instance,
 				MvModelUnit.ModelNode.ClassName(MvDocumentationGuideUnit.TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance), Tree);
 			MvNavigationTreeUnit.TItemMd FundamentalData = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid("{39A96EA1-97E8-40C5-BD04-D0D639EFF310}", Tree);
 			if ((GuideItem == null) && (FundamentalData != null))

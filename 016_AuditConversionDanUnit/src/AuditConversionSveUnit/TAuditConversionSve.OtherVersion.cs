@@ -404,7 +404,7 @@ namespace AuditConversionSveUnit
       var _with17 = (AuditStorageUnit.TAuditStorageUnit)AppStorageUnit;
 
       MvNavigationTreeUnit.TMvFormItemMd TreeMd;
-      TreeMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw, MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)MvDocumentationGuideUnit.TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance), _with17.GetTreeModel(true));
+      TreeMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.Instance, MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)MvDocumentationGuideUnit.TMvDocumentationGuideModel.DocumentationGuideClassRef.GuideInstance), _with17.GetTreeModel(true));
       if ((object)TreeMd != null)
       {
         AuditFormMdUnit.TAuditFormMd FormModel;
@@ -1817,11 +1817,11 @@ namespace AuditConversionSveUnit
       {
         UpdateDocumentationGuideFromRsToIsa();
         _with1.SetMetadataValue(BaseAppStorageUnit.TReMetaData.mdUsedLawType, "ISA");
-        FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw, MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)MvCompanyDescriptionUnit.TInregularityAndErrorsCompanyDescriptionModel.IrregularityAndErrorsKind.Instance), _with1.GetTreeModel(true));
+        FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.Instance, MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)MvCompanyDescriptionUnit.TInregularityAndErrorsCompanyDescriptionModel.IrregularityAndErrorsKind.Instance), _with1.GetTreeModel(true));
         // Assumes both forms exist in the tree. FindFormItemMd returning null here would throw.
         FormItemMd.SmallDocumentation = true;
         FormItemMd.ManuallyChecked = MvNavigationTreeUnit.TVisible.vsNotSet;
-        FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw, MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.bsr), "related-party", _with1.GetTreeModel(true));
+        FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.Instance, MvModelUnit.ModelNode.ClassName((MvModelUnit.ModelNode.ModelClassRef)GenericCheckListDocumentUnit.TGenericCheckListModel.ModelClassRef.bsr), "related-party", _with1.GetTreeModel(true));
         FormItemMd.SmallDocumentation = true;
         FormItemMd.ManuallyChecked = MvNavigationTreeUnit.TVisible.vsNotSet;
         MvNavigationTreeUnit.TMvFormItemMd.ForceUpdateOfGuideTextInModels(_with1.GetTreeModel(true));

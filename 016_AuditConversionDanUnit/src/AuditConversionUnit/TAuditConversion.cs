@@ -382,7 +382,7 @@ namespace AuditConversionUnit
 					FormMdType = TAuditMvView.GetFormMdType(FormStr);
 					if (FormMdType != null) 
 					{
-						FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw, MvModelUnit.ModelNode.ClassName(FormMdType), AuditStorage.GetTreeModel(false));
+						FormItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.Instance, MvModelUnit.ModelNode.ClassName(FormMdType), AuditStorage.GetTreeModel(false));
 						if (FormItemMd != null) 
 						{
 							FormItemMd.FormDataNeeded();

@@ -24,7 +24,7 @@ namespace ExecuteWpItemWithIdCommand
 		{
 			TWpItemMd WpItem;
 			// Searches the whole tree model; when no item matches, the command does nothing.
-			WpItem = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.bxe, FWpId, ((AuditStorageUnit.TAuditStorageUnit)  FAppStorageUnit).GetTreeModel(true));
+			WpItem = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.Instance, FWpId, ((AuditStorageUnit.TAuditStorageUnit)  FAppStorageUnit).GetTreeModel(true));
 			if (WpItem != null)
 			{
 				WpItem.Execute();

@@ -14,9 +14,8 @@ namespace MvNavigationTreeUnit
 		public partial class FormItemHandle : ItemMdClassRef
 		{
 			public static new FormItemHandle Instance;
-			public static FormItemHandle bnw;
 			public FormItemHandle() { FInstanceTypeHandle = typeof(TMvFormItemMd).TypeHandle; FClassParent = ItemMdClassRef.Instance; }
-			static FormItemHandle() { Instance = bnw = new FormItemHandle(); }
+			static FormItemHandle() { Instance = new FormItemHandle(); }
 			public override object CreateFromXml(IXMLNode ModelElement, string FileVersion, [In] ModelNode.OptionalModelFlag Flag = default(ModelNode.OptionalModelFlag))
 			{
 				return new TMvFormItemMd(ModelElement, FileVersion, Flag);

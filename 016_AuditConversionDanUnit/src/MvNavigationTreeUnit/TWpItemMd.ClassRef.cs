@@ -14,9 +14,8 @@ namespace MvNavigationTreeUnit
 		public partial class WpItemMdMeta : ItemMdClassRef
 		{
 			public static new WpItemMdMeta Instance;
-			public static WpItemMdMeta bxe;
 			public WpItemMdMeta() { FInstanceTypeHandle = typeof(TWpItemMd).TypeHandle; FClassParent = ItemMdClassRef.Instance; }
-			static WpItemMdMeta() { Instance = bxe = new WpItemMdMeta(); }
+			static WpItemMdMeta() { Instance = new WpItemMdMeta(); }
 			public override object CreateFromXml(IXMLNode ModelElement, string FileVersion, [In] ModelNode.OptionalModelFlag Flag = default(ModelNode.OptionalModelFlag))
 			{
 				return new TWpItemMd(ModelElement, FileVersion, Flag);

@@ -276,7 +276,7 @@ namespace MvNavigationTreeUnit
 			int LastIndex = StartMd.ModelCount() - 1;
 			for (Index = 0; Index <= LastIndex; Index++)
 			{
-				Result = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.bxe, WpModel, (TItemMd) StartMd.GetModel(Index));
+				Result = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.Instance, WpModel, (TItemMd) StartMd.GetModel(Index));
 				if (Result != null)
 				{
 					break;
@@ -305,7 +305,7 @@ namespace MvNavigationTreeUnit
 			int LastIndex = StartMd.ModelCount() - 1;
 			for (Index = 0; Index <= LastIndex; Index++)
 			{
-				Result = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.bxe, WpId, (TItemMd) StartMd.GetModel(Index));
+				Result = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.Instance, WpId, (TItemMd) StartMd.GetModel(Index));
 				if (Result != null)
 				{
 					break;
@@ -332,7 +332,7 @@ namespace MvNavigationTreeUnit
 			int LastIndex = StartMd.ModelCount() - 1;
 			for (Index = 0; Index <= LastIndex; Index++)
 			{
-				Result = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.bxe, WpNavigatorId, (TItemMd) StartMd.GetModel(Index));
+				Result = TWpItemMd.FindWpItem(TWpItemMd.WpItemMdMeta.Instance, WpNavigatorId, (TItemMd) StartMd.GetModel(Index));
 				if (Result != null)
 				{
 					break;

@@ -18,7 +18,7 @@ namespace MvWorkPaperUnit
             if (ItemMd == null)
             {
                 MvNavigationTreeUnit.TItemMd TreeModel = ((AuditStorageUnit.TAuditStorageUnit)MvUtilsUnit.TMvUtil.GetAppStorageUnitFromModel(this)).GetTreeModel(true);
-                ItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.bnw, MvModelUnit.ModelNode.ClassName(TObjectHelper.ClassType(this) as MvWorkPaperModelFactory), Id, TreeModel);
+                ItemMd = MvNavigationTreeUnit.TMvFormItemMd.FindFormItemMd(MvNavigationTreeUnit.TMvFormItemMd.FormItemHandle.Instance, MvModelUnit.ModelNode.ClassName(TObjectHelper.ClassType(this) as MvWorkPaperModelFactory), Id, TreeModel);
             }
             // An item that is missing or of the wrong type throws an exception instead of
             // returning a default kind.

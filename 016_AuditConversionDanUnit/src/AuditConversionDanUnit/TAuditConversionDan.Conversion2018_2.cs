@@ -372,9 +372,9 @@ internal void Cnv2018_1_TO_2018_2()
   TMvAuditReportDanModel lAuditReportDanModel;
   int lLoopIndex;
   int lLoopEnd;
-  // Looks up the fundamental data of the bok form group for the first year path. A null result
+  // Looks up the fundamental data of the FormGroupKey.Instance form group for the first year path. A null result
   // means there is no such model, and the new field is left out.
-  lFolderPath = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, aDoc, "/root/years[1]/");
+  lFolderPath = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, aDoc, "/root/years[1]/");
   if(lFolderPath == null)
   {
   }

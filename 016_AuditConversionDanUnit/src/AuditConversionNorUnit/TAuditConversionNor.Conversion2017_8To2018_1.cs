@@ -94,7 +94,7 @@ namespace AuditConversionNorUnit
             Storage = (AuditStorageUnit.TAuditStorageUnit)this.AppStorageUnit;
             // The path selects the first "years" element under "root", since XPath indexes start
             // at 1. Only that year's base data receives the new fields.
-            MvFundamentalDataModel = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, Storage, "/root/years[1]/");
+            MvFundamentalDataModel = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, Storage, "/root/years[1]/");
             if (MvFundamentalDataModel != null)
             {
                 // The new base-data fields are the flag

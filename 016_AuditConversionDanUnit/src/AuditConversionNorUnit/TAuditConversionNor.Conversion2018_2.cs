@@ -23,7 +23,7 @@ namespace AuditConversionNorUnit
             AuditStorageUnit.TAuditStorageUnit LAppStorage = (AuditStorageUnit.TAuditStorageUnit)AppStorageUnit;
 
             //  Slagning av standardformulär
-            LModel = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, LAppStorage, "/root/years[1]/");
+            LModel = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, LAppStorage, "/root/years[1]/");
 
             // The fundamental data model may be missing from the file, and then the import option
             // is not added. The default is an empty string.

@@ -642,7 +642,7 @@ namespace AuditConversionSveUnit
       }
 
       // Add text model into SummaryReview model
-      var SummModel = MvSummaryReviewUnit.TMvSummaryReviewModel.GetSummaryModel(MvSummaryReviewUnit.TMvSummaryReviewModel.ReviewLookup.bto, _with26, "/root/years[1]/", "Summary Review");
+      var SummModel = MvSummaryReviewUnit.TMvSummaryReviewModel.GetSummaryModel(MvSummaryReviewUnit.TMvSummaryReviewModel.ReviewLookup.Instance, _with26, "/root/years[1]/", "Summary Review");
       if ((object)SummModel != null)
       {
         SummModel.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("meeting-notes"),/*Skip If Exists*/ true);
@@ -1052,7 +1052,7 @@ namespace AuditConversionSveUnit
 
       // Add decision about closingaccouns-data-file-import
       MvModelUnit.ModelNode FdMd = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(
-          MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, Self.AuditStorageUnit, "/root/years[1]/");
+          MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, Self.AuditStorageUnit, "/root/years[1]/");
       if ((object)FdMd != null)
       {
         FdMd.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TBoolMd("closing-acc_rowmanager-file-import-executedbybk", false, true), /*Skip If Exists*/ true);
@@ -1195,7 +1195,7 @@ namespace AuditConversionSveUnit
       }
 
       MvModelUnit.ModelNode FdMd = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(
-          MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, _with1, "/root/years[1]/");
+          MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, _with1, "/root/years[1]/");
       if ((object)FdMd != null)
       {
         FdMd.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("importform-of-acc-data", String.Empty), true);
@@ -1341,7 +1341,7 @@ namespace AuditConversionSveUnit
       // Update "Teman vid riskbedömning"
       CreateNewAnalysisMd();
 
-      FdMd = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, _with1, "/root/years[1]/");
+      FdMd = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, _with1, "/root/years[1]/");
       if ((object)FdMd != null)
         FdMd.AddModel((MvModelUnit.ModelNode)new MvModelUnit.TStrMd("address-street-2-edit", String.Empty), true);
     }
@@ -1355,7 +1355,7 @@ namespace AuditConversionSveUnit
       MvModelUnit.TGridMd TempGrid;
       var _with1 = (AuditStorageUnit.TAuditStorageUnit)AppStorageUnit;
       MvDocumentationGuideUnit.TMvDocumentationGuideModel DocGuideModel;
-      MvModelUnit.ModelNode FundamentalDataModel = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, _with1, "/root/years[1]/");
+      MvModelUnit.ModelNode FundamentalDataModel = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, _with1, "/root/years[1]/");
       MvModelUnit.ModelNode AssignmentModel;
       string TempString;
 
@@ -1437,7 +1437,7 @@ namespace AuditConversionSveUnit
         NodeMd.Caption = "Væsentlige hændelser";
       }
 
-      MvFundamentalDataUnit.TMvFundamentalDataModel FundamentalModel = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, _with1, "/root/years[1]/");
+      MvFundamentalDataUnit.TMvFundamentalDataModel FundamentalModel = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, _with1, "/root/years[1]/");
       if ((object)FundamentalModel != null)
       {
         TempGrid = (MvModelUnit.TGridMd)FundamentalModel.GetModelWithAddress("owners");

@@ -1,5 +1,5 @@
 // The class reference of TMvFundamentalDataModel (not in the tree; the model and its callers name it FormGroupKey, its
-// instance Instance / bok / FUNDAMENTAL_BOOKING_MODUL / RootFundamental): the page /root/years[n]/fundamentaldata/fundamental.
+// instance Instance / FUNDAMENTAL_BOOKING_MODUL / RootFundamental): the page /root/years[n]/fundamentaldata/fundamental.
 using System;
 using System.Runtime.InteropServices;
 
@@ -12,9 +12,9 @@ namespace MvFundamentalDataUnit
 		public partial class FormGroupKey : AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory
 		{
 			public static new FormGroupKey Instance;
-			public static FormGroupKey bok, FUNDAMENTAL_BOOKING_MODUL, RootFundamental;
+			public static FormGroupKey FUNDAMENTAL_BOOKING_MODUL, RootFundamental;
 			public FormGroupKey() { FInstanceTypeHandle = typeof(TMvFundamentalDataModel).TypeHandle; FClassParent = AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory.Instance; }
-			static FormGroupKey() { Instance = bok = FUNDAMENTAL_BOOKING_MODUL = RootFundamental = new FormGroupKey(); }
+			static FormGroupKey() { Instance = FUNDAMENTAL_BOOKING_MODUL = RootFundamental = new FormGroupKey(); }
 			public override string GroupString() { return "fundamentaldata"; }
 			public override string HardCodedFormId() { return "fundamental"; }
 			public override object Create(MvNavigationTreeUnit.TMvFormItemMd ItemMd) { return new TMvFundamentalDataModel(ItemMd); }

@@ -1,5 +1,5 @@
 // The class reference of TMvSummaryReviewModel (not in the tree; its callers name it ReviewLookup, its instance Instance /
-// bto / SourceGuid / SummaryModelId / SummaryReviewId / SummaryReviewModelId): the pages under /root/years[n]/summary-review.
+// SourceGuid / SummaryModelId / SummaryReviewId / SummaryReviewModelId): the pages under /root/years[n]/summary-review.
 using System;
 using System.Runtime.InteropServices;
 
@@ -12,9 +12,9 @@ namespace MvSummaryReviewUnit
 		public partial class ReviewLookup : AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory
 		{
 			public static new ReviewLookup Instance;
-			public static ReviewLookup bto, SourceGuid, SummaryModelId, SummaryReviewId, SummaryReviewModelId;
+			public static ReviewLookup SourceGuid, SummaryModelId, SummaryReviewId, SummaryReviewModelId;
 			public ReviewLookup() { FInstanceTypeHandle = typeof(TMvSummaryReviewModel).TypeHandle; FClassParent = AuditFormMdUnit.TAuditFormMd.AuditFormMdFactory.Instance; }
-			static ReviewLookup() { Instance = bto = SourceGuid = SummaryModelId = SummaryReviewId = SummaryReviewModelId = new ReviewLookup(); }
+			static ReviewLookup() { Instance = SourceGuid = SummaryModelId = SummaryReviewId = SummaryReviewModelId = new ReviewLookup(); }
 			public override string GroupString() { return "summary-review"; }
 			public override object Create(MvNavigationTreeUnit.TMvFormItemMd ItemMd) { return new TMvSummaryReviewModel(ItemMd); }
 			public override object CreateFromXml(Elrevia.Vcl.IXMLNode ModelElement, string FileVersion, [In] MvModelUnit.ModelNode.OptionalModelFlag Flag = default(MvModelUnit.ModelNode.OptionalModelFlag))

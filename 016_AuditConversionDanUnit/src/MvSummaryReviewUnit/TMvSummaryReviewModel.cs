@@ -119,7 +119,7 @@ namespace MvSummaryReviewUnit
 			// The address is lowercased as a whole. For example "/root/years[1]/" + group +
 			// "/Summary Review" is looked up in lowercase, so FormId and the year path may come in
 			// any case.
-			TMvSummaryReviewModel result = (TMvSummaryReviewModel) MvUtilsUnit.TMvUtil.GetModel(AppStorageUnit, SysUtils.AnsiLowerCase(aYear + TMvSummaryReviewModel.ReviewLookup.bto.GroupString() + "/" + FormId));
+			TMvSummaryReviewModel result = (TMvSummaryReviewModel) MvUtilsUnit.TMvUtil.GetModel(AppStorageUnit, SysUtils.AnsiLowerCase(aYear + TMvSummaryReviewModel.ReviewLookup.Instance.GroupString() + "/" + FormId));
 			return result;
 		}
 		
@@ -254,7 +254,7 @@ namespace MvSummaryReviewUnit
 			// label.
 			Box.Caption = MvSummaryReviewViewUnit.TMvSummaryReviewFrame.GetSummationLabelCaption(MvSummaryReviewViewUnit.TMvSummaryReviewFrame.ll.btp) + ":";
 			Box.StrValue = "";
-			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.bto, AppStorageUnit, "/root/years[1]/", "Summary Review");
+			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.Instance, AppStorageUnit, "/root/years[1]/", "Summary Review");
 			if (aMd != null)
 			{
 				aValue = ((MvModelUnit.TStrMd) aMd.GetModelWithAddress("summation-last-year")).Value;
@@ -274,7 +274,7 @@ namespace MvSummaryReviewUnit
 			Box = new ReTypes.TCaptionValueBox();
 			Box.StrValue = "";
 			Box.Caption = MvSummaryReviewViewUnit.TMvSummaryReviewFrame.GetMinutesLastYearLabelCaption(MvSummaryReviewViewUnit.TMvSummaryReviewFrame.ll.btp) + ":";
-			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.bto, AppStorageUnit, "/root/years[1]/", "Summary Review");
+			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.Instance, AppStorageUnit, "/root/years[1]/", "Summary Review");
 			if (aMd != null)
 			{
 				aValue = ((MvModelUnit.TStrMd) aMd.GetModelWithAddress("minutes-last-year")).Value;
@@ -294,7 +294,7 @@ namespace MvSummaryReviewUnit
 			Box = new ReTypes.TCaptionValueBox();
 			Box.StrValue = "";
 			Box.Caption = "Opdatering af internkontrol vurderingen: ";
-			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.bto, AppStorageUnit, "/root/years[1]/", "Summary Review");
+			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.Instance, AppStorageUnit, "/root/years[1]/", "Summary Review");
 			if (aMd != null)
 			{
 				aValue = ((MvModelUnit.TStrMd) aMd.GetModelWithAddress("update-last-year")).Value;
@@ -314,7 +314,7 @@ namespace MvSummaryReviewUnit
 			Box = new ReTypes.TCaptionValueBox();
 			Box.StrValue = "";
 			Box.Caption = "Konklusion fra sammenfattende memo: ";
-			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.bto, AppStorageUnit, "/root/years[1]/", "Summary Review");
+			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.Instance, AppStorageUnit, "/root/years[1]/", "Summary Review");
 			if (aMd != null)
 			{
 				aValue = ((MvModelUnit.TStrMd) aMd.GetModelWithAddress("conclusion-last-year")).Value;
@@ -334,7 +334,7 @@ namespace MvSummaryReviewUnit
 			Box = new ReTypes.TCaptionValueBox();
 			Box.StrValue = "";
 			Box.Caption = "Notat fra interne teammøder, inkl. uenigheder, konsultationer og intern kvalitetskontrol:";
-			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.bto, AppStorageUnit, "/root/years[1]/", "Summary Review");
+			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.Instance, AppStorageUnit, "/root/years[1]/", "Summary Review");
 			if (aMd != null)
 			{
 				aValue = ((MvModelUnit.TStrMd) aMd.GetModelWithAddress("meeting-notes-last-year")).Value;
@@ -354,7 +354,7 @@ namespace MvSummaryReviewUnit
 			Box = new ReTypes.TCaptionValueBox();
 			Box.StrValue = "";
 			Box.Caption = "Opsummering og vurdering af fejl og afvigelser:";
-			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.bto, AppStorageUnit, "/root/years[1]/", "Summary Review");
+			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.Instance, AppStorageUnit, "/root/years[1]/", "Summary Review");
 			if (aMd != null)
 			{
 				aValue = ((MvModelUnit.TStrMd) aMd.GetModelWithAddress("summary-last-year")).Value;
@@ -374,7 +374,7 @@ namespace MvSummaryReviewUnit
 			Box = new ReTypes.TCaptionValueBox();
 			Box.Caption = MvSummaryReviewViewUnit.TMvSummaryReviewFrame.GetConclusionOfRiskLabelCaption(MvSummaryReviewViewUnit.TMvSummaryReviewFrame.ll.btp) + ":";
 			Box.StrValue = "";
-			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.bto, AppStorageUnit, "/root/years[1]/", "Summary Review");
+			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.Instance, AppStorageUnit, "/root/years[1]/", "Summary Review");
 			if (aMd != null)
 			{
 				aValue = ((MvModelUnit.TStrMd) aMd.GetModelWithAddress("conclusionofrisk-memo-last-year")).Value;

@@ -401,7 +401,7 @@ namespace PrintFundamentalDataUnit
                         state.TempText3 = ((MvModelUnit.TStrMd)(state.Report.ModelManager.GetModelWithAddress(BasicAddress + "/" + "Telephone-edit"))).Value;
                         // Establishment items come from the first financial year's model, under
                         // "/root/years[1]/".
-                        establishGrid = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, state.Report.AppStorageUnit, "/root/years[1]/").GetModelWithAddress("establishlist-endless") as MvModelUnit.TGridMd;
+                        establishGrid = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, state.Report.AppStorageUnit, "/root/years[1]/").GetModelWithAddress("establishlist-endless") as MvModelUnit.TGridMd;
                         // The heading appears only when at least one adviser field is filled or at
                         // least one establishment row is checked. This avoids printing an empty
                         // section.
@@ -601,7 +601,7 @@ namespace PrintFundamentalDataUnit
         {
             int lineIndex;
             MemoTextSplitUnit.TMemoLines nameLines = default, functionLines = default;
-            MvModelUnit.TGridMd grid = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, state.Report.AppStorageUnit, "/root/years[1]/").GetModelWithAddress("authorizedsignatory") as MvModelUnit.TGridMd;
+            MvModelUnit.TGridMd grid = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, state.Report.AppStorageUnit, "/root/years[1]/").GetModelWithAddress("authorizedsignatory") as MvModelUnit.TGridMd;
             int row;
             CyveviaRowFrameUnit.TCyveviaRowFrame rowFrame = default;
             if (grid != null && grid.RowCount() > 0)
@@ -696,7 +696,7 @@ namespace PrintFundamentalDataUnit
         {
             int lineIndex, headerLine;
             MemoTextSplitUnit.TMemoLines firstNameLines = default, lastNameLines = default;
-            MvModelUnit.TGridMd grid = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, state.Report.AppStorageUnit, "/root/years[1]/").GetModelWithAddress("stock-and-shareholders") as MvModelUnit.TGridMd;
+            MvModelUnit.TGridMd grid = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, state.Report.AppStorageUnit, "/root/years[1]/").GetModelWithAddress("stock-and-shareholders") as MvModelUnit.TGridMd;
             int row;
             CyveviaRowFrameUnit.TCyveviaRowFrame rowFrame = default;
             MemoTextSplitUnit.TMemoLines ssnLines = default, aSharesLines = default, aVotesLines = default, bSharesLines = default, bVotesLines = default;
@@ -832,7 +832,7 @@ namespace PrintFundamentalDataUnit
         private static void PrintRealOwners([System.Runtime.InteropServices.In] ref FundamentalDataPrintState state)
         {
             int lineIndex;
-            MvModelUnit.TGridMd grid = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, state.Report.AppStorageUnit, "/root/years[1]/").GetModelWithAddress("realowners") as MvModelUnit.TGridMd;
+            MvModelUnit.TGridMd grid = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, state.Report.AppStorageUnit, "/root/years[1]/").GetModelWithAddress("realowners") as MvModelUnit.TGridMd;
             int row;
             MemoTextSplitUnit.TMemoLines nameLines = default;
             CyveviaRowFrameUnit.TCyveviaRowFrame rowFrame = default;
@@ -933,7 +933,7 @@ namespace PrintFundamentalDataUnit
         {
             int lineIndex;
             MemoTextSplitUnit.TMemoLines nameLines = default, functionLines = default;
-            MvModelUnit.TGridMd grid = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, state.Report.AppStorageUnit, "/root/years[1]/").GetModelWithAddress("owners") as MvModelUnit.TGridMd;
+            MvModelUnit.TGridMd grid = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, state.Report.AppStorageUnit, "/root/years[1]/").GetModelWithAddress("owners") as MvModelUnit.TGridMd;
             int row;
             CyveviaRowFrameUnit.TCyveviaRowFrame rowFrame = default;
             if (grid != null && grid.RowCount() > 0)

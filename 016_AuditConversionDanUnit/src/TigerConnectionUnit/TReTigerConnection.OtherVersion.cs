@@ -978,7 +978,7 @@ namespace TigerConnectionUnit
 					}
 					tiCustomClientUnit.TtiJuridicalPerson TempPerson = (tiCustomClientUnit.TtiJuridicalPerson) Client;
 					TigerConnectionUnit.Units.TigerConnectionUnit.ReTiger.InitCompanyRoles(TempPerson, PeriosStart + "-" + PeriosEnd);
-					MvModelUnit.ModelNode Model = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, AppStorageUnit, "/root/years[1]/");
+					MvModelUnit.ModelNode Model = MvFundamentalDataUnit.TMvFundamentalDataModel.GetFundamentalModel(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, AppStorageUnit, "/root/years[1]/");
 					if (Model != null)
 					{
 						MvModelUnit.TGridMd GridModel = (MvModelUnit.TGridMd) Model.GetModelWithAddress("authorizedsignatory");
@@ -1016,8 +1016,8 @@ namespace TigerConnectionUnit
 							CompDataUnit.TCompData.SetAuthorizedSignatory2(AppStorageUnit, "");
 						}
 					}
-					MvFundamentalDataUnit.TMvFundamentalDataModel.SetEmptyRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, AppStorageUnit);
-					MvFundamentalDataUnit.TMvFundamentalDataModel.DeleteOldRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, AppStorageUnit, StartFinancialDate);
+					MvFundamentalDataUnit.TMvFundamentalDataModel.SetEmptyRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, AppStorageUnit);
+					MvFundamentalDataUnit.TMvFundamentalDataModel.DeleteOldRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, AppStorageUnit, StartFinancialDate);
 					int TempInVar76 = 0;
 					int TempInVar75 = TempPerson.CompanyRoles.Count - 1;
 					int I = TempInVar76;
@@ -1110,7 +1110,7 @@ namespace TigerConnectionUnit
 						string res = TReTigerConnection.GetSignatoryRole(CompanyRole, I9, ref StartDate, ref EndDate);
 						if ((res ?? "") != "")
 						{
-							MvFundamentalDataUnit.TMvFundamentalDataModel.SetAuthorizedsignatory_Person(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, AppStorageUnit, Name, Surename, res, StartDate, EndDate);
+							MvFundamentalDataUnit.TMvFundamentalDataModel.SetAuthorizedsignatory_Person(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, AppStorageUnit, Name, Surename, res, StartDate, EndDate);
 						}
 						I9 = I9 + 1;
 					}
@@ -1127,7 +1127,7 @@ namespace TigerConnectionUnit
 						string res = TReTigerConnection.GetRealOwnerRole(CompanyRole, I20, ref StartDate, ref EndDate);
 						if ((res ?? "") != "")
 						{
-							MvFundamentalDataUnit.TMvFundamentalDataModel.SetRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.bok, AppStorageUnit, PersonId, Name, Surename, StartDate, EndDate);
+							MvFundamentalDataUnit.TMvFundamentalDataModel.SetRealOwner(MvFundamentalDataUnit.TMvFundamentalDataModel.FormGroupKey.Instance, AppStorageUnit, PersonId, Name, Surename, StartDate, EndDate);
 						}
 						I20 = I20 + 1;
 					}

@@ -6,7 +6,7 @@ namespace AuditPrint
 		[System.CLSCompliant(false)]
 		public partial class PrintOwner : Elrevia.Delphi.ObjectClassRef
 		{
-			public static readonly PrintOwner bnv = new PrintOwner { FInstanceTypeHandle = typeof(TAuditPrintout).TypeHandle };
+			public static readonly PrintOwner Instance = new PrintOwner { FInstanceTypeHandle = typeof(TAuditPrintout).TypeHandle };
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace AuditPrint
 	[System.CLSCompliant(false)]
 	public partial class AuditMvPrintoutClassBase : TAuditPrintout.PrintOwner
 	{
-		public static readonly AuditMvPrintoutClassBase Instance = new AuditMvPrintoutClassBase { FInstanceTypeHandle = typeof(TAuditMvPrintout).TypeHandle, FClassParent = TAuditPrintout.PrintOwner.bnv };
+		public static readonly AuditMvPrintoutClassBase Instance = new AuditMvPrintoutClassBase { FInstanceTypeHandle = typeof(TAuditMvPrintout).TypeHandle, FClassParent = TAuditPrintout.PrintOwner.Instance };
 
 		/// <summary>A printout of the class this reference stands for (TAuditMvPrintout itself is abstract: its factories override this).</summary>
 		public virtual object CreatePrintout(string ReportName, BaseAppStorageUnit.TBaseAppStorageUnit AppStorageUnit, MvNavigationTreeUnit.TMvFormItemMd MvFormItemMd, string FormAddress)

@@ -151,7 +151,7 @@ namespace PrintOverallAuditPlanUnit
 						try
 						{
 							GridMd = (MvModelUnit.TGridMd)(((AuditStorageUnit.TAuditStorageUnit)(AppStorageUnit)).ModelManager.GetModelWithAddress(aGridAddress));
-							AuditPrint.TAuditPrintout.InitRowFrame(AuditPrint.TAuditPrintout.PrintOwner.bnv, ref rowFrame, 3);
+							AuditPrint.TAuditPrintout.InitRowFrame(AuditPrint.TAuditPrintout.PrintOwner.Instance, ref rowFrame, 3);
 							// Splits the usable width into thirds: with a right margin of 180, the
 							// columns end at 60, 120 and 180.
 							rowFrame.get_Cells(2).EndPosition = GlueToRightMargin();
@@ -200,7 +200,7 @@ namespace PrintOverallAuditPlanUnit
 											if (j < postsLines.Count)
 												TextPrint(postsLines.get_Items(j).JustGetText(), rowFrame.get_Cells(1).EndPosition + 1, AuditPrint.Units.AuditPrint.CnvFontAlias(AuditPrint.TAuditFontAlias.fontnorm), ReportTypesUnit.TTabAlignment.taLeftAligned);
 											if (j > 0)
-												AuditPrint.TAuditPrintout.SecondRowOfCellRowFrame(AuditPrint.TAuditPrintout.PrintOwner.bnv, ref rowFrame, 3);
+												AuditPrint.TAuditPrintout.SecondRowOfCellRowFrame(AuditPrint.TAuditPrintout.PrintOwner.Instance, ref rowFrame, 3);
 											// Moves to a new row only between lines of one grid
 											// row, never after the last one. The gap after each
 											// grid row comes from the spacing-14 NewRow below.
@@ -212,13 +212,13 @@ namespace PrintOverallAuditPlanUnit
 										// onto more than one line.
 										if (k == GridMd.RowCount())
 											if (descriptionLines.Count > 1 || planedLines.Count > 1 || postsLines.Count > 1)
-												AuditPrint.TAuditPrintout.LastRowNoTopLineRowFrame(AuditPrint.TAuditPrintout.PrintOwner.bnv, ref rowFrame, 3);
+												AuditPrint.TAuditPrintout.LastRowNoTopLineRowFrame(AuditPrint.TAuditPrintout.PrintOwner.Instance, ref rowFrame, 3);
 											else
-												AuditPrint.TAuditPrintout.LastRowRowFrame(AuditPrint.TAuditPrintout.PrintOwner.bnv, ref rowFrame, 3);
+												AuditPrint.TAuditPrintout.LastRowRowFrame(AuditPrint.TAuditPrintout.PrintOwner.Instance, ref rowFrame, 3);
 										NewRow(ReportTypesUnit.TRowSpacing.rsSingle, 14, rowFrame);
 										// Resets the frame so that the next grid row starts with
 										// the first-row frame style again.
-										AuditPrint.TAuditPrintout.InitRowFrame(AuditPrint.TAuditPrintout.PrintOwner.bnv, ref rowFrame, 3);
+										AuditPrint.TAuditPrintout.InitRowFrame(AuditPrint.TAuditPrintout.PrintOwner.Instance, ref rowFrame, 3);
 										if (ab)
 										{
 											NoPgBreakEnd();

@@ -7,7 +7,7 @@ namespace PrintReportGeneratorUnit
 		[System.CLSCompliant(false)]
 		public partial class PrintReportGeneratorClassRef : AuditPrint.TAuditPrintout.PrintOwner
 		{
-			public static readonly PrintReportGeneratorClassRef Instance = new PrintReportGeneratorClassRef { FInstanceTypeHandle = typeof(TPrintReportGenerator).TypeHandle, FClassParent = bnv };
+			public static readonly PrintReportGeneratorClassRef Instance = new PrintReportGeneratorClassRef { FInstanceTypeHandle = typeof(TPrintReportGenerator).TypeHandle, FClassParent = AuditPrint.TAuditPrintout.PrintOwner.Instance };
 		}
 	}
 

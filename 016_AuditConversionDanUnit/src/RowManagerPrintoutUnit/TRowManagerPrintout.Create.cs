@@ -12,7 +12,7 @@ namespace RowManagerPrintoutUnit
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class MetaTRowManagerPrintout : AuditPrint.TAuditPrintout.PrintOwner
 		{
-			public static readonly MetaTRowManagerPrintout Instance = new MetaTRowManagerPrintout { FInstanceTypeHandle = typeof(TRowManagerPrintout).TypeHandle, FClassParent = AuditPrint.TAuditPrintout.PrintOwner.bnv };
+			public static readonly MetaTRowManagerPrintout Instance = new MetaTRowManagerPrintout { FInstanceTypeHandle = typeof(TRowManagerPrintout).TypeHandle, FClassParent = AuditPrint.TAuditPrintout.PrintOwner.Instance };
 		}
 
 		public TRowManagerPrintout(TAuditStorageUnit AuditStorageUnit, TVisualRowManager RowManager)

@@ -48,7 +48,7 @@ namespace FileSelectionDlgUnit.Tests
 			Timer.Start();
 			try
 			{
-				return TFileSelectionForm.ShowDlg(TFileSelectionForm.dh.Instance, ASettings);
+				return TFileSelectionForm.ShowDlg(TFileSelectionForm.MetaTFileSelectionForm.Instance, ASettings);
 			}
 			finally
 			{

@@ -7,14 +7,14 @@ namespace FileSelectionDlgUnit
 	public partial class TFileSelectionForm
 	{
 		/// <summary>The class reference of TFileSelectionForm that its class methods (ShowDlg) take as Self.</summary>
-		public class dh
+		public class MetaTFileSelectionForm
 		{
-			public static readonly dh Instance = new dh();
+			public static readonly MetaTFileSelectionForm Instance = new MetaTFileSelectionForm();
 		}
 
-		public class TSelectDialogType : dh
+		public class TSelectDialogType : MetaTFileSelectionForm
 		{
-			public static readonly dh sdtTiger = Instance;
+			public static readonly MetaTFileSelectionForm sdtTiger = Instance;
 		}
 
 		// File types as bits of GetMask: the Tag of a column or filter control holds the file types it is shown for.

@@ -894,7 +894,7 @@ namespace FileSelectionDlgUnit
 		#endregion
 
 		[Elrevia.Delphi.TMethod(4u)]
-		public static string ShowDlg(TFileSelectionForm.dh Self, TFileSelectionSettings Settings)
+		public static string ShowDlg(TFileSelectionForm.MetaTFileSelectionForm Self, TFileSelectionSettings Settings)
 		{
 			string _ShowDlg_result;
 			CyveviaFileInfoListUnit.TCyveviaFileInfo FileSelection;
@@ -910,7 +910,7 @@ namespace FileSelectionDlgUnit
 		}
 
 		[Elrevia.Delphi.TMethod(4u)]
-		public static string ShowDlg(TFileSelectionForm.dh Self, TFileSelectionSettings Settings, out CyveviaFileInfoListUnit.TCyveviaFileInfo FileSelection)
+		public static string ShowDlg(TFileSelectionForm.MetaTFileSelectionForm Self, TFileSelectionSettings Settings, out CyveviaFileInfoListUnit.TCyveviaFileInfo FileSelection)
 		{
 			FileSelection = null;
 

@@ -79,7 +79,7 @@ namespace ClosingAccImpDlgUnit
                 fileSettings.FiscalYearEndMonth = CompDataUnit.TCompData.GetEndFinancialYearTDateTime(AuditAppUnit.Units.AuditAppUnit.AuditApp.ForceActiveStorageUnit, 1).Month();
                 fileSettings.TaxIncomeYear = CompDataUnit.TCompData.GetEndFinancialYearTDateTime(AuditAppUnit.Units.AuditAppUnit.AuditApp.ForceActiveStorageUnit, 1).Year();
                 fileSettings.Ssn = CompDataUnit.TCompData.GetCompanyIdNo(AuditAppUnit.Units.AuditAppUnit.AuditApp.ForceActiveStorageUnit);
-                FileName = FileSelectionDlgUnit.TFileSelectionForm.ShowDlg(FileSelectionDlgUnit.TFileSelectionForm.dh.Instance, fileSettings);
+                FileName = FileSelectionDlgUnit.TFileSelectionForm.ShowDlg(FileSelectionDlgUnit.TFileSelectionForm.MetaTFileSelectionForm.Instance, fileSettings);
                 if (Elrevia.Delphi.Units.System.WStrCmp(FileName, "") != 0)
                   ShowDlg = true;
               }

@@ -156,9 +156,9 @@ namespace AuditConversionUnit
                     if (PrintTree != null)
                     {
                         if ((AskResultNewYearDocumentationPdf & NewYearDocumentationPdfUnit.TAskResultNewYearDocumentationPdf.nydoPdf) != 0)
-                            PrintDlgUnit.TPrintDlgForm.CreateFullDokPDF(PrintDlgUnit.TPrintDlgForm.qf.byf, AuditStorage, PrintTree, false);
+                            PrintDlgUnit.TPrintDlgForm.CreateFullDokPDF(PrintDlgUnit.TPrintDlgForm.PdfExportHelpers.Instance, AuditStorage, PrintTree, false);
                         if ((AskResultNewYearDocumentationPdf & NewYearDocumentationPdfUnit.TAskResultNewYearDocumentationPdf.nydoPdfWithExtDoc) != 0)
-                            PrintDlgUnit.TPrintDlgForm.CreateFullDokPDF(PrintDlgUnit.TPrintDlgForm.qf.byf, AuditStorage, PrintTree, true);
+                            PrintDlgUnit.TPrintDlgForm.CreateFullDokPDF(PrintDlgUnit.TPrintDlgForm.PdfExportHelpers.Instance, AuditStorage, PrintTree, true);
                     }
                 }
             }

@@ -1,4 +1,4 @@
-// Types of TPrintDlgForm's PDF export (not in the tree): the class reference its class methods take as Self (also as qf.byf), and the
+// Types of TPrintDlgForm's PDF export (not in the tree): the class reference its class methods take as Self, and the
 // record CreateFullDokPDF fills for TryGetBureauPdfFileName (the audit file and the export's settings).
 namespace PrintDlgUnit
 {
@@ -8,12 +8,6 @@ namespace PrintDlgUnit
 		public partial class PdfExportHelpers : Elrevia.Delphi.ObjectClassRef
 		{
 			public static readonly PdfExportHelpers Instance = new PdfExportHelpers { FInstanceTypeHandle = typeof(TPrintDlgForm).TypeHandle };
-		}
-
-		/// <summary>The same class reference under the name TAuditConversion_Glue uses (qf.byf).</summary>
-		public static class qf
-		{
-			public static readonly PdfExportHelpers byf = PdfExportHelpers.Instance;
 		}
 
 		public struct PdfExportContext

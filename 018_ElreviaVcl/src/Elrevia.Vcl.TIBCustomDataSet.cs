@@ -4455,7 +4455,7 @@ namespace Elrevia.Vcl
         /// </summary>
         public override int CompareBookmarks([In] VoidPtr Bookmark1, [In] VoidPtr Bookmark2)
         {
-            int Result = u.RetCodes[Bookmark1 == IntPtr.Zero ? 1 : 0, Bookmark2 == IntPtr.Zero ? 1 : 0];
+            int Result = CompareBookmarksConsts.RetCodes[Bookmark1 == IntPtr.Zero ? 1 : 0, Bookmark2 == IntPtr.Zero ? 1 : 0];
             if (Result == 2)
             {
                 if (Marshal.ReadInt32(Bookmark1) < Marshal.ReadInt32(Bookmark2))

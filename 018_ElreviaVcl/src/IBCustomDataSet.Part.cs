@@ -77,7 +77,7 @@ namespace Elrevia.Vcl
 
 		/// <summary>CompareBookmarks' result by which bookmark is nil: [Bookmark1 nil, Bookmark2 nil]; 2 means
 		/// both are set and their record numbers decide.</summary>
-		internal static class u
+		internal static class CompareBookmarksConsts
 		{
 			internal static readonly int[,] RetCodes = { { 2, -1 }, { 1, 0 } };
 		}

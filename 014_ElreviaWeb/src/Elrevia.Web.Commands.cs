@@ -49,7 +49,7 @@ namespace Elrevia.Web
             CommandHelper.AddInputParam(LCommand, "@ApplicationName", ApplicationName.ToLower());
             // Only one row is needed. The reader is closed in the finally block so the connection
             // is free for the next statement.
-            LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.SingleRow);
+            LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCommand, System.Data.CommandBehavior.SingleRow);
             if (!Object.ReferenceEquals(LReader, null))
             {
                 try
@@ -81,7 +81,7 @@ namespace Elrevia.Web
                              + " LoweredRoleName = @RoleName AND ApplicationId = @ApplicationId", Command);
             CommandHelper.AddInputParam(LCommand, "@RoleName", RoleName.ToLower());
             CommandHelper.AddInputParam(LCommand, "@ApplicationId", ApplicationId);
-            LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.SingleRow);
+            LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCommand, System.Data.CommandBehavior.SingleRow);
             if (!Object.ReferenceEquals(LReader, null))
             {
                 try
@@ -114,7 +114,7 @@ namespace Elrevia.Web
             LCommand = CommandHelper.CreateCommand("SELECT UserId FROM aspnet_Users WHERE (LoweredUserName = @UserName) AND (ApplicationId = @ApplicationId)", Command);
             CommandHelper.AddInputParam(LCommand, "@UserName", UserName.ToLower());
             CommandHelper.AddInputParam(LCommand, "@ApplicationId", ApplicationId);
-            LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.SingleRow);
+            LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCommand, System.Data.CommandBehavior.SingleRow);
             if (!Object.ReferenceEquals(LReader, null))
             {
                 try
@@ -144,7 +144,7 @@ namespace Elrevia.Web
             LCommand = CommandHelper.CreateCommand("SELECT PathId FROM aspnet_Paths WHERE  LoweredPath = @Path AND ApplicationId = @ApplicationId", Command);
             CommandHelper.AddInputParam(LCommand, "@Path", PathName.ToLower());
             CommandHelper.AddInputParam(LCommand, "@ApplicationId", ApplicationId);
-            LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.SingleRow);
+            LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCommand, System.Data.CommandBehavior.SingleRow);
             if (!Object.ReferenceEquals(LReader, null))
             {
                 try
@@ -296,7 +296,7 @@ namespace Elrevia.Web
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", LAppId);
                 for (Li = 0; Li <= ((!Object.ReferenceEquals(AddlParamNames, null)) ? AddlParamNames.Length : 0) - 1; Li++)
                     CommandHelper.AddInputParam(LCmd, AddlParamNames[Li], AddlParamValues[Li]);
-                LTmpReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                LTmpReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
                 try
                 {
                     GetPageParameters(Command, ref PageLowerBound, ref PageUpperBound);
@@ -326,7 +326,7 @@ namespace Elrevia.Web
                 System.Data.Common.DbCommand LCmd;
                 LCmd = CommandHelper.CreateCommand("SELECT * FROM aspnet_SchemaVersions WHERE (Feature = @Feature)", Command);
                 CommandHelper.CopyParams(Command, LCmd, new String[]{"@Feature"}, false);
-                LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleRow);
+                LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SingleRow);
                 if (!Object.ReferenceEquals(LReader, null))
                 {
                     try
@@ -450,7 +450,7 @@ namespace Elrevia.Web
                 CommandHelper.AddInputParam(LCommand, "@UserId", System.Data.DbType.Guid, UserId);
                 // Only existence matters here. The reader is disposed before the insert runs on
                 // the same connection.
-                using(System.Data.Common.DbDataReader Reader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.Default))
+                using(System.Data.Common.DbDataReader Reader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCommand, System.Data.CommandBehavior.Default))
                 {
                     if (Reader != null)
                     {
@@ -541,7 +541,7 @@ namespace Elrevia.Web
                 {
                     LCommand = CommandHelper.CreateCommand("SELECT UserId FROM aspnet_Users WHERE @UserId = UserId", Command);
                     CommandHelper.AddInputParam(LCommand, "@UserId", UserId);
-                    using(System.Data.Common.DbDataReader LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.SingleRow))
+                    using(System.Data.Common.DbDataReader LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCommand, System.Data.CommandBehavior.SingleRow))
                     {
                         if (LReader != null)
                         {
@@ -576,7 +576,7 @@ namespace Elrevia.Web
                                + " WHERE   LoweredUserName = @UserName AND u.ApplicationId = a.ApplicationId "
                                + " AND @ApplicationName = a.LoweredApplicationName AND u.UserId = m.UserId", Command);
             CommandHelper.CopyParams(Command, LCmd, new String[]{"@UserName", "@ApplicationName"}, true);
-            LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleRow);
+            LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SingleRow);
             if (!Object.ReferenceEquals(LReader, null))
             {
                 try
@@ -743,7 +743,7 @@ namespace Elrevia.Web
                     // exists: the status is 6 and nothing more is written.
                     LCmd = CommandHelper.CreateCommand("SELECT UserId FROM aspnet_Membership WHERE @NewUserId = UserId", Command);
                     CommandHelper.AddInputParam(LCmd, "@NewUserId", NewUserId);
-                    using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleResult))
+                    using(LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SingleResult))
                     {
                         if (LReader != null)
                         {
@@ -766,7 +766,7 @@ namespace Elrevia.Web
                                            + "WHERE ApplicationId = @ApplicationId AND LoweredEmail = @LoweredEmail", Command);
                         CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
                         CommandHelper.AddInputParam(LCmd, "@LoweredEmail", LoweredEmail);
-                        using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleResult))
+                        using(LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SingleResult))
                         {
                             if (LReader != null)
                             {
@@ -966,7 +966,7 @@ namespace Elrevia.Web
                 DateTime FailedPasswordAnswerAttemptWindowStart;
                 // Fields are read by position below, and their order must match the SELECT list
                 // above.
-                LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
                 try
                 {
                     if (LReader.Read())
@@ -1074,7 +1074,7 @@ namespace Elrevia.Web
                         // Loaded into a table, so the reader handed back is not still open on the
                         // connection when the transaction around this procedure is committed.
                         System.Data.DataTable LTable = new System.Data.DataTable();
-                        LTable.Load(CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default));
+                        LTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default));
                         MResult = LTable.CreateDataReader();
                     }
                 }
@@ -1107,7 +1107,7 @@ namespace Elrevia.Web
             MTable = new System.Data.DataTable();
             // Loading into a table finishes the database reader before the UPDATE statements below
             // run on the same connection.
-            MTable.Load(CommandHelper.ExecuteReader(CommandHelper.m.bd, LCommand, System.Data.CommandBehavior.SingleRow), System.Data.LoadOption.OverwriteChanges);
+            MTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCommand, System.Data.CommandBehavior.SingleRow), System.Data.LoadOption.OverwriteChanges);
             System.Data.Common.DbDataReader LReader = MTable.CreateDataReader();
             if (LReader.Read())
             {
@@ -1186,7 +1186,7 @@ namespace Elrevia.Web
                 // The rows are loaded into a table so Rows.Count can decide the status before the
                 // reader is handed back.
                 MTable = new System.Data.DataTable();
-                MTable.Load(CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default));
+                MTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default));
                 MResult = MTable.CreateDataReader();
                 if (MTable.Rows.Count == 0)
                     PResult = 1;
@@ -1224,7 +1224,7 @@ namespace Elrevia.Web
                 CommandHelper.AddInputParam(LCmd, "@UserName", UserName.ToLower());
                 // The rows are loaded into a table so the row count can be tested and the row
                 // patched below. The database reader is finished by then.
-                LTable.Load(CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default));
+                LTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default));
                 LResult = LTable.CreateDataReader();
                 if (LTable.Rows.Count == 0)
                 {
@@ -1289,7 +1289,7 @@ namespace Elrevia.Web
                                    + " WHERE   @UserId = u.UserId AND u.UserId = m.UserId", Command);
                 CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                 // The open reader is returned, and the caller must close it.
-                MResult = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                MResult = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
             }
             finally
             {
@@ -1343,7 +1343,7 @@ namespace Elrevia.Web
                                    + "FailedPasswordAnswerAttemptWindowStart"
                                    + " FROM aspnet_Membership WHERE @UserId = UserId", Command);
                 CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
-                using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default))
+                using(LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default))
                 {
                     if (LReader.Read())
                     {
@@ -1372,7 +1372,7 @@ namespace Elrevia.Web
                 {
                     LCmd = CommandHelper.CreateCommand("SELECT PasswordAnswer FROM aspnet_Membership WHERE @UserId = UserId", Command);
                     CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
-                    using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default))
+                    using(LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default))
                     {
                         // The answers are compared with invariant-culture case folding. A missing
                         // membership row leaves the match false.
@@ -1580,7 +1580,7 @@ namespace Elrevia.Web
                     CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
                     CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                     CommandHelper.AddInputParam(LCmd, "@Email", Email.ToLower());
-                    using(System.Data.Common.DbDataReader LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default))
+                    using(System.Data.Common.DbDataReader LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default))
                     {
                         if (LReader != null)
                         {
@@ -1654,7 +1654,7 @@ namespace Elrevia.Web
                                    + " AND u.UserId = m.UserId AND @UserName = u.LoweredUserName", Command);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationName", Name.ToLower());
                 CommandHelper.AddInputParam(LCmd, "@UserName", UserName.ToLower());
-                using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default))
+                using(LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default))
                 {
                     if (LReader != null)
                     {
@@ -1858,7 +1858,7 @@ namespace Elrevia.Web
                             LCmd = CommandHelper.CreateCommand("SELECT RoleId FROM aspnet_UsersInRoles "
                                                + " WHERE @RoleId = RoleId ", Command);
                             CommandHelper.AddInputParam(LCmd, "@RoleId", RoleId);
-                            using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleResult))
+                            using(LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SingleResult))
                             {
                                 if (LReader != null)
                                 {
@@ -1902,7 +1902,7 @@ namespace Elrevia.Web
                                + " WHERE  @ApplicationName = a.LoweredApplicationName AND a.ApplicationID = r.ApplicationID"
                                + " ORDER BY r.RoleName", Command);
             CommandHelper.CopyParams(Command, LCmd, new String[]{"@ApplicationName"}, true);
-            MResult = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SequentialAccess);
+            MResult = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SequentialAccess);
             if (!Object.ReferenceEquals(MResult, null))
                 AResult = 1;
             Command.Parameters["@ReturnValue"].Value = AResult;
@@ -1921,7 +1921,7 @@ namespace Elrevia.Web
                                + " WHERE  @ApplicationName = a.LoweredApplicationName"
                                + " AND a.ApplicationID = r.ApplicationID AND @RoleName = r.LoweredRoleName", Command);
             CommandHelper.CopyParams(Command, LCmd, new String[]{"@ApplicationName", "@RoleName"}, true);
-            LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleRow);
+            LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SingleRow);
             if (!Object.ReferenceEquals(LReader, null))
             {
                 try
@@ -2022,7 +2022,7 @@ namespace Elrevia.Web
                                            + " WHERE UserId = @UserId AND RoleId = @RoleId", Command);
                         CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                         CommandHelper.AddInputParam(LCmd, "@RoleId", RoleId);
-                        using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default))
+                        using(LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default))
                         {
                             if (LReader != null)
                             {
@@ -2084,7 +2084,7 @@ namespace Elrevia.Web
                 CommandHelper.AddInputParam(LCmd, "@RoleId", RoleId);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
                 CommandHelper.AddInputParam(LCmd, "@UserNameToMatch", UserNameToMatch.ToLower());
-                MResult = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                MResult = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
             }
             finally
             {
@@ -2123,7 +2123,7 @@ namespace Elrevia.Web
                                    + " ORDER BY r.RoleName", Command);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
                 CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
-                MResult = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                MResult = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
             }
             finally
             {
@@ -2163,7 +2163,7 @@ namespace Elrevia.Web
                                    + " ORDER BY u.UserName", Command);
                 CommandHelper.AddInputParam(LCmd, "@RoleId", RoleId);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
-                MResult = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                MResult = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
             }
             finally
             {
@@ -2208,7 +2208,7 @@ namespace Elrevia.Web
                                    + " WHERE  UserId = @UserId AND RoleId = @RoleId", Command);
                 CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                 CommandHelper.AddInputParam(LCmd, "@RoleId", RoleId);
-                using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default))
+                using(LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default))
                 {
                     if (LReader != null)
                     {
@@ -2348,7 +2348,7 @@ namespace Elrevia.Web
                 LTable = new System.Data.DataTable();
                 // The rows are loaded into a table so Rows.Count can be tested and the UPDATE can
                 // run on the same connection afterwards.
-                LTable.Load(CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default));
+                LTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default));
                 MResult = LTable.CreateDataReader();
                 if (LTable.Rows.Count > 0)
                 {
@@ -2437,7 +2437,7 @@ namespace Elrevia.Web
                 try
                 {
                     Boolean exists = false;
-                    using(var reader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleResult))
+                    using(var reader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SingleResult))
                     {
                         if (reader != null)
                         {
@@ -2600,7 +2600,7 @@ namespace Elrevia.Web
                 else
                 {
                     DeletedRows = 0;
-                    LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                    LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
                     if (!Object.ReferenceEquals(LReader, null))
                     {
                         System.Data.Common.DbParameter LId;
@@ -2679,7 +2679,7 @@ namespace Elrevia.Web
                 CommandHelper.AddInputParam(LCmd, "@InactiveSinceDate", InactiveSinceDate);
                 if (!Object.ReferenceEquals(IsAnon, null))
                     CommandHelper.AddInputParam(LCmd, "@IsUserAnonymous", IsAnon);
-                MResult = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                MResult = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
             }
             finally
             {
@@ -2760,7 +2760,7 @@ namespace Elrevia.Web
                 // SequentialAccess ties GetProfileSubsetResult to reading each row's fields
                 // strictly left to right. The using block disposes this reader once the page has
                 // been copied into a table, and the returned reader does not depend on it.
-                using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd2, System.Data.CommandBehavior.SequentialAccess))
+                using(LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd2, System.Data.CommandBehavior.SequentialAccess))
                 {
                     GetPageParameters(Command, ref PageLowerBound, ref PageUpperBound);
                     MResult = GetProfileSubsetResult(LReader, PageLowerBound, PageUpperBound);
@@ -2819,7 +2819,7 @@ namespace Elrevia.Web
                 else
                 {
                     RowsAffected = 0;
-                    LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                    LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
                     if (!Object.ReferenceEquals(LReader, null))
                     {
                         System.Data.Common.DbParameter LId;
@@ -2964,7 +2964,7 @@ namespace Elrevia.Web
                         // the UNION, so each parameter is added twice.
                         CommandHelper.AddInputParam(LCmd, "@ApplicationId", AppId);
                         CommandHelper.AddInputParam(LCmd, "@Path", PathToMatch);
-                        LReader2 = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                        LReader2 = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
                         RowsAffected = 0;
                         if (!Object.ReferenceEquals(LReader2, null))
                         {
@@ -2986,7 +2986,7 @@ namespace Elrevia.Web
                         CommandHelper.AddInputParam(Cmd2, "@ApplicationId", AppId);
                         CommandHelper.AddInputParam(Cmd2, "@Path", PathToMatch);
                     }
-                    LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, Cmd2, System.Data.CommandBehavior.Default);
+                    LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, Cmd2, System.Data.CommandBehavior.Default);
                     if (!Object.ReferenceEquals(LReader, null))
                     {
                         try
@@ -3039,7 +3039,7 @@ namespace Elrevia.Web
                     if (!Object.ReferenceEquals(paramInactiveSinceDate, null))
                         CommandHelper.AddInputParam(Cmd2, "@InactiveSinceDate", paramInactiveSinceDate);
                     LTable = new System.Data.DataTable();
-                    LTable.Load(CommandHelper.ExecuteReader(CommandHelper.m.bd, Cmd2, System.Data.CommandBehavior.Default));
+                    LTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, Cmd2, System.Data.CommandBehavior.Default));
                     MResult = LTable.CreateDataReader();
                 }
             }
@@ -3175,7 +3175,7 @@ namespace Elrevia.Web
                 else
                 {
                     RowsAffected = 0;
-                    LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                    LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
                     if (!Object.ReferenceEquals(LReader, null))
                     {
                         System.Data.Common.DbParameter LId;
@@ -3272,7 +3272,7 @@ namespace Elrevia.Web
                 else
                 {
                     RowsAffected = 0;
-                    LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default);
+                    LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default);
                     if (!Object.ReferenceEquals(LReader, null))
                     {
                         System.Data.Common.DbParameter LId;
@@ -3335,7 +3335,7 @@ namespace Elrevia.Web
                                    + " WHERE  p.PathId = @PathId", Command);
                 CommandHelper.AddInputParam(LCmd, "@PathId", PathId);
                 LResult = new System.Data.DataTable();
-                LResult.Load(CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default));
+                LResult.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default));
                 MResult = LResult.CreateDataReader();
             }
             return MResult;
@@ -3424,7 +3424,7 @@ namespace Elrevia.Web
             CommandHelper.AddInputParam(LCmd, "@PathId", PathId);
             CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
             LResult = new System.Data.DataTable();
-            LResult.Load(CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.Default));
+            LResult.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default));
             MResult = LResult.CreateDataReader();
             return MResult;
         }
@@ -3585,7 +3585,7 @@ namespace Elrevia.Web
                                    + " AND u.LoweredPath = @Path", Command);
                 CommandHelper.AddInputParam(LCmd, "@ApplicationId", ApplicationId);
                 CommandHelper.AddInputParam(LCmd, "@Path", Path.ToLower());
-                using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleRow))
+                using(LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SingleRow))
                 {
                     if (LReader != null)
                     {
@@ -3642,7 +3642,7 @@ namespace Elrevia.Web
                                    + " WHERE  UserId = @UserId AND PathId = @PathId", Command);
                 CommandHelper.AddInputParam(LCmd, "@UserId", UserId);
                 CommandHelper.AddInputParam(LCmd, "@PathId", PathId);
-                using(LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleRow))
+                using(LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SingleRow))
                 {
                     if (LReader != null)
                     {
@@ -3791,7 +3791,7 @@ namespace Elrevia.Web
                                + " FROM aspnet_PersonalizationAllUsers SharedDataPerPath"
                                + " WHERE  SharedDataPerPath.PathId = @PathId", Command);
             CommandHelper.AddInputParam(LCmd, "@PathId", PathID);
-            LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SingleResult);
+            LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SingleResult);
             if (!Object.ReferenceEquals(LReader, null))
             {
                 try
@@ -3831,7 +3831,7 @@ namespace Elrevia.Web
                                + " FROM aspnet_PersonalizationPerUser UserDataPerPath"
                                + " WHERE UserDataPerPath.PathId = @PathId", Command);
             CommandHelper.AddInputParam(LCmd, "@PathId", PathID);
-            LReader = CommandHelper.ExecuteReader(CommandHelper.m.bd, LCmd, System.Data.CommandBehavior.SequentialAccess);
+            LReader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.SequentialAccess);
             if (!Object.ReferenceEquals(LReader, null))
             {
                 try

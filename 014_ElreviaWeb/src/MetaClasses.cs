@@ -11,9 +11,8 @@ namespace Elrevia.Web
 			public MetaClass() { FInstanceTypeHandle = typeof(CommandHelper).TypeHandle; }
 		}
 
-		/// <summary>Other names the callers use for the same class reference: Meta.Instance and m.bd.</summary>
+		/// <summary>Other names the callers use for the same class reference: Meta.Instance.</summary>
 		public abstract partial class Meta : MetaClass { }
-		public static class m { public static readonly MetaClass bd = MetaClass.Instance; }
 	}
 
 	public partial class ConnectionHelper

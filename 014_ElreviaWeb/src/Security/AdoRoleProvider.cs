@@ -146,7 +146,7 @@ namespace Elrevia.Web.Security
 				command = CommandHelper.CreateProcedure("Roles_CreateRole", holder.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(command, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(command, "@RoleName", roleName);
-				DbParameter returnParam = CommandHelper.AddReturnParam(CommandHelper.m.bd, command);
+				DbParameter returnParam = CommandHelper.AddReturnParam(CommandHelper.MetaClass.Instance, command);
 				CommandHelper.ExecuteNonQuery(command);
 				int returnValue = CommandHelper.GetReturnValue(returnParam);
 				switch (returnValue)
@@ -188,7 +188,7 @@ namespace Elrevia.Web.Security
 				// When true, the procedure is asked to delete only an empty role. Code 2 then
 				// becomes an exception.
 				CommandHelper.AddInputParam(command, "@DeleteOnlyIfRoleIsEmpty", throwOnPopulatedRole);
-				returnParam = CommandHelper.AddReturnParam(CommandHelper.m.bd, command);
+				returnParam = CommandHelper.AddReturnParam(CommandHelper.MetaClass.Instance, command);
 				CommandHelper.ExecuteNonQuery(command);
 				switch (CommandHelper.GetReturnValue(returnParam))
 				{
@@ -226,11 +226,11 @@ namespace Elrevia.Web.Security
 				CheckSchemaVersion(holder.Connection);
 				users = new StringCollection();
 				command = CommandHelper.CreateProcedure("UsersInRoles_FindUsersInRole", holder.Connection, CommandTimeout, null);
-				returnParam = CommandHelper.AddReturnParam(CommandHelper.m.bd, command);
+				returnParam = CommandHelper.AddReturnParam(CommandHelper.MetaClass.Instance, command);
 				CommandHelper.AddInputParam(command, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(command, "@RoleName", roleName);
 				CommandHelper.AddInputParam(command, "@UserNameToMatch", usernameToMatch);
-				reader = CommandHelper.ExecuteReader(CommandHelper.m.bd, command, CommandBehavior.SequentialAccess);
+				reader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, command, CommandBehavior.SequentialAccess);
 				if (reader != null)
 				{
 					try
@@ -297,9 +297,9 @@ namespace Elrevia.Web.Security
 				CheckSchemaVersion(holder.Connection);
 				roles = new StringCollection();
 				command = CommandHelper.CreateProcedure("Roles_GetAllRoles", holder.Connection, CommandTimeout, null);
-				returnParam = CommandHelper.AddReturnParam(CommandHelper.m.bd, command);
+				returnParam = CommandHelper.AddReturnParam(CommandHelper.MetaClass.Instance, command);
 				CommandHelper.AddInputParam(command, "@ApplicationName", ApplicationName);
-				reader = CommandHelper.ExecuteReader(CommandHelper.m.bd, command, CommandBehavior.SequentialAccess);
+				reader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, command, CommandBehavior.SequentialAccess);
 				if (reader != null)
 				{
 					try
@@ -347,8 +347,8 @@ namespace Elrevia.Web.Security
 					command = CommandHelper.CreateProcedure("UsersInRoles_GetRolesForUser", holder.Connection, CommandTimeout, null);
 					CommandHelper.AddInputParam(command, "@ApplicationName", ApplicationName);
 					CommandHelper.AddInputParam(command, "@UserName", username);
-					returnParam = CommandHelper.AddReturnParam(CommandHelper.m.bd, command);
-					reader = CommandHelper.ExecuteReader(CommandHelper.m.bd, command, CommandBehavior.SequentialAccess);
+					returnParam = CommandHelper.AddReturnParam(CommandHelper.MetaClass.Instance, command);
+					reader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, command, CommandBehavior.SequentialAccess);
 					if (reader != null)
 					{
 						try
@@ -406,10 +406,10 @@ namespace Elrevia.Web.Security
 				CheckSchemaVersion(holder.Connection);
 				users = new StringCollection();
 				command = CommandHelper.CreateProcedure("UsersInRoles_GetUsersInRoles", holder.Connection, CommandTimeout, null);
-				DbParameter returnParam = CommandHelper.AddReturnParam(CommandHelper.m.bd, command);
+				DbParameter returnParam = CommandHelper.AddReturnParam(CommandHelper.MetaClass.Instance, command);
 				CommandHelper.AddInputParam(command, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(command, "@RoleName", roleName);
-				reader = CommandHelper.ExecuteReader(CommandHelper.m.bd, command, CommandBehavior.SequentialAccess);
+				reader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, command, CommandBehavior.SequentialAccess);
 				if (reader != null)
 				{
 					try
@@ -498,7 +498,7 @@ namespace Elrevia.Web.Security
 				{
 					CheckSchemaVersion(holder.Connection);
 					command = CommandHelper.CreateProcedure("UsersInRoles_IsUserInRole", holder.Connection, CommandTimeout, null);
-					DbParameter returnParam = CommandHelper.AddReturnParam(CommandHelper.m.bd, command);
+					DbParameter returnParam = CommandHelper.AddReturnParam(CommandHelper.MetaClass.Instance, command);
 					CommandHelper.AddInputParam(command, "@ApplicationName", ApplicationName);
 					CommandHelper.AddInputParam(command, "@UserName", username);
 					CommandHelper.AddInputParam(command, "@RoleName", roleName);
@@ -592,7 +592,7 @@ namespace Elrevia.Web.Security
 				command = CommandHelper.CreateProcedure("Roles_RoleExists", holder.Connection, CommandTimeout, null);
 				CommandHelper.AddInputParam(command, "@ApplicationName", ApplicationName);
 				CommandHelper.AddInputParam(command, "@RoleName", roleName);
-				returnParam = CommandHelper.AddReturnParam(CommandHelper.m.bd, command);
+				returnParam = CommandHelper.AddReturnParam(CommandHelper.MetaClass.Instance, command);
 				CommandHelper.ExecuteNonQuery(command);
 				// Codes 0 and 1 map to false and true. Any other code throws.
 				switch (CommandHelper.GetReturnValue(returnParam))
@@ -626,14 +626,14 @@ namespace Elrevia.Web.Security
 				command.Transaction = Transaction;
 			}
 			DbDataReader reader;
-			DbParameter returnParam = CommandHelper.AddReturnParam(CommandHelper.m.bd, command);
+			DbParameter returnParam = CommandHelper.AddReturnParam(CommandHelper.MetaClass.Instance, command);
 			CommandHelper.AddInputParam(command, "@ApplicationName", Self.ApplicationName);
 			CommandHelper.AddInputParam(command, "@RoleNames", roleName);
 			CommandHelper.AddInputParam(command, "@UserNames", userName);
 			CommandHelper.AddInputParam(command, "@CurrentTimeUtc", DateTime.UtcNow);
 			// At most one row is expected. Its columns, when present, supply the names used in the
 			// error messages below.
-			reader = CommandHelper.ExecuteReader(CommandHelper.m.bd, command, CommandBehavior.SingleRow);
+			reader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, command, CommandBehavior.SingleRow);
 			if (reader != null)
 			{
 				try
@@ -696,12 +696,12 @@ namespace Elrevia.Web.Security
 			// Unlike AddUsersRoles, the transaction is handed to CreateProcedure directly.
 			DbCommand command = CommandHelper.CreateProcedure("UsersInRoles_RemoveUsersFromRoles", holder.Connection, Self.CommandTimeout, transaction);
 			DbDataReader reader;
-			DbParameter returnParam = CommandHelper.AddReturnParam(CommandHelper.m.bd, command);
+			DbParameter returnParam = CommandHelper.AddReturnParam(CommandHelper.MetaClass.Instance, command);
 			CommandHelper.AddInputParam(command, "@ApplicationName", Self.ApplicationName);
 			CommandHelper.AddInputParam(command, "@UserNames", username);
 			CommandHelper.AddInputParam(command, "@RoleNames", roleName);
 			// At most one row is expected. It carries the names used in the error messages below.
-			reader = CommandHelper.ExecuteReader(CommandHelper.m.bd, command, CommandBehavior.SingleRow);
+			reader = CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, command, CommandBehavior.SingleRow);
 			if (reader != null)
 			{
 				try

@@ -7,7 +7,7 @@ namespace Elrevia.Web
 {
 	/// <summary>
 	/// Resource strings of the providers. The callers name the resource source in several
-	/// spellings (SR.Meta.Instance, SR.h.ay, SR.ResourceFile.Strings, SR.Key.ConnectionStringError);
+	/// spellings (SR.Meta.Instance, SR.ResourceFile.Strings, SR.Key.ConnectionStringError);
 	/// all of them are the one class reference of SR.
 	/// </summary>
 	public partial class SR
@@ -17,7 +17,6 @@ namespace Elrevia.Web
 			public static readonly Meta Instance = new Meta();
 			public Meta() { FInstanceTypeHandle = typeof(SR).TypeHandle; }
 		}
-		public static class h { public static readonly Meta ay = Meta.Instance; }
 		public static class ResourceFile { public static readonly Meta Strings = Meta.Instance; }
 		public static class Key { public static readonly Meta ConnectionStringError = Meta.Instance; }
 

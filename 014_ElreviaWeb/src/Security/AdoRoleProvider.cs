@@ -65,7 +65,7 @@ namespace Elrevia.Web.Security
 				// Names up to 256 characters are accepted, and 257 or more are rejected.
 				if (value.Length > 256)
 				{
-					throw new ProviderException(SR.GetString(SR.h.ay, "Provider_application_name_too_long"));
+					throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_application_name_too_long"));
 				}
 				FApplicationName = value;
 			}
@@ -159,10 +159,10 @@ namespace Elrevia.Web.Security
 					{
 							Object[] args = new Object[1];
 							args[0] = roleName;
-							throw new ProviderException(SR.GetString(SR.h.ay, "Provider_role_already_exists", args));
+							throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_role_already_exists", args));
 						}
 					default:
-						throw new ProviderException(SR.GetString(SR.h.ay, "Provider_unknown_failure"));
+						throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_unknown_failure"));
 				}
 			}
 			finally
@@ -196,7 +196,7 @@ namespace Elrevia.Web.Security
 						deleted = true;
 						break;
 					case 2:
-						throw new ProviderException(SR.GetString(SR.h.ay, "Role_is_not_empty"));
+						throw new ProviderException(SR.GetString(SR.Meta.Instance, "Role_is_not_empty"));
 					// Any code other than 0 or 2 reports false instead of throwing.
 					default:
 						deleted = false;
@@ -269,10 +269,10 @@ namespace Elrevia.Web.Security
 						{
 								Object[] args = new Object[1];
 								args[0] = roleName;
-								throw new ProviderException(SR.GetString(SR.h.ay, "Provider_role_not_found", args));
+								throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_role_not_found", args));
 							}
 						default:
-							throw new ProviderException(SR.GetString(SR.h.ay, "Provider_unknown_failure"));
+							throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_unknown_failure"));
 					}
 				}
 			}
@@ -381,7 +381,7 @@ namespace Elrevia.Web.Security
 						}
 						else
 						{
-							throw new ProviderException(SR.GetString(SR.h.ay, "Provider_unknown_failure"));
+							throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_unknown_failure"));
 						}
 					}
 				}
@@ -444,10 +444,10 @@ namespace Elrevia.Web.Security
 						{
 								Object[] args = new Object[1];
 								args[0] = roleName;
-								throw new ProviderException(SR.GetString(SR.h.ay, "Provider_role_not_found", args));
+								throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_role_not_found", args));
 							}
 						default:
-							throw new ProviderException(SR.GetString(SR.h.ay, "Provider_unknown_failure"));
+							throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_unknown_failure"));
 					}
 				}
 			}
@@ -517,7 +517,7 @@ namespace Elrevia.Web.Security
 							isInRole = false;
 							break;
 						default:
-							throw new ProviderException(SR.GetString(SR.h.ay, "Provider_unknown_failure"));
+							throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_unknown_failure"));
 					}
 				}
 				finally
@@ -604,9 +604,9 @@ namespace Elrevia.Web.Security
 						exists = true;
 						break;
 					case 2:
-						throw new ProviderException(SR.GetString(SR.h.ay, "Role_is_not_empty"));
+						throw new ProviderException(SR.GetString(SR.Meta.Instance, "Role_is_not_empty"));
 					default:
-						throw new ProviderException(SR.GetString(SR.h.ay, "Provider_unknown_failure"));
+						throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_unknown_failure"));
 				}
 			}
 			finally
@@ -670,23 +670,23 @@ namespace Elrevia.Web.Security
 				{
 						Object[] userArgs = new Object[1];
 						userArgs[0] = firstValue;
-						throw new ProviderException(SR.GetString(SR.h.ay, "Provider_this_user_not_found", userArgs));
+						throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_this_user_not_found", userArgs));
 					}
 				case 2:
 				{
 						Object[] roleArgs = new Object[1];
 						roleArgs[0] = firstValue;
-						throw new ProviderException(SR.GetString(SR.h.ay, "Provider_role_not_found", roleArgs));
+						throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_role_not_found", roleArgs));
 					}
 				case 3:
 					{
 						Object[] pairArgs = new Object[2];
 						pairArgs[0] = firstValue;
 						pairArgs[1] = secondValue;
-						throw new ProviderException(SR.GetString(SR.h.ay, "Provider_this_user_already_in_role", pairArgs));
+						throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_this_user_already_in_role", pairArgs));
 					}
 				default:
-					throw new ProviderException(SR.GetString(SR.h.ay, "Provider_unknown_failure"));
+					throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_unknown_failure"));
 			}
 		}
 		private static void RemoveUsers([In] AdoRoleProvider Self, ConnectionHolder holder, DbTransaction transaction, String username,
@@ -735,23 +735,23 @@ namespace Elrevia.Web.Security
 				{
 						Object[] userArgs = new Object[1];
 						userArgs[0] = firstValue;
-						throw new ProviderException(SR.GetString(SR.h.ay, "Provider_this_user_not_found", userArgs));
+						throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_this_user_not_found", userArgs));
 					}
 				case 2:
 				{
 						Object[] roleArgs = new Object[1];
 						roleArgs[0] = secondValue;
-						throw new ProviderException(SR.GetString(SR.h.ay, "Provider_role_not_found", roleArgs));
+						throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_role_not_found", roleArgs));
 					}
 				case 3:
 					{
 						Object[] pairArgs = new Object[2];
 						pairArgs[0] = firstValue;
 						pairArgs[1] = secondValue;
-						throw new ProviderException(SR.GetString(SR.h.ay, "Provider_this_user_already_not_in_role", pairArgs));
+						throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_this_user_already_not_in_role", pairArgs));
 					}
 				default:
-					throw new ProviderException(SR.GetString(SR.h.ay, "Provider_unknown_failure"));
+					throw new ProviderException(SR.GetString(SR.Meta.Instance, "Provider_unknown_failure"));
 			}
 		}
 		#endregion

@@ -31,7 +31,7 @@ namespace tiCustomClientUnit
 		}
 
 		/// <summary>The class references of the client kinds, one per kind (set by each kind's reference class).</summary>
-		public static ObjectClassRef iy, iz, ja, jb, jc, jd, je, jf, jg, jh, ji, jj, jk, jl, jm, jn, jo, jp, jq, jr, js, jt, ju, jv, jw, jx, jy, jz, ka, kb, kc, kd, ke, kf, kg, kh, ki, kj, kk;
+		public static ObjectClassRef SoleProprietorshipClass, LimitedPartnershipClass, EnkeltBolagClass, RegistreratTrossamfundClass, BostadsrattsforeningClass, KommunOrkommunalforbundClass, PrivatePersonClass, JointStockCompanyClass, TradingCompanyClass, SoleProprietorshipNoClass, FoundationOrEndowmentOrFundClass, LimitedPartnershipNoClass, VoluntaryAssociationClass, EconomicAssociationClass, GeneralPartnershipWithSharedResponsibilityClass, PublicLimitedCompanyClass, NorwegianRegisteredForeignCompanyClass, ResidentialCondominiumClass, HousingCooperativeClass, HousingAssociationClass, PublicEnterpriseClass, OtherLegalPersonClass, PrivatpersonDkClass, AktieselskabDkClass, AndelsboligforeningDkClass, AndelsmejeriDkClass, AndelsselskabDkClass, AndelsselskabMedBegraensetAnsvarDkClass, AndenForeningDkClass, AnpartsselskabDkClass, BrugsforeningDkClass, EnergiselskabDkClass, EnkeltmandsvirksomhedDkClass, ErhvervsdrivendeFondDkClass, FilialDkClass, FondSelvejendeInstitutionDkClass, ForeningMedBegraensetAnsvarDkClass, FrivilligForeningDkClass, InteressentskabDkClass;
 
 		public void Free()
 		{

@@ -46,11 +46,11 @@ namespace tiCustomClientUnit
 
 			static MetaTtiSoleProprietorship()
 			{
-				// The static constructor runs at most once, before the first "new ba()" or the
-				// first use of a static member of ba. It stores one shared helper in
-				// TtiSoleProprietorship.iy, so that field holds this helper only after ba has been
+				// The static constructor runs at most once, before the first "new MetaTtiSoleProprietorship()" or the
+				// first use of a static member of MetaTtiSoleProprietorship. It stores one shared helper in
+				// TtiSoleProprietorship.SoleProprietorshipClass, so that field holds this helper only after MetaTtiSoleProprietorship has been
 				// touched.
-				TtiSoleProprietorship.iy = new TtiSoleProprietorship.MetaTtiSoleProprietorship();
+				TtiSoleProprietorship.SoleProprietorshipClass = new TtiSoleProprietorship.MetaTtiSoleProprietorship();
                 // RunClassConstructor runs the static constructor of TtiSoleProprietorship if it
                 // has not run yet, and does nothing if it has. The outer type is therefore
                 // initialised as soon as its helper is. Keep this after the assignment above so
@@ -92,9 +92,9 @@ namespace tiCustomClientUnit
 
 			static MetaTtiLimitedPartnership()
 			{
-				// Sets TtiLimitedPartnership.iz, the static field of this kind, before the outer
+				// Sets TtiLimitedPartnership.LimitedPartnershipClass, the static field of this kind, before the outer
 				// type's class constructor is forced below.
-				TtiLimitedPartnership.iz = new TtiLimitedPartnership.MetaTtiLimitedPartnership();
+				TtiLimitedPartnership.LimitedPartnershipClass = new TtiLimitedPartnership.MetaTtiLimitedPartnership();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiLimitedPartnership).TypeHandle);
 			}
 
@@ -127,9 +127,9 @@ namespace tiCustomClientUnit
 
 			static MetaTtiEnkeltBolag()
 			{
-				// Stores the helper in TtiEnkeltBolag.ja. Each kind writes its own distinct static
+				// Stores the helper in TtiEnkeltBolag.EnkeltBolagClass. Each kind writes its own distinct static
 				// field, so helpers of different kinds never overwrite each other.
-				TtiEnkeltBolag.ja = new TtiEnkeltBolag.MetaTtiEnkeltBolag();
+				TtiEnkeltBolag.EnkeltBolagClass = new TtiEnkeltBolag.MetaTtiEnkeltBolag();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEnkeltBolag).TypeHandle);
 			}
 
@@ -160,8 +160,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiRegistreratTrossamfund()
 			{
-				// The helper is kept in TtiRegistreratTrossamfund.jb.
-				TtiRegistreratTrossamfund.jb = new TtiRegistreratTrossamfund.MetaTtiRegistreratTrossamfund();
+				// The helper is kept in TtiRegistreratTrossamfund.RegistreratTrossamfundClass.
+				TtiRegistreratTrossamfund.RegistreratTrossamfundClass = new TtiRegistreratTrossamfund.MetaTtiRegistreratTrossamfund();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiRegistreratTrossamfund).TypeHandle);
 			}
 
@@ -192,8 +192,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiBostadsrattsforening()
 			{
-				// The helper is kept in TtiBostadsrattsforening.jc.
-				TtiBostadsrattsforening.jc = new TtiBostadsrattsforening.MetaTtiBostadsrattsforening();
+				// The helper is kept in TtiBostadsrattsforening.BostadsrattsforeningClass.
+				TtiBostadsrattsforening.BostadsrattsforeningClass = new TtiBostadsrattsforening.MetaTtiBostadsrattsforening();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiBostadsrattsforening).TypeHandle);
 			}
 
@@ -224,8 +224,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiKommunOrkommunalforbund()
 			{
-				// The helper is kept in TtiKommunOrkommunalforbund.jd.
-				TtiKommunOrkommunalforbund.jd = new TtiKommunOrkommunalforbund.MetaTtiKommunOrkommunalforbund();
+				// The helper is kept in TtiKommunOrkommunalforbund.KommunOrkommunalforbundClass.
+				TtiKommunOrkommunalforbund.KommunOrkommunalforbundClass = new TtiKommunOrkommunalforbund.MetaTtiKommunOrkommunalforbund();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiKommunOrkommunalforbund).TypeHandle);
 			}
 
@@ -259,8 +259,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiPrivatePerson()
 			{
-				// The helper is kept in TtiPrivatePerson.je.
-				TtiPrivatePerson.je = new TtiPrivatePerson.MetaTtiPrivatePerson();
+				// The helper is kept in TtiPrivatePerson.PrivatePersonClass.
+				TtiPrivatePerson.PrivatePersonClass = new TtiPrivatePerson.MetaTtiPrivatePerson();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPrivatePerson).TypeHandle);
 			}
 
@@ -273,7 +273,7 @@ namespace tiCustomClientUnit
 	}
 
     /// <summary>
-    /// Same juridical helper pattern, with the helper stored in TtiJointStockCompany.jf.
+    /// Same juridical helper pattern, with the helper stored in TtiJointStockCompany.JointStockCompanyClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiJointStockCompany : TtiJuridicalPerson
@@ -291,7 +291,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiJointStockCompany()
 			{
-				TtiJointStockCompany.jf = new TtiJointStockCompany.MetaTtiJointStockCompany();
+				TtiJointStockCompany.JointStockCompanyClass = new TtiJointStockCompany.MetaTtiJointStockCompany();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiJointStockCompany).TypeHandle);
 			}
 
@@ -303,7 +303,7 @@ namespace tiCustomClientUnit
 	}
 
     /// <summary>
-    /// Same juridical helper pattern, with the helper stored in TtiTradingCompany.jg.
+    /// Same juridical helper pattern, with the helper stored in TtiTradingCompany.TradingCompanyClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiTradingCompany : TtiJuridicalPerson
@@ -321,7 +321,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiTradingCompany()
 			{
-				TtiTradingCompany.jg = new TtiTradingCompany.MetaTtiTradingCompany();
+				TtiTradingCompany.TradingCompanyClass = new TtiTradingCompany.MetaTtiTradingCompany();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiTradingCompany).TypeHandle);
 			}
 
@@ -352,8 +352,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiSoleProprietorshipNo()
 			{
-				// The helper is kept in TtiSoleProprietorshipNo.jh.
-				TtiSoleProprietorshipNo.jh = new TtiSoleProprietorshipNo.MetaTtiSoleProprietorshipNo();
+				// The helper is kept in TtiSoleProprietorshipNo.SoleProprietorshipNoClass.
+				TtiSoleProprietorshipNo.SoleProprietorshipNoClass = new TtiSoleProprietorshipNo.MetaTtiSoleProprietorshipNo();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiSoleProprietorshipNo).TypeHandle);
 			}
 
@@ -365,7 +365,7 @@ namespace tiCustomClientUnit
 	}
 
     /// <summary>
-    /// Same juridical helper pattern, with the helper stored in TtiFoundationOrEndowmentOrFund.ji.
+    /// Same juridical helper pattern, with the helper stored in TtiFoundationOrEndowmentOrFund.FoundationOrEndowmentOrFundClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiFoundationOrEndowmentOrFund : TtiJuridicalPerson
@@ -383,7 +383,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiFoundationOrEndowmentOrFund()
 			{
-				TtiFoundationOrEndowmentOrFund.ji = new TtiFoundationOrEndowmentOrFund.MetaTtiFoundationOrEndowmentOrFund();
+				TtiFoundationOrEndowmentOrFund.FoundationOrEndowmentOrFundClass = new TtiFoundationOrEndowmentOrFund.MetaTtiFoundationOrEndowmentOrFund();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFoundationOrEndowmentOrFund).TypeHandle);
 			}
 
@@ -414,8 +414,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiLimitedPartnershipNo()
 			{
-				// The helper is kept in TtiLimitedPartnershipNo.jj.
-				TtiLimitedPartnershipNo.jj = new TtiLimitedPartnershipNo.MetaTtiLimitedPartnershipNo();
+				// The helper is kept in TtiLimitedPartnershipNo.LimitedPartnershipNoClass.
+				TtiLimitedPartnershipNo.LimitedPartnershipNoClass = new TtiLimitedPartnershipNo.MetaTtiLimitedPartnershipNo();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiLimitedPartnershipNo).TypeHandle);
 			}
 
@@ -427,7 +427,7 @@ namespace tiCustomClientUnit
 	}
 
     /// <summary>
-    /// Same juridical helper pattern, with the helper stored in TtiVoluntaryAssociation.jk.
+    /// Same juridical helper pattern, with the helper stored in TtiVoluntaryAssociation.VoluntaryAssociationClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiVoluntaryAssociation : TtiJuridicalPerson
@@ -445,7 +445,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiVoluntaryAssociation()
 			{
-				TtiVoluntaryAssociation.jk = new TtiVoluntaryAssociation.MetaTtiVoluntaryAssociation();
+				TtiVoluntaryAssociation.VoluntaryAssociationClass = new TtiVoluntaryAssociation.MetaTtiVoluntaryAssociation();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiVoluntaryAssociation).TypeHandle);
 			}
 
@@ -457,7 +457,7 @@ namespace tiCustomClientUnit
 	}
 
     /// <summary>
-    /// Same juridical helper pattern, with the helper stored in TtiEconomicAssociation.jl.
+    /// Same juridical helper pattern, with the helper stored in TtiEconomicAssociation.EconomicAssociationClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiEconomicAssociation : TtiJuridicalPerson
@@ -475,7 +475,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiEconomicAssociation()
 			{
-				TtiEconomicAssociation.jl = new TtiEconomicAssociation.MetaTtiEconomicAssociation();
+				TtiEconomicAssociation.EconomicAssociationClass = new TtiEconomicAssociation.MetaTtiEconomicAssociation();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEconomicAssociation).TypeHandle);
 			}
 
@@ -488,7 +488,7 @@ namespace tiCustomClientUnit
 
     /// <summary>
     /// Same juridical helper pattern, with the helper stored in
-    /// TtiGeneralPartnershipWithSharedResponsibility.jm.
+    /// TtiGeneralPartnershipWithSharedResponsibility.GeneralPartnershipWithSharedResponsibilityClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiGeneralPartnershipWithSharedResponsibility : TtiJuridicalPerson
@@ -506,7 +506,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiGeneralPartnershipWithSharedResponsibility()
 			{
-				TtiGeneralPartnershipWithSharedResponsibility.jm = new TtiGeneralPartnershipWithSharedResponsibility.MetaTtiGeneralPartnershipWithSharedResponsibility();
+				TtiGeneralPartnershipWithSharedResponsibility.GeneralPartnershipWithSharedResponsibilityClass = new TtiGeneralPartnershipWithSharedResponsibility.MetaTtiGeneralPartnershipWithSharedResponsibility();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiGeneralPartnershipWithSharedResponsibility).TypeHandle);
 			}
 
@@ -518,7 +518,7 @@ namespace tiCustomClientUnit
 	}
  
     /// <summary>
-    /// Same juridical helper pattern, with the helper stored in TtiPublicLimitedCompany.jn.
+    /// Same juridical helper pattern, with the helper stored in TtiPublicLimitedCompany.PublicLimitedCompanyClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiPublicLimitedCompany : TtiJuridicalPerson
@@ -536,7 +536,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiPublicLimitedCompany()
 			{
-				TtiPublicLimitedCompany.jn = new TtiPublicLimitedCompany.MetaTtiPublicLimitedCompany();
+				TtiPublicLimitedCompany.PublicLimitedCompanyClass = new TtiPublicLimitedCompany.MetaTtiPublicLimitedCompany();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPublicLimitedCompany).TypeHandle);
 			}
 
@@ -549,7 +549,7 @@ namespace tiCustomClientUnit
 
     /// <summary>
     /// Same juridical helper pattern, with the helper stored in
-    /// TtiNorwegianRegisteredForeignCompany.jo.
+    /// TtiNorwegianRegisteredForeignCompany.NorwegianRegisteredForeignCompanyClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiNorwegianRegisteredForeignCompany : TtiJuridicalPerson
@@ -567,7 +567,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiNorwegianRegisteredForeignCompany()
 			{
-				TtiNorwegianRegisteredForeignCompany.jo = new TtiNorwegianRegisteredForeignCompany.MetaTtiNorwegianRegisteredForeignCompany();
+				TtiNorwegianRegisteredForeignCompany.NorwegianRegisteredForeignCompanyClass = new TtiNorwegianRegisteredForeignCompany.MetaTtiNorwegianRegisteredForeignCompany();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiNorwegianRegisteredForeignCompany).TypeHandle);
 			}
 
@@ -579,7 +579,7 @@ namespace tiCustomClientUnit
 	}
 
     /// <summary>
-    /// Same juridical helper pattern, with the helper stored in TtiResidentialCondominium.jp.
+    /// Same juridical helper pattern, with the helper stored in TtiResidentialCondominium.ResidentialCondominiumClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiResidentialCondominium : TtiJuridicalPerson
@@ -597,7 +597,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiResidentialCondominium()
 			{
-				TtiResidentialCondominium.jp = new TtiResidentialCondominium.MetaTtiResidentialCondominium();
+				TtiResidentialCondominium.ResidentialCondominiumClass = new TtiResidentialCondominium.MetaTtiResidentialCondominium();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiResidentialCondominium).TypeHandle);
 			}
 
@@ -609,7 +609,7 @@ namespace tiCustomClientUnit
 	}
 
     /// <summary>
-    /// Same juridical helper pattern, with the helper stored in TtiHousingCooperative.jq.
+    /// Same juridical helper pattern, with the helper stored in TtiHousingCooperative.HousingCooperativeClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiHousingCooperative : TtiJuridicalPerson
@@ -627,7 +627,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiHousingCooperative()
 			{
-				TtiHousingCooperative.jq = new TtiHousingCooperative.MetaTtiHousingCooperative();
+				TtiHousingCooperative.HousingCooperativeClass = new TtiHousingCooperative.MetaTtiHousingCooperative();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiHousingCooperative).TypeHandle);
 			}
 
@@ -639,7 +639,7 @@ namespace tiCustomClientUnit
 	}
 
     /// <summary>
-    /// Same juridical helper pattern, with the helper stored in TtiHousingAssociation.jr.
+    /// Same juridical helper pattern, with the helper stored in TtiHousingAssociation.HousingAssociationClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiHousingAssociation : TtiJuridicalPerson
@@ -657,7 +657,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiHousingAssociation()
 			{
-				TtiHousingAssociation.jr = new TtiHousingAssociation.MetaTtiHousingAssociation();
+				TtiHousingAssociation.HousingAssociationClass = new TtiHousingAssociation.MetaTtiHousingAssociation();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiHousingAssociation).TypeHandle);
 			}
 
@@ -669,7 +669,7 @@ namespace tiCustomClientUnit
 	}
 
     /// <summary>
-    /// Same juridical helper pattern, with the helper stored in TtiPublicEnterprise.js.
+    /// Same juridical helper pattern, with the helper stored in TtiPublicEnterprise.PublicEnterpriseClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiPublicEnterprise : TtiJuridicalPerson
@@ -687,7 +687,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiPublicEnterprise()
 			{
-				TtiPublicEnterprise.js = new TtiPublicEnterprise.MetaTtiPublicEnterprise();
+				TtiPublicEnterprise.PublicEnterpriseClass = new TtiPublicEnterprise.MetaTtiPublicEnterprise();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPublicEnterprise).TypeHandle);
 			}
 
@@ -699,7 +699,7 @@ namespace tiCustomClientUnit
 	}
 
     /// <summary>
-    /// Same juridical helper pattern, with the helper stored in TtiOtherLegalPerson.jt.
+    /// Same juridical helper pattern, with the helper stored in TtiOtherLegalPerson.OtherLegalPersonClass.
     /// </summary>
     [TUnitName("tiCustomClientUnit")]
 	public class TtiOtherLegalPerson : TtiJuridicalPerson
@@ -717,7 +717,7 @@ namespace tiCustomClientUnit
 
 			static MetaTtiOtherLegalPerson()
 			{
-				TtiOtherLegalPerson.jt = new TtiOtherLegalPerson.MetaTtiOtherLegalPerson();
+				TtiOtherLegalPerson.OtherLegalPersonClass = new TtiOtherLegalPerson.MetaTtiOtherLegalPerson();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiOtherLegalPerson).TypeHandle);
 			}
 
@@ -748,8 +748,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiPrivatpersonDk()
 			{
-				// The helper is kept in TtiPrivatpersonDk.ju.
-				TtiPrivatpersonDk.ju = new TtiPrivatpersonDk.MetaTtiPrivatpersonDk();
+				// The helper is kept in TtiPrivatpersonDk.PrivatpersonDkClass.
+				TtiPrivatpersonDk.PrivatpersonDkClass = new TtiPrivatpersonDk.MetaTtiPrivatpersonDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiPrivatpersonDk).TypeHandle);
 			}
 
@@ -781,8 +781,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiAktieselskabDk()
 			{
-				// The helper is kept in TtiAktieselskabDk.jv.
-				TtiAktieselskabDk.jv = new TtiAktieselskabDk.MetaTtiAktieselskabDk();
+				// The helper is kept in TtiAktieselskabDk.AktieselskabDkClass.
+				TtiAktieselskabDk.AktieselskabDkClass = new TtiAktieselskabDk.MetaTtiAktieselskabDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAktieselskabDk).TypeHandle);
 			}
 
@@ -810,8 +810,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiAndelsboligforeningDk()
 			{
-				// The helper is kept in TtiAndelsboligforeningDk.jw.
-				TtiAndelsboligforeningDk.jw = new TtiAndelsboligforeningDk.MetaTtiAndelsboligforeningDk();
+				// The helper is kept in TtiAndelsboligforeningDk.AndelsboligforeningDkClass.
+				TtiAndelsboligforeningDk.AndelsboligforeningDkClass = new TtiAndelsboligforeningDk.MetaTtiAndelsboligforeningDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsboligforeningDk).TypeHandle);
 			}
 
@@ -839,8 +839,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiAndelsmejeriDk()
 			{
-				// The helper is kept in TtiAndelsmejeriDk.jx.
-				TtiAndelsmejeriDk.jx = new TtiAndelsmejeriDk.MetaTtiAndelsmejeriDk();
+				// The helper is kept in TtiAndelsmejeriDk.AndelsmejeriDkClass.
+				TtiAndelsmejeriDk.AndelsmejeriDkClass = new TtiAndelsmejeriDk.MetaTtiAndelsmejeriDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsmejeriDk).TypeHandle);
 			}
 
@@ -868,8 +868,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiAndelsselskabDk()
 			{
-				// The helper is kept in TtiAndelsselskabDk.jy.
-				TtiAndelsselskabDk.jy = new TtiAndelsselskabDk.MetaTtiAndelsselskabDk();
+				// The helper is kept in TtiAndelsselskabDk.AndelsselskabDkClass.
+				TtiAndelsselskabDk.AndelsselskabDkClass = new TtiAndelsselskabDk.MetaTtiAndelsselskabDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsselskabDk).TypeHandle);
 			}
 
@@ -897,8 +897,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiAndelsselskabMedBegraensetAnsvarDk()
 			{
-				// The helper is kept in TtiAndelsselskabMedBegraensetAnsvarDk.jz.
-				TtiAndelsselskabMedBegraensetAnsvarDk.jz = new TtiAndelsselskabMedBegraensetAnsvarDk.MetaTtiAndelsselskabMedBegraensetAnsvarDk();
+				// The helper is kept in TtiAndelsselskabMedBegraensetAnsvarDk.AndelsselskabMedBegraensetAnsvarDkClass.
+				TtiAndelsselskabMedBegraensetAnsvarDk.AndelsselskabMedBegraensetAnsvarDkClass = new TtiAndelsselskabMedBegraensetAnsvarDk.MetaTtiAndelsselskabMedBegraensetAnsvarDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndelsselskabMedBegraensetAnsvarDk).TypeHandle);
 			}
 
@@ -926,8 +926,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiAndenForeningDk()
 			{
-				// The helper is kept in TtiAndenForeningDk.ka.
-				TtiAndenForeningDk.ka = new TtiAndenForeningDk.MetaTtiAndenForeningDk();
+				// The helper is kept in TtiAndenForeningDk.AndenForeningDkClass.
+				TtiAndenForeningDk.AndenForeningDkClass = new TtiAndenForeningDk.MetaTtiAndenForeningDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAndenForeningDk).TypeHandle);
 			}
 
@@ -955,8 +955,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiAnpartsselskabDk()
 			{
-				// The helper is kept in TtiAnpartsselskabDk.kb.
-				TtiAnpartsselskabDk.kb = new TtiAnpartsselskabDk.MetaTtiAnpartsselskabDk();
+				// The helper is kept in TtiAnpartsselskabDk.AnpartsselskabDkClass.
+				TtiAnpartsselskabDk.AnpartsselskabDkClass = new TtiAnpartsselskabDk.MetaTtiAnpartsselskabDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiAnpartsselskabDk).TypeHandle);
 			}
 
@@ -984,8 +984,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiBrugsforeningDk()
 			{
-				// The helper is kept in TtiBrugsforeningDk.kc.
-				TtiBrugsforeningDk.kc = new TtiBrugsforeningDk.MetaTtiBrugsforeningDk();
+				// The helper is kept in TtiBrugsforeningDk.BrugsforeningDkClass.
+				TtiBrugsforeningDk.BrugsforeningDkClass = new TtiBrugsforeningDk.MetaTtiBrugsforeningDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiBrugsforeningDk).TypeHandle);
 			}
 
@@ -1013,8 +1013,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiEnergiselskabDk()
 			{
-				// The helper is kept in TtiEnergiselskabDk.kd.
-				TtiEnergiselskabDk.kd = new TtiEnergiselskabDk.MetaTtiEnergiselskabDk();
+				// The helper is kept in TtiEnergiselskabDk.EnergiselskabDkClass.
+				TtiEnergiselskabDk.EnergiselskabDkClass = new TtiEnergiselskabDk.MetaTtiEnergiselskabDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEnergiselskabDk).TypeHandle);
 			}
 
@@ -1041,8 +1041,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiEnkeltmandsvirksomhedDk()
 			{
-				// The helper is kept in TtiEnkeltmandsvirksomhedDk.ke.
-				TtiEnkeltmandsvirksomhedDk.ke = new TtiEnkeltmandsvirksomhedDk.MetaTtiEnkeltmandsvirksomhedDk();
+				// The helper is kept in TtiEnkeltmandsvirksomhedDk.EnkeltmandsvirksomhedDkClass.
+				TtiEnkeltmandsvirksomhedDk.EnkeltmandsvirksomhedDkClass = new TtiEnkeltmandsvirksomhedDk.MetaTtiEnkeltmandsvirksomhedDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiEnkeltmandsvirksomhedDk).TypeHandle);
 			}
 
@@ -1069,8 +1069,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiErhvervsdrivendeFondDk()
 			{
-				// The helper is kept in TtiErhvervsdrivendeFondDk.kf.
-				TtiErhvervsdrivendeFondDk.kf = new TtiErhvervsdrivendeFondDk.MetaTtiErhvervsdrivendeFondDk();
+				// The helper is kept in TtiErhvervsdrivendeFondDk.ErhvervsdrivendeFondDkClass.
+				TtiErhvervsdrivendeFondDk.ErhvervsdrivendeFondDkClass = new TtiErhvervsdrivendeFondDk.MetaTtiErhvervsdrivendeFondDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiErhvervsdrivendeFondDk).TypeHandle);
 			}
 
@@ -1097,8 +1097,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiFilialDk()
 			{
-				// The helper is kept in TtiFilialDk.kg.
-				TtiFilialDk.kg = new TtiFilialDk.MetaTtiFilialDk();
+				// The helper is kept in TtiFilialDk.FilialDkClass.
+				TtiFilialDk.FilialDkClass = new TtiFilialDk.MetaTtiFilialDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFilialDk).TypeHandle);
 			}
 
@@ -1125,8 +1125,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiFondSelvejendeInstitutionDk()
 			{
-				// The helper is kept in TtiFondSelvejendeInstitutionDk.kh.
-				TtiFondSelvejendeInstitutionDk.kh = new TtiFondSelvejendeInstitutionDk.MetaTtiFondSelvejendeInstitutionDk();
+				// The helper is kept in TtiFondSelvejendeInstitutionDk.FondSelvejendeInstitutionDkClass.
+				TtiFondSelvejendeInstitutionDk.FondSelvejendeInstitutionDkClass = new TtiFondSelvejendeInstitutionDk.MetaTtiFondSelvejendeInstitutionDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFondSelvejendeInstitutionDk).TypeHandle);
 			}
 
@@ -1154,8 +1154,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiForeningMedBegraensetAnsvarDk()
 			{
-				// The helper is kept in TtiForeningMedBegraensetAnsvarDk.ki.
-				TtiForeningMedBegraensetAnsvarDk.ki = new TtiForeningMedBegraensetAnsvarDk.MetaTtiForeningMedBegraensetAnsvarDk();
+				// The helper is kept in TtiForeningMedBegraensetAnsvarDk.ForeningMedBegraensetAnsvarDkClass.
+				TtiForeningMedBegraensetAnsvarDk.ForeningMedBegraensetAnsvarDkClass = new TtiForeningMedBegraensetAnsvarDk.MetaTtiForeningMedBegraensetAnsvarDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiForeningMedBegraensetAnsvarDk).TypeHandle);
 			}
 
@@ -1183,8 +1183,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiFrivilligForeningDk()
 			{
-				// The helper is kept in TtiFrivilligForeningDk.kj.
-				TtiFrivilligForeningDk.kj = new TtiFrivilligForeningDk.MetaTtiFrivilligForeningDk();
+				// The helper is kept in TtiFrivilligForeningDk.FrivilligForeningDkClass.
+				TtiFrivilligForeningDk.FrivilligForeningDkClass = new TtiFrivilligForeningDk.MetaTtiFrivilligForeningDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiFrivilligForeningDk).TypeHandle);
 			}
 
@@ -1211,8 +1211,8 @@ namespace tiCustomClientUnit
 
 			static MetaTtiInteressentskabDk()
 			{
-				// The helper is kept in TtiInteressentskabDk.kk.
-				TtiInteressentskabDk.kk = new TtiInteressentskabDk.MetaTtiInteressentskabDk();
+				// The helper is kept in TtiInteressentskabDk.InteressentskabDkClass.
+				TtiInteressentskabDk.InteressentskabDkClass = new TtiInteressentskabDk.MetaTtiInteressentskabDk();
                 RuntimeHelpers.RunClassConstructor(typeof(TtiInteressentskabDk).TypeHandle);
 			}
 

@@ -542,7 +542,7 @@ namespace AuditConversionSveUnit
 
       // 1)
       MvModelUnit.ModelNode TempModel;
-      TempModel = MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetMaterialityNumberModel(MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys.bqn, _with25, CompDataUnit.TCompData.MakeYearsStr(1));
+      TempModel = MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.GetMaterialityNumberModel(MvCompanyDescriptionUnit.TMvCompanyDescriptionModel.CompanyDescriptionKeys.Instance, _with25, CompDataUnit.TCompData.MakeYearsStr(1));
       if ((object)TempModel != null)
       {
         // Overall work materiality takes the old balance-sheet limit only when an ISA key was

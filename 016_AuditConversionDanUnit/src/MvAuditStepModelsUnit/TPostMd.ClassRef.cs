@@ -1,5 +1,5 @@
 // The instance of TPostMd's class reference under the names its callers use (MvAuditStepModelsUnit.ClassRefs.cs's static
-// constructor sets Instance; the callers pass PostMdClassInfo.Instance or .bpv as the Self of TPostMd's class methods).
+// constructor sets Instance; the callers pass PostMdClassInfo.Instance as the Self of TPostMd's class methods).
 namespace MvAuditStepModelsUnit
 {
 	public partial class TPostMd
@@ -7,7 +7,6 @@ namespace MvAuditStepModelsUnit
 		public partial class PostMdClassInfo
 		{
 			public static new PostMdClassInfo Instance;
-			public static PostMdClassInfo bpv { get { return Instance; } }
 		}
 	}
 }

@@ -29,7 +29,6 @@ namespace MvCompanyDescriptionUnit
 			public static new CompanyDescriptionKeys Instance;
 			public static CompanyDescriptionKeys CompanyDescriptionKeysInstance { get { return Instance; } }
 			/// <summary>Other names the tree gives the same class reference.</summary>
-			public static CompanyDescriptionKeys bqn { get { return Instance; } }
 			public static CompanyDescriptionKeys DefaultInstance { get { return Instance; } }
 			public static CompanyDescriptionKeys MaterialityNumberId { get { return Instance; } }
 		}

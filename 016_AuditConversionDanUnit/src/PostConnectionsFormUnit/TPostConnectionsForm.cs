@@ -12,7 +12,6 @@ namespace PostConnectionsFormUnit
 		public partial class PostConnectionsFormFactory
 		{
 			public static new PostConnectionsFormFactory Instance;
-			public static PostConnectionsFormFactory bqr { get { return Instance; } }
 		}
 
 		public TCheckListBox PostsCheckListBox;

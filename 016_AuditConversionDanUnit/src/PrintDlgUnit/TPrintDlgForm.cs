@@ -377,7 +377,7 @@ public partial class TPrintDlgForm : Elrevia.Vcl.TForm
     else
     {
       FScaledImageList.Free();
-      FScaledImageList = ScaleUtilsUnit.TScaleUtils.ScaleImageList(ScaleUtilsUnit.TScaleUtils.ScaleUtilHandles.bql, ImageList1, Elrevia.Vcl.Units.Forms.Screen.PixelsPerInch / 96d, 1, unchecked((Elrevia.Vcl.TColor) (-16777211)));
+      FScaledImageList = ScaleUtilsUnit.TScaleUtils.ScaleImageList(ScaleUtilsUnit.TScaleUtils.ClassHandle.RtfScale, ImageList1, Elrevia.Vcl.Units.Forms.Screen.PixelsPerInch / 96d, 1, unchecked((Elrevia.Vcl.TColor) (-16777211)));
       PrintOutTreeFrame.MvEndless.Images = FScaledImageList;
     }
     FPrintTree = aPrintTree;
@@ -536,7 +536,7 @@ public partial class TPrintDlgForm : Elrevia.Vcl.TForm
       // The form is disposed of as soon as the modal dialog closes.
       using (TPrintDlgForm PrintDlgForm = new TPrintDlgForm(null, PrintTree))
       {
-        PrintDlgForm.PrintOutTreeFrame.InitColors(ColorStyleUnit.TColorStyle.GetEndlessActiveCellColor(ColorStyleUnit.TColorStyle.ColorStyleHandles.bqn), ColorStyleUnit.TColorStyle.GetEndlessActiveRowColor(ColorStyleUnit.TColorStyle.ColorStyleHandles.bqn));
+        PrintDlgForm.PrintOutTreeFrame.InitColors(ColorStyleUnit.TColorStyle.GetEndlessActiveCellColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme), ColorStyleUnit.TColorStyle.GetEndlessActiveRowColor(ColorStyleUnit.TColorStyle.ColorStyleClassRef.DefaultScheme));
         PrintDlgForm.ShowModal();
       }
     }

@@ -11,7 +11,7 @@ namespace TruCheckRemote.TruCheckUSBCamera
 	internal static unsafe class Module1
 	{
 		/// <summary>Device path of the HID board that PicIO.FindDevice found (ANSI, NUL-terminated).</summary>
-		internal static sbyte* am;
+		internal static sbyte* DevicePath;
 
 		/// <summary>Per-pixel gains in 4.12 fixed point, loaded by UsbCamera.LoadShadeArrayFromFile.</summary>
 		internal static ushort[] shadeArray;

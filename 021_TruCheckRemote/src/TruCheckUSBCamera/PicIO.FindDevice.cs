@@ -5,15 +5,15 @@ namespace TruCheckRemote.TruCheckUSBCamera
 {
 	public partial class PicIO
 	{
-		/// <summary>Looks for the HID board whose id holds deviceDesc and keeps its path in Module1.am.</summary>
+		/// <summary>Looks for the HID board whose id holds deviceDesc and keeps its path in Module1.DevicePath.</summary>
 		private unsafe bool FindDevice()
 		{
 			string path = Hid.HidDevices.FindDevicePath(deviceDesc);
 			if (path == null)
 				return false;
-			if (Module1.am != null)
-				Marshal.FreeHGlobal((System.IntPtr)Module1.am);
-			Module1.am = (sbyte*)Marshal.StringToHGlobalAnsi(path);
+			if (Module1.DevicePath != null)
+				Marshal.FreeHGlobal((System.IntPtr)Module1.DevicePath);
+			Module1.DevicePath = (sbyte*)Marshal.StringToHGlobalAnsi(path);
 			return true;
 		}
 	}

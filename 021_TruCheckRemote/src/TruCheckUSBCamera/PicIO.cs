@@ -543,7 +543,7 @@ namespace TruCheckRemote.TruCheckUSBCamera
 			{
 				// Opened for read and write with no sharing, as an existing device and with
 				// overlapped I/O so the FileStream can run async reads.
-				rwHandle = Module1.CreateFileA(Module1.am + 4, unchecked((uint)-1073741824), 0, (void*)0, 3, 0x40000000, (void*)0);
+				rwHandle = Module1.CreateFileA(Module1.DevicePath + 4, unchecked((uint)-1073741824), 0, (void*)0, 3, 0x40000000, (void*)0);
 				uint tmp = Module1.GetLastError();
 				errorStatus = tmp;
 				// Success is judged from GetLastError being 0, not from the returned handle.

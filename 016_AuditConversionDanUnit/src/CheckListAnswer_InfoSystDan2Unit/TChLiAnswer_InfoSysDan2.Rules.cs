@@ -17,7 +17,7 @@ namespace CheckListAnswer_InfoSystDan2Unit
 			UpdateIndex = -1;
 			AnswerStr = "";
 			return TMvCompanyDescriptionModel.GetCompanyDescriptionModel(AppStorageUnit, TCompData.MakeYearsStr(1),
-				TCustomerKnowledgeDescriptionModel.CustomerKnowledgeDescriptionModelFactory.brg.HardCodedFormId()) == null;
+				TCustomerKnowledgeDescriptionModel.CustomerKnowledgeDescriptionModelFactory.Instance.HardCodedFormId()) == null;
 		}
 	}
 }

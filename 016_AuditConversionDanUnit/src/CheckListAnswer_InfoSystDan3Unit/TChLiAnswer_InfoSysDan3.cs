@@ -49,7 +49,7 @@ namespace CheckListAnswer_InfoSystDan3Unit {
             // unanswered claim it finds.
             UpdateIndex = -1;
             AnswerStr = "Provide answer";
-            CompDescrMd = TMvCompanyDescriptionModel.GetCompanyDescriptionModel(AppStorageUnit, TCompData.MakeYearsStr(1), TCustomerKnowledgeDescriptionModel.CustomerKnowledgeDescriptionModelFactory.brg.HardCodedFormId());
+            CompDescrMd = TMvCompanyDescriptionModel.GetCompanyDescriptionModel(AppStorageUnit, TCompData.MakeYearsStr(1), TCustomerKnowledgeDescriptionModel.CustomerKnowledgeDescriptionModelFactory.Instance.HardCodedFormId());
             if ((CompDescrMd != null)) {
                 ViewChecklistMd = ((TGridMd)(CompDescrMd.GetModelWithAddress("checklist")));
                 AnswerColMd = ((TColMd)(ViewChecklistMd.FindModel("answer", false)));

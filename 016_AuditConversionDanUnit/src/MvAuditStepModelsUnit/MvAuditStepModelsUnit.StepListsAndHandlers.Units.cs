@@ -1,5 +1,5 @@
 // What MvAuditStepModelsUnit.StepListsAndHandlers.cs's process and step-structure handlers call that is not in the tree: their class
-// references (TAuditStepHandler passes ProcessHandlerRef.bxp / StructureHandlerRef.bxq) and the per-language banks
+// references (TAuditStepHandler passes ProcessHandlerRef.Instance / StructureHandlerRef.Instance) and the per-language banks
 // (CnvToIncludeProcessSwe/Nor/EnuUnit: the processes; MvAuditStep_Swe/Enu_Unit: the posts and their steps). The banks'
 // contents (the process and step texts of each country) are not in the tree: they add nothing.
 using Elrevia.Delphi;

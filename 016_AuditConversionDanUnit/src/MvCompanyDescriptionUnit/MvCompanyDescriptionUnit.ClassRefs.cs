@@ -54,7 +54,6 @@ namespace MvCompanyDescriptionUnit
 		{
 			public static new CustomerKnowledgeDescriptionModelFactory Instance { get { return CustomerKnowledgeDescriptionModelFactoryInstance; } }
 			public static CustomerKnowledgeDescriptionModelFactory CustomerKnowledgeDescriptionModelFactoryInstance;
-			public static CustomerKnowledgeDescriptionModelFactory brg { get { return CustomerKnowledgeDescriptionModelFactoryInstance; } }
 			public static CustomerKnowledgeDescriptionModelFactory FormInstance { get { return CustomerKnowledgeDescriptionModelFactoryInstance; } }
 		}
 	}

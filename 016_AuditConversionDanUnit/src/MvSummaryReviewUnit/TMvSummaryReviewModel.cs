@@ -252,7 +252,7 @@ namespace MvSummaryReviewUnit
 			Box = new ReTypes.TCaptionValueBox();
 			// A colon is added after the view's label caption so the box reads like the on-screen
 			// label.
-			Box.Caption = MvSummaryReviewViewUnit.TMvSummaryReviewFrame.GetSummationLabelCaption(MvSummaryReviewViewUnit.TMvSummaryReviewFrame.ll.btp) + ":";
+			Box.Caption = MvSummaryReviewViewUnit.TMvSummaryReviewFrame.GetSummationLabelCaption(MvSummaryReviewViewUnit.TMvSummaryReviewFrame.SummaryReviewFrameClass.Instance) + ":";
 			Box.StrValue = "";
 			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.Instance, AppStorageUnit, "/root/years[1]/", "Summary Review");
 			if (aMd != null)
@@ -273,7 +273,7 @@ namespace MvSummaryReviewUnit
 			ReTypes.TCaptionValueBox Box = null;
 			Box = new ReTypes.TCaptionValueBox();
 			Box.StrValue = "";
-			Box.Caption = MvSummaryReviewViewUnit.TMvSummaryReviewFrame.GetMinutesLastYearLabelCaption(MvSummaryReviewViewUnit.TMvSummaryReviewFrame.ll.btp) + ":";
+			Box.Caption = MvSummaryReviewViewUnit.TMvSummaryReviewFrame.GetMinutesLastYearLabelCaption(MvSummaryReviewViewUnit.TMvSummaryReviewFrame.SummaryReviewFrameClass.Instance) + ":";
 			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.Instance, AppStorageUnit, "/root/years[1]/", "Summary Review");
 			if (aMd != null)
 			{
@@ -372,7 +372,7 @@ namespace MvSummaryReviewUnit
 			string aValue;
 			ReTypes.TCaptionValueBox Box = null;
 			Box = new ReTypes.TCaptionValueBox();
-			Box.Caption = MvSummaryReviewViewUnit.TMvSummaryReviewFrame.GetConclusionOfRiskLabelCaption(MvSummaryReviewViewUnit.TMvSummaryReviewFrame.ll.btp) + ":";
+			Box.Caption = MvSummaryReviewViewUnit.TMvSummaryReviewFrame.GetConclusionOfRiskLabelCaption(MvSummaryReviewViewUnit.TMvSummaryReviewFrame.SummaryReviewFrameClass.Instance) + ":";
 			Box.StrValue = "";
 			aMd = GetSummaryModel(TMvSummaryReviewModel.ReviewLookup.Instance, AppStorageUnit, "/root/years[1]/", "Summary Review");
 			if (aMd != null)

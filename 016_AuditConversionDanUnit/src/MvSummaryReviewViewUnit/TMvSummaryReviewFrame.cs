@@ -32,15 +32,11 @@ namespace MvSummaryReviewViewUnit
 		[Elrevia.Delphi.TMethod(4)]
 		public static string GetConclusionOfRiskLabelCaption(SummaryReviewFrameClass Self) { return global::AuditStrings.Units.AuditStrings.cConclusionOfRiskLabel; }
 
-		/// <summary>The frame's class reference; its callers name it ll, its instance btp.</summary>
-		public static SummaryReviewFrameClass ll { get { return SummaryReviewFrameClass.Instance; } }
-
 		[CLSCompliant(false)]
 		[ComVisible(false)]
 		public partial class SummaryReviewFrameClass : TFrame.FrameClassRef
 		{
 			public static new SummaryReviewFrameClass Instance = new SummaryReviewFrameClass();
-			public SummaryReviewFrameClass btp { get { return this; } }
 			public SummaryReviewFrameClass() { FInstanceTypeHandle = typeof(TMvSummaryReviewFrame).TypeHandle; FClassParent = TFrame.FrameClassRef.Instance; }
 			public override object Create(System.ComponentModel.Component AOwner) { return new TMvSummaryReviewFrame(AOwner); }
 		}

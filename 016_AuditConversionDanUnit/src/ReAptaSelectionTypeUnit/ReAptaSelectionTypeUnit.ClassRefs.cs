@@ -1,5 +1,5 @@
 // The class references of ReAptaSelectionTypeUnit's classes (their static methods take them as Self; the frames call
-// GetSelectionQueryCaption with the instance CaptionStyle.bwp) and the unit class the class constructors run.
+// GetSelectionQueryCaption with the instance CaptionStyle.Instance) and the unit class the class constructors run.
 using Elrevia.Delphi;
 
 namespace ReAptaSelectionTypeUnit

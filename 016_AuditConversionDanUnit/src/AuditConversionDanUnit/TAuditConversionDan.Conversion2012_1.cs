@@ -25,16 +25,16 @@ public partial class TAuditConversionDan : AuditConversionUnit.TAuditConversion 
 							MvSummaryReviewUnit.TMvSummaryReviewModel.ReviewLookup.Instance);
 		
 		//					data/conclusion/error-notation-summary
-		CnvTreeItemAndFormModel(MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.btq,
+		CnvTreeItemAndFormModel(MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance,
 							"total-error",
 							"TMvErrorNotationSummaryDoc",
-							MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.btq);
+							MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance);
 
 		//					data/conclusion/key-ratio-summary
-		CnvTreeItemAndFormModel(MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz,
-							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz.HardCodedFormId(),
+		CnvTreeItemAndFormModel(MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.KeyRatioSummaryKindInstance,
+							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.KeyRatioSummaryKindInstance.HardCodedFormId(),
 							"TMvKeyRatioSummaryReviewDoc",
-							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.bxz);
+							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.KeyRatioSummaryKindInstance);
 		//				data/conclusion/TMvDiagram_AnalysisHead_Model
 		CnvTreeItemAndFormModel(MvDiagram_AnalysisUnit.TMvDiagram_AnalysisHead_Model.MetaClass.Instance,
 							"graph-conclusion-head",

@@ -25,16 +25,16 @@ public partial class TAuditConversionDan : AuditConversionUnit.TAuditConversion 
 							MvSummaryReviewUnit.TMvSummaryReviewModel.ReviewLookup.Instance);
 		
 		//					data/conclusion/error-notation-summary
-		CnvTreeItemAndFormModel(MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance,
+		CnvTreeItemAndFormModel(MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance,
 							"total-error",
 							"TMvErrorNotationSummaryDoc",
-							MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance);
+							MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance);
 
 		//					data/conclusion/key-ratio-summary
-		CnvTreeItemAndFormModel(MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.KeyRatioSummaryKindInstance,
-							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.KeyRatioSummaryKindInstance.HardCodedFormId(),
+		CnvTreeItemAndFormModel(MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance,
+							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance.HardCodedFormId(),
 							"TMvKeyRatioSummaryReviewDoc",
-							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.KeyRatioSummaryKindInstance);
+							MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance);
 		//				data/conclusion/TMvDiagram_AnalysisHead_Model
 		CnvTreeItemAndFormModel(MvDiagram_AnalysisUnit.TMvDiagram_AnalysisHead_Model.MetaClass.Instance,
 							"graph-conclusion-head",

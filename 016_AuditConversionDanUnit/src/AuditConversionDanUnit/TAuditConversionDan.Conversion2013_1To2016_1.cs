@@ -223,10 +223,10 @@ namespace AuditConversionDanUnit
 								  EventAndObservationsModel.AddModel((ModelNode)(new TBoolMd("editnotes", false, true)), true);
 						  }
 				  }
-				  TMvFormItemMd ErrorNotationSummaryItemMd = ((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance, TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance.HardCodedFormId());
+				  TMvFormItemMd ErrorNotationSummaryItemMd = ((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance, TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance.HardCodedFormId());
 				  if (ErrorNotationSummaryItemMd != null)
 				  {
-						  TMvErrorNotationSummaryModel ErrorNotationSummaryModel = TMvErrorNotationSummaryModel.GetErrorNotationSummaryModel(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance, AppStorageUnit);
+						  TMvErrorNotationSummaryModel ErrorNotationSummaryModel = TMvErrorNotationSummaryModel.GetErrorNotationSummaryModel(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance, AppStorageUnit);
 						  TStrMd DecisionModelToPM = null;
 						  TStrMd DecisionModelToL = null;
 						  if (ErrorNotationSummaryModel != null)

@@ -762,10 +762,10 @@ namespace AuditConversionNorUnit
 			// Here the memo flag "add-to-pm-conclusion" is paired with
 			// "add-to-letter-description", not with a letter conclusion address. The key ratio
 			// section below uses the same pairing.
-			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.KeyRatioSummaryKindInstance, TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.KeyRatioSummaryKindInstance.HardCodedFormId());
+			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance, TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance.HardCodedFormId());
 			if (MD != null)
 			{
-				KeyRatioSummaryReviewModel = (TMvKeyRatioSummaryReviewModel)TMvKeyRatioSummaryReviewModel.GetKeyRatioSummaryModel(TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.KeyRatioSummaryKindInstance, MD);
+				KeyRatioSummaryReviewModel = (TMvKeyRatioSummaryReviewModel)TMvKeyRatioSummaryReviewModel.GetKeyRatioSummaryModel(TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance, MD);
 				if (KeyRatioSummaryReviewModel != null)
 				{
 					md = (ModelNode)KeyRatioSummaryReviewModel.GetModelWithAddress("add-to-pm-conclusion");
@@ -873,13 +873,13 @@ namespace AuditConversionNorUnit
 				}
 			}
 
-			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance, TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance.HardCodedFormId());
+			MD = (TMvFormItemMd)((TAuditStorageUnit)AppStorageUnit).AuditManager.FindTreeItemMd(TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance, TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance.HardCodedFormId());
 			if (MD != null)
 			{
 				// The model is fetched from AppStorageUnit, not from MD. MD only decides whether
 				// the error notation summary section exists in the tree.
 				ErrorSummaryModel = (TMvErrorNotationSummaryModel)TMvErrorNotationSummaryModel.GetErrorNotationSummaryModel(
-							TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance, AppStorageUnit);
+							TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance, AppStorageUnit);
 				if (ErrorSummaryModel != null)
 				{
 					md = (ModelNode)ErrorSummaryModel.GetModelWithAddress("add-to-pm-conclusion");

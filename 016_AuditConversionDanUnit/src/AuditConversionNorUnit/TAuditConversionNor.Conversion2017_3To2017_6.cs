@@ -345,9 +345,9 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 				else ((MvModelUnit.TStrMd) TestModel.FindModel("multiplechecklistfilename", false)).Value = "Note-large";
 			}
 		}
-		// The error-notation summary of the ErrorNotationSummaryKindInstance kind gets three fields. Each is added only when
+		// The error-notation summary of the ErrorNotationSummaryKind.Instance kind gets three fields. Each is added only when
 		// missing, so running this conversion again does not duplicate them.
-		MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel myErrorNotationSummaryModel = MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.GetErrorNotationSummaryModel(MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance, MyStorage);
+		MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel myErrorNotationSummaryModel = MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.GetErrorNotationSummaryModel(MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance, MyStorage);
 		if (myErrorNotationSummaryModel != null)
 		{
 			if (myErrorNotationSummaryModel.FindModel("note", false) == null) myErrorNotationSummaryModel.AddModel((MvModelUnit.ModelNode) new MvModelUnit.TStrMd("note", ""), true);

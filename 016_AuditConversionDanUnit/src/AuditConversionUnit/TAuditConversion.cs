@@ -1460,7 +1460,7 @@ namespace AuditConversionUnit
 					ModelManager.DeleteModel("/root/years[1]/fundamentaldata/AssignmentEntry");
 					this.RemoveAllAccountsManagerData(AppStorageUnit);
 					ModelManager.DeleteModel("/root/years[1]/" + MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.Instance.GroupString() + "/" + MvCompanyDescriptionUnit.TMvKeyRatioModel.KeyRatioKind.Instance.HardCodedFormId());
-					ModelManager.DeleteModel("/root/years[1]/" + MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.KeyRatioSummaryKindInstance.GroupString() + "/" + MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.KeyRatioSummaryKindInstance.HardCodedFormId());
+					ModelManager.DeleteModel("/root/years[1]/" + MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance.GroupString() + "/" + MvKeyRatioSummaryReviewUnit.TMvKeyRatioSummaryReviewModel.KeyRatioSummaryKind.Instance.HardCodedFormId());
 					AuditStorage.AuditManager.ClearImportHistory();
 					ModelManager.DeleteModel("/root/years[1]/" + MvAnalysisHeadUnit.TMvAnalysisHeadModel.AnalysisHeadKind.AnalysisHeadItem.GroupString() + "/" + MvAnalysisHeadUnit.TMvAnalysisHeadModel.AnalysisHeadKind.AnalysisHeadItem.HardCodedFormId());
 					if (Options.ClearSigning) SignatureFrameUnit.TSignatureFrame.ClearSignAndDateOnAllForms(AppStorageUnit);
@@ -1476,7 +1476,7 @@ namespace AuditConversionUnit
 					// Passes true, so the evaluation texts survive while the template is stripped.
 					this.ClearRisksOnPlan_5(AppStorageUnit, true);
 					MvErrorOnPostUnit.TErrorOnPost.ClearAllErrorNotationModels(AppStorageUnit);
-					ModelManager.DeleteModel("/root/years[1]/" + MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance.GroupString() + "/" + MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.ErrorNotationSummaryKindInstance.HardCodedFormId());
+					ModelManager.DeleteModel("/root/years[1]/" + MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance.GroupString() + "/" + MvErrorNotationSummaryDocumentUnit.TMvErrorNotationSummaryModel.ErrorNotationSummaryKind.Instance.HardCodedFormId());
 					this.ClearNotesStatusAndDateOnWorkpapers(AppStorageUnit, Options);
 					this.RemoveAccountsReferences(AppStorageUnit);
 					this.RemoveAllPM(AppStorageUnit, Options);

@@ -227,7 +227,7 @@ namespace MvKeyRatioSummaryReviewUnit
 		[ComVisible(false)]
 		public partial class KeyRatioSummaryKind : ReviewLookup
 		{
-			public static readonly KeyRatioSummaryKind KeyRatioSummaryKindInstance = new KeyRatioSummaryKind();
+			public static readonly new KeyRatioSummaryKind Instance = new KeyRatioSummaryKind();
 			public KeyRatioSummaryKind() { FInstanceTypeHandle = typeof(TMvKeyRatioSummaryReviewModel).TypeHandle; FClassParent = ReviewLookup.Instance; }
 			public override string HardCodedFormId() { return "KeyRatioSummaryReview"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvKeyRatioSummaryReviewModel(ItemMd); }
@@ -244,7 +244,7 @@ namespace MvErrorNotationSummaryDocumentUnit
 		[ComVisible(false)]
 		public partial class ErrorNotationSummaryKind : ReviewLookup
 		{
-			public static readonly ErrorNotationSummaryKind ErrorNotationSummaryKindInstance = new ErrorNotationSummaryKind();
+			public static readonly new ErrorNotationSummaryKind Instance = new ErrorNotationSummaryKind();
 			public ErrorNotationSummaryKind() { FInstanceTypeHandle = typeof(TMvErrorNotationSummaryModel).TypeHandle; FClassParent = ReviewLookup.Instance; }
 			public override string HardCodedFormId() { return "ErrorNotationSummary"; }
 			public override object Create(TMvFormItemMd ItemMd) { return new TMvErrorNotationSummaryModel(ItemMd); }

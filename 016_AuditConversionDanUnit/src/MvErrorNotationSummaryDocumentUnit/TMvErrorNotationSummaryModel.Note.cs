@@ -7,7 +7,7 @@ namespace MvErrorNotationSummaryDocumentUnit
 	{
 		public partial class ErrorNotationSummaryKind
 		{
-			public static ErrorNotationSummaryKind Descriptor { get { return ErrorNotationSummaryKindInstance; } }
+			public static ErrorNotationSummaryKind Descriptor { get { return Instance; } }
 		}
 
 		public override void PageFactory(MvNavigationTreeUnit.TMvFormItemMd ItemMd, [System.Runtime.InteropServices.In] string FormCaption)

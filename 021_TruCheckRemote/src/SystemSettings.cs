@@ -411,9 +411,6 @@ namespace TruCheckRemote
             // password becomes empty, not the constructor's "user".
             if (_advPass == null) { _advPass = "789"; }
             if (_userPass == null) { _userPass = ""; }
-            // This fills passGrade only in the context that is active at the time of the call. The
-            // other context relies on its own ContextSettings.Validate.
-            if (_csArray[(int)_activeContext].passGrade == null) { _csArray[(int)_activeContext].passGrade = "Don't Check"; }
             if (_boardSerial == null) { _boardSerial = ""; }
             if (_lastCalDate == null || _lastCalDate == "") { _lastCalDate = "Never"; }
             if (_currUserName == null) { _currUserName = ""; }
@@ -440,6 +437,9 @@ namespace TruCheckRemote
                 _csArray[1].contextType = (int)ContextType.Context2D;
                 _csArray[1].verifyDmx = true;
             }
+            // This fills passGrade only in the context that is active at the time of the call. The
+            // other context relies on its own ContextSettings.Validate.
+            if (_csArray[(int)_activeContext].passGrade == null) { _csArray[(int)_activeContext].passGrade = "Don't Check"; }
             // Each context validates itself first. Then its uccMode is overwritten with the single
             // top-level _uccMode, so after Validate both contexts always agree on uccMode.
             _csArray[0].Validate();

@@ -713,6 +713,13 @@ namespace Elrevia.Web
                                 // Users_CreateUser generate a new one.
                                 NewUserId = UserId;
                                 AResult = this.DoCreateUser(Command, ApplicationId, UserName, false, CreateDate, ref NewUserId);
+                                // -1: the id belongs to another user row and nothing was
+                                // inserted, status 10 as when the create fails.
+                                if (AResult == -1)
+                                {
+                                    AResult = 10;
+                                    return ErrorCode;
+                                }
                                 NewUserCreated = true;
                             }
                             catch (Exception)

@@ -43,6 +43,15 @@ namespace Elrevia.Web.Tests
 		}
 
 		[Fact]
+		public void CreateUser_RejectsAKeyThatAnotherUserHolds()
+		{
+			var P = DatabaseFixture.Membership("KeyApp");
+			var U = Create(P, "lena", "lena@example.org", out var Status);
+			Assert.Null(P.CreateUser("lars", "secret1", "lars@example.org", "colour?", "Blue", true, U.ProviderUserKey, out Status));
+			Assert.Equal(MembershipCreateStatus.DuplicateProviderUserKey, Status);
+		}
+
+		[Fact]
 		public void CreateUser_StoresNameAndEmailTrimmed()
 		{
 			var P = DatabaseFixture.Membership("TrimApp");

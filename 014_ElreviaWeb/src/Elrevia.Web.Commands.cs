@@ -2519,7 +2519,7 @@ namespace Elrevia.Web
                         // The value 4 selects only aspnet_Profile in Users_DeleteUser's bit set.
                         // The user rows and all other data stay.
                         TablesToDeleteFrom = 4;
-                        CommandHelper.AddInputParam(LCmd, "@TablesToDeleteFrom", System.Data.DbType.Int32, TablesToDeleteFrom);
+                        CommandHelper.AddInputParam(LCmd, "@TablesToDeleteFrom", System.Data.DbType.Int32, (Object )TablesToDeleteFrom);
                         System.Data.Common.DbParameter LNumTablesDeletedFrom = CommandHelper.AddOutputParam(LCmd, "@NumTablesDeletedFrom", System.Data.DbType.Int32);
                         try
                         {

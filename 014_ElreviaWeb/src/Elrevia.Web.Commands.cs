@@ -559,8 +559,8 @@ namespace Elrevia.Web
                         }
                     }
                 }
-                Command.Parameters["@NumTablesDeletedFrom"].Value = NumTablesDeletedFrom;
             }
+            Command.Parameters["@NumTablesDeletedFrom"].Value = NumTablesDeletedFrom;
             return MResult;
         }
         

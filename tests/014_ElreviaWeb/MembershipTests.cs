@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Configuration.Provider;
 using System.Linq;
 using System.Web.Security;
@@ -123,6 +124,22 @@ namespace Elrevia.Web.Tests
 			Assert.True(P.DeleteUser("grace", true));
 			Assert.Null(P.GetUser("grace", false));
 			Assert.False(P.DeleteUser("grace", true));
+		}
+
+		[Fact]
+		public void DeleteProfiles_PassesOverAnUnknownUser()
+		{
+			Create(DatabaseFixture.Membership("ProfileApp"), "olga", "olga@example.org", out _);
+			DatabaseFixture.Execute("INSERT INTO aspnet_Profile SELECT UserId, 'n', 'v', '', now() FROM aspnet_Users WHERE LoweredUserName = 'olga'");
+			var Cnn = ConnectionHelper.GetConnection(ConfigurationManager.ConnectionStrings["AspNetAdo"], true);
+			try
+			{
+				var Cmd = CommandHelper.CreateProcedure("Profile_DeleteProfiles", Cnn.Connection);
+				CommandHelper.AddInputParam(Cmd, "@ApplicationName", "ProfileApp");
+				CommandHelper.AddInputParam(Cmd, "@UserNames", "nobody,olga");
+				Assert.Equal(1, CommandHelper.ExecuteScalar(Cmd));
+			}
+			finally { Cnn.Close(); }
 		}
 
 		[Fact]

@@ -104,9 +104,9 @@ namespace Elrevia.Web
 				DbProviderFactory LFactory;
 				LFactory = DbProviderFactories.GetFactory(connectionSettings.ProviderName);
 				FConnection = LFactory.CreateConnection();
+				FCacheConnection = true;
 				FConnection.ConnectionString = RemoveAspNetConnectionProperties(FConnectionSettings.ConnectionString);
 				FPropertiesInitialized = false;
-				FCacheConnection = true;
 			}
 			catch (ArgumentException E)
 			{

@@ -4,6 +4,7 @@ using System.Configuration.Provider;
 using System.Linq;
 using System.Web.Security;
 using Elrevia.Web.Security;
+using Npgsql;
 using Xunit;
 
 namespace Elrevia.Web.Tests
@@ -154,6 +155,19 @@ namespace Elrevia.Web.Tests
 			Assert.Equal(new[] { "ivan" }, P.GetAllUsers(1, 2, out Total).Cast<MembershipUser>().Select(U => U.UserName));
 			Assert.Equal(3, Total);
 			Assert.Equal(3, P.GetNumberOfUsersOnline());
+		}
+
+		[Fact]
+		public void CacheConnectionFalse_KeepsNoSecondConnectionOpen()
+		{
+			var S = ConfigurationManager.ConnectionStrings["AspNetAdo"];
+			var H = ConnectionHelper.GetConnection(new ConnectionStringSettings("NoCache", S.ConnectionString + ";Pooling=false;Application Name=nocache;cacheConnection=false", S.ProviderName), true);
+			try
+			{
+				using (var Cmd = new NpgsqlCommand("SELECT count(*) FROM pg_stat_activity WHERE application_name = 'nocache'", (NpgsqlConnection)H.Connection))
+					Assert.Equal(1L, Cmd.ExecuteScalar());
+			}
+			finally { H.Close(); }
 		}
 
 		[Fact]

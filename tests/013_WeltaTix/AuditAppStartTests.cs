@@ -1,7 +1,7 @@
 // The audit application from its start (TWeltaTixAuditApp.Start, as App.OnStartup runs it): a new audit file in the
 // main window, which this copy (a demo: no licence information) may not save; an audit file (Data/, written by the
-// application through its save dialog) opened with its values; a file of another application refused by the metadata
-// check with its message.
+// application through its save dialog) opened with its values; a locked file written again with its lock date; a file of
+// another application refused by the metadata check with its message.
 using System;
 using System.IO;
 using System.Linq;
@@ -102,6 +102,27 @@ namespace WeltaTix.Tests
       Assert.NotNull(Read);
       Assert.Equal(FileName, Read.FileName);
       Assert.Equal("Revisionstest ApS", TCompData.GetFirmName(Read));
+    }
+
+    /// <summary>A locked file written again (a demo may not save: the test allows it for this write only) keeps the date
+    /// it was locked.</summary>
+    [Fact]
+    public void LockedFileWrittenAgainKeepsItsLockDate()
+    {
+      string FileName = Path.Combine(FDir, "Laast.wka"), Copy = Path.Combine(FDir, "Laast2.wka");
+      File.Copy(DataFile("Revisionstest.wka"), FileName);
+      AuditStorageUnit.TAuditStorageUnit Locked = Answering(new System.Collections.Generic.List<string>(), () => FApp.ReadAll(FileName));
+      Locked.UserHasLockedFile = true;
+      Locked.UserHasLockedFileDate = "2024-03-01-10:15";
+      CustomerInfoUnit.TCustomerInfo Info = CyveviaSystemTypes.TMEPGlobal.GetInstance().CustomerInfo;
+      Info.DemoOkToSave = true;
+      try { Assert.True(Answering(new System.Collections.Generic.List<string>(), () => FApp.WriteAll(true, false, Locked, false))); }
+      finally { Info.DemoOkToSave = false; }
+      File.Copy(FileName, Copy);
+
+      AuditStorageUnit.TAuditStorageUnit Read = Answering(new System.Collections.Generic.List<string>(), () => FApp.ReadAll(Copy));
+      Read.UserHasLockedFile = false;
+      Assert.Equal("2024-03-01-10:15", Read.UserHasLockedFileDate);
     }
 
     /// <summary>A new file is guided (the template guide works on its documentation guide page), and of it and of the test

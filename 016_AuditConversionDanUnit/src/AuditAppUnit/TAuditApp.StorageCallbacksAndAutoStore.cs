@@ -190,14 +190,14 @@ namespace AuditAppUnit
                 MetaData.set_MetaData("shareguid", "");
             MetaData.set_MetaData("FISLocked", StrUtils.IfThen(FWriteAuditStorageUnit.UserHasLockedFile, "1", "0"));
             // The lock date is stamped only the first time, so repeated saves keep the original
-            // lock time. When a date already exists, FISLockedDate is not written by this method.
+            // lock time; it is written with every save of a locked file.
             if (FWriteAuditStorageUnit.UserHasLockedFile)
             {
                 if (string.IsNullOrEmpty(FWriteAuditStorageUnit.UserHasLockedFileDate))
                 {
                     FWriteAuditStorageUnit.UserHasLockedFileDate = CompDataUnit.TCompData.TodayDateXXXX_YY_ZZ(CompDataUnit.TCompData.DateFormat.TodayFormat) + "-" + AuditBasicUnit.TAuditBasic.TimeStr();
-                    MetaData.set_MetaData("FISLockedDate", FWriteAuditStorageUnit.UserHasLockedFileDate);
                 }
+                MetaData.set_MetaData("FISLockedDate", FWriteAuditStorageUnit.UserHasLockedFileDate);
             }
             MetaData.set_MetaData("CompileLang", FCompileLang);
             MetaData.set_MetaData("VisualVerNo", FVersion.Visual);

@@ -79,8 +79,6 @@ public partial class TSentenceList : System.IDisposable {
         int i;
         IXMLNode Node;
         TSentence sentence;
-        // Cleared before writing, so a failing SaveToFile still leaves Changed false.
-        FChanged = false;
         FXmlDocument.SetActive(true);
         // The encoding is fixed to ISO-8859-1; characters outside that set depend on how the XML
         // library writes them out.
@@ -101,6 +99,8 @@ public partial class TSentenceList : System.IDisposable {
             Node.SetText(sentence.Text);
         }
         FXmlDocument.SaveToFile(FilePath);
+        // Cleared only once the file is written, so a failing SaveToFile leaves Changed true.
+        FChanged = false;
     }
     public TSentenceList() {
         FXmlDocument = new TXMLDocument(null);

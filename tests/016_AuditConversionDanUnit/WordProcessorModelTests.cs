@@ -1,6 +1,6 @@
 // The audit file's word processor documents and their templates (TAuditStorageUnit.WpModelManager / DgdModelManager,
 // reached through the storage unit's InsertModelManager as TAuditStorageUnit does), and the sorted object list the
-// message database indexes by.
+// message database indexes by, and the library of standard sentences.
 using System.Text;
 using CYVEVIAStorageUnitUnit;
 using DocumentGeneratorModelManagerUnit;
@@ -62,6 +62,18 @@ namespace AuditConversionDanUnit.Tests
 			Assert.Equal(3, L.Count);
 			L.Duplicates = TDuplicates.dupError;
 			Assert.Throws<EListError>(() => L.Add("c"));
+		}
+
+		/// <summary>A library of standard sentences whose file cannot be written still has changes to save.</summary>
+		[Fact]
+		public void SentenceLibraryThatFailsToSaveStaysChanged()
+		{
+			SentenceHandlerUnit.TSentenceList List = new SentenceHandlerUnit.TSentenceList();
+			List.Add("Planlægning", "Risiko", "Kort", "Vi har vurderet risikoen.");
+			string Missing = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N"), "StdUserSentence.ssx");
+			Assert.ThrowsAny<System.Exception>(() => List.Save(Missing));
+			Assert.True(List.Changed);
+			List.Dispose();
 		}
 	}
 }

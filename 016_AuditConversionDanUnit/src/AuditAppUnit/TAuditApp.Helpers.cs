@@ -288,8 +288,8 @@ namespace AuditAppUnit
 								{
 									TAskMsgResult answer = TMEPMessages.AskMsg(1465, "Filen du åbner ligger på netværket men du har udtjekket den til en lokal mappe. Hvis du åbner den på netværket kan ikke skrive til filen. Vil du åbne den udtjekkede fil i stedet?", TAskMsgBtn.amOKCancel);
 									if (answer == TAskMsgResult.arBtn1Clicked) {
-										LocalFilePath = SysUtils.ExtractFilePath(LocalFilePath);
 										a.LocalFileName = SysUtils.ExtractFileName(LocalFilePath);
+										LocalFilePath = SysUtils.ExtractFilePath(LocalFilePath);
 									} else if (answer == TAskMsgResult.arCancel) _ValidPath = false;
 								}
 							}

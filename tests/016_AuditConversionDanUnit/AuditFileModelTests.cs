@@ -94,5 +94,16 @@ namespace AuditConversionDanUnit.Tests
 			Cnv.Cnv2018_1_TO_2018_2();
 			Assert.Equal(2, Grid.GetModelWithAddress("col-edit").ModelCount());
 		}
+
+		/// <summary>The 2013.1 conversion's move of the old budget page into the assignment page, on a file whose tree has
+		/// no budget page: there is nothing to move and the conversion goes on.</summary>
+		[Fact]
+		public void BudgetMoveOfAFileWithoutBudgetPageGoesOn()
+		{
+			AuditConversionDanUnit.TAuditConversionDan Cnv = new AuditConversionDanUnit.TAuditConversionDan();
+			Cnv.FAppStorageUnit = NewAuditFile();
+			Assert.Null(MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid("{90094DD6-9662-4001-9204-72CE19DDF97D}", Cnv.FAppStorageUnit));
+			Cnv.MoveBudgetIntoAssignment("{90094DD6-9662-4001-9204-72CE19DDF97D}", "{9956C756-CCA8-4919-BB28-84FCE9020905}");
+		}
 	}
 }

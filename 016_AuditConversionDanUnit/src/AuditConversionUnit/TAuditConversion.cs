@@ -1067,7 +1067,7 @@ namespace AuditConversionUnit
 				AuditStorage = (TAuditStorageUnit) this.AppStorageUnit;
 				BudgetItemMd = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid(OldBudegtTreeGuid, AuditStorage.GetTreeModel(false));
 				AssignmentEntryItemMd = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid(AssignmentEntryTreeGuid, AuditStorage.GetTreeModel(false));
-				BudgetModel = (MvPlanningUnit.TMvBudgetPlanningModel) AuditStorage.ModelManager.GetModelWithAddress(BudgetItemMd.GetMvAddress());
+				BudgetModel = BudgetItemMd == null ? null : (MvPlanningUnit.TMvBudgetPlanningModel) AuditStorage.ModelManager.GetModelWithAddress(BudgetItemMd.GetMvAddress());
 				AssignmentEntryModel = MvAssignmentEntryUnit.TMvAssignmentEntryModel.GetAssignmentEntryModel(AuditStorage, "/root/years[1]/");
 				if (BudgetModel != null) 
 				{

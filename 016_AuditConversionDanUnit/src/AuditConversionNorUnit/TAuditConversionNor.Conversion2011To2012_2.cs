@@ -188,55 +188,55 @@ namespace AuditConversionNorUnit
 						// Every entry from index 44 up is cast to TPostMd, so that part of the
 						// list must hold only posts.
 						postMd = (TPostMd)md.GetModel(i);
-						if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "20") == 0)
+						if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "20") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "22A") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "22A") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "22B") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "22B") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "22C") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "22C") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "23A") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "23A") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "23B") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "23B") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "24A") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "24A") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "24B") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "24B") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "25A") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "25A") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "25B") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "25B") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "27A") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "27A") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "27B") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "27B") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "28") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "28") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "30A") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "30A") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "30B") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "30B") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "40A") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "40A") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "40B") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "40B") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "50") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "50") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "60A") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "60A") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "70") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "70") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "80") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "80") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "81") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "81") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "82A") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "82A") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "82B") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "82B") == 0)
 							md.DeleteModel(i, true);
-						else if (Elrevia.Delphi.Units.System.Pos(postMd.Id, "90") == 0)
+						else if (Elrevia.Delphi.Units.System.WStrCmp(postMd.Id, "90") == 0)
 							md.DeleteModel(i, true);
 					}
 				}

@@ -20,7 +20,7 @@ namespace MvAccountReferenceModelUnit
     }
     
     [TIdentifier("CreateXml")]
-    public TMvAccountReferenceModel(Elrevia.Vcl.IXMLNode ModelElement, string FileVersion, MvModelUnit.ModelNode.OptionalModelFlag Mode = 0):base(ModelElement, FileVersion, 0)
+    public TMvAccountReferenceModel(Elrevia.Vcl.IXMLNode ModelElement, string FileVersion, MvModelUnit.ModelNode.OptionalModelFlag Mode = 0):base(ModelElement, FileVersion, Mode)
     {
       FList = new Elrevia.Vcl.TObjectList();
       Elrevia.Vcl.TStringList AccountReference = new Elrevia.Vcl.TStringList();

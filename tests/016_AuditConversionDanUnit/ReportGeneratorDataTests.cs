@@ -1,5 +1,6 @@
 // The report generator's data of a page (AuditReportGeneratorUnit): a memo the user marked for a report goes into the
 // first report that takes it (as the form models offer it: planning memo, then letter to the board, then modified report).
+// The named addresses a report reads (NaAddressHandlerUnit.TNaAddr) report the kind of value they hold.
 using AuditReportGeneratorUnit;
 using MvModelUnit;
 using Xunit;
@@ -27,6 +28,14 @@ namespace AuditConversionDanUnit.Tests
 			Assert.Equal("Væsentlighed", Comment.Header);
 			Assert.Equal("Skattemæssig grænse overskredet", Comment.Text);
 			Assert.False(Data.AddComment("Væsentlighed", Page, "taxlimit", "add-to-letter-other", false));
+		}
+
+		[Fact]
+		public void EqualToOneInCategoryMarkerHoldsABoolean()
+		{
+			NaAddressHandlerUnit.TNaAddr Addr = new NaAddressHandlerUnit.TNaAddr(null);
+			NaCyveviaAddressUnit.TNaCyveviaAddress A = new NaCyveviaAddressUnit.TNaCyveviaAddress("modauditreport-equal-to-one-in-category-Going");
+			Assert.Equal(CyveviaAddressInterfaceUnit.TAddressType.atBoolean, Addr.ValueType(null, null, A));
 		}
 	}
 }

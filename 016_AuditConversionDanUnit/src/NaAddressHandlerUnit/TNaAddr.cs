@@ -150,7 +150,7 @@ namespace NaAddressHandlerUnit
                 if (SysUtils.SameText(A.Address, "today") || SysUtils.SameText(A.Address, "now"))
                 R = CyveviaAddressInterfaceUnit.TAddressType.atDateTime;
             else
-                if (SysUtils.SameText(AddrStr, "insert-qualified-opinion") || SysUtils.SameText(AddrStr, "use-modifyed-auditreport") || SysUtils.SameText(AddrStr, "conclusion-with-reservation") || SysUtils.SameText(AddrStr, "offensive-conclusion") || SysUtils.SameText(AddrStr, "lack-of-conclusion") || SysUtils.SameText(AddrStr, "conclusion-with-reservation2") || SysUtils.SameText(AddrStr, "offensive-conclusion2") || SysUtils.SameText(AddrStr, "lack-of-conclusion2") || SysUtils.SameText(AddrStr, "conclusion-with-reservation3") || SysUtils.SameText(AddrStr, "offensive-conclusion3") || SysUtils.SameText(AddrStr, "lack-of-conclusion3") || StrUtils.AnsiContainsStr(AddrStr, "modauditreport-selected-") || StrUtils.AnsiContainsStr(AddrStr, "modauditreport-high-light-") || StrUtils.AnsiContainsStr(AddrStr, "modauditreport-Equal-to-one-in-category-") || StrUtils.AnsiContainsStr(AddrStr, "modauditreport-more-then-one-in-category-"))
+                if (SysUtils.SameText(AddrStr, "insert-qualified-opinion") || SysUtils.SameText(AddrStr, "use-modifyed-auditreport") || SysUtils.SameText(AddrStr, "conclusion-with-reservation") || SysUtils.SameText(AddrStr, "offensive-conclusion") || SysUtils.SameText(AddrStr, "lack-of-conclusion") || SysUtils.SameText(AddrStr, "conclusion-with-reservation2") || SysUtils.SameText(AddrStr, "offensive-conclusion2") || SysUtils.SameText(AddrStr, "lack-of-conclusion2") || SysUtils.SameText(AddrStr, "conclusion-with-reservation3") || SysUtils.SameText(AddrStr, "offensive-conclusion3") || SysUtils.SameText(AddrStr, "lack-of-conclusion3") || StrUtils.AnsiContainsStr(AddrStr, "modauditreport-selected-") || StrUtils.AnsiContainsStr(AddrStr, "modauditreport-high-light-") || StrUtils.AnsiContainsStr(AddrStr, "modauditreport-equal-to-one-in-category-") || StrUtils.AnsiContainsStr(AddrStr, "modauditreport-more-then-one-in-category-"))
                 R = CyveviaAddressInterfaceUnit.TAddressType.atBoolean;
             else
                 R = CyveviaAddressInterfaceUnit.TAddressType.atUnknown;
@@ -235,8 +235,6 @@ namespace NaAddressHandlerUnit
             else
             {
                 string S = default;
-                // This is the only one of these checks that is case-sensitive with a lowercase
-                // "equal", while ValueType looks for "Equal".
                 if (StrUtils.AnsiContainsStr(AddrStr, "modauditreport-equal-to-one-in-category-"))
                 {
                     // This stays false when the category name is empty or does not resolve to a

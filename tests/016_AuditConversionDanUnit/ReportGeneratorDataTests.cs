@@ -37,5 +37,12 @@ namespace AuditConversionDanUnit.Tests
 			NaCyveviaAddressUnit.TNaCyveviaAddress A = new NaCyveviaAddressUnit.TNaCyveviaAddress("modauditreport-equal-to-one-in-category-Going");
 			Assert.Equal(CyveviaAddressInterfaceUnit.TAddressType.atBoolean, Addr.ValueType(null, null, A));
 		}
+
+		[Fact]
+		public void SecondStreetLineHoldsAString()
+		{
+			NaCyveviaAddressUnit.TNaCyveviaAddress A = new NaCyveviaAddressUnit.TNaCyveviaAddress("street2");
+			Assert.Equal(CyveviaAddressInterfaceUnit.TAddressType.atString, new NaAddressHandlerUnit.TNaAddr(null).ValueType(null, null, A));
+		}
 	}
 }

@@ -92,6 +92,33 @@ namespace AuditConversionDanUnit.Tests
 		}
 
 		[Fact]
+		public void PreservedJournalEntryOnTheFirstDayOfTheYearIsWrittenBack()
+		{
+			TAccountsManager AM = new TAccountsManager();
+			AM.Init(Path.Combine(FDir, "am.db"), true, 1030, "");
+			AM.ClearAndNewFinancialYear(null, (TDateTime)new DateTime(2024, 1, 1), (TDateTime)new DateTime(2024, 12, 31));
+			IAccount Cash = AddAccount(AM, "1910", "Kasse");
+			IJournal J = AM.NewJournal("A");
+			AM.AddOrModifyJournal(J);
+			IJournalEntry E = AM.NewJournalEntry();
+			E.SetJournalUniqueId(J.GetUniqueId());
+			E.SetJournalEntryOriginUniqueId(AM.AddJournalEntryOriginIfNotExistsGetUniqueId("Re", "Revision"));
+			E.SetJournalEntryDate((TDateTime)new DateTime(2024, 1, 1));
+			AM.AddOrModifyJournalEntry(E);
+			ILedgerEntry L = AM.NewLedgerEntry(E);
+			L.SetAccountUniqueId(Cash.GetUniqueId());
+			L.SetAmount(100m);
+			AM.AddOrModifyLedgerEntry(L, 0);
+
+			// As the text import keeps the file's own entries while it replaces the year's balances.
+			Elrevia.Vcl.TList Kept = PreserveBKJournalInfoUnit.TPreserveInfo.GetCurrentJournalEntryInfo(PreserveBKJournalInfoUnit.TPreserveInfo.PreserveInfoRef.Instance, AM, AM.AddJournalEntryOriginIfNotExistsGetUniqueId("Re", "Revision"), true, false);
+			Assert.Equal(0, AM.GetJournalEntryList(AM.NewJournalEntryQuery()).GetCount());
+			PreserveBKJournalInfoUnit.TPreserveInfo.SetCurrentJournalEntryInfo(PreserveBKJournalInfoUnit.TPreserveInfo.PreserveInfoRef.Instance, AM, Kept);
+			Assert.Equal(1, AM.GetJournalEntryList(AM.NewJournalEntryQuery()).GetCount());
+			AM.Destroy();
+		}
+
+		[Fact]
 		public void TheAccountsAreWrittenIntoTheAuditFileAndReadBack()
 		{
 			TMEPStorageUnit Unit = TMEPStorageUnitManager.GetInstance().InsertStorageUnit(null);

@@ -218,9 +218,8 @@ namespace PreserveBKJournalInfoUnit
         }
 
         /// <summary>
-        /// The begin date is exclusive and the end date inclusive. For a year running 1 Jan to 31
-        /// Dec, a date equal to 1 Jan at midnight does not match, while 31 Dec does. Returns false
-        /// when the list is empty.
+        /// The begin and end dates are both inclusive, so for a year running 1 Jan to 31 Dec both
+        /// 1 Jan and 31 Dec match. Returns false when the list is empty.
         /// </summary>
         private static bool DateInFinancialYears([TDate] TDateTime Date, IFinancialYearList Years)
         {
@@ -230,7 +229,7 @@ namespace PreserveBKJournalInfoUnit
             Found = false;
             for (I = 0; I <= Years.GetCount() - 1; ++I)
             {
-                if ((Date > Years.GetFinancialYear(I).GetStartDate()) && (Date <= Years.GetFinancialYear(I).GetEndDate()))
+                if ((Date >= Years.GetFinancialYear(I).GetStartDate()) && (Date <= Years.GetFinancialYear(I).GetEndDate()))
                 {
                     Found = true;
                     break;

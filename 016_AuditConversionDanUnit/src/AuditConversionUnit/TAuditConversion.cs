@@ -722,8 +722,8 @@ namespace AuditConversionUnit
 		}
 		
 		/// <summary>
-		/// When KeepEvaluationTexts is true, Clear gets only acEvalText. When it is false, Clear
-		/// gets acEvalText and acRisks, and the post's EvaluationText is blanked as well.
+		/// When KeepEvaluationTexts is true, Clear gets only accoClearRisk. When it is false, Clear
+		/// gets accoClearRisk and accoClearEvaluation, and the post's EvaluationText is blanked as well.
 		/// Substantive testing, materiality, risks and locks are reset in both cases.
 		/// </summary>
 		internal void ClearRisksOnPlan_5(TBaseAppStorageUnit AppStorageUnit, [DefaultParameterValue(false)] bool KeepEvaluationTexts)

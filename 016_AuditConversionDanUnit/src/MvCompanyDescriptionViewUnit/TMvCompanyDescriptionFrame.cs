@@ -963,8 +963,8 @@ namespace MvCompanyDescriptionViewUnit {
 			}
 			ControlUtilsUnit.TCtrlUtils.UpdateEndlessControlWidth(ControlUtilsUnit.TCtrlUtils.CtrlUtilsFactory.Endless2, this.Control_MvEndless, this.SmallCompanyMemo.Width, 0);
 			// For a shared file, editing of the application list follows the lock check. When it
-			// is locked, every row is painted in the disabled colour and the IT-control box is
-			// locked with it.
+			// is not locked to one user, every row is painted in the disabled colour and the
+			// IT-control box is disabled with it.
 			if (AuditStorage.AuditManager.AccessManager.FileShared()) {
 				this.ApplicationMvEndless.Enabled = MvCompanyDescriptionUnit.TItEnvironmentCompanyDescriptionModel.IsItSystemApplicationsListLocked(MvCompanyDescriptionUnit.TItEnvironmentCompanyDescriptionModel.CompanyDescriptionModelClass.Instance, this.FAppStorageUnit);
 				this.ItControlMvCheckBox.Enabled = this.ApplicationMvEndless.Enabled;

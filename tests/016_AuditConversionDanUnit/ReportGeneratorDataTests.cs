@@ -30,19 +30,13 @@ namespace AuditConversionDanUnit.Tests
 			Assert.False(Data.AddComment("Væsentlighed", Page, "taxlimit", "add-to-letter-other", false));
 		}
 
+		/// <summary>The addresses that ValueAsBoolean and ValueAsString read are typed as the value they hold.</summary>
 		[Fact]
-		public void EqualToOneInCategoryMarkerHoldsABoolean()
+		public void AddressesAreTypedAsTheValueTheyHold()
 		{
 			NaAddressHandlerUnit.TNaAddr Addr = new NaAddressHandlerUnit.TNaAddr(null);
-			NaCyveviaAddressUnit.TNaCyveviaAddress A = new NaCyveviaAddressUnit.TNaCyveviaAddress("modauditreport-equal-to-one-in-category-Going");
-			Assert.Equal(CyveviaAddressInterfaceUnit.TAddressType.atBoolean, Addr.ValueType(null, null, A));
-		}
-
-		[Fact]
-		public void SecondStreetLineHoldsAString()
-		{
-			NaCyveviaAddressUnit.TNaCyveviaAddress A = new NaCyveviaAddressUnit.TNaCyveviaAddress("street2");
-			Assert.Equal(CyveviaAddressInterfaceUnit.TAddressType.atString, new NaAddressHandlerUnit.TNaAddr(null).ValueType(null, null, A));
+			Assert.Equal(CyveviaAddressInterfaceUnit.TAddressType.atBoolean, Addr.ValueType(null, null, new NaCyveviaAddressUnit.TNaCyveviaAddress("modauditreport-equal-to-one-in-category-Going")));
+			Assert.Equal(CyveviaAddressInterfaceUnit.TAddressType.atString, Addr.ValueType(null, null, new NaCyveviaAddressUnit.TNaCyveviaAddress("street2")));
 		}
 	}
 }

@@ -511,11 +511,11 @@ namespace WeltaTix.Dialogs.SendToSupportDlg
         private WeltaTix.SupportService.SupportClient GetSupportServiceClient()
         {
             System.ServiceModel.BasicHttpsBinding myBinding = new System.ServiceModel.BasicHttpsBinding();
-            // Each call, including the upload of the whole zip, must finish within three seconds.
+            // The connection must open within three seconds; the upload of the whole zip has a minute.
             // Otherwise it throws and lands in the catch below.
             myBinding.OpenTimeout = new TimeSpan(0, 0, 3);
             myBinding.CloseTimeout = new TimeSpan(0, 0, 3);
-            myBinding.SendTimeout = new TimeSpan(0, 0, 3);
+            myBinding.SendTimeout = new TimeSpan(0, 1, 0);
             myBinding.ReceiveTimeout = new TimeSpan(0, 0, 3);
             System.ServiceModel.EndpointAddress myEndpoint = new System.ServiceModel.EndpointAddress(System.Configuration.ConfigurationManager.AppSettings["SupportServiceAddress"]);
 #pragma warning disable CA2000 // Dispose objects before losing scope

@@ -1354,44 +1354,40 @@ namespace Elrevia.Vcl
         }
 
         /// <summary>
-        /// Opens the connection if needed. Only calls with parameters use GetQuery and the
-        /// statement cache; without parameters the SQL runs directly and Cache has no effect.
+        /// Opens the connection if needed. Every call runs a statement from GetQuery, so its
+        /// rows-affected count can be read; only calls with parameters use the statement cache,
+        /// without parameters Cache has no effect.
         /// </summary>
         public int Execute([In] string SQL, [DefaultParameterValue(null)] TParams Params, [DefaultParameterValue(false)] bool Cache, [DefaultParameterValue(0)] nint Cursor)
         {
             int Result = default;
             StatementInfo ExecInfo = default;
             ExecInfo.Cursor = Cursor;
-            ExecInfo.Cache = Cache;
+            ExecInfo.Cache = Cache && Params?.Count > 0;
             ExecInfo.SQL = SQL;
             this.Open();
             nint Query = default;
-            if (Params?.Count > 0)
+            Query = GetQuery(this, ref ExecInfo);
+            try
             {
-                Query = GetQuery(this, ref ExecInfo);
-                try
-                {
+                if (Params?.Count > 0)
                     DBTables.SetQueryParams(this, Query, Params);
-                    DBTables.Check(BDE.DbiQExec(Query, out ExecInfo.Cursor));
-                }
-                finally
-                {
-                    // Uncached statements are freed even when execution fails.
-                    if (!ExecInfo.Cache)
-                    {
-                        BDE.DbiQFree(ref Query);
-                    }
-                }
+                DBTables.Check(BDE.DbiQExec(Query, out ExecInfo.Cursor));
+                // The result is 0 when a cursor was returned or the rows-affected count can't be read;
+                // it is read before an uncached statement is freed.
+                ushort l;
+                if (ExecInfo.Cursor == IntPtr.Zero &&
+                    (BDE.DbiGetProp(Query, stmtROWSAFFECTED, out Result, 4, out l) != 0))
+                    Result = 0;
             }
-            else
+            finally
             {
-                DBTables.Check(BDE.DbiQExecDirect(this.Handle, DBIQryLang.qrylangSQL, ExecInfo.SQL!, out ExecInfo.Cursor));
+                // Uncached statements are freed even when execution fails.
+                if (!ExecInfo.Cache)
+                {
+                    BDE.DbiQFree(ref Query);
+                }
             }
-            // The result is 0 when a cursor was returned or the rows-affected count can't be read.
-            ushort l;
-            if (ExecInfo.Cursor == IntPtr.Zero &&
-                (BDE.DbiGetProp(Query, stmtROWSAFFECTED, out Result, 4, out l) != 0))
-                Result = 0;
             return Result;
         }
 

@@ -2,6 +2,7 @@
 // transactions, TQuery (ExecSQL with parameters, open and read), TStoredProc and the table and field lists.
 using System;
 using Elrevia.Vcl;
+using Elrevia.Vcl.Units;
 using Xunit;
 
 namespace Tests006
@@ -84,6 +85,16 @@ namespace Tests006
 		public void FailedStatementRaisesEngineError()
 		{
 			Assert.Throws<EDBEngineError>(() => Db.Execute("insert into no_such_table values (1)", null, false, 0));
+		}
+
+		[Fact]
+		public void ExecuteReturnsRowsAffected()
+		{
+			Assert.Equal(1, Db.Execute("insert into bde_items values (1, 'a')", null, false, 0));
+			TParams P = new TParams();
+			P.CreateParam(TFieldType.ftInteger, "id", TParamType.ptInput).AsInteger = 2;
+			Assert.Equal(1, Db.Execute("insert into bde_items values (?, 'b')", P, false, 0));
+			Assert.Equal(2, Db.Execute("update bde_items set name = 'x'", null, false, 0));
 		}
 
 		[Fact]

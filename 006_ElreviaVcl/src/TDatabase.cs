@@ -1379,6 +1379,12 @@ namespace Elrevia.Vcl
                 if (ExecInfo.Cursor == IntPtr.Zero &&
                     (BDE.DbiGetProp(Query, stmtROWSAFFECTED, out Result, 4, out l) != 0))
                     Result = 0;
+                // A result set's cursor is written where a given Cursor points (the caller closes it);
+                // without one it is closed here.
+                if (Cursor != 0)
+                    Marshal.WriteIntPtr(Cursor, ExecInfo.Cursor);
+                else if (ExecInfo.Cursor != IntPtr.Zero)
+                    BDE.DbiCloseCursor(ref ExecInfo.Cursor);
             }
             finally
             {

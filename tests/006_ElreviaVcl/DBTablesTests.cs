@@ -1,6 +1,7 @@
 // BDE (006) against the PostgreSQL of .ci/services.sh through the engine stand-in: database open, Execute,
 // transactions, TQuery (ExecSQL with parameters, open and read), TStoredProc and the table and field lists.
 using System;
+using System.Runtime.InteropServices;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
 using Xunit;
@@ -95,6 +96,25 @@ namespace Tests006
 			P.CreateParam(TFieldType.ftInteger, "id", TParamType.ptInput).AsInteger = 2;
 			Assert.Equal(1, Db.Execute("insert into bde_items values (?, 'b')", P, false, 0));
 			Assert.Equal(2, Db.Execute("update bde_items set name = 'x'", null, false, 0));
+		}
+
+		[Fact]
+		public void ExecuteReturnsOrClosesTheResultCursor()
+		{
+			IntPtr Before, After;
+			BDE.DbiQAlloc(Db.Handle, DBIQryLang.qrylangSQL, out Before);
+			long First = Before.ToInt64();
+			BDE.DbiQFree(ref Before);
+			Db.Execute("select 1", null, false, 0);
+			BDE.DbiQAlloc(Db.Handle, DBIQryLang.qrylangSQL, out After);
+			for (long H = First + 1; H < After.ToInt64(); H++)
+				Assert.Null(BDE.Get<object>(new IntPtr(H)));
+			BDE.DbiQFree(ref After);
+			IntPtr Place = Marshal.AllocHGlobal(IntPtr.Size);
+			Db.Execute("select 1", null, false, Place);
+			IntPtr Cur = Marshal.ReadIntPtr(Place);
+			Marshal.FreeHGlobal(Place);
+			Assert.Equal(0, BDE.DbiCloseCursor(ref Cur));
 		}
 
 		[Fact]

@@ -862,6 +862,7 @@ namespace Elrevia.Vcl
             }
             if (!Found)
             {
+                F = new StatementEntry();
                 F.HashCode = Hash;
                 F.StmtHandle = IntPtr.Zero;
                 F.SQLText = "";

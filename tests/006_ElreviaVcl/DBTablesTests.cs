@@ -95,7 +95,12 @@ namespace Tests006
 			TParams P = new TParams();
 			P.CreateParam(TFieldType.ftInteger, "id", TParamType.ptInput).AsInteger = 2;
 			Assert.Equal(1, Db.Execute("insert into bde_items values (?, 'b')", P, false, 0));
-			Assert.Equal(2, Db.Execute("update bde_items set name = 'x'", null, false, 0));
+			for (int I = 3; I <= 4; I++)
+			{
+				P.get_Items(0).AsInteger = I;
+				Assert.Equal(1, Db.Execute("insert into bde_items values (?, 'c')", P, true, 0));
+			}
+			Assert.Equal(4, Db.Execute("update bde_items set name = 'x'", null, false, 0));
 		}
 
 		[Fact]

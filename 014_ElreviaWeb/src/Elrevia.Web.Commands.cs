@@ -954,7 +954,9 @@ namespace Elrevia.Web
                 int MaxInvalidPasswordAttempts = (int)Command.Parameters["@MaxInvalidPasswordAttempts"].Value;
                 int PasswordAttemptWindow = (int)Command.Parameters["@PasswordAttemptWindow"].Value;
                 DateTime CurrentTimeUtc = (DateTime)Command.Parameters["@CurrentTimeUtc"].Value;
-                String PasswordAnswer = Command.Parameters["@PasswordAnswer"].Value as String;
+                // The answer parameter is optional: it is absent when no question and answer is
+                // required.
+                String PasswordAnswer = Command.Parameters.Contains("@PasswordAnswer") ? Command.Parameters["@PasswordAnswer"].Value as String : null;
                 LCmd = CommandHelper.CreateCommand("SELECT  u.UserId, m.[PASSWORD], m.PasswordAnswer, m.PasswordFormat, "
                                    + "m.IsLockedOut, m.LastLockoutDate, m.FailedPasswordAttemptCount, "
                                    + "m.FailedPasswordAttemptWindowStart, m.FailedPasswordAnswerAttemptCount, m.FailedPasswordAnswerAttemptWindowStart "
@@ -1009,8 +1011,8 @@ namespace Elrevia.Web
                     AResult = 99;
                     return MResult;
                 }
-                // The counter update and the password reader both sit inside this branch. With no
-                // @PasswordAnswer, the call returns a null reader and status 0.
+                // Only the answer check and the counter update sit inside this branch. With no
+                // @PasswordAnswer, the password reader is produced without a check.
                 if (!String.IsNullOrEmpty(PasswordAnswer))
                 {
                     // The answers are compared without regard to case. An empty stored answer
@@ -1070,20 +1072,20 @@ namespace Elrevia.Web
                     CommandHelper.AddInputParam(LCmd, "@FailedPasswordAnswerAttemptWindowStart", FailedPasswordAnswerAttemptWindowStart);
                     CommandHelper.AddInputParam(LCmd, "@UserId", ReturnUserId);
                     CommandHelper.ExecuteNonQuery(LCmd);
-                    if (AResult == 0)
-                    {
-                        // Selecting the two parameters back produces a one-row reader without
-                        // touching any table. The caller receives the password and its format in
-                        // that shape.
-                        LCmd = CommandHelper.CreateCommand("SELECT @PasswordStr, @PasswordFormat", Command);
-                        CommandHelper.AddInputParam(LCmd, "@PasswordStr", Password);
-                        CommandHelper.AddInputParam(LCmd, "@PasswordFormat", PasswordFormat);
-                        // Loaded into a table, so the reader handed back is not still open on the
-                        // connection when the transaction around this procedure is committed.
-                        System.Data.DataTable LTable = new System.Data.DataTable();
-                        LTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default));
-                        MResult = LTable.CreateDataReader();
-                    }
+                }
+                if (AResult == 0)
+                {
+                    // Selecting the two parameters back produces a one-row reader without
+                    // touching any table. The caller receives the password and its format in
+                    // that shape.
+                    LCmd = CommandHelper.CreateCommand("SELECT @PasswordStr, @PasswordFormat", Command);
+                    CommandHelper.AddInputParam(LCmd, "@PasswordStr", Password);
+                    CommandHelper.AddInputParam(LCmd, "@PasswordFormat", PasswordFormat);
+                    // Loaded into a table, so the reader handed back is not still open on the
+                    // connection when the transaction around this procedure is committed.
+                    System.Data.DataTable LTable = new System.Data.DataTable();
+                    LTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default));
+                    MResult = LTable.CreateDataReader();
                 }
             }
             finally

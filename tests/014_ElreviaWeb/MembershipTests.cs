@@ -97,6 +97,14 @@ namespace Elrevia.Web.Tests
 		}
 
 		[Fact]
+		public void GetPassword_WithoutQuestionAndAnswer()
+		{
+			var P = DatabaseFixture.Membership("NoAnswerApp", "Clear", true, false);
+			Create(P, "ruth", "ruth@example.org", out _);
+			Assert.Equal("secret1", P.GetPassword("ruth", null));
+		}
+
+		[Fact]
 		public void WrongPasswords_LockOut_UntilUnlock()
 		{
 			var P = DatabaseFixture.Membership("LockApp");

@@ -632,7 +632,7 @@ namespace Elrevia.Web
                 String Email = Command.Parameters["@Email"].Value as String;
                 // The email is lowered once and used both for the uniqueness check and the stored
                 // LoweredEmail column, so the two agree.
-                String LoweredEmail = Email.ToLower();
+                String LoweredEmail = Email == null ? null : Email.ToLower();
                 String PasswordQuestion = Command.Parameters["@PasswordQuestion"].Value as String;
                 String PasswordAnswer = Command.Parameters["@PasswordAnswer"].Value as String;
                 Boolean IsApproved = Convert.ToBoolean(Command.Parameters["@IsApproved"].Value);

@@ -29,14 +29,14 @@ namespace Elrevia.Web.Tests
 		}
 
 		/// <summary>A membership provider initialised as ASP.NET does from a &lt;providers&gt; entry.</summary>
-		public static AdoMembershipProvider Membership(string Application, string Format = "Hashed", bool Retrieval = false, bool QuestionAndAnswer = true)
+		public static AdoMembershipProvider Membership(string Application, string Format = "Hashed", bool Retrieval = false, bool QuestionAndAnswer = true, bool UniqueEmail = true)
 		{
 			var P = new AdoMembershipProvider();
 			P.Initialize("AdoMembership", new NameValueCollection
 			{
 				{ "connectionStringName", "AspNetAdo" }, { "applicationName", Application },
 				{ "passwordFormat", Format }, { "enablePasswordRetrieval", Retrieval.ToString() },
-				{ "enablePasswordReset", "true" }, { "requiresQuestionAndAnswer", QuestionAndAnswer.ToString() }, { "requiresUniqueEmail", "true" },
+				{ "enablePasswordReset", "true" }, { "requiresQuestionAndAnswer", QuestionAndAnswer.ToString() }, { "requiresUniqueEmail", UniqueEmail.ToString() },
 				{ "maxInvalidPasswordAttempts", "3" }, { "passwordAttemptWindow", "10" },
 				{ "minRequiredPasswordLength", "6" }, { "minRequiredNonalphanumericCharacters", "0" },
 			});

@@ -45,6 +45,15 @@ namespace Elrevia.Web.Tests
 		}
 
 		[Fact]
+		public void CreateAndUpdateUser_WithoutEmail()
+		{
+			var P = DatabaseFixture.Membership("NoEmailApp", UniqueEmail: false);
+			var U = Create(P, "sam", null, out var Status);
+			Assert.Equal(MembershipCreateStatus.Success, Status);
+			Assert.Null(P.GetUser("sam", false).Email);
+		}
+
+		[Fact]
 		public void CreateUser_RejectsAKeyThatAnotherUserHolds()
 		{
 			var P = DatabaseFixture.Membership("KeyApp");

@@ -1615,7 +1615,7 @@ namespace Elrevia.Web
                                    + " IsApproved       = @IsApproved,"
                                    + " LastLoginDate    = @LastLoginDate"
                                    + " WHERE @UserId = UserId", Command);
-                String LoweredEmail = Email.ToLower();
+                String LoweredEmail = Email == null ? null : Email.ToLower();
                 CommandHelper.AddInputParam(LCmd, "@Email", Email);
                 CommandHelper.AddInputParam(LCmd, "@LoweredEmail", LoweredEmail);
                 CommandHelper.AddInputParam(LCmd, "@Comment", System.Data.DbType.String, Comment);

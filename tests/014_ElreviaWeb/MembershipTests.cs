@@ -51,6 +51,9 @@ namespace Elrevia.Web.Tests
 			var U = Create(P, "sam", null, out var Status);
 			Assert.Equal(MembershipCreateStatus.Success, Status);
 			Assert.Null(P.GetUser("sam", false).Email);
+			U.Comment = "no mail";
+			P.UpdateUser(U);
+			Assert.Equal("no mail", P.GetUser("sam", false).Comment);
 		}
 
 		[Fact]

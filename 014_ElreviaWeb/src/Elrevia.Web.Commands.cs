@@ -3019,7 +3019,7 @@ namespace Elrevia.Web
                 else
                 {
                     // The per-user branch applies the optional path, user and date filters, and
-                    // returns every matching row without paging.
+                    // returns the requested page of the matching rows, ordered by path and user.
                     LQuery = "FROM aspnet_PersonalizationPerUser PerUser, aspnet_Users Users, aspnet_Paths Paths"
                              + " WHERE Paths.ApplicationId = @ApplicationId AND PerUser.UserId = Users.UserId"
                              + " AND PerUser.PathId = Paths.PathId ";
@@ -3039,7 +3039,7 @@ namespace Elrevia.Web
                         CommandHelper.AddInputParam(LCmd, "@InactiveSinceDate", paramInactiveSinceDate);
                     RowsAffected = Convert.ToInt32(CommandHelper.ExecuteScalar(LCmd));
                     // DATALENGTH gives the byte size of each per-user PageSettings value.
-                    Cmd2 = CommandHelper.CreateCommand("SELECT Paths.Path, PerUser.LastUpdatedDate, DATALENGTH(PerUser.PageSettings), Users.UserName, Users.LastActivityDate " + LQuery, Command);
+                    Cmd2 = CommandHelper.CreateCommand("SELECT Paths.Path, PerUser.LastUpdatedDate, DATALENGTH(PerUser.PageSettings), Users.UserName, Users.LastActivityDate " + LQuery + " ORDER BY Paths.Path ASC, Users.UserName ASC", Command);
                     CommandHelper.AddInputParam(Cmd2, "@ApplicationId", AppId);
                     if (!String.IsNullOrEmpty(PathToMatch))
                         CommandHelper.AddInputParam(Cmd2, "@Path", PathToMatch);
@@ -3049,7 +3049,7 @@ namespace Elrevia.Web
                         CommandHelper.AddInputParam(Cmd2, "@InactiveSinceDate", paramInactiveSinceDate);
                     LTable = new System.Data.DataTable();
                     LTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, Cmd2, System.Data.CommandBehavior.Default));
-                    MResult = LTable.CreateDataReader();
+                    MResult = GetSubsetResult(LTable.CreateDataReader(), PageLowerBound, PageUpperBound);
                 }
             }
             finally

@@ -164,6 +164,33 @@ namespace Elrevia.Web.Tests
 		}
 
 		[Fact]
+		public void FindState_PerUserScope_ReturnsOnlyTheAskedPage()
+		{
+			var P = DatabaseFixture.Membership("StateApp");
+			foreach (string N in new[] { "pia", "per", "pol" })
+				Create(P, N, N + "@state.org", out _);
+			DatabaseFixture.Execute("INSERT INTO aspnet_Paths SELECT ApplicationId, md5('StateApp')::uuid, '~/a.aspx', '~/a.aspx' FROM aspnet_Applications WHERE LoweredApplicationName = 'stateapp';"
+				+ "INSERT INTO aspnet_PersonalizationPerUser SELECT md5(u.UserName)::uuid, md5('StateApp')::uuid, u.UserId, '\\x01', now() FROM aspnet_Users u, aspnet_Applications a"
+				+ " WHERE u.ApplicationId = a.ApplicationId AND a.LoweredApplicationName = 'stateapp'");
+			var Cnn = ConnectionHelper.GetConnection(ConfigurationManager.ConnectionStrings["AspNetAdo"], true);
+			try
+			{
+				var Cmd = CommandHelper.CreateProcedure("PersonalizationAdministration_FindState", Cnn.Connection);
+				CommandHelper.AddInputParam(Cmd, "@AllUsersScope", false);
+				CommandHelper.AddInputParam(Cmd, "@ApplicationName", "StateApp");
+				CommandHelper.AddInputParam(Cmd, "@PageIndex", 1);
+				CommandHelper.AddInputParam(Cmd, "@PageSize", 2);
+				var Ret = CommandHelper.AddReturnParam(CommandHelper.Meta.Instance, Cmd);
+				var R = CommandHelper.ExecuteReader(CommandHelper.Meta.Instance, Cmd);
+				Assert.True(R.Read());
+				Assert.Equal("pol", R.GetString(3));
+				Assert.False(R.Read());
+				Assert.Equal(3, CommandHelper.GetReturnValue(Ret));
+			}
+			finally { Cnn.Close(); }
+		}
+
+		[Fact]
 		public void FindUsers_GetAllUsersPaged_UsersOnline()
 		{
 			var P = DatabaseFixture.Membership("FindApp");

@@ -632,7 +632,7 @@ namespace Elrevia.Web
                 String Email = Command.Parameters["@Email"].Value as String;
                 // The email is lowered once and used both for the uniqueness check and the stored
                 // LoweredEmail column, so the two agree.
-                String LoweredEmail = Email.ToLower();
+                String LoweredEmail = Email == null ? null : Email.ToLower();
                 String PasswordQuestion = Command.Parameters["@PasswordQuestion"].Value as String;
                 String PasswordAnswer = Command.Parameters["@PasswordAnswer"].Value as String;
                 Boolean IsApproved = Convert.ToBoolean(Command.Parameters["@IsApproved"].Value);
@@ -954,7 +954,9 @@ namespace Elrevia.Web
                 int MaxInvalidPasswordAttempts = (int)Command.Parameters["@MaxInvalidPasswordAttempts"].Value;
                 int PasswordAttemptWindow = (int)Command.Parameters["@PasswordAttemptWindow"].Value;
                 DateTime CurrentTimeUtc = (DateTime)Command.Parameters["@CurrentTimeUtc"].Value;
-                String PasswordAnswer = Command.Parameters["@PasswordAnswer"].Value as String;
+                // The answer parameter is optional: it is absent when no question and answer is
+                // required.
+                String PasswordAnswer = Command.Parameters.Contains("@PasswordAnswer") ? Command.Parameters["@PasswordAnswer"].Value as String : null;
                 LCmd = CommandHelper.CreateCommand("SELECT  u.UserId, m.[PASSWORD], m.PasswordAnswer, m.PasswordFormat, "
                                    + "m.IsLockedOut, m.LastLockoutDate, m.FailedPasswordAttemptCount, "
                                    + "m.FailedPasswordAttemptWindowStart, m.FailedPasswordAnswerAttemptCount, m.FailedPasswordAnswerAttemptWindowStart "
@@ -1009,8 +1011,8 @@ namespace Elrevia.Web
                     AResult = 99;
                     return MResult;
                 }
-                // The counter update and the password reader both sit inside this branch. With no
-                // @PasswordAnswer, the call returns a null reader and status 0.
+                // Only the answer check and the counter update sit inside this branch. With no
+                // @PasswordAnswer, the password reader is produced without a check.
                 if (!String.IsNullOrEmpty(PasswordAnswer))
                 {
                     // The answers are compared without regard to case. An empty stored answer
@@ -1070,20 +1072,20 @@ namespace Elrevia.Web
                     CommandHelper.AddInputParam(LCmd, "@FailedPasswordAnswerAttemptWindowStart", FailedPasswordAnswerAttemptWindowStart);
                     CommandHelper.AddInputParam(LCmd, "@UserId", ReturnUserId);
                     CommandHelper.ExecuteNonQuery(LCmd);
-                    if (AResult == 0)
-                    {
-                        // Selecting the two parameters back produces a one-row reader without
-                        // touching any table. The caller receives the password and its format in
-                        // that shape.
-                        LCmd = CommandHelper.CreateCommand("SELECT @PasswordStr, @PasswordFormat", Command);
-                        CommandHelper.AddInputParam(LCmd, "@PasswordStr", Password);
-                        CommandHelper.AddInputParam(LCmd, "@PasswordFormat", PasswordFormat);
-                        // Loaded into a table, so the reader handed back is not still open on the
-                        // connection when the transaction around this procedure is committed.
-                        System.Data.DataTable LTable = new System.Data.DataTable();
-                        LTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default));
-                        MResult = LTable.CreateDataReader();
-                    }
+                }
+                if (AResult == 0)
+                {
+                    // Selecting the two parameters back produces a one-row reader without
+                    // touching any table. The caller receives the password and its format in
+                    // that shape.
+                    LCmd = CommandHelper.CreateCommand("SELECT @PasswordStr, @PasswordFormat", Command);
+                    CommandHelper.AddInputParam(LCmd, "@PasswordStr", Password);
+                    CommandHelper.AddInputParam(LCmd, "@PasswordFormat", PasswordFormat);
+                    // Loaded into a table, so the reader handed back is not still open on the
+                    // connection when the transaction around this procedure is committed.
+                    System.Data.DataTable LTable = new System.Data.DataTable();
+                    LTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, LCmd, System.Data.CommandBehavior.Default));
+                    MResult = LTable.CreateDataReader();
                 }
             }
             finally
@@ -1613,7 +1615,7 @@ namespace Elrevia.Web
                                    + " IsApproved       = @IsApproved,"
                                    + " LastLoginDate    = @LastLoginDate"
                                    + " WHERE @UserId = UserId", Command);
-                String LoweredEmail = Email.ToLower();
+                String LoweredEmail = Email == null ? null : Email.ToLower();
                 CommandHelper.AddInputParam(LCmd, "@Email", Email);
                 CommandHelper.AddInputParam(LCmd, "@LoweredEmail", LoweredEmail);
                 CommandHelper.AddInputParam(LCmd, "@Comment", System.Data.DbType.String, Comment);
@@ -3017,7 +3019,7 @@ namespace Elrevia.Web
                 else
                 {
                     // The per-user branch applies the optional path, user and date filters, and
-                    // returns every matching row without paging.
+                    // returns the requested page of the matching rows, ordered by path and user.
                     LQuery = "FROM aspnet_PersonalizationPerUser PerUser, aspnet_Users Users, aspnet_Paths Paths"
                              + " WHERE Paths.ApplicationId = @ApplicationId AND PerUser.UserId = Users.UserId"
                              + " AND PerUser.PathId = Paths.PathId ";
@@ -3037,7 +3039,7 @@ namespace Elrevia.Web
                         CommandHelper.AddInputParam(LCmd, "@InactiveSinceDate", paramInactiveSinceDate);
                     RowsAffected = Convert.ToInt32(CommandHelper.ExecuteScalar(LCmd));
                     // DATALENGTH gives the byte size of each per-user PageSettings value.
-                    Cmd2 = CommandHelper.CreateCommand("SELECT Paths.Path, PerUser.LastUpdatedDate, DATALENGTH(PerUser.PageSettings), Users.UserName, Users.LastActivityDate " + LQuery, Command);
+                    Cmd2 = CommandHelper.CreateCommand("SELECT Paths.Path, PerUser.LastUpdatedDate, DATALENGTH(PerUser.PageSettings), Users.UserName, Users.LastActivityDate " + LQuery + " ORDER BY Paths.Path ASC, Users.UserName ASC", Command);
                     CommandHelper.AddInputParam(Cmd2, "@ApplicationId", AppId);
                     if (!String.IsNullOrEmpty(PathToMatch))
                         CommandHelper.AddInputParam(Cmd2, "@Path", PathToMatch);
@@ -3047,7 +3049,7 @@ namespace Elrevia.Web
                         CommandHelper.AddInputParam(Cmd2, "@InactiveSinceDate", paramInactiveSinceDate);
                     LTable = new System.Data.DataTable();
                     LTable.Load(CommandHelper.ExecuteReader(CommandHelper.MetaClass.Instance, Cmd2, System.Data.CommandBehavior.Default));
-                    MResult = LTable.CreateDataReader();
+                    MResult = GetSubsetResult(LTable.CreateDataReader(), PageLowerBound, PageUpperBound);
                 }
             }
             finally

@@ -45,6 +45,18 @@ namespace Elrevia.Web.Tests
 		}
 
 		[Fact]
+		public void CreateAndUpdateUser_WithoutEmail()
+		{
+			var P = DatabaseFixture.Membership("NoEmailApp", UniqueEmail: false);
+			var U = Create(P, "sam", null, out var Status);
+			Assert.Equal(MembershipCreateStatus.Success, Status);
+			Assert.Null(P.GetUser("sam", false).Email);
+			U.Comment = "no mail";
+			P.UpdateUser(U);
+			Assert.Equal("no mail", P.GetUser("sam", false).Comment);
+		}
+
+		[Fact]
 		public void CreateUser_RejectsAKeyThatAnotherUserHolds()
 		{
 			var P = DatabaseFixture.Membership("KeyApp");
@@ -97,6 +109,14 @@ namespace Elrevia.Web.Tests
 		}
 
 		[Fact]
+		public void GetPassword_WithoutQuestionAndAnswer()
+		{
+			var P = DatabaseFixture.Membership("NoAnswerApp", "Clear", true, false);
+			Create(P, "ruth", "ruth@example.org", out _);
+			Assert.Equal("secret1", P.GetPassword("ruth", null));
+		}
+
+		[Fact]
 		public void WrongPasswords_LockOut_UntilUnlock()
 		{
 			var P = DatabaseFixture.Membership("LockApp");
@@ -139,6 +159,33 @@ namespace Elrevia.Web.Tests
 				CommandHelper.AddInputParam(Cmd, "@ApplicationName", "ProfileApp");
 				CommandHelper.AddInputParam(Cmd, "@UserNames", "nobody,olga");
 				Assert.Equal(1, CommandHelper.ExecuteScalar(Cmd));
+			}
+			finally { Cnn.Close(); }
+		}
+
+		[Fact]
+		public void FindState_PerUserScope_ReturnsOnlyTheAskedPage()
+		{
+			var P = DatabaseFixture.Membership("StateApp");
+			foreach (string N in new[] { "pia", "per", "pol" })
+				Create(P, N, N + "@state.org", out _);
+			DatabaseFixture.Execute("INSERT INTO aspnet_Paths SELECT ApplicationId, md5('StateApp')::uuid, '~/a.aspx', '~/a.aspx' FROM aspnet_Applications WHERE LoweredApplicationName = 'stateapp';"
+				+ "INSERT INTO aspnet_PersonalizationPerUser SELECT md5(u.UserName)::uuid, md5('StateApp')::uuid, u.UserId, '\\x01', now() FROM aspnet_Users u, aspnet_Applications a"
+				+ " WHERE u.ApplicationId = a.ApplicationId AND a.LoweredApplicationName = 'stateapp'");
+			var Cnn = ConnectionHelper.GetConnection(ConfigurationManager.ConnectionStrings["AspNetAdo"], true);
+			try
+			{
+				var Cmd = CommandHelper.CreateProcedure("PersonalizationAdministration_FindState", Cnn.Connection);
+				CommandHelper.AddInputParam(Cmd, "@AllUsersScope", false);
+				CommandHelper.AddInputParam(Cmd, "@ApplicationName", "StateApp");
+				CommandHelper.AddInputParam(Cmd, "@PageIndex", 1);
+				CommandHelper.AddInputParam(Cmd, "@PageSize", 2);
+				var Ret = CommandHelper.AddReturnParam(CommandHelper.Meta.Instance, Cmd);
+				var R = CommandHelper.ExecuteReader(CommandHelper.Meta.Instance, Cmd);
+				Assert.True(R.Read());
+				Assert.Equal("pol", R.GetString(3));
+				Assert.False(R.Read());
+				Assert.Equal(3, CommandHelper.GetReturnValue(Ret));
 			}
 			finally { Cnn.Close(); }
 		}

@@ -1,5 +1,5 @@
 // 016's dialogs and picture helpers over the runtime's visual VCL: the rich-text edit dialog of the frames writes the
-// edit back on OK only; ScaleUtilsUnit scales a picture by the ratio asked for over its background colour.
+// edit back on OK only; ScaleUtilsUnit scales a picture by the ratio asked for over its background colour, and an image list without state images.
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -59,6 +59,16 @@ namespace AuditConversionDanUnit.Tests
 			Assert.Equal(30, Scaled.Width);
 			Assert.Equal(15, Scaled.Height);
 			Assert.Equal(0x0000FF, Scaled.Canvas.Pixels[Scaled.Width / 2, Scaled.Height / 2]); // red, as $00BBGGRR
+		}
+
+		/// <summary>An image list without state images is scaled as one with a single state.</summary>
+		[Fact]
+		public void ImageListWithoutStateImagesIsScaled()
+		{
+			TImageList List = new TImageList(null) { Width = 16, Height = 16 };
+			TImageList Scaled = TScaleUtils.ScaleImageList(TScaleUtils.ClassHandle.RtfScale, List, 1.5, 0, TColor.clWhite);
+			Assert.Equal(24, Scaled.Width);
+			Assert.Equal(24, Scaled.Height);
 		}
 	}
 }

@@ -290,7 +290,7 @@ namespace ScaleUtilsUnit
             TColor BackgroundColor)
         {
             ScaleInfo iSelf;
-            iSelf.NoOfStateImages = NoOfStateImages;
+            iSelf.NoOfStateImages = Math.Max(NoOfStateImages, 1);
             iSelf.ScaleRatio = ScaleRatio;
             TBitmap bmp = new TBitmap();
             TImageList result;
@@ -299,7 +299,7 @@ namespace ScaleUtilsUnit
                 result = new TImageList(null);
                 result.DrawingStyle = TDrawingStyle.dsTransparent;
                 // Multiplying by the state image count and dividing back truncates the width to a
-                // whole number; with a count of zero this divides by zero.
+                // whole number; a count of zero is taken as one.
                 result.Width = (int)((long)Math.Round((ImageList.Width) * iSelf.ScaleRatio * iSelf.NoOfStateImages) / iSelf.NoOfStateImages);
                 result.Height = (int) (Math.Round((ImageList.Height*iSelf.ScaleRatio)));
                 // With an empty list the loop is skipped and an empty list of the new size is

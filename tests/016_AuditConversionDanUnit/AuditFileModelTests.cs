@@ -1,6 +1,6 @@
 // The models of a new audit file of the audit application, through 016's classes: the year change's audit-step part on
 // a file without an audit template, the assignment page's budget when the prior year's page is made, and the modified
-// audit report's conclusion flags after its text blocks are loaded, and the grid of a file that a conversion adds a column to.
+// audit report's conclusion flags after its text blocks are loaded, the grid of a file that a conversion adds a column to, and a page a conversion copies the control risk to.
 using System;
 using Xunit;
 
@@ -93,6 +93,20 @@ namespace AuditConversionDanUnit.Tests
 			Cnv.FAppStorageUnit = AuditFile;
 			Cnv.Cnv2018_1_TO_2018_2();
 			Assert.Equal(2, Grid.GetModelWithAddress("col-edit").ModelCount());
+		}
+
+		/// <summary>The control risk of a source page is copied to a target page that has no control-risk memo yet: the
+		/// memo is made on the target page and takes the text.</summary>
+		[Fact]
+		public void ControlRiskIsCopiedToAPageWithoutTheMemo()
+		{
+			AuditConversionDanUnit.TAuditConversionDan Cnv = new AuditConversionDanUnit.TAuditConversionDan();
+			Cnv.FAppStorageUnit = NewAuditFile();
+			MvModelUnit.TMd Source = MvUtilsUnit.TMvUtil.AddModel(Cnv.FAppStorageUnit, "/root", new MvModelUnit.TMd("source-page"));
+			Source.AddModel(new MvModelUnit.TStrMd("control-risk", " Svag funktionsadskillelse "), true);
+			MvModelUnit.TMd Target = MvUtilsUnit.TMvUtil.AddModel(Cnv.FAppStorageUnit, "/root", new MvModelUnit.TMd("target-page"));
+			Cnv.CopyControlRisk(Source, Target);
+			Assert.Equal("Svag funktionsadskillelse", ((MvModelUnit.TStrMd)Target.GetModelWithAddress("control-risk")).Value);
 		}
 
 		/// <summary>The 2013.1 conversion's move of the old budget page into the assignment page, on a file whose tree has

@@ -1006,7 +1006,7 @@ namespace AuditConversionUnit
 					{
 						if (TargetMemo == null) 
 						{
-							RiskFrameUnit.TRisk_Frame.EstablishControlRiskMd(AppStorageUnit, TargetMemo);
+							RiskFrameUnit.TRisk_Frame.EstablishControlRiskMd(AppStorageUnit, TargetFormMd);
 							TargetMemo = (MvModelUnit.TStrMd) TargetFormMd.GetModelWithAddress("control-risk");
 						}
 						if (Elrevia.Delphi.Units.System.WStrCmp(SysUtils.Trim(TargetMemo.Value), "") != 0) 

@@ -45,7 +45,8 @@ namespace AuditConversionDanUnit.Tests
 		}
 
 		/// <summary>The second and third conclusions of the modified audit report (the report's addresses read them) are
-		/// unset after the firm's text blocks are loaded, and keep what is set.</summary>
+		/// unset after the firm's text blocks are loaded, and keep what is set; the address of the use of the modified report reads
+		/// its own flag.</summary>
 		[Fact]
 		public void SecondAndThirdConclusionsExistOnceTheTextBlocksAreLoaded()
 		{
@@ -74,6 +75,9 @@ namespace AuditConversionDanUnit.Tests
 			ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.SetLackOfConclusion3(AuditFile, true);
 			Assert.True(ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetLackOfConclusion3(AuditFile));
 			Assert.False(ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetLackOfConclusion2(AuditFile));
+			// The report's address of the use of the modified report reads its own flag.
+			ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.SetUseModifyedAuditReport(AuditFile, true);
+			Assert.True(new NaAddressHandlerUnit.TNaAddr(AuditFile).ValueAsBoolean(null, null, new NaCyveviaAddressUnit.TNaCyveviaAddress("use-modifyed-auditreport")));
 		}
 
 		/// <summary>The 2018.2 conversion adds the follow-up checklist's column for edits to a grid that has rows and fills it

@@ -180,7 +180,7 @@ namespace NaAddressHandlerUnit
                 R = QualifiedOpininionHandlerUnit.TQualifiedOpininionHandler.UseQualifiedOpinion(QualifiedOpininionHandlerUnit.TQualifiedOpininionHandler.QualifiedOpininionHandlerFactory.Instance);
             else
                 if (SysUtils.SameText(AddrStr, "use-modifyed-auditreport"))
-                R = ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetConclusionWithReservation(FAppStorageUnit);
+                R = ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetUseModifyedAuditReport(FAppStorageUnit);
             else
                 if (SysUtils.SameText(AddrStr, "conclusion-with-reservation"))
                 R = ModifyedAuditReportHandlerUnit.TModifyedAuditReportHandler.GetConclusionWithReservation(FAppStorageUnit);

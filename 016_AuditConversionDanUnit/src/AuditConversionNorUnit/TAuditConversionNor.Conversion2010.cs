@@ -187,9 +187,8 @@ public partial class TAuditConversionNor : AuditConversionUnit.TAuditConversion
 		MvNavigationTreeUnit.TItemMd parentItem;
 		MvNavigationTreeUnit.TMvFormItemMd LFormItemMd;
 		LAuditStorageUnit = (AuditStorageUnit.TAuditStorageUnit) this.AppStorageUnit;
-        // This uses the same version check as ConvertTree2010_1, so both methods run together for
-        // files older than 2010.2.
-        if (FileVersion.LessThan("2010.2")) { 
+        // Files older than 2010.3 get this step, so a file saved at 2010.2 is still converted.
+        if (FileVersion.LessThan("2010.3")) { 
 			actFolder = MvNavigationTreeUnit.TItemMd.FindProgramOrStageItemFromText(LAuditStorageUnit.GetTreeModel(true), NavigationViewTypesUnit.TNavigationViewTypesConverter.ConvertToStr(NavigationViewTypesUnit.TActiveStage.asPlane));
 			parentItem = MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid("{41E3E90E-E9A5-4A26-9D5F-E0CC6F41EA4F}", actFolder);
 			// This is the same node as parentItem. Its children are added to the new header, and

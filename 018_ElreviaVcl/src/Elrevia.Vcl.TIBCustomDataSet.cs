@@ -4593,6 +4593,12 @@ namespace Elrevia.Vcl
                 {
                     Marshal.StructureToPtr(CurrencyValue, DataPtr, false);
                     Result = InternalGetFieldData(Field, DataPtr);
+                    if (Result)
+                    {
+                        TBcd BcdValue;
+                        FMTBcd.CurrToBCD(Currency.FromOACurrency(Marshal.ReadInt64(DataPtr)), out BcdValue, 32, Field.Size);
+                        Marshal.Copy(TBcd.ToBytes(BcdValue), 0, Buffer, BcdSize);
+                    }
                 }
                 finally
                 {

@@ -77,6 +77,24 @@ namespace Tests018
 			}
 		}
 
+		/// <summary>A NUMERIC column is a TIBBCDField: its native value is a TBcd.</summary>
+		[Fact]
+		public void BcdFieldNativeValue()
+		{
+			TIBDataSet DS = F.NewDataSet("SELECT ID, AMOUNT FROM " + F.Table + " WHERE ID = 2");
+			try
+			{
+				DS.Open();
+				Assert.Equal(3m, Elrevia.Vcl.Units.FMTBcd.BcdToDecimal(DS.FieldByName("AMOUNT").AsBCD));
+			}
+			finally
+			{
+				DS.Close();
+				F.Transaction.Commit();
+				DS.Free();
+			}
+		}
+
 		/// <summary>Firebird has no ibxml library: OutputXML raises the client error for a missing library.</summary>
 		[Fact]
 		public void OutputXMLWithoutIbxmlRaisesClientError()

@@ -164,10 +164,11 @@ namespace Elrevia.Vcl
 			Marshal.Copy(B, 0, Dest, Count);
 		}
 
-		/// <summary>Reads the value into a fresh buffer; false when the field is null.</summary>
+		/// <summary>Reads the value into a fresh buffer, at least a TBcd's 34 bytes (the native ftBCD value even where
+		/// DataSize is smaller, as IBX's 8-byte TIBBCDField); false when the field is null.</summary>
 		internal bool ReadBuffer(out byte[] Bytes)
 		{
-			int Len = global::System.Math.Max(global::System.Math.Max(DataSize, FSize) + 2, 8);
+			int Len = global::System.Math.Max(global::System.Math.Max(DataSize, FSize) + 2, 34);
 			IntPtr P = DBPlatform.TPlatformValueBuffer.CreateValueBuffer(Len);
 			try
 			{

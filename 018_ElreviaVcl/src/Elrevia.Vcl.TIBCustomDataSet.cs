@@ -2167,12 +2167,12 @@ namespace Elrevia.Vcl
             RecordData.__Initialize__();
             RefreshSQLQuery = null;
             BufferData = GetActiveBuf();
-            RecordData = (TRecordData)Marshal.PtrToStructure(BufferData, typeof(TRecordData));
-            RecordData.fh();
             if (CanRefresh())
             {
                 if (BufferData != IntPtr.Zero)
                 {
+                    RecordData = (TRecordData)Marshal.PtrToStructure(BufferData, typeof(TRecordData));
+                    RecordData.fh();
                     if (FUpdateObject != null && SysUtils.CompareStr(FUpdateObject.RefreshSQL.Text, "") != 0)
                     {
                         RefreshSQLQuery = new TIBSQL(this);
@@ -2212,7 +2212,7 @@ namespace Elrevia.Vcl
                         RefreshSQLQuery.Close();
                     }
                 }
-                if (!object.Equals(RefreshSQLQuery, FQRefresh))
+                if (RefreshSQLQuery != null && !object.Equals(RefreshSQLQuery, FQRefresh))
                 {
                     RefreshSQLQuery.Free();
                 }

@@ -95,6 +95,25 @@ namespace Tests018
 			}
 		}
 
+		[Fact]
+		public void RefreshOnEmptyDataSet()
+		{
+			TIBDataSet DS = F.NewDataSet("SELECT ID, NAME FROM " + F.Table + " WHERE ID = 0");
+			DS.RefreshSQL.Text = "SELECT ID, NAME FROM " + F.Table + " WHERE ID = :ID";
+			try
+			{
+				DS.Open();
+				DS.Refresh();
+				Assert.True(DS.IsEmpty());
+			}
+			finally
+			{
+				DS.Close();
+				F.Transaction.Commit();
+				DS.Free();
+			}
+		}
+
 		/// <summary>Firebird has no ibxml library: OutputXML raises the client error for a missing library.</summary>
 		[Fact]
 		public void OutputXMLWithoutIbxmlRaisesClientError()

@@ -2939,7 +2939,7 @@ namespace Elrevia.Vcl
                     {
                         BlobIndex = Marshal.ReadInt32(BlobCacheArray, BlobNumber * sizeof(int));
                         // Pending stream changes of this record's blob fields are dropped.
-                        if (BlobIndex > 0)
+                        if (BlobIndex >= 0)
                         {
                             FBlobStreamList[BlobIndex].Cancel();
                         }

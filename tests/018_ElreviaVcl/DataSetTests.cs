@@ -114,6 +114,30 @@ namespace Tests018
 			}
 		}
 
+		/// <summary>The first blob stream (index 0) read before the edit takes back its change on Cancel.</summary>
+		[Fact]
+		public void CancelDropsBlobChange()
+		{
+			F.Exec("UPDATE " + F.Table + " SET NOTE = :NOTE WHERE ID = 1", "first");
+			TIBDataSet DS = F.NewDataSet("SELECT ID, NOTE FROM " + F.Table + " WHERE ID = 1");
+			DS.ModifySQL.Text = "UPDATE " + F.Table + " SET NOTE = :NOTE WHERE ID = :OLD_ID";
+			try
+			{
+				DS.Open();
+				Assert.Equal("first", DS.FieldByName("NOTE").AsString);
+				DS.Edit();
+				DS.FieldByName("NOTE").AsString = "changed";
+				DS.Cancel();
+				Assert.Equal("first", DS.FieldByName("NOTE").AsString);
+			}
+			finally
+			{
+				DS.Close();
+				F.Transaction.Commit();
+				DS.Free();
+			}
+		}
+
 		/// <summary>Firebird has no ibxml library: OutputXML raises the client error for a missing library.</summary>
 		[Fact]
 		public void OutputXMLWithoutIbxmlRaisesClientError()

@@ -26,7 +26,7 @@ namespace Tests018
 			Transaction = new TIBTransaction(null);
 			Transaction.DefaultDatabase = Database;
 			Database.DefaultTransaction = Transaction;
-			Exec("CREATE TABLE " + Table + " (ID INTEGER NOT NULL PRIMARY KEY, NAME VARCHAR(20), AMOUNT NUMERIC(9,2))");
+			Exec("CREATE TABLE " + Table + " (ID INTEGER NOT NULL PRIMARY KEY, NAME VARCHAR(20), AMOUNT NUMERIC(9,2), NOTE BLOB SUB_TYPE TEXT)");
 			for (int i = 1; i <= 3; i++)
 				Exec("INSERT INTO " + Table + " (ID, NAME, AMOUNT) VALUES (:ID, :NAME, :AMOUNT)", i, ((char)('a' + i - 1)).ToString(), i * 1.5);
 		}

@@ -5327,8 +5327,8 @@ namespace Elrevia.Vcl
             }
         }
         /// <summary>
-        /// Copies the image, then zeroes the blob slot area of the copy, BlobFieldCount * 4
-        /// bytes.
+        /// Copies the image, then marks every blob slot of the copy as holding no stream (-1),
+        /// BlobFieldCount * 4 bytes of 0xFF.
         /// </summary>
         private static void CopyToOldBuffer(ref RecordBuffers Buffers, TIBCustomDataSet Self)
         {
@@ -5337,7 +5337,7 @@ namespace Elrevia.Vcl
             int Size = Self.BlobFieldCount * sizeof(int);
             for (int i = 0; i < Size; i++)
             {
-                Marshal.WriteByte(BlobCache, i, 0);
+                Marshal.WriteByte(BlobCache, i, 0xFF);
             }
         }
         /// <summary>

@@ -138,6 +138,33 @@ namespace Tests018
 			}
 		}
 
+		/// <summary>A reverted before-image holds no blob stream: its blob reads from the server, and Edit/Cancel works.</summary>
+		[Fact]
+		public void RevertRecordThenReadBlobAndCancel()
+		{
+			F.Exec("UPDATE " + F.Table + " SET NOTE = :NOTE WHERE ID = 2", "second");
+			TIBDataSet DS = F.NewDataSet("SELECT ID, NAME, NOTE FROM " + F.Table + " WHERE ID = 2");
+			DS.ModifySQL.Text = "UPDATE " + F.Table + " SET NAME = :NAME, NOTE = :NOTE WHERE ID = :OLD_ID";
+			DS.CachedUpdates = true;
+			try
+			{
+				DS.Open();
+				DS.Edit();
+				DS.FieldByName("NAME").AsString = "x";
+				DS.Post();
+				DS.RevertRecord();
+				DS.Edit();
+				DS.Cancel();
+				Assert.Equal("second", DS.FieldByName("NOTE").AsString);
+			}
+			finally
+			{
+				DS.Close();
+				F.Transaction.Commit();
+				DS.Free();
+			}
+		}
+
 		/// <summary>Firebird has no ibxml library: OutputXML raises the client error for a missing library.</summary>
 		[Fact]
 		public void OutputXMLWithoutIbxmlRaisesClientError()

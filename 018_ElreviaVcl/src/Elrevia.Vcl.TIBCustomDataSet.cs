@@ -3537,7 +3537,7 @@ namespace Elrevia.Vcl
                 VoidPtr DataPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Currency)));
                 try
                 {
-                    Marshal.StructureToPtr(CurrencyValue, DataPtr, false);
+                    Marshal.WriteInt64(DataPtr, CurrencyValue.ToOACurrency());
                     InternalSetFieldData(Field, DataPtr);
                 }
                 finally

@@ -77,15 +77,20 @@ namespace Tests018
 			}
 		}
 
-		/// <summary>A NUMERIC column is a TIBBCDField: its native value is a TBcd.</summary>
+		/// <summary>A NUMERIC column is a TIBBCDField: its native value is a TBcd, stored as Currency.</summary>
 		[Fact]
 		public void BcdFieldNativeValue()
 		{
 			TIBDataSet DS = F.NewDataSet("SELECT ID, AMOUNT FROM " + F.Table + " WHERE ID = 2");
+			DS.ModifySQL.Text = "UPDATE " + F.Table + " SET AMOUNT = :AMOUNT WHERE ID = :OLD_ID";
 			try
 			{
 				DS.Open();
 				Assert.Equal(3m, Elrevia.Vcl.Units.FMTBcd.BcdToDecimal(DS.FieldByName("AMOUNT").AsBCD));
+				DS.Edit();
+				DS.FieldByName("AMOUNT").AsCurrency = 5.25;
+				Assert.Equal(5.25, DS.FieldByName("AMOUNT").AsFloat);
+				DS.Cancel();
 			}
 			finally
 			{

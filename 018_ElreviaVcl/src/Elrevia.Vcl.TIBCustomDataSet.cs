@@ -2167,12 +2167,12 @@ namespace Elrevia.Vcl
             RecordData.__Initialize__();
             RefreshSQLQuery = null;
             BufferData = GetActiveBuf();
-            RecordData = (TRecordData)Marshal.PtrToStructure(BufferData, typeof(TRecordData));
-            RecordData.fh();
             if (CanRefresh())
             {
                 if (BufferData != IntPtr.Zero)
                 {
+                    RecordData = (TRecordData)Marshal.PtrToStructure(BufferData, typeof(TRecordData));
+                    RecordData.fh();
                     if (FUpdateObject != null && SysUtils.CompareStr(FUpdateObject.RefreshSQL.Text, "") != 0)
                     {
                         RefreshSQLQuery = new TIBSQL(this);
@@ -2212,7 +2212,7 @@ namespace Elrevia.Vcl
                         RefreshSQLQuery.Close();
                     }
                 }
-                if (!object.Equals(RefreshSQLQuery, FQRefresh))
+                if (RefreshSQLQuery != null && !object.Equals(RefreshSQLQuery, FQRefresh))
                 {
                     RefreshSQLQuery.Free();
                 }
@@ -2939,7 +2939,7 @@ namespace Elrevia.Vcl
                     {
                         BlobIndex = Marshal.ReadInt32(BlobCacheArray, BlobNumber * sizeof(int));
                         // Pending stream changes of this record's blob fields are dropped.
-                        if (BlobIndex > 0)
+                        if (BlobIndex >= 0)
                         {
                             FBlobStreamList[BlobIndex].Cancel();
                         }
@@ -3537,7 +3537,7 @@ namespace Elrevia.Vcl
                 VoidPtr DataPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Currency)));
                 try
                 {
-                    Marshal.StructureToPtr(CurrencyValue, DataPtr, false);
+                    Marshal.WriteInt64(DataPtr, CurrencyValue.ToOACurrency());
                     InternalSetFieldData(Field, DataPtr);
                 }
                 finally
@@ -4593,6 +4593,12 @@ namespace Elrevia.Vcl
                 {
                     Marshal.StructureToPtr(CurrencyValue, DataPtr, false);
                     Result = InternalGetFieldData(Field, DataPtr);
+                    if (Result)
+                    {
+                        TBcd BcdValue;
+                        FMTBcd.CurrToBCD(Currency.FromOACurrency(Marshal.ReadInt64(DataPtr)), out BcdValue, 32, Field.Size);
+                        Marshal.Copy(TBcd.ToBytes(BcdValue), 0, Buffer, BcdSize);
+                    }
                 }
                 finally
                 {
@@ -5321,8 +5327,8 @@ namespace Elrevia.Vcl
             }
         }
         /// <summary>
-        /// Copies the image, then zeroes the blob slot area of the copy, BlobFieldCount * 4
-        /// bytes.
+        /// Copies the image, then marks every blob slot of the copy as holding no stream (-1),
+        /// BlobFieldCount * 4 bytes of 0xFF.
         /// </summary>
         private static void CopyToOldBuffer(ref RecordBuffers Buffers, TIBCustomDataSet Self)
         {
@@ -5331,7 +5337,7 @@ namespace Elrevia.Vcl
             int Size = Self.BlobFieldCount * sizeof(int);
             for (int i = 0; i < Size; i++)
             {
-                Marshal.WriteByte(BlobCache, i, 0);
+                Marshal.WriteByte(BlobCache, i, 0xFF);
             }
         }
         /// <summary>

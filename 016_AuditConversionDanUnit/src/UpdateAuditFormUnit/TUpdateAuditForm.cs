@@ -835,17 +835,18 @@ namespace UpdateAuditFormUnit
 						if(GuidList.Find(MdGuid, out Index))
 						{
 							if(!RemoveGuids.Find(MdGuid, out Index))
-								RemoveGuids.Add(MdGuid);
+								Index = RemoveGuids.Add(MdGuid);
+							RemoveGuids.set_Objects(Index, AuditStepListUnderPostModel.GetModel(J)); // the copy met last, the first in the list, stays
 						}
 						else
 						{
 							GuidList.Add(MdGuid);
 						}
 					}
-					for(int J = AuditStepListUnderPostModel.ModelCount() - 1; J >= RemoveGuids.Count; J--)
+					for(int J = AuditStepListUnderPostModel.ModelCount() - 1; J >= 0; J--)
 					{
 						MdGuid = ((MvAuditStepModelsUnit.TStepMd)(AuditStepListUnderPostModel.GetModel(J))).Guid;
-						if(RemoveGuids.Find(MdGuid, out Index))
+						if(RemoveGuids.Find(MdGuid, out Index) && (RemoveGuids.get_Objects(Index) != AuditStepListUnderPostModel.GetModel(J)))
 						{
 							AuditStepListUnderPostModel.DeleteModel(J, true);
 						}

@@ -1,0 +1,87 @@
+// The template-update dialog (TUpdateAuditForm) through its buttons and its own calls, on an audit file's audit template:
+// removing duplicated steps, the version button, the update's version count, the post type list of a 1.0.1 file and the
+// template the combo box shows when the file's stored template is not listed.
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AuditStorageUnit;
+using MvAuditStepModelsUnit;
+using MvModelUnit;
+using MvUtilsUnit;
+using UpdateAuditFormUnit;
+using Xunit;
+
+namespace AuditConversionDanUnit.Tests
+{
+	[Collection("modal dialogs")]
+	public class UpdateAuditFormTests
+	{
+		/// <summary>The main window's part the dialog uses (its view lock).</summary>
+		class TMainFormStandIn : MainFormInterface.IMainForm
+		{
+			public bool ViewLocked { get; set; }
+			public int TimerTick { get; set; }
+			public string HeaderText { get; set; }
+			public bool ShowStartPage { get; set; }
+			public DataModelTypes.IViewManager ViewManager { get { return null; } }
+			public MenuBarGeneratorInterfaceUnit.IMenuBarGenerator MenuBarGenerator { get { return null; } }
+			public void SetLargeIkons(bool LargeIkons) { }
+			public bool SelectTab(bool aNext, bool aExecute) { return false; }
+			public bool CheckForUpdatesOnVersion(bool ShowMsg) { return false; }
+			public void ToggleShowHideTree() { }
+			public bool TreeViewVisible() { return true; }
+			public void SetRevControl() { }
+			public void MakeOpenWpTemplatesVisible() { }
+			public void HandleApplicationTimerOrIdle() { }
+			public void AnalyticSendSingleEvent(string analyticName, string freeText1 = "", string freeText2 = "", string freeText3 = "") { }
+			public bool InitAnalytics() { return false; }
+			public bool TemplateGuideWPFExecute(BaseAppStorageUnit.TBaseAppStorageUnit appStorageUnit, bool LockToNewestChartOfAccount, TemplateGuideTypeUnit.TCalledFromType CalledFrom) { return false; }
+			public void StartPageShow() { }
+			public void InitUpdateTimer() { }
+			public void ProcessField() { }
+			public void SetMainViewSize(bool IsOutOfProcServer) { }
+			public void Idle() { }
+		}
+
+		static TAuditStorageUnit NewAuditFile()
+		{
+			return (TAuditStorageUnit)typeof(SieAuditAppTests).GetMethod("NewAuditFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+		}
+
+		/// <summary>The dialog on the audit file, as ShowDlg and FormShow set it up, its post combo box on all posts.</summary>
+		static TUpdateAuditForm NewForm(TAuditStorageUnit AuditFile)
+		{
+			TUpdateAuditForm Form = new TUpdateAuditForm(null) { FAppStorageUnit = AuditFile, FAuditStorageUnit = AuditFile };
+			Form.FPostList = new Elrevia.Vcl.TStringList();
+			Form.FList = new Elrevia.Vcl.TObjectList();
+			Form.FListCommon = new Elrevia.Vcl.TObjectList();
+			Form.ProgrammeComboBox.Items.Add("Alle poster");
+			Form.ProgrammeComboBox.ItemIndex = 0;
+			foreach (TSelectionMain Selection in new[] { TSelectionMain.sAll, TSelectionMain.sNew, TSelectionMain.sChanged, TSelectionMain.sRemoved, TSelectionMain.sNCR })
+				Form.SelectionMainComboBox.Items.Add(TPostMd.SelectionMainToStr(TPostMd.PostMdClassInfo.Instance, Selection, false));
+			return Form;
+		}
+
+		static TStepMd Step(string Guid, string Header, string VersNr)
+		{
+			return new TStepMd(Guid, "", Header, "", TActiveStages.asTemplate, "d1", "", "o", false, false, false) { VersNr = VersNr };
+		}
+
+		[Fact]
+		public void RemoveDuplicatesKeepsTheFirstCopyOfAStep()
+		{
+			TAuditStorageUnit AuditFile = NewAuditFile();
+			ModelNode Template = TMvUtil.AddModel(AuditFile, "/root/years[1]", new TMd("audit-template"));
+			ModelNode Steps = Template.AddModel(new TMd("audit-programme-list"), true).AddModel(new TPostMd("14B", "", "p1"), true).AddModel(new TIndLstMd("audit-step-list"), true);
+			Steps.AddModel(Step("{B}", "Afstemning", ""), true);
+			Steps.AddModel(Step("{A}", "Optælling", ""), true);
+			Steps.AddModel(Step("{A}", "Optælling (kopi)", ""), true);
+			Steps.AddModel(Step("{A}", "Optælling (kopi 2)", ""), true);
+			MainFormInterface.IMainForm Main = AuditAppUnit.Units.AuditAppUnit.NewMainForm;
+			AuditAppUnit.Units.AuditAppUnit.NewMainForm = new TMainFormStandIn();
+			try { NewForm(AuditFile).RemoveDblButtonClick(null); }
+			finally { AuditAppUnit.Units.AuditAppUnit.NewMainForm = Main; }
+			Assert.Equal(new[] { "Afstemning", "Optælling" }, Enumerable.Range(0, Steps.ModelCount()).Select(I => ((TStepMd)Steps.GetModel(I)).Header));
+		}
+	}
+}

@@ -83,5 +83,13 @@ namespace AuditConversionDanUnit.Tests
 			finally { AuditAppUnit.Units.AuditAppUnit.NewMainForm = Main; }
 			Assert.Equal(new[] { "Afstemning", "Optælling" }, Enumerable.Range(0, Steps.ModelCount()).Select(I => ((TStepMd)Steps.GetModel(I)).Header));
 		}
+
+		[Fact]
+		public void PostTypeListUpdateOfAFileWithoutPostTypeListChangesNothing()
+		{
+			TAuditStorageUnit AuditFile = NewAuditFile();
+			Assert.False(NewForm(AuditFile).UpdatePostTypeList(AuditFile));
+			Assert.Null(TAuditStepHandler.FindPostTypeList(AuditFile, 1));
+		}
 	}
 }

@@ -514,6 +514,8 @@ namespace UpdateAuditFormUnit
 			MvModelUnit.ModelNode PostTypeListModel = MvAuditStepModelsUnit.TAuditStepHandler.FindPostTypeList(FAppStorageUnit, 1);
 			if(PostTypeListModel != null)
 				PostTypeListModel.FindModel("p1", ref PostTypeListModel, false);
+			if(PostTypeListModel == null)
+				return false;
 
 			while(PostTypeListModel.ModelCount() > 0)
 				PostTypeListModel.DeleteModel(0, true);

@@ -67,6 +67,23 @@ namespace AuditConversionDanUnit.Tests
 			return new TStepMd(Guid, "", Header, "", TActiveStages.asTemplate, "d1", "", "o", false, false, false) { VersNr = VersNr };
 		}
 
+		/// <summary>The standard audit-step template beside the program (StdAuditTemplateRs.dat): its name and an empty
+		/// audit programme list.</summary>
+		static string StandardTemplateFile()
+		{
+			string FileName = Path.Combine(Path.GetDirectoryName(Elrevia.Vcl.Units.Forms.Application.ExeName), "StdAuditTemplateRs.dat");
+			TModelManager Data = new TModelManager(null) { Model = new TMd("audit-step-template") };
+			Data.Model.AddModel(new TMd("audit-programme-list"), true);
+			Elrevia.Vcl.TMemoryStream DataStream = new Elrevia.Vcl.TMemoryStream();
+			Data.SaveToStream("2024.1", DataStream, null);
+			DataStream.Position = 0;
+			CYVEVIAZipFileUnit.IZipFile Zip = CYVEVIAZipFileUnit.TZipFileFactory.GetZipFile();
+			Zip.Open(FileName, true);
+			Zip.Zip(new MemoryStream(System.Text.Encoding.UTF8.GetBytes("<metadata><name>Standardhandlinger</name><template-type>audit-step-template</template-type></metadata>")), "metadata.xml");
+			Zip.Zip(DataStream, "data.dat");
+			return FileName;
+		}
+
 		[Fact]
 		public void RemoveDuplicatesKeepsTheFirstCopyOfAStep()
 		{
@@ -90,6 +107,20 @@ namespace AuditConversionDanUnit.Tests
 			TAuditStorageUnit AuditFile = NewAuditFile();
 			Assert.False(NewForm(AuditFile).UpdatePostTypeList(AuditFile));
 			Assert.Null(TAuditStepHandler.FindPostTypeList(AuditFile, 1));
+		}
+
+		[Fact]
+		public void TheTemplateChosenInTheComboBoxIsLoaded()
+		{
+			string FileName = StandardTemplateFile();
+			try
+			{
+				TUpdateAuditForm Form = NewForm(NewAuditFile());
+				Form.FillTemplateSelectionComboBox(""); // a file without a stored template: the standard one
+				Assert.Equal((0, FileName), (Form.TemplateSelectionComboBox.ItemIndex, Form.WKFileName_Using));
+				Assert.NotNull(Form.AuditProgrammeListModel_LoadedTemplate);
+			}
+			finally { File.Delete(FileName); }
 		}
 	}
 }

@@ -177,6 +177,7 @@ namespace UpdateAuditFormUnit
 						try
 						{
 							ModelManager.LoadFromStream("", DM);
+							DM.Position = 0;
 							MvModelUnit.ModelNode Model = ModelManager.LoadModel("", DM, ref T);
 						}
 						finally
@@ -1783,6 +1784,7 @@ namespace UpdateAuditFormUnit
 				try
 				{
 					ModelManager.LoadFromStream("", DM);
+					DM.Position = 0;
 					aModel = ModelManager.LoadModel("", DM, ref T);
 					if(aModel != null)
 					{

@@ -110,7 +110,7 @@ namespace AuditConversionDanUnit.Tests
 		}
 
 		[Fact]
-		public void TheTemplateChosenInTheComboBoxIsLoaded()
+		public void TheTemplateShownInTheComboBoxIsLoaded()
 		{
 			string FileName = StandardTemplateFile();
 			try
@@ -119,6 +119,11 @@ namespace AuditConversionDanUnit.Tests
 				Form.FillTemplateSelectionComboBox(""); // a file without a stored template: the standard one
 				Assert.Equal((0, FileName), (Form.TemplateSelectionComboBox.ItemIndex, Form.WKFileName_Using));
 				Assert.NotNull(Form.AuditProgrammeListModel_LoadedTemplate);
+				// the file's stored template is listed no more: the standard one is shown, as it is loaded
+				Form = NewForm(Form.FAuditStorageUnit);
+				Form.FillTemplateSelectionComboBox("01Slettet.xtg");
+				Assert.Equal((0, FileName), (Form.TemplateSelectionComboBox.ItemIndex, Form.WKFileName_Using));
+				Form.UpdateMainFromClient("{A}"); // as a click on a step of the file
 			}
 			finally { File.Delete(FileName); }
 		}

@@ -1021,7 +1021,7 @@ namespace UpdateAuditFormUnit
 					}
 				}
 			}
-			else
+			if(TemplateSelectionComboBox.ItemIndex < 0)
 			{
 				for(I = 0; I <= TemplateSelectionComboBox.Items.Count - 1; I++)
 				{

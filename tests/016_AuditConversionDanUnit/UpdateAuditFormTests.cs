@@ -67,6 +67,16 @@ namespace AuditConversionDanUnit.Tests
 			return new TStepMd(Guid, "", Header, "", TActiveStages.asTemplate, "d1", "", "o", false, false, false) { VersNr = VersNr };
 		}
 
+		/// <summary>A step of the file (right list) and the template's step of the same guid (left list), both marked.</summary>
+		static void Pair(TUpdateAuditForm Form, TStepMd FileStep, TStepMd TemplateStep)
+		{
+			Form.FList.Add(new TRow("", FileStep, Elrevia.Vcl.TColor.clBlack, "14B", Form.FAppStorageUnit));
+			Form.StepsListBox.Items.Add("");
+			Form.FListCommon.Add(new TRowCommon("", TemplateStep, "14B", Form.FAppStorageUnit, default(TRowCommon.afl)));
+			Form.MainListBox.Items.Add("");
+			FileStep.Update = TemplateStep.Update = TUpdateStages.asOn;
+		}
+
 		/// <summary>The standard audit-step template beside the program (StdAuditTemplateRs.dat): its name and an empty
 		/// audit programme list.</summary>
 		static string StandardTemplateFile()
@@ -126,6 +136,23 @@ namespace AuditConversionDanUnit.Tests
 				Form.UpdateMainFromClient("{A}"); // as a click on a step of the file
 			}
 			finally { File.Delete(FileName); }
+		}
+
+		[Fact]
+		public void VersionButtonTakesTheTemplatesNewerVersion()
+		{
+			TUpdateAuditForm Form = NewForm(NewAuditFile());
+			TStepMd Older = Step("{A}", "Optælling", "4.9"), Alone = Step("{C}", "Egen handling", "4.2"), Empty = Step("{D}", "Uden nummer", "");
+			Pair(Form, Older, Step("{A}", "Optælling", "4.10"));
+			Pair(Form, Empty, Step("{D}", "Uden nummer", "4.1"));
+			Form.FList.Add(new TRow("", Alone, Elrevia.Vcl.TColor.clBlack, "14B", Form.FAppStorageUnit)); // not in the template
+			Form.StepsListBox.Items.Add("");
+			foreach (int I in new[] { 0, 1, 2 })
+			{
+				Form.StepsListBox.ItemIndex = I;
+				Form.VersionNrButtonClick(null);
+			}
+			Assert.Equal(("4.10", "4.1", "4.2"), (Older.VersNr, Empty.VersNr, Alone.VersNr));
 		}
 	}
 }

@@ -1164,7 +1164,9 @@ namespace UpdateAuditFormUnit
 				int TempInt;
 				MvAuditStepModelsUnit.TStepMd StepModelCommon = ((TRow)(FList[StepsListBox.ItemIndex])).StepModel;
 				string CommonAtgNr = FindStepModelCommonVersNr(StepModelCommon.Guid);
-				if(Elrevia.Vcl.Units.SysUtils.StrToInt(StepModelCommon.VersNr) < Elrevia.Vcl.Units.SysUtils.StrToInt(CommonAtgNr))
+				VersionUnit.TBuildVersion StepVersNr = default(VersionUnit.TBuildVersion);
+				StepVersNr.ParseVersion(StepModelCommon.VersNr);
+				if(StepVersNr.LessThan(CommonAtgNr))
 					StepModelCommon.VersNr = CommonAtgNr;
 
 				TempInt = FindPrevStep(OriginalIndex);

@@ -154,5 +154,25 @@ namespace AuditConversionDanUnit.Tests
 			}
 			Assert.Equal(("4.10", "4.1", "4.2"), (Older.VersNr, Empty.VersNr, Alone.VersNr));
 		}
+
+		[Fact]
+		public void UpdateCountsUpTheStepsMinorVersion()
+		{
+			TUpdateAuditForm Form = NewForm(NewAuditFile());
+			TStepMd Nine = Step("{A}", "Optælling", "4.9"), Three = Step("{B}", "Afstemning", "4.3");
+			Pair(Form, Nine, Step("{A}", "Optælling af lager", ""));
+			Pair(Form, Three, Step("{B}", "Afstemning af bank", ""));
+			Timer T = new Timer { Interval = 100 };
+			T.Tick += (s, e) =>
+			{
+				Form Box = Application.OpenForms.Cast<Form>().FirstOrDefault(F => F.Visible && F.GetType().Name == "MessageBoxForm");
+				if (Box != null) { T.Stop(); Box.BeginInvoke(() => Box.Controls.OfType<Button>().First(B => B.Text.Replace("&", "") == "Yes").PerformClick()); }
+			};
+			T.Start();
+			try { Form.UpdateHeaderBitBtnClick(null); }
+			finally { T.Dispose(); }
+			Assert.Equal(("Optælling af lager", "4.10"), (Nine.Header, Nine.VersNr));
+			Assert.Equal(("Afstemning af bank", "4.4"), (Three.Header, Three.VersNr));
+		}
 	}
 }

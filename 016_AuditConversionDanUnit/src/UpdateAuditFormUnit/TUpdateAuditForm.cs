@@ -435,8 +435,8 @@ namespace UpdateAuditFormUnit
 								string OldNr = CopyString(Step.VersNr, DotPos + 1, DotPos + 2);
 								int NextNr = Elrevia.Vcl.Units.SysUtils.StrToInt(OldNr) + 1;
 								string NewNr = Elrevia.Vcl.Units.SysUtils.IntToStr(NextNr);
-								if(String.CompareOrdinal(OldNr, NewNr) < 0)
-									Step.VersNr = NewNr;
+								if(Elrevia.Vcl.Units.SysUtils.StrToInt(OldNr) < NextNr)
+									Step.VersNr = CopyString(Step.VersNr, 1, DotPos) + NewNr;
 							}
 						}
 					}

@@ -177,6 +177,7 @@ namespace UpdateAuditFormUnit
 						try
 						{
 							ModelManager.LoadFromStream("", DM);
+							DM.Position = 0;
 							MvModelUnit.ModelNode Model = ModelManager.LoadModel("", DM, ref T);
 						}
 						finally
@@ -434,8 +435,8 @@ namespace UpdateAuditFormUnit
 								string OldNr = CopyString(Step.VersNr, DotPos + 1, DotPos + 2);
 								int NextNr = Elrevia.Vcl.Units.SysUtils.StrToInt(OldNr) + 1;
 								string NewNr = Elrevia.Vcl.Units.SysUtils.IntToStr(NextNr);
-								if(String.CompareOrdinal(OldNr, NewNr) < 0)
-									Step.VersNr = NewNr;
+								if(Elrevia.Vcl.Units.SysUtils.StrToInt(OldNr) < NextNr)
+									Step.VersNr = CopyString(Step.VersNr, 1, DotPos) + NewNr;
 							}
 						}
 					}
@@ -514,6 +515,8 @@ namespace UpdateAuditFormUnit
 			MvModelUnit.ModelNode PostTypeListModel = MvAuditStepModelsUnit.TAuditStepHandler.FindPostTypeList(FAppStorageUnit, 1);
 			if(PostTypeListModel != null)
 				PostTypeListModel.FindModel("p1", ref PostTypeListModel, false);
+			if(PostTypeListModel == null)
+				return false;
 
 			while(PostTypeListModel.ModelCount() > 0)
 				PostTypeListModel.DeleteModel(0, true);
@@ -835,17 +838,18 @@ namespace UpdateAuditFormUnit
 						if(GuidList.Find(MdGuid, out Index))
 						{
 							if(!RemoveGuids.Find(MdGuid, out Index))
-								RemoveGuids.Add(MdGuid);
+								Index = RemoveGuids.Add(MdGuid);
+							RemoveGuids.set_Objects(Index, AuditStepListUnderPostModel.GetModel(J)); // the copy met last, the first in the list, stays
 						}
 						else
 						{
 							GuidList.Add(MdGuid);
 						}
 					}
-					for(int J = AuditStepListUnderPostModel.ModelCount() - 1; J >= RemoveGuids.Count; J--)
+					for(int J = AuditStepListUnderPostModel.ModelCount() - 1; J >= 0; J--)
 					{
 						MdGuid = ((MvAuditStepModelsUnit.TStepMd)(AuditStepListUnderPostModel.GetModel(J))).Guid;
-						if(RemoveGuids.Find(MdGuid, out Index))
+						if(RemoveGuids.Find(MdGuid, out Index) && (RemoveGuids.get_Objects(Index) != AuditStepListUnderPostModel.GetModel(J)))
 						{
 							AuditStepListUnderPostModel.DeleteModel(J, true);
 						}
@@ -1017,7 +1021,7 @@ namespace UpdateAuditFormUnit
 					}
 				}
 			}
-			else
+			if(TemplateSelectionComboBox.ItemIndex < 0)
 			{
 				for(I = 0; I <= TemplateSelectionComboBox.Items.Count - 1; I++)
 				{
@@ -1160,7 +1164,9 @@ namespace UpdateAuditFormUnit
 				int TempInt;
 				MvAuditStepModelsUnit.TStepMd StepModelCommon = ((TRow)(FList[StepsListBox.ItemIndex])).StepModel;
 				string CommonAtgNr = FindStepModelCommonVersNr(StepModelCommon.Guid);
-				if(Elrevia.Vcl.Units.SysUtils.StrToInt(StepModelCommon.VersNr) < Elrevia.Vcl.Units.SysUtils.StrToInt(CommonAtgNr))
+				VersionUnit.TBuildVersion StepVersNr = default(VersionUnit.TBuildVersion);
+				StepVersNr.ParseVersion(StepModelCommon.VersNr);
+				if(StepVersNr.LessThan(CommonAtgNr))
 					StepModelCommon.VersNr = CommonAtgNr;
 
 				TempInt = FindPrevStep(OriginalIndex);
@@ -1780,6 +1786,7 @@ namespace UpdateAuditFormUnit
 				try
 				{
 					ModelManager.LoadFromStream("", DM);
+					DM.Position = 0;
 					aModel = ModelManager.LoadModel("", DM, ref T);
 					if(aModel != null)
 					{

@@ -1,6 +1,7 @@
 // The models of a new audit file of the audit application, through 016's classes: the year change's audit-step part on
 // a file without an audit template, the assignment page's budget when the prior year's page is made, and the modified
-// audit report's conclusion flags after its text blocks are loaded, and the grid of a file that a conversion adds a column to.
+// audit report's conclusion flags after its text blocks are loaded, the grid of a file that a conversion adds a column to,
+// and the switches the qualified-opinion program is started with.
 using System;
 using Xunit;
 
@@ -104,6 +105,21 @@ namespace AuditConversionDanUnit.Tests
 			Cnv.FAppStorageUnit = NewAuditFile();
 			Assert.Null(MvNavigationTreeUnit.TItemMd.FindItemMdFromGuid("{90094DD6-9662-4001-9204-72CE19DDF97D}", Cnv.FAppStorageUnit));
 			Cnv.MoveBudgetIntoAssignment("{90094DD6-9662-4001-9204-72CE19DDF97D}", "{9956C756-CCA8-4919-BB28-84FCE9020905}");
+		}
+
+		/// <summary>The qualified-opinion program's switches: a double quote in the company name or the user text stays
+		/// inside its switch (sent as \").</summary>
+		[Fact]
+		public void QuotesStayInsideTheQualifiedOpinionSwitches()
+		{
+			AuditStorageUnit.TAuditStorageUnit AuditFile = NewAuditFile();
+			CompDataUnit.TCompData.SetFirmName(AuditFile, "Bager \"Bø\" ApS");
+			AuditReportSveDocumentUnit.TMvAuditReportSveModel.AuditReportContext Report = AuditReportSveDocumentUnit.TMvAuditReportSveModel.AuditReportContext.AuditReportLookup;
+			MvModelUnit.ModelNode Form = MvUtilsUnit.TMvUtil.AddModel(AuditFile, MvUtilsUnit.TMvUtil.GetGroupModel(AuditFile, "/root/years[1]", Report.GroupString(), true), new MvModelUnit.TMd(Report.HardCodedFormId()));
+			MvUtilsUnit.TMvUtil.AddModel(AuditFile, Form, new MvModelUnit.TMd("qualified-opininion")).AddModel(new MvModelUnit.TStrMd("user-input", "Se note \"3\""), true);
+			QualifiedOpininionHandlerUnit.TQualifiedOpininionHandler Handler = new QualifiedOpininionHandlerUnit.TQualifiedOpininionHandler();
+			Assert.Equal("/CONAME\"Bager \\\"Bø\\\" ApS\"", Handler.CompanyName);
+			Assert.Equal("/USERINPUT\"Se note \\\"3\\\"\"", Handler.UserInput);
 		}
 	}
 }

@@ -215,7 +215,7 @@ namespace QualifiedOpininionHandlerUnit
             // not directly under the report node.
             MvModelUnit.ModelNode LModel = AuditAppUnit.Units.AuditAppUnit.AuditApp.ActiveStorageUnit.ModelManager.GetModelWithAddress(ReportBaseAdress(QualifiedOpininionHandlerFactory.Instance) + HardCodedFormId(QualifiedOpininionHandlerFactory.Instance));
             if (LModel != null)
-                Result = cqUSERINPUT + (LModel.FindModel(cUser_input_TextBlock, false) as MvModelUnit.TStrMd).Value + "\"";
+                Result = cqUSERINPUT + (LModel.FindModel(cUser_input_TextBlock, false) as MvModelUnit.TStrMd).Value.Replace("\"", "\\\"") + "\"";
             else
                 Result = "/USERINPUT\"\"";
             return Result;
@@ -234,7 +234,7 @@ namespace QualifiedOpininionHandlerUnit
             return Result;
         }
         internal string GetCompanyName()
-        { return cqCompanyName + CompDataUnit.TCompData.GetFirmName(ActiveStorage) + "\""; }
+        { return cqCompanyName + CompDataUnit.TCompData.GetFirmName(ActiveStorage).Replace("\"", "\\\"") + "\""; }
         internal string GetCompanySSN()
         {
             return ccCompanySSN + CompDataUnit.TCompData.GetCompanyIdNo(ActiveStorage) + "\"";
@@ -258,8 +258,8 @@ namespace QualifiedOpininionHandlerUnit
         {
             // The external program receives the arguments in this order, separated by single
             // spaces. Each switch carries its value inside double quotes, e.g. /PROFIT"true" or
-            // /CONAME"name". A value that contains a double quote would therefore break the
-            // command line.
+            // /CONAME"name". A double quote in the company name or the user text is sent as \"
+            // so it stays inside its switch.
             return CompanyName + " "
                 + CompanySSN + " "
                 + FYStart + " "

@@ -435,8 +435,7 @@ namespace UpdateAuditFormUnit
 								string OldNr = CopyString(Step.VersNr, DotPos + 1, DotPos + 2);
 								int NextNr = Elrevia.Vcl.Units.SysUtils.StrToInt(OldNr) + 1;
 								string NewNr = Elrevia.Vcl.Units.SysUtils.IntToStr(NextNr);
-								if(Elrevia.Vcl.Units.SysUtils.StrToInt(OldNr) < NextNr)
-									Step.VersNr = CopyString(Step.VersNr, 1, DotPos) + NewNr;
+								Step.VersNr = CopyString(Step.VersNr, 1, DotPos) + NewNr;
 							}
 						}
 					}

@@ -4,17 +4,13 @@
 // a page a conversion copies the control risk to, and the switches the qualified-opinion program is started with.
 using System;
 using Xunit;
+using static AuditConversionDanUnit.Tests.SieAuditAppTests;
 
 namespace AuditConversionDanUnit.Tests
 {
 	[Collection("audit application")]
 	public class AuditFileModelTests
 	{
-		static AuditStorageUnit.TAuditStorageUnit NewAuditFile()
-		{
-			return (AuditStorageUnit.TAuditStorageUnit)typeof(SieAuditAppTests).GetMethod("NewAuditFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
-		}
-
 		/// <summary>A new file has no audit template (the program's standard one is not in the tree): the year change
 		/// finds no programmes to clear in either year and goes on.</summary>
 		[Fact]

@@ -64,8 +64,7 @@ namespace AuditConversionDanUnit.Tests
 		[Fact]
 		public void APageOfAReadFileIsFoundNotMadeAgain()
 		{
-			AuditStorageUnit.TAuditStorageUnit AuditFile = (AuditStorageUnit.TAuditStorageUnit)typeof(SieAuditAppTests).GetMethod("NewAuditFile",
-				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+			AuditStorageUnit.TAuditStorageUnit AuditFile = SieAuditAppTests.NewAuditFile();
 			ModelNode Page = TMvFormItemMd.FindMvForm(AuditFile.GetTreeModel(true), "data-evaluation").FormDataNeeded();
 			string[] Made = Ids(Page);
 			((TStrMd)Page.FindModel("note")).Value = "Ingen særlige risici";

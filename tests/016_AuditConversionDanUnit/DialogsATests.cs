@@ -22,6 +22,7 @@ using MvAuditStepModelsUnit;
 using MvModelUnit;
 using MvUtilsUnit;
 using Xunit;
+using static AuditConversionDanUnit.Tests.SieAuditAppTests;
 
 namespace AuditConversionDanUnit.Tests
 {
@@ -32,12 +33,6 @@ namespace AuditConversionDanUnit.Tests
 
 		public DialogsATests() { Directory.CreateDirectory(FDir); }
 		public void Dispose() { try { Directory.Delete(FDir, true); } catch (IOException) { } }
-
-		/// <summary>A new audit file of the audit application (one per program, made as SieAuditAppTests makes it).</summary>
-		static TAuditStorageUnit NewAuditFile()
-		{
-			return (TAuditStorageUnit)typeof(SieAuditAppTests).GetMethod("NewAuditFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
-		}
 
 		/// <summary>Runs Open while a timer answers the dialogs it shows in turn: each step waits for the top visible form of
 		/// the type named (a message box is "MessageBoxForm") and acts on it, outside the tick (Mono's timer does not tick

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Elrevia.Vcl;
 using Xunit;
+using static AuditConversionDanUnit.Tests.SieAuditAppTests;
 
 namespace AuditConversionDanUnit.Tests
 {
@@ -139,11 +140,6 @@ namespace AuditConversionDanUnit.Tests
 				Page.GetTestplanICButtonClick(null);
 			Assert.Equal("0", Listed);
 			Assert.Equal("", Page.TestplanICMvMemo.Text);
-		}
-
-		static AuditStorageUnit.TAuditStorageUnit NewAuditFile()
-		{
-			return (AuditStorageUnit.TAuditStorageUnit)typeof(SieAuditAppTests).GetMethod("NewAuditFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
 		}
 
 		/// <summary>The form page of the form model class FormMd, made as the navigation tree makes it when its item is opened.</summary>

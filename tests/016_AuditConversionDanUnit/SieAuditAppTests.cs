@@ -59,7 +59,7 @@ namespace AuditConversionDanUnit.Tests
 
 		/// <summary>A new audit file of the Danish audit application (one per program, started as TWeltaTixAuditApp.Start
 		/// does), inserted as ForceActiveStorageUnit inserts it.</summary>
-		static TAuditStorageUnit NewAuditFile()
+		internal static TAuditStorageUnit NewAuditFile()
 		{
 			if (FApp == null)
 				FApp = AuditAppUnit.Units.AuditAppUnit.AuditApp; // made by another test of the collection

@@ -5,13 +5,13 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AuditStorageUnit;
 using BaseAppStorageUnit;
 using TemplateGuideFormDanUnit;
 using TemplateGuideTypeUnit;
 using Xunit;
+using static AuditConversionDanUnit.Tests.SieAuditAppTests;
 
 namespace AuditConversionDanUnit.Tests
 {
@@ -20,13 +20,6 @@ namespace AuditConversionDanUnit.Tests
 	{
 		/// <summary>The guide's state when it was told to finish (the message of a failing finish).</summary>
 		static string Diag;
-
-		/// <summary>A new audit file made by SieAuditAppTests.NewAuditFile: the audit application is one per program (a second
-		/// one would clash with the first), so the guide works in the same one.</summary>
-		static TAuditStorageUnit NewAuditFile()
-		{
-			return (TAuditStorageUnit)typeof(SieAuditAppTests).GetMethod("NewAuditFile", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-		}
 
 		/// <summary>The file's documentation guide page (page 0 of the guide works on it), made as the navigation tree makes a
 		/// page when its item is opened.</summary>

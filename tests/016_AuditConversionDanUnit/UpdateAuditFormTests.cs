@@ -10,6 +10,7 @@ using MvModelUnit;
 using MvUtilsUnit;
 using UpdateAuditFormUnit;
 using Xunit;
+using static AuditConversionDanUnit.Tests.SieAuditAppTests;
 
 namespace AuditConversionDanUnit.Tests
 {
@@ -41,11 +42,6 @@ namespace AuditConversionDanUnit.Tests
 			public void ProcessField() { }
 			public void SetMainViewSize(bool IsOutOfProcServer) { }
 			public void Idle() { }
-		}
-
-		static TAuditStorageUnit NewAuditFile()
-		{
-			return (TAuditStorageUnit)typeof(SieAuditAppTests).GetMethod("NewAuditFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
 		}
 
 		/// <summary>The dialog on the audit file, as ShowDlg and FormShow set it up, its post combo box on all posts.</summary>
